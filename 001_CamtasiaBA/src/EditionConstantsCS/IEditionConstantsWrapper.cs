@@ -1,0 +1,10 @@
+namespace EditionConstantsCS
+{
+  /// <summary>
+  /// Lets the licensing choice be replaced for tests.
+  /// </summary>
+  public interface IEditionConstantsWrapper
+  {
+    bool UseNalpeironLicensing();
+  }
+}

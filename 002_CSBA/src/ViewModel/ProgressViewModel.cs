@@ -1,0 +1,188 @@
+using System;
+using System.Collections.Generic;
+using System.Text;
+using CSBA.Interfaces;
+using CSBA.Localization;
+using CSBA.Properties;
+using WPFCommonViewModel.ViewModel;
+
+using SysTimer = System.Timers.Timer;
+
+namespace CSBA.ViewModel
+{
+    /// <summary>
+    /// Each value needs an entry in ProgressViewModel._progressStates. A missing one makes
+    /// ProgressStateDisplayName throw KeyNotFoundException.
+    /// </summary>
+    public enum ProgressState
+    {
+        Prepare,
+        DownloadDotNet,
+        InstallDotNet,
+        InstallCamtasia,
+        Modify,
+        Repair,
+        Uninstall,
+        Cancel
+    }
+
+    /// <summary>
+    /// Progress panel. Real progress comes in through ExecuteProgressChanged, and a timer slowly
+    /// advances an estimate until real progress arrives.
+    /// </summary>
+    public class ProgressViewModel : PanelViewModelBase
+    {
+        public ProgressViewModel(ICamtasiaBootstrapperApplication bootstrapper, IInstallStateSwitcher installStateSwitcher) : base(bootstrapper, installStateSwitcher)
+        {
+            _progressStates = new Dictionary<ProgressState, ProgressStateText>
+            {
+                {ProgressState.Prepare, new ProgressStateText("ProgressDialog_TextBox_PreparingInstallation")},
+                {ProgressState.DownloadDotNet, new ProgressStateText("ProgressDialog_TextBox_DownloadingDotNet", _bootstrapper.GetDotNetDisplayName())},
+                {ProgressState.InstallDotNet, new ProgressStateText("ProgressDialog_TextBox_InstallingDotNet", _bootstrapper.GetDotNetDisplayName())},
+                {ProgressState.InstallCamtasia, new ProgressStateText("ProgressDialog_TextBox_InstallingCamtasia", "ObsaDex Camtasia")},
+                {ProgressState.Modify, new ProgressStateText("ProgressDialog_TextBox_Modifying")},
+                {ProgressState.Repair, new ProgressStateText("ProgressDialog_TextBox_Repairing")},
+                {ProgressState.Uninstall, new ProgressStateText("ProgressDialog_TextBox_Uninstalling")},
+                {ProgressState.Cancel, new ProgressStateText("ProgressDialog_TextBox_AttemptingToCancel")}
+            };
+            // Text is resolved at read time, so a culture change only needs to re-notify the
+            // display name.
+            CultureObserver.CultureChanged += CultureObserverOnCultureChanged;
+        }
+
+
+        private void CultureObserverOnCultureChanged(object sender, EventArgs eventArgs)
+        {
+            OnPropertyChanged(nameof(ProgressStateDisplayName));
+        }
+
+        private ProgressState _progressState;
+        public ProgressState ProgressState
+        {
+            get { return _progressState; }
+            set
+            {
+                if (SetProperty(ref _progressState, value, nameof(ProgressState)))
+                {
+                    OnPropertyChanged(nameof(ProgressStateDisplayName));
+                }
+            }
+        }
+
+        /// <summary>
+        /// Estimated progress moves 1 percent every 10 seconds and stops at 33. Starting from 0, it
+        /// takes 330 seconds to reach the cap.
+        /// </summary>
+        private readonly int _maxFakeProgress = 33;
+        private readonly int _fakeProgressStepAmount = 1;
+        private readonly TimeSpan _fakeProgressTimerInterval = TimeSpan.FromSeconds(10);
+        private SysTimer _fakeProgressTimer;
+        
+        public bool UseActualValue { get; set; } = false;
+        private double _currentProgress = 0.0;
+        public double CurrentProgress
+        {
+            get { return _currentProgress; }
+
+            set
+            {
+                double t_value = value;
+                // Unless UseActualValue is set, progress never goes backwards. A lower value
+                // becomes the current value plus 0.001, so 40 followed by 20 gives 40.001.
+                if (t_value < _currentProgress && !this.UseActualValue)
+                    t_value = _currentProgress + 0.001;
+
+                // The result is always kept within 0 to 100.
+                t_value = Clamp(0.0, ref t_value, 100.0);
+
+                if (_currentProgress == t_value)
+                {
+                    return;
+                }
+                _currentProgress = t_value;
+                OnPropertyChanged(nameof(CurrentProgress));
+            }
+        }
+
+
+        private readonly Dictionary<ProgressState, ProgressStateText> _progressStates;
+        private class ProgressStateText
+        {
+            public ProgressStateText(string resourceName, string stringFormatArg = "")
+            {
+                _resourceName = resourceName;
+                _stringFormatArg = stringFormatArg;
+            }
+
+            /// <summary>
+            /// The format argument defaults to empty. Resources without a placeholder ignore it.
+            /// </summary>
+            public string LocalizedText => string.Format(Resources.ResourceManager.GetString(_resourceName), _stringFormatArg);
+
+            private readonly string _resourceName;
+            private readonly string _stringFormatArg;
+        }
+
+        public string ProgressStateDisplayName => _progressStates[this.ProgressState].LocalizedText;
+
+        public void ExecuteProgressChanged(int overallExecuteProgress)
+        {
+            // The int converts to double and goes through the same monotonic and clamping rules as
+            // the setter.
+            this.CurrentProgress = overallExecuteProgress;
+        }
+
+        /// <summary>
+        /// A second call has no effect while a timer exists. The timer is released once it reaches
+        /// the cap, after which a new call can start another one.
+        /// </summary>
+        public void StartFakeProgressTimerIfNecessary()
+        {
+            if (null != _fakeProgressTimer)
+            {
+                return;
+            }
+
+            _fakeProgressTimer = new SysTimer(_fakeProgressTimerInterval.TotalMilliseconds);
+            _fakeProgressTimer.AutoReset = true;
+            _fakeProgressTimer.Elapsed += this.FakeProgressTimer_Elapsed;
+            _fakeProgressTimer.Start();
+        }
+
+        static T Clamp<T>(T nMin, ref T nValue, T nMax) where T : IComparable<T>
+        {
+            return (nValue.CompareTo(nMin) < 0) ? nMin : ((nValue.CompareTo(nMax) > 0) ? nMax : nValue);
+        }
+
+        /// <summary>
+        /// This runs on a thread-pool thread from System.Timers, not on the UI thread.
+        /// </summary>
+        private void FakeProgressTimer_Elapsed(object sender, System.Timers.ElapsedEventArgs e)
+        {
+            // Real progress may already be past the cap, and in that case the timer stops without
+            // touching the value.
+            if (this.CurrentProgress >= _maxFakeProgress)
+            {
+                _fakeProgressTimer.Stop();
+                _fakeProgressTimer.Elapsed -= this.FakeProgressTimer_Elapsed;
+                this._fakeProgressTimer = null;
+
+                return;
+            }
+
+            double t_increment = this.CurrentProgress + _fakeProgressStepAmount;
+            // The last step is trimmed to exactly the cap, and the timer is released in that same
+            // tick.
+            if (t_increment >= _maxFakeProgress)
+            {
+                t_increment = _maxFakeProgress;
+
+                _fakeProgressTimer.Stop();
+                _fakeProgressTimer.Elapsed -= this.FakeProgressTimer_Elapsed;
+                this._fakeProgressTimer = null;
+            }
+
+            this.CurrentProgress = t_increment;
+        }
+    }
+}

@@ -1,0 +1,18 @@
+using CamtasiaGeneration.Analytics;
+using InteropDependencies.Analytics;
+using System;
+
+namespace WPFCommonFiles.AudioSynchronizer
+{
+  /// <summary>
+  /// Records sync-media usage events under the editor media bin category.
+  /// </summary>
+  public class AudioSynchronizerAnalyticsEventTracker : IAudioSynchronizerAnalyticsEventTracker
+  {
+    private readonly IAnalyticsGate _analyticsGate;
+
+    public AudioSynchronizerAnalyticsEventTracker(IAnalyticsGate analyticsGate) => _analyticsGate = analyticsGate ?? throw new ArgumentNullException(nameof(analyticsGate));
+    public void TrackAudioSyncMediaInitiated() => _analyticsGate.Track(AnalyticsCategoryTypes.Editor_Media_Bin_v1, AnalyticsEventTypes.Editor_SyncMedia_Initiated_v1);
+    public void TrackAudioSyncMediaFailed() => _analyticsGate.Track(AnalyticsCategoryTypes.Editor_Media_Bin_v1, AnalyticsEventTypes.Editor_SyncMedia_Failed_v1);
+  }
+}

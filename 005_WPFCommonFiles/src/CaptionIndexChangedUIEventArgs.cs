@@ -1,0 +1,10 @@
+namespace WPFCommonFiles
+{
+    /// <summary>
+    /// Carries the caption's new index.
+    /// </summary>
+    public class CaptionIndexChangedUIEventArgs : CaptionUIEventArgs
+    {
+        public int Index { get; set; }
+    }
+}

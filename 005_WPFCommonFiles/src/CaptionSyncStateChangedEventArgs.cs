@@ -1,0 +1,9 @@
+using System;
+using WPFCommonFiles.DataTypes;
+
+namespace WPFCommonFiles;
+
+public class CaptionSyncStateChangedEventArgs : EventArgs
+{
+    public CaptionSyncState SyncState { get; set; }
+}

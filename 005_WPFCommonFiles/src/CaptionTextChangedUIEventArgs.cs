@@ -1,0 +1,13 @@
+using WPFCommonFiles.DataTypes;
+
+namespace WPFCommonFiles
+{
+    /// <summary>
+    /// The new caption text and its split position.
+    /// </summary>
+    public class CaptionTextChangedUIEventArgs : CaptionUIEventArgs
+    {
+        public RichText RichText { get; set; }
+        public int SplitIndex { get; set; }
+    }
+}

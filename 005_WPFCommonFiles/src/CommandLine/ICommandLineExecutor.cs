@@ -1,0 +1,10 @@
+namespace WPFCommonFiles.CommandLine
+{
+    /// <summary>
+    /// Acts on parsed switches; CommandLineArgHandler passes it a parser after ParseArgs.
+    /// </summary>
+    public interface ICommandLineExecutor
+    {
+        void ExecuteCommands(ICommandLineParser commands);
+    }
+}

@@ -1,0 +1,33 @@
+namespace WPFCommonFiles.Converters;
+
+using NeverTranslateNS;
+using System;
+using System.Globalization;
+using System.Windows;
+using System.Windows.Data;
+
+/// <summary>Takes two doubles -- width and height -- and builds a Rect at the origin.</summary>
+public class RectangleConverter : IMultiValueConverter
+{
+    /// <summary>
+    /// Both values must unbox as double. Any other type, or a null, throws InvalidCastException.
+    /// </summary>
+    public object Convert(object[] values, Type targetType, object parameter, CultureInfo culture)
+    {
+        if (values == null || values.Length != 2)
+        {
+            throw new ArgumentException("Expected 2 double values (width then height)".NeverTranslate());
+        }
+
+        double width = (double)values[0];
+        double height = (double)values[1];
+
+        // Rect rejects negative sizes, so a negative width or height throws here.
+        return new Rect(0, 0, width, height);
+    }
+
+    public object[] ConvertBack(object value, Type[] targetTypes, object parameter, CultureInfo culture)
+    {
+        throw new NotSupportedException();
+    }
+}

@@ -1,0 +1,24 @@
+namespace WPFCommonFiles.DataTypes
+{
+	/// <summary>
+	/// This enum defines the different possible types of Behavior attributes that canned animation properties have.
+	/// </summary>
+	public enum BehaviorAttributeType
+	{
+		/// <summary>
+		/// None is zero and stands for a default, unset attribute.
+		/// </summary>
+		None,
+		Style,
+		Type,
+		SecondsPerLoop,
+		Offset,
+		Delay,
+		Duration,
+		CharacterOrder,
+		Tension,
+		Bounciness,
+		Movement,
+		Loops
+	}
+}

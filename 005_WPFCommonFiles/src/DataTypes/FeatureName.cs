@@ -1,0 +1,10 @@
+namespace WPFCommonFiles.DataTypes
+{
+    /// <summary>
+    /// Names of features that can be queried.
+    /// </summary>
+    public enum FeatureName
+    {
+        VSTSupport,
+    }
+}

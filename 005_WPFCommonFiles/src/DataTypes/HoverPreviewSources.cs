@@ -1,0 +1,9 @@
+namespace WPFCommonFiles.DataTypes
+{
+    public enum HoverPreviewSources
+    {
+        Unknown = -1,
+        ToolPreview,
+        DeviceFrames
+    }
+}

@@ -1,0 +1,16 @@
+namespace WPFCommonFiles.DataTypes
+{
+	/// <summary>
+	/// Display type for the button of the reusable item dialog.
+	/// </summary>
+	public enum ReusableDialogButtonType
+	{
+		/// <summary>
+		/// None is zero, the default for a dialog button with no display type.
+		/// </summary>
+		None,
+		PrimaryButton,
+		SecondaryButton,
+		ThirdButton
+	}
+}

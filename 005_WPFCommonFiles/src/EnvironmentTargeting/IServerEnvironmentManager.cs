@@ -1,0 +1,17 @@
+using System;
+using System.Collections.Generic;
+using InteropDependencies.ExternalWebAccess;
+
+namespace WPFCommonFiles.EnvironmentTargeting
+{
+    public interface IServerEnvironmentManager
+    {
+        /// <summary>
+        /// Takes, for each link key, a URL for every ServerEnvironment.
+        /// </summary>
+        void CreateServerConfigurationFile(Dictionary<string, Dictionary<ServerEnvironment, string>> serverTargetLinkCollections);
+        string GetUrlForKey(string key);
+        ServerEnvironment ServerEnvironment { get; set; }
+        event EventHandler<ServerEnvironmentChangedEventArgs> ServerEnvironmentChanged;
+    }
+}

@@ -1,0 +1,12 @@
+using Prism.Events;
+
+namespace WPFCommonFiles.Events
+{
+    /// <summary>
+    /// Published with a bool as its payload.
+    /// </summary>
+    public class AudiateLinkStateChangedEvent : PubSubEvent<bool>
+    {
+        
+    }
+}

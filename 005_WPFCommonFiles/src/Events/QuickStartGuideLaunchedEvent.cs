@@ -1,0 +1,9 @@
+using Prism.Events;
+
+namespace WPFCommonFiles.Events
+{
+    /// <summary>
+    /// Has no payload, so subscribers receive no arguments.
+    /// </summary>
+    public class QuickStartGuideLaunchedEvent : PubSubEvent { }
+}

@@ -1,0 +1,12 @@
+using System.Windows.Controls;
+
+namespace WPFCommonFiles.Exporter
+{
+    public partial class ExporterGIFEncodingTab : Grid
+    {
+        public ExporterGIFEncodingTab()
+        {
+            InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,19 @@
+using System.Windows;
+using System.Windows.Controls;
+
+namespace WPFCommonFiles.Exporter.SmartPlayer
+{
+    /// <summary>
+    /// Interaction logic for SmartPlayerOptionsControl.xaml
+    /// </summary>
+    public partial class SmartPlayerOptionsControl : System.Windows.Controls.UserControl
+    {
+        /// <summary>
+        /// No logic here; the markup only declares a WidthBox text box.
+        /// </summary>
+        public SmartPlayerOptionsControl()
+        {
+            InitializeComponent();
+        }
+    }
+}

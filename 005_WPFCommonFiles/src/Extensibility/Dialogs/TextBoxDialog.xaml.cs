@@ -1,0 +1,25 @@
+using System.Collections.Generic;
+using System.Windows.Controls;
+using WPFSharedFiles.Dialogs;
+using NeverTranslateNS;
+
+namespace WPFCommonFiles.Extensibility.Dialogs
+{
+    public partial class TextBoxDialog
+    {
+        public TextBoxDialog(string headerText, string labelForTextBox,
+                             IEnumerable<ValidationRule> validationRules, int maxLength,
+                             string initialTextBoxValue)
+        {
+            // InitializeComponent must run first, because the named TextBox exists only after
+            // that.
+            InitializeComponent();
+            // If the lookup fails, textBox is null, and the view model then skips the binding
+            // validation check.
+            var textBox = FindName(NeverTranslateClass.NeverTranslate("Part_TextBox")) as TextBox;
+            ViewModel = new TextBoxDialogViewModel(headerText,
+                    labelForTextBox, textBox, validationRules, maxLength, initialTextBoxValue);
+        }
+    }
+
+}

@@ -1,0 +1,9 @@
+// ReSharper disable CheckNamespace
+namespace WPFCommonFiles.Favorites
+{
+    public enum FavoritesDataChangedAction
+    {
+        Added,
+        Removed
+    }
+}

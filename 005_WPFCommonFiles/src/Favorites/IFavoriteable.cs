@@ -1,0 +1,8 @@
+// ReSharper disable CheckNamespace
+namespace WPFCommonFiles.Favorites
+{
+    public interface IFavoriteable
+    {
+        IFavoriteItemViewModel FavoriteViewModel { get; }
+    }
+}

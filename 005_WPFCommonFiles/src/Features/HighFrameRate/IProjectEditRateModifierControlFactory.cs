@@ -1,0 +1,10 @@
+namespace WPFCommonFiles.Features.HighFrameRate
+{
+    public interface IProjectEditRateModifierControlFactory
+    {
+        /// <summary>
+        /// Lets callers obtain the modifier control without building it themselves.
+        /// </summary>
+        ProjectEditRateModifierControl CreateProjectEditRateModifierControl();
+    }
+}

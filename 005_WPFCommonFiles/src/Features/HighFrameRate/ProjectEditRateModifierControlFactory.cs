@@ -1,0 +1,13 @@
+namespace WPFCommonFiles.Features.HighFrameRate
+{
+    /// <summary>
+    /// Creates a new modifier control on each call; the module sets its DataContext.
+    /// </summary>
+    public class ProjectEditRateModifierControlFactory : IProjectEditRateModifierControlFactory
+    {
+        public ProjectEditRateModifierControl CreateProjectEditRateModifierControl()
+        {
+            return new ProjectEditRateModifierControl();
+        }
+    }
+}

@@ -1,0 +1,10 @@
+using InteropDependencies.Text;
+
+namespace WPFCommonFiles.Fonts
+{
+    public class FontStyleComboxItem
+    {
+        public string DisplayString { get; set; }
+        public TextFontStyle textFontStyle { get; set; }
+    }
+}

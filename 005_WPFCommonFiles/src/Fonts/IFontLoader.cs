@@ -1,0 +1,10 @@
+using System.Collections.Generic;
+
+
+namespace WPFCommonFiles.Fonts
+{
+    public interface IFontLoader
+    {
+        IEnumerable<FontFamilyItemViewModel> GetAvailableFontFamilies();
+    }
+}

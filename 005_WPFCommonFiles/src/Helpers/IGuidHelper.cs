@@ -1,0 +1,13 @@
+using System;
+
+namespace WPFCommonFiles.Helpers {
+	/// <summary>
+	/// Wraps GUID creation and parsing so callers can substitute it in tests.
+	/// </summary>
+	public interface IGuidHelper {
+		string GetNewGUIDAsString();
+		bool IsValidGuid (string guid);
+		Guid GetGuidFromString (string guid);
+		Guid GetNewGuid ();
+	}
+}

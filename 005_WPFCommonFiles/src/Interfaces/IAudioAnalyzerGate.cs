@@ -1,0 +1,14 @@
+using System;
+using WPFCommonFiles.EventArguments;
+
+namespace WPFCommonFiles.Interfaces
+{
+	public interface IAudioAnalyzerGate
+	{
+		/// <summary>
+		/// Raised while audio plays, carrying the measured playback levels.
+		/// </summary>
+		event EventHandler<AudioPlaybackMeasurementsCalculatedEventArgs> AudioPlaybackMeasurementsCalculated;
+		int GetNumberOfAudioChannels();
+	}
+}

@@ -1,0 +1,10 @@
+namespace WPFCommonFiles.Interfaces
+{
+    public interface IConsoleOutput
+    {
+        /// <summary>
+        /// Abstracts console writes so output can be redirected.
+        /// </summary>
+        void Write(string text);
+    }
+}

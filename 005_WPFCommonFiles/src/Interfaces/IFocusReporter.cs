@@ -1,0 +1,13 @@
+using WPFCommonFiles.AttachedProperties;
+
+namespace WPFCommonFiles.Interfaces
+{
+    public interface IFocusReporter
+    {
+        /// <summary>
+        /// cancel false commits the edit; the focus reporter always passes false.
+        /// </summary>
+        void EndControlEdit(FreezeType freezeType, bool cancel);
+        void StartControlEdit(FreezeType freezeType);
+    }
+}

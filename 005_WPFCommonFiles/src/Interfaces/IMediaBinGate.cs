@@ -1,0 +1,48 @@
+using InteropDependencies;
+using WPFCommonFiles.DataTypes;
+using System;
+using System.Collections.Generic;
+
+namespace WPFCommonFiles.Interfaces
+{
+    public interface IMediaBinGate : IUncertain
+    {
+        bool CanAddSourceToProject(string filePath);
+        bool IsFileInSourceBin(string fileName);
+        /// <summary>
+        /// Only adds to the source bin; use AddMediaToTimeline to place media on a track.
+        /// </summary>
+        void AddMediaToBin(string[] arrFileName);
+        /// <summary>
+        /// Returns the ids of the objects created on the timeline under mixerId.
+        /// </summary>
+        CreatedObjectIds AddMediaToTimeline(ObjectId mixerId, List<string> fileNames);
+        /// <summary>
+        /// transferIDs is a separate list passed along with the file names.
+        /// </summary>
+        void RemoveMediaFromBin(List<string> fileNames, List<Int32> transferIDs);
+
+        bool CanRemoveUnusedMedia();
+        /// <summary>
+        /// Check CanRemoveUnusedMedia first; GetUnusedMedia lists the same files without removing
+        /// them.
+        /// </summary>
+        void RemoveUnusedMedia();
+        List<string> GetUnusedMedia();
+        void UpdateMediaSources(List<string> fileNames);
+        void ReplaceSelectedMediaOnTimeline(string replacementMedia, ReplaceMediaOptions replaceMediaOption);
+        void ExtractScreenRecordingContents(List<string> fileNames, string mruImportFolder);
+
+        /// <summary>
+        /// Media in such tracks cannot be selected, so CanSelectOnTimeline is checked before
+        /// SelectMediaOnTimeline.
+        /// </summary>
+        bool IsFileInLockedOrInvisibleTrack(string strFilename);
+        bool CanSelectOnTimeline(List<string> fileNames);
+        void SelectMediaOnTimeline(List<string> fileNames);
+
+        event EventHandler<MediaBinItemEventArgs> UpdateBinItems;
+        event EventHandler<BinThumbLoadedEventArgs> BinThumbLoaded;
+
+    }
+}

@@ -1,0 +1,7 @@
+namespace WPFCommonFiles.Interfaces
+{
+    public interface INativeErrorMessageDisplayerManaged
+    {
+        void DisplayDialog();
+    }
+}

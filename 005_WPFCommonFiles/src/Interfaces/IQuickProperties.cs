@@ -1,0 +1,37 @@
+using System.Windows.Media;
+using ObsaDex.ExtensibilityFramework.Camtasia.DataTypes;
+using WPFCommonFiles.DataTypes;
+
+namespace WPFCommonFiles.Interfaces
+{
+    /// <summary>
+    /// Edits one quick property of the selected media, chosen by its index.
+    /// </summary>
+    public interface IQuickProperties
+    {
+        /// <summary>
+        /// The index picks which quick property slot is changed, and every method here uses the
+        /// same indexing.
+        /// </summary>
+        void ChangeQuickPropertiesText(int index, string text);
+        void ChangeQuickPropertiesFillColor(int index, Color value);
+        void ChangeQuickPropertiesOutlineColor(int index, Color value);
+        void ChangeQuickPropertiesShape(int index, string shape);
+        void RemoveQuickPropertiesMedia(int index);
+        /// <summary>
+        /// Replaces the media in the slot with the file at the given path.
+        /// </summary>
+        void ReplaceQuickPropertiesMedia(int index, string filepath);
+        void ChangeQuickPropertiesFontName(int index, string fontName);
+        void ChangeQuickPropertiesFontSize(int index, int fontSize);
+        /// <summary>
+        /// Font settings apply to the text in the slot at the given index.
+        /// </summary>
+        void ChangeQuickPropertiesFontStyle(int index, TextFontStyle textFontStyle);
+        void ChangeQuickPropertiesFontColor(int index, Color color);
+        void ChangeQuickPropertiesUnderline(int index, bool underline);
+        void ChangeQuickPropertiesStrikethrough(int index, bool strikethrough);
+        void ChangeQuickPropertiesHorizontalTextAlignment(int index, FontHorizontalAlignment hAlign);
+        void ChangeQuickPropertiesVerticalTextAlignment(int index, FontVerticalAlignment vAlign);
+    }
+}

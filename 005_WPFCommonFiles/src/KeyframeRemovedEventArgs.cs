@@ -1,0 +1,14 @@
+using WPFCommonFiles.DataTypes;
+using InteropDependencies;
+
+namespace WPFCommonFiles
+{
+    /// <summary>
+    /// Removed keyframe, with AnimationType to locate which animation it belonged to.
+    /// </summary>
+    public class KeyframeRemovedEventArgs : TimelineMediaEventArgs
+    {
+        public ObjectId KeyframeId { get; set; }
+        public AnimationType AnimationType { get; set; }
+    }
+}

@@ -1,0 +1,10 @@
+namespace WPFCommonFiles.Notifications
+{
+    public interface IInProductMessageProviderGate
+    {
+        /// <summary>
+        /// Gets the message text to show inside the product.
+        /// </summary>
+        string GetInProductMessage();
+    }
+}

@@ -1,0 +1,9 @@
+using InteropDependencies;
+
+namespace WPFCommonFiles.Onboarding
+{
+    public interface IOnboardingToolTipProvider
+    {
+        OnboardingToolTipViewModel GetOnboardingToolTipForTool(ToolMode toolmode);
+    }
+}

@@ -1,0 +1,6 @@
+namespace WPFCommonFiles.ProxySource;
+
+public interface IProxyAnalytics
+{
+    void Track();
+}

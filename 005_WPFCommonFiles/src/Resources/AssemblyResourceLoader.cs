@@ -1,0 +1,33 @@
+using System.Diagnostics.CodeAnalysis;
+using SystemInterface.IO;
+using SystemInterface.Reflection;
+using WPFSharedFiles.Reflection;
+
+namespace WPFCommonFiles.Resources
+{
+	/// <summary>
+	/// Loads embedded resources from an assembly resolved on first use.
+	/// </summary>
+	[ExcludeFromCodeCoverage]
+	public class AssemblyResourceLoader : IAssemblyResourceLoader
+	{
+		private readonly IAssemblyProvider _assemblyProvider;
+		private readonly IStreamReaderFactory _streamReaderFactory;
+		private readonly System.Lazy<IAssembly> _assembly;
+
+		private IAssembly Assembly => _assembly.Value;
+
+		public string[] GetResourceNames()
+		{
+			return Assembly.GetManifestResourceNames();
+		}
+
+		/// <summary>
+		/// The resource must hold a JSON object; other JSON roots make parsing throw.
+		/// </summary>
+		public object GetResourceAsJson(string name)
+		{
+			return EmbeddedResource.ReadAsJson(Assembly, _streamReaderFactory, name);
+		}
+	}
+}

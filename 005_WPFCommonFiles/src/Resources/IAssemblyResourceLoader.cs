@@ -1,0 +1,11 @@
+namespace WPFCommonFiles.Resources;
+
+/// <summary>
+/// Loads embedded assembly resources by the names GetResourceNames returns.
+/// </summary>
+public interface IAssemblyResourceLoader
+{
+    string[] GetResourceNames();
+
+    object GetResourceAsJson(string name);
+}

@@ -1,0 +1,6 @@
+namespace WPFCommonFiles.Services;
+
+public interface IResourceStringProvider
+{
+    string GetResourceString(string resourceName);
+}

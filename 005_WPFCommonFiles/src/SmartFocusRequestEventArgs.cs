@@ -1,0 +1,13 @@
+using System;
+using WPFCommonFiles.DataTypes;
+
+namespace WPFCommonFiles
+{
+   public class SmartFocusRequestEventArgs : EventArgs
+   {
+      /// <summary>
+      /// Defaults to SmartFocusOption's zero value when not set.
+      /// </summary>
+      public SmartFocusOption Option { get; set; }
+   }
+}

@@ -1,0 +1,6 @@
+namespace WPFCommonFiles.Snagit;
+
+public interface ISnagitDialogDisplayer
+{
+    void ShowEditInSnagitDialog();
+}

@@ -1,0 +1,6 @@
+namespace WPFCommonFiles.Survey;
+
+public interface ISurveyDialogDisplayer
+{
+    bool ShowSurveyDialog(SurveyViewModel surveyViewModel);
+}

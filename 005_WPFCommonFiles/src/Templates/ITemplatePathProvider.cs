@@ -1,0 +1,6 @@
+namespace WPFCommonFiles.Templates;
+
+public interface ITemplatePathProvider
+{
+    string FilePath { get; }
+}

@@ -1,0 +1,13 @@
+namespace Theming
+{
+    /// <summary>
+    /// Static defines for the Theming project.
+    /// </summary>
+    public static class ThemingDefines
+    {
+        /// <summary>
+        /// Current name of Theming project.
+        /// </summary>
+        public const string ThemingName = "Theming-Release";
+    }
+}

@@ -1,0 +1,9 @@
+using System;
+using InteropDependencies;
+
+namespace WPFCommonFiles;
+
+public class ToolChangeEventArgs : EventArgs
+{
+    public ToolMode CurrentToolMode { get; set; }
+}

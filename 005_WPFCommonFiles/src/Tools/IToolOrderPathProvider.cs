@@ -1,0 +1,6 @@
+namespace WPFCommonFiles.Tools;
+
+public interface IToolOrderPathProvider
+{
+    string FilePath { get; }
+}

@@ -1,0 +1,8 @@
+using System.Collections.Generic;
+
+namespace WPFCommonFiles.Transitions;
+
+public interface ITransitionCategoryProvider
+{
+    IEnumerable<TransitionCategoryComboBoxItem> ProvideCategories();
+}

@@ -1,0 +1,6 @@
+namespace WPFCommonFiles.UI;
+
+public interface IMultiView
+{
+    void ChangeView(object key);
+}

@@ -1,0 +1,6 @@
+namespace WPFCommonFiles.Updater;
+
+public interface IUpdaterBannerViewModel
+{
+    UpdaterStateViewModelBase UpdaterStateVM { get; }
+}

@@ -1,0 +1,6 @@
+namespace WPFCommonFiles.Updater.States;
+
+public interface ISyncUpdaterState : IUpdaterState
+{
+    void Activate();
+}

@@ -1,0 +1,10 @@
+namespace WPFCommonFiles.Updater
+{
+    /// <summary>
+    /// Download progress carried as an int.
+    /// </summary>
+    public class UpdaterDownloadProgressEventArgs : EventArgs
+    {
+        public int Progress { get; set; }
+    }
+}

@@ -1,0 +1,11 @@
+using Prism.Mvvm;
+
+namespace WPFCommonFiles.Updater
+{
+    /// <summary>
+    /// Common base for banner content view models.
+    /// </summary>
+    public abstract class UpdaterStateViewModelBase : BindableBase
+    {
+    }
+}

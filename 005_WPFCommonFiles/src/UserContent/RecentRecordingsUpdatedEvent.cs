@@ -1,0 +1,13 @@
+using System.Diagnostics.CodeAnalysis;
+using Prism.Events;
+
+namespace WPFCommonFiles.UserContent
+{
+    /// <summary>
+    /// Carries no payload; subscribers learn only that recent recordings changed.
+    /// </summary>
+    [ExcludeFromCodeCoverage]
+    public class RecentRecordingsUpdatedEvent : PubSubEvent
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace WPFCommonFiles.UserDataMigration;
+
+public interface IGenericMigrator
+{
+    bool Migrate(string destination, string migrationName);
+}

@@ -1,0 +1,8 @@
+namespace WPFCommonFiles.UserDataMigration {
+	/// <summary>
+	/// Moves user data into the destination directory.
+	/// </summary>
+	public interface IUserDataMigrator {
+		void Migrate(string destination);
+	}
+}

@@ -1,0 +1,6 @@
+namespace WPFCommonFiles.ViewModel;
+
+public interface ISelectableViewModel
+{
+    bool IsSelected { get; set; }
+}

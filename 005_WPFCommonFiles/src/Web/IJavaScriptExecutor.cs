@@ -1,0 +1,9 @@
+using System;
+
+namespace WPFCommonFiles.Web
+{
+    public interface IJavaScriptExecutor
+    {
+        event EventHandler<ExecuteJavaScriptEventArgs> RequestExecuteJavaScript;
+    }
+}

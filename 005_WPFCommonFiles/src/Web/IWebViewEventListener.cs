@@ -1,0 +1,10 @@
+namespace WPFCommonFiles.Web;
+
+public interface IWebViewEventListener
+{
+    void ConnectionFailed();
+
+    void ContentNotFound();
+
+    void WindowCloseRequested();
+}

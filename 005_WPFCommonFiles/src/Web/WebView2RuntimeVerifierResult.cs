@@ -1,0 +1,8 @@
+namespace WPFCommonFiles.Web;
+
+public enum WebView2RuntimeVerifierResult
+{
+    Success,
+    ErrorRuntimeNotFound,
+    ErrorTriedToLoad32BitRuntime
+}

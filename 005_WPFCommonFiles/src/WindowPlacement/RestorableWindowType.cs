@@ -1,0 +1,8 @@
+namespace WPFCommonFiles.WindowPlacement;
+
+public enum RestorableWindowType
+{
+    MainWindow,
+    DetachedCanvas,
+    MediaPreview
+}

@@ -1,0 +1,8 @@
+using System.Windows;
+
+namespace WPFCommonFiles.WindowWrappers;
+
+public interface IWindowOwnerResolver
+{
+    Window Resolve();
+}

@@ -1,0 +1,7 @@
+namespace WPFCommonFiles.WindowWrappers;
+
+public interface IWindowOwnerResolverProvider
+{
+    IWindowOwnerResolver GetThemeWindowOwnerResolver();
+    IWindowOwnerResolver GetMainWindowResolver();
+}

@@ -1,0 +1,7 @@
+namespace WPFCommonFiles.Workers;
+
+public interface IProgressAsynchronousWorkerFactory
+{
+
+    IAsynchronousWorker Create();
+}

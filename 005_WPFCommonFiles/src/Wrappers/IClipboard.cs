@@ -1,0 +1,6 @@
+namespace WPFCommonFiles.Wrappers;
+
+public interface IClipboard
+{
+    bool ContainsText();
+}

@@ -1,0 +1,6 @@
+namespace WPFCommonFiles.Wrappers;
+
+public interface ICurrentApplicationWrapper
+{
+    object FindResource(object resourceKey);
+}

@@ -1,0 +1,12 @@
+using System;
+using SystemInterface.IO;
+
+namespace WPFCommonFiles.Zip {
+	/// <summary>
+	/// Zips a directory into an archive, reporting progress when a progress object is given.
+	/// </summary>
+	public interface IFileZipper {
+		void CreateFromDirectory(IDirectoryInfo directoryInfo, string destinationArchiveFileName, IProgress<double> progress = null);
+		string GetRelativePath(string filename, string sourceDirectoryName);
+	}
+}

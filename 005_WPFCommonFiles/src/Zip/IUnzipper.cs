@@ -1,0 +1,7 @@
+namespace WPFCommonFiles.Zip
+{
+    public interface IUnzipper
+    {
+        void Unzip(string zipFilePath, string extractionFilePath);
+    }
+}

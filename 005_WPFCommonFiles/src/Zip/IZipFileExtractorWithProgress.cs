@@ -1,0 +1,13 @@
+using SystemInterface.IO.Compression;
+
+namespace WPFCommonFiles.Zip {
+	/// <summary>
+	/// Extracts an archive into a directory, reporting progress through the partial reporter.
+	/// </summary>
+	public interface IZipFileExtractorWithProgress {
+		void ExtractToDirectory(
+			IZipArchive source,
+			string destinationDirectory,
+			IPartialProgressReporter partialProgressReporter);
+	}
+}

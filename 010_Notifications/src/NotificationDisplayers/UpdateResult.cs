@@ -1,0 +1,13 @@
+namespace Notifications.NotificationDisplayers
+{
+    /// <summary>
+    /// Outcome of updating a toast already shown; NotFound means no toast matched the tag and
+    /// group.
+    /// </summary>
+    public enum UpdateResult
+    {
+        Success,
+        Failed,
+        NotFound,
+    }
+}

@@ -1,0 +1,12 @@
+namespace WPFTimeline.DataTypes
+{
+    /// <summary>
+    /// Picks whether smart player files are exported or hosted copies are used.
+    /// </summary>
+    public enum HostedSmartPlayerType
+    {
+        ExportSmartPlayerFiles,
+
+        UseHostedSmartPlayerFiles
+    }
+}

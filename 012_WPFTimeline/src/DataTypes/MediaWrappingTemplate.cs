@@ -1,0 +1,12 @@
+namespace WPFTimeline.DataTypes
+{
+    /// <summary>
+    /// Names the layouts available for wrapping a clip.
+    /// </summary>
+    public enum MediaWrappingTemplate
+    {
+        Full,
+        WrapperMediaTemplate,
+        LiteWrapperMediaTemplate
+    }
+}

@@ -1,0 +1,18 @@
+using ObsaDex.ExtensibilityFramework;
+using WPFCommonFiles.DataTypes;
+
+namespace WPFTimeline.Extensibility.Contexts
+{
+    /// <summary>
+    /// The in-progress state is kept per edge, so the left and right edges are tracked
+    /// independently.
+    /// </summary>
+    public interface ITimelineMediaBoundaryModificationInProgressContext : IAppContext
+    {
+        /// <summary>
+        /// Tells whether a boundary change is underway on the given edge.
+        /// </summary>
+        bool IsModificationInProgress(DragPosition dragPosition);
+        void SetModificationInProgress(DragPosition dragPosition, bool isModificationInProgress);        
+    }
+}

@@ -1,0 +1,23 @@
+using System.Collections.Generic;
+using System.ComponentModel;
+using InteropDependencies;
+
+namespace WPFTimeline.Parameters;
+
+// parameters on the mixer or on a media
+public interface ITimelineParameterService
+{
+	/// <summary>
+	/// Returns the frame the parameter will snap to. Parameters listed in unsnappableParameterIds
+	/// are not snap targets; the list may contain null ids.
+	/// </summary>
+	long GetSnappedParameterFrame(
+		long globalFrame,
+		IEnumerable<ParameterViewModel> parameters,
+		IEnumerable<ObjectId?> unsnappableParameterIds);
+	
+	/// <summary>
+	/// Scrolls or filters so the parameter becomes visible in the given view.
+	/// </summary>
+	void ShowParameter(ICollectionView parameters, ParameterViewModel parameterViewModel);
+}

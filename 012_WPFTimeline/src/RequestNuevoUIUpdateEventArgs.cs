@@ -1,0 +1,14 @@
+using System;
+
+namespace WPFTimeline
+{
+    /// <summary>
+    /// Carries no data; raising it only signals that the display should be refreshed.
+    /// </summary>
+    public class RequestNuevoUIUpdateEventArgs : EventArgs
+    {
+        public RequestNuevoUIUpdateEventArgs()
+        {
+        }
+    }
+}

@@ -1,0 +1,19 @@
+using System.Diagnostics.CodeAnalysis;
+using System.Windows;
+using System.Windows.Controls;
+using WPFTimeline.CustomControls;
+
+namespace WPFTimeline.TimelineUI.Media
+{
+    [ExcludeFromCodeCoverage]
+    public partial class TrimThumbMediaContent : UserControl
+    {
+        /// <summary>
+        /// Loads the XAML markup that lays out the trim handle content.
+        /// </summary>
+        public TrimThumbMediaContent()
+        {
+            InitializeComponent();
+        }
+    }
+}

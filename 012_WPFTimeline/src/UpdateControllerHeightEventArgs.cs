@@ -1,0 +1,17 @@
+using System;
+
+namespace WPFTimeline
+{
+    /// <summary>
+    /// Carries the new controller height as an int.
+    /// </summary>
+    public class UpdateControllerHeightEventArgs : EventArgs
+    {
+        public int ControllerHeight { get; set; }
+
+        public UpdateControllerHeightEventArgs()
+        {
+            
+        }
+    }
+}

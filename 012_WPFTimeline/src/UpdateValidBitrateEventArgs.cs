@@ -1,0 +1,17 @@
+using System;
+
+namespace WPFTimeline
+{
+    /// <summary>
+    /// Carries the bitrate value that the recorder reports as valid.
+    /// </summary>
+    public class UpdateValidBitrateEventArgs : EventArgs
+    {
+        public int ValidBitrate { get; set; }
+
+        public UpdateValidBitrateEventArgs()
+        {
+            
+        }
+    }
+}

@@ -1,0 +1,8 @@
+namespace WPFSharedFiles.DpiAware
+{
+    public enum DpiAwareWindowStartupLocation
+    {
+        DoNothing,
+        CenterScreen
+    }
+}

@@ -1,0 +1,7 @@
+namespace WPFSharedFiles.Paths
+{
+    public interface IPathHelper
+    {
+        string GetLongPath(string path);
+    }
+}

@@ -1,0 +1,8 @@
+namespace WPFSharedFiles.SingleInstance
+{
+    public enum AllowedInstances
+    {
+        OnlySingleInstance,
+        AllowMultipleInstances        
+    }
+}

@@ -1,0 +1,7 @@
+namespace WPFSharedFiles.SingleInstance
+{
+    public interface IAllowedInstancesManager
+    {
+        AllowedInstances AllowedInstancesChoice { get; set; }
+    }
+}

@@ -1,0 +1,59 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading.Tasks;
+
+namespace Downloads;
+
+/// <summary>
+/// Holds one downloader per id; registering an id again replaces the earlier downloader.
+/// </summary>
+public class DownloadManager : IDownloadManager
+{
+    private Dictionary<Guid, IDownloader> _downloads = [];
+
+    public void CancelAllDownloads()
+    {
+        // Cancels every registered downloader, including ones that are not currently downloading.
+        foreach (IDownloader downloadManager in _downloads.Values)
+        {
+            downloadManager.CancelDownload();
+        }
+    }
+
+    public void CancelDownload(in Guid downloadId)
+    {
+        // An unknown id is ignored without an error.
+        if (_downloads.TryGetValue(downloadId, out IDownloader downloadManager))
+        {
+            downloadManager.CancelDownload();
+        }
+    }
+
+    public async Task RetryDownloadAsync(Guid downloadId)
+    {
+        // Retry reuses the registered downloader, and an unknown id completes without doing
+        // anything.
+        if (_downloads.TryGetValue(downloadId, out IDownloader downloadManager))
+        {
+            await downloadManager.DownloadAsync();
+        }
+    }
+
+    /// <summary>
+    /// True when at least one registered downloader reports it is still downloading.
+    /// </summary>
+    public bool AnyDownloadsInProgress() => _downloads.Any(d => d.Value.IsDownloading());
+
+    public void RegisterDownloader(in Guid downloadId, IDownloader downloader) =>
+       _downloads[downloadId] = downloader;
+
+    #region IDownloadManager
+    void IDownloadManager.CancelDownload(in Guid downloadId) =>
+        CancelDownload(in downloadId);
+
+    void IDownloadManager.RegisterDownloader(in Guid downloadId, IDownloader downloader) =>
+                RegisterDownloader(in downloadId, downloader);
+
+    #endregion IDownloadManager
+}

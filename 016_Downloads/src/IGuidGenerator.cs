@@ -1,0 +1,11 @@
+using System;
+
+namespace Downloads;
+
+/// <summary>
+/// Lets Guid creation be replaced, for example with fixed values in tests.
+/// </summary>
+public interface IGuidGenerator
+{
+    Guid GetNewGuid();
+}

@@ -1,0 +1,12 @@
+using Theming.Model;
+
+namespace Theming.OnboardingSplashPage
+{
+    /// <summary>
+    /// Remembers whether onboarding has already been shown.
+    /// </summary>
+    public interface IOnboardingStateProvider
+    {
+        bool OnboardingWasShown { get; set; }
+    }
+}

@@ -1,0 +1,19 @@
+namespace Theming
+{
+    /// <summary>
+    /// Resource and tag names used in themes. Changing them breaks lookups in themes already stored
+    /// under the old names.
+    /// </summary>
+    public static class ResourceAndTagNames
+    {
+        public const string Foreground = "foreground-1";
+        public const string Background1 = "background-1";
+        public const string Background2 = "background-2";
+        public const string Accent1 = "accent-1";
+        public const string Accent2 = "accent-2";
+        public const string AnnotationBackgroundColor = "annotationBackgroundColor";
+        public const string Font1 = "font-1";
+        public const string Font2 = "font-2";
+        public const string Logo1 = "logo-1";
+    }
+}

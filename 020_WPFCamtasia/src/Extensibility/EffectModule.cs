@@ -1,0 +1,60 @@
+using System;
+using System.Windows;
+using WPFCommonFiles.DataTypes;
+using ObsaDex.ExtensibilityFramework;
+using ObsaDex.ExtensibilityFramework.Camtasia;
+using static NeverTranslateNS.NeverTranslateClass;
+
+namespace WPFCamtasia.Extensibility
+{
+    /// <summary>
+    /// Wraps a behavior effect and its category as strings for the extensibility framework; only
+    /// effect types whose name starts with "Behavior" are accepted.
+    /// </summary>
+    internal class BehaviorModule : IBehaviorModule
+    {
+        public string EffectType { get; }
+        public string Category { get; }
+
+        public BehaviorModule(EffectType effectType, BehaviorCategory category)
+        {
+            var effectString = effectType.ToString();
+            // The check is on the enum's name, so renaming an enum member changes whether it
+            // passes.
+            if (!effectString.StartsWith(NeverTranslate("Behavior")))
+            {
+                throw new ArgumentException(NeverTranslate($"Effect type must refer to a behavior: {effectType}"), nameof(effectType));
+            }
+
+            // Stored as the enum name, not the enum value, so callers compare by string.
+            EffectType = effectString;
+            Category = category.ToString();
+        }
+    }
+
+    /// <summary>
+    /// Feature Module for creating a sub header
+    /// </summary>
+    internal class NotificationSubHeaderModule: ISubHeaderModule
+    {
+        private readonly WPFCamtasia.InProductMessaging.SubHeaderNotificationControl _control;
+        public NotificationSubHeaderModule(InProductMessaging.IInProductMessagingHub notificationHub, ObsaDex.ExtensibilityFramework.Camtasia.AppContexts.IAnalyticsAppContext revulyticsAppContext)
+        {
+            // The control is built once here and the same instance is returned on every call, so
+            // it can only sit in one visual parent at a time.
+            _control = new InProductMessaging.SubHeaderNotificationControl
+            {
+                DataContext = new InProductMessaging.NotificationViewModel(notificationHub, revulyticsAppContext)
+            };
+        }
+
+        #region IFeatureModule implementation
+
+        public FrameworkElement GetFrameworkElement()
+        {
+            return _control;
+        }
+
+        #endregion
+    }
+}

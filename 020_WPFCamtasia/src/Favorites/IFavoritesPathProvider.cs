@@ -1,0 +1,10 @@
+namespace WPFCamtasia.Favorites
+{
+    /// <summary>
+    /// Location of the favorites file on disk.
+    /// </summary>
+    public interface IFavoritesPathProvider
+    {
+        string FilePath { get; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace WPFCamtasia.InProductMessaging
+{
+	public interface IInProductMessage
+	{
+		string Contents { get; }
+	}
+}

@@ -1,0 +1,17 @@
+using System;
+using ObsaDex.ExtensibilityFramework;
+
+namespace WPFCamtasia.InProductMessaging
+{
+	/// <summary>
+	/// Holds the last pushed message and raises InProductMessageReceived.
+	/// </summary>
+	public interface IInProductMessagingHub : IAppContext
+	{
+		void PushMessage(IInProductMessage message);
+
+		event EventHandler<InProductMessageReceivedEventArgs> InProductMessageReceived;
+
+		IInProductMessage GetLastMessage();
+	}
+}

@@ -1,0 +1,12 @@
+using System.Windows.Controls;
+
+namespace WPFCamtasia.MediaBin.Views
+{
+    public partial class MediaBinImportView : Grid
+    {
+        public MediaBinImportView()
+        {
+            InitializeComponent();
+        }
+    }
+}

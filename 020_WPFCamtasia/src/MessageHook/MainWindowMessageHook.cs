@@ -1,0 +1,45 @@
+using System;
+using WPFCommonFiles;
+using APIConstants = WPFCommonFiles.APIConstants;
+
+namespace WPFCamtasia.MessageHook
+{
+    /// <summary>
+    /// Window hook that turns input-language-change and non-client-hit-test messages into events.
+    /// It always returns zero.
+    /// </summary>
+    public class MainWindowMessageHook : IMessageHook, IEventManager
+    {
+        public event EventHandler<NonClientHitTestArgs> NonClientHitTest;
+        public event EventHandler<InputLanguageChangedEventArgs> InputLanguageChanged;
+
+        public IntPtr HookProc(
+                  IntPtr hwnd,
+                  int msg,
+                  IntPtr wParam,
+                  IntPtr lParam,
+                  ref bool handled)
+        {
+            switch (msg)
+            {
+                case (int)APIConstants.WindowsMessageCodes.WM_INPUTLANGCHANGE:
+                    InputLanguageChangedEventArgs inputLanguageChangedArgs = new InputLanguageChangedEventArgs();
+                    InputLanguageChanged?.Invoke(this, inputLanguageChangedArgs);
+                    // Handled is taken from the event args after all subscribers have run. With no
+                    // subscribers it stays false.
+                    handled = inputLanguageChangedArgs.Handled;
+                    break;
+                case (int)APIConstants.WindowsMessageCodes.WM_NCHITTEST:
+                    // lParam is passed through as is. Subscribers decide how to read it.
+                    NonClientHitTestArgs args = new NonClientHitTestArgs(lParam);
+                    NonClientHitTest?.Invoke(this, args);
+                    handled = args.Handled;
+                    break;
+                default:
+                    break;
+            } 
+
+            return IntPtr.Zero;
+        }
+    }
+}

@@ -1,0 +1,232 @@
+namespace WPFCamtasia.Preferences
+{
+	using System;
+	using System.ComponentModel;
+	using System.Windows.Input;
+	using WPFCommonViewModel.Command;
+	using InteropDependencies;
+	using InteropDependencies.ExternalWebAccess;
+	using Preferenes;
+	using WPFElementsRes.Properties;
+	using InteropDependencies.Proxy;
+	using WPFCommonViewModel.ViewModel;
+	using WPFCommonFiles.CustomControls;
+	using WPFCommonFiles.DataTypes;
+	using WPFCommonFiles.Dialogs;
+	using WPFCommonFiles.Interfaces;
+	using WPFCommonFiles.Controls;
+	using WPFCommonFiles.Shortcuts;
+	using WPFCommonFiles.Updater;
+	using WPFCommonFiles.Analytics;
+	using WPFCommonFiles.LoudnessNormalization;
+	using WPFCommonFiles.Wrappers;
+	using WPFSharedFiles.Dialogs;
+	using Prism.Events;
+	using WPFCommonFiles.Events;
+	using WPFSharedFiles.Registry;
+	using WPFSharedFiles.DeploymentTool;
+	using EditionConstantsCS;
+	using WPFCommonFiles.AgenticWorkflow;
+	using WPFCommonViewModel.Interfaces;
+	using WPFCommonFiles.AgenticWorkflow.Telemetry;
+	using FeatureSwitching;
+	using InteropDependencies.CursorElevation;
+	using Shortcuts = WPFCamtasia.Shortcuts;
+
+	/// <inheritdoc cref="ReusableDialogViewModel" />
+	internal class PreferencesViewModel : ReusableDialogViewModel, IDisposable
+	{
+		private readonly IEditorInterop _editorInterop;
+		private readonly IEditorConfig _managedConfig;
+		private readonly IEventAggregator _eventAggregator;
+		private readonly CamtasiaResetter _camtasiaResetter;
+		private readonly ICursorElevationGate _cursorElevationGate;
+
+		public PreferencesViewModel(
+			IEditorInterop editorInterop,
+			IUrlLauncherGate urlLauncherGate,
+			IShortcutProvider shortcutProvider,
+			Shortcuts.IShortcutBroker shortcutBroker,
+			IEditorConfig managedConfig,
+			Theming.Colors.IThemeColorPaletteFactory themeColorPaletteFactory,
+			IExportedAnalyticsEventTracker exportedAnalyticsEventTracker,
+			IPreferencesAutoNormalizationModifierViewModel preferencesAutoNormalizationModifierViewModel,
+			IEventAggregator eventAggregtor,
+			IReusableDialogWrapper reusableDialogWrapper,
+			IRegistryOperator registryOperator,
+			ISelectDirectoryNativeDialogWrapper selectDirectoryNativeDialogWrapper,
+			IDeploymentSwitchProvider deploymentSwitchProvider,
+			IEditionConstantsWrapper editionConstantsWrapper,
+			ICursorElevationGate cursorElevationGate,
+			IUpdaterAnalyticsTracker updaterAnalyticsTracker,
+			IAgenticAIWorkflowAnalyticsTracker agenticAIWorkflowAnalyticsTracker,
+			ICamtasiaFeatureManager featureManager,
+			IAgenticAIWorkflowAccessValidator agenticAIWorkflowAccessValidator)
+		{
+			_editorInterop = editorInterop ?? throw new ArgumentNullException(nameof(editorInterop));
+			_cursorElevationGate = cursorElevationGate ?? throw new ArgumentNullException(nameof(cursorElevationGate));
+			_managedConfig = managedConfig ?? throw new ArgumentNullException(nameof(managedConfig));
+			_eventAggregator = eventAggregtor ?? throw new ArgumentNullException(nameof(eventAggregtor));
+
+			HeaderText = Resources.IDS_Preferences_Header;
+			PrimaryButtonText = Resources.IDS_OK;
+			SecondaryButtonText = Resources.IDS_Cancel;
+            
+			if (selectDirectoryNativeDialogWrapper == null)
+				throw new ArgumentNullException(nameof(selectDirectoryNativeDialogWrapper));
+
+			ProgramVM = new PreferencesProgramViewModel(
+				urlLauncherGate,
+				editorInterop.GetAnalyticsGate(),
+				editorInterop,
+				managedConfig,
+				deploymentSwitchProvider);
+
+			TimingVM = new PreferencesTimingViewModel(
+				editorInterop);
+
+			PartnersVM = new PreferencesPartnersViewModel(
+				editorInterop,
+				selectDirectoryNativeDialogWrapper);
+
+			CustomizableShortcutsVM = new PreferencesCustomizableShortcutsViewModel(
+				shortcutProvider,
+				shortcutBroker,
+				Shortcuts.DefaultShortcutProvider.Instance,
+				new SaveFileDialogWrapper(),
+				new ReusableDialogWrapper(),
+				new OpenFileDialogWrapper(),
+				exportedAnalyticsEventTracker);
+
+			ProjectVM = new PreferencesProjectViewModel(
+				editorInterop,
+				themeColorPaletteFactory,
+				preferencesAutoNormalizationModifierViewModel,
+				_cursorElevationGate);
+            
+			AdvancedVM = new PreferencesAdvancedViewModel(
+				editorInterop,
+				managedConfig,
+				new SystemWrapper.IO.PathWrap(),
+				new ReusableDialogWrapper(),
+				selectDirectoryNativeDialogWrapper,
+				deploymentSwitchProvider,
+				editionConstantsWrapper,
+				updaterAnalyticsTracker,
+				agenticAIWorkflowAnalyticsTracker,
+				featureManager,
+				urlLauncherGate,
+				agenticAIWorkflowAccessValidator);
+
+			_camtasiaResetter = new CamtasiaResetter(
+				_editorInterop,
+				_managedConfig,
+				reusableDialogWrapper,
+				registryOperator);
+		}
+        
+		public PreferencesProgramViewModel ProgramVM { get; private set; }
+		public PreferencesTimingViewModel TimingVM { get; private set; }
+		public PreferencesPartnersViewModel PartnersVM { get; private set; }
+		public PreferencesCustomizableShortcutsViewModel CustomizableShortcutsVM { get; private set; }
+		public PreferencesProjectViewModel ProjectVM { get; private set; }
+		public PreferencesAdvancedViewModel AdvancedVM { get; private set; }
+
+		private ICommand _clearProxyVideosCommand;
+
+		public ICommand ClearProxyVideosCommand => _clearProxyVideosCommand ?? (_clearProxyVideosCommand =
+			                                           new RelayCommand(ClearProxyVideos));
+
+		#region Proxy files
+
+		/// <summary>
+		/// Asks for confirmation first. On delete, pending proxy generation is stopped before the
+		/// files are deleted, and then listeners are told the proxies are gone.
+		/// </summary>
+		private void ClearProxyVideos()
+		{
+			string message = string.Format(Resources.IDS_Preferences_Advanced_Delete_ProxyVideos_Warning, "Camtasia");
+			ReusableDialogContent content = new MessageBoxContent(
+				"Camtasia Editor",
+				message,
+				Resources.IDS_Cancel_No_Accelerator,
+				Resources.IDS_Delete,
+				MessageBoxContentImage.Warning,
+				null,
+				null);
+
+			// Dialog result true means the user cancelled, so nothing is deleted.
+			bool cancelled = ReusableDialog.ShowModal(content, false);
+
+			if (cancelled)
+				return;
+
+			IProxySourceGate proxyGate = _editorInterop.GetProxySourceGate();
+			proxyGate.StopAllPendingProxyFiles();
+			proxyGate.DeleteAllProxyFiles();
+			
+			_eventAggregator.GetEvent<ProxyVideosClearedEvent>().Publish();
+		}
+		public string ResetCamtasiaHeader => string.Format(
+			Resources.IDS_Preferences_Advanced_Reset_Camtasia_Header,
+			"Camtasia Editor");
+
+		private ICommand _resetCamtasiaCommand;
+
+		public ICommand ResetCamtasiaCommand => _resetCamtasiaCommand ??
+			(_resetCamtasiaCommand = new RelayCommand(ResetCamtasia, () => true));
+		#endregion
+
+		#region Reset Camtasia
+		/// <summary>
+		/// On a confirmed reset, both the managed and native configs are reloaded before the tabs
+		/// re-read them, otherwise the tabs would show the old values.
+		/// </summary>
+		private void ResetCamtasia()
+		{
+			if (_camtasiaResetter.ResetCamtasia())
+			{
+				_managedConfig.Load();
+				_editorInterop.LoadConfig();
+				ReloadTabViewModel();
+			}
+		}
+
+		/// <summary>
+		/// Shortcuts are not reloaded here; only these tabs re-read the config.
+		/// </summary>
+		private void ReloadTabViewModel()
+		{
+			ProgramVM.LoadProgramSettings();
+			TimingVM.LoadTimingSettings();
+			PartnersVM.LoadPartnersSettings();
+			ProjectVM.SetCanvasDefaultDimension();
+			ProjectVM.AutoNormalizationModifierViewModel.LoadShouldApplyNormalization();
+			AdvancedVM.LoadAdvancedSettings();
+		}
+		#endregion
+
+		#region IDisposable
+		/// <remarks> Used by managed code. </remarks>
+		public void Dispose()
+		{
+			// If this function is being called, it should have come from user code (as opposed to 
+			// being called by the garbage collector), so set the 'disposing' flag to true.
+			Dispose(true);
+
+			GC.SuppressFinalize(this);
+		}
+
+		/// <summary>
+		/// Only the shortcuts view model holds disposable state among the tabs created here.
+		/// </summary>
+		protected virtual void Dispose(bool disposing)
+		{
+			if (disposing)
+			{
+				CustomizableShortcutsVM.Dispose();
+			}
+		}
+		#endregion
+	}
+}

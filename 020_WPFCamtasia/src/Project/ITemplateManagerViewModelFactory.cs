@@ -1,0 +1,10 @@
+namespace WPFCamtasia.Project
+{
+    public interface ITemplateManagerViewModelFactory
+    {
+        /// <summary>
+        /// Returns a new TemplateManagerViewModel.
+        /// </summary>
+        TemplateManagerViewModel Create();
+    }
+}

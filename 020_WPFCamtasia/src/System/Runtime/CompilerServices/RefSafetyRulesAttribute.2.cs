@@ -1,0 +1,14 @@
+using System;
+
+#if NETFRAMEWORK
+namespace System.Runtime.CompilerServices
+{
+    [AttributeUsage(AttributeTargets.Module, AllowMultiple = false, Inherited = false)]
+    internal sealed class RefSafetyRulesAttribute : Attribute
+    {
+        public readonly int Version;
+
+        public RefSafetyRulesAttribute(int version) { this.Version = version; }
+    }
+}
+#endif

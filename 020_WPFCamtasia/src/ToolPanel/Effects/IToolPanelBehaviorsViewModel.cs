@@ -1,0 +1,13 @@
+using WPFCommonFiles.Favorites;
+
+namespace WPFCamtasia.ToolPanel.Effects
+{
+    public interface IToolPanelBehaviorsViewModel : IFavoriteItemsFinder
+    {
+        /// <summary>
+        /// Call Initialize before using the items.
+        /// </summary>
+        ToolItemsViewModel ToolItemsViewModel { get; }
+        void Initialize();
+    }
+}

@@ -1,0 +1,16 @@
+using WPFCamtasia.ViewModel;
+using WPFCommonFiles.CustomControls;
+
+namespace WPFCamtasia.ToolPanel
+{
+	public partial class MediaPropertiesDialog : ReusableDialogContent
+	{
+		public MediaPropertiesDialog(MediaPropertiesViewModel viewModel)
+		{
+			InitializeComponent();
+			// The view model is assigned after InitializeComponent, so the XAML elements exist
+			// first.
+			ViewModel = viewModel;
+		}
+	}
+}

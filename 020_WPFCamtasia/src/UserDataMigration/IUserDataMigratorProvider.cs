@@ -1,0 +1,13 @@
+using SharedManagedTypes.UserDataMigration;
+using System.Collections.Generic;
+
+namespace WPFCamtasia.UserDataMigration
+{
+	public interface IUserDataMigratorProvider
+	{
+		/// <summary>
+		/// The migrators available for moving user data.
+		/// </summary>
+		IEnumerable<IUserDataMigrator> UserDataMigrators { get; }
+	}
+}

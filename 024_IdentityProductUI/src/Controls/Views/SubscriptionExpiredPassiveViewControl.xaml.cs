@@ -1,0 +1,11 @@
+using System.Windows.Controls;
+
+namespace Identity.Product.UI.Controls.Views;
+
+public partial class SubscriptionExpiredPassiveViewControl : UserControl
+{
+  /// <summary>
+  /// Only loads the XAML-defined layout; no state of its own.
+  /// </summary>
+  public SubscriptionExpiredPassiveViewControl() => InitializeComponent();
+}

@@ -1,0 +1,12 @@
+using System.Windows.Controls;
+
+
+namespace Identity.Product.UI.Controls.Views;
+
+public partial class TrialEndedViewControl : UserControl
+{
+  /// <summary>
+  /// Only loads the XAML-defined layout; no state of its own.
+  /// </summary>
+  public TrialEndedViewControl() => InitializeComponent ();
+}

@@ -1,0 +1,14 @@
+namespace PluginCommon.DataTypes
+{
+    public enum MessageBoxImageType
+    {
+        /// <summary>
+        /// None displays no icon.
+        /// </summary>
+        None,
+        Error,
+        Question,
+        Warning,
+        Information
+    }
+}

@@ -1,0 +1,32 @@
+using CamtasiaRecorder.NativeMethods;
+using System.Diagnostics.CodeAnalysis;
+using WPFSharedFiles.Dialogs;
+
+namespace CamtasiaRecorder.Dialogs
+{
+    /// <summary>
+    /// Interaction logic for PickWindowDialogContent.xaml
+    /// </summary>
+    [ExcludeFromCodeCoverage]
+    public partial class PickWindowDialogContent : ReusableDialogContent
+    {
+        private readonly PickWindowViewModel _viewModel;
+
+        public RecorderInterop.WindowInformation SelectedWindow { get; private set; }
+
+        public PickWindowDialogContent(PickWindowViewModel viewModel)
+        {
+            this.InitializeComponent();
+            this._viewModel = viewModel;
+            this.DataContext = viewModel;
+        }
+
+        /// <summary>
+        /// Copies the choice only when the dialog closes; before that, SelectedWindow stays null.
+        /// </summary>
+        public override void OnReusableDialogClosed()
+        {
+            this.SelectedWindow = this._viewModel.SelectedWindow;
+        }
+    }
+}

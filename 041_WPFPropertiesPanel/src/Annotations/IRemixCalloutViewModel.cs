@@ -1,0 +1,11 @@
+using InteropDependencies.Annotations;
+
+namespace WPFPropertiesPanel.Annotations;
+
+public interface IRemixCalloutViewModel
+{
+    /// <summary>
+    /// Refreshes the callout section from a new selection state.
+    /// </summary>
+    void UpdateRemixCalloutSectionProperties(RemixCalloutEventArgs args);
+}

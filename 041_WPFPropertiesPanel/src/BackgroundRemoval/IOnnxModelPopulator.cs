@@ -1,0 +1,11 @@
+using System.Collections.Generic;
+
+namespace WPFPropertiesPanel.BackgroundRemoval;
+
+public interface IOnnxModelPopulator
+{
+    /// <summary>
+    /// Returns a new list of the available background removal models.
+    /// </summary>
+    List<OnnxModelViewModel> PopulateOnnxModels();
+}

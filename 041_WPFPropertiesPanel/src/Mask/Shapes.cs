@@ -1,0 +1,12 @@
+namespace WPFPropertiesPanel.Mask
+{
+    /// <summary>
+    /// Mask shapes; None means no shape.
+    /// </summary>
+    public enum Shapes
+    {
+        Oval,
+        Rectangle,
+        None
+    }
+}

@@ -1,0 +1,18 @@
+using Properties;
+using System.Windows.Controls;
+using WPFPropertiesPanel.ViewModels;
+using WPFProperties = WPFPropertiesPanel;
+
+namespace WPFPropertiesPanel.PropertiesPanelUI
+{
+    public partial class PropertiesPanelQuizQuestionTFSection : UserControl
+    {
+        /// <summary>
+        /// Hosts the true/false answers in a label column and a stretching answers column.
+        /// </summary>
+        public PropertiesPanelQuizQuestionTFSection()
+        {
+            InitializeComponent();
+        }
+    }
+}

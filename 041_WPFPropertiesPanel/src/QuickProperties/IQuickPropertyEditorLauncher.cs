@@ -1,0 +1,10 @@
+namespace WPFPropertiesPanel.QuickProperties
+{
+    /// <summary>
+    /// Opens the quick property editor.
+    /// </summary>
+    public interface IQuickPropertyEditorLauncher
+    {
+        void Launch();
+    }
+}

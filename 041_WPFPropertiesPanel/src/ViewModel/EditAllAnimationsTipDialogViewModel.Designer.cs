@@ -1,0 +1,15 @@
+namespace WPFPropertiesPanel.ViewModel {
+    internal class EditAllAnimationsTipDialogViewModel : WPFCommonFiles.ViewModel.ReusableDialogViewModel {
+        
+        public EditAllAnimationsTipDialogViewModel()
+        {
+            HeaderText = WPFElementsRes.Properties.Resources.IDS_EditAllAnimations_Tip_HeaderText;
+            ShowWindowCloseButton = false;
+            ShowCheckbox = true;
+            ShowPrimaryActionButton = true;
+            ShowSecondaryActionButton = true;
+            PrimaryButtonText = WPFElementsRes.Properties.Resources.IDS_Yes;
+            SecondaryButtonText = WPFElementsRes.Properties.Resources.IDS_No;
+        }
+      }
+}

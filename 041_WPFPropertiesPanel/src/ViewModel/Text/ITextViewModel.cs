@@ -1,0 +1,14 @@
+namespace WPFPropertiesPanel.ViewModel.Text
+{
+    using InteropDependencies.Annotations;
+
+    /// <summary>
+    /// Text view model; call Initialize before sending text updates.
+    /// </summary>
+    public interface ITextViewModel
+    {
+        void Initialize();
+
+        void UpdateTextProperties(TextUpdateEventArgs args);
+    }
+}

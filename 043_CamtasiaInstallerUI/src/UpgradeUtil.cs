@@ -1,0 +1,51 @@
+using System;
+using System.Text;
+using System.Linq;
+using NeverTranslateNS;
+
+namespace CamtasiaInstallerUI
+{
+    public static class UpgradeUtil
+    {
+        public static bool IsSilentRelease(Version detectedVersion, Version thisVersion)
+        {
+            return
+                thisVersion.Major == detectedVersion.Major
+                && thisVersion.Minor == detectedVersion.Minor
+                && thisVersion.Build == detectedVersion.Build
+                && thisVersion.Revision != detectedVersion.Revision;
+        }
+
+        public static bool IsDowngrade(Version detectedVersion, Version thisVersion)    
+        {
+            // Compares all components in order; 2.0 is less than 2.0.0 because missing parts are
+            // -1.
+            return thisVersion < detectedVersion;
+        }
+
+        public static string NormalizeVersion(string version)
+        {
+            if (string.IsNullOrEmpty(version))
+            {
+                version = NeverTranslateClass.NeverTranslate("0");
+            }
+
+            var arr = version.Split('.').ToList();
+            int arrLength = arr.Count <= 4 ? arr.Count : 4;
+
+            var complete = new StringBuilder();
+            for (int i = 0; i < arrLength; i++)
+            {
+                complete.Append(i == 0 ? arr[0] : NeverTranslateClass.NeverTranslate(".") + arr[i]);
+            }
+
+            // Negative when more than four parts exist, so the loop does not run.
+            for (int i = 0; i < (4 - arr.Count); i++)
+            {
+                complete.Append(NeverTranslateClass.NeverTranslate(".0"));
+            }
+
+            return complete.ToString();
+        }
+    }
+}

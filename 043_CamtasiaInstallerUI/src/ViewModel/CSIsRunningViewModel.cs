@@ -1,0 +1,39 @@
+using CamtasiaInstallerUI.DataTypes;
+using CamtasiaInstallerUI.Interfaces;
+using CamtasiaInstallerUI.Properties;
+using WPFCommonViewModel.Web;
+
+namespace CamtasiaInstallerUI.ViewModel
+{
+    public class CSIsRunningViewModel : PanelViewModelBase
+
+    {
+        public CSIsRunningViewModel(ICamtasiaBootstrapperApplication bootstrapper, IInstallStateSwitcher installStateSwitcher)
+            : base(bootstrapper, installStateSwitcher)
+        {
+        }
+
+        private RunningApplication _eBlockingApplications;
+        public RunningApplication BlockingApplications
+        {
+            get => _eBlockingApplications;
+            set => SetProperty(ref _eBlockingApplications,value);
+        }
+
+        public string CSRunningText
+        {
+            get
+            {
+                // When both flags are set, the add-in message takes precedence.
+                if ((BlockingApplications & RunningApplication.PPTAddin) == RunningApplication.PPTAddin)
+                {
+                    return string.Format(Resources.PPTAddinInUseDialog_BodyTextBlock, "Camtasia Editor");
+                }
+                else
+                {
+                    return string.Format(Resources.CamtasiaInUseDialog_BodyTextBlock, "Camtasia Editor");
+                }
+            }
+        }
+    }
+}

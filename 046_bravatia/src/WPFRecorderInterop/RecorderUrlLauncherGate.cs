@@ -1,0 +1,13 @@
+using PelroRio;
+using WPFRecorderInteropTypes;
+
+namespace WPFRecorderInterop;
+
+public class RecorderUrlLauncherGate : IRecorderUrlLauncherGate
+{
+	public unsafe RecorderUrlLauncherGate()
+	{
+		// Native launcher is initialized once per construction, from the module's shared context.
+		NativeModule.InitializeUrlLauncher(NativeModule.GetUrlLauncherContext());
+	}
+}

@@ -1,0 +1,96 @@
+namespace bravatia.cppcli.attributes.m {
+    using System;
+    using System.Reflection;
+
+    /// <summary>Defines CppInlineNamespaceAttribute</summary>
+    [System.AttributeUsage(System.AttributeTargets.Assembly, AllowMultiple = true)]
+    internal class CppInlineNamespaceAttribute : System.Attribute {
+        public CppInlineNamespaceAttribute(string value) {
+        }
+    }
+}
+
+namespace bravatia.cppcli.attributes.k {
+    using System;
+    using System.Reflection;
+
+    /// <summary>Defines CppInlineNamespaceAttribute</summary>
+    [System.AttributeUsage(System.AttributeTargets.Assembly, AllowMultiple = true)]
+    internal class CppInlineNamespaceAttribute : System.Attribute {
+        public CppInlineNamespaceAttribute(string value) {
+        }
+    }
+}
+
+namespace bravatia.cppcli.attributes.f {
+    using System;
+    using System.Reflection;
+
+    /// <summary>Defines CppInlineNamespaceAttribute</summary>
+    [AttributeUsage(AttributeTargets.Assembly, AllowMultiple = true)]
+    internal class CppInlineNamespaceAttribute : Attribute {
+        public CppInlineNamespaceAttribute(string value) {
+        }
+    }
+
+}
+
+namespace bravatia.cppcli.attributes.y {
+    using System;
+    using System.Reflection;
+
+    /// <summary>Defines CppInlineNamespaceAttribute</summary>
+    [System.AttributeUsage(System.AttributeTargets.Assembly, AllowMultiple = true)]
+    internal class CppInlineNamespaceAttribute : System.Attribute {
+        public CppInlineNamespaceAttribute(string value) {
+        }
+    }
+}
+
+namespace bravatia.cppcli.attributes.i {
+    using System;
+    using System.Reflection;
+
+    /// <summary>Defines CppInlineNamespaceAttribute</summary>
+    [System.AttributeUsage(System.AttributeTargets.Assembly, AllowMultiple = true)]
+    internal class CppInlineNamespaceAttribute : System.Attribute {
+        public CppInlineNamespaceAttribute(string value) {
+        }
+    }
+}
+
+namespace bravatia.cppcli.attributes.e {
+    using System;
+    using System.Reflection;
+
+    /// <summary>Defines CppInlineNamespaceAttribute</summary>
+    [System.AttributeUsage(System.AttributeTargets.Assembly, AllowMultiple = true)]
+    internal class CppInlineNamespaceAttribute : System.Attribute {
+        public CppInlineNamespaceAttribute(string value) {
+        }
+    }
+}
+
+namespace bravatia.cppcli.attributes.w {
+    using System;
+    using System.Reflection;
+
+    /// <summary>Defines CppInlineNamespaceAttribute</summary>
+    [System.AttributeUsage(System.AttributeTargets.Assembly, AllowMultiple = true)]
+    internal class CppInlineNamespaceAttribute : System.Attribute {
+        public CppInlineNamespaceAttribute(string value) {
+        }
+    }
+}
+
+namespace bravatia.cppcli.attributes.g {
+    using System;
+    using System.Reflection;
+
+    /// <summary>Defines CppInlineNamespaceAttribute</summary>
+    [System.AttributeUsage(System.AttributeTargets.Assembly, AllowMultiple = true)]
+    internal class CppInlineNamespaceAttribute : System.Attribute {
+        public CppInlineNamespaceAttribute(string value) {
+        }
+    }
+}
