@@ -1,6 +1,6 @@
 using System;
 using System.Windows.Media;
-using InteropDependencies.Text;
+using WPFCommonFiles.DataTypes;
 
 namespace WPFCommonFiles
 {

@@ -1,7 +1,6 @@
 using Prism.Ioc;
 using System.Diagnostics;
 using System.Diagnostics.CodeAnalysis;
-using WPFCommonViewModel.ViewModelFactory;
 
 namespace WPFSharedFiles
 {

@@ -3,14 +3,14 @@ namespace NeverTranslateNS
     /// <summary>
     /// Both methods return their input unchanged.
     /// </summary>
-    internal static class NeverTranslateClass
+    public static class NeverTranslateClass
     {
         /// <summary>
         /// An empty wrapper function, to be used solely by a Roslyn pass to mark unlocalized strings
         /// so Roslyn can omit them from our resource tables and submit them to localizers.
         /// Enables us to add new unlocalized strings without impacting existing localization resource tables.
         /// </summary>
-        public static string NeverTranslate(string s) => s;
+        public static string NeverTranslate(this string s) => s;
 
         /// <summary>
         /// Returns the same FormattableString, so the format and its arguments stay unformatted

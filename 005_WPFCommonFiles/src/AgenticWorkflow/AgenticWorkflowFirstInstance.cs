@@ -1,5 +1,6 @@
 using System;
 using InteropDependencies;
+using IEditorInterop = WPFCommonFiles.Interfaces.IEditorInterop;
 using InteropDependencies.ExternalWebAccess;
 using InteropDependencies.Registration;
 using InteropDependencies.Registry;

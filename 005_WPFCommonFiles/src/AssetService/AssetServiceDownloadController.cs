@@ -22,7 +22,7 @@ public class AssetServiceDownloadController : IAssetServiceDownloadController
     private readonly IAssetServiceDownloadMediator _assetServiceDownloadMediator;
     private readonly IGuidGenerator _guidGenerator;
     private readonly IEditorConfig _editorConfig;
-    private readonly InteropDependencies.Timeline.ITimeline _timelineGate;
+    private readonly WPFCommonFiles.Interfaces.ITimeline _timelineGate;
     private readonly IErrorLogger _errorLogger;
     private readonly IReusableDialogWrapper _reusableDialogWrapper;
 
@@ -30,7 +30,7 @@ public class AssetServiceDownloadController : IAssetServiceDownloadController
         IAssetServiceDownloadMediator assetServiceDownloadMediator,
         IGuidGenerator guidGenerator,
         IEditorConfig editorConfig,
-        InteropDependencies.Timeline.ITimeline timelineGate,
+        WPFCommonFiles.Interfaces.ITimeline timelineGate,
         IErrorLogger errorLogger,
         IReusableDialogWrapper reusableDialogWrapper)
     {

@@ -1,5 +1,7 @@
 using System;
 using InteropDependencies.Project;
+using WPFCommonFiles.Interfaces;
+using WPFCommonFiles.AttachedProperties;
 
 namespace WPFCommonFiles.AttachedBehaviors
 {

@@ -12,6 +12,7 @@ using SystemWrapper.Diagnostics;
 using WPFCommonFiles.DataTypes;
 using WPFCommonFiles.Protocol;
 using InteropDependencies;
+using IEditorInterop = WPFCommonFiles.Interfaces.IEditorInterop;
 using WPFSharedFiles;
 using WPFSharedFiles.Services;
 using IPath = System.IO.Path;

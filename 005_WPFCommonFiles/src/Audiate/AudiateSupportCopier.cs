@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using InteropDependencies;
+using IEditorInterop = WPFCommonFiles.Interfaces.IEditorInterop;
 using InteropDependencies.ApplicationInfo;
 using InteropDependencies.AudiateIntegration;
 using Newtonsoft.Json.Linq;

@@ -14,7 +14,7 @@ namespace WPFCommonFiles.Audiate
     /// </summary>
     public class AudiateUnlinkDialogViewModel : ReusableDialogViewModel
     {
-        private readonly InteropDependencies.IEditorInterop _editorInterop;
+        private readonly WPFCommonFiles.Interfaces.IEditorInterop _editorInterop;
         private readonly IAudiateIntegration _audiateIntegration;
         private readonly IAudiateIntegrationGate _audiateIntegrationGate;
         private readonly IApplicationMainWindowWrapper _applicationMainWindowWrapper;
@@ -23,7 +23,7 @@ namespace WPFCommonFiles.Audiate
         private bool _primaryButtonDisabled;
 
         public AudiateUnlinkDialogViewModel(IAudiateIntegration audiateIntegration,
-            InteropDependencies.IEditorInterop editorInterop, IAudiateIntegrationGate audiateIntegrationGate,
+            WPFCommonFiles.Interfaces.IEditorInterop editorInterop, IAudiateIntegrationGate audiateIntegrationGate,
             IApplicationMainWindowWrapper applicationMainWindowWrapper, IUrlLauncherGate urlLauncherGate,
             ITimerWrapperFactory timerWrapperFactory)
         {

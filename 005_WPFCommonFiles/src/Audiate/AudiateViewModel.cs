@@ -1,5 +1,6 @@
 using System.Windows.Input;
 using InteropDependencies.AudiateIntegration;
+using ISelectionGate = WPFCommonFiles.Interfaces.ISelectionGate;
 using InteropDependencies.ExternalWebAccess;
 using InteropDependencies.Timeline;
 using WPFCommonViewModel.Command;

@@ -6,6 +6,7 @@ using System.Windows.Shell;
 using System.Windows.Threading;
 
 using InteropDependencies.AudioSynchronizer;
+using WPFCommonFiles.Interfaces;
 using InteropDependencies.Timeline;
 
 using WPFSharedFiles.Dialogs;

@@ -4,6 +4,7 @@ using Prism.Events;
 using Prism.Mvvm;
 using System.Windows.Media.Imaging;
 using InteropDependencies;
+using IEditorInterop = WPFCommonFiles.Interfaces.IEditorInterop;
 using InteropDependencies.Bridge;
 
 namespace WPFCommonFiles.Bridge

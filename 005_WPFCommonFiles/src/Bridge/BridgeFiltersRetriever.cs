@@ -1,5 +1,6 @@
 using System;
 using InteropDependencies;
+using IEditorInterop = WPFCommonFiles.Interfaces.IEditorInterop;
 using System.IO;
 using InteropDependencies.ApplicationInfo;
 using System.Linq;

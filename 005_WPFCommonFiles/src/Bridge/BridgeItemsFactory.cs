@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using Prism.Events;
 using InteropDependencies;
+using IEditorInterop = WPFCommonFiles.Interfaces.IEditorInterop;
 using InteropDependencies.ApplicationInfo;
 using InteropDependencies.Bridge;
 using InteropDependencies.ExternalWebAccess;

@@ -73,7 +73,7 @@ namespace WPFCommonFiles.Bridge
             LaunchBridgeWindow();
         }
 
-        public void LaunchForRevMedia(InteropDependencies.ObjectId mediaId)
+        public void LaunchForRevMedia(ObjectId mediaId)
         {
             // This is tracked before the project is created, so it is counted even when creation
             // fails.

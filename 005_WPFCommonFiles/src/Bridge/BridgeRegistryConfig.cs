@@ -6,6 +6,7 @@ namespace WPFCommonFiles.Bridge
     using System.Collections.Generic;
     using System.Linq;
     using SystemInterface.Microsoft.Win32;
+    using IRegistryKey = SystemInterface.Microsoft.Win32.IRegistryKey;
 
     /// <summary>
     /// Stores the user's choices under a Bridge subkey of the editor's key in the current user's

@@ -1,6 +1,7 @@
 using System;
 using ObsaDex.Luma;
 using InteropDependencies;
+using IEditorInterop = WPFCommonFiles.Interfaces.IEditorInterop;
 
 namespace WPFCommonFiles.C2PA;
 

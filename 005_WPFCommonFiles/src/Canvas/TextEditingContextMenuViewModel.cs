@@ -27,12 +27,12 @@ namespace WPFCommonFiles.Canvas
         public const uint CF_UNICODETEXT = 13;
 
         private readonly string _selectedText;
-        private readonly InteropDependencies.IEditorInterop _editorInterop;
+        private readonly WPFCommonFiles.Interfaces.IEditorInterop _editorInterop;
         private readonly ISpellCheckService _spellCheckService;
         private readonly IClipboard _clipboardWrap;
         private IEnumerable<SpellingSuggestionViewModel> _spellingSuggestions;
 
-        public TextEditingContextMenuViewModel(string selectedText, string textUnderCursor, InteropDependencies.IEditorInterop editorInterop, ISpellCheckService spellCheckService, IClipboard clipboardWrap)
+        public TextEditingContextMenuViewModel(string selectedText, string textUnderCursor, WPFCommonFiles.Interfaces.IEditorInterop editorInterop, ISpellCheckService spellCheckService, IClipboard clipboardWrap)
         {
             _selectedText = selectedText ?? throw new ArgumentNullException(nameof(selectedText));
             _editorInterop = editorInterop ?? throw new ArgumentNullException(nameof(editorInterop));

@@ -1,4 +1,5 @@
 using InteropDependencies.Media;
+using WPFCommonFiles.DataTypes;
 using System;
 using System.Globalization;
 using System.Linq;

@@ -7,6 +7,7 @@ using System.Windows;
 using System.Windows.Input;
 using System.Windows.Threading;
 using InteropDependencies;
+using ILuaScriptExecutor = WPFCommonFiles.Interfaces.ILuaScriptExecutor;
 using NeverTranslateNS;
 
 namespace WPFCommonFiles.DataTypes

@@ -1,4 +1,5 @@
 using SystemInterface.Microsoft.Win32;
+using IRegistryKey = SystemInterface.Microsoft.Win32.IRegistryKey;
 using System;
 using System.Security;
 using EditionConstantsCS;

@@ -11,9 +11,9 @@ namespace WPFCommonFiles.Dialogs
         /// <summary>
         /// Everything the dialog does with the arguments happens in its view model.
         /// </summary>
-        public IncompatibleFeaturesDlg(InteropDependencies.Project.IncompatibleFeaturesFoundEventArgs args,
+        public IncompatibleFeaturesDlg(WPFCommonFiles.IncompatibleFeaturesFoundEventArgs args,
                                     InteropDependencies.ExternalWebAccess.IUrlLauncherGate urlLauncherGate,
-                                    InteropDependencies.Timeline.ITimeline timelineGate)
+                                    WPFCommonFiles.Interfaces.ITimeline timelineGate)
         {
             InitializeComponent();
             DataContext = new IncompatibleFeaturesDlgViewModel(args, urlLauncherGate, timelineGate);

@@ -1,5 +1,6 @@
 using System;
 using InteropDependencies;
+using ToolMode = WPFCommonFiles.DataTypes.ToolMode;
 
 namespace WPFCommonFiles.DownloadAssets;
 

@@ -4,6 +4,7 @@ using System.ComponentModel;
 using System.Linq;
 using InteropDependencies;
 using InteropDependencies.DynamicCaption;
+using WPFCommonFiles.Interfaces;
 using InteropDependencies.Timeline.Tracks;
 using WPFCommonControls;
 using WPFCommonFiles.Collections;

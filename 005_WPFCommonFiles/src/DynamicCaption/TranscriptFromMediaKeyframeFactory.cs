@@ -2,6 +2,7 @@ using System;
 using InteropDependencies;
 using InteropDependencies.Analytics;
 using InteropDependencies.DynamicCaption;
+using IDynamicCaptionGate = WPFCommonFiles.Interfaces.IDynamicCaptionGate;
 using WPFCommonFiles.ProjectEditRate;
 
 namespace WPFCommonFiles.DynamicCaption;

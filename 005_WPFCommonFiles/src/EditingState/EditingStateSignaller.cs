@@ -1,6 +1,7 @@
 using System;
 using InteropDependencies.PathEdit;
 using InteropDependencies.Timeline;
+using WPFCommonFiles.Interfaces;
 using WPFCommonFiles.DataTypes;
 using WPFCommonViewModel.ViewModel;
 
@@ -15,7 +16,7 @@ public class EditingStateSignaller : ViewModelBase, IEditingStateSignaller
 {
     private readonly ITimeline _timeline;
     private readonly IEditorConfig _editorConfig;
-    private readonly InteropDependencies.IEditorInterop _editorInterop;
+    private readonly WPFCommonFiles.Interfaces.IEditorInterop _editorInterop;
 
     private bool _isAudioEditing;
     private bool _isCursorTabShowing;
@@ -27,7 +28,7 @@ public class EditingStateSignaller : ViewModelBase, IEditingStateSignaller
     private bool _isCursorPathEditing;
     private bool _isMediaPathEditing;
 
-    public EditingStateSignaller(ITimeline timeline, IEditorConfig editorConfig, InteropDependencies.IEditorInterop editorInterop)
+    public EditingStateSignaller(ITimeline timeline, IEditorConfig editorConfig, WPFCommonFiles.Interfaces.IEditorInterop editorInterop)
     {
         _timeline = timeline ?? throw new ArgumentNullException(nameof(timeline));
         _editorConfig = editorConfig ?? throw new ArgumentNullException(nameof(editorConfig));

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using InteropDependencies;
+using IEditorInterop = WPFCommonFiles.Interfaces.IEditorInterop;
 using InteropDependencies.ExternalWebAccess;
 using NeverTranslateNS;
 using SystemInterface;

@@ -1,5 +1,6 @@
 using System;
 using InteropDependencies.Project;
+using WPFCommonFiles.Interfaces;
 using Prism.Mvvm;
 using WPFCommonFiles.ProjectEditRate;
 

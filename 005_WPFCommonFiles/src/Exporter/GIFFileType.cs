@@ -1,5 +1,6 @@
 using System;
 using InteropDependencies.Captions;
+using WPFCommonFiles.Interfaces;
 using NeverTranslateNS;
 using ObsaDex.Luma;
 using WPFCommonFiles.Production;

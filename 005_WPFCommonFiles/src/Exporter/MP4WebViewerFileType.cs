@@ -1,4 +1,5 @@
 using InteropDependencies.Project;
+using WPFCommonFiles.Interfaces;
 using NeverTranslateNS;
 using System;
 using ObsaDex.Luma;

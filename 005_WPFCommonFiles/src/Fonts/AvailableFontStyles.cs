@@ -6,7 +6,7 @@ using System.Collections.ObjectModel;
 namespace WPFCommonFiles.Fonts
 {
     using InteropDependencies.PropertiesPanel;
-    using InteropDependencies.Text;
+    using WPFCommonFiles.DataTypes;
 
     /// <summary>
     /// Maps bold and italic flags to the shared style combo items, and applies a chosen style to

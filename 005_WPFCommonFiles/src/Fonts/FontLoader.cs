@@ -1,4 +1,5 @@
 using InteropDependencies;
+using IEditorInterop = WPFCommonFiles.Interfaces.IEditorInterop;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,4 +1,4 @@
-using InteropDependencies.Text;
+using WPFCommonFiles.DataTypes;
 
 namespace WPFCommonFiles.Fonts
 {

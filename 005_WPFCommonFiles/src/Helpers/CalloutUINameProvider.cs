@@ -2,6 +2,7 @@ using WPFElementsRes.Properties;
 using InteropDependencies;
 using InteropDependencies.Annotations;
 using InteropDependencies.Timeline;
+using WPFCommonFiles.Interfaces;
 using System;
 
 namespace WPFCommonFiles.Helpers

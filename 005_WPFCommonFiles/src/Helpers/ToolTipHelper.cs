@@ -1,4 +1,5 @@
 using InteropDependencies;
+using ToolMode = WPFCommonFiles.DataTypes.ToolMode;
 using System.Linq;
 using System.Text.RegularExpressions;
 using System.Windows;

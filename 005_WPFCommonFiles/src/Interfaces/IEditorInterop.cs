@@ -17,7 +17,6 @@ using WPFCommonFiles.ErrorHandling;
 using WPFCommonFiles.LoudnessNormalization;
 using WPFCommonFiles.ProjectEditRate;
 using WPFCommonControls.Services.MediaItems;
-using InteropDependencies.SpeechToText;
 using InteropDependencies.Theming;
 using InteropDependencies.Registration;
 

@@ -190,8 +190,8 @@ namespace WPFCommonFiles.Interfaces
         void SetSelectionItalic(bool bEnable);
         void SetSelectionUnderline(bool bEnable);
         void SetSelectionStrikethrough(bool bEnable);
-        void SetSelectionHAlign(InteropDependencies.Text.FontHorizontalAlignment hAlign);
-        void SetSelectionVAlign(InteropDependencies.Text.FontVerticalAlignment vAlign);
+        void SetSelectionHAlign(WPFCommonFiles.DataTypes.FontHorizontalAlignment hAlign);
+        void SetSelectionVAlign(WPFCommonFiles.DataTypes.FontVerticalAlignment vAlign);
         void SetSelectionColor(Color c);
         void SetSelectionFontName(string fontName);
         void SetSelectionFontSize(int size);

@@ -1,4 +1,4 @@
-using InteropDependencies.LoudnessNormalization;
+using WPFCommonFiles.LoudnessNormalization;
 using System;
 using WPFCommonViewModel.ViewModel;
 using WPFElementsRes.Properties;

@@ -3,9 +3,9 @@ namespace WPFCommonFiles.Onboarding;
 /// Any implementation may return null from CreateOnboardingToolTipForTool when there is no tip. The
 /// other methods are not declared nullable.
 /// </summary>
-public interface IOnboardingTooltipViewModelFactory
+public partial interface IOnboardingTooltipViewModelFactory
 {
-   OnboardingToolTipViewModel CreateOnboardingToolTipForTool(InteropDependencies.ToolMode toolmode);
+   OnboardingToolTipViewModel CreateOnboardingToolTipForTool(WPFCommonFiles.DataTypes.ToolMode toolmode);
 
    OnboardingToolTipViewModel CreateOnboardingToolTipWithSourceContent(string sourceContent);
 

@@ -1,6 +1,7 @@
 namespace WPFCommonFiles.Onboarding;
 
 using InteropDependencies;
+using ToolMode = WPFCommonFiles.DataTypes.ToolMode;
 using InteropDependencies.Analytics;
 using InteropDependencies.Onboarding;
 using InteropDependencies.Registry;

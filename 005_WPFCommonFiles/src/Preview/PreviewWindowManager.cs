@@ -7,6 +7,7 @@ using System.Windows.Media;
 using System.Windows.Media.Imaging;
 using System.Windows.Threading;
 using InteropDependencies.Media;
+using IFileInfoProviderGate = WPFCommonFiles.Interfaces.IFileInfoProviderGate;
 using Prism.Events;
 using SharedManagedTypes.SupportedFileExtensions;
 using ObsaDex.Luma.CSRenderLib.EventArguments;

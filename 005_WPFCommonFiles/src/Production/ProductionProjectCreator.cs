@@ -1,5 +1,6 @@
 using System;
 using InteropDependencies;
+using IEditorInterop = WPFCommonFiles.Interfaces.IEditorInterop;
 using InteropDependencies.Production;
 using ObsaDex.Luma;
 using WPFCommonFiles.Production.Exceptions;

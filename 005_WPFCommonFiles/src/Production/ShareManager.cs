@@ -29,7 +29,7 @@ namespace WPFCommonFiles.Production
         ///////////////////////////////////////////////
         // Private fields
         ///////////////////////////////////////////////
-        private readonly InteropDependencies.IEditorInterop _editorInterop;
+        private readonly WPFCommonFiles.Interfaces.IEditorInterop _editorInterop;
         private readonly IReusableDialogFactory _dialogFactory;
         private readonly IOutputAccessoryFactory _accessoryFactory;
         private readonly IToolSwitcher _toolSwitcher;
@@ -70,7 +70,7 @@ namespace WPFCommonFiles.Production
         // Construction
         ///////////////////////////////////////////////
         public ShareManager(
-            InteropDependencies.IEditorInterop editorInterop,
+            WPFCommonFiles.Interfaces.IEditorInterop editorInterop,
             IReusableDialogFactory dialogFactory,
             IOutputAccessoryFactory accessoryFactory,
             IToolSwitcher toolSwitcher,

@@ -1,4 +1,5 @@
 using InteropDependencies;
+using IEditorInterop = WPFCommonFiles.Interfaces.IEditorInterop;
 using NeverTranslateNS;
 using System;
 using System.Threading.Tasks;

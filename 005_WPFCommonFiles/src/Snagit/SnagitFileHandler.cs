@@ -5,6 +5,7 @@ using InteropDependencies.Logging;
 using WPFSharedFiles;
 using WPFSharedFiles.Logging;
 using InteropDependencies.MediaBin;
+using WPFCommonFiles.Interfaces;
 
 namespace WPFCommonFiles.Snagit
 {

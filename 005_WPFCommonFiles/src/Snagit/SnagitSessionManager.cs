@@ -7,10 +7,12 @@ using WPFCommonFiles.Events;
 using WPFCommonFiles.Storage;
 using SystemInterface.IO;
 using InteropDependencies.MediaBin;
+using WPFCommonFiles.Interfaces;
 using Prism.Events;
 using WPFSharedFiles.Logging;
 using InteropDependencies.Registry;
 using InteropDependencies;
+using IEditorInterop = WPFCommonFiles.Interfaces.IEditorInterop;
 using InteropDependencies.Project;
 
 namespace WPFCommonFiles.Snagit

@@ -1,4 +1,5 @@
 using InteropDependencies;
+using ToolMode = WPFCommonFiles.DataTypes.ToolMode;
 using WPFCommonFiles.FileAccessor;
 
 namespace WPFCommonFiles.Tools;

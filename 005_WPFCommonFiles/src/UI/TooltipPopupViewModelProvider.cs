@@ -1,6 +1,7 @@
 using System;
 using System.Windows.Input;
 using InteropDependencies;
+using ToolMode = WPFCommonFiles.DataTypes.ToolMode;
 using InteropDependencies.ExternalWebAccess;
 using WPFCommonFiles.Helpers;
 using WPFCommonFiles.Shortcuts;

@@ -2,6 +2,7 @@ using System;
 using WPFSharedFiles.Dialogs;
 using InteropDependencies.ExternalWebAccess;
 using InteropDependencies.Project;
+using ITimeline = WPFCommonFiles.Interfaces.ITimeline;
 using WPFCommonFiles.Effects;
 using WPFElementsRes.Properties;
 using InteropDependencies.Timeline;

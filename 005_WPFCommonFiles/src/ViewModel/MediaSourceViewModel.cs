@@ -1,4 +1,5 @@
 using InteropDependencies.MediaBin;
+using WPFCommonFiles.Interfaces;
 using InteropDependencies.Proxy;
 using NeverTranslateNS;
 using System;

@@ -2,6 +2,7 @@ using Prism.Commands;
 using WPFCommonControls.ExtensionMethods;
 using InteropDependencies;
 using InteropDependencies.Timeline;
+using WPFCommonFiles.DataTypes;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
@@ -207,7 +208,7 @@ namespace WPFTimeline.AttachedBehaviors
                 context.KeyframeId = 0;
                 context.MediaId = MediaVM.MediaId;
 
-                if (MediaVM.MediaType == InteropDependencies.Media.MediaTypes.Audio)
+                if (MediaVM.MediaType == WPFCommonFiles.DataTypes.MediaTypes.Audio)
                 {
                     context.ContextType = MovePlayheadContextType.Audio;
                 }
@@ -223,7 +224,7 @@ namespace WPFTimeline.AttachedBehaviors
                     // KeyframeId stays 0.
                     context.ContextType = MovePlayheadContextType.Caption;
                 }
-                else if (MediaVM.MediaType == InteropDependencies.Media.MediaTypes.Still)
+                else if (MediaVM.MediaType == WPFCommonFiles.DataTypes.MediaTypes.Still)
                 {
                     if (MediaVM.IsExtendFrame)
                         context.ContextType = MovePlayheadContextType.ExtendFrame;

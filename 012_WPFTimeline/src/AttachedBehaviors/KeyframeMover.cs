@@ -7,6 +7,7 @@ using WPFCommonFiles.ProjectEditRate;
 using WPFCommonFiles.Input;
 
 using InteropDependencies.Timeline;
+using WPFCommonFiles.DataTypes;
 
 using System.Windows;
 using System.Windows.Controls;

@@ -4,6 +4,7 @@ using System.Windows.Controls.Primitives;
 using System.Windows.Input;
 using System.Windows.Media;
 using InteropDependencies.Timeline;
+using WPFCommonFiles.DataTypes;
 using Microsoft.Xaml.Behaviors;
 using WPFCommonControls.ExtensionMethods;
 using WPFCommonFiles.Input;

@@ -69,7 +69,7 @@ namespace WPFTimeline.AttachedBehaviors
         /// <param name="MixerId"></param>
         /// <param name="globalTimeOfTarget">Global time</param>
         /// <returns>Mixer time</returns>
-        private long GlobalTimeInMixerTime(InteropDependencies.ObjectId MixerId, long globalTimeOfTarget)
+        private long GlobalTimeInMixerTime(ObjectId MixerId, long globalTimeOfTarget)
         {
             long mixerTimeOfTarget = MediaTimeCalculationService.GlobalTimeToMixerTime(globalTimeOfTarget, MixerId);
             return mixerTimeOfTarget;

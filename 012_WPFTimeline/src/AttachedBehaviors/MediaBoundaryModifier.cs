@@ -1,6 +1,7 @@
 using System;
 using System.Windows;
 using InteropDependencies.Timeline;
+using WPFCommonFiles.DataTypes;
 using NeverTranslateNS;
 using WPFCommonFiles.Input;
 using WPFTimeline.ViewModel.MediaViewModel;

@@ -9,6 +9,7 @@ using WPFCommonFiles.ProjectEditRate;
 using SharedManagedTypes;
 using System.Windows.Media;
 using InteropDependencies.Timeline;
+using WPFCommonFiles.DataTypes;
 using WPFCommonFiles.Input;
 using WPFCommonControls.ExtensionMethods;
 using WPFTimeline.ViewModel.SnaplineViewModel;

@@ -1,4 +1,5 @@
 using InteropDependencies;
+using CreatedObjectIds = WPFCommonFiles.DataTypes.CreatedObjectIds;
 using InteropDependencies.Analytics;
 using InteropDependencies.AssetLibrary;
 using InteropDependencies.AssetService;
@@ -46,7 +47,7 @@ namespace WPFTimeline.AttachedBehaviors
 		private bool _MediaElementDragStarted;
 		private bool _IsValidExplorerDragToTimeline;
 		private CreatedObjectIds _ObjectAddedIds = new CreatedObjectIds();
-		private InteropDependencies.ObjectId _MediaElementDragId = (InteropDependencies.ObjectId)(-1);
+		private ObjectId _MediaElementDragId = (ObjectId)(-1);
 		private List<string> _ValidMediaFilesFromExplorer = new List<string>();
 
 		public IEditingAnalyticsEventTracker EditingAnalyticsEventTracker
@@ -175,7 +176,7 @@ namespace WPFTimeline.AttachedBehaviors
 			get => TimelineVM?.AssetServiceImporter;
 		}
 
-		protected InteropDependencies.DynamicCaption.IDynamicCaptionGate _dynamicCaptionGate
+		protected WPFCommonFiles.Interfaces.IDynamicCaptionGate _dynamicCaptionGate
 		{
 			get => TimelineVM?.DynamicCaptionGate;
 		}
@@ -566,7 +567,7 @@ namespace WPFTimeline.AttachedBehaviors
 		{
 			if (resetAll)
 			{
-				_MediaElementDragId = (InteropDependencies.ObjectId)(-1);
+				_MediaElementDragId = (ObjectId)(-1);
 				_ObjectAddedIds.Clear();
 			}
 
@@ -584,13 +585,13 @@ namespace WPFTimeline.AttachedBehaviors
 		private void CleanUpCreatedObjs()
 		{
 			MediaManager.RemoveMedias(_ObjectAddedIds.MediaIds);
-			foreach (InteropDependencies.ObjectId trackId in _ObjectAddedIds.TrackIds)
+			foreach (ObjectId trackId in _ObjectAddedIds.TrackIds)
 			{
 				TimelineVM.TrackModifier.RequestRemoveTrack(trackId);
 			}
 		}
 
-		private void ScrollToMedia(InteropDependencies.ObjectId mediaId)
+		private void ScrollToMedia(ObjectId mediaId)
 		{
 			IMediaViewModel? mediaVM = MediaProvider.MediaFromId(mediaId);
 			if (mediaVM is null)
@@ -689,7 +690,7 @@ namespace WPFTimeline.AttachedBehaviors
                     // A provisional clip does not accept replacement drops until it is dropped, so
                     // a drag over it cannot turn into a replacement of itself.
                     UpdateAddedMediaDropZones(false);
-					_MediaElementDragId = _ObjectAddedIds.MediaIds.Count > 0 ? _ObjectAddedIds.MediaIds[0] : (InteropDependencies.ObjectId)(-1);
+					_MediaElementDragId = _ObjectAddedIds.MediaIds.Count > 0 ? _ObjectAddedIds.MediaIds[0] : (ObjectId)(-1);
 				}
             });
             if (overrideCursor)
@@ -751,7 +752,7 @@ namespace WPFTimeline.AttachedBehaviors
                 {
                     _ObjectAddedIds = MediaDragger.AddAssetsToTrack(trackVm, GetInitialDropPosition(), draggingDataInfo.AssetPathAndType.Select(pathAndType => pathAndType.Item1).ToArray());
                     UpdateAddedMediaDropZones(false);
-					_MediaElementDragId = _ObjectAddedIds.MediaIds.Count > 0 ? _ObjectAddedIds.MediaIds[0] : (InteropDependencies.ObjectId)(-1);
+					_MediaElementDragId = _ObjectAddedIds.MediaIds.Count > 0 ? _ObjectAddedIds.MediaIds[0] : (ObjectId)(-1);
 				}
             });
             if (overrideCursor)
@@ -829,7 +830,7 @@ namespace WPFTimeline.AttachedBehaviors
                 string path = draggingDataInfo.FilePath;
                 _ObjectAddedIds = MediaDragger.AddCalloutToTrack(trackVm, GetInitialDropPosition(), path, calloutType, themeId);
                 UpdateAddedMediaDropZones(false);
-				_MediaElementDragId = _ObjectAddedIds.MediaIds.Count > 0 ? _ObjectAddedIds.MediaIds[0] : (InteropDependencies.ObjectId)(-1);
+				_MediaElementDragId = _ObjectAddedIds.MediaIds.Count > 0 ? _ObjectAddedIds.MediaIds[0] : (ObjectId)(-1);
 			}
         }
 
@@ -837,7 +838,7 @@ namespace WPFTimeline.AttachedBehaviors
         {
             // Ids of 0 or below mean no callout was created, so no analytics or drop-zone update
             // happens.
-            if (_MediaElementDragId > (InteropDependencies.ObjectId)0)
+            if (_MediaElementDragId > (ObjectId)0)
 			{
                 if (MediaProvider.MediaFromId(_MediaElementDragId) is MediaViewModel mediaVM)
 				{
@@ -884,7 +885,7 @@ namespace WPFTimeline.AttachedBehaviors
 
 
 				UpdateAddedMediaDropZones(false);
-				_MediaElementDragId = _ObjectAddedIds.MediaIds.Count > 0 ? _ObjectAddedIds.MediaIds[0] : (InteropDependencies.ObjectId)(-1);
+				_MediaElementDragId = _ObjectAddedIds.MediaIds.Count > 0 ? _ObjectAddedIds.MediaIds[0] : (ObjectId)(-1);
 			}
 
 		}
@@ -904,7 +905,7 @@ namespace WPFTimeline.AttachedBehaviors
 
 		private void UpdateAddedMediaDropZones(bool shouldAcceptDrop)
 		{
-			foreach (InteropDependencies.ObjectId mediaId in _ObjectAddedIds.MediaIds)
+			foreach (ObjectId mediaId in _ObjectAddedIds.MediaIds)
 			{
 				IMediaViewModel? mediaVM = MediaProvider.MediaFromId(mediaId);
 				if (mediaVM is not null)
@@ -935,7 +936,7 @@ namespace WPFTimeline.AttachedBehaviors
 					GetInitialDropPosition()
 				);
 				UpdateAddedMediaDropZones(shouldAcceptDrop: false);
-				_MediaElementDragId = _ObjectAddedIds.MediaIds.Count > 0 ? _ObjectAddedIds.MediaIds[0] : (InteropDependencies.ObjectId)(-1);
+				_MediaElementDragId = _ObjectAddedIds.MediaIds.Count > 0 ? _ObjectAddedIds.MediaIds[0] : (ObjectId)(-1);
 			}
 		}
 
@@ -946,7 +947,7 @@ namespace WPFTimeline.AttachedBehaviors
 
 			// The import and the scroll need a real placeholder; without one, only the drag state
 			// is reset.
-			if (_MediaElementDragId > (InteropDependencies.ObjectId)0)
+			if (_MediaElementDragId > (ObjectId)0)
 			{
 				Action importAction = new Action(
 					() =>
@@ -1002,7 +1003,7 @@ namespace WPFTimeline.AttachedBehaviors
                     GetInitialDropPosition()
                 );
                 UpdateAddedMediaDropZones(shouldAcceptDrop: false);
-				_MediaElementDragId = _ObjectAddedIds.MediaIds.Count > 0 ? _ObjectAddedIds.MediaIds[0] : (InteropDependencies.ObjectId)(-1);
+				_MediaElementDragId = _ObjectAddedIds.MediaIds.Count > 0 ? _ObjectAddedIds.MediaIds[0] : (ObjectId)(-1);
 			}
 		}
 
@@ -1011,7 +1012,7 @@ namespace WPFTimeline.AttachedBehaviors
             UpdateAddedMediaDropZones(true);
             RaiseDragCompleteOnMediaElement(cancelled: false);
 
-            if (_MediaElementDragId > (InteropDependencies.ObjectId)0)
+            if (_MediaElementDragId > (ObjectId)0)
             {
                 // An async lambda as an Action is fire-and-forget: Invoke returns at the first
                 // await and exceptions are not observed here.
@@ -1097,7 +1098,7 @@ namespace WPFTimeline.AttachedBehaviors
             // ObjectId -1 is the "nothing created" value set by ResetDragState and by the
             // DragEnter handlers when no media id comes back, so any id below 1 means no
             // provisional clip exists yet.
-            if (_MediaElementDragId < (InteropDependencies.ObjectId)1)
+            if (_MediaElementDragId < (ObjectId)1)
             {
                 // The cursor is not overridden here because this path runs on every DragOver; a
                 // wait cursor would flicker on each pointer move.

@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using InteropDependencies.Timeline;
+using WPFCommonFiles.DataTypes;
 using WPFCommonFiles.Input;
 using WPFTimeline.Interfaces;
 using WPFTimeline.Transitions;

@@ -4,6 +4,7 @@ using System.Windows.Controls.Primitives;
 using System.Windows.Media;
 using InteropDependencies;
 using InteropDependencies.Timeline;
+using WPFCommonFiles.DataTypes;
 using InteropDependencies.Transitions;
 using Microsoft.Xaml.Behaviors;
 using WPFCommonControls.ExtensionMethods;

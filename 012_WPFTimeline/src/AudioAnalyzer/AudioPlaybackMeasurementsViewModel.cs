@@ -1,4 +1,6 @@
 using InteropDependencies.AudioAnalyzer;
+using WPFCommonFiles.Interfaces;
+using WPFCommonFiles.EventArguments;
 using System;
 using System.Collections.ObjectModel;
 using System.Linq;

@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 using InteropDependencies.CursorImage;
 using InteropDependencies.Timeline;
+using WPFCommonFiles.Interfaces;
+using WPFCommonFiles;
 using InteropDependencies.Timeline.Tracks;
 using Prism.Events;
 using WPFCommonFiles.EditingState;

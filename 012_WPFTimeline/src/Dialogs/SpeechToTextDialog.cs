@@ -6,7 +6,7 @@ using WPFSharedFiles.Dialogs;
 
 using WPFElementsRes.Properties;
 
-using InteropDependencies.SpeechToText;
+using WPFCommonFiles.DataTypes;
 
 namespace WPFTimeline.Dialogs
 {

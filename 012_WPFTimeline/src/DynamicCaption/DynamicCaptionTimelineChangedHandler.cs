@@ -1,5 +1,6 @@
 using System;
 using InteropDependencies.DynamicCaption;
+using WPFCommonFiles.Interfaces;
 using Prism.Events;
 using WPFCommonFiles.Events;
 

@@ -1,8 +1,10 @@
 using System;
 using InteropDependencies;
+using IEditorInterop = WPFCommonFiles.Interfaces.IEditorInterop;
 using InteropDependencies.ExternalWebAccess;
 using InteropDependencies.Registry;
 using InteropDependencies.Timeline;
+using ITimeline = WPFCommonFiles.Interfaces.ITimeline;
 using WPFCommonFiles.DynamicCaption;
 using WPFSharedFiles.Dialogs;
 

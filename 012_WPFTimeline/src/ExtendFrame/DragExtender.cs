@@ -3,6 +3,7 @@ using System.Windows;
 using System.Windows.Input;
 using InteropDependencies;
 using InteropDependencies.Timeline;
+using WPFCommonFiles.DataTypes;
 using WPFCommonFiles.Interfaces;
 using WPFTimeline.ViewModel.ViewModelBase;
 

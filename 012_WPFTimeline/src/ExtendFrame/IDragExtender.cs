@@ -1,4 +1,5 @@
 using InteropDependencies.Timeline;
+using WPFCommonFiles.DataTypes;
 using System.Windows;
 using System.Windows.Input;
 using WPFTimeline.ViewModel.ViewModelBase;

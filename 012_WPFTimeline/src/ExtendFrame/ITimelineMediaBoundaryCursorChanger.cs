@@ -1,5 +1,6 @@
 using InteropDependencies;
 using InteropDependencies.Timeline;
+using WPFCommonFiles.DataTypes;
 using System.Windows.Input;
 
 namespace WPFTimeline.ExtendFrame

@@ -1,4 +1,5 @@
 using InteropDependencies.Timeline;
+using WPFCommonFiles.DataTypes;
 
 namespace WPFTimeline.ExtendFrame
 {

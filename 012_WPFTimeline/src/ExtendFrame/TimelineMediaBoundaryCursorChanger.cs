@@ -2,6 +2,7 @@ using System;
 using System.Windows.Input;
 using InteropDependencies;
 using InteropDependencies.Timeline;
+using WPFCommonFiles.DataTypes;
 
 namespace WPFTimeline.ExtendFrame;
 

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using InteropDependencies.Timeline;
+using WPFCommonFiles.DataTypes;
 
 namespace WPFTimeline.ExtendFrame;
 

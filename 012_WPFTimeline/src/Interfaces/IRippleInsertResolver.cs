@@ -1,5 +1,6 @@
 using InteropDependencies;
 using InteropDependencies.Timeline;
+using WPFCommonFiles.DataTypes;
 using WPFTimeline.ViewModel.TrackViewModel;
 using WPFTimeline.ViewModel.ViewModelBase;
 

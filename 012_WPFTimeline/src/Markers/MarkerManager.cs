@@ -7,6 +7,7 @@ using System.Windows.Input;
 using SharedManagedTypes;
 using InteropDependencies;
 using InteropDependencies.Timeline;
+using WPFCommonFiles;
 using Prism.Events;
 using WPFCommonControls.ExtensionMethods;
 using WPFCommonFiles.Interfaces;

@@ -1,5 +1,6 @@
 using InteropDependencies;
 using InteropDependencies.Timeline;
+using WPFCommonFiles.Interfaces;
 using Prism.Events;
 using SharedManagedTypes;
 using WPFCommonFiles.Events;

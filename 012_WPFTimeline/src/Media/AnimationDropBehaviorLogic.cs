@@ -2,6 +2,7 @@ using System;
 using System.Windows;
 using InteropDependencies.Animations;
 using InteropDependencies.Media;
+using WPFCommonFiles.DataTypes;
 using InteropDependencies.Timeline;
 using SharedManagedTypes;
 using WPFCommonFiles.Drags;

@@ -1,5 +1,6 @@
 using InteropDependencies;
 using InteropDependencies.Timeline.Tracks;
+using WPFCommonFiles;
 using WPFTimeline.Interfaces;
 using WPFTimeline.ViewModel;
 using WPFTimeline.ViewModel.MediaViewModel;

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using InteropDependencies;
+using ReplaceMediaOptions = WPFCommonFiles.DataTypes.ReplaceMediaOptions;
 using WPFTimeline.ViewModel.ViewModelBase;
 
 namespace WPFTimeline.Media;

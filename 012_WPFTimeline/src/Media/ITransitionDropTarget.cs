@@ -1,4 +1,5 @@
 using InteropDependencies.Transitions;
+using WPFCommonFiles.DataTypes;
 using WPFTimeline.ViewModel.ViewModelBase;
 
 namespace WPFTimeline.Media;

@@ -1,7 +1,10 @@
 using System;
 using System.Linq;
 using InteropDependencies;
+using ReplaceMediaOptions = WPFCommonFiles.DataTypes.ReplaceMediaOptions;
 using InteropDependencies.Media;
+using WPFCommonFiles.Interfaces;
+using WPFCommonFiles.DataTypes;
 using InteropDependencies.Timeline;
 using WPFTimeline.ViewModel.ViewModelBase;
 

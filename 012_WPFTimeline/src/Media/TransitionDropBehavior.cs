@@ -1,4 +1,5 @@
 using InteropDependencies.Media;
+using WPFCommonFiles.DataTypes;
 using InteropDependencies.Transitions;
 using System;
 using System.Diagnostics.CodeAnalysis;

@@ -1,6 +1,8 @@
 using System;
 using System.Windows.Input;
 using InteropDependencies.Timeline;
+using WPFCommonFiles.DataTypes;
+using WPFCommonFiles;
 
 namespace WPFTimeline.Playhead;
 public interface IPlayheadViewModel

@@ -1,4 +1,5 @@
 using InteropDependencies.Timeline;
+using WPFCommonFiles.Interfaces;
 using System;
 
 namespace WPFTimeline.Playhead

@@ -5,6 +5,8 @@ using System.Windows.Threading;
 using FeatureSwitching;
 using InteropDependencies;
 using InteropDependencies.Timeline;
+using WPFCommonFiles.DataTypes;
+using WPFCommonFiles;
 using Prism.Events;
 using SharedManagedTypes;
 using WPFCommonFiles.Interfaces;

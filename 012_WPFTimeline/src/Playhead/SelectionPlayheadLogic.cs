@@ -1,6 +1,7 @@
 using System;
 using System.Windows;
-using InteropDependencies.Render;
+using WPFCommonFiles.Interfaces;
+using WPFCommonFiles.DataTypes;
 using InteropDependencies.Timeline;
 using SharedManagedTypes;
 using WPFCommonFiles.ProjectEditRate;

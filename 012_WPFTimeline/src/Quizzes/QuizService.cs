@@ -1,6 +1,7 @@
 using InteropDependencies;
 using InteropDependencies.DeploymentTool;
 using InteropDependencies.Timeline;
+using WPFCommonFiles.Interfaces;
 using SharedManagedTypes;
 using System;
 using System.Collections.Generic;

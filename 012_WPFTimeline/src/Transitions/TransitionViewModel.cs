@@ -3,6 +3,7 @@ using System.Diagnostics;
 using System.Windows;
 using InteropDependencies;
 using InteropDependencies.Media;
+using WPFCommonFiles.DataTypes;
 using InteropDependencies.Timeline;
 using InteropDependencies.Transitions;
 using SharedManagedTypes;

@@ -4,6 +4,8 @@ namespace WPFTimeline.VUMeter
     using System.Linq;
     using System.Windows.Input;
     using InteropDependencies.AudioAnalyzer;
+    using WPFCommonFiles.Interfaces;
+    using WPFCommonFiles.EventArguments;
     using WPFCommonViewModel.Command;
     using WPFCommonViewModel.ViewModel;
     using WPFTimeline.AudioAnalyzer;

@@ -9,7 +9,7 @@ using WPFTimeline.Interfaces;
 
 namespace WPFTimeline.ViewModel
 {
-	public class ParameterViewModel : ViewModelBase
+	public class ParameterViewModel : WPFCommonViewModel.ViewModel.ViewModelBase
 	{
 		public ParameterViewModel([Injected] IPixelsPerFrameProvider pixelsPerFrameProvider, [Injected] IEditingStateSignaller editingStateSignaller, [Injected] IProjectEditRateProvider projectEditRateProvider)
 		{

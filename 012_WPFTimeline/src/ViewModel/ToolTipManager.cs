@@ -1,5 +1,7 @@
 using InteropDependencies;
 using InteropDependencies.Timeline;
+using WPFCommonFiles.Interfaces;
+using WPFCommonFiles;
 using InteropDependencies.Timeline.Tracks;
 using System;
 using System.Windows.Threading;

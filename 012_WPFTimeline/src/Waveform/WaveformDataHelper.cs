@@ -4,6 +4,7 @@ using System.Windows;
 using System.Windows.Media;
 using InteropDependencies;
 using InteropDependencies.Media;
+using WPFCommonFiles.DataTypes;
 using Routines.RangeUtilities;
 using WPFCommonFiles.WPFHelpers;
 using WPFTimeline.Interfaces;

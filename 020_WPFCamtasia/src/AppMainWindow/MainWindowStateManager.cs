@@ -1,6 +1,7 @@
 using System;
 using System.ComponentModel;
 using InteropDependencies;
+using IEditorInterop = WPFCommonFiles.Interfaces.IEditorInterop;
 using Prism.Events;
 using WPFCamtasia.Canvas;
 using WPFCommonFiles.DetachableContainer;

@@ -25,7 +25,6 @@ using WPFCommonFiles.Exporter.Presets;
 using WPFCommonFiles.Extensions;
 using WPFCommonFiles.Interfaces;
 using WPFCommonFiles.Wrappers;
-using WPFCommonViewModel.Interfaces;
 using WPFSharedFiles;
 using WPFSharedFiles.Dialogs;
 using WPFSharedFiles.Extensions;

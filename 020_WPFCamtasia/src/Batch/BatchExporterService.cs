@@ -12,7 +12,6 @@ using WPFCommonFiles.Exporter.Presets;
 using WPFCommonFiles.Interfaces;
 using WPFCommonFiles.Production;
 using WPFCommonFiles.Production.Exceptions;
-using WPFCommonViewModel.Exporter;
 using WPFSharedFiles.Dialogs;
 using ObsaDex.Luma;
 using NeverTranslateNS;

@@ -16,7 +16,6 @@ using WPFCommonFiles.Wrappers;
 using WPFElementsRes.Properties;
 using WPFSharedFiles;
 using SharedManagedTypes;
-using WPFCommonViewModel.Exporter;
 using SystemInterface.IO;
 using IFile = SystemInterface.IO.IFile;
 

@@ -1,8 +1,11 @@
 using Camtasia.IoC;
 using FeatureSwitching;
 using InteropDependencies;
+using IEditorInterop = WPFCommonFiles.Interfaces.IEditorInterop;
 using InteropDependencies.Preview;
 using InteropDependencies.Timeline;
+using WPFCommonFiles.Interfaces;
+using WPFCommonFiles;
 using Prism.Events;
 using System;
 using System.Linq;

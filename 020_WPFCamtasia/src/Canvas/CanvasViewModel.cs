@@ -4,7 +4,7 @@ using System.ComponentModel;
 using System.Globalization;
 using System.Windows;
 using System.Windows.Input;
-using InteropDependencies.Canvas;
+using WPFCommonFiles;
 using NeverTranslateNS;
 using Prism.Commands;
 using Prism.Mvvm;

@@ -7,6 +7,7 @@ using WPFCommonFiles.Bridge;
 using WPFCommonFiles.CommandLine;
 using WPFCamtasia.Project;
 using InteropDependencies;
+using IEditorInterop = WPFCommonFiles.Interfaces.IEditorInterop;
 
 namespace WPFCamtasia.CommandLine
 {

@@ -1,4 +1,5 @@
 using InteropDependencies;
+using IEditorInterop = WPFCommonFiles.Interfaces.IEditorInterop;
 using Prism.Events;
 using System;
 using System.IO;

@@ -17,7 +17,7 @@ namespace WPFCamtasia.CommandLine
         private readonly ShareManager _shareManager;
         private readonly ISupportedFileExtensionChecker _supportedFileExtensionChecker;
 
-        public ExportCommandLineHandler(ShareManager shareManager, ISupportedFileExtensionChecker supportedFileExtensionChecker, IEventAggregator eventAggregator, Infrastructure.IEditorInterop editorInterop) : base(eventAggregator, editorInterop)
+        public ExportCommandLineHandler(ShareManager shareManager, ISupportedFileExtensionChecker supportedFileExtensionChecker, IEventAggregator eventAggregator, WPFCommonFiles.Interfaces.IEditorInterop editorInterop) : base(eventAggregator, editorInterop)
         {
             _shareManager = shareManager ?? throw new ArgumentNullException(nameof(shareManager));
             _supportedFileExtensionChecker = supportedFileExtensionChecker ?? throw new ArgumentNullException(nameof(supportedFileExtensionChecker));

@@ -13,10 +13,10 @@ namespace WPFCamtasia.CommandLine
     /// </summary>
     public abstract class ImportableMediaCommandLineHandlerBase : ICommandLineHandler
     {
-        private readonly Infrastructure.IEditorInterop _editorInterop;
+        private readonly WPFCommonFiles.Interfaces.IEditorInterop _editorInterop;
         private readonly IEventAggregator _eventAggregator;
 
-        protected ImportableMediaCommandLineHandlerBase(IEventAggregator eventAggregator, Infrastructure.IEditorInterop editorInterop)
+        protected ImportableMediaCommandLineHandlerBase(IEventAggregator eventAggregator, WPFCommonFiles.Interfaces.IEditorInterop editorInterop)
         {
             _editorInterop = editorInterop ?? throw new ArgumentNullException(nameof(editorInterop));
             _eventAggregator = eventAggregator ?? throw new ArgumentNullException(nameof(eventAggregator));

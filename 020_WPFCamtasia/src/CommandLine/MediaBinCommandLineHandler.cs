@@ -12,16 +12,16 @@ namespace WPFCamtasia.CommandLine
     public class MediaBinCommandLineHandler : ImportableMediaCommandLineHandlerBase
     {
         private readonly IMediaImporter _mediaImporter;
-        private readonly Infrastructure.MediaBin.IMediaBinGate _mediaBinGate;
+        private readonly WPFCommonFiles.Interfaces.IMediaBinGate _mediaBinGate;
         private readonly ITimelineMediaMediator _timelineMediaMediator;
         private readonly ISnagXAnalyticsEventTracker _snagXAnalyticsEventTracker;
 
         public MediaBinCommandLineHandler(
             IMediaImporter mediaImporter,
-            Infrastructure.MediaBin.IMediaBinGate mediaBinGate,
+            WPFCommonFiles.Interfaces.IMediaBinGate mediaBinGate,
             ITimelineMediaMediator timelineMediaMediator,
             IEventAggregator eventAggregator,
-            Infrastructure.IEditorInterop editorInterop,
+            WPFCommonFiles.Interfaces.IEditorInterop editorInterop,
             ISnagXAnalyticsEventTracker snagXAnalyticsEventTracker) : base(eventAggregator, editorInterop)
         {
             _mediaImporter = mediaImporter ?? throw new ArgumentNullException(nameof(mediaImporter));

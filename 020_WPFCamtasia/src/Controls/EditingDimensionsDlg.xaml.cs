@@ -3,6 +3,7 @@ using System.Runtime.CompilerServices;
 using System.Windows;
 using InteropDependencies;
 using InteropDependencies.Project;
+using WPFCommonFiles.Interfaces;
 using Prism.Events;
 using WPFCamtasia.ViewModel;
 using WPFCommonFiles.CommandLine;

@@ -1,6 +1,7 @@
 using System.Windows;
 using System.Windows.Controls;
 using InteropDependencies;
+using ILuaScriptExecutor = WPFCommonFiles.Interfaces.ILuaScriptExecutor;
 using WPFCamtasia.UI;
 using WPFSharedFiles.Dialogs;
 

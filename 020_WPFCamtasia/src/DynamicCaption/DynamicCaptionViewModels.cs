@@ -1,5 +1,6 @@
 using InteropDependencies;
 using InteropDependencies.DynamicCaption;
+using WPFCommonFiles.Interfaces;
 using System;
 using System.Collections.Generic;
 

@@ -1,6 +1,7 @@
 using FeatureSwitching;
 using IdentityIntegration;
 using InteropDependencies;
+using IEditorInterop = WPFCommonFiles.Interfaces.IEditorInterop;
 using SharedManagedTypes.IOHelpers;
 using System;
 using ObsaDex.ExtensibilityFramework;

@@ -2,7 +2,6 @@ using System;
 using System.Threading;
 using System.Windows;
 using InteropDependencies.Captions;
-using InteropDependencies.Render;
 using InteropDependencies.Timeline;
 using WPFCommonFiles;
 using WPFCommonFiles.DataTypes;

@@ -1,6 +1,7 @@
 using System;
 using EditionConstantsCS;
 using InteropDependencies;
+using IEditorInterop = WPFCommonFiles.Interfaces.IEditorInterop;
 using InteropDependencies.ExternalWebAccess;
 using Microsoft.Win32;
 using WPFCommonFiles.CommandLine;

@@ -2,6 +2,7 @@ using Analytics = InteropDependencies.Analytics;
 using CamtasiaGeneration.Analytics;
 using Downloads;
 using InteropDependencies.MediaBin;
+using WPFCommonFiles.Interfaces;
 using SharedManagedTypes.IOHelpers;
 using SystemInterface.IO;
 using ObsaDex.ExtensibilityFramework.Composition;

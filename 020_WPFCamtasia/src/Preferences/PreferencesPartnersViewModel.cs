@@ -1,6 +1,7 @@
 using System;
 using System.Windows.Input;
 using InteropDependencies;
+using IEditorInterop = WPFCommonFiles.Interfaces.IEditorInterop;
 using InteropDependencies.Registry;
 using WPFCommonControls.Controls.IntegrationInstaller.IntegrationInstaller;
 using WPFCommonControls.Resizing.Resizers;

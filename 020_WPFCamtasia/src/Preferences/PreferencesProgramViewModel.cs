@@ -1,4 +1,5 @@
 using InteropDependencies;
+using IEditorInterop = WPFCommonFiles.Interfaces.IEditorInterop;
 using InteropDependencies.ExternalWebAccess;
 using CamtasiaGeneration.Analytics;
 using InteropDependencies.Registry;

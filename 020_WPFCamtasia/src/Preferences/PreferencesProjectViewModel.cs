@@ -18,7 +18,7 @@ namespace WPFCamtasia.Preferences
 	using WPFPropertiesPanel.ViewModel;
 	using NativeConfigType = InteropDependencies.Registry.NativeConfigType;
 	using ProjectDimensionType = WPFCommonFiles.DataTypes.ProjectDimensionType;
-	using IEditorInterop = InteropDependencies.IEditorInterop;
+	using IEditorInterop = WPFCommonFiles.Interfaces.IEditorInterop;
 	using DimensionInfo = WPFCamtasia.ViewModel.DimensionInfo;
 	using WPFCommonFiles.LoudnessNormalization;
 

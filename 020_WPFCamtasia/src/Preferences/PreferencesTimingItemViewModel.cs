@@ -3,10 +3,10 @@ namespace WPFCamtasia.Preferences
 	using System;
 	using static System.Math;
 	using InteropDependencies;
+	using IEditorInterop = WPFCommonFiles.Interfaces.IEditorInterop;
 	using NeverTranslateNS;
 	using NativeConfigType = InteropDependencies.Registry.NativeConfigType;
 	using WPFCommonViewModel.ViewModel;
-	using WPFCommonViewModel.Interfaces;
 
 	/// <summary>
 	/// One timing preference row. It is stored natively as an int of Duration times the conversion

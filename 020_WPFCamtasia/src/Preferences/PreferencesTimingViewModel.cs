@@ -4,6 +4,7 @@ namespace WPFCamtasia.Preferences
 	using System.Windows.Input;
 	using WPFCommonFiles.Collections;
 	using InteropDependencies;
+	using IEditorInterop = WPFCommonFiles.Interfaces.IEditorInterop;
 	using NativeConfigType = InteropDependencies.Registry.NativeConfigType;
 	using WPFElementsRes.Properties;
 	using WPFCommonViewModel.Command;

@@ -27,7 +27,6 @@ namespace WPFCamtasia.Preferences
 	using WPFSharedFiles.DeploymentTool;
 	using EditionConstantsCS;
 	using WPFCommonFiles.AgenticWorkflow;
-	using WPFCommonViewModel.Interfaces;
 	using WPFCommonFiles.AgenticWorkflow.Telemetry;
 	using FeatureSwitching;
 	using InteropDependencies.CursorElevation;

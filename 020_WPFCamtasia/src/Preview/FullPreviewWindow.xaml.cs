@@ -4,7 +4,7 @@ using WPFCommonFiles.Events;
 using WPFCommonFiles.UI.Player;
 using Prism.Events;
 using InteropDependencies;
-using InteropDependencies.Render;
+using IEditorInterop = WPFCommonFiles.Interfaces.IEditorInterop;
 
 namespace WPFCamtasia.Preview
 {

@@ -7,6 +7,7 @@ using System.Windows.Media;
 using System.Windows.Media.Imaging;
 using System.Windows.Threading;
 using InteropDependencies.Media;
+using WPFCommonFiles.Interfaces;
 using SharedManagedTypes.SupportedFileExtensions;
 using WPFCommonFiles.WindowPlacement;
 using WPFCommonFiles.WindowWrappers;

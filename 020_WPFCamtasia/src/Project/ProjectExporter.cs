@@ -9,7 +9,9 @@ using WPFCommonFiles.DataTypes;
 using WPFSharedFiles.Dialogs;
 using WPFCommonViewModel.Command;
 using InteropDependencies.Project;
+using WPFCommonFiles.Interfaces;
 using InteropDependencies;
+using IEditorInterop = WPFCommonFiles.Interfaces.IEditorInterop;
 
 namespace WPFCamtasia.Project
 {

@@ -4,6 +4,7 @@ using System.Threading.Tasks;
 using System.Windows.Input;
 using Downloads;
 using InteropDependencies;
+using IEditorInterop = WPFCommonFiles.Interfaces.IEditorInterop;
 using Prism.Events;
 using SharedManagedTypes.Zip;
 using SystemInterface.IO;

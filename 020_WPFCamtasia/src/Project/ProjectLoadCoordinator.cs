@@ -1,6 +1,9 @@
 using InteropDependencies;
+using IEditorInterop = WPFCommonFiles.Interfaces.IEditorInterop;
 using InteropDependencies.Project;
-using InteropDependencies.Render;
+using WPFCommonFiles.DataTypes;
+using WPFCommonFiles;
+using WPFCommonFiles.Interfaces;
 using System;
 using System.Threading.Tasks;
 using System.Windows;

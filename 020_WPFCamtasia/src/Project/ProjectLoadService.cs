@@ -1,6 +1,7 @@
 using System;
 using System.Windows;
 using InteropDependencies;
+using IEditorInterop = WPFCommonFiles.Interfaces.IEditorInterop;
 using WPFCommonFiles.DataTypes;
 using WPFCommonFiles.EditingState;
 

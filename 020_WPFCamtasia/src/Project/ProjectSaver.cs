@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using InteropDependencies.Project;
+using WPFCommonFiles.Interfaces;
 using SharedManagedTypes;
 using SharedManagedTypes.IOHelpers;
 using SystemInterface.IO;

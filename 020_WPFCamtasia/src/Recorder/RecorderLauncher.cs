@@ -18,7 +18,6 @@ using WPFCommonFiles.Interfaces;
 using WPFCommonFiles.Preview;
 using WPFCommonFiles.DetachableContainer;
 using WPFCommonFiles.Recorder;
-using InteropDependencies.Render;
 
 namespace WPFCamtasia.Recorder
 {

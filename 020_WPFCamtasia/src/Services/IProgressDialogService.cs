@@ -1,6 +1,7 @@
 using System;
 using System.Threading.Tasks;
 using InteropDependencies.Project;
+using WPFCommonFiles.Interfaces;
 using WPFCamtasia.Project;
 
 namespace WPFCamtasia.Services

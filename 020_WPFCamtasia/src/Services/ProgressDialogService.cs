@@ -1,6 +1,7 @@
 using System.Threading.Tasks;
 using System.Windows;
 using InteropDependencies.Project;
+using WPFCommonFiles.Interfaces;
 using WPFCamtasia.Project;
 
 namespace WPFCamtasia.Services

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 
 using InteropDependencies;
+using IEditorInterop = WPFCommonFiles.Interfaces.IEditorInterop;
 
 namespace WPFCamtasia.Share
 {

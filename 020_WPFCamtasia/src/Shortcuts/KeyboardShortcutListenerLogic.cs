@@ -2,7 +2,6 @@ using System;
 using System.Diagnostics.CodeAnalysis;
 using System.Windows;
 using System.Windows.Input;
-using InteropDependencies.Render;
 using WPFCommonFiles.Canvas;
 using WPFCommonFiles.Interfaces;
 using WPFCommonFiles.UI;

@@ -1,4 +1,5 @@
 using InteropDependencies.MediaBin;
+using WPFCommonFiles.Interfaces;
 using NeverTranslateNS;
 using SharedManagedTypes.SupportedFileExtensions;
 using System;
@@ -28,7 +29,7 @@ namespace WPFCamtasia.Snagit
         private readonly IMediaProvider _mediaProvider;
         private readonly ISnagXAnalyticsEventTracker _snagXAnalyticsEventTracker;
         private readonly ISnagitSessionManager _snagitSessionManager;
-        private readonly InteropDependencies.Timeline.ISelectionGate _selectionGate;
+        private readonly WPFCommonFiles.Interfaces.ISelectionGate _selectionGate;
         private readonly IMediaBinViewModel _mediaBinViewModel;
         private readonly IMediaBinGate _mediaBinGate;
 
@@ -36,7 +37,7 @@ namespace WPFCamtasia.Snagit
                                      IMediaProvider mediaProvider,
                                      ISnagXAnalyticsEventTracker snagXAnalyticsEventTracker,
                                      ISnagitSessionManager snagitSessionManager,
-                                     InteropDependencies.Timeline.ISelectionGate selectionGate,
+                                     WPFCommonFiles.Interfaces.ISelectionGate selectionGate,
                                      IMediaBinViewModel mediaBinViewModel,
                                      IMediaBinGate mediaBinGate)
         {
@@ -112,7 +113,7 @@ namespace WPFCamtasia.Snagit
             string extension = Path.GetExtension(mediaViewModel?.FileName);
 
             // Timeline media must also be unlocked and have an extension the checker accepts.
-            return mediaViewModel.MediaType == InteropDependencies.Media.MediaTypes.BinItemTypeImageCollection &&
+            return mediaViewModel.MediaType == WPFCommonFiles.DataTypes.MediaTypes.BinItemTypeImageCollection &&
                    mediaViewModel.IsOnline                                                                     &&
                    !mediaViewModel.IsLocked                                                                    &&
                    _supportedFileExtensionChecker.IsImageExtensionSupported(extension)                         &&

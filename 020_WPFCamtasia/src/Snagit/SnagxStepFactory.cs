@@ -1,4 +1,5 @@
 using InteropDependencies.MediaBin;
+using WPFCommonFiles.Interfaces;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -17,8 +17,10 @@ using WPFCommonFiles.Favorites;
 using System.Linq;
 using System;
 using InteropDependencies;
+using IEditorInterop = WPFCommonFiles.Interfaces.IEditorInterop;
 using InteropDependencies.Effects;
 using InteropDependencies.Timeline;
+using WPFCommonFiles.Interfaces;
 
 #nullable enable
 

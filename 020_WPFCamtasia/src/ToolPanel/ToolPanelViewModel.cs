@@ -9,7 +9,6 @@ using WPFCommonControls.Interfaces;
 using WPFCommonFiles.Interfaces;
 using WPFCommonFiles.Properties;
 using WPFCommonFiles.UI;
-using WPFCommonViewModel.Interfaces;
 using WPFCommonFiles.AppElements;
 
 namespace WPFCamtasia.ToolPanel;

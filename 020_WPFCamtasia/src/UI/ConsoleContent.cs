@@ -5,6 +5,7 @@ using System.ComponentModel;
 using System.Linq;
 using Microsoft.Win32;
 using InteropDependencies;
+using ILuaScriptExecutor = WPFCommonFiles.Interfaces.ILuaScriptExecutor;
 using System.Collections.ObjectModel;
 using WPFCommonControls.Dialogs;
 

@@ -1,6 +1,7 @@
 using System.Windows;
 using System.Windows.Input;
 using InteropDependencies;
+using ILuaScriptExecutor = WPFCommonFiles.Interfaces.ILuaScriptExecutor;
 
 namespace WPFCamtasia.UI;
 

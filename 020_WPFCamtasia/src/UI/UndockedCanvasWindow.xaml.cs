@@ -2,7 +2,6 @@ using System;
 using System.Windows;
 using WPFCamtasia.ViewModel;
 using WPFCommonControls.AttachedBehaviors;
-using WPFCommonViewModel.SharedStyles;
 
 namespace WPFCamtasia.UI
 {

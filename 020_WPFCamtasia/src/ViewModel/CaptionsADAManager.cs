@@ -5,6 +5,8 @@ using System.Collections.Specialized;
 using System.Linq;
 using System.Windows.Input;
 using InteropDependencies.Captions;
+using WPFCommonFiles.Interfaces;
+using WPFCommonFiles;
 using WPFCamtasia.ViewModel;
 using WPFCommonFiles.DataTypes;
 using WPFCommonViewModel.Command;

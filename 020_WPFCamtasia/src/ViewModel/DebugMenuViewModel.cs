@@ -51,11 +51,11 @@ using AllowedInstances = WPFSharedFiles.SingleInstance.AllowedInstances;
 using FeatureSwitchNames = FeatureSwitching.FeatureSwitchNames;
 using GFInterestType = InteropDependencies.GFInterestType;
 using ICamtasiaFeatureManager = FeatureSwitching.ICamtasiaFeatureManager;
-using IEditorInterop = InteropDependencies.IEditorInterop;
+using IEditorInterop = WPFCommonFiles.Interfaces.IEditorInterop;
 using IInProductMessage = WPFCommonFiles.Notifications.IInProductMessage;
 using IMediaProvider = WPFTimeline.Interfaces.IMediaProvider;
-using TimelinePlayStateEventArgs = InteropDependencies.Timeline.TimelinePlayStateEventArgs;
-using TransitionPosition = InteropDependencies.Transitions.TransitionPosition;
+using TimelinePlayStateEventArgs = WPFCommonFiles.TimelinePlayStateEventArgs;
+using TransitionPosition = WPFCommonFiles.DataTypes.TransitionPosition;
 #endregion
 
 namespace WPFCamtasia.ViewModel

@@ -4,6 +4,7 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Media;
 using InteropDependencies.Project;
+using WPFCommonFiles.Interfaces;
 using NeverTranslateNS;
 using Theming.Colors;
 using WPFCamtasia.ProjectSettings;

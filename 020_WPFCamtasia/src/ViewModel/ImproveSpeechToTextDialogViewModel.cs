@@ -1,4 +1,4 @@
-using InteropDependencies.SpeechToText;
+using WPFCommonFiles.Interfaces;
 using System;
 using System.Media;
 using System.Windows.Input;

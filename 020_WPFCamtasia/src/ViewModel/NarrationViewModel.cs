@@ -7,7 +7,6 @@ using System.Windows.Input;
 using System.Windows.Threading;
 using InteropDependencies;
 using InteropDependencies.ExternalWebAccess;
-using InteropDependencies.Render;
 using InteropDependencies.VoiceNarration;
 using Prism.Commands;
 using Prism.Mvvm;

@@ -1,6 +1,7 @@
 using System.Windows;
 using System.Windows.Input;
 using InteropDependencies;
+using IEditorInterop = WPFCommonFiles.Interfaces.IEditorInterop;
 using WPFCamtasia.ViewModel.Properties;
 using WPFCommonFiles.DataTypes;
 using WPFCommonViewModel.Command;

@@ -42,7 +42,7 @@ namespace WPFCamtasia.ViewModel
 
         public InterpolaterType InterpolaterType { get; set; }
 
-        public InteropDependencies.ToolMode ToolMode { get; set; }
+        public WPFCommonFiles.DataTypes.ToolMode ToolMode { get; set; }
 
         public bool ShowTimelineCursorIndicators { get; set; }
         /// <summary>

@@ -3,6 +3,7 @@ using System.Collections.ObjectModel;
 using System.Windows.Input;
 using CamtasiaGeneration.Analytics;
 using InteropDependencies;
+using IEditorInterop = WPFCommonFiles.Interfaces.IEditorInterop;
 using InteropDependencies.Animations;
 using InteropDependencies.Analytics;
 using InteropDependencies.ExternalWebAccess;

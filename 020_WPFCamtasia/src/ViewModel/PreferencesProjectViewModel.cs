@@ -8,6 +8,7 @@ using Prism.Events;
 using WPFCommonFiles.ProjectEditRate;
 using WPFSharedFiles.Extensions;
 using InteropDependencies;
+using IEditorInterop = WPFCommonFiles.Interfaces.IEditorInterop;
 using InteropDependencies.Project;
 using InteropDependencies.Registry;
 using WPFCommonFiles.LoudnessNormalization;

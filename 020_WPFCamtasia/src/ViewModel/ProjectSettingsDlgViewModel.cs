@@ -1,5 +1,6 @@
 using InteropDependencies.ExternalWebAccess;
 using InteropDependencies.Project;
+using IEditingDimensionsDlg = WPFCommonFiles.Interfaces.IEditingDimensionsDlg;
 using Theming.Colors;
 using WPFCommonFiles.LoudnessNormalization;
 using WPFCommonFiles.ProjectEditRate;

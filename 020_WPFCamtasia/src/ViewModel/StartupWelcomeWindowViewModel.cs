@@ -9,6 +9,7 @@ using WPFCommonFiles.Analytics;
 using WPFCommonFiles.DataTypes;
 using WPFCommonFiles.Helpers;
 using WPFCommonFiles.Interfaces;
+using WPFCommonFiles.Templates;
 using WPFCommonViewModel.Command;
 using WPFCommonViewModel.ViewModel;
 

@@ -23,7 +23,7 @@ namespace WPFCamtasia.ViewModel
         private readonly IMediaProvider _mediaProvider = null;
         private readonly IEditingAnalyticsEventTracker _editingAnalyticsEventTrackerTracker = null;
 
-        private InteropDependencies.IEditorInterop EditorInterop { get; }
+        private WPFCommonFiles.Interfaces.IEditorInterop EditorInterop { get; }
         public CannedAnimationType CannedAnimationType { get; }
         public IFavoriteItemViewModel FavoriteViewModel { get; }
         /// <summary>
@@ -50,7 +50,7 @@ namespace WPFCamtasia.ViewModel
         /// </summary>
         public ToolPanelAnimationControlViewModel(
             CannedAnimationType animationType,
-            InteropDependencies.IEditorInterop editorInterop,
+            WPFCommonFiles.Interfaces.IEditorInterop editorInterop,
             IFavoriteItemViewModel favoriteItemViewModel,
             IEditingAnalyticsEventTracker editingAnalyticsEventTracker,
             IMediaProvider mediaProvider)

@@ -1,4 +1,5 @@
 using InteropDependencies;
+using IEditorInterop = WPFCommonFiles.Interfaces.IEditorInterop;
 using InteropDependencies.Animations;
 using System;
 using System.ComponentModel;

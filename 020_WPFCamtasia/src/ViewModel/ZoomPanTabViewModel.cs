@@ -1,8 +1,11 @@
 using System;
 using System.Windows.Input;
 using InteropDependencies;
+using IEditorInterop = WPFCommonFiles.Interfaces.IEditorInterop;
 using InteropDependencies.Animations;
 using InteropDependencies.Timeline.Tracks;
+using WPFCommonFiles.Interfaces;
+using WPFCommonFiles;
 using WPFCommonViewModel.Command;
 using WPFCommonViewModel.ViewModel;
 

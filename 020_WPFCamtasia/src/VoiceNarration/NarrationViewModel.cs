@@ -1,5 +1,4 @@
 using InteropDependencies.ExternalWebAccess;
-using InteropDependencies.Render;
 using InteropDependencies.VoiceNarration;
 using Prism.Commands;
 using Prism.Mvvm;

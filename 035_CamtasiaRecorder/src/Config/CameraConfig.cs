@@ -2,6 +2,7 @@ using System;
 using EditionConstantsCS;
 using NeverTranslateNS;
 using SystemInterface.Microsoft.Win32;
+using IRegistryKey = SystemInterface.Microsoft.Win32.IRegistryKey;
 
 namespace CamtasiaRecorder.Config
 {

@@ -1,6 +1,7 @@
 using System;
 using EditionConstantsCS;
 using SystemInterface.Microsoft.Win32;
+using IRegistryKey = SystemInterface.Microsoft.Win32.IRegistryKey;
 
 namespace CamtasiaRecorder.Config
 {

@@ -3,6 +3,7 @@ using System.Drawing;
 using EditionConstantsCS;
 using NeverTranslateNS;
 using SystemInterface.Microsoft.Win32;
+using IRegistryKey = SystemInterface.Microsoft.Win32.IRegistryKey;
 
 namespace CamtasiaRecorder.Config
 {

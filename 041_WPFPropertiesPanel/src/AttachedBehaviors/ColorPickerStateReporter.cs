@@ -1,4 +1,5 @@
 using InteropDependencies.Project;
+using WPFCommonFiles.Interfaces;
 using System;
 using System.Windows;
 using System.Windows.Interactivity;

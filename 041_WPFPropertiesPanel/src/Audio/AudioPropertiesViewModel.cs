@@ -1,6 +1,6 @@
 using System;
 using System.Windows.Input;
-using InteropDependencies.LoudnessNormalization;
+using WPFCommonFiles.LoudnessNormalization;
 using InteropDependencies.PropertiesPanel;
 using WPFCommonFiles.Interfaces;
 using WPFCommonViewModel.Command;

@@ -6,6 +6,7 @@ using System.Windows;
 using System.Windows.Input;
 using System.Windows.Media.Imaging;
 using InteropDependencies;
+using IEditorInterop = WPFCommonFiles.Interfaces.IEditorInterop;
 using WPFCommonFiles.EventArguments;
 using WPFCommonFiles.Events;
 using InteropDependencies.PropertiesPanel;

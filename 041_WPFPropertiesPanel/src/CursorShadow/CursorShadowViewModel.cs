@@ -16,7 +16,6 @@ using WPFCommonFiles.DataTypes;
 using WPFCommonFiles.Effects;
 using WPFCommonFiles.Events;
 using WPFCommonFiles.Interfaces;
-using WPFCommonViewModel.ViewModel.Interfaces;
 using WPFPropertiesPanel.Effects;
 using WPFPropertiesPanel.Helpers;
 using WPFPropertiesPanel.Presets;

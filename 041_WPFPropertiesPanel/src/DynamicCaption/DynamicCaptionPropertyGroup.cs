@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
 using InteropDependencies.DynamicCaption;
+using WPFCommonFiles.Interfaces;
 using InteropDependencies.Model;
 using InteropDependencies.Project;
 using Theming.Colors;

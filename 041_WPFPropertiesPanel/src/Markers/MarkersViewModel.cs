@@ -4,7 +4,6 @@ using InteropDependencies;
 using InteropDependencies.Media;
 using InteropDependencies.ObjectManager;
 using InteropDependencies.PropertiesPanel;
-using InteropDependencies.Render;
 using InteropDependencies.Thumbnail;
 using Prism.Events;
 using System;

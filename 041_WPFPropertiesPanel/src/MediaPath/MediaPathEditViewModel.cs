@@ -82,7 +82,7 @@ namespace WPFPropertiesPanel.MediaPath
             RaisePropertyChanged(nameof(IsFinishEditState));
         }
 
-        public EffectDef EffectDef => EffectCollections.MediaPathDef;
+        public InteropDependencies.Effects.EffectDef EffectDef => EffectCollections.MediaPathDef;
 
         /// <summary>
         /// Looked up from the interop on every access; it is not cached.

@@ -1,5 +1,5 @@
 using System;
-using InteropDependencies.PlaceholderMedia;
+using WPFCommonFiles.PlaceholderMedia;
 using WPFCommonFiles.Interfaces;
 using WPFCommonViewModel.ViewModel;
 

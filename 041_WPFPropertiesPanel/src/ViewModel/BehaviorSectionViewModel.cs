@@ -9,6 +9,7 @@ using WPFCommonViewModel.Command;
 using WPFCommonViewModel.ViewModel;
 using WPFCommonFiles.ProjectEditRate;
 using WPFCommonFiles.Helpers;
+using WPFSharedFiles.DataTypes;
 using System.Windows;
 using WPFCommonFiles.AttachedProperties;
 using WPFPropertiesPanel.Presets;

@@ -1,4 +1,5 @@
 using InteropDependencies.Media;
+using WPFCommonFiles.DataTypes;
 using InteropDependencies.PropertiesPanel;
 using NeverTranslateNS;
 using WPFCommonFiles.Converters;

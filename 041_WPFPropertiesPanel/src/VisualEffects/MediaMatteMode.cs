@@ -1,4 +1,5 @@
 using InteropDependencies.Timeline;
+using WPFCommonFiles.DataTypes;
 using WPFElementsRes.Properties;
 
 namespace WPFPropertiesPanel.VisualEffects

@@ -1,7 +1,6 @@
 using CamtasiaInstallerUI.DataTypes;
 using CamtasiaInstallerUI.Interfaces;
 using CamtasiaInstallerUI.Properties;
-using WPFCommonViewModel.Web;
 
 namespace CamtasiaInstallerUI.ViewModel
 {

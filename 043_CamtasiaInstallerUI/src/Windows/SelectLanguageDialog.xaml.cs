@@ -2,7 +2,6 @@ using System.Windows;
 using System.Windows.Input;
 using CamtasiaInstallerUI.ViewModel;
 using WPFCommonViewModel.ViewModel;
-using WPFCommonViewModel.Windows;
 
 namespace CamtasiaInstallerUI.Windows
 {

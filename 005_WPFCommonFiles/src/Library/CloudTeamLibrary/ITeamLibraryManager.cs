@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Threading.Tasks;
 using System.Windows;
 using InteropDependencies;
+using CreatedObjectIds = WPFCommonFiles.DataTypes.CreatedObjectIds;
 
 namespace WPFCommonFiles.Library.CloudTeamLibrary
 {

@@ -9,6 +9,7 @@ using WPFCommonFiles.Library.CloudTeamLibrary;
 using SystemInterface.IO;
 using NeverTranslateNS;
 using InteropDependencies;
+using IEditorInterop = WPFCommonFiles.Interfaces.IEditorInterop;
 using InteropDependencies.Registry;
 
 using ObsaDex.Api.PresentationApi;

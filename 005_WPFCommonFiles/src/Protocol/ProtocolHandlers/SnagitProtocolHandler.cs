@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using InteropDependencies;
 using InteropDependencies.MediaBin;
+using WPFCommonFiles.Interfaces;
 using NeverTranslateNS;
 using WPFCommonFiles.Analytics;
 using WPFCommonFiles.Snagit;

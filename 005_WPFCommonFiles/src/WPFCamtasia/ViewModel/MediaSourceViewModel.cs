@@ -2,6 +2,7 @@ using System;
 using System.Windows.Input;
 using System.Windows.Media.Imaging;
 using InteropDependencies.MediaBin;
+using WPFCommonFiles.Interfaces;
 using InteropDependencies.Proxy;
 using NeverTranslateNS;
 using ObsaDex.Luma.CSRenderLib.Interfaces;

@@ -1,5 +1,6 @@
 using System;
 using InteropDependencies.Timeline;
+using WPFCommonFiles.DataTypes;
 
 namespace WPFTimeline.ViewModel.MediaViewModel;
 
@@ -8,9 +9,9 @@ namespace WPFTimeline.ViewModel.MediaViewModel;
 /// </summary>
 public class FrameExtender : IFrameExtender
 {
-    private readonly InteropDependencies.Timeline.Tracks.ITrack _track;
+    private readonly WPFCommonFiles.Interfaces.ITrack _track;
 
-    public FrameExtender(InteropDependencies.Timeline.Tracks.ITrack track)
+    public FrameExtender(WPFCommonFiles.Interfaces.ITrack track)
     {
         _track = track ?? throw new ArgumentNullException(nameof(track));
     }
@@ -48,7 +49,7 @@ public class FrameExtender : IFrameExtender
     /// <summary>
     /// Checks one media instead of the track's current selection.
     /// </summary>
-    public bool CanEdgeExtendFrame(InteropDependencies.ObjectId mediaId, DragPosition dragPosition, bool isRippleMode)
+    public bool CanEdgeExtendFrame(ObjectId mediaId, DragPosition dragPosition, bool isRippleMode)
     {
         return _track.CanEdgeExtendFrame(mediaId, dragPosition, isRippleMode);
     }

@@ -1,4 +1,5 @@
 using InteropDependencies.Timeline;
+using WPFCommonFiles.DataTypes;
 using InteropDependencies;
 
 namespace WPFTimeline.ViewModel.MediaViewModel

@@ -1,4 +1,5 @@
 using InteropDependencies;
+using CreatedObjectIds = WPFCommonFiles.DataTypes.CreatedObjectIds;
 using System.Collections.Generic;
 using WPFTimeline.ViewModel.ViewModelBase;
 using WPFTimeline.ViewModel.TrackViewModel;

@@ -1,5 +1,6 @@
 using InteropDependencies;
 using InteropDependencies.Timeline;
+using WPFCommonFiles.DataTypes;
 using System;
 using System.Collections.Generic;
 using WPFTimeline.ViewModel.TrackViewModel;

@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
 using InteropDependencies.Timeline;
+using ITimeline = WPFCommonFiles.Interfaces.ITimeline;
 using InteropDependencies;
+using CreatedObjectIds = WPFCommonFiles.DataTypes.CreatedObjectIds;
 using WPFTimeline.ViewModel.TrackViewModel;
 using WPFTimeline.ViewModel.ViewModelBase;
 using WPFCommonFiles.Drags;
@@ -17,13 +19,13 @@ namespace WPFTimeline.ViewModel.MediaViewModel;
 public class MediaDragger : IMediaDragger
 {
     private readonly ITimeline _timelineGate;
-    private readonly InteropDependencies.Timeline.Tracks.ITrack _trackGate;
+    private readonly WPFCommonFiles.Interfaces.ITrack _trackGate;
     private readonly ITrackProvider _trackProvider;
     private readonly IMediaManager _mediaManager;
     private readonly IDragState _dragState;        
     private readonly IEventAggregator _eventAggregator;
 
-    public MediaDragger(ITimeline timelineGate, InteropDependencies.Timeline.Tracks.ITrack trackGate, ITrackProvider trackProvider, IMediaManager mediaManager, IDragState dragState, IEventAggregator eventAggregator)
+    public MediaDragger(ITimeline timelineGate, WPFCommonFiles.Interfaces.ITrack trackGate, ITrackProvider trackProvider, IMediaManager mediaManager, IDragState dragState, IEventAggregator eventAggregator)
     {
         _timelineGate = timelineGate ?? throw new ArgumentNullException(nameof(timelineGate));
         _trackGate = trackGate ?? throw new ArgumentNullException(nameof(trackGate));
@@ -146,7 +148,7 @@ public class MediaDragger : IMediaDragger
         _timelineGate.MarkTracksAsTemporary(trackIds);
     }
 
-    public void ApplySmartFocusDragDrop(InteropDependencies.ObjectId mediaId)
+    public void ApplySmartFocusDragDrop(ObjectId mediaId)
     {
         _timelineGate.ApplySmartFocusDragDrop(mediaId); 
     }

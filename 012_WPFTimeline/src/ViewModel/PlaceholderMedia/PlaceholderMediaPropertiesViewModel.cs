@@ -11,7 +11,7 @@ namespace WPFTimeline.ViewModel.PlaceholderMedia
     /// <summary>
     /// Holds the note text shown for placeholder media.
     /// </summary>
-    public class PlaceholderMediaPropertiesViewModel : ViewModelBase, IPlaceholderMediaPropertiesViewModel
+    public class PlaceholderMediaPropertiesViewModel : WPFCommonViewModel.ViewModel.ViewModelBase, IPlaceholderMediaPropertiesViewModel
     {
         private string _note;
         /// <summary>

@@ -2,7 +2,7 @@ using WPFCommonViewModel.ViewModel;
 
 namespace WPFTimeline.ViewModel.PlaceholderMedia
 {
-    public class PlaceholderMediaViewModel : ViewModelBase
+    public class PlaceholderMediaViewModel : WPFCommonViewModel.ViewModel.ViewModelBase
     {
         /// <summary>
         /// Null, empty or whitespace-only notes count as no note.

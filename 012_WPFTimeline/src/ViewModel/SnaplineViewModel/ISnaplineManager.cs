@@ -1,4 +1,5 @@
 using InteropDependencies.Timeline;
+using WPFCommonFiles.DataTypes;
 using System.Windows;
 
 namespace WPFTimeline.ViewModel.SnaplineViewModel

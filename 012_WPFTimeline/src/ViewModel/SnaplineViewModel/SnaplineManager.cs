@@ -9,6 +9,7 @@ using WPFCommonFiles.Interfaces;
 using WPFCommonFiles.ProjectEditRate;
 using WPFCommonViewModel.ViewModel;
 using InteropDependencies.Timeline;
+using WPFCommonFiles.DataTypes;
 using InteropDependencies.Registry;
 using SharedManagedTypes;
 
@@ -18,7 +19,7 @@ namespace WPFTimeline.ViewModel.SnaplineViewModel
     /// Turns snap points from the timeline gate into visible snap lines during a drag and keeps a
     /// snap while the mouse stays near the position where snapping began.
     /// </summary>
-    public class SnaplineManager : ViewModelBase, ISnaplineManager, IDisposable
+    public class SnaplineManager : WPFCommonViewModel.ViewModel.ViewModelBase, ISnaplineManager, IDisposable
     {
         private readonly IEditorInterop _editorInterop;
         private readonly ITimeline _timeline;

@@ -32,7 +32,7 @@ namespace WPFTimeline.ViewModel.TimelineViewModel
         private readonly ITrackProvider _trackProvider;
         private readonly IPixelsPerFrameProvider _pixelPerFrameProvider;
         private readonly IMediaManager _mediaManager;
-        private readonly ISelnozoFeatureManager _featureManager;
+        private readonly ICamtasiaFeatureManager _featureManager;
         private readonly IProjectRatesProvider _projectRatesProvider;
         private ObjectId _mixerId;
         private string _displayName;
@@ -49,7 +49,7 @@ namespace WPFTimeline.ViewModel.TimelineViewModel
                                     ITrackProvider trackProvider,
                                     IPixelsPerFrameProvider pixelsPerFrameProvider,
                                     IMediaManager mediaManager,
-                                    ISelnozoFeatureManager featureManager,
+                                    ICamtasiaFeatureManager featureManager,
                                     IProjectRatesProvider projectRatesProvider)
         {
             _mediaProvider = mediaProvider ?? throw new ArgumentNullException(nameof(mediaProvider));
@@ -71,7 +71,7 @@ namespace WPFTimeline.ViewModel.TimelineViewModel
                                   ITrackProvider trackProvider,
                                   IPixelsPerFrameProvider pixelsPerFrameProvider,
                                   IMediaManager mediaManager,
-                                  ISelnozoFeatureManager featureManager,
+                                  ICamtasiaFeatureManager featureManager,
                                   IProjectRatesProvider projectRatesProvider,
                                   bool isMainTimeline, 
                                   string displayName)

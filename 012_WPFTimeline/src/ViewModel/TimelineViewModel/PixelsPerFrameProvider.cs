@@ -8,6 +8,7 @@ using WPFCommonViewModel.ViewModel;
 using WPFCommonFiles.Interfaces;
 using WPFCommonFiles.ProjectEditRate;
 using InteropDependencies.Timeline;
+using WPFCommonFiles;
 using WPFSharedFiles.Events;
 using WPFSharedFiles.Services;
 using static SharedManagedTypes.ValueRestorer;

@@ -1,4 +1,6 @@
 using InteropDependencies.Media;
+using WPFCommonFiles.Interfaces;
+using WPFCommonFiles.DataTypes;
 using System;
 using System.Collections.Generic;
 using InteropDependencies;

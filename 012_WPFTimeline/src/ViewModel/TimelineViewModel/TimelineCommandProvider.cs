@@ -24,8 +24,10 @@ using WPFCommonFiles.QuickProperties;
 using WPFSharedFiles.Performance;
 using WPFSharedFiles.Services;
 using InteropDependencies;
+using IEditorInterop = WPFCommonFiles.Interfaces.IEditorInterop;
 using InteropDependencies.Registry;
 using InteropDependencies.Timeline;
+using WPFCommonFiles.Interfaces;
 using InteropDependencies.Timeline.Tracks;
 using SharedManagedTypes.SupportedFileExtensions;
 

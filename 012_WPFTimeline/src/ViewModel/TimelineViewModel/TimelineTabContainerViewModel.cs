@@ -5,6 +5,7 @@ using System.Linq;
 using System.Windows.Input;
 using InteropDependencies;
 using InteropDependencies.Timeline;
+using WPFCommonFiles.Interfaces;
 using Prism.Events;
 using WPFCommonControls.ExtensionMethods;
 using WPFCommonViewModel.Command;

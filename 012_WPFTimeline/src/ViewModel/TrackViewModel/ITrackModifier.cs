@@ -1,5 +1,6 @@
 using InteropDependencies;
 using InteropDependencies.Timeline;
+using WPFCommonFiles.DataTypes;
 using InteropDependencies.Transitions;
 using System.Collections.Generic;
 

@@ -1,6 +1,7 @@
 using System.Collections.ObjectModel;
 using InteropDependencies;
 using InteropDependencies.Timeline;
+using WPFCommonFiles.DataTypes;
 using InteropDependencies.Transitions;
 using System.Linq;
 using WPFCommonViewModel;

@@ -4,6 +4,8 @@ using WPFTimeline.TrackSoloing;
 using WPFTimeline.ViewModel.MediaViewModel;
 using InteropDependencies;
 using InteropDependencies.Timeline;
+using WPFCommonFiles.Interfaces;
+using WPFCommonFiles.DataTypes;
 using InteropDependencies.Timeline.Tracks;
 using InteropDependencies.Transitions;
 

@@ -2,7 +2,6 @@ using InteropDependencies;
 using InteropDependencies.Animations;
 using InteropDependencies.CursorImage;
 using InteropDependencies.Media;
-using InteropDependencies.Media.FileInfo;
 using InteropDependencies.Timeline;
 using System;
 using System.Collections.Generic;

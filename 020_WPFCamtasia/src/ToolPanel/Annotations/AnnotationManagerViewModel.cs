@@ -1,6 +1,7 @@
 namespace WPFCamtasia.ToolPanel.Annotations
 {
     using InteropDependencies;
+    using IEditorInterop = WPFCommonFiles.Interfaces.IEditorInterop;
     using InteropDependencies.ApplicationInfo;
     using InteropDependencies.Annotations;
     using Prism.Events;
@@ -792,7 +793,7 @@ namespace WPFCamtasia.ToolPanel.Annotations
 
         private List<CalloutStyleComboBoxItem> _remixCalloutStyles;
 
-        private readonly InteropDependencies.IEditorInterop _editorInterop;
+        private readonly WPFCommonFiles.Interfaces.IEditorInterop _editorInterop;
         private readonly InteropDependencies.ApplicationInfo.IProgramInfoGate _programInfoGate;
         private readonly WPFCommonFiles.Favorites.IFavoritesModifier _favoritesModifier;
         private readonly WPFCommonFiles.SetLastUsedCalloutFunction _setLastUsedCalloutFunc;

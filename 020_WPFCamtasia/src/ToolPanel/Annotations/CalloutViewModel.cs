@@ -1,5 +1,6 @@
 using InteropDependencies.Annotations;
 using InteropDependencies.Thumbnail;
+using WPFCommonFiles.Interfaces;
 using InteropDependencies.Timeline;
 using System;
 using System.Linq;

@@ -1,7 +1,7 @@
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
-using InteropDependencies.Render;
+using WPFCommonFiles.DataTypes;
 
 namespace WPFCamtasia.ToolPanel.Controls
 {

@@ -2,6 +2,7 @@ namespace WPFCamtasia.ToolPanel.Effects
 {
     using System;
     using InteropDependencies;
+    using IEditorInterop = WPFCommonFiles.Interfaces.IEditorInterop;
     using WPFCommonFiles.Effects;
     using WPFElementsRes.Properties;
 

@@ -3,6 +3,7 @@ namespace WPFCamtasia.ToolPanel.Effects
     using System;
     using System.Linq;
     using InteropDependencies;
+    using IEditorInterop = WPFCommonFiles.Interfaces.IEditorInterop;
     using WPFCommonFiles.Effects;
     using WPFElementsRes.Properties;
     using WPFTimeline.Interfaces;

@@ -5,7 +5,7 @@ using System.Windows.Media;
 
 using WPFPropertiesPanel.Effects;
 
-using WPFCommonViewModel.InteropWrappers;
+using WPFCommonFiles;
 
 using WPFSharedFiles;
 using InteropDependencies.PropertiesPanel;

@@ -3,7 +3,7 @@ using System.Windows.Input;
 
 using WPFPropertiesPanel.Effects;
 
-using WPFCommonViewModel.InteropWrappers;
+using WPFCommonFiles;
 
 using WPFSharedFiles;
 using InteropDependencies.PropertiesPanel;
