@@ -1,6 +1,8 @@
 using System;
 using WPFCommonFiles.DataTypes;
 using InteropDependencies;
+using AnimationType = InteropDependencies.Animations.AnimationType;
+using InterpolaterType = InteropDependencies.Animations.InterpolaterType;
 namespace WPFCommonFiles
 {
     /// <summary>

@@ -1,5 +1,6 @@
 using WPFCommonFiles.DataTypes;
 using InteropDependencies;
+using AnimationType = InteropDependencies.Animations.AnimationType;
 namespace WPFCommonFiles
 {
     /// <summary>

@@ -1,6 +1,7 @@
 using System;
 using InteropDependencies.Effects;
 using InteropDependencies;
+using EffectType = WPFCommonFiles.DataTypes.EffectType;
 
 namespace WPFCommonFiles
 {

@@ -1,6 +1,7 @@
 using System;
 using InteropDependencies;
 using InteropDependencies.Effects;
+using EffectType = WPFCommonFiles.DataTypes.EffectType;
 namespace WPFCommonFiles
 {
     /// <summary>

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using InteropDependencies;
 using InteropDependencies.Effects;
+using EffectType = WPFCommonFiles.DataTypes.EffectType;
 
 namespace WPFCommonFiles
 {

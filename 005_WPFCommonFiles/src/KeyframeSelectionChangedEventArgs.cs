@@ -1,5 +1,6 @@
 using InteropDependencies;
 using WPFCommonFiles.DataTypes;
+using AnimationType = InteropDependencies.Animations.AnimationType;
 
 namespace WPFCommonFiles
 {

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Media;
 using WPFCommonFiles.DataTypes;
+using CalloutStyle = InteropDependencies.Annotations.CalloutStyle;
 
 namespace WPFCommonFiles
 {

@@ -1,5 +1,6 @@
 using System;
 using WPFCommonFiles.DataTypes;
+using SmartFocusOption = InteropDependencies.Animations.SmartFocusOption;
 
 namespace WPFCommonFiles
 {

@@ -8,7 +8,6 @@ using WPFCamtasia.ViewModel;
 using WPFCommonFiles;
 using WPFCommonFiles.Events;
 using WPFCommonFiles.PercentageDisplayWindow;
-using WPFElementsRes.Controls;
 using WPFSharedFiles.Wrappers;
 
 namespace WPFCamtasia

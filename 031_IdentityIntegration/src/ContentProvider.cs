@@ -3,6 +3,7 @@ using InteropDependencies.DevStageLive;
 using InteropDependencies.ExternalWebAccess;
 using Identity.Product.Services.Model;
 using Identity.Product.UI.Interfaces;
+using IServerEnvironmentManager = WPFCommonFiles.EnvironmentTargeting.IServerEnvironmentManager;
 
 namespace IdentityIntegration
 {

@@ -20,6 +20,7 @@ using WPFSharedFiles;
 using WPFSharedFiles.Extensions;
 using WPFSharedFiles.Logging;
 using WPFSharedFiles.Services;
+using IServerEnvironmentManager = WPFCommonFiles.EnvironmentTargeting.IServerEnvironmentManager;
 
 namespace IdentityIntegration
 {

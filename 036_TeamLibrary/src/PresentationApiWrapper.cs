@@ -92,8 +92,8 @@ public class PresentationApiWrapper : IPresentationApiWrapper
     // A null folderHash is passed through as the folder filter.
     return await presentationApiClient.GetMediaAllAsync(
       teamId: teamId,
-      hideContentRemoval: string.Empty,
-      folder: folderHash,
+      on_Behalf_Of: string.Empty,
+      folderHash: folderHash,
       cancellationToken: cancellationToken);
   }
 
@@ -113,7 +113,7 @@ public class PresentationApiWrapper : IPresentationApiWrapper
     var presentationApiClient = CreatePresentationApiClient();
     return await presentationApiClient.DownloadMedia2Async(
       hash: hash,
-      disposition: string.Empty,
+      on_Behalf_Of: string.Empty,
       versionId: versionId,
       cancellationToken: cancellationToken);
   }

@@ -11,6 +11,7 @@ using WPFCommonFiles.Interfaces;
 using WPFCommonViewModel.Command;
 using WPFCommonViewModel.ViewModel;
 using WPFPropertiesPanel.Interfaces;
+using IProgramInfoGate = InteropDependencies.ApplicationInfo.IProgramInfoGate;
 
 namespace WPFPropertiesPanel
 {

@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Input;
 using WPFCommonViewModel.Command;
+using IPropertiesPanel = WPFCommonFiles.Interfaces.IPropertiesPanel;
 
 namespace WPFPropertiesPanel
 {

@@ -11,6 +11,7 @@ using NeverTranslateNS;
 using WPFCommonFiles.AssetService.Data;
 using WPFCommonFiles.DataTypes;
 using WPFSharedFiles.Logging;
+using IServerEnvironmentManager = WPFCommonFiles.EnvironmentTargeting.IServerEnvironmentManager;
 
 
 

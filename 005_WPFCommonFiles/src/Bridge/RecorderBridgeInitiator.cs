@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using SystemInterface.IO;
 using WPFCommonControls;
-using WPFCommonControls.Dialogs;
 using WPFCommonFiles.Recorder;
 
 namespace WPFCommonFiles.Bridge

@@ -5,6 +5,7 @@ using WPFCommonFiles.Identity;
 using WPFSharedFiles.DeploymentTool;
 using ObsaDex.Luma;
 using Routines.Utils;
+using IServerEnvironmentManager = WPFCommonFiles.EnvironmentTargeting.IServerEnvironmentManager;
 
 namespace WPFCommonFiles.C2PA;
 

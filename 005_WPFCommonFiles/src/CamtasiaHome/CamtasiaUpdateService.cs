@@ -22,7 +22,7 @@ namespace WPFCommonFiles.CamtasiaHome
         /// The updater follows the server environment, both set now and updated whenever the
         /// environment changes later.
         /// </summary>
-        public CamtasiaUpdateService(InteropDependencies.DevStageLive.IServerEnvironmentManager serverEnvironmentManager, IEventAggregator eventAggregator, IUpdater updater)
+        public CamtasiaUpdateService(WPFCommonFiles.EnvironmentTargeting.IServerEnvironmentManager serverEnvironmentManager, IEventAggregator eventAggregator, IUpdater updater)
         {
             if (serverEnvironmentManager == null)
             {

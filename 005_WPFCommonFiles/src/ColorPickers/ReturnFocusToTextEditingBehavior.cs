@@ -5,6 +5,7 @@ using System;
 using System.Windows;
 using Microsoft.Xaml.Behaviors;
 using WPFCommonControls;
+using IPropertiesPanel = WPFCommonFiles.Interfaces.IPropertiesPanel;
 
 public class ReturnFocusToTextEditingBehavior : Behavior<ColorPicker>
 {

@@ -1,6 +1,7 @@
 using System;
 using WPFCommonFiles.Interfaces;
 using WPFCommonViewModel.ViewModel;
+using InteropDependencies.Registry;
 
 namespace WPFCommonFiles.DataTypes
 {

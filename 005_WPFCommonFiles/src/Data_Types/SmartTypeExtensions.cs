@@ -1,4 +1,5 @@
 using WPFCommonFiles.DataTypes;
+using CannedAnimationType = InteropDependencies.Animations.CannedAnimationType;
 
 namespace WPFCommonFiles.Data_Types
 {

@@ -1,6 +1,7 @@
 using System;
 using InteropDependencies.ExternalWebAccess;
 using InteropDependencies.DevStageLive;
+using IServerEnvironmentManager = WPFCommonFiles.EnvironmentTargeting.IServerEnvironmentManager;
 
 namespace WPFCommonFiles.DevStageLive {
    public interface IServerTargetUrlRouter {

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using NeverTranslateNS;
-using InteropDependencies.ExternalWebAccess;
+using InteropDependencies.DevStageLive;
 
 namespace WPFCommonFiles.DownloadAssets
 {
@@ -27,9 +27,9 @@ namespace WPFCommonFiles.DownloadAssets
         /// </summary>
         public static Dictionary<ServerEnvironment, string> AssetStoreLinks => new Dictionary<ServerEnvironment, string>()
         {
-            { InteropDependencies.ExternalWebAccess.ServerEnvironment.Dev, AssetStoreDev },
-            { InteropDependencies.ExternalWebAccess.ServerEnvironment.Stage, AssetStoreStage },
-            { InteropDependencies.ExternalWebAccess.ServerEnvironment.Live, AssetStoreLive }
+            { InteropDependencies.DevStageLive.ServerEnvironment.Dev, AssetStoreDev },
+            { InteropDependencies.DevStageLive.ServerEnvironment.Stage, AssetStoreStage },
+            { InteropDependencies.DevStageLive.ServerEnvironment.Live, AssetStoreLive }
         };
     }
 }

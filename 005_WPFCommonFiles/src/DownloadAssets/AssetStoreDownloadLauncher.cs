@@ -9,7 +9,6 @@ using WPFCommonFiles.Extensibility.Dialogs;
 using WPFCommonFiles.Protocol;
 using WPFCommonFiles.Protocol.ProtocolHandlers;
 using WPFCommonFiles.Storage;
-using WPFElementsRes.LocalizableStrings;
 using WPFSharedFiles;
 using SystemWrapper.IO;
 using InteropDependencies.ExternalWebAccess;

@@ -1,4 +1,5 @@
 using InteropDependencies.Effects;
+using EffectType = WPFCommonFiles.DataTypes.EffectType;
 
 namespace WPFCommonFiles.Effects
 {

@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using InteropDependencies.ExternalWebAccess;
+using InteropDependencies.DevStageLive;
 
 namespace WPFCommonFiles.EnvironmentTargeting
 {

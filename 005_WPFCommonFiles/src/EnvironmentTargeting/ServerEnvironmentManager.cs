@@ -2,12 +2,11 @@ using System;
 using System.Collections.Generic;
 using InteropDependencies;
 using IEditorInterop = WPFCommonFiles.Interfaces.IEditorInterop;
-using InteropDependencies.ExternalWebAccess;
+using InteropDependencies.DevStageLive;
 using NeverTranslateNS;
 using SystemInterface;
 using SystemInterface.IO;
 using WPFCommonFiles.DataTypes;
-using WPFElementsRes.LocalizableStrings;
 using System.IO;
 
 namespace WPFCommonFiles.EnvironmentTargeting
@@ -58,9 +57,9 @@ namespace WPFCommonFiles.EnvironmentTargeting
 		/// </summary>
 		private readonly Dictionary<ServerEnvironment, string> _serverEnvironments = new Dictionary<ServerEnvironment, string>()
 		{
-			{ InteropDependencies.ExternalWebAccess.ServerEnvironment.Dev, NeverTranslateClass.NeverTranslate("Dev") },
-			{ InteropDependencies.ExternalWebAccess.ServerEnvironment.Stage, NeverTranslateClass.NeverTranslate("Stage") },
-			{ InteropDependencies.ExternalWebAccess.ServerEnvironment.Live, NeverTranslateClass.NeverTranslate("Live") }
+			{ InteropDependencies.DevStageLive.ServerEnvironment.Dev, NeverTranslateClass.NeverTranslate("Dev") },
+			{ InteropDependencies.DevStageLive.ServerEnvironment.Stage, NeverTranslateClass.NeverTranslate("Stage") },
+			{ InteropDependencies.DevStageLive.ServerEnvironment.Live, NeverTranslateClass.NeverTranslate("Live") }
 		};
 		
 		public ServerEnvironmentManager(IFile file, IEnvironment environment, IEditorInterop editorInterop, IEditorConfig editorConfig)

@@ -1,5 +1,6 @@
 using System;
 using InteropDependencies.ExternalWebAccess;
+using InteropDependencies.DevStageLive;
 
 namespace WPFCommonFiles.EnvironmentTargeting
 {

@@ -3,6 +3,7 @@ using InteropDependencies.Effects;
 using WPFCommonFiles.Settings;
 using System.IO;
 using NeverTranslateNS;
+using EffectData = WPFCommonFiles.Effects.EffectData;
 
 namespace WPFCommonFiles.Favorites
 {

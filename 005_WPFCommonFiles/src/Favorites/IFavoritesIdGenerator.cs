@@ -1,5 +1,6 @@
 using InteropDependencies.Animations;
 using InteropDependencies.Effects;
+using EffectData = WPFCommonFiles.Effects.EffectData;
 
 // ReSharper disable CheckNamespace
 namespace WPFCommonFiles.Favorites

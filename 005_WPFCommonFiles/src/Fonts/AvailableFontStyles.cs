@@ -7,6 +7,7 @@ namespace WPFCommonFiles.Fonts
 {
     using InteropDependencies.PropertiesPanel;
     using WPFCommonFiles.DataTypes;
+    using IPropertiesPanel = WPFCommonFiles.Interfaces.IPropertiesPanel;
 
     /// <summary>
     /// Maps bold and italic flags to the shared style combo items, and applies a chosen style to

@@ -1,5 +1,7 @@
 using WPFCommonFiles.DataTypes;
 using static NeverTranslateNS.NeverTranslateClass;
+using CalloutType = InteropDependencies.Annotations.CalloutType;
+using CalloutStyle = InteropDependencies.Annotations.CalloutStyle;
 
 namespace WPFCommonFiles.Helpers
 {

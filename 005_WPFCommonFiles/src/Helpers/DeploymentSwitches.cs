@@ -1,4 +1,5 @@
 using WPFCommonFiles.Interfaces;
+using IDeploymentSwitchGate = InteropDependencies.DeploymentTool.IDeploymentSwitchGate;
 
 namespace WPFCommonFiles.Helpers
 {

@@ -7,7 +7,7 @@ using System.Windows.Controls;
 using WPFCommonFiles.Shortcuts;
 using WPFElementsRes.Properties;
 using WPFSharedFiles.Shortcuts;
-using static InteropDependencies.ExternalWebAccess;
+using InteropDependencies.ExternalWebAccess;
 
 namespace WPFCommonFiles.Helpers
 {

@@ -1,6 +1,8 @@
 using CamtasiaGeneration.Analytics;
 using System.Collections.Generic;
 using WPFCommonFiles.DataTypes;
+using CannedAnimationType = InteropDependencies.Animations.CannedAnimationType;
+using CalloutType = InteropDependencies.Annotations.CalloutType;
 
 namespace WPFCommonFiles.Interfaces
 {

@@ -1,5 +1,6 @@
 using System;
 using WPFCommonFiles.DataTypes;
+using CannedAnimationType = InteropDependencies.Animations.CannedAnimationType;
 
 namespace WPFCommonFiles.Interfaces {
 	/// <summary>Represents the current drag/drop state</summary>

@@ -17,7 +17,6 @@ using WPFCommonFiles.ErrorHandling;
 using WPFCommonFiles.LoudnessNormalization;
 using WPFCommonFiles.ProjectEditRate;
 using WPFCommonControls.Services.MediaItems;
-using InteropDependencies.Theming;
 using InteropDependencies.Registration;
 
 using ObsaDex.ExtensibilityFramework;
@@ -29,6 +28,11 @@ using InteropDependencies.AudiateIntegration;
 using InteropDependencies.VoiceNarration;
 using InteropDependencies;
 using WPFCommonFiles.Identity;
+using IProgramInfoGate = InteropDependencies.ApplicationInfo.IProgramInfoGate;
+using INativeConfigGate = InteropDependencies.Registry.INativeConfigGate;
+using IDeploymentSwitchGate = InteropDependencies.DeploymentTool.IDeploymentSwitchGate;
+using IProxySourceGate = InteropDependencies.Proxy.IProxySourceGate;
+using NativeErrorEventArgs = InteropDependencies.ErrorHandling.NativeErrorEventArgs;
 
 namespace WPFCommonFiles.Interfaces
 {

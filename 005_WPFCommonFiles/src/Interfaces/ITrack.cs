@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using InteropDependencies;
 using WPFCommonFiles.DataTypes;
 using WPFCommonFiles.PlaceholderMedia;
+using AnimationType = InteropDependencies.Animations.AnimationType;
+using InterpolaterType = InteropDependencies.Animations.InterpolaterType;
 
 namespace WPFCommonFiles.Interfaces
 {

@@ -10,6 +10,7 @@ using WPFCommonFiles.Annotations;
 using WPFCommonFiles.FileAccessor;
 using WPFCommonFiles.DataTypes;
 using WPFCommonFiles.Interfaces;
+using IProgramInfoGate = InteropDependencies.ApplicationInfo.IProgramInfoGate;
 
 namespace WPFCommonFiles.Presets
 {

@@ -6,6 +6,7 @@ using InteropDependencies.PropertiesPanel;
 using InteropDependencies.QuickProperties;
 using InteropDependencies.Thumbnail;
 using WPFCommonFiles.Theming;
+using IPropertiesPanel = WPFCommonFiles.Interfaces.IPropertiesPanel;
 
 namespace WPFCommonFiles.QuickProperties
 {

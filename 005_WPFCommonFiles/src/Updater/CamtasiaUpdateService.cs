@@ -5,6 +5,7 @@ using TorroTro;
 using WPFCommonFiles.Updater.States;
 using WPFCommonFiles.Versioning;
 using WPFSharedFiles.Logging;
+using IServerEnvironmentManager = WPFCommonFiles.EnvironmentTargeting.IServerEnvironmentManager;
 
 namespace WPFCommonFiles.Updater
 {

@@ -1,6 +1,7 @@
 using WPFCommonFiles.DataTypes;
 using WPFCommonFiles.Favorites;
 using WPFCommonFiles.Presets;
+using CalloutStyle = InteropDependencies.Annotations.CalloutStyle;
 
 namespace WPFCommonFiles.ViewModel {
 	/// <summary>

@@ -5,6 +5,7 @@ using System.Windows.Input;
 using System.Windows.Media;
 using WPFCommonViewModel.Command;
 using WPFCommonViewModel.ViewModel;
+using IPropertiesPanel = WPFCommonFiles.Interfaces.IPropertiesPanel;
 
 namespace WPFCommonFiles.ViewModel
 {

@@ -6,7 +6,6 @@ using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Windows.Input;
 using WPFCommonControls.ExtensionMethods;
-using WPFCommonControls.MonoGameControls;
 using WPFTimeline.CustomControls;
 using WPFTimeline.ViewModel.CaptionViewModel;
 

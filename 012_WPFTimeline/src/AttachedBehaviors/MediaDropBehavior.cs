@@ -16,6 +16,7 @@ using WPFTimeline.ViewModel.TimelineViewModel;
 using WPFTimeline.ViewModel.SnaplineViewModel;
 using WPFTimeline.ViewModel.TransitionViewModel;
 using WPFTimeline.ViewModel.KeyframeViewModel;
+using CannedAnimationType = InteropDependencies.Animations.CannedAnimationType;
 
 namespace WPFTimeline.AttachedBehaviors
 {

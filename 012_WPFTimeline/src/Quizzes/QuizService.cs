@@ -1,7 +1,7 @@
 using InteropDependencies;
 using InteropDependencies.DeploymentTool;
 using InteropDependencies.Timeline;
-using WPFCommonFiles.Interfaces;
+using ITimeline = WPFCommonFiles.Interfaces.ITimeline;
 using SharedManagedTypes;
 using System;
 using System.Collections.Generic;

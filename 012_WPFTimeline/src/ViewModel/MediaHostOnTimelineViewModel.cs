@@ -38,6 +38,7 @@ using WPFCommonFiles.Interfaces;
 using WPFCommonFiles.Authorization;
 using WPFTimeline.DataTypes.Events;
 using Task = System.Threading.Tasks.Task;
+using IAssetLibraryGate = InteropDependencies.AssetLibrary.IAssetLibraryGate;
 
 namespace WPFTimeline.ViewModel
 {

@@ -9,7 +9,6 @@ using InteropDependencies.Audiate;
 using InteropDependencies.AudiateIntegration;
 using InteropDependencies.DynamicCaption;
 using InteropDependencies.Effects;
-using InteropDependencies.Effects.Parameters;
 using InteropDependencies.Playback;
 using InteropDependencies.PathEdit;
 using InteropDependencies.Proxy;

@@ -25,6 +25,7 @@ using Key = System.Windows.Input.Key;
 using MessageBox = System.Windows.MessageBox;
 using Res = WPFElementsRes.Properties.Resources;
 using WPFCommonViewModel.Command;
+using WPFCommonFiles.EnvironmentTargeting;
 
 namespace WPFCamtasia.AboutCamtasia
 {

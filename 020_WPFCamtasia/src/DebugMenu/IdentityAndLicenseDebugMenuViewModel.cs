@@ -16,7 +16,7 @@ using UI.Interfaces;
 using UI.ViewModel.LicensingUIViewStates;
 using WPFCommonViewModel.ViewModel;
 using WPFSharedFiles;
-using IServerEnvironmentManager = InteropDependencies.DevStageLive.IServerEnvironmentManager;
+using IServerEnvironmentManager = WPFCommonFiles.EnvironmentTargeting.IServerEnvironmentManager;
 
 namespace WPFCamtasia.DebugMenu;
 

@@ -13,6 +13,7 @@ namespace WPFCamtasia.FileAccessor
   using Theming;
   using Theming.Model;
   using NeverTranslateNS;
+  using IProgramInfoGate = InteropDependencies.ApplicationInfo.IProgramInfoGate;
 
   /// <summary>
   /// Handles construction of path specific to Camtasia.

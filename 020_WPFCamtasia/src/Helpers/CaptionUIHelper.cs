@@ -1,5 +1,4 @@
 using System.Windows;
-using WPFElementsRes.Resources;
 
 namespace WPFCamtasia.Helpers
 {

@@ -1,7 +1,6 @@
 using WPFCommonFiles.DataTypes;
 using WPFCommonFiles.Dialogs;
 using WPFCommonFiles.Interfaces;
-using WPFElementsRes.Dialogs;
 using WPFElementsRes.Properties;
 using WPFSharedFiles.Dialogs;
 

@@ -6,6 +6,7 @@ using WPFCommonFiles.Interfaces;
 using WPFCommonFiles.Localization.Library;
 using WPFCamtasia.ViewModel;
 using WPFElementsRes.Properties;
+using ILibraryAssetBasicProperty = InteropDependencies.AssetLibrary.ILibraryAssetBasicProperty;
 
 namespace WPFCamtasia.Library
 {

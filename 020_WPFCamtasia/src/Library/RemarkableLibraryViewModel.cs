@@ -25,6 +25,8 @@ using WPFCommonFiles.Wrappers;
 using WPFCommonViewModel.Command;
 using WPFElementsRes.Properties;
 using WPFTimeline.Interfaces;
+using InteropDependencies.AssetLibrary;
+using InteropDependencies.ExternalWebAccess;
 
 namespace WPFCamtasia.Library
 {

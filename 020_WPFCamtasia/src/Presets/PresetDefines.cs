@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 using WPFCommonFiles.Interfaces;
+using IProgramInfoGate = InteropDependencies.ApplicationInfo.IProgramInfoGate;
 
 namespace WPFCamtasia.Presets
 {

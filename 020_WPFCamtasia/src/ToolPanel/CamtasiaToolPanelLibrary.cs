@@ -21,6 +21,7 @@ using IEditorInterop = WPFCommonFiles.Interfaces.IEditorInterop;
 using InteropDependencies.Effects;
 using InteropDependencies.Timeline;
 using WPFCommonFiles.Interfaces;
+using EffectData = WPFCommonFiles.Effects.EffectData;
 
 #nullable enable
 

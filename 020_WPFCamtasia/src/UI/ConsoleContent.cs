@@ -7,7 +7,6 @@ using Microsoft.Win32;
 using InteropDependencies;
 using ILuaScriptExecutor = WPFCommonFiles.Interfaces.ILuaScriptExecutor;
 using System.Collections.ObjectModel;
-using WPFCommonControls.Dialogs;
 
 namespace WPFCamtasia.UI
 {

@@ -1,6 +1,5 @@
 using Microsoft.Win32;
 using WPFSharedFiles.Dialogs;
-using WPFCommonControls.Dialogs;
 
 namespace WPFCamtasia.UI
 {

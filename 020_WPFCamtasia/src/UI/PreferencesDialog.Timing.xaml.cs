@@ -8,7 +8,6 @@ using WPFCommonFiles.DataTypes;
 using WPFCommonFiles.Dialogs;
 using WPFCommonFiles.MVVMHelper;
 
-using WPFElementsRes.Injection;
 using WPFElementsRes.Properties;
 
 namespace WPFCamtasia.UI

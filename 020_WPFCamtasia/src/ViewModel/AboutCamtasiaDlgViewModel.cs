@@ -14,6 +14,7 @@ using WPFCommonFiles.Wrappers;
 using WPFCommonViewModel.Command;
 using WPFSharedFiles.Dialogs;
 using WPFSharedFiles.Services;
+using WPFCommonFiles.EnvironmentTargeting;
 
 namespace WPFCamtasia.ViewModel
 {

@@ -8,7 +8,6 @@ using System.Windows.Media.Imaging;
 using InteropDependencies.AssetLibrary;
 using NeverTranslateNS;
 using SystemInterface.IO;
-using WPFCommonControls.ButtonsAndRepeats;
 using WPFCommonFiles.DataTypes;
 using WPFCommonFiles.Drags;
 using WPFCommonFiles.Library;

@@ -24,7 +24,6 @@ using WPFCamtasia.Fonts;
 using WPFCamtasia.Helpers;
 using WPFCamtasia.UI;
 using WPFCommonControls;
-using WPFCommonControls.Dialogs;
 using WPFCommonFiles;
 using WPFCommonFiles.Analytics;
 using WPFCommonFiles.Command;

@@ -56,6 +56,7 @@ using IInProductMessage = WPFCommonFiles.Notifications.IInProductMessage;
 using IMediaProvider = WPFTimeline.Interfaces.IMediaProvider;
 using TimelinePlayStateEventArgs = WPFCommonFiles.TimelinePlayStateEventArgs;
 using TransitionPosition = WPFCommonFiles.DataTypes.TransitionPosition;
+using WPFCommonFiles.EnvironmentTargeting;
 #endregion
 
 namespace WPFCamtasia.ViewModel

@@ -15,6 +15,8 @@ using WPFCommonViewModel.ViewModel;
 using WPFElementsRes.Properties;
 using NeverTranslateNS;
 using System.Threading.Tasks;
+using InteropDependencies.ExternalWebAccess;
+using InteropDependencies.Registry;
 
 namespace WPFCamtasia.ViewModel
 {

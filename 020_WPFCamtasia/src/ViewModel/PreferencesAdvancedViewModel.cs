@@ -11,7 +11,6 @@ using InteropDependencies;
 using InteropDependencies.Registry;
 using SystemInterface.IO;
 using WPFCamtasia.ViewModel.PreferencesAdvancedViewModelHelperClasses;
-using WPFCommonControls.Controls;
 using WPFCommonFiles.DataTypes;
 using WPFCommonFiles.Interfaces;
 using WPFCommonFiles.Logging;

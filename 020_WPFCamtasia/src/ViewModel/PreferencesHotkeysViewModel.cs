@@ -9,6 +9,7 @@ using WPFCommonFiles.DataTypes;
 using WPFCommonFiles.Interfaces;
 using WPFCommonViewModel.Command;
 using WPFCommonViewModel.ViewModel;
+using InteropDependencies.Registry;
 
 namespace WPFCamtasia.ViewModel
 {

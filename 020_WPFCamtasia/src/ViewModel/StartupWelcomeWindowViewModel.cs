@@ -12,6 +12,8 @@ using WPFCommonFiles.Interfaces;
 using WPFCommonFiles.Templates;
 using WPFCommonViewModel.Command;
 using WPFCommonViewModel.ViewModel;
+using InteropDependencies.ExternalWebAccess;
+using InteropDependencies.Registry;
 
 namespace WPFCamtasia.ViewModel
 {

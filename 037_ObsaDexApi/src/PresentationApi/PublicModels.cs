@@ -1,4 +1,3 @@
-using System = global::System;
 
 namespace ObsaDex.Api.PresentationApi
 {

@@ -8,6 +8,8 @@ using WPFCommonFiles.DataTypes;
 using WPFCommonViewModel.Command;
 using WPFCommonViewModel.ViewModel;
 using WPFPropertiesPanel.Presets;
+using IPropertiesPanel = WPFCommonFiles.Interfaces.IPropertiesPanel;
+using BlurCalloutEventArgs = WPFCommonFiles.BlurCalloutEventArgs;
 
 namespace WPFPropertiesPanel.Annotations
 {

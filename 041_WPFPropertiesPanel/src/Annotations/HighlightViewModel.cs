@@ -10,6 +10,8 @@ using WPFCommonFiles.DataTypes;
 using WPFCommonViewModel.Command;
 using WPFCommonViewModel.ViewModel;
 using WPFPropertiesPanel.Presets;
+using IPropertiesPanel = WPFCommonFiles.Interfaces.IPropertiesPanel;
+using HighlightCalloutEventArgs = WPFCommonFiles.HighlightCalloutEventArgs;
 
 namespace WPFPropertiesPanel.Annotations
 {

@@ -1,4 +1,5 @@
 using InteropDependencies.Annotations;
+using RemixLineEventArgs = WPFCommonFiles.RemixLineEventArgs;
 
 namespace WPFPropertiesPanel.Annotations;
 

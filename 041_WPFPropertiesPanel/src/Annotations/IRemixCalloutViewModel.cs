@@ -1,4 +1,5 @@
 using InteropDependencies.Annotations;
+using RemixCalloutEventArgs = WPFCommonFiles.RemixCalloutEventArgs;
 
 namespace WPFPropertiesPanel.Annotations;
 

@@ -1,4 +1,5 @@
 using InteropDependencies.Annotations;
+using RemixShapeEventArgs = WPFCommonFiles.RemixShapeEventArgs;
 
 namespace WPFPropertiesPanel.Annotations;
 

@@ -1,5 +1,6 @@
 using System.Windows.Input;
 using InteropDependencies.Annotations;
+using SpotlightOrPixelateEventArgs = WPFCommonFiles.SpotlightOrPixelateEventArgs;
 
 namespace WPFPropertiesPanel.Annotations;
 

@@ -10,6 +10,8 @@ using WPFCommonViewModel.Command;
 using WPFCommonViewModel.ViewModel;
 using WPFPropertiesPanel.Presets;
 using WPFPropertiesPanel.ViewModel;
+using IPropertiesPanel = WPFCommonFiles.Interfaces.IPropertiesPanel;
+using KeystrokeCalloutEventArgs = WPFCommonFiles.KeystrokeCalloutEventArgs;
 
 namespace WPFPropertiesPanel.Annotations
 {

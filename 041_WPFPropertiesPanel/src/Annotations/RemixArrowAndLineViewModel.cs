@@ -19,7 +19,7 @@ namespace WPFPropertiesPanel.Annotations
     public class RemixArrowAndLineViewModel : ViewModelBase, IRemixArrowAndLineViewModel, IControlCommandCombinerProvider
     {
         #region Private Members
-        private readonly InteropDependencies.PropertiesPanel.IPropertiesPanel _propertiesPanel;
+        private readonly WPFCommonFiles.Interfaces.IPropertiesPanel _propertiesPanel;
         /// <summary>
         /// Null means the selection has no single curve shape, so the control shows a mixed state.
         /// </summary>
@@ -51,7 +51,7 @@ namespace WPFPropertiesPanel.Annotations
         #endregion
 
         #region Constructors
-        public RemixArrowAndLineViewModel(InteropDependencies.PropertiesPanel.IPropertiesPanel propertiesPanel,
+        public RemixArrowAndLineViewModel(WPFCommonFiles.Interfaces.IPropertiesPanel propertiesPanel,
              IGetPropertySetterProvider getPropertySetterProvider,
             Theming.PickerControl.IThemePickerFactory themePickerFactory,
             Theming.Colors.IThemeColorPaletteFactory themeColorPaletteFactory,
@@ -471,7 +471,7 @@ namespace WPFPropertiesPanel.Annotations
         /// setters, so any value that differs from the stored one is also sent back to the
         /// properties panel.
         /// </summary>
-        public void UpdateRemixLineSectionProperties(InteropDependencies.Annotations.RemixLineEventArgs args)
+        public void UpdateRemixLineSectionProperties(WPFCommonFiles.RemixLineEventArgs args)
         {
             RemixLineBorderColor = args.BorderColor;
             RemixLineBorderOpacity = args.BorderOpacity;

@@ -15,6 +15,7 @@ using WPFCommonViewModel.Command;
 using WPFCommonViewModel.ViewModel;
 using WPFPropertiesPanel.Presets;
 using WPFPropertiesPanel.ViewModel;
+using RemixCalloutEventArgs = WPFCommonFiles.RemixCalloutEventArgs;
 
 namespace WPFPropertiesPanel.Annotations;
 

@@ -13,6 +13,7 @@ using System.Windows.Input;
 using InteropDependencies.Project;
 using WPFPropertiesPanel.Presets;
 using Theming.Colors;
+using RemixShapeEventArgs = WPFCommonFiles.RemixShapeEventArgs;
 
 namespace WPFPropertiesPanel.Annotations
 {

@@ -10,6 +10,7 @@ using WPFCommonFiles.Interfaces;
 using WPFCommonViewModel.Command;
 using WPFCommonViewModel.ViewModel;
 using WPFPropertiesPanel.Presets;
+using SketchMotionCalloutEventArgs = WPFCommonFiles.SketchMotionCalloutEventArgs;
 
 namespace WPFPropertiesPanel.Annotations;
 

@@ -7,6 +7,7 @@ using WPFCommonFiles.Interfaces;
 using WPFCommonViewModel.Command;
 using WPFCommonViewModel.ViewModel;
 using WPFPropertiesPanel.Presets;
+using SpotlightOrPixelateEventArgs = WPFCommonFiles.SpotlightOrPixelateEventArgs;
 
 namespace WPFPropertiesPanel.Annotations;
 

@@ -14,6 +14,7 @@ using WPFPropertiesPanel.Effects;
 using WPFPropertiesPanel.Presets;
 using WPFPropertiesPanel.ViewModel;
 using WPFSharedFiles.Extensions;
+using IPropertiesPanel = WPFCommonFiles.Interfaces.IPropertiesPanel;
 
 namespace WPFPropertiesPanel.BackgroundRemoval
 {

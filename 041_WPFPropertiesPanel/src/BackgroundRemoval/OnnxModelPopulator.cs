@@ -4,6 +4,7 @@ using System.Runtime.InteropServices;
 using InteropDependencies.ApplicationInfo;
 using InteropDependencies.PropertiesPanel;
 using SystemInterface.IO;
+using IPropertiesPanel = WPFCommonFiles.Interfaces.IPropertiesPanel;
 
 namespace WPFPropertiesPanel.BackgroundRemoval;
 

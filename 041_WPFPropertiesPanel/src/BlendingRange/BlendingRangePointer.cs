@@ -5,6 +5,7 @@ using System.Diagnostics;
 using WPFCommonFiles.BlendingRange;
 using WPFCommonFiles.DataTypes;
 using WPFPropertiesPanel.PropertiesPanel;
+using IPropertiesPanel = WPFCommonFiles.Interfaces.IPropertiesPanel;
 
 namespace WPFPropertiesPanel.BlendingRange
 {

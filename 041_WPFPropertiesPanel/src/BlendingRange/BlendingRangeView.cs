@@ -1,7 +1,6 @@
 using System.Diagnostics.CodeAnalysis;
 using System.Windows.Controls;
 using WPFCommonFiles.BlendingRange;
-using WPFElementsRes.Constants;
 
 namespace WPFPropertiesPanel.BlendingRange
 {

@@ -1,6 +1,7 @@
 using InteropDependencies.PropertiesPanel;
 using System.Collections.Generic;
 using System.Windows.Input;
+using ClickSound = WPFPropertiesPanel.ViewModel.CursorEffects.ClickSound;
 
 namespace WPFPropertiesPanel.CursorEffects
 {

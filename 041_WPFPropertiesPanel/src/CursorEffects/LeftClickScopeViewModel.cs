@@ -25,10 +25,10 @@ namespace WPFPropertiesPanel.CursorEffects
     /// </summary>
     public class LeftClickScopeViewModel : ViewModelBase, ILeftClickScopeViewModel, IControlCommandCombinerProvider
     {
-        private readonly InteropDependencies.PropertiesPanel.IPropertiesPanel _propertiesPanel;
+        private readonly WPFCommonFiles.Interfaces.IPropertiesPanel _propertiesPanel;
         private readonly IGetPropertySetterProvider _getPropertySetterProvider;
 
-        public LeftClickScopeViewModel(InteropDependencies.PropertiesPanel.IPropertiesPanel propertiesPanel, IGetPropertySetterProvider getPropertySetterProvider,
+        public LeftClickScopeViewModel(WPFCommonFiles.Interfaces.IPropertiesPanel propertiesPanel, IGetPropertySetterProvider getPropertySetterProvider,
             IEffectModifier effectModifier, ITimelineSelectionState timelineSelectionState, IThemeColorPaletteFactory themeColorPaletteFactory, IControlCommandCombiner controlCommandCombiner,
             IPresetableEffectViewModel presetableEffectViewModel)
         {

@@ -16,6 +16,7 @@ using WPFCommonViewModel.ViewModel;
 using WPFPropertiesPanel.Effects;
 using WPFPropertiesPanel.Presets;
 using WPFPropertiesPanel.ViewModel;
+using ClickSound = WPFPropertiesPanel.ViewModel.CursorEffects.ClickSound;
 
 namespace WPFPropertiesPanel.CursorEffects
 {
@@ -25,11 +26,11 @@ namespace WPFPropertiesPanel.CursorEffects
     /// </summary>
     public class LeftClickSoundViewModel : ViewModelBase, ILeftClickSoundViewModel, IControlCommandCombinerProvider
     {
-        private readonly InteropDependencies.PropertiesPanel.IPropertiesPanel _propertiesPanel;
+        private readonly WPFCommonFiles.Interfaces.IPropertiesPanel _propertiesPanel;
         private readonly IGetPropertySetterProvider _getPropertySetterProvider;
         private readonly IProgramInfoGate _programInfoGate;
 
-        public LeftClickSoundViewModel(InteropDependencies.PropertiesPanel.IPropertiesPanel propertiesPanel, IGetPropertySetterProvider getPropertySetterProvider,
+        public LeftClickSoundViewModel(WPFCommonFiles.Interfaces.IPropertiesPanel propertiesPanel, IGetPropertySetterProvider getPropertySetterProvider,
             IProgramInfoGate programInfoGate, IEffectModifier effectModifier, ITimelineSelectionState timelineSelectionState, IThemeColorPaletteFactory themeColorPaletteFactory,
             IControlCommandCombiner controlCommandCombiner, IPresetableEffectViewModel presetableEffectViewModel)
         {

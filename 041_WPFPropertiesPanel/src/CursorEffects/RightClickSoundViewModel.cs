@@ -16,6 +16,7 @@ using InteropDependencies.Project;
 using InteropDependencies.ApplicationInfo;
 using System.IO;
 using InteropDependencies.Effects;
+using ClickSound = WPFPropertiesPanel.ViewModel.CursorEffects.ClickSound;
 
 namespace WPFPropertiesPanel.CursorEffects
 {

@@ -20,6 +20,7 @@ using WPFCommonViewModel.Command;
 using WPFPropertiesPanel.PathEdit;
 using WPFPropertiesPanel.SelectionLogic;
 using WPFPropertiesPanel.ViewModel;
+using BasicEventArgs = WPFCommonFiles.BasicEventArgs;
 
 namespace WPFPropertiesPanel.CursorPath
 {

@@ -5,6 +5,7 @@ using InteropDependencies.ApplicationInfo;
 using InteropDependencies.PropertiesPanel;
 using WPFPropertiesPanel.Colors;
 using SystemInterface.IO;
+using IPropertiesPanel = WPFCommonFiles.Interfaces.IPropertiesPanel;
 
 namespace WPFPropertiesPanel.DeviceFrames
 {

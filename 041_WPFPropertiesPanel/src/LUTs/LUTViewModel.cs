@@ -37,7 +37,7 @@ namespace WPFPropertiesPanel.LUTs
     /// </summary>
     public class LUTViewModel : BindableBase, ILUTViewModel, IControlCommandCombinerProvider, ILivePreviewable
     {
-        private readonly InteropDependencies.PropertiesPanel.IPropertiesPanel _propertiesPanel;
+        private readonly WPFCommonFiles.Interfaces.IPropertiesPanel _propertiesPanel;
         private readonly IGetPropertySetterProvider _propertySetterProvider;
         private readonly ILUTFileSourcePopulator _fileSourcePopulator;
         private readonly ILUTFileImporter _lutFileImporter;
@@ -74,7 +74,7 @@ namespace WPFPropertiesPanel.LUTs
             IPresetableEffectViewModel presetableEffectViewModel,
             IControlCommandCombiner controlCommandCombiner,
             IProgramInfoGate programInfoGate,
-            InteropDependencies.PropertiesPanel.IPropertiesPanel propertiesPanel,
+            WPFCommonFiles.Interfaces.IPropertiesPanel propertiesPanel,
             IGetPropertySetterProvider propertySetterProvider,
             ILUTFileSourcePopulator fileSourcePopulator,
             ILUTFileImporter lutFileImporter,

@@ -6,6 +6,7 @@ using InteropDependencies.ObjectManager;
 using InteropDependencies.PropertiesPanel;
 using WPFCommonViewModel.Command;
 using WPFCommonViewModel.ViewModel;
+using IPropertiesPanel = WPFCommonFiles.Interfaces.IPropertiesPanel;
 
 namespace WPFPropertiesPanel.Markers
 {

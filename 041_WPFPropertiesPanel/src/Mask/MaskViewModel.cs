@@ -9,7 +9,6 @@ using InteropDependencies.PropertiesPanel;
 using Prism.Commands;
 using Prism.Events;
 using Prism.Mvvm;
-using WPFCommonControls.Controls;
 using WPFCommonFiles.DataTypes;
 using WPFCommonFiles.Effects;
 using WPFCommonFiles.Interfaces;

@@ -2,6 +2,7 @@ using InteropDependencies.QuickProperties;
 using Microsoft.Xaml.Behaviors;
 using System.Windows;
 using System.Windows.Controls.Primitives;
+using IQuickPropertyEditorQuickProperty = WPFCommonFiles.QuickProperties.IQuickPropertyEditorQuickProperty;
 namespace WPFPropertiesPanel.QuickProperties
 {
     /// <summary>

@@ -1,5 +1,6 @@
 using InteropDependencies.QuickProperties;
 using System.Collections.ObjectModel;
+using IQuickPropertyEditorQuickProperty = WPFCommonFiles.QuickProperties.IQuickPropertyEditorQuickProperty;
 
 namespace WPFPropertiesPanel.QuickProperties
 {

@@ -3,6 +3,7 @@ namespace WPFPropertiesPanel.QuickProperties
     using System;
 
     using InteropDependencies.QuickProperties;
+    using IQuickPropertyEditorQuickProperty = WPFCommonFiles.QuickProperties.IQuickPropertyEditorQuickProperty;
 
     /// <summary>
     /// Bag of drag'n'drop data for the quick property editor

@@ -5,6 +5,7 @@ namespace WPFPropertiesPanel.QuickProperties
 
     using InteropDependencies.QuickProperties;
     using WPFCommonControls.ExtensionMethods;
+    using IQuickPropertyEditorQuickProperty = WPFCommonFiles.QuickProperties.IQuickPropertyEditorQuickProperty;
 
     /// <summary>
     /// Selects an appropriate template based on a quick property's visible state

@@ -14,6 +14,7 @@ namespace WPFPropertiesPanel.QuickProperties
     using WPFCommonViewModel.Command;
     using WPFElementsRes.Properties;
     using WPFSharedFiles.Dialogs;
+    using IQuickProperties = WPFCommonFiles.Interfaces.IQuickProperties;
 
     /// <summary>
     /// The quick property editor view model

@@ -2,6 +2,8 @@ using System;
 using System.Collections.ObjectModel;
 using System.Linq;
 using InteropDependencies.QuickProperties;
+using IQuickProperties = WPFCommonFiles.Interfaces.IQuickProperties;
+using IQuickPropertyEditorQuickProperty = WPFCommonFiles.QuickProperties.IQuickPropertyEditorQuickProperty;
 
 namespace WPFPropertiesPanel.QuickProperties
 {

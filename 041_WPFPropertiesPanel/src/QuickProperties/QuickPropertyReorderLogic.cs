@@ -1,6 +1,7 @@
 using System;
 using System.Collections.ObjectModel;
 using InteropDependencies.QuickProperties;
+using IQuickPropertyEditorQuickProperty = WPFCommonFiles.QuickProperties.IQuickPropertyEditorQuickProperty;
 
 namespace WPFPropertiesPanel.QuickProperties
 {

@@ -3,6 +3,7 @@ using System.Diagnostics.CodeAnalysis;
 using System.Windows;
 using InteropDependencies.QuickProperties;
 using Microsoft.Xaml.Behaviors;
+using IQuickPropertyEditorQuickProperty = WPFCommonFiles.QuickProperties.IQuickPropertyEditorQuickProperty;
 
 namespace WPFPropertiesPanel.QuickProperties
 {

@@ -6,6 +6,7 @@ using WPFCommonViewModel.ViewModel;
 using InteropDependencies.PropertiesPanel;
 using WPFCommonViewModel.Command;
 using System.Windows;
+using IPropertiesPanel = WPFCommonFiles.Interfaces.IPropertiesPanel;
 
 namespace WPFPropertiesPanel.Quiz
 {

@@ -6,6 +6,7 @@ using System.Windows.Input;
 using WPFCommonFiles.ViewModel;
 using WPFCommonViewModel.Command;
 using WPFElementsRes.Properties;
+using IPropertiesPanel = WPFCommonFiles.Interfaces.IPropertiesPanel;
 
 namespace WPFPropertiesPanel.Quiz
 {

@@ -7,6 +7,9 @@ using System.Linq;
 using WPFCommonFiles.Interfaces;
 using WPFCommonViewModel.ViewModel;
 using WPFSharedFiles.Extensions;
+using BasicEventArgs = WPFCommonFiles.BasicEventArgs;
+using EffectSelectionArgs = WPFCommonFiles.EffectSelectionArgs;
+using QuizSelectionArgs = WPFCommonFiles.QuizSelectionArgs;
 
 namespace WPFPropertiesPanel.SelectionLogic
 {

@@ -9,6 +9,7 @@ using InteropDependencies.PropertiesPanel;
 using NeverTranslateNS;
 
 using PropertiesPanelCommon.Controls.Common;
+using IPropertiesPanel = WPFCommonFiles.Interfaces.IPropertiesPanel;
 
 namespace WPFPropertiesPanel.Text
 {

@@ -7,6 +7,7 @@ using System.Windows.Input;
 using InteropDependencies.Model;
 using InteropDependencies.PropertiesPanel;
 using InteropDependencies.Project;
+using WPFCommonFiles;
 
 using Theming.Colors;
 
@@ -21,6 +22,7 @@ using WPFElementsRes.Properties;
 using WPFPropertiesPanel.DynamicProperties;
 
 using WPFSharedFiles.Extensions;
+using TransitionSelectionArgs = WPFCommonFiles.TransitionSelectionArgs;
 
 namespace WPFPropertiesPanel.Transitions
 {

@@ -12,6 +12,8 @@ using WPFPropertiesPanel.Annotations;
 using WPFPropertiesPanel.Presets;
 using WPFPropertiesPanel.ViewModel.Text;
 using ICommand = System.Windows.Input.ICommand;
+using RemixCalloutEventArgs = WPFCommonFiles.RemixCalloutEventArgs;
+using TextUpdateEventArgs = WPFCommonFiles.TextUpdateEventArgs;
 
 namespace WPFPropertiesPanel.ViewModel
 {

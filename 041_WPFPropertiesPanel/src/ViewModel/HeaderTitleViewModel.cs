@@ -6,6 +6,7 @@ using WPFCommonFiles.Converters;
 using WPFCommonFiles.Helpers;
 using WPFCommonViewModel.ViewModel;
 using WPFElementsRes.Properties;
+using BasicEventArgs = WPFCommonFiles.BasicEventArgs;
 
 namespace WPFPropertiesPanel.ViewModel
 {

@@ -1,6 +1,8 @@
 namespace WPFPropertiesPanel.ViewModel
 {
     using InteropDependencies.Annotations;
+    using RemixCalloutEventArgs = WPFCommonFiles.RemixCalloutEventArgs;
+    using TextUpdateEventArgs = WPFCommonFiles.TextUpdateEventArgs;
 
     /// <summary>
     /// Contract for a callout's text view model: one entry for text changes, one for its auto

@@ -1,6 +1,7 @@
 namespace WPFPropertiesPanel.ViewModel
 {
     using InteropDependencies.PropertiesPanel;
+    using BasicEventArgs = WPFCommonFiles.BasicEventArgs;
 
     /// <summary>
     /// Holds the panel header text and the name of the selected media.

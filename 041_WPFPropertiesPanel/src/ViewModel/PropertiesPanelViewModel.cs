@@ -35,6 +35,7 @@ using SharedManagedTypes;
 using WPFPropertiesPanel.Effects;
 using WPFPropertiesPanel.DynamicCaption;
 using WPFPropertiesPanel.Markers;
+using BasicEventArgs = WPFCommonFiles.BasicEventArgs;
 
 namespace WPFPropertiesPanel.ViewModel
 {
@@ -45,7 +46,7 @@ namespace WPFPropertiesPanel.ViewModel
     /// </summary>
     public class PropertiesPanelViewModel : ViewModelBase, IPropertiesPanelViewModel, IControlCommandCombinerProvider
     {
-        private readonly InteropDependencies.PropertiesPanel.IPropertiesPanel _propertiesPanel;
+        private readonly WPFCommonFiles.Interfaces.IPropertiesPanel _propertiesPanel;
         private readonly IGetPropertySetterProvider _getPropertySetterProvider;
         private readonly IEditingStateSignaller _editingStateSignaller;
         public ISelectedTabManager SelectedTabManager { get; }
@@ -82,7 +83,7 @@ namespace WPFPropertiesPanel.ViewModel
         public IDynamicCaptionViewModel DynamicCaptionViewModel { get; }
 
         public PropertiesPanelViewModel(
-            InteropDependencies.PropertiesPanel.IPropertiesPanel propertiesPanel,
+            WPFCommonFiles.Interfaces.IPropertiesPanel propertiesPanel,
             IControlCommandCombiner controlCommandCombiner,
             IEditAllAnimationsViewModel editAllAnimationsViewModel,
             ICalloutSelectionStateViewModel calloutSelectionStateViewModel,

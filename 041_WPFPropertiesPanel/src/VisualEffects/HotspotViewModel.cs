@@ -18,6 +18,7 @@ using WPFPropertiesPanel.Effects;
 using WPFPropertiesPanel.ViewModel;
 using WPFSharedFiles.Extensions;
 using SharedManagedTypes;
+using HotspotEventArgs = WPFCommonFiles.HotspotEventArgs;
 
 namespace WPFPropertiesPanel.VisualEffects
 {

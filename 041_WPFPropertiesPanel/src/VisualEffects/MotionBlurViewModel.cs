@@ -13,7 +13,6 @@ using WPFPropertiesPanel.Presets;
 using WPFPropertiesPanel.ViewModel;
 using WPFCommonViewModel.Command;
 using WPFCommonViewModel.ViewModel;
-using InteropDependencies.Effects.Videos.Videos;
 using WPFCommonFiles.Interfaces.EaseInterfaces;
 
 namespace WPFPropertiesPanel.VisualEffects
@@ -25,7 +24,7 @@ namespace WPFPropertiesPanel.VisualEffects
     public class MotionBlurViewModel : ViewModelBase, IMotionBlurViewModel, IControlCommandCombinerProvider
     {
         readonly WPFCommonFiles.Interfaces.ITimelineSelectionState _timelineSelectionState;
-        readonly InteropDependencies.PropertiesPanel.IPropertiesPanel _propertiesPanel;
+        readonly WPFCommonFiles.Interfaces.IPropertiesPanel _propertiesPanel;
         readonly IGetPropertySetterProvider _getPropertySetterProvider;
 
         #region PrivateFields
@@ -63,7 +62,7 @@ namespace WPFPropertiesPanel.VisualEffects
 
         public MotionBlurViewModel(
             WPFCommonFiles.Interfaces.ITimelineSelectionState timelineSelectionState,
-            InteropDependencies.PropertiesPanel.IPropertiesPanel propertiesPanel,
+            WPFCommonFiles.Interfaces.IPropertiesPanel propertiesPanel,
             IGetPropertySetterProvider getPropertySetter,
             IControlCommandCombiner controlCommandCombiner,
             IEffectModifier effectModifier,

@@ -14,7 +14,6 @@ using InteropDependencies.PropertiesPanel;
 using WPFCommonFiles.DataTypes;
 using InteropDependencies.Project;
 using InteropDependencies.Effects;
-using InteropDependencies.Effects.Videos.Videos;
 
 namespace WPFPropertiesPanel.VisualEffects
 {

@@ -1,6 +1,7 @@
 using System;
 using ObsaDex.ExtensibilityFramework.Camtasia.AppContexts;
 using WPFCommonFiles.Interfaces;
+using IUrlLauncherGate = InteropDependencies.ExternalWebAccess.IUrlLauncherGate;
 
 namespace WPFCommonFiles.Extensibility.Contexts
 {

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Windows.Controls;
-using WPFElementsRes.Extensions;
 using Prism.Commands;
 using WPFSharedFiles.Dialogs;
 using WPFElementsRes.Properties;

@@ -4,6 +4,7 @@ using ObsaDex.ExtensibilityFramework;
 using WPFCommonFiles.DataTypes;
 using WPFCommonFiles.Extensibility;
 using WPFCommonFiles.Interfaces;
+using InteropDependencies.Registry;
 
 namespace WPFCommonFiles.LoudnessNormalization.Modules
 {

@@ -13,6 +13,7 @@ using Theming.Model;
 using WPFCommonViewModel.Command;
 using WPFCommonViewModel.ViewModel;
 using WPFSharedFiles.Dialogs;
+using IPropertiesPanel = WPFCommonFiles.Interfaces.IPropertiesPanel;
 
 namespace Theming.Logo
 {

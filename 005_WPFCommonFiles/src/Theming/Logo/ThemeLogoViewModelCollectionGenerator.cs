@@ -6,6 +6,7 @@ using Prism.Services.Dialogs;
 using SharedManagedTypes.SupportedFileExtensions;
 using SystemInterface.IO;
 using InteropDependencies.PropertiesPanel;
+using IPropertiesPanel = WPFCommonFiles.Interfaces.IPropertiesPanel;
 
 namespace Theming.Logo
 {

@@ -1,6 +1,6 @@
 using System;
 using System.Linq;
-using InteropDependencies.Theming;
+using IThemeGate = WPFCommonFiles.Interfaces.IThemeGate;
 using Theming.Model;
 using Theming.Model.JsonConversion;
 using WPFElementsRes.Properties;

@@ -1,5 +1,5 @@
 using System;
-using InteropDependencies.Theming;
+using IThemeGate = WPFCommonFiles.Interfaces.IThemeGate;
 
 namespace Theming.PickerControl
 {

@@ -1,4 +1,4 @@
-using InteropDependencies.Theming;
+using IThemeGate = WPFCommonFiles.Interfaces.IThemeGate;
 using System;
 using Theming.Model.JsonConversion;
 

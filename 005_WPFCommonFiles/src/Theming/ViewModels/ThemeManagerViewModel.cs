@@ -1,5 +1,5 @@
 using InteropDependencies.ExternalWebAccess;
-using InteropDependencies.Theming;
+using IThemeGate = WPFCommonFiles.Interfaces.IThemeGate;
 using System;
 using System.Collections.ObjectModel;
 using System.Linq;
@@ -22,6 +22,7 @@ using SharedManagedTypes.SupportedFileExtensions;
 using SystemWrapper.IO;
 using System.Resources;
 using InteropDependencies.Localization.String;
+using IPropertiesPanel = WPFCommonFiles.Interfaces.IPropertiesPanel;
 
 namespace Theming.ViewModels
 {

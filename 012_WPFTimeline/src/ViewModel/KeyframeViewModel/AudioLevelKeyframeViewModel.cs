@@ -1,10 +1,10 @@
 using InteropDependencies.Animations;
 using InteropDependencies.Machines;
 using WPFCommonFiles;
-using static InteropDependencies.Animations.AnimationTypeHelper;
 using WPFCommonViewModel.ViewModel;
 using WPFTimeline.Interfaces;
 using InteropDependencies;
+using IProjectRatesProvider = WPFCommonFiles.ProjectEditRate.IProjectRatesProvider;
 
 namespace WPFTimeline.ViewModel.KeyframeViewModel
 {

@@ -9,7 +9,8 @@ using WPFCommonFiles.Interfaces;
 using WPFCommonFiles.ProjectEditRate;
 using WPFCommonViewModel.ViewModel;
 using InteropDependencies.Timeline;
-using WPFCommonFiles.DataTypes;
+using SnapContext = WPFCommonFiles.DataTypes.SnapContext;
+using SnapDragContext = WPFCommonFiles.DataTypes.SnapDragContext;
 using InteropDependencies.Registry;
 using SharedManagedTypes;
 

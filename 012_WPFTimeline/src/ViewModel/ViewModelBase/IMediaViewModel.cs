@@ -41,7 +41,6 @@ using WPFTimeline.ViewModel.CursorClickViewModel;
 using WPFCommonFiles.Utility;
 using WPFCommonFiles.CoackSync.DataTypes;
 using WPFTimeline.PathEdit;
-using WPFCommonControls.CursorImage;
 using WPFCommonFiles.Caption;
 using WPFCommonFiles.AssetManagement;
 using WPFTimeline.DynamicCaption;

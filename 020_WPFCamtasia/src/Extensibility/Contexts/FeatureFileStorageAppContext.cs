@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using ObsaDex.ExtensibilityFramework.Camtasia.AppContexts;
 using WPFCommonFiles.Interfaces;
+using IProgramInfoGate = InteropDependencies.ApplicationInfo.IProgramInfoGate;
 
 namespace WPFCamtasia.Extensibility.Contexts
 {

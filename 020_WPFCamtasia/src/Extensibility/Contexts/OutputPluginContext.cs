@@ -10,6 +10,7 @@ using SharedManagedTypes.IOHelpers;
 using ObsaDex.ExtensibilityFramework;
 using ObsaDex.ExtensibilityFramework.Plugins;
 using WPFSharedFiles;
+using IServerEnvironmentManager = WPFCommonFiles.EnvironmentTargeting.IServerEnvironmentManager;
 
 namespace WPFCamtasia.Extensibility.Contexts
 {

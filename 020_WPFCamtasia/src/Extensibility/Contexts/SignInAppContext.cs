@@ -5,6 +5,7 @@ using NeverTranslateNS;
 using ObsaDex.ExtensibilityFramework;
 using ObsaDex.ExtensibilityFramework.Plugins;
 using WPFCommonFiles.Identity;
+using IServerEnvironmentManager = WPFCommonFiles.EnvironmentTargeting.IServerEnvironmentManager;
 
 namespace WPFCamtasia.Extensibility.Contexts
 {

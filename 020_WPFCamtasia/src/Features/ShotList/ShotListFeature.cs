@@ -8,6 +8,7 @@ using WPFCommonFiles.Analytics;
 using WPFCommonFiles.DataTypes;
 using WPFCommonFiles.Extensibility.Contexts;
 using WPFElementsRes.Properties;
+using UrlLauncherTarget = InteropDependencies.ExternalWebAccess.UrlLauncherTarget;
 
 namespace WPFCamtasia.Features.ShotList
 {

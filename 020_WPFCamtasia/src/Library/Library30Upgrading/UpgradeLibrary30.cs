@@ -6,6 +6,7 @@ using SystemInterface.IO;
 using WPFCamtasia.Library.LibraryItemsTreeView;
 using WPFCommonFiles.Library;
 using NeverTranslateNS;
+using Asset30Info = InteropDependencies.AssetLibrary.Asset30Info;
 
 namespace WPFCamtasia.Library.Library30Upgrading
 {

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using InteropDependencies.Effects;
 using WPFCommonFiles.Favorites;
+using EffectData = WPFCommonFiles.Effects.EffectData;
 
 namespace WPFCamtasia.ToolPanel.Effects
 {

@@ -15,6 +15,9 @@ namespace WPFPropertiesPanel.ViewModel.Annotations
 	using WPFCommonViewModel.ViewModel;
 
 	using WPFPropertiesPanel.Presets;
+	using IPropertiesPanel = WPFCommonFiles.Interfaces.IPropertiesPanel;
+	using ICalloutSelectionStateViewModel = WPFPropertiesPanel.Annotations.ICalloutSelectionStateViewModel;
+	using KeystrokeCalloutEventArgs = WPFCommonFiles.KeystrokeCalloutEventArgs;
 
 	public class KeystrokeCalloutsViewModel : ViewModelBase
 	{

@@ -34,7 +34,7 @@ namespace WPFPropertiesPanel.ViewModel.AudioEffects
         private const int GainMedium = 9;
         private const int GainHigh = 19;
 
-        private readonly InteropDependencies.PropertiesPanel.IPropertiesPanel _propertiesPanel;
+        private readonly WPFCommonFiles.Interfaces.IPropertiesPanel _propertiesPanel;
         private readonly IGetPropertySetterProvider _getPropertySetterProvider;
         private int _ratio;
         private bool _isRatioRevertable;
@@ -72,7 +72,7 @@ namespace WPFPropertiesPanel.ViewModel.AudioEffects
         #endregion
         #region Constructors
 
-        public AudioCompressionViewModel(InteropDependencies.PropertiesPanel.IPropertiesPanel propertiesPanel,
+        public AudioCompressionViewModel(WPFCommonFiles.Interfaces.IPropertiesPanel propertiesPanel,
                                          IGetPropertySetterProvider getPropertySetterProvider,
                                          IEffectModifier effectModifier,
                                          WPFCommonFiles.Interfaces.ITimelineSelectionState timelineSelectionState,

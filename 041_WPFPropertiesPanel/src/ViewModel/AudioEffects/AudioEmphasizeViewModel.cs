@@ -17,7 +17,7 @@ namespace WPFPropertiesPanel.ViewModel.AudioEffects
     /// </summary>
     public class AudioEmphasizeViewModel : ViewModelBase, IAudioEmphasizeViewModel, WPFCommonFiles.Interfaces.IControlCommandCombinerProvider
     {
-        private readonly InteropDependencies.PropertiesPanel.IPropertiesPanel _propertiesPanel;
+        private readonly WPFCommonFiles.Interfaces.IPropertiesPanel _propertiesPanel;
         private readonly IGetPropertySetterProvider _getPropertySetterProvider;
         private System.Windows.Input.ICommand? _revertEmphasizeCommand;
         private System.Windows.Input.ICommand? _revertEmphasizeAmountCommand;
@@ -46,7 +46,7 @@ namespace WPFPropertiesPanel.ViewModel.AudioEffects
         public IControlCommandCombiner ControlCommandCombiner { get; }
 
         public AudioEmphasizeViewModel(WPFCommonFiles.Interfaces.ITimelineSelectionState timelineSelectionState,
-                                       InteropDependencies.PropertiesPanel.IPropertiesPanel propertiesPanel,
+                                       WPFCommonFiles.Interfaces.IPropertiesPanel propertiesPanel,
                                        IGetPropertySetterProvider getPropertySetter,
                                        IEffectModifier effectModifier,
                                        IPresetableEffectViewModel presetableEffectViewModel,

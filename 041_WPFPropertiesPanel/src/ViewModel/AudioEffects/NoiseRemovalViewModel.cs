@@ -24,7 +24,7 @@ namespace WPFPropertiesPanel.ViewModel.AudioEffects
         /// </summary>
         private const string AnalyzedTraining = "analyzed";
 
-        private readonly InteropDependencies.PropertiesPanel.IPropertiesPanel _propertiesPanel;
+        private readonly WPFCommonFiles.Interfaces.IPropertiesPanel _propertiesPanel;
         private readonly IGetPropertySetterProvider _getPropertySetterProvider;
         private double _sensitivity;
         private bool _isSensitivityRevertable;
@@ -61,7 +61,7 @@ namespace WPFPropertiesPanel.ViewModel.AudioEffects
         /// <summary>
         /// All dependencies are required. A null argument throws before any state is built.
         /// </summary>
-        public NoiseRemovalViewModel(InteropDependencies.PropertiesPanel.IPropertiesPanel propertiesPanel,
+        public NoiseRemovalViewModel(WPFCommonFiles.Interfaces.IPropertiesPanel propertiesPanel,
                                      IGetPropertySetterProvider getPropertySetterProvider,
                                      IEffectModifier effectModifier,
                                      WPFCommonFiles.Interfaces.ITimelineSelectionState timelineSelectionState,

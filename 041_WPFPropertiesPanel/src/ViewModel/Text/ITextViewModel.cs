@@ -1,6 +1,7 @@
 namespace WPFPropertiesPanel.ViewModel.Text
 {
     using InteropDependencies.Annotations;
+    using TextUpdateEventArgs = WPFCommonFiles.TextUpdateEventArgs;
 
     /// <summary>
     /// Text view model; call Initialize before sending text updates.

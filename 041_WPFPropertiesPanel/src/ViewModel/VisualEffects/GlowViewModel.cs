@@ -15,6 +15,7 @@ namespace WPFPropertiesPanel.ViewModel.VisualEffects
     using WPFCommonViewModel.Command;
     using WPFCommonViewModel.ViewModel;
     using WPFCommonFiles.DataTypes;
+    using EaseInOutEventArgs = WPFCommonFiles.EaseInOutEventArgs;
 
     /// <summary>
     /// View model for the glow effect panel. Forwards edits to the properties panel under the

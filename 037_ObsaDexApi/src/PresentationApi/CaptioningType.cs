@@ -1,0 +1,6 @@
+namespace ObsaDex.Api.PresentationApi
+{
+    public enum CaptioningType
+    {
+    }
+}

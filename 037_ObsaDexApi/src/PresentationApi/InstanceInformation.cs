@@ -1,0 +1,6 @@
+namespace ObsaDex.Api.PresentationApi
+{
+    public class InstanceInformation
+    {
+    }
+}

@@ -1,0 +1,130 @@
+// Stand-in for the WiX bootstrapper application API: the base class of a bootstrapper application.
+using System;
+#if WIX_MBA_CORE
+namespace WixToolset.Mba.Core
+#else
+namespace WixToolset.BootstrapperApplicationApi
+#endif
+{
+    /// <summary>
+    /// Base of a bootstrapper application. The engine calls the On* methods on its own thread, in
+    /// the order of its detect, plan and apply steps; the base methods do nothing, so an override
+    /// may leave out the base call.
+    /// </summary>
+    public abstract class BootstrapperApplication
+    {
+        /// <summary>
+        /// The engine this application drives; set by the constructor or by the Create callback.
+        /// </summary>
+        protected IEngine engine;
+
+        protected BootstrapperApplication()
+        {
+        }
+
+        protected BootstrapperApplication(IEngine engine)
+        {
+            this.engine = engine;
+        }
+
+        /// <summary>
+        /// Raised before Run with the engine and the command the bundle was started with.
+        /// </summary>
+        public event EventHandler<CreateEventArgs> Create;
+
+        /// <summary>
+        /// The application's own work: it shows its UI and drives the engine until it quits.
+        /// </summary>
+        protected internal abstract void Run();
+
+        protected internal virtual void OnCreate(CreateEventArgs args)
+        {
+            engine = args.Engine;
+            Create?.Invoke(this, args);
+        }
+
+        protected internal virtual void OnDetectRelatedBundle(DetectRelatedBundleEventArgs args)
+        {
+        }
+
+        protected internal virtual void OnDetectPackageBegin(DetectPackageBeginEventArgs args)
+        {
+        }
+
+        protected internal virtual void OnDetectRelatedMsiPackage(DetectRelatedMsiPackageEventArgs args)
+        {
+        }
+
+        protected internal virtual void OnDetectMsiFeature(DetectMsiFeatureEventArgs args)
+        {
+        }
+
+        protected internal virtual void OnDetectPackageComplete(DetectPackageCompleteEventArgs args)
+        {
+        }
+
+        protected internal virtual void OnDetectComplete(DetectCompleteEventArgs args)
+        {
+        }
+
+        protected internal virtual void OnPlanMsiFeature(PlanMsiFeatureEventArgs args)
+        {
+        }
+
+        protected internal virtual void OnPlanComplete(PlanCompleteEventArgs args)
+        {
+        }
+
+        protected internal virtual void OnApplyBegin(ApplyBeginEventArgs args)
+        {
+        }
+
+        protected internal virtual void OnCacheAcquireBegin(CacheAcquireBeginEventArgs args)
+        {
+        }
+
+        protected internal virtual void OnCacheAcquireResolving(CacheAcquireResolvingEventArgs args)
+        {
+        }
+
+        protected internal virtual void OnCacheAcquireProgress(CacheAcquireProgressEventArgs args)
+        {
+        }
+
+        protected internal virtual void OnCachePackageComplete(CachePackageCompleteEventArgs args)
+        {
+        }
+
+        protected internal virtual void OnExecutePackageBegin(ExecutePackageBeginEventArgs args)
+        {
+        }
+
+        protected internal virtual void OnExecuteFilesInUse(ExecuteFilesInUseEventArgs args)
+        {
+        }
+
+        protected internal virtual void OnExecuteProgress(ExecuteProgressEventArgs args)
+        {
+        }
+
+        protected internal virtual void OnProgress(ProgressEventArgs args)
+        {
+        }
+
+        protected internal virtual void OnError(ErrorEventArgs args)
+        {
+        }
+
+        protected internal virtual void OnExecutePackageComplete(ExecutePackageCompleteEventArgs args)
+        {
+        }
+
+        protected internal virtual void OnApplyComplete(ApplyCompleteEventArgs args)
+        {
+        }
+
+        protected internal virtual void OnShutdown(ShutdownEventArgs args)
+        {
+        }
+    }
+}
