@@ -40,5 +40,5 @@ namespace DrariZo
     /// Values count up from 0 with no gaps, so GOOGLEDRIVE_Private is 4; appending new members
     /// keeps the existing numbers.
     /// </summary>
-    public enum GoogleDrivePrivacySetting { GOOGLEDRIVE_Public = 0, GOOGLEDRIVE_PublicWithLink, GOOGLEDRIVE_Domain, GOOGLEDRIVE_DomainWithLink, GOOGLEDRIVE_Private }
+    public enum GoogleDrivePrivacySetting { GOOGLEDRIVE_Public = 0, GOOGLEDRIVE_PublicWithLink, GOOGLEDRIVE_Domain, GOOGLEDRIVE_DomainWithLink, GOOGLEDRIVE_Private, GOOGLEDRIVE_PrivateWithLink, GOOGLEDRIVE_Unknown }
 }

@@ -1,5 +1,6 @@
 using System;
 using System.Threading.Tasks;
+using ObsaDex.CloudServices.OAuthAccessTokenProvider;
 
 namespace ObsaDex.CloudServices.Api.OAuth
 {

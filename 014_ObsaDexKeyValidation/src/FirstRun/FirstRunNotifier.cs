@@ -3,7 +3,7 @@ using ObsaDex.KeyValidation.Validation;
 using ObsaDex.KeyValidation.SystemApis;
 using ObsaDex.DependencyInjection;
 using ObsaDex.KeyValidation;
-using Unity.Exceptions;
+using ResolutionFailedException = Unity.ResolutionFailedException;
 
 namespace ObsaDex.KeyValidation.FirstRun
 {

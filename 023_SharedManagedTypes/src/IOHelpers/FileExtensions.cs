@@ -1,5 +1,5 @@
 using System.Threading.Tasks;
-using SharedManagedTypes.NeverTranslateNS;
+using NeverTranslateNS;
 using SystemInterface.IO;
 
 namespace SharedManagedTypes.IOHelpers

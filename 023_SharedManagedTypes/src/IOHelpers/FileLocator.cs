@@ -1,6 +1,6 @@
 using System;
 using System.Globalization;
-using SharedManagedTypes.NeverTranslateNS;
+using NeverTranslateNS;
 using SystemInterface.Diagnostics;
 using SystemWrapper.Diagnostics;
 

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
-using SharedManagedTypes.NeverTranslateNS;
+using NeverTranslateNS;
 using WPFElementsRes.Properties;
 
 namespace SharedManagedTypes.SupportedFileExtensions

@@ -16,15 +16,21 @@ namespace FeatureSwitchInterop
         unsafe InteropManagerImpl* m_InteropManagerImpl;
         IList<GCHandle> _GCHandleList;
 
+        public InteropManager()
+        {
+            SetupCallback();
+        }
+
         private unsafe void ReleaseNativeResources()
         {
-            // Each handle in the list is freed once here; a second call would free the same
-            // handles again.
+            // Each handle in the list is freed once here, and the list is emptied so a second call
+            // frees nothing again.
             for (int i = 0; i < _GCHandleList.Count; i++)
             {
                 GCHandle gchandle = _GCHandleList[i];
                 gchandle.Free();
             }
+            _GCHandleList.Clear();
 
             InteropManagerImpl* interopManagerImpl = m_InteropManagerImpl;
             if (interopManagerImpl != null)

@@ -1,7 +1,7 @@
 using System.Net;
 using System.Net.Http.Headers;
 using ObsaDex.CloudServices.Api.Apis.Presentation.Model;
-using ObsaDex.CloudServices.Api.Microsoft.Rest;
+using Microsoft.Rest;
 using ObsaDex.CloudServices.Api.SystemExtensions;
 using ObsaDex.CloudServices.OAuthAccessTokenProvider;
 

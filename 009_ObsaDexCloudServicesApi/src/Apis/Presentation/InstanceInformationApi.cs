@@ -1,5 +1,6 @@
 using System.Text.Json;
-using ObsaDex.CloudServices.Api.Microsoft.Rest;
+using Microsoft.Rest;
+using ObsaDex.Api.PresentationApi;
 using ObsaDex.CloudServices.Api.SystemExtensions;
 
 namespace ObsaDex.CloudServices.Api.Apis.Presentation;

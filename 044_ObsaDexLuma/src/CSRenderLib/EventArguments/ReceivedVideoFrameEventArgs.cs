@@ -7,7 +7,7 @@ namespace ObsaDex.Luma.CSRenderLib.EventArguments;
 /// </summary>
 public class ReceivedVideoFrameEventArgs : EventArgs
 {
-    public Bitmap? VideoFrame { get; set; }
+    public System.Drawing.Bitmap? VideoFrame { get; set; }
 
     public long Time { get; set; }
 }

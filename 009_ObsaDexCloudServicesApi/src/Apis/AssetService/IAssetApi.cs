@@ -1,0 +1,9 @@
+namespace ObsaDex.CloudServices.Api.Apis.AssetService
+{
+    /// <summary>
+    /// The asset service's asset endpoints.
+    /// </summary>
+    public interface IAssetApi
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using ObsaDex.Api.PresentationApi;
+
+namespace ObsaDex.CloudServices.Api.Apis.Presentation;
+
+public interface IInstanceInformationApi
+{
+    Task<InstanceInformation> GetInstanceInformationAsync();
+}

@@ -1,0 +1,26 @@
+using System;
+using System.Runtime.InteropServices;
+
+namespace ObsaDex.Luma {
+
+/// <summary>
+/// Opaque handle to a native value that the renderer hands out and takes back; nothing here reads
+/// or frees it.
+/// </summary>
+public class SWIGTYPE_p_SimpleTimeline {
+  private HandleRef swigCPtr;
+
+  internal SWIGTYPE_p_SimpleTimeline(IntPtr cPtr, bool futureUse) {
+    swigCPtr = new HandleRef(this, cPtr);
+  }
+
+  protected SWIGTYPE_p_SimpleTimeline() {
+    swigCPtr = new HandleRef(null, IntPtr.Zero);
+  }
+
+  internal static HandleRef getCPtr(SWIGTYPE_p_SimpleTimeline obj) {
+    return (obj == null) ? new HandleRef(null, IntPtr.Zero) : obj.swigCPtr;
+  }
+}
+
+}

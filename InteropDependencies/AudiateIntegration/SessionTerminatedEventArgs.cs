@@ -1,0 +1,11 @@
+using System;
+
+namespace InteropDependencies.AudiateIntegration
+{
+    /// <summary>
+    /// Raised when the linked editing session ends.
+    /// </summary>
+    public class SessionTerminatedEventArgs : EventArgs
+    {
+    }
+}

@@ -1,0 +1,13 @@
+namespace InteropDependencies.CursorPath
+{
+    /// <summary>
+    /// The easing of the cursor between two path points.
+    /// </summary>
+    public enum CursorPathInterpolaterType
+    {
+        EaseBoth,
+        EaseIn,
+        EaseOut,
+        EaseNone
+    }
+}

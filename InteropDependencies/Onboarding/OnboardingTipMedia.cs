@@ -1,0 +1,11 @@
+namespace InteropDependencies.Onboarding
+{
+    /// <summary>
+    /// The media places that show an onboarding tip.
+    /// </summary>
+    public enum OnboardingTipMedia
+    {
+        ImportMedia,
+        RevMedia
+    }
+}

@@ -1,0 +1,17 @@
+namespace InteropDependencies.Production
+{
+    /// <summary>
+    /// What the interactive player does when the video ends.
+    /// </summary>
+    public enum SmartPlayerAfterVideoOption
+    {
+        NoAction,
+        Replay,
+        ReturnHome,
+        Custom,
+        Stop,
+        StopWithReplayButton,
+        LoopPlayback,
+        GoToUrl
+    }
+}

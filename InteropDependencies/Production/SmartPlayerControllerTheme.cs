@@ -1,0 +1,12 @@
+namespace InteropDependencies.Production
+{
+    /// <summary>
+    /// Look of the interactive player's controller.
+    /// </summary>
+    public enum SmartPlayerControllerTheme
+    {
+        Dusk,
+        Dawn,
+        Bottom
+    }
+}

@@ -1,0 +1,11 @@
+using System;
+
+namespace InteropDependencies.Registration
+{
+    /// <summary>
+    /// Raised by the engine when the licence activation state changes.
+    /// </summary>
+    public class ActivationStateChangedEventArgs : EventArgs
+    {
+    }
+}

@@ -1,0 +1,10 @@
+namespace InteropDependencies.Registration
+{
+    /// <summary>
+    /// Identifies a separately licensed feature.
+    /// </summary>
+    public enum LicenseFeatureId
+    {
+        PrerecordedAgenticAi
+    }
+}
