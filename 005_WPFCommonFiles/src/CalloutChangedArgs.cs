@@ -1,7 +1,6 @@
 using InteropDependencies.Annotations;
 using System;
 using InteropDependencies;
-using WPFCommonFiles.DataTypes;
 
 namespace WPFCommonFiles
 {

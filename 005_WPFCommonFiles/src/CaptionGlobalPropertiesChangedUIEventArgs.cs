@@ -2,6 +2,7 @@ using System;
 using System.Windows.Media;
 
 using WPFCommonFiles.DataTypes;
+using FontHorizontalAlignment = InteropDependencies.Text.FontHorizontalAlignment;
 
 namespace WPFCommonFiles
 {

@@ -1,4 +1,5 @@
 using WPFCommonFiles.DataTypes;
+using InteropDependencies.Captions;
 
 namespace WPFCommonFiles
 {

@@ -1,7 +1,6 @@
 using System;
 using InteropDependencies.Effects;
 using InteropDependencies;
-using EffectType = WPFCommonFiles.DataTypes.EffectType;
 
 namespace WPFCommonFiles
 {

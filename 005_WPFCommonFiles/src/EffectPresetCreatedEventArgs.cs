@@ -1,7 +1,6 @@
 using System;
 using InteropDependencies;
 using InteropDependencies.Effects;
-using EffectType = WPFCommonFiles.DataTypes.EffectType;
 namespace WPFCommonFiles
 {
     /// <summary>

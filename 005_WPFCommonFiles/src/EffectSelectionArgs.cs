@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using InteropDependencies;
 using InteropDependencies.Effects;
-using EffectType = WPFCommonFiles.DataTypes.EffectType;
 
 namespace WPFCommonFiles
 {

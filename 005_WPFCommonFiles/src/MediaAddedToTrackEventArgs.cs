@@ -1,6 +1,8 @@
 using System.Collections.Generic;
 using WPFCommonFiles.DataTypes;
 using InteropDependencies;
+using MediaTypes = InteropDependencies.Media.MediaTypes;
+using TransitionType = InteropDependencies.Transitions.TransitionType;
 
 namespace WPFCommonFiles
 {

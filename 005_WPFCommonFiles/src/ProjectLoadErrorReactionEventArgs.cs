@@ -1,5 +1,5 @@
 using System;
-using WPFCommonFiles.DataTypes;
+using ProjectLoadingErrorReactionType = InteropDependencies.Project.ProjectLoadingErrorReactionType;
 
 namespace WPFCommonFiles
 {

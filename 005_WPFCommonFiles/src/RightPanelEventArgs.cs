@@ -1,6 +1,7 @@
 using InteropDependencies;
 using System;
 using WPFCommonFiles.DataTypes;
+using MediaTypes = InteropDependencies.Media.MediaTypes;
 
 namespace WPFCommonFiles
 {

@@ -1,6 +1,6 @@
 using System;
 using System.Windows.Media;
-using WPFCommonFiles.DataTypes;
+using InteropDependencies.Text;
 
 namespace WPFCommonFiles
 {

@@ -1,6 +1,7 @@
 using System;
 using InteropDependencies;
 using WPFCommonFiles.DataTypes;
+using ToolMode = InteropDependencies.ToolMode;
 
 namespace WPFCommonFiles;
 

@@ -1,6 +1,7 @@
 using System;
 using InteropDependencies;
 using WPFCommonFiles.DataTypes;
+using TransitionType = InteropDependencies.Transitions.TransitionType;
 
 namespace WPFCommonFiles
 {

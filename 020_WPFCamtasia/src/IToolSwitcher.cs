@@ -1,6 +1,6 @@
 namespace WPFCamtasia
 {
-  using WPFCommonFiles.DataTypes;
+  using ToolMode = InteropDependencies.ToolMode;
 
   /// <summary>
   /// Used to switch between tool modes.

@@ -12,6 +12,8 @@ using WPFSharedFiles.DeploymentTool;
 using WPFSharedFiles.Extensions;
 using ToolModeEventArgs = WPFCommonFiles.ToolModeEventArgs;
 using ToolChangeEventArgs = WPFCommonFiles.ToolChangeEventArgs;
+using NativeConfigType = InteropDependencies.Registry.NativeConfigType;
+using ToolMode = InteropDependencies.ToolMode;
 
 namespace WPFCamtasia
 {

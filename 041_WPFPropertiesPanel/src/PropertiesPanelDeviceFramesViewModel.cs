@@ -12,6 +12,9 @@ using WPFCommonViewModel.Command;
 using WPFCommonViewModel.ViewModel;
 using WPFPropertiesPanel.Interfaces;
 using IProgramInfoGate = InteropDependencies.ApplicationInfo.IProgramInfoGate;
+using EffectType = InteropDependencies.Effects.EffectType;
+using FreezeType = InteropDependencies.Project.FreezeType;
+using PropertyType = InteropDependencies.PropertiesPanel.PropertyType;
 
 namespace WPFPropertiesPanel
 {

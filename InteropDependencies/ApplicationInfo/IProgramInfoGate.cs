@@ -1,3 +1,5 @@
+using InteropDependencies.Render;
+
 namespace InteropDependencies.ApplicationInfo
 {
     /// <summary>
@@ -38,6 +40,11 @@ namespace InteropDependencies.ApplicationInfo
         string GetDefaultImportStorageFolder();
 
         string GetDeviceFrameFolder();
+
+        /// <summary>
+        /// The folder that holds the media of hover previews from the given source.
+        /// </summary>
+        string GetSourceMediaLocation(HoverPreviewSources hoverPreviewSource);
 
         string GetDownloadedDeviceFrameFolder();
 

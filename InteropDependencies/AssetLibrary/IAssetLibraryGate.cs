@@ -60,5 +60,7 @@ namespace InteropDependencies.AssetLibrary
         /// Replaces the placeholder media that carries the identifier with the downloaded asset.
         /// </summary>
         void FindAndReplaceMediaOnTimelineWithAsset(string metaDataIdentifier, string assetFile);
+
+        void ReplaceSelectedMediaOnTimeline(string replacementMediaPath, ReplaceMediaOptions replaceMediaOption);
     }
 }

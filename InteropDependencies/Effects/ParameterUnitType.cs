@@ -16,6 +16,11 @@ namespace InteropDependencies.Effects
         ParameterUnitTypeNone,
         ParameterUnitTypePercent,
         ParameterUnitTypeAngle,
-        ParameterUnitTypeSeconds
+        ParameterUnitTypeSeconds,
+        Radians,
+        Pixels,
+        Normalized,
+        Undefined,
+        Unknown
     }
 }

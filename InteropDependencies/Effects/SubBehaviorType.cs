@@ -10,6 +10,9 @@ namespace InteropDependencies.Effects
         OutSubBehavior,
         Enter,
         During,
-        Exit
+        Exit,
+        In,
+        Out,
+        Behaviors
     }
 }

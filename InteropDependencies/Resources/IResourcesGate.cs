@@ -10,6 +10,8 @@ namespace InteropDependencies.Resources
     {
         event EventHandler<RetrieveResourceStringEventArgs> RetrieveResourceString;
 
+        event EventHandler<OnboardingTipToolResourcesEventArgs> RetrieveOnboardingToolResources;
+
         event EventHandler<OnboardingTipButtonResourcesEventArgs> RetrieveOnboardingButtonResources;
 
         event EventHandler<OnboardingTipMediaResourcesEventArgs> RetrieveOnboardingMediaResources;

@@ -9,6 +9,9 @@ using WPFElementsRes.Properties;
 using WPFSharedFiles;
 using WPFSharedFiles.Logging;
 using System.Linq;
+using IRegistrationGate = InteropDependencies.Registration.IRegistrationGate;
+using IUrlLauncherGate = InteropDependencies.ExternalWebAccess.IUrlLauncherGate;
+using UrlLauncherTarget = InteropDependencies.ExternalWebAccess.UrlLauncherTarget;
 
 namespace WPFCommonFiles.AgenticWorkflow
 {

@@ -23,6 +23,7 @@ using WPFSharedFiles.Logging;
 using WPFSharedFiles.Services;
 using WPFSharedFiles.SingleInstance;
 using SystemInterface.IO;
+using NativeConfigType = InteropDependencies.Registry.NativeConfigType;
 
 namespace WPFCommonFiles.AgenticWorkflow
 {

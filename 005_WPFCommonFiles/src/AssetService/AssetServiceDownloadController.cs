@@ -6,6 +6,7 @@ using WPFCommonFiles.DownloadAssets;
 using WPFCommonFiles.Interfaces;
 using WPFElementsRes.Properties;
 using WPFSharedFiles.Logging;
+using AssetType = InteropDependencies.AssetLibrary.AssetType;
 
 namespace WPFCommonFiles.AssetService;
 

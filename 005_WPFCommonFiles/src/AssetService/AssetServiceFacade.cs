@@ -12,6 +12,7 @@ using WPFCommonFiles.AssetService.Data;
 using WPFCommonFiles.DataTypes;
 using WPFSharedFiles.Logging;
 using IServerEnvironmentManager = WPFCommonFiles.EnvironmentTargeting.IServerEnvironmentManager;
+using ServerEnvironment = InteropDependencies.DevStageLive.ServerEnvironment;
 
 
 

@@ -3,7 +3,6 @@ using InteropDependencies;
 using InteropDependencies.Timeline;
 using InteropDependencies.MediaBin;
 using InteropDependencies.Media;
-using InteropDependencies.Libraries;
 using InteropDependencies.AssetLibrary;
 using System;
 using System.IO;
@@ -14,6 +13,8 @@ using WPFCommonFiles.Analytics;
 using WPFCommonFiles.AssetService.Data;
 using WPFCommonFiles.DataTypes;
 using WPFCommonFiles.Interfaces;
+using IAssetLibraryGate = InteropDependencies.AssetLibrary.IAssetLibraryGate;
+using NativeConfigType = InteropDependencies.Registry.NativeConfigType;
 
 namespace WPFCommonFiles.AssetService
 {

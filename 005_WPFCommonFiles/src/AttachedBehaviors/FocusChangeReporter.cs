@@ -3,6 +3,7 @@ using System.Windows.Input;
 using System.Windows.Interactivity;
 using WPFCommonFiles.AttachedProperties;
 using WPFCommonFiles.Interfaces;
+using FreezeType = InteropDependencies.Project.FreezeType;
 
 namespace WPFCommonFiles.AttachedBehaviors
 {

@@ -4,6 +4,7 @@ using System.Windows.Interactivity;
 using InteropDependencies.Project;
 using WPFCommonFiles.AttachedProperties;
 using WPFCommonFiles.Interfaces;
+using FreezeType = InteropDependencies.Project.FreezeType;
 
 namespace WPFCommonFiles.AttachedBehaviors
 {

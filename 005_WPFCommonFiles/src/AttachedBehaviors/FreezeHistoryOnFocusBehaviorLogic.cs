@@ -1,7 +1,6 @@
 using System;
 using InteropDependencies.Project;
 using WPFCommonFiles.Interfaces;
-using WPFCommonFiles.AttachedProperties;
 
 namespace WPFCommonFiles.AttachedBehaviors
 {

@@ -10,17 +10,17 @@ namespace WPFCommonFiles.AttachedProperties
     public class FreezeCategory : DependencyObject
     {
         public static readonly DependencyProperty CategoryProperty =
-            DependencyProperty.RegisterAttached(NeverTranslateClass.NeverTranslate("Category"), typeof(WPFCommonFiles.AttachedProperties.FreezeType),
-            typeof(FreezeCategory), new PropertyMetadata(WPFCommonFiles.AttachedProperties.FreezeType.None));
+            DependencyProperty.RegisterAttached(NeverTranslateClass.NeverTranslate("Category"), typeof(InteropDependencies.Project.FreezeType),
+            typeof(FreezeCategory), new PropertyMetadata(InteropDependencies.Project.FreezeType.None));
 
-        public static void SetCategory(UIElement element, WPFCommonFiles.AttachedProperties.FreezeType value)
+        public static void SetCategory(UIElement element, InteropDependencies.Project.FreezeType value)
         {
             element.SetValue(CategoryProperty, value);
         }
 
-        public static WPFCommonFiles.AttachedProperties.FreezeType GetCategory(UIElement element)
+        public static InteropDependencies.Project.FreezeType GetCategory(UIElement element)
         {
-            return (WPFCommonFiles.AttachedProperties.FreezeType)element.GetValue(CategoryProperty);
+            return (InteropDependencies.Project.FreezeType)element.GetValue(CategoryProperty);
         }
     }
 }

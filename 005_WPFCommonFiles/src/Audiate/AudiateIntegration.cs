@@ -16,6 +16,8 @@ using IEditorInterop = WPFCommonFiles.Interfaces.IEditorInterop;
 using WPFSharedFiles;
 using WPFSharedFiles.Services;
 using IPath = System.IO.Path;
+using NativeConfigType = InteropDependencies.Registry.NativeConfigType;
+using UrlLauncherTarget = InteropDependencies.ExternalWebAccess.UrlLauncherTarget;
 
 namespace WPFCommonFiles.Audiate
 {

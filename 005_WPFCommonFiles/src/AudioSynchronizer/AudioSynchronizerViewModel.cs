@@ -12,7 +12,6 @@ using InteropDependencies.Timeline;
 using WPFSharedFiles.Dialogs;
 using WPFSharedFiles.Services;
 
-using WPFCommonControls.DialogService;
 
 using WPFCommonViewModel.Command;
 using WPFCommonViewModel.ViewModel;

@@ -1,6 +1,8 @@
 using InteropDependencies.Effects;
 using InteropDependencies.PropertiesPanel;
 using WPFCommonFiles.DataTypes;
+using EffectType = InteropDependencies.Effects.EffectType;
+using PropertyType = InteropDependencies.PropertiesPanel.PropertyType;
 
 namespace WPFCommonFiles.BlendingRange
 {

@@ -11,6 +11,7 @@ using System.Runtime.CompilerServices;
 using System.Windows.Media;
 using System.Windows.Media.Imaging;
 using WPFCommonFiles.Converters;
+using InteropDependencies.Thumbnail;
 
 namespace WPFCommonFiles.Bridge
 {

@@ -6,6 +6,7 @@ using System.Windows.Media.Imaging;
 using InteropDependencies;
 using IEditorInterop = WPFCommonFiles.Interfaces.IEditorInterop;
 using InteropDependencies.Bridge;
+using InteropDependencies.Thumbnail;
 
 namespace WPFCommonFiles.Bridge
 {

@@ -22,6 +22,8 @@ using WPFSharedFiles.Wrappers;
 using WPFCommonFiles.Interfaces;
 using WPFElementsRes.Properties;
 using static NeverTranslateNS.NeverTranslateClass;
+using HelpTopics = InteropDependencies.ExternalWebAccess.HelpTopics;
+using IUrlLauncherGate = InteropDependencies.ExternalWebAccess.IUrlLauncherGate;
 
 namespace WPFCommonFiles.Bridge
 {

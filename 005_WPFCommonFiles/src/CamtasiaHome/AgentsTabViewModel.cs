@@ -4,6 +4,7 @@ using WPFCommonFiles.Analytics;
 using WPFCommonFiles.DataTypes;
 using WPFElementsRes.Properties;
 using NeverTranslateNS;
+using UrlLauncherTarget = InteropDependencies.ExternalWebAccess.UrlLauncherTarget;
 
 namespace WPFCommonFiles.CamtasiaHome
 {

@@ -7,6 +7,7 @@ using WPFCommonFiles.DataTypes;
 using WPFCommonFiles.Events;
 using WPFElementsRes.Properties;
 using static NeverTranslateNS.NeverTranslateClass;
+using UrlLauncherTarget = InteropDependencies.ExternalWebAccess.UrlLauncherTarget;
 
 namespace WPFCommonFiles.CamtasiaHome
 {

@@ -1,6 +1,7 @@
 using System.Windows;
 using System.Windows.Controls;
 using WPFCommonFiles.DataTypes;
+using HoverPreviewSources = InteropDependencies.Render.HoverPreviewSources;
 namespace WPFCommonFiles.Controls
 {
     /// <summary>

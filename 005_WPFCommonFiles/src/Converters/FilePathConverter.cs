@@ -5,6 +5,7 @@ using System.Globalization;
 using System.Linq;
 using System.Windows;
 using System.Windows.Data;
+using MediaTypes = InteropDependencies.Media.MediaTypes;
 
 namespace WPFCommonFiles.Converters
 {

@@ -1,5 +1,4 @@
 using InteropDependencies.Media;
-using WPFCommonFiles.DataTypes;
 using System;
 using System.Globalization;
 using System.Windows.Data;

@@ -9,6 +9,7 @@ namespace WPFCommonFiles.DataTypes
         Alpha,
         AlphaInvert,
         Luminosity,
-        LuminosityInvert
+        LuminosityInvert,
+        NoMatte
     }
 }

@@ -12,6 +12,8 @@ namespace WPFCommonFiles.DataTypes
         Screen,
         Camera,
         SystemAudio,
-        MicAudio
+        MicAudio,
+        Microphone,
+        None
     }
 }

@@ -7,6 +7,7 @@ namespace WPFCommonFiles.DataTypes
         /// </summary>
         FullOverlap,
         HalfOverlap,
-        StaticFrames
+        StaticFrames,
+        CrossFade
     }
 }

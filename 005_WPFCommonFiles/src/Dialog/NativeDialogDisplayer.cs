@@ -7,6 +7,8 @@ using WPFCommonFiles.DataTypes;
 using WPFCommonFiles.Dialogs;
 using WPFCommonFiles.Interfaces;
 using WPFElementsRes.Properties;
+using INativeConfigGate = InteropDependencies.Registry.INativeConfigGate;
+using NativeConfigType = InteropDependencies.Registry.NativeConfigType;
 
 namespace WPFCommonFiles.Dialog;
 

@@ -11,7 +11,7 @@ namespace WPFCommonFiles.Dialogs
         /// <summary>
         /// Everything the dialog does with the arguments happens in its view model.
         /// </summary>
-        public IncompatibleFeaturesDlg(WPFCommonFiles.IncompatibleFeaturesFoundEventArgs args,
+        public IncompatibleFeaturesDlg(InteropDependencies.Project.IncompatibleFeaturesFoundEventArgs args,
                                     InteropDependencies.ExternalWebAccess.IUrlLauncherGate urlLauncherGate,
                                     WPFCommonFiles.Interfaces.ITimeline timelineGate)
         {

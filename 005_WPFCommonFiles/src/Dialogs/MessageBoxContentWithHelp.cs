@@ -1,6 +1,7 @@
 using InteropDependencies.ExternalWebAccess;
 using WPFCommonFiles.DataTypes;
 using WPFCommonFiles.ViewModel;
+using HelpTopics = InteropDependencies.ExternalWebAccess.HelpTopics;
 
 namespace WPFCommonFiles.Dialogs;
 

@@ -7,6 +7,8 @@ using WPFCommonFiles.Identity;
 using WPFCommonFiles.Interfaces;
 using WPFCommonFiles.Production;
 using WPFCommonFiles.ViewModel;
+using IRegistrationGate = InteropDependencies.Registration.IRegistrationGate;
+using ITrialWatermarkGate = InteropDependencies.Registration.ITrialWatermarkGate;
 
 namespace WPFCommonFiles.Dialogs
 {

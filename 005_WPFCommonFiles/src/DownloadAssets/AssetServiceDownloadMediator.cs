@@ -4,7 +4,6 @@ using System.IO;
 using SharedManagedTypes.SupportedFileExtensions;
 using WPFCommonFiles.AssetService;
 using InteropDependencies;
-using ToolMode = WPFCommonFiles.DataTypes.ToolMode;
 using WPFElementsRes;
 
 namespace WPFCommonFiles.DownloadAssets

@@ -9,6 +9,7 @@ using WPFCommonFiles.Interfaces;
 using WPFCommonFiles.ProjectEditRate;
 using WPFCommonViewModel.Command;
 using WPFCommonViewModel.ViewModel;
+using IAnalyticsGate = InteropDependencies.Analytics.IAnalyticsGate;
 
 namespace WPFCommonFiles.DynamicCaption;
 

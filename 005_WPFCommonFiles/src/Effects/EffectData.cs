@@ -1,5 +1,4 @@
 using InteropDependencies.Effects;
-using EffectType = WPFCommonFiles.DataTypes.EffectType;
 
 namespace WPFCommonFiles.Effects
 {

@@ -8,6 +8,7 @@ using SystemInterface;
 using SystemInterface.IO;
 using WPFCommonFiles.DataTypes;
 using System.IO;
+using ServerEnvironment = InteropDependencies.DevStageLive.ServerEnvironment;
 
 namespace WPFCommonFiles.EnvironmentTargeting
 {

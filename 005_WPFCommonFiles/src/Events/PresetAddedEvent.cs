@@ -1,5 +1,4 @@
 using InteropDependencies;
-using ToolMode = WPFCommonFiles.DataTypes.ToolMode;
 using Prism.Events;
 
 namespace WPFCommonFiles.Events

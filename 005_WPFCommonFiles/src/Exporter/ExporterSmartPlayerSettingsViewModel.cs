@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using InteropDependencies.DeploymentTool;
 using InteropDependencies.ExternalWebAccess;
-using InteropDependencies.GatewayServices;
 using Prism.Commands;
 using SharedManagedTypes.Exporters;
 using WPFCommonFiles.Exporter.SCORM;
@@ -11,6 +10,8 @@ using WPFCommonFiles.Interfaces;
 using WPFSharedFiles.Dialogs;
 using WPFElementsRes.Properties;
 using InteropDependencies.Project;
+using IDeploymentSwitchGate = InteropDependencies.DeploymentTool.IDeploymentSwitchGate;
+using IUrlLauncherGate = InteropDependencies.ExternalWebAccess.IUrlLauncherGate;
 
 namespace WPFCommonFiles.Exporter;
 

@@ -1,5 +1,6 @@
 using ObsaDex.ExtensibilityFramework;
 using WPFCommonFiles.DataTypes;
+using EffectType = InteropDependencies.Effects.EffectType;
 
 namespace WPFCommonFiles.Extensibility
 {

@@ -5,6 +5,7 @@ using WPFCommonFiles.Effects;
 using WPFElementsRes.Properties;
 using WPFCommonFiles.DataTypes;
 using InteropDependencies.Effects;
+using EffectType = InteropDependencies.Effects.EffectType;
 
 namespace WPFCommonFiles.Helpers
 {

@@ -9,6 +9,7 @@ using System.Diagnostics;
 using System.Threading;
 using System.Drawing;
 using WPFCommonFiles.Interfaces;
+using HeaderSeparatorItemBase = WPFCommonControls.ViewModels.HeaderSeparatorItemBase;
 
 namespace WPFCommonFiles.Helpers
 {

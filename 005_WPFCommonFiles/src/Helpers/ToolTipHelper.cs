@@ -1,5 +1,4 @@
 using InteropDependencies;
-using ToolMode = WPFCommonFiles.DataTypes.ToolMode;
 using System.Linq;
 using System.Text.RegularExpressions;
 using System.Windows;

@@ -4,6 +4,8 @@ using InteropDependencies.Registration;
 using WPFCommonFiles.DataTypes;
 using WPFCommonFiles.Dialogs;
 using WPFCommonFiles.Interfaces;
+using ITrialWatermarkGate = InteropDependencies.Registration.ITrialWatermarkGate;
+using IUrlLauncherGate = InteropDependencies.ExternalWebAccess.IUrlLauncherGate;
 
 namespace WPFCommonFiles.Helpers
 {

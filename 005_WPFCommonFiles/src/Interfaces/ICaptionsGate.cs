@@ -1,6 +1,9 @@
 using System;
 using System.Collections.Generic;
 using WPFCommonFiles.DataTypes;
+using InteropDependencies.Captions;
+using FontHorizontalAlignment = InteropDependencies.Text.FontHorizontalAlignment;
+using TimelinePlayStateEventArgs = InteropDependencies.Timeline.TimelinePlayStateEventArgs;
 
 namespace WPFCommonFiles.Interfaces
 {

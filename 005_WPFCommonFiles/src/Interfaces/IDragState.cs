@@ -1,6 +1,6 @@
 using System;
-using WPFCommonFiles.DataTypes;
 using CannedAnimationType = InteropDependencies.Animations.CannedAnimationType;
+using EffectType = InteropDependencies.Effects.EffectType;
 
 namespace WPFCommonFiles.Interfaces {
 	/// <summary>Represents the current drag/drop state</summary>

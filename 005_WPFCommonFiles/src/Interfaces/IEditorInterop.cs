@@ -13,10 +13,8 @@ using InteropDependencies.Thumbnail;
 using WPFCommonFiles;
 using WPFCommonFiles.AttachedProperties;
 using WPFCommonFiles.Effects;
-using WPFCommonFiles.ErrorHandling;
 using WPFCommonFiles.LoudnessNormalization;
 using WPFCommonFiles.ProjectEditRate;
-using WPFCommonControls.Services.MediaItems;
 using InteropDependencies.Registration;
 
 using ObsaDex.ExtensibilityFramework;
@@ -33,6 +31,8 @@ using INativeConfigGate = InteropDependencies.Registry.INativeConfigGate;
 using IDeploymentSwitchGate = InteropDependencies.DeploymentTool.IDeploymentSwitchGate;
 using IProxySourceGate = InteropDependencies.Proxy.IProxySourceGate;
 using NativeErrorEventArgs = InteropDependencies.ErrorHandling.NativeErrorEventArgs;
+using CalloutType = InteropDependencies.Annotations.CalloutType;
+using EffectType = InteropDependencies.Effects.EffectType;
 
 namespace WPFCommonFiles.Interfaces
 {

@@ -1,4 +1,4 @@
-using WPFCommonFiles.AttachedProperties;
+using FreezeType = InteropDependencies.Project.FreezeType;
 
 namespace WPFCommonFiles.Interfaces
 {

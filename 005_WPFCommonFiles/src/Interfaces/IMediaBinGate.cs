@@ -2,6 +2,7 @@ using InteropDependencies;
 using WPFCommonFiles.DataTypes;
 using System;
 using System.Collections.Generic;
+using ReplaceMediaOptions = InteropDependencies.ReplaceMediaOptions;
 
 namespace WPFCommonFiles.Interfaces
 {

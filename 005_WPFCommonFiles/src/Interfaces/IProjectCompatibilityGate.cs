@@ -1,4 +1,5 @@
 using System;
+using IncompatibleFeaturesFoundEventArgs = InteropDependencies.Project.IncompatibleFeaturesFoundEventArgs;
 
 namespace WPFCommonFiles.Interfaces
 {

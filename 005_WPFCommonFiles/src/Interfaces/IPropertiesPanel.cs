@@ -8,6 +8,14 @@ using InteropDependencies.Effects;
 using InteropDependencies.Thumbnail;
 using ObsaDex.ExtensibilityFramework.Camtasia;
 using WPFCommonFiles.DataTypes;
+using CalloutPropertyType = InteropDependencies.Annotations.CalloutPropertyType;
+using CalloutType = InteropDependencies.Annotations.CalloutType;
+using EffectType = InteropDependencies.Effects.EffectType;
+using FeedbackActionType = InteropDependencies.PropertiesPanel.FeedbackActionType;
+using NoiseTrainingType = InteropDependencies.Effects.NoiseTrainingType;
+using PropertyType = InteropDependencies.PropertiesPanel.PropertyType;
+using QuestionType = InteropDependencies.PropertiesPanel.QuestionType;
+using SubBehaviorType = InteropDependencies.Effects.SubBehaviorType;
 
 namespace WPFCommonFiles.Interfaces
 {
@@ -190,8 +198,8 @@ namespace WPFCommonFiles.Interfaces
         void SetSelectionItalic(bool bEnable);
         void SetSelectionUnderline(bool bEnable);
         void SetSelectionStrikethrough(bool bEnable);
-        void SetSelectionHAlign(WPFCommonFiles.DataTypes.FontHorizontalAlignment hAlign);
-        void SetSelectionVAlign(WPFCommonFiles.DataTypes.FontVerticalAlignment vAlign);
+        void SetSelectionHAlign(InteropDependencies.Text.FontHorizontalAlignment hAlign);
+        void SetSelectionVAlign(InteropDependencies.Text.FontVerticalAlignment vAlign);
         void SetSelectionColor(Color c);
         void SetSelectionFontName(string fontName);
         void SetSelectionFontSize(int size);

@@ -1,4 +1,5 @@
 using WPFCommonFiles.DataTypes;
+using EffectType = InteropDependencies.Effects.EffectType;
 
 namespace WPFCommonFiles.Interfaces {
 

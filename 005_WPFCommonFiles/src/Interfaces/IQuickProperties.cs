@@ -1,6 +1,8 @@
 using System.Windows.Media;
 using ObsaDex.ExtensibilityFramework.Camtasia.DataTypes;
 using WPFCommonFiles.DataTypes;
+using FontHorizontalAlignment = InteropDependencies.Text.FontHorizontalAlignment;
+using FontVerticalAlignment = InteropDependencies.Text.FontVerticalAlignment;
 
 namespace WPFCommonFiles.Interfaces
 {

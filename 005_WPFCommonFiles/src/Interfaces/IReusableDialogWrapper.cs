@@ -8,6 +8,7 @@ using WPFCommonFiles.Dialogs;
 using WPFCommonFiles.Extensibility.Dialogs;
 using WPFCommonFiles.ViewModel;
 using WPFSharedFiles.Dialogs;
+using HelpTopics = InteropDependencies.ExternalWebAccess.HelpTopics;
 
 namespace WPFCommonFiles.Interfaces
 {

@@ -1,4 +1,4 @@
-using WPFCommonFiles.DataTypes;
+using SpeechToTextOption = InteropDependencies.SpeechToText.SpeechToTextOption;
 
 namespace WPFCommonFiles.Interfaces
 {

@@ -9,6 +9,11 @@ using InteropDependencies.Thumbnail;
 using InteropDependencies.Timeline;
 using QuickProperties = InteropDependencies.QuickProperties;
 using WPFCommonFiles.DataTypes;
+using CannedAnimationType = InteropDependencies.Animations.CannedAnimationType;
+using ClearSelectionFlags = InteropDependencies.Timeline.ClearSelectionFlags;
+using EffectType = InteropDependencies.Effects.EffectType;
+using MovePlayheadContext = InteropDependencies.Timeline.MovePlayheadContext;
+using ReplaceMediaOptions = InteropDependencies.ReplaceMediaOptions;
 
 namespace WPFCommonFiles.Interfaces
 {

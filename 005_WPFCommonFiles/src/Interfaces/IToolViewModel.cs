@@ -1,6 +1,5 @@
 using System;
 using InteropDependencies;
-using ToolMode = WPFCommonFiles.DataTypes.ToolMode;
 
 namespace WPFCommonFiles.Interfaces
 {

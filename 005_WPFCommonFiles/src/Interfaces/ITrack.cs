@@ -5,6 +5,8 @@ using WPFCommonFiles.DataTypes;
 using WPFCommonFiles.PlaceholderMedia;
 using AnimationType = InteropDependencies.Animations.AnimationType;
 using InterpolaterType = InteropDependencies.Animations.InterpolaterType;
+using DragPosition = InteropDependencies.Timeline.DragPosition;
+using TransitionPosition = InteropDependencies.Transitions.TransitionPosition;
 
 namespace WPFCommonFiles.Interfaces
 {

@@ -1,4 +1,4 @@
-using WPFCommonFiles.DataTypes;
+using WPFRenderingState = InteropDependencies.Render.WPFRenderingState;
 
 namespace WPFCommonFiles.Interfaces
 {

@@ -15,6 +15,7 @@ using WPFSharedFiles;
 using WPFSharedFiles.Dialogs;
 using WPFSharedFiles.Logging;
 using WPFCommonFiles.DataTypes;
+using IProgramInfoGate = InteropDependencies.ApplicationInfo.IProgramInfoGate;
 
 namespace WPFCommonFiles.LUTs
 {

@@ -5,6 +5,7 @@ using System.Linq;
 using InteropDependencies.AssetLibrary;
 using WPFCamtasia.Sorting;
 using WPFCommonFiles.DataTypes;
+using AssetType = InteropDependencies.AssetLibrary.AssetType;
 
 namespace WPFCommonFiles.Library;
 

@@ -1,4 +1,3 @@
-using InteropDependencies.Notifications;
 using System;
 using System.Net;
 using System.Threading.Tasks;

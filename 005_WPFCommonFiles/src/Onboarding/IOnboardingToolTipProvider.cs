@@ -1,5 +1,4 @@
 using InteropDependencies;
-using ToolMode = WPFCommonFiles.DataTypes.ToolMode;
 
 namespace WPFCommonFiles.Onboarding
 {

@@ -5,7 +5,7 @@ namespace WPFCommonFiles.Onboarding;
 /// </summary>
 public partial interface IOnboardingTooltipViewModelFactory
 {
-   OnboardingToolTipViewModel CreateOnboardingToolTipForTool(WPFCommonFiles.DataTypes.ToolMode toolmode);
+   OnboardingToolTipViewModel CreateOnboardingToolTipForTool(InteropDependencies.ToolMode toolmode);
 
    OnboardingToolTipViewModel CreateOnboardingToolTipWithSourceContent(string sourceContent);
 

@@ -1,7 +1,6 @@
 namespace WPFCommonFiles.Onboarding;
 
 using InteropDependencies;
-using ToolMode = WPFCommonFiles.DataTypes.ToolMode;
 using InteropDependencies.Analytics;
 using InteropDependencies.Onboarding;
 using InteropDependencies.Registry;

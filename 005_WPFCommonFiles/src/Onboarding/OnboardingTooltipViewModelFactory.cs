@@ -1,5 +1,4 @@
 using InteropDependencies;
-using ToolMode = WPFCommonFiles.DataTypes.ToolMode;
 using InteropDependencies.Onboarding;
 using System;
 using WPFSharedFiles.Services;

@@ -16,6 +16,7 @@ using WPFCommonFiles.Interfaces;
 using WPFCommonFiles.Services;
 using WPFElementsRes.Properties;
 using WPFSharedFiles.Dialogs;
+using IDeploymentSwitchGate = InteropDependencies.DeploymentTool.IDeploymentSwitchGate;
 
 namespace WPFCommonFiles.Production
 {

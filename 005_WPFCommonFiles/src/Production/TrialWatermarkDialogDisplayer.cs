@@ -6,6 +6,8 @@ using WPFCommonFiles.DataTypes;
 using WPFCommonFiles.Dialogs;
 using WPFCommonFiles.Identity;
 using WPFCommonFiles.Interfaces;
+using IRegistrationGate = InteropDependencies.Registration.IRegistrationGate;
+using ITrialWatermarkGate = InteropDependencies.Registration.ITrialWatermarkGate;
 
 namespace WPFCommonFiles.Production;
 

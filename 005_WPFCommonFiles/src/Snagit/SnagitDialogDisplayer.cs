@@ -7,6 +7,7 @@ using InteropDependencies.MediaBin;
 using StringTable = WPFElementsRes.Properties.Resources;
 using InteropDependencies;
 using InteropDependencies.Registry;
+using NativeConfigType = InteropDependencies.Registry.NativeConfigType;
 
 namespace WPFCommonFiles.Snagit
 {

@@ -1,7 +1,7 @@
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
-using WPFCommonFiles.DataTypes;
+using InteropDependencies.Render;
 
 namespace WPFCommonFiles.ToolPanel
 {

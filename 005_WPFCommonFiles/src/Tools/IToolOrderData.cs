@@ -1,5 +1,4 @@
 using InteropDependencies;
-using ToolMode = WPFCommonFiles.DataTypes.ToolMode;
 using WPFCommonFiles.FileAccessor;
 
 namespace WPFCommonFiles.Tools;

@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Input;
 using InteropDependencies;
-using ToolMode = WPFCommonFiles.DataTypes.ToolMode;
 using InteropDependencies.ExternalWebAccess;
 using WPFCommonFiles.Helpers;
 using WPFCommonFiles.Shortcuts;

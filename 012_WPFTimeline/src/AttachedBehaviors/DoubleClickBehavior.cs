@@ -2,7 +2,6 @@ using Prism.Commands;
 using WPFCommonControls.ExtensionMethods;
 using InteropDependencies;
 using InteropDependencies.Timeline;
-using WPFCommonFiles.DataTypes;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
@@ -208,7 +207,7 @@ namespace WPFTimeline.AttachedBehaviors
                 context.KeyframeId = 0;
                 context.MediaId = MediaVM.MediaId;
 
-                if (MediaVM.MediaType == WPFCommonFiles.DataTypes.MediaTypes.Audio)
+                if (MediaVM.MediaType == InteropDependencies.Media.MediaTypes.Audio)
                 {
                     context.ContextType = MovePlayheadContextType.Audio;
                 }
@@ -224,7 +223,7 @@ namespace WPFTimeline.AttachedBehaviors
                     // KeyframeId stays 0.
                     context.ContextType = MovePlayheadContextType.Caption;
                 }
-                else if (MediaVM.MediaType == WPFCommonFiles.DataTypes.MediaTypes.Still)
+                else if (MediaVM.MediaType == InteropDependencies.Media.MediaTypes.Still)
                 {
                     if (MediaVM.IsExtendFrame)
                         context.ContextType = MovePlayheadContextType.ExtendFrame;

@@ -21,6 +21,7 @@ using WPFTimeline.TimelineUI;
 using WPFTimeline.CustomControls;
 
 using TimeHelper = SharedManagedTypes.TimeHelper;
+using SnapDragContextType = InteropDependencies.Timeline.SnapDragContextType;
 
 namespace WPFTimeline.AttachedBehaviors
 {

@@ -14,6 +14,7 @@ using WPFTimeline.ViewModel.KeyframeViewModel;
 using WPFTimeline.ViewModel.SnaplineViewModel;
 using WPFTimeline.ViewModel.TimelineViewModel;
 using TimeHelper = SharedManagedTypes.TimeHelper;
+using SnapDragContextType = InteropDependencies.Timeline.SnapDragContextType;
 
 namespace WPFTimeline.AttachedBehaviors
 {

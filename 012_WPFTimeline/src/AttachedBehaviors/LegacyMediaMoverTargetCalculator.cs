@@ -7,6 +7,7 @@ using WPFTimeline.Tracks;
 using WPFTimeline.ViewModel;
 using WPFTimeline.ViewModel.MediaViewModel;
 using WPFTimeline.ViewModel.TrackViewModel;
+using DragPosition = InteropDependencies.Timeline.DragPosition;
 
 
 namespace WPFTimeline.AttachedBehaviors

@@ -12,6 +12,7 @@ using WPFTimeline.TimelineUI;
 using WPFTimeline.ViewModel.MarkerViewModel;
 using WPFTimeline.ViewModel.TimelineViewModel;
 using WPFTimeline.ViewModel.SnaplineViewModel;
+using SnapDragContextType = InteropDependencies.Timeline.SnapDragContextType;
 
 namespace WPFTimeline.AttachedBehaviors
 {

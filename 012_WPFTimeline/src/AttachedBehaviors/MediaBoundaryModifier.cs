@@ -7,6 +7,8 @@ using WPFCommonFiles.Input;
 using WPFTimeline.ViewModel.MediaViewModel;
 using WPFTimeline.ViewModel.SnaplineViewModel;
 using WPFTimeline.ViewModel.ViewModelBase;
+using DragPosition = InteropDependencies.Timeline.DragPosition;
+using SnapDragContextType = InteropDependencies.Timeline.SnapDragContextType;
 
 namespace WPFTimeline.AttachedBehaviors
 {

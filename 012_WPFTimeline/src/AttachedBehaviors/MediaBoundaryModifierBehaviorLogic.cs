@@ -5,6 +5,8 @@ using WPFTimeline.Extensibility;
 using WPFTimeline.ViewModel.SnaplineViewModel;
 using WPFTimeline.ViewModel.ViewModelBase;
 using static NeverTranslateNS.NeverTranslateClass;
+using DragPosition = InteropDependencies.Timeline.DragPosition;
+using SnapDragContextType = InteropDependencies.Timeline.SnapDragContextType;
 
 namespace WPFTimeline.AttachedBehaviors
 {

@@ -17,6 +17,9 @@ using WPFTimeline.ViewModel.SnaplineViewModel;
 using WPFTimeline.ViewModel.TransitionViewModel;
 using WPFTimeline.ViewModel.KeyframeViewModel;
 using CannedAnimationType = InteropDependencies.Animations.CannedAnimationType;
+using MediaTypes = InteropDependencies.Media.MediaTypes;
+using SnapDragContextType = InteropDependencies.Timeline.SnapDragContextType;
+using TransitionPosition = InteropDependencies.Transitions.TransitionPosition;
 
 namespace WPFTimeline.AttachedBehaviors
 {

@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using InteropDependencies;
 using InteropDependencies.Timeline;
-using WPFCommonFiles.DataTypes;
 using WPFCommonFiles.ProjectEditRate;
 using WPFTimeline.Interfaces;
 using WPFTimeline.ViewModel.MediaViewModel;

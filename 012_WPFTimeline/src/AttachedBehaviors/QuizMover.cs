@@ -15,6 +15,7 @@ using WPFCommonControls.ExtensionMethods;
 using WPFTimeline.ViewModel.SnaplineViewModel;
 using WPFTimeline.ViewModel.TimelineViewModel;
 using Microsoft.Xaml.Behaviors;
+using SnapDragContextType = InteropDependencies.Timeline.SnapDragContextType;
 
 namespace WPFTimeline.AttachedBehaviors
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using InteropDependencies.Timeline;
-using WPFCommonFiles.DataTypes;
 using WPFSharedFiles;
 using WPFTimeline.Interfaces;
 using WPFTimeline.ViewModel.ViewModelBase;

@@ -2,6 +2,7 @@ using System;
 using System.Windows.Input;
 using WPFCommonFiles.DataTypes;
 using WPFTimeline.Extensibility;
+using DragPosition = InteropDependencies.Timeline.DragPosition;
 
 namespace WPFTimeline.AttachedBehaviors
 {

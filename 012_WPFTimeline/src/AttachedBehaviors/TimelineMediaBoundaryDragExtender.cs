@@ -35,7 +35,7 @@ namespace WPFTimeline.AttachedBehaviors
         private ScrollViewer _parentScrollViewer;
 
         // DragPosition
-        public WPFCommonFiles.DataTypes.DragPosition DragPosition
+        public InteropDependencies.Timeline.DragPosition DragPosition
         {
             get; set;
         }
@@ -104,7 +104,7 @@ namespace WPFTimeline.AttachedBehaviors
             // mouse X inside the Thumb. For the End edge the width is added, so a Thumb at 300
             // that is 8 wide reports 308.
             var relativeMousePosX = _timeline.GetRelativeMousePosition().X - AssociatedObject.GetRelativeMousePosition().X;
-            if (DragPosition == WPFCommonFiles.DataTypes.DragPosition.End)
+            if (DragPosition == InteropDependencies.Timeline.DragPosition.End)
                 relativeMousePosX += AssociatedObject.ActualWidth;
 
             DragExtender?.DragStarted(relativeMousePosX, KeyboardUtil.IsShiftKeyDown(), DragPosition, _mediaMetadata);

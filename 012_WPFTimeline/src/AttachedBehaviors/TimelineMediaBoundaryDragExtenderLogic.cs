@@ -9,6 +9,7 @@ using WPFTimeline.Extensibility;
 using WPFTimeline.Interfaces;
 using WPFTimeline.ViewModel.SnaplineViewModel;
 using WPFTimeline.ViewModel.ViewModelBase;
+using DragPosition = InteropDependencies.Timeline.DragPosition;
 
 namespace WPFTimeline.AttachedBehaviors
 {

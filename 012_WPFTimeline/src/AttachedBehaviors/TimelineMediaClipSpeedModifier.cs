@@ -19,11 +19,11 @@ namespace WPFTimeline.AttachedBehaviors
     {
         // DragPosition
         public static readonly DependencyProperty DragPositionProperty =
-            DependencyProperty.Register("DragPosition", typeof(WPFCommonFiles.DataTypes.DragPosition), typeof(TimelineMediaClipSpeedModifier),
-            new PropertyMetadata(WPFCommonFiles.DataTypes.DragPosition.Start));
-        public WPFCommonFiles.DataTypes.DragPosition DragPosition
+            DependencyProperty.Register("DragPosition", typeof(InteropDependencies.Timeline.DragPosition), typeof(TimelineMediaClipSpeedModifier),
+            new PropertyMetadata(InteropDependencies.Timeline.DragPosition.Start));
+        public InteropDependencies.Timeline.DragPosition DragPosition
         {
-            get { return (WPFCommonFiles.DataTypes.DragPosition)GetValue(DragPositionProperty); }
+            get { return (InteropDependencies.Timeline.DragPosition)GetValue(DragPositionProperty); }
             set { SetValue(DragPositionProperty, value); }
         }
 
@@ -99,11 +99,11 @@ namespace WPFTimeline.AttachedBehaviors
             // Start, or GlobalStartTime plus Duration for End.
             MediaVM.SnaplineManager.PrepareDragContext(new WPFCommonFiles.DataTypes.SnapDragContext()
             {
-                DragContextType = DragPosition == WPFCommonFiles.DataTypes.DragPosition.Start ? WPFCommonFiles.DataTypes.SnapDragContextType.MediaStart
-                    : WPFCommonFiles.DataTypes.SnapDragContextType.MediaEnd,
+                DragContextType = DragPosition == InteropDependencies.Timeline.DragPosition.Start ? InteropDependencies.Timeline.SnapDragContextType.MediaStart
+                    : InteropDependencies.Timeline.SnapDragContextType.MediaEnd,
                 ObjectId = MediaVM.MediaId,
                 TrackId = MediaVM.TrackId,
-                InitialTime = MediaVM.MediaTimeDetails.GlobalStartTime + (DragPosition == WPFCommonFiles.DataTypes.DragPosition.End ? MediaVM.MediaTimeDetails.Duration : 0)
+                InitialTime = MediaVM.MediaTimeDetails.GlobalStartTime + (DragPosition == InteropDependencies.Timeline.DragPosition.End ? MediaVM.MediaTimeDetails.Duration : 0)
             });
 
             _prevMousePosition = TimelineVisual.GetRelativeMousePosition();
@@ -133,7 +133,7 @@ namespace WPFTimeline.AttachedBehaviors
             // moves by 40.
             if (MediaVM.MediaTimeDetails.Duration != _prevClipDuration)
             {
-                if (DragPosition == WPFCommonFiles.DataTypes.DragPosition.Start)
+                if (DragPosition == InteropDependencies.Timeline.DragPosition.Start)
                     _prevMousePosition.X -= MediaVM.PixelsPerFrameProvider.TimeUnitsToPixels(MediaVM.MediaTimeDetails.Duration - _prevClipDuration);
                 else
                     _prevMousePosition.X += MediaVM.PixelsPerFrameProvider.TimeUnitsToPixels(MediaVM.MediaTimeDetails.Duration - _prevClipDuration);
@@ -144,11 +144,11 @@ namespace WPFTimeline.AttachedBehaviors
             var offsetTime = MediaVM.PixelsPerFrameProvider.PixelsToTimeUnits(relativeMousePos.X - _prevMousePosition.X);
 
             // スナップ
-            if (DragPosition == WPFCommonFiles.DataTypes.DragPosition.Start
+            if (DragPosition == InteropDependencies.Timeline.DragPosition.Start
                 ? MediaVM.MediaTimeDetails.VisibleStartTime >= 0
                 : MediaVM.IsMediaEndInVisibleRange())
             {
-                var pointTime = MediaVM.MediaTimeDetails.GlobalStartTime + (DragPosition == WPFCommonFiles.DataTypes.DragPosition.End ? MediaVM.MediaTimeDetails.Duration : 0);
+                var pointTime = MediaVM.MediaTimeDetails.GlobalStartTime + (DragPosition == InteropDependencies.Timeline.DragPosition.End ? MediaVM.MediaTimeDetails.Duration : 0);
                 var snap = MediaVM.SnaplineManager.GetDragSnapPointsAtTime(pointTime, relativeMousePos);
                 if (snap != null)
                 {
@@ -165,10 +165,10 @@ namespace WPFTimeline.AttachedBehaviors
 
             // The End offset is negated, so moving right at the end and moving left at the start
             // have matching signs for ModifyClipSpeed.
-            if (DragPosition == WPFCommonFiles.DataTypes.DragPosition.Start)
-                MediaVM.ModifyClipSpeed(offsetTime, WPFCommonFiles.DataTypes.DragPosition.Start);
+            if (DragPosition == InteropDependencies.Timeline.DragPosition.Start)
+                MediaVM.ModifyClipSpeed(offsetTime, InteropDependencies.Timeline.DragPosition.Start);
             else
-                MediaVM.ModifyClipSpeed(0 - offsetTime, WPFCommonFiles.DataTypes.DragPosition.End);
+                MediaVM.ModifyClipSpeed(0 - offsetTime, InteropDependencies.Timeline.DragPosition.End);
         }
         /// <summary>
         /// A scroll moves content under a still mouse, so shifting the reference by the scroll

@@ -15,6 +15,7 @@ using WPFTimeline.CustomControls;
 using WPFTimeline.TimelineUI;
 using WPFTimeline.ViewModel.TrackViewModel;
 using WPFTimeline.ViewModel.ViewModelBase;
+using SnapDragContextType = InteropDependencies.Timeline.SnapDragContextType;
 
 namespace WPFTimeline.AttachedBehaviors
 {

@@ -22,12 +22,12 @@ namespace WPFTimeline.AttachedBehaviors
     {
         // DragPosition
         public static readonly DependencyProperty DragPositionProperty =
-            DependencyProperty.Register("DragPosition", typeof(WPFCommonFiles.DataTypes.DragPosition), typeof(TimelineMediaEffectModifierBehavior), 
-            new PropertyMetadata(WPFCommonFiles.DataTypes.DragPosition.Start));
+            DependencyProperty.Register("DragPosition", typeof(InteropDependencies.Timeline.DragPosition), typeof(TimelineMediaEffectModifierBehavior), 
+            new PropertyMetadata(InteropDependencies.Timeline.DragPosition.Start));
 
-        public WPFCommonFiles.DataTypes.DragPosition DragPosition
+        public InteropDependencies.Timeline.DragPosition DragPosition
         {
-            get { return (WPFCommonFiles.DataTypes.DragPosition)GetValue(DragPositionProperty); }
+            get { return (InteropDependencies.Timeline.DragPosition)GetValue(DragPositionProperty); }
             set { SetValue(DragPositionProperty, value); }
         }
 

@@ -13,6 +13,7 @@ using WPFTimeline.ViewModel;
 using WPFTimeline.ViewModel.MediaViewModel;
 using WPFTimeline.ViewModel.TransitionViewModel;
 using WPFTimeline.ViewModel.ViewModelBase;
+using SnapDragContextType = InteropDependencies.Timeline.SnapDragContextType;
 
 namespace WPFTimeline.AttachedBehaviors
 {

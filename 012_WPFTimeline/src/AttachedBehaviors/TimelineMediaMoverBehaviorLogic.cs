@@ -11,6 +11,7 @@ using WPFTimeline.ViewModel.ViewModelBase;
 using Point = System.Windows.Point;
 using WPFCommonFiles.Drags;
 using KeyboardUtil = WPFCommonFiles.Input.KeyboardUtil;
+using SnapDragContextType = InteropDependencies.Timeline.SnapDragContextType;
 
 namespace WPFTimeline.AttachedBehaviors
 {

@@ -14,6 +14,9 @@ using WPFTimeline.Transitions;
 using WPFTimeline.TimelineUI;
 using WPFTimeline.ViewModel.MediaViewModel;
 using WPFTimeline.ViewModel.SnaplineViewModel;
+using DragPosition = InteropDependencies.Timeline.DragPosition;
+using SnapDragContextType = InteropDependencies.Timeline.SnapDragContextType;
+using TransitionType = InteropDependencies.Transitions.TransitionType;
 
 namespace WPFTimeline.AttachedBehaviors;
 

@@ -1,6 +1,5 @@
 using InteropDependencies;
 using InteropDependencies.Timeline;
-using WPFCommonFiles.DataTypes;
 using WPFTimeline.Interfaces;
 using WPFTimeline.ViewModel.ViewModelBase;
 

@@ -2,8 +2,8 @@ using System;
 using System.Globalization;
 using System.Windows;
 using System.Windows.Data;
-using WPFCommonFiles.DataTypes;
 using WPFElementsRes.Properties;
+using MediaTypes = InteropDependencies.Media.MediaTypes;
 
 namespace WPFTimeline.Converters
 {

@@ -13,7 +13,6 @@ using WPFTimeline.ViewModel.TimelineViewModel;
 using InteropDependencies.CursorImage;
 using InteropDependencies;
 using InteropDependencies.Timeline;
-using WPFCommonFiles.DataTypes;
 
 namespace WPFTimeline.CustomControls
 {

@@ -8,6 +8,7 @@ using WPFTimeline.ViewModel.MediaViewModel;
 using WPFCommonFiles.DataTypes;
 using NeverTranslateNS;
 using System.Windows.Media.Imaging;
+using MediaTypes = InteropDependencies.Media.MediaTypes;
 
 namespace WPFTimeline.CustomPanels
 {

@@ -6,7 +6,7 @@ using WPFSharedFiles.Dialogs;
 
 using WPFElementsRes.Properties;
 
-using WPFCommonFiles.DataTypes;
+using InteropDependencies.SpeechToText;
 
 namespace WPFTimeline.Dialogs
 {

@@ -3,7 +3,6 @@ using System.Windows;
 using System.Windows.Input;
 using InteropDependencies;
 using InteropDependencies.Timeline;
-using WPFCommonFiles.DataTypes;
 using WPFCommonFiles.Interfaces;
 using WPFTimeline.ViewModel.ViewModelBase;
 

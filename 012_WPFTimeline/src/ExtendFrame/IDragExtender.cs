@@ -1,5 +1,4 @@
 using InteropDependencies.Timeline;
-using WPFCommonFiles.DataTypes;
 using System.Windows;
 using System.Windows.Input;
 using WPFTimeline.ViewModel.ViewModelBase;

@@ -1,5 +1,4 @@
 using InteropDependencies.Timeline;
-using WPFCommonFiles.DataTypes;
 using System.Windows;
 using WPFTimeline.ViewModel.ViewModelBase;
 

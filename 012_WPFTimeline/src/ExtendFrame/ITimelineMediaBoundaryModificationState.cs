@@ -1,5 +1,4 @@
 using InteropDependencies.Timeline;
-using WPFCommonFiles.DataTypes;
 
 namespace WPFTimeline.ExtendFrame
 {

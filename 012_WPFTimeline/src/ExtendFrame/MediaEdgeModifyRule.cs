@@ -2,7 +2,6 @@ using System;
 using System.Windows.Input;
 using InteropDependencies;
 using InteropDependencies.Timeline;
-using WPFCommonFiles.DataTypes;
 using WPFCommonFiles.Wrappers;
 using WPFTimeline.ViewModel.MediaViewModel;
 

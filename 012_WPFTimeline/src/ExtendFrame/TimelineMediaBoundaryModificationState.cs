@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using InteropDependencies.Timeline;
-using WPFCommonFiles.DataTypes;
 
 namespace WPFTimeline.ExtendFrame;
 

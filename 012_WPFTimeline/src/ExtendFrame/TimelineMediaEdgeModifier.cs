@@ -1,7 +1,6 @@
 using System;
 using System.Windows;
 using InteropDependencies.Timeline;
-using WPFCommonFiles.DataTypes;
 using WPFTimeline.AttachedBehaviors;
 using WPFTimeline.ViewModel.MediaViewModel;
 using WPFTimeline.ViewModel.ViewModelBase;

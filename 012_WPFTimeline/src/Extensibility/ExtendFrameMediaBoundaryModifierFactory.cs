@@ -1,11 +1,11 @@
 using System;
-using WPFCommonFiles.DataTypes;
 using WPFCommonFiles.Extensibility.Contexts;
 using WPFTimeline.AttachedBehaviors;
 using WPFTimeline.Extensibility.Contexts;
 using WPFTimeline.ViewModel;
 using WPFTimeline.ViewModel.SnaplineViewModel;
 using WPFTimeline.ViewModel.ViewModelBase;
+using DragPosition = InteropDependencies.Timeline.DragPosition;
 
 namespace WPFTimeline.Extensibility
 {

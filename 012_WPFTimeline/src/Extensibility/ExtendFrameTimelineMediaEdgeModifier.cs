@@ -1,8 +1,8 @@
 using System;
-using WPFCommonFiles.DataTypes;
 using WPFCommonFiles.Extensibility.Contexts;
 using WPFTimeline.Extensibility.Contexts;
 using WPFTimeline.ViewModel.ViewModelBase;
+using DragPosition = InteropDependencies.Timeline.DragPosition;
 
 namespace WPFTimeline.Extensibility
 {

@@ -1,4 +1,4 @@
-using WPFCommonFiles.DataTypes;
+using DragPosition = InteropDependencies.Timeline.DragPosition;
 
 namespace WPFTimeline.Extensibility
 {

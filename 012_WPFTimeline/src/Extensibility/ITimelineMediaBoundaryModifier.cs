@@ -3,6 +3,7 @@ using ObsaDex.ExtensibilityFramework;
 using WPFCommonFiles.DataTypes;
 using WPFTimeline.ViewModel.SnaplineViewModel;
 using WPFTimeline.ViewModel.ViewModelBase;
+using DragPosition = InteropDependencies.Timeline.DragPosition;
 
 namespace WPFTimeline.Extensibility
 {

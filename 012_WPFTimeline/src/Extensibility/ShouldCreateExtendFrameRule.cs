@@ -3,6 +3,7 @@ using NeverTranslateNS;
 using WPFCommonFiles.DataTypes;
 using WPFCommonFiles.Extensibility.Contexts;
 using WPFTimeline.Extensibility.Contexts;
+using DragPosition = InteropDependencies.Timeline.DragPosition;
 
 namespace WPFTimeline.Extensibility
 {

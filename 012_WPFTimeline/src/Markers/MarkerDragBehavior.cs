@@ -9,7 +9,7 @@ using WPFTimeline.TimelineUI;
 using WPFTimeline.ViewModel.SnaplineViewModel;
 using WPFTimeline.ViewModel.TimelineViewModel;
 
-using Dependencies = WPFCommonFiles.DataTypes;
+using Dependencies = InteropDependencies.Timeline;
 using System.Windows.Media;
 using Microsoft.Xaml.Behaviors;
 

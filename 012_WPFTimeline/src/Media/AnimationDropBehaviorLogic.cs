@@ -2,7 +2,6 @@ using System;
 using System.Windows;
 using InteropDependencies.Animations;
 using InteropDependencies.Media;
-using SnapDragContextType = WPFCommonFiles.DataTypes.SnapDragContextType;
 using SnapDragContext = WPFCommonFiles.DataTypes.SnapDragContext;
 using InteropDependencies.Timeline;
 using SharedManagedTypes;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using InteropDependencies;
-using ReplaceMediaOptions = WPFCommonFiles.DataTypes.ReplaceMediaOptions;
 using WPFTimeline.ViewModel.ViewModelBase;
 
 namespace WPFTimeline.Media;

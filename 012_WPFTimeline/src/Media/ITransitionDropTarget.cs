@@ -1,5 +1,4 @@
 using InteropDependencies.Transitions;
-using WPFCommonFiles.DataTypes;
 using WPFTimeline.ViewModel.ViewModelBase;
 
 namespace WPFTimeline.Media;

@@ -42,6 +42,7 @@ using WPFTimeline.ViewModel.PlaceholderMedia;
 using WPFTimeline.ViewModel.SnaplineViewModel;
 using WPFTimeline.ViewModel.TrackViewModel;
 using WPFTimeline.Waveform;
+using IAssetLibraryGate = InteropDependencies.AssetLibrary.IAssetLibraryGate;
 
 namespace WPFTimeline.Media;
 
@@ -193,7 +194,7 @@ public class MediaFactory : IMediaFactory
         var cursorPathSegmentEditor = new CursorPathSegmentEditor(_pathEditGate);
         var mediaPathSegmentEditor = new MediaPathSegmentEditor(_pathEditGate);
         // Only a callout group may show its callout id; every other media type passes false.
-        bool canShowCalloutId = args.MediaType == WPFCommonFiles.DataTypes.MediaTypes.Callout;
+        bool canShowCalloutId = args.MediaType == InteropDependencies.Media.MediaTypes.Callout;
         // A new MediaReplacer is made per view model, so a handler attached to its
         // ShowReplaceMediaOptionsRequested only hears replace requests from this clip. Two
         // separate PathEditSegmentCoordinator instances are passed: the first drives the cursor

@@ -1,10 +1,9 @@
 using System;
 using System.Linq;
 using InteropDependencies;
-using ReplaceMediaOptions = WPFCommonFiles.DataTypes.ReplaceMediaOptions;
+using ReplaceMediaOptions = InteropDependencies.ReplaceMediaOptions;
 using InteropDependencies.Media;
 using WPFCommonFiles.Interfaces;
-using WPFCommonFiles.DataTypes;
 using InteropDependencies.Timeline;
 using WPFTimeline.ViewModel.ViewModelBase;
 

@@ -1,5 +1,4 @@
 using InteropDependencies.Media;
-using WPFCommonFiles.DataTypes;
 using InteropDependencies.Transitions;
 using System;
 using System.Diagnostics.CodeAnalysis;

@@ -116,7 +116,7 @@ namespace WPFTimeline.MediaDuration
             {
                 return null;
             }
-            return mediaVM.MediaSegments.Where(ms => ms.ParametricRange.Start <= timeOnMedia && ms.ParametricRange.End >= timeOnMedia && ms.MediaType.HasFlag(InteropDependencies.MediaType.IMAGE)).FirstOrDefault();
+            return mediaVM.MediaSegments.Where(ms => ms.ParametricRange.Start <= timeOnMedia && ms.ParametricRange.End >= timeOnMedia && ms.MediaType.HasFlag(InteropDependencies.Media.MediaTypes.Image)).FirstOrDefault();
         }
 
         public ICommand ChangeMediaDurationAtOffsetCommand => _changeMediaDurationAtOffsetCommand ??= new RelayCommand<double>(ChangeSelectedMediaDurationAtOffset, CanChangeMediaDurationAtOffset);

@@ -1,6 +1,7 @@
 using System;
 using WPFCommonFiles;
-using WPFCommonFiles.DataTypes;
+using MovePlayheadContext = InteropDependencies.Timeline.MovePlayheadContext;
+using TimelinePlayStateEventArgs = InteropDependencies.Timeline.TimelinePlayStateEventArgs;
 
 namespace WPFTimeline.Playhead
 {

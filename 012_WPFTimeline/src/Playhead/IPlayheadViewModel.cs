@@ -1,8 +1,8 @@
 using System;
 using System.Windows.Input;
 using InteropDependencies.Timeline;
-using WPFCommonFiles.DataTypes;
 using WPFCommonFiles;
+using TimelinePlayStateEventArgs = InteropDependencies.Timeline.TimelinePlayStateEventArgs;
 
 namespace WPFTimeline.Playhead;
 public interface IPlayheadViewModel

@@ -8,6 +8,9 @@ using WPFCommonFiles.ProjectEditRate;
 using WPFCommonFiles.Services;
 using WPFCommonViewModel.Command;
 using WPFCommonViewModel.ViewModel;
+using MovePlayheadContext = InteropDependencies.Timeline.MovePlayheadContext;
+using MovePlayheadContextType = InteropDependencies.Timeline.MovePlayheadContextType;
+using TimelinePlayStateEventArgs = InteropDependencies.Timeline.TimelinePlayStateEventArgs;
 
 namespace WPFTimeline.Playhead
 {

@@ -5,7 +5,6 @@ using System.Windows.Threading;
 using FeatureSwitching;
 using InteropDependencies;
 using InteropDependencies.Timeline;
-using WPFCommonFiles.DataTypes;
 using WPFCommonFiles;
 using Prism.Events;
 using SharedManagedTypes;
@@ -16,6 +15,7 @@ using WPFCommonViewModel.ViewModel;
 using WPFSharedFiles.Services;
 using WPFTimeline.Events;
 using WPFTimeline.Interfaces;
+using TimelinePlayStateEventArgs = InteropDependencies.Timeline.TimelinePlayStateEventArgs;
 
 namespace WPFTimeline.Playhead;
 

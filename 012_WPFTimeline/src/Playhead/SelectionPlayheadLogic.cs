@@ -6,6 +6,7 @@ using InteropDependencies.Timeline;
 using SharedManagedTypes;
 using WPFCommonFiles.ProjectEditRate;
 using WPFTimeline.ViewModel.SnaplineViewModel;
+using SnapDragContextType = InteropDependencies.Timeline.SnapDragContextType;
 
 namespace WPFTimeline.Playhead;
 

@@ -2,7 +2,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using InteropDependencies.Timeline;
-using WPFCommonFiles.DataTypes;
 
 namespace WPFTimeline.TimelineUI;
 

@@ -5,7 +5,6 @@ using System.Windows;
 using System.Windows.Controls;
 using InteropDependencies;
 using InteropDependencies.Timeline;
-using WPFCommonFiles.DataTypes;
 using WPFCommonControls.ExtensionMethods;
 using WPFCommonControls.Views;
 using WPFCommonFiles.Input;

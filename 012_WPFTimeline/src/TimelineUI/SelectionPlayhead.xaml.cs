@@ -11,6 +11,7 @@ namespace WPFTimeline.TimelineUI
     using WPFCommonFiles.DataTypes;
     using WPFTimeline.ViewModel.SnaplineViewModel;
     using WPFTimeline.ViewModel.TimelineViewModel;
+    using SnapDragContextType = InteropDependencies.Timeline.SnapDragContextType;
 
     public partial class SelectionPlayhead
     {

@@ -4,7 +4,6 @@ using System.Diagnostics;
 using System.Linq;
 using InteropDependencies;
 using InteropDependencies.Media;
-using WPFCommonFiles.DataTypes;
 using WPFCommonFiles;
 using InteropDependencies.Timeline;
 using InteropDependencies.Transitions;

@@ -17,6 +17,9 @@ using WPFTimeline.ViewModel.MediaViewModel;
 using WPFTimeline.ViewModel.SnaplineViewModel;
 using WPFTimeline.ViewModel.TransitionViewModel;
 using WPFTimeline.ViewModel.ViewModelBase;
+using DragPosition = InteropDependencies.Timeline.DragPosition;
+using MediaTypes = InteropDependencies.Media.MediaTypes;
+using TransitionType = InteropDependencies.Transitions.TransitionType;
 
 namespace WPFTimeline.Transitions
 {

@@ -44,6 +44,8 @@ using WPFTimeline.ViewModel.ViewModelBase;
 using WPFTimeline.Waveform;
 using WPFElementsRes.Properties;
 using WPFSharedFiles.DeploymentTool;
+using IAssetLibraryGate = InteropDependencies.AssetLibrary.IAssetLibraryGate;
+using TimelinePlayStateEventArgs = InteropDependencies.Timeline.TimelinePlayStateEventArgs;
 
 namespace WPFTimeline.ViewModel;
 

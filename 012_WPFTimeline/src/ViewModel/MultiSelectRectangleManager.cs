@@ -1,7 +1,6 @@
 using InteropDependencies;
 using InteropDependencies.Timeline;
 using WPFCommonFiles.Interfaces;
-using WPFCommonFiles.DataTypes;
 using WPFCommonFiles.ViewModel;
 using WPFTimeline.ViewModel.MediaViewModel;
 

@@ -3,7 +3,6 @@ using IEditorInterop = WPFCommonFiles.Interfaces.IEditorInterop;
 using InteropDependencies.Analytics;
 using InteropDependencies.Timeline;
 using WPFCommonFiles.Interfaces;
-using WPFCommonFiles.DataTypes;
 using InteropDependencies.PropertiesPanel;
 using System;
 using System.Linq;

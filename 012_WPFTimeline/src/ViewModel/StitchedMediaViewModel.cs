@@ -3,13 +3,10 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
 using InteropDependencies;
-using InteropDependencies.AspectRatio;
 using InteropDependencies.AssetLibrary;
-using InteropDependencies.Audiate;
 using InteropDependencies.AudiateIntegration;
 using InteropDependencies.DynamicCaption;
 using InteropDependencies.Effects;
-using InteropDependencies.Playback;
 using InteropDependencies.PathEdit;
 using InteropDependencies.Proxy;
 using InteropDependencies.Timeline;
@@ -52,6 +49,8 @@ using WPFTimeline.ViewModel.SnaplineViewModel;
 using WPFTimeline.ViewModel.ViewModelBase;
 using WPFTimeline.ViewModel.TrackViewModel;
 using WPFTimeline.Waveform;
+using IAssetLibraryGate = InteropDependencies.AssetLibrary.IAssetLibraryGate;
+using TimelinePlayStateEventArgs = InteropDependencies.Timeline.TimelinePlayStateEventArgs;
 
 namespace WPFTimeline.ViewModel
 {

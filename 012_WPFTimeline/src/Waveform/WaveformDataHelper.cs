@@ -4,7 +4,6 @@ using System.Windows;
 using System.Windows.Media;
 using InteropDependencies;
 using InteropDependencies.Media;
-using WPFCommonFiles.DataTypes;
 using Routines.RangeUtilities;
 using WPFCommonFiles.WPFHelpers;
 using WPFTimeline.Interfaces;

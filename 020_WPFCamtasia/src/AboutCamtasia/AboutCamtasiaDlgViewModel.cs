@@ -26,6 +26,7 @@ using MessageBox = System.Windows.MessageBox;
 using Res = WPFElementsRes.Properties.Resources;
 using WPFCommonViewModel.Command;
 using WPFCommonFiles.EnvironmentTargeting;
+using IRegistrationGate = InteropDependencies.Registration.IRegistrationGate;
 
 namespace WPFCamtasia.AboutCamtasia
 {

@@ -2,7 +2,6 @@ using System.Windows;
 using Microsoft.Xaml.Behaviors;
 using Prism.Events;
 using InteropDependencies;
-using ToolMode = WPFCommonFiles.DataTypes.ToolMode;
 using WPFCommonFiles.Events;
 
 namespace WPFCamtasia.AttachedBehaviors

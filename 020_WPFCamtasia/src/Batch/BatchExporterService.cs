@@ -1,4 +1,3 @@
-using InteropDependencies.Properties;
 using InteropDependencies.Production;
 using System;
 using System.IO;

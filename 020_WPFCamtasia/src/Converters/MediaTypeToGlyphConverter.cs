@@ -6,6 +6,7 @@ using System;
 using System.Windows;
 using InteropDependencies.AssetLibrary;
 using WPFCommonFiles.DataTypes;
+using AssetType = InteropDependencies.AssetLibrary.AssetType;
 
 namespace WPFCamtasia.Converters
 {

@@ -2,7 +2,6 @@ using System;
 using System.Globalization;
 using System.Windows.Data;
 using InteropDependencies;
-using ToolMode = WPFCommonFiles.DataTypes.ToolMode;
 
 namespace WPFCamtasia.Converters
 {

@@ -1,4 +1,3 @@
-using InteropDependencies.WakeUpTranscription;
 using WPFCommonFiles.Favorites;
 
 namespace WPFCamtasia.DynamicCaption

@@ -24,6 +24,7 @@ using WPFCommonFiles.ProjectEditRate;
 using WPFCommonFiles.EditingState;
 using WPFCommonFiles;
 using WPFCommonFiles.EventArguments;
+using TimelinePlayStateEventArgs = InteropDependencies.Timeline.TimelinePlayStateEventArgs;
 
 namespace WPFCamtasia.DynamicCaption
 {

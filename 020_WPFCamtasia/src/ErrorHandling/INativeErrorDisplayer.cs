@@ -1,6 +1,7 @@
 using InteropDependencies.ErrorHandling;
 using InteropDependencies.ExternalWebAccess;
 using WPFCommonFiles.DataTypes;
+using HelpTopics = InteropDependencies.ExternalWebAccess.HelpTopics;
 
 namespace WPFCamtasia.ErrorHandling
 {

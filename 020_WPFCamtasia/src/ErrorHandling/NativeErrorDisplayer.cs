@@ -3,6 +3,7 @@ using InteropDependencies.ExternalWebAccess;
 using WPFCommonFiles.DataTypes;
 using WPFCommonFiles.Interfaces;
 using static WPFElementsRes.Properties.Resources;
+using HelpTopics = InteropDependencies.ExternalWebAccess.HelpTopics;
 
 namespace WPFCamtasia.ErrorHandling
 {

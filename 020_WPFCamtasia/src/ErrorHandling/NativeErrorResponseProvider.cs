@@ -4,6 +4,7 @@ using InteropDependencies.ExternalWebAccess;
 using WPFCommonFiles.DataTypes;
 using WPFElementsRes.Properties;
 using static WPFElementsRes.Properties.Resources;
+using HelpTopics = InteropDependencies.ExternalWebAccess.HelpTopics;
 
 namespace WPFCamtasia.ErrorHandling
 {

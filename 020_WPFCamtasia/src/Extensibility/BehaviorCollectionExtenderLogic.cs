@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using ObsaDex.ExtensibilityFramework.Camtasia;
 using WPFCommonFiles.DataTypes;
+using EffectType = InteropDependencies.Effects.EffectType;
 
 
 namespace WPFCamtasia.Extensibility

@@ -4,6 +4,7 @@ using WPFCommonFiles.DataTypes;
 using ObsaDex.ExtensibilityFramework;
 using ObsaDex.ExtensibilityFramework.Camtasia;
 using static NeverTranslateNS.NeverTranslateClass;
+using EffectType = InteropDependencies.Effects.EffectType;
 
 namespace WPFCamtasia.Extensibility
 {

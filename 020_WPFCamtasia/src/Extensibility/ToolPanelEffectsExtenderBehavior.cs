@@ -10,6 +10,7 @@ using WPFCamtasia.ViewModel;
 using WPFCommonFiles.DataTypes;
 using ObsaDex.ExtensibilityFramework.Composition;
 using static NeverTranslateNS.NeverTranslateClass;
+using EffectType = InteropDependencies.Effects.EffectType;
 
 namespace WPFCamtasia.Extensibility
 {

@@ -32,6 +32,10 @@ using WPFSharedFiles.Dialogs;
 using WPFSharedFiles.Extensions;
 using WPFTimeline.Interfaces;
 using static WPFCommonFiles.Library.LibraryDefines;
+using AssetType = InteropDependencies.AssetLibrary.AssetType;
+using IAssetLibraryGate = InteropDependencies.AssetLibrary.IAssetLibraryGate;
+using ILibraryAssetBasicProperty = InteropDependencies.AssetLibrary.ILibraryAssetBasicProperty;
+using ReplaceMediaOptions = InteropDependencies.ReplaceMediaOptions;
 
 namespace WPFCamtasia.Library
 {

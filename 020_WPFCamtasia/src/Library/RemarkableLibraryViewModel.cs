@@ -27,6 +27,13 @@ using WPFElementsRes.Properties;
 using WPFTimeline.Interfaces;
 using InteropDependencies.AssetLibrary;
 using InteropDependencies.ExternalWebAccess;
+using AssetType = InteropDependencies.AssetLibrary.AssetType;
+using FindAssetPathWithAssetIdEventArgs = InteropDependencies.AssetLibrary.FindAssetPathWithAssetIdEventArgs;
+using IAssetLibraryGate = InteropDependencies.AssetLibrary.IAssetLibraryGate;
+using ILibraryAssetBasicProperty = InteropDependencies.AssetLibrary.ILibraryAssetBasicProperty;
+using IUrlLauncherGate = InteropDependencies.ExternalWebAccess.IUrlLauncherGate;
+using RemarkableLibraryAssetUsedEventArgs = InteropDependencies.AssetLibrary.RemarkableLibraryAssetUsedEventArgs;
+using ToolMode = InteropDependencies.ToolMode;
 
 namespace WPFCamtasia.Library
 {

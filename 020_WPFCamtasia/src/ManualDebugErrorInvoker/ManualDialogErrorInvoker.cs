@@ -17,7 +17,7 @@ namespace WPFCamtasia.ManualDebugErrorInvoker
         /// Only this constructor sets the native displayer. With the parameterless one,
         /// FatalExceptionError throws a NullReferenceException.
         /// </summary>
-        public ManualDialogErrorInvoker( WPFCommonFiles.Interfaces.INativeErrorMessageDisplayerManaged nativeErrorMessageDisplayer )
+        public ManualDialogErrorInvoker( InteropDependencies.INativeErrorMessageDisplayerManaged nativeErrorMessageDisplayer )
         {
             _nativeDialog = nativeErrorMessageDisplayer;
         }
@@ -40,6 +40,6 @@ namespace WPFCamtasia.ManualDebugErrorInvoker
             _nativeDialog.DisplayDialog();
         }
 
-        private readonly WPFCommonFiles.Interfaces.INativeErrorMessageDisplayerManaged _nativeDialog;
+        private readonly InteropDependencies.INativeErrorMessageDisplayerManaged _nativeDialog;
     }
 }

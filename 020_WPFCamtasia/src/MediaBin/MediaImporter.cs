@@ -16,6 +16,8 @@ using WPFSharedFiles.Dialogs;
 using WPFCommonViewModel.Command;
 using SystemInterface.IO;
 using SystemWrapper.IO;
+using IAnalyticsGate = InteropDependencies.Analytics.IAnalyticsGate;
+using ToolMode = InteropDependencies.ToolMode;
 
 namespace WPFCamtasia.MediaBin
 {

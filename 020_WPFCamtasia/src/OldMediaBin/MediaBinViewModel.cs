@@ -16,6 +16,8 @@ using WPFCommonFiles.Interfaces;
 using WPFCommonFiles.ViewModel;
 using WPFCommonViewModel.Command;
 using WPFTimeline.Interfaces;
+using ReplaceMediaOptions = InteropDependencies.ReplaceMediaOptions;
+using ToolMode = InteropDependencies.ToolMode;
 
 namespace WPFCamtasia.OldMediaBin
 {

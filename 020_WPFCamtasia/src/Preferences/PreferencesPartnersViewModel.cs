@@ -7,6 +7,7 @@ using WPFCommonFiles.DataTypes;
 using WPFCommonFiles.Wrappers;
 using WPFCommonViewModel.Command;
 using WPFCommonViewModel.ViewModel;
+using NativeConfigType = InteropDependencies.Registry.NativeConfigType;
 
 namespace WPFCamtasia.Preferences
 {

@@ -1,5 +1,4 @@
 using InteropDependencies;
-using ToolMode = WPFCommonFiles.DataTypes.ToolMode;
 using InteropDependencies.Preview;
 using InteropDependencies.Animations;
 

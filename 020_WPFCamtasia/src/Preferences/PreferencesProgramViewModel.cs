@@ -13,6 +13,9 @@ using InteropDependencies.Preview;
 using InteropDependencies.Animations;
 using System;
 using WPFSharedFiles.DeploymentTool;
+using InterpolaterType = InteropDependencies.Animations.InterpolaterType;
+using NativeConfigType = InteropDependencies.Registry.NativeConfigType;
+using ToolMode = InteropDependencies.ToolMode;
 
 namespace WPFCamtasia.Preferences
 {

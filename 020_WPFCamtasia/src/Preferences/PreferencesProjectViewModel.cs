@@ -6,7 +6,6 @@ namespace WPFCamtasia.Preferences
 	using WPFCamtasia.ViewModel;
 	using System.Collections.Generic;
 	using InteropDependencies.CursorElevation;
-	using InteropDependencies.LumaComponentBridging;
 	using InteropDependencies.Project;
 	using InteropDependencies.Registry;
 	using System.Linq;

@@ -31,6 +31,7 @@ namespace WPFCamtasia.Preferences
 	using FeatureSwitching;
 	using InteropDependencies.CursorElevation;
 	using Shortcuts = WPFCamtasia.Shortcuts;
+	using IUrlLauncherGate = InteropDependencies.ExternalWebAccess.IUrlLauncherGate;
 
 	/// <inheritdoc cref="ReusableDialogViewModel" />
 	internal class PreferencesViewModel : ReusableDialogViewModel, IDisposable

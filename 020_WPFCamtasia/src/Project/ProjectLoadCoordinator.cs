@@ -1,7 +1,7 @@
 using InteropDependencies;
 using IEditorInterop = WPFCommonFiles.Interfaces.IEditorInterop;
 using InteropDependencies.Project;
-using WPFCommonFiles.DataTypes;
+using InteropDependencies.Render;
 using WPFCommonFiles;
 using WPFCommonFiles.Interfaces;
 using System;

@@ -6,7 +6,6 @@ using System.Windows.Controls;
 using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using InteropDependencies.Project;
-using WPFCommonFiles.DataTypes;
 using WPFCommonFiles;
 using WPFCommonViewModel.ViewModel;
 using WPFElementsRes.Properties;

@@ -11,6 +11,8 @@ using WPFCommonViewModel.Command;
 using WPFSharedFiles.Dialogs;
 using InteropDependencies.ExternalWebAccess;
 using WPFElementsRes.Properties;
+using HelpTopics = InteropDependencies.ExternalWebAccess.HelpTopics;
+using IUrlLauncherGate = InteropDependencies.ExternalWebAccess.IUrlLauncherGate;
 
 namespace WPFCamtasia.Project;
 

@@ -3,6 +3,7 @@ using WPFCommonFiles;
 using WPFCommonFiles.Interfaces;
 using WPFCommonFiles.Templates;
 using InteropDependencies.ExternalWebAccess;
+using IUrlLauncherGate = InteropDependencies.ExternalWebAccess.IUrlLauncherGate;
 
 namespace WPFCamtasia.Project;
 

@@ -18,6 +18,7 @@ using WPFCommonFiles.Interfaces;
 using WPFCommonFiles.Preview;
 using WPFCommonFiles.DetachableContainer;
 using WPFCommonFiles.Recorder;
+using IProgramInfoGate = InteropDependencies.ApplicationInfo.IProgramInfoGate;
 
 namespace WPFCamtasia.Recorder
 {

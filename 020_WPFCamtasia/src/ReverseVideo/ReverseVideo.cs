@@ -9,6 +9,7 @@ using WPFElementsRes.Properties;
 using WPFSharedFiles;
 using NeverTranslateNS;
 using WPFCommonFiles.DataTypes;
+using NativeConfigType = InteropDependencies.Registry.NativeConfigType;
 
 namespace WPFCamtasia.ReverseVideo
 {

@@ -9,6 +9,7 @@ using InteropDependencies.Registry;
 using InteropDependencies.ReverseVideo;
 using static NeverTranslateNS.NeverTranslateClass;
 using SystemInterface.IO;
+using NativeConfigType = InteropDependencies.Registry.NativeConfigType;
 
 namespace WPFCamtasia.ReverseVideos
 {

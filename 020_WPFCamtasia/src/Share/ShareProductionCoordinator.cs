@@ -10,6 +10,7 @@ using WPFElementsRes.Properties;
 using System.IO;
 using WPFCommonFiles.DataTypes;
 using NeverTranslateNS;
+using NativeConfigType = InteropDependencies.Registry.NativeConfigType;
 
 namespace WPFCamtasia.Share
 {

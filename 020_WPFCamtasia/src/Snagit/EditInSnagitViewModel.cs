@@ -113,7 +113,7 @@ namespace WPFCamtasia.Snagit
             string extension = Path.GetExtension(mediaViewModel?.FileName);
 
             // Timeline media must also be unlocked and have an extension the checker accepts.
-            return mediaViewModel.MediaType == WPFCommonFiles.DataTypes.MediaTypes.BinItemTypeImageCollection &&
+            return mediaViewModel.MediaType == InteropDependencies.Media.MediaTypes.BinItemTypeImageCollection &&
                    mediaViewModel.IsOnline                                                                     &&
                    !mediaViewModel.IsLocked                                                                    &&
                    _supportedFileExtensionChecker.IsImageExtensionSupported(extension)                         &&

@@ -9,6 +9,7 @@ using WPFCommonFiles.Extensions;
 using WPFCommonFiles.Interfaces;
 using WPFCommonViewModel.Command;
 using WPFCommonViewModel.ViewModel;
+using ToolMode = InteropDependencies.ToolMode;
 
 namespace WPFCamtasia.ToolPanel
 {

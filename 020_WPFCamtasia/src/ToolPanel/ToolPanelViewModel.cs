@@ -4,7 +4,6 @@ using WPFCamtasia.Accessibility.AppElements;
 using WPFCamtasia.Interfaces;
 using WPFCamtasia.ViewModel;
 using WPFCamtasia.Resources;
-using WPFCommonControls.Commands;
 using WPFCommonControls.Interfaces;
 using WPFCommonFiles.Interfaces;
 using WPFCommonFiles.Properties;

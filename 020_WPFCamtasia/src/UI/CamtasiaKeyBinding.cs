@@ -1,7 +1,6 @@
 using System.Windows;
 using System.Windows.Input;
 using FeatureSwitching;
-using WPFCommonControls.Menus;
 using WPFCommonFiles.Shortcuts;
 using WPFCommonViewModel.Command;
 

@@ -19,6 +19,9 @@ using WPFCommonFiles.EnvironmentTargeting;
 namespace WPFCamtasia.ViewModel
 {
     using Properties = WPFElementsRes.Properties;
+    using IRegistrationGate = InteropDependencies.Registration.IRegistrationGate;
+    using LicenseType = InteropDependencies.Registration.LicenseType;
+    using ServerEnvironment = InteropDependencies.DevStageLive.ServerEnvironment;
 
     public class AboutCamtasiaDlgViewModel : ReusableDialogViewModel, IDisposable
     {

@@ -13,6 +13,7 @@ using WPFCommonFiles.Drags;
 using WPFCommonFiles.Library;
 using WPFCommonViewModel.Command;
 using WPFCommonViewModel.ViewModel;
+using AssetType = InteropDependencies.AssetLibrary.AssetType;
 
 namespace WPFCamtasia.ViewModel
 {

@@ -4,6 +4,7 @@ using System.Linq;
 using WPFCamtasia.Sorting;
 using WPFCommonFiles.DataTypes;
 using InteropDependencies.AssetLibrary;
+using AssetType = InteropDependencies.AssetLibrary.AssetType;
 
 namespace WPFCamtasia.ViewModel
 {

@@ -7,6 +7,7 @@ using WPFCommonFiles.Interfaces;
 using WPFCommonViewModel.ViewModel;
 using WPFElementsRes.Properties;
 using WPFTimeline.ViewModel.TimelineViewModel;
+using EffectType = InteropDependencies.Effects.EffectType;
 
 namespace WPFCamtasia.ViewModel
 {

@@ -46,6 +46,11 @@ using WPFSharedFiles.Services;
 using WPFTimeline.Dialogs;
 using WPFTimeline.ViewModel.CaptionViewModel;
 using Size = System.Windows.Size;
+using IProgramInfoGate = InteropDependencies.ApplicationInfo.IProgramInfoGate;
+using IUrlLauncherGate = InteropDependencies.ExternalWebAccess.IUrlLauncherGate;
+using SpeechToTextOption = InteropDependencies.SpeechToText.SpeechToTextOption;
+using TimelinePlayStateEventArgs = InteropDependencies.Timeline.TimelinePlayStateEventArgs;
+using ToolMode = InteropDependencies.ToolMode;
 
 namespace WPFCamtasia.ViewModel
 {

@@ -54,9 +54,12 @@ using ICamtasiaFeatureManager = FeatureSwitching.ICamtasiaFeatureManager;
 using IEditorInterop = WPFCommonFiles.Interfaces.IEditorInterop;
 using IInProductMessage = WPFCommonFiles.Notifications.IInProductMessage;
 using IMediaProvider = WPFTimeline.Interfaces.IMediaProvider;
-using TimelinePlayStateEventArgs = WPFCommonFiles.TimelinePlayStateEventArgs;
-using TransitionPosition = WPFCommonFiles.DataTypes.TransitionPosition;
+using TimelinePlayStateEventArgs = InteropDependencies.Timeline.TimelinePlayStateEventArgs;
+using TransitionPosition = InteropDependencies.Transitions.TransitionPosition;
 using WPFCommonFiles.EnvironmentTargeting;
+using IAnalyticsGate = InteropDependencies.Analytics.IAnalyticsGate;
+using IRegistrationGate = InteropDependencies.Registration.IRegistrationGate;
+using ServerEnvironment = InteropDependencies.DevStageLive.ServerEnvironment;
 #endregion
 
 namespace WPFCamtasia.ViewModel

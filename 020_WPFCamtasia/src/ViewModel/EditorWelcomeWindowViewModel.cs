@@ -17,6 +17,9 @@ using NeverTranslateNS;
 using System.Threading.Tasks;
 using InteropDependencies.ExternalWebAccess;
 using InteropDependencies.Registry;
+using IUrlLauncherGate = InteropDependencies.ExternalWebAccess.IUrlLauncherGate;
+using NativeConfigType = InteropDependencies.Registry.NativeConfigType;
+using UrlLauncherTarget = InteropDependencies.ExternalWebAccess.UrlLauncherTarget;
 
 namespace WPFCamtasia.ViewModel
 {

@@ -15,6 +15,9 @@ using WPFCommonFiles.SupportedFileExtensions;
 using WPFCommonFiles.ViewModel;
 using WPFCommonViewModel.Command;
 using WPFElementsRes.Properties;
+using IAssetLibraryGate = InteropDependencies.AssetLibrary.IAssetLibraryGate;
+using IUrlLauncherGate = InteropDependencies.ExternalWebAccess.IUrlLauncherGate;
+using ToolMode = InteropDependencies.ToolMode;
 
 namespace WPFCamtasia.ViewModel
 {

@@ -15,6 +15,7 @@ using WPFCommonFiles.ViewModel;
 using WPFCommonViewModel;
 using WPFCommonViewModel.Command;
 using Application = System.Windows.Application;
+using ToolMode = InteropDependencies.ToolMode;
 
 namespace WPFCamtasia.ViewModel
 {

@@ -20,6 +20,11 @@ using WPFCommonFiles.Interfaces;
 using WPFElementsRes.Properties;
 using WPFSharedFiles.Dialogs;
 using Resources = WPFElementsRes.Properties.Resources;
+using IUrlLauncherGate = InteropDependencies.ExternalWebAccess.IUrlLauncherGate;
+using IVoiceNarrationGate = InteropDependencies.VoiceNarration.IVoiceNarrationGate;
+using UpdateNarrationScriptEventArgs = InteropDependencies.VoiceNarration.UpdateNarrationScriptEventArgs;
+using UpdateVolumeEventArgs = InteropDependencies.VoiceNarration.UpdateVolumeEventArgs;
+using UpdateVolumeSliderEventArgs = InteropDependencies.VoiceNarration.UpdateVolumeSliderEventArgs;
 
 namespace WPFCamtasia.ViewModel
 {

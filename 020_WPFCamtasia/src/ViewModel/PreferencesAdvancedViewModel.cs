@@ -18,6 +18,7 @@ using WPFCommonViewModel.Command;
 using WPFCommonViewModel.ViewModel;
 using WPFElementsRes.Properties;
 using WPFSharedFiles.DeploymentTool;
+using NativeConfigType = InteropDependencies.Registry.NativeConfigType;
 
 namespace WPFCamtasia.ViewModel
 {

@@ -10,6 +10,7 @@ using WPFCommonFiles.Interfaces;
 using WPFCommonViewModel.Command;
 using WPFCommonViewModel.ViewModel;
 using InteropDependencies.Registry;
+using NativeConfigType = InteropDependencies.Registry.NativeConfigType;
 
 namespace WPFCamtasia.ViewModel
 {

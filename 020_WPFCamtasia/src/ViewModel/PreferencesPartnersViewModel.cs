@@ -7,6 +7,7 @@ using WPFCommonFiles.DataTypes;
 using WPFCommonViewModel.Command;
 using WPFCommonViewModel.ViewModel;
 using InteropDependencies.Registry;
+using NativeConfigType = InteropDependencies.Registry.NativeConfigType;
 
 namespace WPFCamtasia.ViewModel
 {

@@ -5,7 +5,6 @@ using InteropDependencies.Preview;
 using WPFCamtasia.ViewModel.Properties;
 using WPFCommonFiles;
 using WPFCommonFiles.Colors;
-using WPFCommonFiles.DataTypes;
 using WPFCommonViewModel.Command;
 
 namespace WPFCamtasia.ViewModel
@@ -42,7 +41,7 @@ namespace WPFCamtasia.ViewModel
 
         public InterpolaterType InterpolaterType { get; set; }
 
-        public WPFCommonFiles.DataTypes.ToolMode ToolMode { get; set; }
+        public InteropDependencies.ToolMode ToolMode { get; set; }
 
         public bool ShowTimelineCursorIndicators { get; set; }
         /// <summary>

@@ -14,6 +14,9 @@ using WPFCommonViewModel.Command;
 using WPFCommonViewModel.ViewModel;
 using InteropDependencies.Registry;
 using WPFSharedFiles.DeploymentTool;
+using InterpolaterType = InteropDependencies.Animations.InterpolaterType;
+using NativeConfigType = InteropDependencies.Registry.NativeConfigType;
+using ToolMode = InteropDependencies.ToolMode;
 
 namespace WPFCamtasia.ViewModel
 {

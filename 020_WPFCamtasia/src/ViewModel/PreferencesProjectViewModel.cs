@@ -12,6 +12,7 @@ using IEditorInterop = WPFCommonFiles.Interfaces.IEditorInterop;
 using InteropDependencies.Project;
 using InteropDependencies.Registry;
 using WPFCommonFiles.LoudnessNormalization;
+using NativeConfigType = InteropDependencies.Registry.NativeConfigType;
 
 namespace WPFCamtasia.ViewModel
 {

@@ -41,6 +41,7 @@ using WPFSharedFiles.DeploymentTool;
 using WPFSharedFiles.Registry;
 
 using Theming.Colors;
+using IUrlLauncherGate = InteropDependencies.ExternalWebAccess.IUrlLauncherGate;
 
 namespace WPFCamtasia.ViewModel
 {

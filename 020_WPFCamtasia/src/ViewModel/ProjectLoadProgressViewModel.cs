@@ -3,6 +3,7 @@ using WPFCommonFiles;
 using WPFCommonFiles.DataTypes;
 using WPFCommonViewModel.ViewModel;
 using WPFElementsRes.Properties;
+using ProjectLoadingErrorReactionType = InteropDependencies.Project.ProjectLoadingErrorReactionType;
 
 namespace WPFCamtasia.ViewModel
 {

@@ -16,6 +16,7 @@ using WPFCommonFiles.Production;
 using WPFElementsRes.Properties;
 using WPFSharedFiles.Dialogs;
 using ObsaDex.ExtensibilityFramework.Composition;
+using IDeploymentSwitchGate = InteropDependencies.DeploymentTool.IDeploymentSwitchGate;
 
 namespace WPFCamtasia.ViewModel
 {

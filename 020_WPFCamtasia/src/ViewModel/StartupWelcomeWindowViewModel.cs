@@ -14,6 +14,9 @@ using WPFCommonViewModel.Command;
 using WPFCommonViewModel.ViewModel;
 using InteropDependencies.ExternalWebAccess;
 using InteropDependencies.Registry;
+using IUrlLauncherGate = InteropDependencies.ExternalWebAccess.IUrlLauncherGate;
+using NativeConfigType = InteropDependencies.Registry.NativeConfigType;
+using UrlLauncherTarget = InteropDependencies.ExternalWebAccess.UrlLauncherTarget;
 
 namespace WPFCamtasia.ViewModel
 {

@@ -6,6 +6,7 @@ using WPFCommonFiles.Helpers;
 using WPFCommonViewModel.Command;
 using WPFCommonViewModel.ViewModel;
 using WPFTimeline.ViewModel.TimelineViewModel;
+using EffectType = InteropDependencies.Effects.EffectType;
 
 namespace WPFCamtasia.ViewModel
 {

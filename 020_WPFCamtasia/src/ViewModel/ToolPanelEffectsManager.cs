@@ -11,6 +11,7 @@ using WPFCommonViewModel.ViewModel;
 using WPFTimeline.ViewModel.TimelineViewModel;
 
 using System.Collections.ObjectModel;
+using EffectType = InteropDependencies.Effects.EffectType;
 
 
 namespace WPFCamtasia.ViewModel

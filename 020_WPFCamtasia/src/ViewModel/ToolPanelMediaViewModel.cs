@@ -18,6 +18,9 @@ using WPFCommonFiles.Shortcuts;
 using WPFCommonViewModel.Command;
 using WPFCommonViewModel.ViewModel;
 using WPFSharedFiles.DeploymentTool;
+using HelpTopics = InteropDependencies.ExternalWebAccess.HelpTopics;
+using IUrlLauncherGate = InteropDependencies.ExternalWebAccess.IUrlLauncherGate;
+using ToolMode = InteropDependencies.ToolMode;
 
 namespace WPFCamtasia.ViewModel
 {

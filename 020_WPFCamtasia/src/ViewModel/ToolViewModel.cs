@@ -9,6 +9,8 @@ using WPFCommonFiles.Onboarding;
 using WPFCommonFiles.Shortcuts;
 using WPFCommonFiles.UI;
 using WPFCommonViewModel.ViewModel;
+using HelpTopics = InteropDependencies.ExternalWebAccess.HelpTopics;
+using ToolMode = InteropDependencies.ToolMode;
 
 namespace WPFCamtasia.ViewModel
 {

@@ -28,6 +28,11 @@ using static NeverTranslateNS.NeverTranslateClass;
 using WPFSharedFiles;
 using WPFSharedFiles.Extensions;
 using WPFSharedFiles.Dialogs;
+using IUrlLauncherGate = InteropDependencies.ExternalWebAccess.IUrlLauncherGate;
+using IVoiceNarrationGate = InteropDependencies.VoiceNarration.IVoiceNarrationGate;
+using UpdateNarrationScriptEventArgs = InteropDependencies.VoiceNarration.UpdateNarrationScriptEventArgs;
+using UpdateVolumeEventArgs = InteropDependencies.VoiceNarration.UpdateVolumeEventArgs;
+using UpdateVolumeSliderEventArgs = InteropDependencies.VoiceNarration.UpdateVolumeSliderEventArgs;
 
 namespace WPFCamtasia.VoiceNarration
 {

@@ -10,6 +10,7 @@ using WPFCommonViewModel.ViewModel;
 using WPFPropertiesPanel.Presets;
 using IPropertiesPanel = WPFCommonFiles.Interfaces.IPropertiesPanel;
 using BlurCalloutEventArgs = WPFCommonFiles.BlurCalloutEventArgs;
+using PropertyType = InteropDependencies.PropertiesPanel.PropertyType;
 
 namespace WPFPropertiesPanel.Annotations
 {

@@ -12,6 +12,8 @@ using WPFCommonViewModel.ViewModel;
 using WPFPropertiesPanel.Presets;
 using IPropertiesPanel = WPFCommonFiles.Interfaces.IPropertiesPanel;
 using HighlightCalloutEventArgs = WPFCommonFiles.HighlightCalloutEventArgs;
+using CalloutPropertyType = InteropDependencies.Annotations.CalloutPropertyType;
+using PropertyType = InteropDependencies.PropertiesPanel.PropertyType;
 
 namespace WPFPropertiesPanel.Annotations
 {

@@ -1,5 +1,4 @@
 using InteropDependencies.Annotations;
-using RemixLineEventArgs = WPFCommonFiles.RemixLineEventArgs;
 
 namespace WPFPropertiesPanel.Annotations;
 

@@ -3,7 +3,6 @@ using System.Linq;
 using System.Windows.Input;
 using InteropDependencies.Annotations;
 using InteropDependencies.PropertiesPanel;
-using WPFCommonControls.Presets;
 using WPFCommonFiles.Annotations;
 using WPFCommonFiles.DataTypes;
 using WPFCommonViewModel.Command;
@@ -12,6 +11,8 @@ using WPFPropertiesPanel.Presets;
 using WPFPropertiesPanel.ViewModel;
 using IPropertiesPanel = WPFCommonFiles.Interfaces.IPropertiesPanel;
 using KeystrokeCalloutEventArgs = WPFCommonFiles.KeystrokeCalloutEventArgs;
+using CalloutType = InteropDependencies.Annotations.CalloutType;
+using PropertyType = InteropDependencies.PropertiesPanel.PropertyType;
 
 namespace WPFPropertiesPanel.Annotations
 {

@@ -471,7 +471,7 @@ namespace WPFPropertiesPanel.Annotations
         /// setters, so any value that differs from the stored one is also sent back to the
         /// properties panel.
         /// </summary>
-        public void UpdateRemixLineSectionProperties(WPFCommonFiles.RemixLineEventArgs args)
+        public void UpdateRemixLineSectionProperties(InteropDependencies.Annotations.RemixLineEventArgs args)
         {
             RemixLineBorderColor = args.BorderColor;
             RemixLineBorderOpacity = args.BorderOpacity;

@@ -16,6 +16,9 @@ using WPFCommonViewModel.ViewModel;
 using WPFPropertiesPanel.Presets;
 using WPFPropertiesPanel.ViewModel;
 using RemixCalloutEventArgs = WPFCommonFiles.RemixCalloutEventArgs;
+using CalloutPropertyType = InteropDependencies.Annotations.CalloutPropertyType;
+using CalloutType = InteropDependencies.Annotations.CalloutType;
+using PropertyType = InteropDependencies.PropertiesPanel.PropertyType;
 
 namespace WPFPropertiesPanel.Annotations;
 

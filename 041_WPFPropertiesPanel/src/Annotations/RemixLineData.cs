@@ -3,6 +3,8 @@ using System.Diagnostics.CodeAnalysis;
 using InteropDependencies.Annotations;
 using InteropDependencies.PropertiesPanel;
 using WPFCommonFiles.DataTypes;
+using CalloutStyle = InteropDependencies.Annotations.CalloutStyle;
+using PropertyType = InteropDependencies.PropertiesPanel.PropertyType;
 
 namespace WPFPropertiesPanel.Annotations;
 

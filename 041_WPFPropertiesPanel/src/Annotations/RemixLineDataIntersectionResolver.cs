@@ -3,6 +3,7 @@ using System.Linq;
 using InteropDependencies.Annotations;
 using InteropDependencies.PropertiesPanel;
 using WPFCommonFiles.DataTypes;
+using CalloutStyle = InteropDependencies.Annotations.CalloutStyle;
 
 namespace WPFPropertiesPanel.Annotations
 {

@@ -14,6 +14,9 @@ using InteropDependencies.Project;
 using WPFPropertiesPanel.Presets;
 using Theming.Colors;
 using RemixShapeEventArgs = WPFCommonFiles.RemixShapeEventArgs;
+using CalloutPropertyType = InteropDependencies.Annotations.CalloutPropertyType;
+using CalloutType = InteropDependencies.Annotations.CalloutType;
+using PropertyType = InteropDependencies.PropertiesPanel.PropertyType;
 
 namespace WPFPropertiesPanel.Annotations
 {

@@ -7,6 +7,7 @@ using System.Windows.Media;
 using WPFCommonControls;
 using WPFCommonFiles.AttachedProperties;
 using WPFCommonFiles.ViewModel;
+using FreezeType = InteropDependencies.Project.FreezeType;
 
 namespace WPFPropertiesPanel.AttachedBehaviors
 {

@@ -6,6 +6,7 @@ using WPFCommonFiles.BlendingRange;
 using WPFCommonFiles.DataTypes;
 using WPFPropertiesPanel.PropertiesPanel;
 using IPropertiesPanel = WPFCommonFiles.Interfaces.IPropertiesPanel;
+using PropertyType = InteropDependencies.PropertiesPanel.PropertyType;
 
 namespace WPFPropertiesPanel.BlendingRange
 {

@@ -13,6 +13,8 @@ using WPFCommonFiles.DataTypes;
 using WPFCommonFiles.Helpers;
 using WPFCommonFiles.Interfaces;
 using Range = WPFCommonFiles.BlendingRange.Range;
+using IProgramInfoGate = InteropDependencies.ApplicationInfo.IProgramInfoGate;
+using PropertyType = InteropDependencies.PropertiesPanel.PropertyType;
 
 namespace WPFPropertiesPanel.BlendingRange;
 

@@ -5,6 +5,7 @@ using System.Windows.Media;
 using NeverTranslateNS;
 using WPFCommonFiles.AttachedProperties;
 using WPFCommonFiles.ViewModel;
+using FreezeType = InteropDependencies.Project.FreezeType;
 
 namespace WPFPropertiesPanel.Controls
 {

@@ -17,6 +17,8 @@ using WPFPropertiesPanel.Effects;
 using WPFPropertiesPanel.Presets;
 using WPFPropertiesPanel.ViewModel;
 using ClickSound = WPFPropertiesPanel.ViewModel.CursorEffects.ClickSound;
+using IProgramInfoGate = InteropDependencies.ApplicationInfo.IProgramInfoGate;
+using PropertyType = InteropDependencies.PropertiesPanel.PropertyType;
 
 namespace WPFPropertiesPanel.CursorEffects
 {

@@ -14,6 +14,7 @@ using WPFCommonFiles.Interfaces;
 using WPFPropertiesPanel.Effects;
 using WPFPropertiesPanel.Presets;
 using WPFPropertiesPanel.ViewModel;
+using PropertyType = InteropDependencies.PropertiesPanel.PropertyType;
 
 namespace WPFPropertiesPanel.CursorEffects
 {

@@ -17,6 +17,7 @@ using WPFPropertiesPanel.Effects;
 using WPFPropertiesPanel.Presets;
 using WPFPropertiesPanel.Presets.ViewModel;
 using WPFPropertiesPanel.ViewModel;
+using PropertyType = InteropDependencies.PropertiesPanel.PropertyType;
 
 namespace WPFPropertiesPanel.CursorEffects
 {

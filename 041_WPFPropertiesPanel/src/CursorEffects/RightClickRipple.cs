@@ -15,6 +15,7 @@ using System;
 using WPFPropertiesPanel.Presets;
 using WPFPropertiesPanel.Presets.ViewModel;
 using WPFPropertiesPanel.ViewModel;
+using PropertyType = InteropDependencies.PropertiesPanel.PropertyType;
 
 namespace WPFPropertiesPanel.CursorEffects
 {

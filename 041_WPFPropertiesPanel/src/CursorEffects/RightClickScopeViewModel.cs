@@ -15,6 +15,7 @@ using Theming.Colors;
 using WPFPropertiesPanel.Presets;
 using InteropDependencies.Project;
 using InteropDependencies.Effects;
+using PropertyType = InteropDependencies.PropertiesPanel.PropertyType;
 
 
 namespace WPFPropertiesPanel.CursorEffects

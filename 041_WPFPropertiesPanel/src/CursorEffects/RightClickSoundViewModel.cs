@@ -17,6 +17,8 @@ using InteropDependencies.ApplicationInfo;
 using System.IO;
 using InteropDependencies.Effects;
 using ClickSound = WPFPropertiesPanel.ViewModel.CursorEffects.ClickSound;
+using IProgramInfoGate = InteropDependencies.ApplicationInfo.IProgramInfoGate;
+using PropertyType = InteropDependencies.PropertiesPanel.PropertyType;
 
 namespace WPFPropertiesPanel.CursorEffects
 {

@@ -16,6 +16,7 @@ using WPFPropertiesPanel.Effects;
 using WPFCommonFiles.Effects;
 using WPFPropertiesPanel.Presets;
 using WPFPropertiesPanel.ViewModel;
+using PropertyType = InteropDependencies.PropertiesPanel.PropertyType;
 
 namespace WPFPropertiesPanel.CursorEffects
 {

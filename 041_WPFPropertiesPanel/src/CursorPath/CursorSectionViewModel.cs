@@ -21,6 +21,7 @@ using WPFPropertiesPanel.PathEdit;
 using WPFPropertiesPanel.SelectionLogic;
 using WPFPropertiesPanel.ViewModel;
 using BasicEventArgs = WPFCommonFiles.BasicEventArgs;
+using PropertyType = InteropDependencies.PropertiesPanel.PropertyType;
 
 namespace WPFPropertiesPanel.CursorPath
 {

@@ -1,7 +1,6 @@
 using InteropDependencies.Effects;
 using System.Windows;
 using System.Windows.Controls;
-using EffectType = WPFCommonFiles.DataTypes.EffectType;
 
 namespace WPFPropertiesPanel.CustomControls
 {

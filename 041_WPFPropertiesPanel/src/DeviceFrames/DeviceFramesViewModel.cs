@@ -17,6 +17,8 @@ using WPFPropertiesPanel.Presets;
 using WPFPropertiesPanel.ViewModel;
 using WPFSharedFiles.Extensions;
 using WPFSharedFiles.Interfaces;
+using IUrlLauncherGate = InteropDependencies.ExternalWebAccess.IUrlLauncherGate;
+using PropertyType = InteropDependencies.PropertiesPanel.PropertyType;
 
 namespace WPFPropertiesPanel.DeviceFrames
 {

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using ObsaDex.ExtensibilityFramework;
 using WPFCommonFiles;
 using WPFCommonFiles.DataTypes;
+using InteropDependencies.Thumbnail;
 
 namespace WPFPropertiesPanel.Extensibility
 {

@@ -3,10 +3,12 @@ using System.Collections.Generic;
 using System.Windows.Media;
 using WPFCommonControls.ViewModels;
 using WPFCommonFiles.CustomControls;
-using WPFCommonFiles.DataTypes;
 using WPFCommonFiles.UI;
 using WPFPropertiesPanel.ViewModel;
 using WPFCommonFiles.ProjectEditRate;
+using FontHorizontalAlignment = InteropDependencies.Text.FontHorizontalAlignment;
+using FontVerticalAlignment = InteropDependencies.Text.FontVerticalAlignment;
+using HeaderSeparatorItemBase = WPFCommonControls.ViewModels.HeaderSeparatorItemBase;
 
 namespace WPFPropertiesPanel.Interfaces
 {

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
-using WPFCommonFiles.DataTypes;
 using WPFCommonFiles.CustomControls;
 using System.Windows;
+using PropertyType = InteropDependencies.PropertiesPanel.PropertyType;
 
 namespace WPFPropertiesPanel.Interfaces
 {

@@ -2,8 +2,8 @@ using System.Collections.Generic;
 using System.Windows.Media;
 using WPFCommonControls;
 using WPFCommonFiles;
-using WPFCommonFiles.DataTypes;
 using WPFCommonFiles.ViewModel;
+using PropertyType = InteropDependencies.PropertiesPanel.PropertyType;
 
 namespace WPFPropertiesPanel.Interfaces
 {

@@ -27,6 +27,8 @@ using InteropDependencies.PropertiesPanel;
 using WPFPropertiesPanel.ViewModel;
 using WPFSharedFiles.Extensions;
 using WPFCommonFiles.LUTs;
+using IProgramInfoGate = InteropDependencies.ApplicationInfo.IProgramInfoGate;
+using PropertyType = InteropDependencies.PropertiesPanel.PropertyType;
 
 namespace WPFPropertiesPanel.LUTs
 {

@@ -2,7 +2,6 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using InteropDependencies;
 using InteropDependencies.Media;
-using InteropDependencies.ObjectManager;
 using InteropDependencies.PropertiesPanel;
 using InteropDependencies.Thumbnail;
 using Prism.Events;

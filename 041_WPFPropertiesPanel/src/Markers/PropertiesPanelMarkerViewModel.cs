@@ -2,7 +2,6 @@ using System;
 using System.Windows.Input;
 using System.Windows.Media;
 using InteropDependencies;
-using InteropDependencies.ObjectManager;
 using InteropDependencies.PropertiesPanel;
 using WPFCommonViewModel.Command;
 using WPFCommonViewModel.ViewModel;

@@ -12,6 +12,9 @@ using System.Linq;
 using NeverTranslateNS;
 using InteropDependencies;
 using InteropDependencies.Effects;
+using ParameterUnitType = InteropDependencies.Effects.ParameterUnitType;
+using ParameterUserInterfaceType = InteropDependencies.Effects.ParameterUserInterfaceType;
+using SubBehaviorType = InteropDependencies.Effects.SubBehaviorType;
 
 namespace WPFPropertiesPanel.PropertiesPanelUI
 {

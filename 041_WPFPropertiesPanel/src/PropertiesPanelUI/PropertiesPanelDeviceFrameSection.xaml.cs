@@ -2,7 +2,6 @@ using System.Diagnostics.CodeAnalysis;
 using System.Windows.Controls;
 using System.Windows;
 using WPFCommonFiles.ViewModel;
-using WPFCommonControls.Behaviors;
 
 #pragma warning disable 1591
 

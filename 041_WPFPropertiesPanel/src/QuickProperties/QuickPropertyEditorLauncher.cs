@@ -6,6 +6,7 @@ namespace WPFPropertiesPanel.QuickProperties
     using InteropDependencies.QuickProperties;
     using WPFCommonFiles.Interfaces;
     using WPFSharedFiles;
+    using IUrlLauncherGate = InteropDependencies.ExternalWebAccess.IUrlLauncherGate;
 
     /// <summary>
     /// Launches the quick property editor

@@ -17,6 +17,7 @@ using WPFCommonFiles.ViewModel;
 using WPFCommonViewModel.Command;
 using WPFCommonFiles;
 using WPFCommonFiles.ProjectEditRate;
+using QuestionType = InteropDependencies.PropertiesPanel.QuestionType;
 
 namespace WPFPropertiesPanel.Quiz
 {

@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using WPFCommonFiles.DataTypes;
+using EffectType = InteropDependencies.Effects.EffectType;
 
 namespace WPFPropertiesPanel.SelectionLogic
 {

@@ -13,6 +13,9 @@ using WPFCommonFiles.ProjectEditRate;
 using WPFCommonViewModel.Command;
 using WPFCommonViewModel.ViewModel;
 using WPFElementsRes.Properties;
+using FreezeType = InteropDependencies.Project.FreezeType;
+using ParameterUnitType = InteropDependencies.Effects.ParameterUnitType;
+using SubBehaviorType = InteropDependencies.Effects.SubBehaviorType;
 
 namespace WPFPropertiesPanel.ViewModel
 {

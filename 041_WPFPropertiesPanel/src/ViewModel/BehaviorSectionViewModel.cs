@@ -13,6 +13,10 @@ using WPFSharedFiles.DataTypes;
 using System.Windows;
 using WPFCommonFiles.AttachedProperties;
 using WPFPropertiesPanel.Presets;
+using EffectType = InteropDependencies.Effects.EffectType;
+using FreezeType = InteropDependencies.Project.FreezeType;
+using ParameterUnitType = InteropDependencies.Effects.ParameterUnitType;
+using SubBehaviorType = InteropDependencies.Effects.SubBehaviorType;
 
 namespace WPFPropertiesPanel.ViewModel
 {

@@ -1,5 +1,4 @@
 using InteropDependencies.Media;
-using WPFCommonFiles.DataTypes;
 using InteropDependencies.PropertiesPanel;
 using NeverTranslateNS;
 using WPFCommonFiles.Converters;

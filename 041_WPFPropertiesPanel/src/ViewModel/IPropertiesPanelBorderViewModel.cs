@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using System.Windows.Media;
-using WPFCommonFiles.DataTypes;
+using PropertyType = InteropDependencies.PropertiesPanel.PropertyType;
 
 namespace WPFPropertiesPanel.ViewModel
 {

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Windows.Media;
 using WPFCommonFiles;
-using WPFCommonFiles.DataTypes;
+using PropertyType = InteropDependencies.PropertiesPanel.PropertyType;
 
 namespace WPFPropertiesPanel.ViewModel
 {

@@ -10,6 +10,8 @@ namespace WPFPropertiesPanel.ViewModel
     using WPFCommonFiles.DataTypes;
     using WPFCommonFiles.Interfaces;
     using WPFPropertiesPanel.Interfaces;
+    using EffectType = InteropDependencies.Effects.EffectType;
+    using PropertyType = InteropDependencies.PropertiesPanel.PropertyType;
 
     /// <summary>
     /// View model for the border section of the properties panel: colour and thickness of the

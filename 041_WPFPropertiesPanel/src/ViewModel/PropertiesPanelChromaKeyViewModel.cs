@@ -9,6 +9,8 @@ using WPFCommonFiles.Interfaces;
 using WPFCommonViewModel.Command;
 using WPFCommonViewModel.ViewModel;
 using WPFPropertiesPanel.Interfaces;
+using EffectType = InteropDependencies.Effects.EffectType;
+using PropertyType = InteropDependencies.PropertiesPanel.PropertyType;
 
 namespace WPFPropertiesPanel.ViewModel
 {

@@ -10,6 +10,7 @@ namespace WPFPropertiesPanel.ViewModel
     using WPFCommonFiles.Interfaces;
     using WPFCommonFiles.ProjectEditRate;
     using WPFPropertiesPanel.Interfaces;
+    using EffectType = InteropDependencies.Effects.EffectType;
 
     /// <summary>
     /// View model for the clip speed section; clip speed and the clip's duration in frames are kept

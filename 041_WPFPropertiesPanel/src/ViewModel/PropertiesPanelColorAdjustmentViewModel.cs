@@ -10,6 +10,8 @@ namespace WPFPropertiesPanel.ViewModel
     using WPFPropertiesPanel.Interfaces;
     using WPFCommonViewModel.Command;
     using WPFCommonViewModel.ViewModel;
+    using EffectType = InteropDependencies.Effects.EffectType;
+    using PropertyType = InteropDependencies.PropertiesPanel.PropertyType;
     
 
     /// <summary>

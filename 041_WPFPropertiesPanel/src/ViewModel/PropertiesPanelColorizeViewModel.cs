@@ -10,6 +10,8 @@ using WPFCommonViewModel.Command;
 using WPFCommonViewModel.ViewModel;
 using WPFPropertiesPanel.Interfaces;
 using IPropertiesPanel = WPFCommonFiles.Interfaces.IPropertiesPanel;
+using EffectType = InteropDependencies.Effects.EffectType;
+using PropertyType = InteropDependencies.PropertiesPanel.PropertyType;
 
 namespace WPFPropertiesPanel.ViewModel
 {

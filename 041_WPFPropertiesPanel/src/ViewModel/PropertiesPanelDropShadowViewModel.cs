@@ -12,6 +12,8 @@ using WPFCommonViewModel.ViewModel;
 using WPFPropertiesPanel.Helpers;
 using WPFPropertiesPanel.Interfaces;
 using IPropertiesPanel = WPFCommonFiles.Interfaces.IPropertiesPanel;
+using EffectType = InteropDependencies.Effects.EffectType;
+using PropertyType = InteropDependencies.PropertiesPanel.PropertyType;
 
 namespace WPFPropertiesPanel.ViewModel
 {

@@ -12,6 +12,7 @@ using WPFCommonFiles.ViewModel;
 using WPFCommonViewModel.Command;
 using WPFCommonViewModel.ViewModel;
 using WPFPropertiesPanel.Interfaces;
+using EffectType = InteropDependencies.Effects.EffectType;
 
 namespace WPFPropertiesPanel.ViewModel
 {

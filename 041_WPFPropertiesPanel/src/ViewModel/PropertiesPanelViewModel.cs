@@ -36,6 +36,7 @@ using WPFPropertiesPanel.Effects;
 using WPFPropertiesPanel.DynamicCaption;
 using WPFPropertiesPanel.Markers;
 using BasicEventArgs = WPFCommonFiles.BasicEventArgs;
+using PropertyType = InteropDependencies.PropertiesPanel.PropertyType;
 
 namespace WPFPropertiesPanel.ViewModel
 {

@@ -18,6 +18,7 @@ using WPFPropertiesPanel.Presets;
 using WPFPropertiesPanel.PropertiesPanel;
 using WPFPropertiesPanel.Utils;
 using WPFPropertiesPanel.ViewModel;
+using PropertyType = InteropDependencies.PropertiesPanel.PropertyType;
 
 namespace WPFPropertiesPanel.VisualEffects
 {

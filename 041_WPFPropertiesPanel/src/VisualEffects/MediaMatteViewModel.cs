@@ -15,6 +15,7 @@ using WPFCommonViewModel.ViewModel;
 using WPFPropertiesPanel.Effects;
 using WPFPropertiesPanel.Presets;
 using WPFPropertiesPanel.ViewModel;
+using PropertyType = InteropDependencies.PropertiesPanel.PropertyType;
 
 namespace WPFPropertiesPanel.VisualEffects
 {

@@ -14,6 +14,7 @@ using WPFPropertiesPanel.ViewModel;
 using WPFCommonViewModel.Command;
 using WPFCommonViewModel.ViewModel;
 using WPFCommonFiles.Interfaces.EaseInterfaces;
+using PropertyType = InteropDependencies.PropertiesPanel.PropertyType;
 
 namespace WPFPropertiesPanel.VisualEffects
 {

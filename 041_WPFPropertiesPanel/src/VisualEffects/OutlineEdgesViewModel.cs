@@ -14,6 +14,7 @@ using InteropDependencies.PropertiesPanel;
 using WPFCommonFiles.DataTypes;
 using InteropDependencies.Project;
 using InteropDependencies.Effects;
+using PropertyType = InteropDependencies.PropertiesPanel.PropertyType;
 
 namespace WPFPropertiesPanel.VisualEffects
 {

@@ -10,6 +10,7 @@ using WPFCommonFiles.Effects;
 using WPFCommonFiles.Interfaces;
 using WPFCommonViewModel.Command;
 using WPFCommonViewModel.ViewModel;
+using PropertyType = InteropDependencies.PropertiesPanel.PropertyType;
 
 namespace WPFPropertiesPanel.VisualEffects;
 

@@ -13,6 +13,7 @@ using WPFCommonFiles.Effects;
 using WPFCommonFiles.Interfaces;
 using WPFPropertiesPanel.Presets;
 using WPFPropertiesPanel.ViewModel;
+using PropertyType = InteropDependencies.PropertiesPanel.PropertyType;
 
 namespace WPFPropertiesPanel.VisualEffects;
 

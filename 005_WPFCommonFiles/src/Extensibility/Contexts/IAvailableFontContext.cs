@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using WPFCommonFiles.CustomControls;
 using WPFCommonControls.ViewModels;
 using ObsaDex.ExtensibilityFramework;
+using HeaderSeparatorItemBase = WPFCommonControls.ViewModels.HeaderSeparatorItemBase;
 
 namespace WPFCommonFiles.Extensibility.Contexts
 {

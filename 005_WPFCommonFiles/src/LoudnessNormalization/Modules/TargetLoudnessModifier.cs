@@ -5,6 +5,8 @@ using WPFCommonFiles.DataTypes;
 using WPFCommonFiles.Extensibility;
 using WPFCommonFiles.Interfaces;
 using InteropDependencies.Registry;
+using INativeConfigGate = InteropDependencies.Registry.INativeConfigGate;
+using NativeConfigType = InteropDependencies.Registry.NativeConfigType;
 
 namespace WPFCommonFiles.LoudnessNormalization.Modules
 {

@@ -7,6 +7,7 @@ using Theming.ViewModels;
 using WPFCommonFiles.DataTypes;
 using WPFCommonFiles.Interfaces;
 using WPFElementsRes.Properties;
+using HelpTopics = InteropDependencies.ExternalWebAccess.HelpTopics;
 
 namespace Theming.Logo
 {

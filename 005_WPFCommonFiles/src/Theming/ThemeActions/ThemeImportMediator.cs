@@ -6,6 +6,7 @@ using WPFCommonFiles.DataTypes;
 using WPFCommonFiles.Interfaces;
 
 using WPFElementsRes.Properties;
+using HelpTopics = InteropDependencies.ExternalWebAccess.HelpTopics;
 
 namespace Theming.ThemeActions
 {

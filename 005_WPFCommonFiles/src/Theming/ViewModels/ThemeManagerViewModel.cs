@@ -21,7 +21,6 @@ using InteropDependencies.PropertiesPanel;
 using SharedManagedTypes.SupportedFileExtensions;
 using SystemWrapper.IO;
 using System.Resources;
-using InteropDependencies.Localization.String;
 using IPropertiesPanel = WPFCommonFiles.Interfaces.IPropertiesPanel;
 
 namespace Theming.ViewModels

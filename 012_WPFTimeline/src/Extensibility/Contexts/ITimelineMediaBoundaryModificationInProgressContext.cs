@@ -1,5 +1,6 @@
 using ObsaDex.ExtensibilityFramework;
 using WPFCommonFiles.DataTypes;
+using DragPosition = InteropDependencies.Timeline.DragPosition;
 
 namespace WPFTimeline.Extensibility.Contexts
 {

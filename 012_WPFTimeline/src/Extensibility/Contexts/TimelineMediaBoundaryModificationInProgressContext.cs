@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using WPFCommonFiles.DataTypes;
+using DragPosition = InteropDependencies.Timeline.DragPosition;
 
 namespace WPFTimeline.Extensibility.Contexts
 {

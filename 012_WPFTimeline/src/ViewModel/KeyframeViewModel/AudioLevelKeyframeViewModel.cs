@@ -1,5 +1,4 @@
 using InteropDependencies.Animations;
-using InteropDependencies.Machines;
 using WPFCommonFiles;
 using WPFCommonViewModel.ViewModel;
 using WPFTimeline.Interfaces;

@@ -1,6 +1,5 @@
 using System;
 using InteropDependencies.Timeline;
-using WPFCommonFiles.DataTypes;
 
 namespace WPFTimeline.ViewModel.MediaViewModel;
 

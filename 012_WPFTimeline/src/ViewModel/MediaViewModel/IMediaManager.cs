@@ -1,6 +1,5 @@
 using InteropDependencies;
 using InteropDependencies.Timeline;
-using WPFCommonFiles.DataTypes;
 using System;
 using System.Collections.Generic;
 using WPFTimeline.ViewModel.TrackViewModel;

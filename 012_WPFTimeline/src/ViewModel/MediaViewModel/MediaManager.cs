@@ -24,6 +24,9 @@ using WPFTimeline.Transitions;
 using WPFTimeline.ViewModel.EffectViewModel;
 using WPFTimeline.ViewModel.PlaceholderMedia;
 using WPFTimeline.ViewModel.ViewModelBase;
+using ClearSelectionFlags = InteropDependencies.Timeline.ClearSelectionFlags;
+using DragPosition = InteropDependencies.Timeline.DragPosition;
+using MediaTypes = InteropDependencies.Media.MediaTypes;
 
 namespace WPFTimeline.ViewModel.MediaViewModel
 {

@@ -1,9 +1,6 @@
 using System.Windows;
-using InteropDependencies.Machines;
 using InteropDependencies;
 using WPFCommonFiles;
-using InteropDependencies.Machines.MachineMemoryCommands;
-using static InteropDependencies.Machines.VPColorIndexTable;
 using WPFCommonViewModel.ViewModel;
 
 namespace WPFTimeline.ViewModel.PlaceholderMedia

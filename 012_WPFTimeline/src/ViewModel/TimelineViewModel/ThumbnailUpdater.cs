@@ -1,6 +1,5 @@
 using InteropDependencies.Media;
 using WPFCommonFiles.Interfaces;
-using WPFCommonFiles.DataTypes;
 using System;
 using System.Collections.Generic;
 using InteropDependencies;

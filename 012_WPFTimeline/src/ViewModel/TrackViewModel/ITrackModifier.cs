@@ -3,6 +3,7 @@ using InteropDependencies.Timeline;
 using WPFCommonFiles.DataTypes;
 using InteropDependencies.Transitions;
 using System.Collections.Generic;
+using TransitionPosition = InteropDependencies.Transitions.TransitionPosition;
 
 namespace WPFTimeline.ViewModel.TrackViewModel
 {

@@ -7,6 +7,7 @@ using System.Linq;
 using WPFCommonViewModel;
 using WPFTimeline.TrackMatte;
 using WPFTimeline.ViewModel.ViewModelBase;
+using TransitionPosition = InteropDependencies.Transitions.TransitionPosition;
 
 namespace WPFTimeline.ViewModel.TrackViewModel
 {

@@ -1,4 +1,3 @@
-using WPFCommonControls.IOService;
 using WPFTimeline.TrackMatte;
 using WPFTimeline.TrackSoloing;
 using WPFTimeline.ViewModel.MediaViewModel;

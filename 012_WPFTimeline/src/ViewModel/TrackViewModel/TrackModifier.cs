@@ -8,6 +8,7 @@ using WPFCommonFiles.Interfaces;
 using WPFCommonFiles.DataTypes;
 using InteropDependencies.Timeline.Tracks;
 using InteropDependencies.Transitions;
+using TransitionPosition = InteropDependencies.Transitions.TransitionPosition;
 
 namespace WPFTimeline.ViewModel.TrackViewModel;
 

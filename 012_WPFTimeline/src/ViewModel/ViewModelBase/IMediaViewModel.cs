@@ -55,6 +55,9 @@ using WPFCommonFiles.Parameters.Attributes;
 using WPFCommonFiles.UndoRedo;
 using WPFCommonFiles.Onboarding;
 using WPFCommonFiles.Ropes;
+using AnimationType = InteropDependencies.Animations.AnimationType;
+using DragPosition = InteropDependencies.Timeline.DragPosition;
+using MediaTypes = InteropDependencies.Media.MediaTypes;
 
 namespace WPFTimeline.ViewModel.ViewModelBase
 {

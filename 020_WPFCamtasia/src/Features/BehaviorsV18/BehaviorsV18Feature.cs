@@ -3,6 +3,7 @@ using ObsaDex.ExtensibilityFramework;
 using ObsaDex.ExtensibilityFramework.Camtasia;
 using WPFCamtasia.Extensibility;
 using WPFCommonFiles.DataTypes;
+using EffectType = InteropDependencies.Effects.EffectType;
 
 namespace WPFCamtasia.Features.BehaviorsV18
 {

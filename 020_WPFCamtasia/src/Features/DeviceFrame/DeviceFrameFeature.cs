@@ -4,6 +4,7 @@ using ObsaDex.ExtensibilityFramework.Camtasia;
 using WPFCamtasia.Extensibility;
 using WPFCommonFiles.DataTypes;
 using WPFElementsRes.Properties;
+using EffectType = InteropDependencies.Effects.EffectType;
 
 namespace WPFCamtasia.Features.DeviceFrame
 {

@@ -62,7 +62,7 @@ namespace WPFCamtasia.Features.QuickProperties
             Label = baseViewModel.Label;
         }
 
-        public virtual void ThumbnailLoaded(WPFCommonFiles.ThumbnailLoadedEventArgs args) { }
+        public virtual void ThumbnailLoaded(InteropDependencies.Thumbnail.ThumbnailLoadedEventArgs args) { }
 
         public virtual void PerformUpdates() { }
     }

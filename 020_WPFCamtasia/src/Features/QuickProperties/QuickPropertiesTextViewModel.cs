@@ -13,6 +13,9 @@ using WPFElementsRes.Properties;
 using WPFCommonFiles.Helpers;
 using WPFCommonFiles.Interfaces;
 using WPFCommonFiles.Extensibility.Contexts;
+using FontHorizontalAlignment = InteropDependencies.Text.FontHorizontalAlignment;
+using FontVerticalAlignment = InteropDependencies.Text.FontVerticalAlignment;
+using HeaderSeparatorItemBase = WPFCommonControls.ViewModels.HeaderSeparatorItemBase;
 
 namespace WPFCamtasia.Features.QuickProperties
 {

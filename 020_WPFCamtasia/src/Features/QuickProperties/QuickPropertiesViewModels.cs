@@ -15,6 +15,7 @@ using WPFCommonViewModel.Command;
 using WPFPropertiesPanel.Extensibility.Contexts;
 using WPFPropertiesPanel.ServiceAPIRegistration.Contexts;
 using WPFPropertiesPanel.ViewModel;
+using InteropDependencies.Thumbnail;
 
 namespace WPFCamtasia.Features.QuickProperties
 {

@@ -206,7 +206,7 @@ namespace WPFCamtasia.Features.QuickProperties
         /// Every view model receives every thumbnail result; each one decides whether the result
         /// applies to it.
         /// </summary>
-        public void ThumbnailLoaded(WPFCommonFiles.ThumbnailLoadedEventArgs args)
+        public void ThumbnailLoaded(InteropDependencies.Thumbnail.ThumbnailLoadedEventArgs args)
         {
             foreach (var vm in _viewModel.QuickPropertyViewModels)
             {

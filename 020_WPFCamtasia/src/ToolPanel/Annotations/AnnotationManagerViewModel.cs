@@ -28,6 +28,8 @@ namespace WPFCamtasia.ToolPanel.Annotations
     using SystemInterface.IO;
     using WPFTimeline.Interfaces;
     using WPFTimeline.ViewModel.TimelineViewModel;
+    using CalloutStyle = InteropDependencies.Annotations.CalloutStyle;
+    using CalloutType = InteropDependencies.Annotations.CalloutType;
 
     public class AnnotationManagerViewModel: ViewModelBase, IAnnotationManager, IFavoriteItemsFinder
     {

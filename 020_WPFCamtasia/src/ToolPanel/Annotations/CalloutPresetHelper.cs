@@ -1,6 +1,8 @@
 using InteropDependencies.Annotations;
 using NeverTranslateNS;
 using WPFCommonFiles.DataTypes;
+using CalloutStyle = InteropDependencies.Annotations.CalloutStyle;
+using CalloutType = InteropDependencies.Annotations.CalloutType;
 
 namespace WPFCamtasia.ToolPanel.Annotations
 {

@@ -17,6 +17,8 @@ using WPFCommonViewModel.ViewModel;
 using WPFTimeline.Interfaces;
 using WPFTimeline.ViewModel.TimelineViewModel;
 using WPFTimeline.ViewModel.ViewModelBase;
+using CalloutStyle = InteropDependencies.Annotations.CalloutStyle;
+using CalloutType = InteropDependencies.Annotations.CalloutType;
 
 namespace WPFCamtasia.ToolPanel.Annotations
 {

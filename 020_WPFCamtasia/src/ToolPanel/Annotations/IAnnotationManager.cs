@@ -3,6 +3,7 @@ using System.Collections.ObjectModel;
 using System.Windows.Input;
 using InteropDependencies.Annotations;
 using WPFCommonFiles.DataTypes;
+using CalloutStyle = InteropDependencies.Annotations.CalloutStyle;
 
 namespace WPFCamtasia.ToolPanel.Annotations
 {

@@ -2,6 +2,7 @@ using WPFCamtasia.Presets;
 using WPFCommonFiles.DataTypes;
 using WPFCommonFiles.Favorites;
 using InteropDependencies.Annotations;
+using CalloutStyle = InteropDependencies.Annotations.CalloutStyle;
 
 namespace WPFCamtasia.ToolPanel.Annotations
 {

@@ -18,6 +18,7 @@ using WPFTimeline.ViewModel.EffectViewModel;
 using WPFTimeline.ViewModel.TimelineViewModel;
 using ObsaDex.Luma.CSRenderLib.Interfaces;
 using WPFTimeline.Interfaces;
+using IProgramInfoGate = InteropDependencies.ApplicationInfo.IProgramInfoGate;
 
 namespace WPFCamtasia.ToolPanel.Effects
 {

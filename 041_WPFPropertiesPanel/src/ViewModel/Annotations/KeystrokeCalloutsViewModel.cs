@@ -18,6 +18,8 @@ namespace WPFPropertiesPanel.ViewModel.Annotations
 	using IPropertiesPanel = WPFCommonFiles.Interfaces.IPropertiesPanel;
 	using ICalloutSelectionStateViewModel = WPFPropertiesPanel.Annotations.ICalloutSelectionStateViewModel;
 	using KeystrokeCalloutEventArgs = WPFCommonFiles.KeystrokeCalloutEventArgs;
+	using CalloutType = InteropDependencies.Annotations.CalloutType;
+	using PropertyType = InteropDependencies.PropertiesPanel.PropertyType;
 
 	public class KeystrokeCalloutsViewModel : ViewModelBase
 	{

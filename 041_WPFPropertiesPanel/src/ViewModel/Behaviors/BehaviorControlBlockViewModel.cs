@@ -15,6 +15,8 @@ using WPFCommonFiles.ProjectEditRate;
 using WPFCommonViewModel.Command;
 using WPFCommonViewModel.ViewModel;
 using WPFSharedFiles.Extensions;
+using ParameterUnitType = InteropDependencies.Effects.ParameterUnitType;
+using SubBehaviorType = InteropDependencies.Effects.SubBehaviorType;
 
 namespace WPFPropertiesPanel.ViewModel.Behaviors
 {

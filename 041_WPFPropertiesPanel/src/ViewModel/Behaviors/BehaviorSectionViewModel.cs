@@ -16,6 +16,8 @@ using WPFPropertiesPanel.Effects;
 using WPFPropertiesPanel.Presets;
 using WPFCommonFiles.Helpers;
 using InteropDependencies.PropertiesPanel;
+using ParameterUnitType = InteropDependencies.Effects.ParameterUnitType;
+using SubBehaviorType = InteropDependencies.Effects.SubBehaviorType;
 
 namespace WPFPropertiesPanel.ViewModel.Behaviors
 {

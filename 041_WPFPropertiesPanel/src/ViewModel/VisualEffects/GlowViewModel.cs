@@ -10,12 +10,12 @@ namespace WPFPropertiesPanel.ViewModel.VisualEffects
     using InteropDependencies.Effects;
     using InteropDependencies.Project;
     using InteropDependencies.PropertiesPanel;
-    using InteropDependencies.UndoRedo;
     using Presets;
     using WPFCommonViewModel.Command;
     using WPFCommonViewModel.ViewModel;
     using WPFCommonFiles.DataTypes;
     using EaseInOutEventArgs = WPFCommonFiles.EaseInOutEventArgs;
+    using PropertyType = InteropDependencies.PropertiesPanel.PropertyType;
 
     /// <summary>
     /// View model for the glow effect panel. Forwards edits to the properties panel under the
