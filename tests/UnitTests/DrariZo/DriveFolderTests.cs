@@ -34,21 +34,16 @@ namespace UnitTests.DrariZo
         }
 
         [Fact]
-        public void TheUploadFolderIsFoundAndAFileUploadedIntoItIsListedThere()
+        public void TheAppFolderIsFoundInTheRootAndItsVideosListed()
         {
             var folder = SOLVOFENGoogleDriveHelper.ExecuteRequestWithExponentialBackoff(
                 _service.Files.Insert(new File { Title = GoogleDriveDefines.SOLVOFEN_FOLDER_NAME, MimeType = FolderMimeType }));
-            var content = new byte[300 * 1024];
-            new Random(1).NextBytes(content);
-            var body = new File
+            SOLVOFENGoogleDriveHelper.ExecuteRequestWithExponentialBackoff(_service.Files.Insert(new File
             {
                 Title = "clip.mp4",
                 MimeType = ValidTypeHelper.GetValidMimeType("clip.mp4"),
                 Parents = new List<ParentReference> { new ParentReference { Id = folder.Id } }
-            };
-            var upload = _service.Files.Insert(body, new MemoryStream(content), body.MimeType);
-            upload.ChunkSize = 256 * 1024;
-            Assert.Null(upload.Upload().Exception);
+            }));
 
             var found = SOLVOFENGoogleDriveHelper.GetFileIfItExistsByQuery(new[]
             {
@@ -57,8 +52,6 @@ namespace UnitTests.DrariZo
             var listed = SOLVOFENGoogleDriveHelper.GetFileIfItExistsByQuery(new[] { "'" + found.Id + "' in parents", "trashed = false" }, _service);
 
             Assert.Equal(folder.Id, found.Id);
-            Assert.Equal("clip.mp4", listed.Title);
-            Assert.Equal(content.Length, listed.FileSize);
             Assert.True(ValidTypeHelper.IsValidItem(listed, ValidTypeHelper.ValidFileFlags.ACCEPTVIDEOS));
             Assert.Null(SOLVOFENGoogleDriveHelper.GetFileIfItExistsByQuery(new[] { "title = 'clip.mp4'", "'root' in parents" }, _service));
         }

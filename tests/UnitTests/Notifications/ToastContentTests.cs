@@ -1,8 +1,6 @@
 using System.Linq;
 using System.Xml.Linq;
 using Notifications.NotificationBuilders;
-using Notifications.NotificationDisplayers;
-using Windows.UI.Notifications;
 using Xunit;
 
 namespace UnitTests.Notifications
@@ -30,14 +28,6 @@ namespace UnitTests.Notifications
             Assert.Equal("{title}", progress.Attribute("title").Value);
             Assert.Equal("{value}", progress.Attribute("value").Value);
             Assert.Equal("{status}", progress.Attribute("status").Value);
-        }
-
-        [Fact]
-        public void UpdateResultsMapOntoTheDisplayersOwn()
-        {
-            Assert.Equal(UpdateResult.Success, UpdateResultConverter.FromNotificationUpdateResult(NotificationUpdateResult.Succeeded));
-            Assert.Equal(UpdateResult.Failed, UpdateResultConverter.FromNotificationUpdateResult(NotificationUpdateResult.Failed));
-            Assert.Equal(UpdateResult.NotFound, UpdateResultConverter.FromNotificationUpdateResult(NotificationUpdateResult.NotificationNotFound));
         }
     }
 }

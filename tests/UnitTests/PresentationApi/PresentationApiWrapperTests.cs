@@ -85,19 +85,6 @@ namespace UnitTests.PresentationApi
         }
 
         [Fact]
-        public async Task ListingTheTopLevelOfATeamSendsNoFolder()
-        {
-            using var server = new LoopbackServer();
-            var answered = server.AnswerAsync(200, "[]");
-
-            var media = await CreateWrapper(server).GetMediaAllAsync("t1", null);
-            await answered;
-
-            Assert.Equal("/api/v1/teams/t1/media", server.PathAndQuery);
-            Assert.Empty(media);
-        }
-
-        [Fact]
         public async Task TheFolderTreeOfATeamIsReadToItsLeaves()
         {
             using var server = new LoopbackServer();

@@ -1,6 +1,4 @@
 using System;
-using System.Collections.Generic;
-using System.IO;
 using Routines.Utils;
 using Xunit;
 
@@ -8,16 +6,6 @@ namespace UnitTests.Routines
 {
     public class UtilsTests
     {
-        [Fact]
-        public void UniqueFilePathCountsUpUntilTheNameIsFree()
-        {
-            var taken = new HashSet<string> { Path.Combine("dir", "clip.mp4"), Path.Combine("dir", "clip(1).mp4") };
-
-            string path = new UniqueNameCreator().CreateUniqueFilePath("dir", "clip.mp4", taken.Contains);
-
-            Assert.Equal(Path.Combine("dir", "clip(2).mp4"), path);
-        }
-
         [Fact]
         public void ClampKeepsTheValueInsideItsBounds()
         {

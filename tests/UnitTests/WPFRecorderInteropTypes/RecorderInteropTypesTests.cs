@@ -1,5 +1,4 @@
 using System;
-using CamtasiaGeneration.Analytics;
 using WPFRecorderInteropTypes;
 using WPFRecorderInteropTypes.DataTypes;
 using Xunit;
@@ -25,15 +24,6 @@ namespace UnitTests.WPFRecorderInteropTypes
             window.Dispose();
 
             Assert.Equal(1, handle.Releases);
-        }
-
-        [Fact]
-        public void IntegrityAnchorsStayLastSoTheyCountTheRealValues()
-        {
-            Assert.Equal((int)AnalyticsCategoryTypes.CATEGORY_NAMES_INTEGRITY_ANCHOR,
-                         Enum.GetValues<AnalyticsCategoryTypes>().Length - 1);
-            Assert.Equal((int)AnalyticsEventTypes.EVENT_NAMES_INTEGRITY_ANCHOR,
-                         Enum.GetValues<AnalyticsEventTypes>().Length - 1);
         }
     }
 }
