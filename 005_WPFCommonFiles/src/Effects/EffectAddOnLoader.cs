@@ -4,7 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using WPFCommonFiles.FileAccessor;
-using WPFCommonFiles.Resources;
+using WPFCommonFiles.ResourceLoading;
 using WPFCommonFiles.Services;
 using ParameterKeys = NeverTranslateNS.NeverTranslateClass;
 using NeverTranslateNS;

@@ -3,7 +3,7 @@ using SystemInterface.IO;
 using SystemInterface.Reflection;
 using WPFSharedFiles.Reflection;
 
-namespace WPFCommonFiles.Resources
+namespace WPFCommonFiles.ResourceLoading
 {
 	/// <summary>
 	/// Loads embedded resources from an assembly resolved on first use.

@@ -2,7 +2,7 @@ using Newtonsoft.Json.Linq;
 using SystemInterface.IO;
 using SystemInterface.Reflection;
 
-namespace WPFCommonFiles.Resources
+namespace WPFCommonFiles.ResourceLoading
 {
 	public static class EmbeddedResource
 	{

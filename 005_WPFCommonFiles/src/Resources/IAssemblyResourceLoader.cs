@@ -1,4 +1,4 @@
-namespace WPFCommonFiles.Resources;
+namespace WPFCommonFiles.ResourceLoading;
 
 /// <summary>
 /// Loads embedded assembly resources by the names GetResourceNames returns.

@@ -1,7 +1,7 @@
 using System.IO;
 using System.Reflection;
 
-namespace WPFTimeline.Resources
+namespace WPFTimeline.ResourceLoading
 {
     /// <summary>
     /// Reads text resources embedded in this assembly.

@@ -4,7 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using WPFCommonFiles.Effects;
-using WPFCommonFiles.Resources;
+using WPFCommonFiles.ResourceLoading;
 using WPFCommonFiles.Services;
 
 namespace WPFCommonFiles.Transitions.Data

@@ -3,7 +3,7 @@ using InteropDependencies.Model;
 using Newtonsoft.Json.Linq;
 using NeverTranslateNS;
 using WPFCommonFiles.FileAccessor;
-using WPFCommonFiles.Resources;
+using WPFCommonFiles.ResourceLoading;
 using System;
 using System.Linq;
 using WPFCommonFiles.Services;
