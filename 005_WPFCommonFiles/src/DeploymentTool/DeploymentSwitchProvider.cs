@@ -4,7 +4,7 @@ using System;
 using System.Security;
 using EditionConstantsCS;
 
-namespace WPFCommonFiles.DeploymentTool
+namespace WPFSharedFiles.DeploymentTool
 {
     /// <summary>
     /// Reads deployment switches from the HKLM application key.
@@ -12,6 +12,14 @@ namespace WPFCommonFiles.DeploymentTool
     public class DeploymentSwitchProvider : IDeploymentSwitchProvider
     {
         const string CrashReportingRegKey = "AllowCrashReporting";
+        const string AssetServiceRegKey = "AllowAssetService";
+        const string AudiateRegKey = "AllowAudiate";
+        const string RecordingRegKey = "AllowRecording";
+        const string CheckForUpdatesRegKey = "AllowCheckForUpdates";
+        const string UpdateRingSelectionRegKey = "AllowUpdateRingSelection";
+        const string DefaultUpdateRingRegKey = "DefaultUpdateRing";
+        const string C2PAAIContentLabelingRegKey = "AllowC2PAAIContentLabeling";
+        const string AgenticAlwaysAllowRegKey = "AllowAgenticAlwaysAllow";
         const bool DefaultSwitchValue = true;
 
         private readonly IRegistry _registry;
@@ -28,6 +36,35 @@ namespace WPFCommonFiles.DeploymentTool
         public bool IsCrashReportingAllowed()
         {
             return IsDWORDOptionEnabled(CrashReportingRegKey);
+        }
+
+        public bool ShowAssetService() => IsDWORDOptionEnabled(AssetServiceRegKey);
+
+        public bool ShowAudiate() => IsDWORDOptionEnabled(AudiateRegKey);
+
+        public bool IsRecordingEnabled() => IsDWORDOptionEnabled(RecordingRegKey);
+
+        public bool IsCheckForUpdatesAllowed() => IsDWORDOptionEnabled(CheckForUpdatesRegKey);
+
+        public bool IsUpdateRingSelectionAllowed() => IsDWORDOptionEnabled(UpdateRingSelectionRegKey);
+
+        public bool IsC2PAAIContentLabelingEnabled() => IsDWORDOptionEnabled(C2PAAIContentLabelingRegKey);
+
+        public bool HasAgenticAlwaysAllowCapability() => IsDWORDOptionEnabled(AgenticAlwaysAllowRegKey);
+
+        public string DefaultUpdateRing()
+        {
+            try
+            {
+                using (IRegistryKey registryKey = _registry.LocalMachine.OpenSubKey(RegistryKeyPathProvider.CamtasiaRegistryKeyPath))
+                {
+                    return registryKey?.GetValue(DefaultUpdateRingRegKey) as string;
+                }
+            }
+            catch (SecurityException)
+            {
+                return null;
+            }
         }
 
         private bool IsDWORDOptionEnabled(string valueName)

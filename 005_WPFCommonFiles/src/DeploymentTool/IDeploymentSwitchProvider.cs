@@ -1,4 +1,4 @@
-namespace WPFCommonFiles.DeploymentTool
+namespace WPFSharedFiles.DeploymentTool
 {
     /// <summary>
     /// Deployment settings that can switch features on or off.
@@ -6,5 +6,16 @@ namespace WPFCommonFiles.DeploymentTool
     public interface IDeploymentSwitchProvider
     {
         bool IsCrashReportingAllowed();
+        bool ShowAssetService();
+        bool ShowAudiate();
+        bool IsRecordingEnabled();
+        bool IsCheckForUpdatesAllowed();
+        bool IsUpdateRingSelectionAllowed();
+        /// <summary>
+        /// The update ring name set by the deployment, or null when none is set.
+        /// </summary>
+        string DefaultUpdateRing();
+        bool IsC2PAAIContentLabelingEnabled();
+        bool HasAgenticAlwaysAllowCapability();
     }
 }

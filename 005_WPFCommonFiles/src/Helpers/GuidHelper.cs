@@ -1,5 +1,6 @@
 using System;
 using System.Windows;
+using SharedManagedTypes;
 
 namespace WPFCommonFiles.Helpers
 {

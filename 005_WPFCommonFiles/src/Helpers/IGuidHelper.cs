@@ -1,6 +1,6 @@
 using System;
 
-namespace WPFCommonFiles.Helpers {
+namespace SharedManagedTypes {
 	/// <summary>
 	/// Wraps GUID creation and parsing so callers can substitute it in tests.
 	/// </summary>

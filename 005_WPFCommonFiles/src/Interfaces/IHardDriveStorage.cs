@@ -1,7 +1,7 @@
 using System;
 using System.IO;
 
-namespace WPFCommonFiles.Interfaces {
+namespace SharedManagedTypes.IOHelpers {
 	// Infrastructure layer
 	//
 	// This interface and the implementing class allow for unit testing of methods that

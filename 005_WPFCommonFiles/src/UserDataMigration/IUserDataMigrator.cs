@@ -1,4 +1,4 @@
-namespace WPFCommonFiles.UserDataMigration {
+namespace SharedManagedTypes.UserDataMigration {
 	/// <summary>
 	/// Moves user data into the destination directory.
 	/// </summary>

@@ -1,5 +1,5 @@
 using System.Text;
-namespace WPFCommonFiles.Zip
+namespace SharedManagedTypes.Zip
 {
     /// <summary>
     /// UTF-8 encoder for entry names that turns backslashes into forward slashes.

@@ -1,6 +1,6 @@
 using System.IO.Compression;
 using System.Text;
-namespace WPFCommonFiles.Zip
+namespace SharedManagedTypes.Zip
 {
     public class EncodingFinder : IEncodingFinder
     {

@@ -1,6 +1,6 @@
 using System.Text;
 
-namespace WPFCommonFiles.Zip {
+namespace SharedManagedTypes.Zip {
 	/// <summary>
 	/// Handles getting the proper shell encoding similar to how windows 
 	/// handles zip file names

@@ -1,7 +1,7 @@
 using System;
 using SystemInterface.IO;
 
-namespace WPFCommonFiles.Zip {
+namespace SharedManagedTypes.Zip {
 	/// <summary>
 	/// Zips a directory into an archive, reporting progress when a progress object is given.
 	/// </summary>

@@ -1,6 +1,6 @@
 using System;
 
-namespace WPFCommonFiles.Zip {
+namespace SharedManagedTypes.Zip {
 	/// <summary>
 	/// Reports progress over part of a larger range between StartNum and EndNum.
 	/// </summary>

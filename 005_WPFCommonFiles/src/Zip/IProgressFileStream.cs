@@ -1,7 +1,7 @@
 using System;
 using SystemInterface.IO;
 
-namespace WPFCommonFiles.Zip {
+namespace SharedManagedTypes.Zip {
 	/// <summary>
 	/// Opens a file stream that reports read and write progress separately.
 	/// </summary>

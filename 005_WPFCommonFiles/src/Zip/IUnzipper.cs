@@ -1,4 +1,4 @@
-namespace WPFCommonFiles.Zip
+namespace SharedManagedTypes.Zip
 {
     public interface IUnzipper
     {

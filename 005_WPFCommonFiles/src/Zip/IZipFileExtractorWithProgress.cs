@@ -1,6 +1,6 @@
 using SystemInterface.IO.Compression;
 
-namespace WPFCommonFiles.Zip {
+namespace SharedManagedTypes.Zip {
 	/// <summary>
 	/// Extracts an archive into a directory, reporting progress through the partial reporter.
 	/// </summary>

@@ -1,5 +1,5 @@
 using System;
-namespace WPFCommonFiles.Zip
+namespace SharedManagedTypes.Zip
 {
     /// <summary>
     /// Maps step counts onto the range [start, end] of an overall progress value.

@@ -1,6 +1,6 @@
 using System;
 using System.IO;
-namespace WPFCommonFiles.Zip
+namespace SharedManagedTypes.Zip
 {
     /// <summary>
     /// FileStream that reports the byte count of each read and each write.

@@ -2,7 +2,7 @@ using System;
 using System.IO;
 using SystemInterface.IO;
 using SystemWrapper.IO;
-namespace WPFCommonFiles.Zip
+namespace SharedManagedTypes.Zip
 {
     /// <summary>
     /// Opens an existing file read only, with read progress, behind the IStream interface so

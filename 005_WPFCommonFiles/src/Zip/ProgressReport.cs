@@ -1,5 +1,5 @@
 using System;
-namespace WPFCommonFiles.Zip
+namespace SharedManagedTypes.Zip
 {
     /// <summary>
     /// Calls the handler on the calling thread, unlike Progress&lt;T&gt;, which posts to the

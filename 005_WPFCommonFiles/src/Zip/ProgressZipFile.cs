@@ -4,7 +4,7 @@ using System.IO.Compression;
 using System.Linq;
 using SystemInterface.IO;
 using SystemInterface.IO.Compression;
-namespace WPFCommonFiles.Zip
+namespace SharedManagedTypes.Zip
 {
     /// <summary>
     /// Zips a directory tree and reports progress as a fraction of total bytes read.

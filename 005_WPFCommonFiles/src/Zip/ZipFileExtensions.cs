@@ -3,7 +3,7 @@ using System.IO.Compression;
 using System.Text;
 using System.Threading.Tasks;
 using SystemInterface.IO.Compression;
-namespace WPFCommonFiles.Zip
+namespace SharedManagedTypes.Zip
 {
     /// <summary>
     /// Runs the blocking zip calls on the thread pool; exceptions come out through the returned

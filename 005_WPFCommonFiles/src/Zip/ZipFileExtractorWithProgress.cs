@@ -3,7 +3,7 @@ using System.IO;
 using System.IO.Compression;
 using SystemInterface.IO;
 using SystemInterface.IO.Compression;
-namespace WPFCommonFiles.Zip
+namespace SharedManagedTypes.Zip
 {
     /// <summary>
     /// Extracts entries one at a time, stops any path that leaves the target folder, and reports

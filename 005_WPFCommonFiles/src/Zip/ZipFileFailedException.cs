@@ -1,6 +1,6 @@
 using System;
 using System.Runtime.Serialization;
-namespace WPFCommonFiles.Zip
+namespace SharedManagedTypes.Zip
 {
     /// <summary>
     /// The serialization constructor below lets the exception cross serialization boundaries.

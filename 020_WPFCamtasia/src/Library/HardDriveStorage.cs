@@ -2,6 +2,7 @@ using System.IO;
 using System.Linq;
 using System.Windows;
 using NeverTranslateNS;
+using SharedManagedTypes.IOHelpers;
 using WPFCommonFiles.Interfaces;
 using WPFCommonFiles.Localization.Library;
 using WPFCamtasia.ViewModel;
