@@ -4,7 +4,7 @@ using SystemInterface.IO;
 using WPFCommonFiles.DataTypes;
 using WPFCommonFiles.Interfaces;
 using WPFElementsRes.Properties;
-using WPFSharedFiles.Logging;
+using SharedManagedTypes.Logging;
 
 namespace WPFCommonFiles;
 

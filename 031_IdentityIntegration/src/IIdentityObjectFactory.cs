@@ -11,7 +11,7 @@ using WPFCommonFiles.Analytics;
 using WPFCommonFiles.Identity;
 using WPFCommonFiles.Interfaces;
 using WPFSharedFiles;
-using WPFSharedFiles.Logging;
+using SharedManagedTypes.Logging;
 using WPFSharedFiles.Services;
 
 namespace IdentityIntegration

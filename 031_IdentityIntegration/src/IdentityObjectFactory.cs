@@ -18,7 +18,7 @@ using WPFCommonFiles.Notifications;
 using WPFElementsRes.Properties;
 using WPFSharedFiles;
 using WPFSharedFiles.Extensions;
-using WPFSharedFiles.Logging;
+using SharedManagedTypes.Logging;
 using WPFSharedFiles.Services;
 using IServerEnvironmentManager = WPFCommonFiles.EnvironmentTargeting.IServerEnvironmentManager;
 

@@ -15,7 +15,7 @@ using WPFCommonFiles.Identity;
 using WPFElementsRes.Properties;
 using WPFSharedFiles;
 using WPFSharedFiles.Dialogs;
-using WPFSharedFiles.Logging;
+using SharedManagedTypes.Logging;
 using WPFSharedFiles.Services;
 using UI.Constants;
 using InteropDependencies.ExternalWebAccess;

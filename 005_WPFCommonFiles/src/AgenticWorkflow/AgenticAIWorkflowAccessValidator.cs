@@ -7,7 +7,7 @@ using InteropDependencies.ExternalWebAccess;
 using WPFCommonFiles.Identity;
 using WPFElementsRes.Properties;
 using WPFSharedFiles;
-using WPFSharedFiles.Logging;
+using SharedManagedTypes.Logging;
 using System.Linq;
 using IRegistrationGate = InteropDependencies.Registration.IRegistrationGate;
 using IUrlLauncherGate = InteropDependencies.ExternalWebAccess.IUrlLauncherGate;

@@ -19,7 +19,7 @@ using WPFCommonFiles.Project;
 using WPFSharedFiles;
 using WPFSharedFiles.Dialogs;
 using WPFSharedFiles.DeploymentTool;
-using WPFSharedFiles.Logging;
+using SharedManagedTypes.Logging;
 using WPFSharedFiles.Services;
 using WPFSharedFiles.SingleInstance;
 using SystemInterface.IO;

@@ -8,7 +8,7 @@ using ObsaDex.Luma;
 using WPFCommonFiles.Helpers;
 using WPFCommonFiles.Production;
 using WPFCommonFiles.Services;
-using WPFSharedFiles.Logging;
+using SharedManagedTypes.Logging;
 
 namespace WPFCommonFiles.AssetService
 {

@@ -4,7 +4,7 @@ using WPFCommonFiles.Identity;
 using WPFCommonFiles.Interfaces;
 using WPFElementsRes.Properties;
 using WPFSharedFiles;
-using WPFSharedFiles.Logging;
+using SharedManagedTypes.Logging;
 
 namespace WPFCommonFiles.AssetService
 {

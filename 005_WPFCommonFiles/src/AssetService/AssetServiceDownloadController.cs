@@ -5,7 +5,7 @@ using WPFCommonFiles.DataTypes;
 using WPFCommonFiles.DownloadAssets;
 using WPFCommonFiles.Interfaces;
 using WPFElementsRes.Properties;
-using WPFSharedFiles.Logging;
+using SharedManagedTypes.Logging;
 using AssetType = InteropDependencies.AssetLibrary.AssetType;
 
 namespace WPFCommonFiles.AssetService;

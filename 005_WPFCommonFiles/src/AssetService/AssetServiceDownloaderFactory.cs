@@ -10,7 +10,7 @@ using WPFCommonFiles.Identity;
 using WPFCommonFiles.Protocol;
 using WPFCommonFiles.Storage;
 using WPFSharedFiles;
-using WPFSharedFiles.Logging;
+using SharedManagedTypes.Logging;
 
 
 namespace WPFCommonFiles.AssetService

@@ -10,7 +10,7 @@ using InteropDependencies.DevStageLive;
 using NeverTranslateNS;
 using WPFCommonFiles.AssetService.Data;
 using WPFCommonFiles.DataTypes;
-using WPFSharedFiles.Logging;
+using SharedManagedTypes.Logging;
 using IServerEnvironmentManager = WPFCommonFiles.EnvironmentTargeting.IServerEnvironmentManager;
 using ServerEnvironment = InteropDependencies.DevStageLive.ServerEnvironment;
 

@@ -35,14 +35,14 @@ namespace WPFCommonFiles.AssetService
         private readonly IAssetLibraryGate _assetLibraryGate;
         private readonly Library.ILibraryUnpackService _libraryUnpackService;
         private readonly IReusableDialogWrapper _reusableDialogWrapper;
-        private readonly WPFSharedFiles.Logging.IErrorLogger _errorLogger;
+        private readonly SharedManagedTypes.Logging.IErrorLogger _errorLogger;
         private readonly WPFCommonFiles.Analytics.IAssetServiceAnalyticsEventTracker _assetServiceAnalyticsEventTracker;
         private readonly IAssetServiceDownloadController _assetServiceDownloadController;
         private readonly IAssetServiceAccessValidator _assetServiceAccessValidator;
 
         public AssetServiceImporter(IFile fileWrap, IDirectory directoryWrap, ITimeline timelineGate, IMediaBinGate mediaBinGate,
                                     IAssetLibraryGate assetLibraryGate, IEditorInterop editorInterop, Library.ILibraryUnpackService libraryUnpackService,
-                                    IReusableDialogWrapper reusableDialogWrapper, WPFSharedFiles.Logging.IErrorLogger errorLogger, IAssetServiceAnalyticsEventTracker assetServiceAnalyticsEventTracker,
+                                    IReusableDialogWrapper reusableDialogWrapper, SharedManagedTypes.Logging.IErrorLogger errorLogger, IAssetServiceAnalyticsEventTracker assetServiceAnalyticsEventTracker,
                                     IAssetServiceDownloadController assetServiceDownloadController, IAssetServiceAccessValidator assetServiceAccessValidator)
         {
             _fileWrap = fileWrap ?? throw new ArgumentNullException(nameof(fileWrap));

@@ -4,7 +4,7 @@ using System.Net;
 using System.Threading.Tasks;
 using WPFCommonFiles.Storage;
 using WPFSharedFiles;
-using WPFSharedFiles.Logging;
+using SharedManagedTypes.Logging;
 
 namespace WPFCommonFiles.AssetService
 {

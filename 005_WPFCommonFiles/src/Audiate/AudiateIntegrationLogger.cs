@@ -8,7 +8,7 @@ using SharedManagedTypes.IOHelpers;
 using NeverTranslateNS;
 using WPFCommonFiles.DataTypes;
 using WPFCommonFiles.Logging;
-using WPFSharedFiles.Logging;
+using SharedManagedTypes.Logging;
 
 namespace WPFCommonFiles.Audiate
 {

@@ -17,7 +17,7 @@ using WPFCommonFiles.Interfaces;
 using WPFCommonFiles.Production;
 using WPFCommonFiles.Production.Exceptions;
 using WPFSharedFiles.Dialogs;
-using WPFSharedFiles.Logging;
+using SharedManagedTypes.Logging;
 
 namespace WPFCommonFiles.Batch
 {

@@ -9,7 +9,7 @@ using InteropDependencies.ApplicationInfo;
 using InteropDependencies.Bridge;
 using InteropDependencies.ExternalWebAccess;
 using WPFCommonFiles.Effects;
-using WPFSharedFiles.Logging;
+using SharedManagedTypes.Logging;
 
 namespace WPFCommonFiles.Bridge
 {

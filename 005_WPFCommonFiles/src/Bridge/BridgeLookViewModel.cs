@@ -6,7 +6,7 @@ namespace WPFCommonFiles.Bridge
     using Prism.Events;
     using WPFCommonViewModel.ViewModel;
     using WPFElementsRes.Properties;
-    using WPFSharedFiles.Logging;
+    using SharedManagedTypes.Logging;
     using System.Windows.Media.Imaging;
     using System.Threading.Tasks;
     using static NeverTranslateNS.NeverTranslateClass;

@@ -2,7 +2,7 @@ using System;
 using InteropDependencies.ExternalWebAccess;
 using SystemInterface.Diagnostics;
 using SystemWrapper.Diagnostics;
-using WPFSharedFiles.Logging;
+using SharedManagedTypes.Logging;
 
 namespace WPFCommonFiles.CamtasiaOnline
 {

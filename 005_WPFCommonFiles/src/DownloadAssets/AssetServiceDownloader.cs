@@ -7,7 +7,7 @@ using System.Threading.Tasks;
 using SystemInterface.IO;
 using WPFCommonFiles.AssetService;
 using WPFSharedFiles;
-using WPFSharedFiles.Logging;
+using SharedManagedTypes.Logging;
 
 namespace WPFCommonFiles.DownloadAssets
 {

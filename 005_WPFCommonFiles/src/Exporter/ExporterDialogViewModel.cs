@@ -22,7 +22,7 @@ using WPFCommonFiles.Wrappers;
 using WPFElementsRes.Properties;
 using WPFSharedFiles;
 using WPFSharedFiles.Dialogs;
-using WPFSharedFiles.Logging;
+using SharedManagedTypes.Logging;
 using WPFSharedFiles.Processes;
 using ProgramInfoClass = WPFSharedFiles.ProgramInfo;
 

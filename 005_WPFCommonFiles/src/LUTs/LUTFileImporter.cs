@@ -13,7 +13,7 @@ using WPFElementsRes.Properties;
 using WPFCommonFiles.Workers;
 using WPFSharedFiles;
 using WPFSharedFiles.Dialogs;
-using WPFSharedFiles.Logging;
+using SharedManagedTypes.Logging;
 using WPFCommonFiles.DataTypes;
 using IProgramInfoGate = InteropDependencies.ApplicationInfo.IProgramInfoGate;
 

@@ -7,7 +7,7 @@ using SystemInterface.IO;
 using WPFCommonFiles.Library.Exceptions;
 using WPFCommonFiles.Libzip;
 using WPFCommonFiles.Storage;
-using WPFSharedFiles.Logging;
+using SharedManagedTypes.Logging;
 
 namespace WPFCommonFiles.Library
 {

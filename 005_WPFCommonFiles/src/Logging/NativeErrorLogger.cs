@@ -1,6 +1,6 @@
 using InteropDependencies.Logging;
 using System;
-using WPFSharedFiles.Logging;
+using SharedManagedTypes.Logging;
 
 namespace WPFCommonFiles.Logging
 {

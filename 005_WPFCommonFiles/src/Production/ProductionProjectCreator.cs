@@ -4,7 +4,7 @@ using IEditorInterop = WPFCommonFiles.Interfaces.IEditorInterop;
 using InteropDependencies.Production;
 using ObsaDex.Luma;
 using WPFCommonFiles.Production.Exceptions;
-using WPFSharedFiles.Logging;
+using SharedManagedTypes.Logging;
 
 namespace WPFCommonFiles.Production
 {

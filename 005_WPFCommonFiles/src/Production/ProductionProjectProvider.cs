@@ -15,7 +15,7 @@ using WPFCommonFiles.Events;
 using WPFCommonFiles.Interfaces;
 using WPFCommonFiles.ProjectEditRate;
 using WPFSharedFiles;
-using WPFSharedFiles.Logging;
+using SharedManagedTypes.Logging;
 
 namespace WPFCommonFiles.Production
 {

@@ -13,7 +13,7 @@ using WPFCommonFiles.Identity;
 using WPFCommonFiles.Interfaces;
 using WPFCommonFiles.Wrappers;
 using WPFElementsRes.Properties;
-using WPFSharedFiles.Logging;
+using SharedManagedTypes.Logging;
 
 namespace WPFCommonFiles.Production
 {

@@ -3,7 +3,7 @@ using System.Windows.Interop;
 using WPFCommonFiles.Production.Exceptions;
 using WPFSharedFiles.UserMessaging;
 using WPFCommonFiles.Workers;
-using WPFSharedFiles.Logging;
+using SharedManagedTypes.Logging;
 using WPFCommonFiles.C2PA;
 using System;
 using System.Runtime.ExceptionServices;

@@ -3,7 +3,7 @@ using System.IO;
 using SystemInterface.IO;
 using InteropDependencies.Logging;
 using WPFSharedFiles;
-using WPFSharedFiles.Logging;
+using SharedManagedTypes.Logging;
 using InteropDependencies.MediaBin;
 using WPFCommonFiles.Interfaces;
 

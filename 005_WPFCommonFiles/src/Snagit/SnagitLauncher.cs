@@ -1,7 +1,7 @@
 using System;
 using SystemInterface.IO;
 using WPFSharedFiles;
-using WPFSharedFiles.Logging;
+using SharedManagedTypes.Logging;
 using InteropDependencies.ExternalWebAccess;
 using SystemInterface.Diagnostics;
 using WPFCommonFiles.CamtasiaHome;

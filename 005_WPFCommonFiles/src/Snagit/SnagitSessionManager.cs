@@ -9,7 +9,7 @@ using SystemInterface.IO;
 using InteropDependencies.MediaBin;
 using WPFCommonFiles.Interfaces;
 using Prism.Events;
-using WPFSharedFiles.Logging;
+using SharedManagedTypes.Logging;
 using InteropDependencies.Registry;
 using InteropDependencies;
 using IEditorInterop = WPFCommonFiles.Interfaces.IEditorInterop;

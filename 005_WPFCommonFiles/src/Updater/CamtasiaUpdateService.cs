@@ -4,7 +4,7 @@ using SystemInterface.IO;
 using TorroTro;
 using WPFCommonFiles.Updater.States;
 using WPFCommonFiles.Versioning;
-using WPFSharedFiles.Logging;
+using SharedManagedTypes.Logging;
 using IServerEnvironmentManager = WPFCommonFiles.EnvironmentTargeting.IServerEnvironmentManager;
 
 namespace WPFCommonFiles.Updater

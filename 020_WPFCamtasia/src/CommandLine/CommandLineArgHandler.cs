@@ -15,7 +15,7 @@ using WPFCommonFiles.DataTypes;
 using WPFCommonFiles.Events;
 using WPFCommonFiles.Interfaces;
 using WPFCommonFiles.Protocol.ProtocolHandlers;
-using WPFSharedFiles.Logging;
+using SharedManagedTypes.Logging;
 using WPFSharedFiles.Services;
 
 namespace WPFCamtasia.CommandLine

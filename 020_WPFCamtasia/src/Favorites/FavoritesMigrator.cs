@@ -1,7 +1,7 @@
 using System;
 using SystemInterface.IO;
 using WPFCommonFiles;
-using WPFSharedFiles.Logging;
+using SharedManagedTypes.Logging;
 using NeverTranslateNS;
 using SharedManagedTypes.UserDataMigration;
 

@@ -2,7 +2,7 @@ using System;
 using NeverTranslateNS;
 using SystemInterface.IO;
 using WPFCamtasia.Shortcuts;
-using WPFSharedFiles.Logging;
+using SharedManagedTypes.Logging;
 
 namespace WPFCamtasia.FileAccessor;
 

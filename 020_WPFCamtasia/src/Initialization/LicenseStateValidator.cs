@@ -6,7 +6,7 @@ using WPFCommonFiles.Extensibility.Dialogs;
 using WPFCommonFiles.Identity;
 using WPFCommonFiles.Interfaces;
 using WPFElementsRes.Properties;
-using WPFSharedFiles.Logging;
+using SharedManagedTypes.Logging;
 
 namespace WPFCamtasia.Initialization;
 

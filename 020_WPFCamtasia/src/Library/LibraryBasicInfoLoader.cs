@@ -9,9 +9,9 @@ public class LibraryBasicInfoLoader : ILibraryBasicInfoLoader
 {
     private readonly IAssetLibraryGate _assetLibraryGate;
     private readonly ILibraryStorage _libraryStorage;
-    private readonly WPFSharedFiles.Logging.IErrorLogger _errorLogger;
+    private readonly SharedManagedTypes.Logging.IErrorLogger _errorLogger;
 
-    public LibraryBasicInfoLoader(IAssetLibraryGate assetLibraryGate, ILibraryStorage libraryStorage, WPFSharedFiles.Logging.IErrorLogger errorLogger)
+    public LibraryBasicInfoLoader(IAssetLibraryGate assetLibraryGate, ILibraryStorage libraryStorage, SharedManagedTypes.Logging.IErrorLogger errorLogger)
     {
         _assetLibraryGate = assetLibraryGate ?? throw new ArgumentNullException(nameof(assetLibraryGate));
         _libraryStorage = libraryStorage ?? throw new ArgumentNullException(nameof(libraryStorage));

@@ -12,7 +12,7 @@ using WPFCommonFiles.Storage;
 using WPFCommonFiles.Workers;
 using WPFElementsRes.Properties;
 using WPFSharedFiles;
-using WPFSharedFiles.Logging;
+using SharedManagedTypes.Logging;
 
 namespace WPFCamtasia.Library
 {

@@ -10,7 +10,7 @@ using WPFCamtasia.Library.Exceptions;
 using WPFCommonFiles.Library;
 using WPFCommonFiles.Library.AssetLibraryProxy;
 using WPFCommonFiles.ViewModel;
-using WPFSharedFiles.Logging;
+using SharedManagedTypes.Logging;
 
 namespace WPFCamtasia.Library
 {

@@ -13,7 +13,7 @@ using WPFCamtasia.ViewModel;
 using WPFCommonFiles;
 using WPFCommonFiles.Libzip;
 using WPFCommonFiles.Storage;
-using WPFSharedFiles.Logging;
+using SharedManagedTypes.Logging;
 
 namespace WPFCamtasia.Library
 {

@@ -6,7 +6,7 @@ using WPFCommonFiles.CustomControls;
 using WPFCommonFiles.Library;
 using WPFCommonFiles.Workers;
 using WPFElementsRes.Properties;
-using WPFSharedFiles.Logging;
+using SharedManagedTypes.Logging;
 
 namespace WPFCamtasia.Library
 {

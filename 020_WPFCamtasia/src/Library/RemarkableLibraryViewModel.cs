@@ -20,6 +20,7 @@ using WPFCommonFiles.Dialogs;
 using WPFCommonFiles.Helpers;
 using WPFCommonFiles.Interfaces;
 using WPFCommonFiles.Logging;
+using SharedManagedTypes.Logging;
 using WPFCommonFiles.ProjectEditRate;
 using WPFCommonFiles.Wrappers;
 using WPFCommonViewModel.Command;

@@ -15,7 +15,7 @@ using WPFCommonFiles.FileAccessor;
 using WPFCommonFiles.Storage;
 using WPFCommonFiles.Workers;
 using WPFElementsRes.Properties;
-using WPFSharedFiles.Logging;
+using SharedManagedTypes.Logging;
 using Downloads;
 
 namespace WPFCamtasia.Packaging

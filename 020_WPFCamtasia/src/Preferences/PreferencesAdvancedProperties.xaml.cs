@@ -3,7 +3,7 @@ using SharedManagedTypes;
 using SystemInterface.IO;
 using TorroTro;
 using WPFCommonFiles.Library;
-using WPFSharedFiles.Logging;
+using SharedManagedTypes.Logging;
 using ESLogger = WPFCommonFiles.Logging.ESLogger;
 using LoggingLevel = WPFCommonFiles.Logging.LoggingLevel;
 using WPFElementsRes.Properties;

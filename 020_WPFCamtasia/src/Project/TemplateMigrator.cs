@@ -4,7 +4,7 @@ using NeverTranslateNS;
 using SharedManagedTypes.IOHelpers;
 using SharedManagedTypes.UserDataMigration;
 using WPFCommonFiles.Templates;
-using WPFSharedFiles.Logging;
+using SharedManagedTypes.Logging;
 using IFileWrap = SystemInterface.IO.IFile;
 using IDirectoryWrap = SystemInterface.IO.IDirectory;
 using IHardLink = SharedManagedTypes.IOHelpers.IHardLink;

@@ -13,7 +13,7 @@ using InteropDependencies.ApplicationInfo;
 using WPFCamtasia.Controls;
 using WPFTimeline.Playhead;
 using WPFSharedFiles.Processes;
-using WPFSharedFiles.Logging;
+using SharedManagedTypes.Logging;
 using WPFCommonFiles.Interfaces;
 using WPFCommonFiles.Preview;
 using WPFCommonFiles.DetachableContainer;

@@ -2,7 +2,7 @@ using System;
 using SharedManagedTypes.UserDataMigration;
 using SystemInterface.IO;
 using WPFCommonFiles;
-using WPFSharedFiles.Logging;
+using SharedManagedTypes.Logging;
 
 namespace WPFCamtasia.Shortcuts
 {

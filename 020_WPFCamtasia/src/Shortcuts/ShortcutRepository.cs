@@ -7,7 +7,7 @@ using WPFCamtasia.FileAccessor;
 using WPFCommonFiles;
 using WPFCommonFiles.FileAccessor;
 using WPFCommonFiles.Shortcuts;
-using WPFSharedFiles.Logging;
+using SharedManagedTypes.Logging;
 
 namespace WPFCamtasia.Shortcuts
 {

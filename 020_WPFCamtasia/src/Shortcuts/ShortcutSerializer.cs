@@ -5,7 +5,7 @@ using Newtonsoft.Json;
 using Newtonsoft.Json.Serialization;
 using WPFCommonFiles.Interfaces;
 using WPFCommonFiles.Utilities;
-using WPFSharedFiles.Logging;
+using SharedManagedTypes.Logging;
 
 namespace WPFCamtasia.Shortcuts
 {

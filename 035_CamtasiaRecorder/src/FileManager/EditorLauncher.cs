@@ -6,7 +6,7 @@ using Prism.Events;
 using Microsoft.Win32;
 using System;
 using System.Diagnostics;
-using WPFSharedFiles.Logging;
+using SharedManagedTypes.Logging;
 
 namespace CamtasiaRecorder.FileManager
 {

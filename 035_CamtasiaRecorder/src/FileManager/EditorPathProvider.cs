@@ -4,7 +4,7 @@ using System;
 using System.IO;
 using WPFSharedFiles;
 using WPFSharedFiles.Extensions;
-using WPFSharedFiles.Logging;
+using SharedManagedTypes.Logging;
 
 namespace CamtasiaRecorder.FileManager
 {

@@ -1,5 +1,5 @@
 namespace WPFPropertiesPanel.ViewModel {
-    internal class EditAllAnimationsTipDialogViewModel : WPFCommonFiles.ViewModel.ReusableDialogViewModel {
+    internal class EditAllAnimationsTipDialogViewModel : WPFSharedFiles.Dialogs.ReusableDialogViewModel {
         
         public EditAllAnimationsTipDialogViewModel()
         {

@@ -1,7 +1,7 @@
 using SharedManagedTypes.IOHelpers;
 using SystemInterface.IO;
 using WPFCommonFiles.FileAccessor;
-using WPFSharedFiles.Logging;
+using SharedManagedTypes.Logging;
 using WPFSharedFiles.Paths;
 using System;
 using System.Collections.Generic;

@@ -12,7 +12,7 @@ using WPFCommonFiles.Interfaces;
 using WPFElementsRes.Properties;
 using WPFSharedFiles;
 using WPFSharedFiles.Extensions;
-using WPFSharedFiles.Logging;
+using SharedManagedTypes.Logging;
 
 /// <summary>
 /// ViewModel for the exporter presets dropdown menu.

@@ -9,7 +9,7 @@ using WPFCommonFiles.Production;
 using WPFSharedFiles;
 using System.Windows.Media.Imaging;
 using Drawing = System.Drawing;
-using WPFSharedFiles.Logging;
+using SharedManagedTypes.Logging;
 using Prism.Commands;
 using System.ComponentModel;
 using NeverTranslateNS;

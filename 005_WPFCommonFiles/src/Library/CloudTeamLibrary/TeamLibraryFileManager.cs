@@ -3,7 +3,7 @@ using System.IO;
 using InteropDependencies;
 using SharedManagedTypes.IOHelpers;
 using SystemInterface.IO;
-using WPFSharedFiles.Logging;
+using SharedManagedTypes.Logging;
 
 namespace WPFCommonFiles.Library.CloudTeamLibrary
 {

@@ -11,7 +11,7 @@ using InteropDependencies.MediaBin;
 using WPFCommonFiles.Interfaces;
 using InteropDependencies.Timeline;
 using WPFElementsRes.Properties;
-using WPFSharedFiles.Logging;
+using SharedManagedTypes.Logging;
 
 namespace WPFCommonFiles.Library.CloudTeamLibrary
 {

@@ -17,7 +17,7 @@ using TeamLibrary;
 
 using InteropDependencies.Registration;
 
-using WPFSharedFiles.Logging;
+using SharedManagedTypes.Logging;
 
 namespace WPFCommonFiles.Library.CloudTeamLibrary
 {

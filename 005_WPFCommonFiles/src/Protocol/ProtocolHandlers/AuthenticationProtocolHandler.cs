@@ -6,7 +6,7 @@ using Prism.Events;
 using ObsaDex.ExtensibilityFramework.Plugins;
 using WPFCommonFiles.Events;
 using WPFCommonFiles.Identity;
-using WPFSharedFiles.Logging;
+using SharedManagedTypes.Logging;
 
 namespace WPFCommonFiles.Protocol.ProtocolHandlers
 {

@@ -4,7 +4,7 @@ using WPFCamtasia.ViewModel;
 using WPFCommonFiles.Library;
 using SharedManagedTypes.IOHelpers;
 using SystemInterface.IO;
-using WPFSharedFiles.Logging;
+using SharedManagedTypes.Logging;
 using NeverTranslateNS;
 
 namespace WPFCamtasia.Library.CloudTeamLibrary

@@ -13,7 +13,7 @@ using NeverTranslateNS;
 using WPFCamtasia.ViewModel;
 using InteropDependencies.MediaBin;
 
-using WPFSharedFiles.Logging;
+using SharedManagedTypes.Logging;
 using WPFElementsRes;
 
 

@@ -16,7 +16,7 @@ using WPFCamtasia.ViewModel;
 using WPFCommonFiles.Identity;
 using WPFCommonFiles.Library;
 using SystemInterface.IO;
-using WPFSharedFiles.Logging;
+using SharedManagedTypes.Logging;
 
 namespace WPFCamtasia.Library.CloudTeamLibrary
 {

@@ -3,7 +3,7 @@ using System.Text.RegularExpressions;
 using System.Windows;
 using NeverTranslateNS;
 using SystemInterface.IO;
-using WPFSharedFiles.Logging;
+using SharedManagedTypes.Logging;
 
 namespace WPFCamtasia.Library.Library30Upgrading
 {

@@ -5,7 +5,7 @@ using System.Text.RegularExpressions;
 using JetBrains.Annotations;
 using NeverTranslateNS;
 using SystemInterface.IO;
-using WPFSharedFiles.Logging;
+using SharedManagedTypes.Logging;
 
 namespace WPFCamtasia.Library.Library30Upgrading
 {

@@ -12,7 +12,7 @@ using WPFCommonFiles.Effects;
 using WPFCommonFiles.Favorites;
 using WPFCommonFiles.Interfaces;
 using WPFCommonFiles.Tools;
-using WPFSharedFiles.Logging;
+using SharedManagedTypes.Logging;
 using WPFTimeline.Playhead;
 using WPFTimeline.ViewModel.EffectViewModel;
 using WPFTimeline.ViewModel.TimelineViewModel;
