@@ -5,7 +5,7 @@ namespace ObsaDex.ExtensibilityFramework.Plugins
     /// and the credentials of the signed-in user.
     /// </summary>
     /// <typeparam name="TAuthenticationInfo">What the host hands out about the signed-in user.</typeparam>
-    public interface ISignInContext<TAuthenticationInfo>
+    public interface ISignInContext<TAuthenticationInfo> : IAppContext
     {
         bool IsSignedIn();
 

@@ -1,0 +1,9 @@
+namespace ObsaDex.ExtensibilityFramework.Plugins.Output
+{
+    /// <summary>
+    /// A file the host hands to an output module.
+    /// </summary>
+    public class FileMetadata
+    {
+    }
+}
