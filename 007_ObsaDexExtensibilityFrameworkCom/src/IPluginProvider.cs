@@ -11,6 +11,6 @@ namespace ObsaDex.ExtensibilityFramework.Composition
     {
         event EventHandler<FeaturesDiscoveredEventArgs> FeaturesDiscovered;
 
-        void Initialize(IEnumerable<Assembly> passedInAssemblies = null, IEnumerable<string> directoryPaths = null);
+        void Initialize(IEnumerable<Assembly> passedInAssemblies = null, IEnumerable<string> directoryPaths = null, IEnumerable<Type> featureTypes = null);
     }
 }

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel.Composition;
 using System.ComponentModel.Composition.Hosting;
+using System.ComponentModel.Composition.Registration;
 using System.Linq;
 using System.Reflection;
 
@@ -23,8 +24,21 @@ namespace ObsaDex.ExtensibilityFramework.Composition
             FeaturesDiscovered?.Invoke(sender, e);
         }
 
-        public void Initialize(IEnumerable<Assembly> passedInAssemblies = null, IEnumerable<string> directoryPaths = null)
+        /// <summary>
+        /// Types derived from one of <paramref name="featureTypes"/> are found as features even
+        /// without an Export attribute.
+        /// </summary>
+        public void Initialize(IEnumerable<Assembly> passedInAssemblies = null, IEnumerable<string> directoryPaths = null, IEnumerable<Type> featureTypes = null)
         {
+            RegistrationBuilder conventions = null;
+            if (featureTypes != null)
+            {
+                conventions = new RegistrationBuilder();
+                foreach (var featureType in featureTypes)
+                {
+                    conventions.ForTypesDerivedFrom(featureType).Export<IFeature>();
+                }
+            }
             using (var aggregateCatalog = new AggregateCatalog())
             {
                 // The provider's own assembly is always cataloged, even when both arguments are
@@ -34,14 +48,14 @@ namespace ObsaDex.ExtensibilityFramework.Composition
                 {
                     foreach (var assembly in passedInAssemblies)
                     {
-                        aggregateCatalog.Catalogs.Add(new AssemblyCatalog(assembly));
+                        aggregateCatalog.Catalogs.Add(conventions == null ? new AssemblyCatalog(assembly) : new AssemblyCatalog(assembly, conventions));
                     }
                 }
                 if (directoryPaths != null)
                 {
                     foreach (var directory in directoryPaths)
                     {
-                        aggregateCatalog.Catalogs.Add(new SafeDirectoryCatalog(directory));
+                        aggregateCatalog.Catalogs.Add(new SafeDirectoryCatalog(directory, conventions));
                     }
                 }
 

@@ -15,14 +15,14 @@ namespace ObsaDex.ExtensibilityFramework.Composition
     {
         private readonly AggregateCatalog _catalog = new AggregateCatalog();
 
-        public SafeDirectoryCatalog(string directory)
+        public SafeDirectoryCatalog(string directory, ReflectionContext reflectionContext = null)
         {
             foreach (var file in Directory.EnumerateFiles(directory, "*.dll"))
             {
                 AssemblyCatalog assemblyCatalog = null;
                 try
                 {
-                    assemblyCatalog = new AssemblyCatalog(file);
+                    assemblyCatalog = reflectionContext == null ? new AssemblyCatalog(file) : new AssemblyCatalog(file, reflectionContext);
                     // Reading the parts loads the assembly's types, which is where a bad file
                     // fails.
                     assemblyCatalog.Parts.ToList();

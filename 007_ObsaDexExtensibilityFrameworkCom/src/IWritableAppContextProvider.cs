@@ -1,4 +1,4 @@
-namespace ObsaDex.ExtensibilityFramework.Composition.Providers
+namespace ObsaDex.ExtensibilityFramework.Composition
 {
     /// <summary>
     /// A context provider the host fills: each context is registered under the interface features ask for.

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 
-namespace ObsaDex.ExtensibilityFramework.Composition.Providers
+namespace ObsaDex.ExtensibilityFramework.Composition
 {
     /// <summary>
     /// Keeps one context per interface; a later Add under the same interface replaces the earlier one.
