@@ -145,7 +145,7 @@ namespace SupportTool.Main
         {
             // Help links use only the first three parts of the version, for example 2023.1.4.
             var helpVersion = VersionHelper.FirstThreeNumbersOfProgramVersion();
-            Process.Start(RedirectHelper.HelpRedirect("HELP_SUPPORTTOOL", helpVersion, "supporttool", "enu", "win"));
+            Process.Start(new ProcessStartInfo(RedirectHelper.HelpRedirect("HELP_SUPPORTTOOL", helpVersion, "supporttool", "enu", "win")) { UseShellExecute = true });
         }));
 
         /// <summary>
