@@ -93,15 +93,22 @@ namespace UnitTests.SupportTool
         }
 
         [Fact]
-        public void ProductsAreListedFromTheirValidConfigFilesOnly()
+        public void ProductsAreListedFromValidConfigFilesAndOneIsSelectedFromTheCommandLine()
         {
+            // A product named as one of this process's own arguments stands for the tool started
+            // with that product on its command line.
+            string argument = Environment.GetCommandLineArgs().Skip(1).First(arg => arg.All(char.IsLetterOrDigit));
             WriteConfig("Alpha", new List<string>());
+            WriteConfig(argument, new List<string>());
             Product invalid = WriteConfig("Beta", new List<string>());
             invalid.CrashDumpPath = " ";
             File.WriteAllText(Path.Combine(_configs, "Beta.json"), JsonSerializer.Serialize(invalid));
             File.WriteAllText(Path.Combine(_configs, "Gamma.json"), "{ not json");
 
-            Assert.Equal(new[] { "Alpha" }, new ConfigFileHelper(_configs).GetAppsWithValidConfigFiles());
+            var main = new MainViewModel(new ConfigFileHelper(_configs));
+
+            Assert.Equal(new[] { "Alpha", argument }.OrderBy(name => name, StringComparer.OrdinalIgnoreCase), main.Applications);
+            Assert.Equal(argument, main.SelectedApplication);
             // The configuration files shipped beside the tool are all valid.
             Assert.Equal(new[] { "Camtasia", "Snagit" },
                 new ConfigFileHelper(Path.Combine(AppContext.BaseDirectory, "Configs")).GetAppsWithValidConfigFiles());
