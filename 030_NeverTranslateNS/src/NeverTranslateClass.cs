@@ -10,7 +10,7 @@ namespace NeverTranslateNS
         /// so Roslyn can omit them from our resource tables and submit them to localizers.
         /// Enables us to add new unlocalized strings without impacting existing localization resource tables.
         /// </summary>
-        public static string NeverTranslate(this string s) => s;
+        public static string NeverTranslate(string s) => s;
 
         /// <summary>
         /// Returns the same FormattableString, so the format and its arguments stay unformatted

@@ -3,6 +3,7 @@ using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using Microsoft.Xaml.Behaviors;
 using WPFCommonControls.ExtensionMethods;
+using NeverTranslateNS;
 using static NeverTranslateNS.NeverTranslateClass;
 using WPFCommonFiles.ViewModel.NuevoViewModel;
 
