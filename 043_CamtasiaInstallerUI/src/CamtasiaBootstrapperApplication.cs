@@ -23,7 +23,7 @@ using CamtasiaInstallerUI.ViewModel;
 using CamtasiaInstallerUI.Windows;
 using EditionConstantsCS;
 using WixToolset.BootstrapperApplicationApi;
-using static NeverTranslateNS.NeverTranslateClass;
+using NeverTranslateNS;
 
 #endregion
 
@@ -110,12 +110,12 @@ namespace CamtasiaInstallerUI
             }
             catch (Exception ex)
             {
-                engine.Log(LogLevel.Error, NeverTranslate("Exception occurred while initializing the bootstrapper application: " + ex.ToString()));
+                engine.Log(LogLevel.Error, NeverTranslateClass.NeverTranslate("Exception occurred while initializing the bootstrapper application: " + ex.ToString()));
             }
 
             // One setup per product code at a time. The "Global\" prefix makes the name visible
             // across all sessions, so a second setup started by another user is also blocked.
-            var globalMutexName = NeverTranslate("Global\\" + _bootstrapperApplicationData.GetMSIProductCode());
+            var globalMutexName = NeverTranslateClass.NeverTranslate("Global\\" + _bootstrapperApplicationData.GetMSIProductCode());
             bool inSingleInstance = false;
 
             try
@@ -126,7 +126,7 @@ namespace CamtasiaInstallerUI
                 mutexSecurity.AddAccessRule(rule);
 
                 // Check whether another installation is running
-                using (Mutex mutex = new Mutex(true, globalMutexName, out inSingleInstance, mutexSecurity))
+                using (Mutex mutex = MutexAcl.Create(true, globalMutexName, out inSingleInstance, mutexSecurity))
                 {
                     // Instance that is gonna run the bundle
                     if (inSingleInstance)
@@ -137,13 +137,13 @@ namespace CamtasiaInstallerUI
             }
             catch (Exception ex)
             {
-                engine.Log(LogLevel.Standard, NeverTranslate(string.Format("Exception occurred: {0}", ex.Message)));
+                engine.Log(LogLevel.Standard, NeverTranslateClass.NeverTranslate(string.Format("Exception occurred: {0}", ex.Message)));
 
                 // if we didn't actually start the installation then let's force starting installation anyway. 
                 // better to err on the side of extra logs than no logs.
                 if (!inSingleInstance)
                 {
-                    engine.Log(LogLevel.Standard, NeverTranslate("Exception occurred but since install did not occur, just to be safe, we will actually launch the setup"));
+                    engine.Log(LogLevel.Standard, NeverTranslateClass.NeverTranslate("Exception occurred but since install did not occur, just to be safe, we will actually launch the setup"));
                     inSingleInstance = true;
                     RunSingleInstance();
                 }
@@ -155,7 +155,7 @@ namespace CamtasiaInstallerUI
                 if (!inSingleInstance)
                 {
                     // blocking exit
-                    engine.Log(LogLevel.Error, NeverTranslate("There is already an installation in progress, not installing the application."));
+                    engine.Log(LogLevel.Error, NeverTranslateClass.NeverTranslate("There is already an installation in progress, not installing the application."));
 
                     if (!_isQuietInstall)
                     {
@@ -532,8 +532,8 @@ namespace CamtasiaInstallerUI
                     _bootstrapperApplicationDispatcher.BeginInvoke(DispatcherPriority.Background, new System.Threading.ThreadStart(delegate {
                             // If Camtasia Studio is installed, we ask the user if he wants to repair or uninstall
                         _window.ViewModel.CurrentInstallState = Command.Action == LaunchAction.Uninstall
-                                ? InstallState.Repair
-                                : InstallState.Uninstall;
+                                ? InstallState.Uninstall
+                                : InstallState.Change;
                     }));
                 }
                 else
@@ -671,7 +671,7 @@ namespace CamtasiaInstallerUI
                     {
                         // If the dialog is confirmed, Retry maps to Ok and any other option maps
                         // to Ignore. Closing the dialog any other way cancels.
-                        args.Result = (filesInUseWindow.FilesInUseOptionSelected == FilesInUserUserOptions.Retry) ? Result.Ok : Result.Ignore;
+                        args.Result = (filesInUseWindow.FilesInUseOptionSelected == FilesInUseOption.AutoClose) ? Result.Ok : Result.Ignore;
                     }
                     else
                     {
@@ -746,8 +746,8 @@ namespace CamtasiaInstallerUI
             // If the end-user provide a full path that not exists, it will lead to a File Not Found error. The original source file
             // should exist.
 
-            string originalSource = engine.ContainsVariable(NeverTranslate("WixBundleOriginalSource"))
-                ? engine.GetVariableString(NeverTranslate("WixBundleOriginalSource"))
+            string originalSource = engine.ContainsVariable(NeverTranslateClass.NeverTranslate("WixBundleOriginalSource"))
+                ? engine.GetVariableString(NeverTranslateClass.NeverTranslate("WixBundleOriginalSource"))
                 : string.Empty;
 
             const int fileNotFound = (int)ErrorCode.ERROR_FILE_NOT_FOUND;
@@ -830,14 +830,14 @@ namespace CamtasiaInstallerUI
         public bool CheckCamtasiaRunning()
         {
             _window.ViewModel.CSIsRunningVM.BlockingApplications = CamtasiaRunningHelper.DetectCamtasia();
-            if (_window.ViewModel.CSIsRunningVM.BlockingApplications != BlockingApplication.None)
+            if (_window.ViewModel.CSIsRunningVM.BlockingApplications != RunningApplication.None)
             {
                 _bootstrapperApplicationDispatcher.BeginInvoke(DispatcherPriority.Background, new System.Threading.ThreadStart(delegate {
                     _window.ViewModel.CurrentInstallState = InstallState.CSIsRunning;
                 }));
             }
 
-            return (_window.ViewModel.CSIsRunningVM.BlockingApplications != BlockingApplication.None);
+            return (_window.ViewModel.CSIsRunningVM.BlockingApplications != RunningApplication.None);
         }
 
         /// <summary>
@@ -865,13 +865,13 @@ namespace CamtasiaInstallerUI
         public bool IsPowerPointFeatureEnabled()
         {
             // TSC_FEATURE_POWER_POINT_ADD_IN == 0 
-            return string.Compare(GetString("TSC_FEATURE_POWER_POINT_ADD_IN"), NeverTranslate("0")) != 0;
+            return string.Compare(GetString("TSC_FEATURE_POWER_POINT_ADD_IN"), NeverTranslateClass.NeverTranslate("0")) != 0;
         }
 
         public void SetPowerPointFeatureEnabled(bool enabled)
         {
             // TSC_FEATURE_POWER_POINT_ADD_IN == 1 or 0 depending on the enabled parameter
-            SetString("TSC_FEATURE_POWER_POINT_ADD_IN", enabled ? NeverTranslate("1") : NeverTranslate("0"));
+            SetString("TSC_FEATURE_POWER_POINT_ADD_IN", enabled ? NeverTranslateClass.NeverTranslate("1") : NeverTranslateClass.NeverTranslate("0"));
         }
 
         public void SetInstallLanguage(CultureInfo language)
@@ -892,34 +892,34 @@ namespace CamtasiaInstallerUI
         public bool GetCreateDesktopShortcut()
         {
             // Only the exact value "1" enables the shortcut. A missing variable means off.
-            return GetString("TSC_DESKTOP_LINK") == NeverTranslate("1");
+            return GetString("TSC_DESKTOP_LINK") == NeverTranslateClass.NeverTranslate("1");
         }
 
         public void SetCreateDesktopShortcut(bool createDesktopShortcut)
         {
-            SetString("TSC_DESKTOP_LINK", createDesktopShortcut ? NeverTranslate("1") : NeverTranslate("0"));
+            SetString("TSC_DESKTOP_LINK", createDesktopShortcut ? NeverTranslateClass.NeverTranslate("1") : NeverTranslateClass.NeverTranslate("0"));
         }
 
         public bool GetStartCamtasia()
         {
-            return GetString("TSC_START_NOW") == NeverTranslate("1");
+            return GetString("TSC_START_NOW") == NeverTranslateClass.NeverTranslate("1");
         }
 
         public void SetStartCamtasia(bool startCamtasia)
         {
-            SetString("TSC_START_NOW", startCamtasia ? NeverTranslate("1") : NeverTranslate("0"));
+            SetString("TSC_START_NOW", startCamtasia ? NeverTranslateClass.NeverTranslate("1") : NeverTranslateClass.NeverTranslate("0"));
         }
         
         public bool GetKeepUserData()
         {
             // Unlike the other flags, only an explicit "0" turns this off. A missing variable
             // keeps user data.
-            return GetString("TSC_KEEP_USER_DATA") != NeverTranslate("0");
+            return GetString("TSC_KEEP_USER_DATA") != NeverTranslateClass.NeverTranslate("0");
         }
 
         public void SetKeepUserData(bool keepUserData)
         {
-            SetString("TSC_KEEP_USER_DATA", keepUserData ? NeverTranslate("1") : NeverTranslate("0"));
+            SetString("TSC_KEEP_USER_DATA", keepUserData ? NeverTranslateClass.NeverTranslate("1") : NeverTranslateClass.NeverTranslate("0"));
         }
 
         public void SetBootstrapperInternalState(string state)
@@ -945,7 +945,7 @@ namespace CamtasiaInstallerUI
         private void InitializeCamtasiaFeatureStates(bool installed)
         {
             // Default state based on what was set at design and passed in the properties.
-            bool bPowerPointFeatureEnabled = GetString("TSC_INST_PP_ADDIN") == NeverTranslate("1");
+            bool bPowerPointFeatureEnabled = GetString("TSC_INST_PP_ADDIN") == NeverTranslateClass.NeverTranslate("1");
             if (installed)
             {
                 // If already installed retrieve the powerpoint feature state
@@ -982,7 +982,7 @@ namespace CamtasiaInstallerUI
                     }
                     else
                     {
-                        engine.Log(LogLevel.Verbose, NeverTranslate("#@# Launch Condition not met, Condition: '" + condition.Condition + "', Message: '" + engine.FormatString(condition.Message) + "' #@#"));
+                        engine.Log(LogLevel.Verbose, NeverTranslateClass.NeverTranslate("#@# Launch Condition not met, Condition: '" + condition.Condition + "', Message: '" + engine.FormatString(condition.Message) + "' #@#"));
                         Quit(1);
                     }
 
@@ -1025,7 +1025,7 @@ namespace CamtasiaInstallerUI
                 }
                 else
                 {
-                    engine.Log(LogLevel.Verbose, NeverTranslate(string.Format("#@# Incompatible existing version detected: {0}: {1}, Detected Version: {2} #@#",
+                    engine.Log(LogLevel.Verbose, NeverTranslateClass.NeverTranslate(string.Format("#@# Incompatible existing version detected: {0}: {1}, Detected Version: {2} #@#",
                         "WixBundleVersion",
                         bundleVersion,
                         detectedVersion)));
@@ -1052,7 +1052,7 @@ namespace CamtasiaInstallerUI
                 }
                 else
                 {
-                    engine.Log(LogLevel.Verbose, NeverTranslate("#@# Unsupported Downgrade Detected #@#"));
+                    engine.Log(LogLevel.Verbose, NeverTranslateClass.NeverTranslate("#@# Unsupported Downgrade Detected #@#"));
                     Quit(1);
                 }
 
@@ -1069,7 +1069,7 @@ namespace CamtasiaInstallerUI
             // The blocking list lives in the view model, so it is read synchronously on the
             // dispatcher thread.
             _bootstrapperApplicationDispatcher.Invoke(DispatcherPriority.Background, new System.Threading.ThreadStart(delegate {
-                bBlocking = _window.ViewModel.CSIsRunningVM.BlockingApplications != BlockingApplication.None;
+                bBlocking = _window.ViewModel.CSIsRunningVM.BlockingApplications != RunningApplication.None;
             }));
 
             if (bBlocking)
@@ -1084,7 +1084,7 @@ namespace CamtasiaInstallerUI
                 }
                 else
                 {
-                    engine.Log(LogLevel.Verbose, NeverTranslate("#@# Camtasia is open #@#"));
+                    engine.Log(LogLevel.Verbose, NeverTranslateClass.NeverTranslate("#@# Camtasia is open #@#"));
                     Quit(1);
                 }
 
@@ -1105,7 +1105,7 @@ namespace CamtasiaInstallerUI
 
             foreach (var unknownArg in command.UnknownCommandLineArgs)
             {
-                engine.Log(LogLevel.Verbose, NeverTranslate("#@# Ignoring unknown argument: " + unknownArg + " #@#"));
+                engine.Log(LogLevel.Verbose, NeverTranslateClass.NeverTranslate("#@# Ignoring unknown argument: " + unknownArg + " #@#"));
             }
 
             // The key match is case-sensitive. If TSC_LANG is absent, FirstOrDefault yields a

@@ -6,7 +6,6 @@ namespace CamtasiaInstallerUI
     using System.Windows.Input;
     using System.Windows.Controls;
     using System.Windows.Markup;
-    using CamtasiaInstallerUI.Common;
     using CamtasiaInstallerUI.Windows;
     using WixToolset.BootstrapperApplicationApi;
     using CamtasiaInstallerUI.DataTypes;
@@ -121,7 +120,7 @@ namespace CamtasiaInstallerUI
             // occurred there is nothing to cancel, so the window closes at once; otherwise the
             // user must confirm.
             if (ViewModel.CurrentInstallState == InstallState.Finished) ViewModel.FinishedVM.Finish();
-            else if (ViewModel.CSIsRunningVM.BlockingApplications != CamtasiaRunning.None || HasError)
+            else if (ViewModel.CSIsRunningVM.BlockingApplications != RunningApplication.None || HasError)
                 Close();
             else ShowCancelWindow();
         }
@@ -137,7 +136,7 @@ namespace CamtasiaInstallerUI
 
             // Nothing changes while a blocking application is still detected, so the
             // running-product page stays up.
-            if (ViewModel.CSIsRunningVM.BlockingApplications == CamtasiaRunning.None)
+            if (ViewModel.CSIsRunningVM.BlockingApplications == RunningApplication.None)
             {
                 switch (Bootstrapper.GetString("TSC_BOOTSTRAPPER_INTERNAL_STATE"))
                 {

@@ -1,6 +1,6 @@
 using System;
 
-namespace CSBA.Localization
+namespace CamtasiaInstallerUI.Localization
 {
     /// <summary>
     /// Process-wide notification that the UI culture changed. Subscribers re-raise the properties

@@ -1,12 +1,13 @@
 using System;
 using System.Windows;
-using CSBA.DataTypes;
-using CSBA.Interfaces;
-using CSBA.Localization;
+using CamtasiaInstallerUI.DataTypes;
+using CamtasiaInstallerUI.Interfaces;
+using CamtasiaInstallerUI.Localization;
+using CamtasiaInstallerUI.Windows;
 using WPFCommonViewModel.Command;
 using WPFCommonViewModel.ViewModel;
 
-namespace CSBA.ViewModel
+namespace CamtasiaInstallerUI.ViewModel
 {
     /// <summary>
     /// Root view model for the setup window. It owns one child view model per panel and implements
@@ -27,7 +28,7 @@ namespace CSBA.ViewModel
         private ProgressViewModel _progressVM;
         private MarketingAnimationViewModel _marketingAnimationVM;
  
-        public MainWindowViewModel(ICamtasiaBootstrapperApplication bootstrapper)
+        public MainWindowViewModel(ICamtasiaBootstrapperApplication bootstrapper, IWindowDisplayer windowDisplayer, IProcessLauncher processLauncher, IWindowEventAggregator windowEventAggregator)
         {
             // Every panel gets this same instance as its switcher, so all navigation ends in
             // CurrentInstallState here.
@@ -39,7 +40,7 @@ namespace CSBA.ViewModel
             ChangeVM = new ChangeViewModel(_bootstrapper, this);
             InstallVM = new InstallViewModel(_bootstrapper, this);
             OptionsVM = new OptionsViewModel(_bootstrapper, this);
-            FinishedVM = new FinishedViewModel(_bootstrapper, this);
+            FinishedVM = new FinishedViewModel(_bootstrapper, this, windowDisplayer, processLauncher, windowEventAggregator);
             // ShowMarketingAnimation depends on FinishState, so a change there has to raise a
             // notification for it.
             FinishedVM.PropertyChanged += FinishedVM_PropertyChanged;

@@ -1,6 +1,6 @@
 using WPFCommonViewModel.ViewModel;
 
-namespace CSBA.ViewModel
+namespace CamtasiaInstallerUI.ViewModel
 {
     /// <summary>
     /// Holds a single flag that MainWindowViewModel combines with the install state to decide

@@ -1,10 +1,10 @@
 using System.Windows.Input;
-using CSBA.DataTypes;
-using CSBA.Interfaces;
+using CamtasiaInstallerUI.DataTypes;
+using CamtasiaInstallerUI.Interfaces;
 using WPFCommonViewModel.Command;
 using WPFCommonViewModel.ViewModel;
 
-namespace CSBA.ViewModel
+namespace CamtasiaInstallerUI.ViewModel
 {
     /// <summary>
     /// Panel for changing the installed features of an existing install.

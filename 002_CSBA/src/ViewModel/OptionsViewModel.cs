@@ -1,12 +1,12 @@
 using System;
 using System.Windows.Forms;
 using System.Windows.Input;
-using CSBA.DataTypes;
-using CSBA.Interfaces;
+using CamtasiaInstallerUI.DataTypes;
+using CamtasiaInstallerUI.Interfaces;
 using WPFCommonViewModel.Command;
 using WPFCommonViewModel.ViewModel;
 
-namespace CSBA.ViewModel
+namespace CamtasiaInstallerUI.ViewModel
 {
     /// <summary>
     /// Panel that collects the options for a fresh install and hands them to the bootstrapper
@@ -21,7 +21,6 @@ namespace CSBA.ViewModel
         /// values.
         /// </summary>
         private bool _createDesktopShortcut = true;
-        private bool _installDefaultLibrary = true;
         private string _installLocation;
         private FeaturesViewModel _featuresVM;
         #endregion
@@ -43,7 +42,6 @@ namespace CSBA.ViewModel
             InstallLocation = _bootstrapper.GetInstallDir();          
             StartCamtasia = _bootstrapper.GetStartCamtasia();
             CreateDesktopShortcut = _bootstrapper.GetCreateDesktopShortcut();
-            InstallDefaultLibrary = _bootstrapper.GetInstallLibrary();
         }
         #endregion
         #region public properties
@@ -57,12 +55,6 @@ namespace CSBA.ViewModel
         {
             get { return _createDesktopShortcut; }
             set { SetProperty(ref _createDesktopShortcut, value, nameof(CreateDesktopShortcut)); }
-        }
-
-        public bool InstallDefaultLibrary
-        {
-            get { return _installDefaultLibrary; }
-            set { SetProperty(ref _installDefaultLibrary, value, nameof(InstallDefaultLibrary)); }
         }
 
         public string InstallLocation
@@ -111,7 +103,6 @@ namespace CSBA.ViewModel
 
             _bootstrapper.SetStartCamtasia(StartCamtasia);
             _bootstrapper.SetCreateDesktopShortcut(CreateDesktopShortcut);
-            _bootstrapper.SetInstallLibrary(InstallDefaultLibrary);
             _bootstrapper.SetInstallDir(InstallLocation);
             _installStateSwitcher.SetInstallState(InstallState.Install);
         }

@@ -1,7 +1,7 @@
-using CSBA.Interfaces;
+using CamtasiaInstallerUI.Interfaces;
 using WPFCommonViewModel.ViewModel;
 
-namespace CSBA.ViewModel
+namespace CamtasiaInstallerUI.ViewModel
 {
     /// <summary>
     /// Base class for panels that need the bootstrapper and the state switcher. Subclasses override

@@ -1,31 +1,15 @@
 using System;
 using System.Collections.Generic;
 using System.Text;
-using CSBA.Interfaces;
-using CSBA.Localization;
-using CSBA.Properties;
+using CamtasiaInstallerUI.Interfaces;
+using CamtasiaInstallerUI.Localization;
+using CamtasiaInstallerUI.Properties;
 using WPFCommonViewModel.ViewModel;
 
 using SysTimer = System.Timers.Timer;
 
-namespace CSBA.ViewModel
+namespace CamtasiaInstallerUI.ViewModel
 {
-    /// <summary>
-    /// Each value needs an entry in ProgressViewModel._progressStates. A missing one makes
-    /// ProgressStateDisplayName throw KeyNotFoundException.
-    /// </summary>
-    public enum ProgressState
-    {
-        Prepare,
-        DownloadDotNet,
-        InstallDotNet,
-        InstallCamtasia,
-        Modify,
-        Repair,
-        Uninstall,
-        Cancel
-    }
-
     /// <summary>
     /// Progress panel. Real progress comes in through ExecuteProgressChanged, and a timer slowly
     /// advances an estimate until real progress arrives.
@@ -37,8 +21,8 @@ namespace CSBA.ViewModel
             _progressStates = new Dictionary<ProgressState, ProgressStateText>
             {
                 {ProgressState.Prepare, new ProgressStateText("ProgressDialog_TextBox_PreparingInstallation")},
-                {ProgressState.DownloadDotNet, new ProgressStateText("ProgressDialog_TextBox_DownloadingDotNet", _bootstrapper.GetDotNetDisplayName())},
-                {ProgressState.InstallDotNet, new ProgressStateText("ProgressDialog_TextBox_InstallingDotNet", _bootstrapper.GetDotNetDisplayName())},
+                {ProgressState.InstallWebView2, new ProgressStateText("ProgressDialog_TextBox_InstallingWebView2")},
+                {ProgressState.InstallMSVCRedist, new ProgressStateText("ProgressDialog_TextBox_InstallingMSVCRedist")},
                 {ProgressState.InstallCamtasia, new ProgressStateText("ProgressDialog_TextBox_InstallingCamtasia", "ObsaDex Camtasia")},
                 {ProgressState.Modify, new ProgressStateText("ProgressDialog_TextBox_Modifying")},
                 {ProgressState.Repair, new ProgressStateText("ProgressDialog_TextBox_Repairing")},

@@ -1,12 +1,12 @@
 using System.Text;
 using System.Windows;
 using System.Windows.Input;
-using CSBA.Localization;
-using CSBA.Properties;
+using CamtasiaInstallerUI.Localization;
+using CamtasiaInstallerUI.Properties;
 using WPFCommonViewModel.Command;
 using WPFCommonViewModel.ViewModel;
 
-namespace CSBA.ViewModel
+namespace CamtasiaInstallerUI.ViewModel
 {
     /// <summary>
     /// View model for the restart prompt. DialogResult stays null until the user chooses: true

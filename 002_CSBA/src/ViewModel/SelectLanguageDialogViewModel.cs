@@ -3,13 +3,13 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Globalization;
 using System.Windows.Input;
-using CSBA.Interfaces;
-using CSBA.Localization;
+using CamtasiaInstallerUI.Interfaces;
+using CamtasiaInstallerUI.Localization;
 using NeverTranslateNS;
 using WPFCommonViewModel.Command;
 using WPFCommonViewModel.ViewModel;
 
-namespace CSBA.ViewModel
+namespace CamtasiaInstallerUI.ViewModel
 {
     /// <summary>
     /// Backs the language picker. Choosing an item switches the UI culture at once, and Ok stores
@@ -17,14 +17,12 @@ namespace CSBA.ViewModel
     /// </summary>
     class SelectLanguageDialogViewModel : ViewModelBase
     {
-        private readonly IBootstrapperViewService _viewService;
-        private readonly IInstallLanguageProperty _installLanguageProperty;
+        private readonly IApplicationCultureModifier _cultureModifier;
 
-        public SelectLanguageDialogViewModel(ISupportedLanguageProvider supportedLanguageProvider, IBootstrapperViewService viewService, IInstallLanguageProperty installLanguageProperty)
+        public SelectLanguageDialogViewModel(ISupportedLanguageProvider supportedLanguageProvider, IApplicationCultureModifier cultureModifier)
         {
             if(supportedLanguageProvider == null) throw new ArgumentNullException("supportedLanguageProvider");
-            _viewService = viewService ?? throw new ArgumentNullException("viewService");
-            _installLanguageProperty = installLanguageProperty ?? throw new ArgumentNullException("installLanguageProperty");
+            _cultureModifier = cultureModifier ?? throw new ArgumentNullException("cultureModifier");
 
             // The list is copied so the Chinese entry can be replaced without changing the
             // provider's data.
@@ -63,25 +61,27 @@ namespace CSBA.ViewModel
 
         private void Ok()
         {
-            // With no language chosen, the dialog closes with false and no install language is
-            // stored.
-            var dialogResult = SelectedLanguage != null;
-            if (dialogResult)
-            {
-                _installLanguageProperty.SetInstallLanguage(SelectedLanguage);
-            }
-
-            _viewService.CloseView(dialogResult);
+            // With no language chosen, the dialog closes with false.
+            DialogResult = SelectedLanguage != null;
         }
 
         public ICommand OkCommand => _okCommand ?? (_okCommand = new RelayCommand(Ok, () => true));
 
         private void Cancel()
         {
-            _viewService.CloseView(false);
+            DialogResult = false;
         }
 
         public ICommand CancelCommand => _cancelCommand ?? (_cancelCommand = new RelayCommand(Cancel, () => true));
+
+        /// <summary>
+        /// Bound to the dialog's DialogCloser: setting it closes the dialog with that result.
+        /// </summary>
+        public bool? DialogResult
+        {
+            get => _dialogResult;
+            set => SetProperty(ref _dialogResult, value);
+        }
 
         public ObservableCollection<CultureInfo> SupportedLanguages { get; }
         public CultureInfo SelectedLanguage
@@ -93,13 +93,13 @@ namespace CSBA.ViewModel
             {
                 var cultureInfo = ReplaceUIFriendlyChineseWithModelFriendlyChinese(value);
                 SetProperty(ref _selectedLanguage, cultureInfo);
-                // The mapped zh-CN culture, not the listed one, is what gets passed to the view
-                // service.
-                _viewService.ChangeCulture(cultureInfo);
+                // The mapped zh-CN culture, not the listed one, is what gets applied.
+                _cultureModifier.SetApplicationCulture(cultureInfo);
             }
         }
         private ICommand _okCommand;
         private ICommand _cancelCommand;
         private CultureInfo _selectedLanguage;
+        private bool? _dialogResult;
     }
 }

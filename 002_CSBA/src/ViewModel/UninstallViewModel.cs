@@ -1,11 +1,11 @@
 using System.Windows.Input;
-using CSBA.DataTypes;
-using CSBA.Interfaces;
-using CSBA.Properties;
+using CamtasiaInstallerUI.DataTypes;
+using CamtasiaInstallerUI.Interfaces;
+using CamtasiaInstallerUI.Properties;
 using WPFCommonViewModel.Command;
 using WPFCommonViewModel.ViewModel;
 
-namespace CSBA.ViewModel
+namespace CamtasiaInstallerUI.ViewModel
 {   
     /// <summary>
     /// Panel for uninstalling, with a choice to keep or remove user data.
@@ -25,7 +25,7 @@ namespace CSBA.ViewModel
         public override void Initialize()
         {
             // The bootstrapper stores a bool, which is mapped onto the UserDataState enum here.
-            KeepUserData = _bootstrapper.GetKeepUserData() ? UserDataState.Keep : UserDataState.Remove;
+            KeepUserData = _bootstrapper.GetKeepUserData() ? UserDataState.Keep : UserDataState.Delete;
         }
         #endregion
         #region public properties
