@@ -38,6 +38,7 @@ namespace WixToolset.BootstrapperApplicationApi
         private readonly object _lock = new object();
         private BootstrapperApplication _application;
         private LaunchAction _plannedAction;
+        private ApplyRestart _restart;
         private int _exitCode;
 
         public StandInEngine(IBootstrapperCommand command, BootstrapperApplicationData data)
@@ -69,7 +70,8 @@ namespace WixToolset.BootstrapperApplicationApi
 
         /// <summary>
         /// HRESULT that executing a package gives, by package id; a package not listed succeeds.
-        /// A failure is reported through the Error callback first.
+        /// A failure is reported through the Error callback first; 3010 or 1641 succeeds and
+        /// completes the apply with a restart required or initiated.
         /// </summary>
         public IDictionary<string, int> PackageResults { get; } = new Dictionary<string, int>();
 
@@ -272,6 +274,7 @@ namespace WixToolset.BootstrapperApplicationApi
             var begin = new ApplyBeginEventArgs();
             _application.OnApplyBegin(begin);
             var status = begin.Cancel ? UserExit : 0;
+            _restart = ApplyRestart.None;
 
             // Packages are cached and installed in chain order and removed in reverse order.
             var removing = _plannedAction == LaunchAction.Uninstall;
@@ -291,7 +294,7 @@ namespace WixToolset.BootstrapperApplicationApi
                 InstalledVersion = removing ? null : ContainsVariable("WixBundleVersion") ? GetVariableString("WixBundleVersion") : InstalledVersion;
             }
 
-            _application.OnApplyComplete(new ApplyCompleteEventArgs(status, ApplyRestart.None));
+            _application.OnApplyComplete(new ApplyCompleteEventArgs(status, _restart));
         }
 
         private int Cache(PackageInfo package)
@@ -337,12 +340,18 @@ namespace WixToolset.BootstrapperApplicationApi
                 status = executeProgress.Cancel || progress.Cancel ? UserExit : 0;
             }
 
-            if (status == 0 && PackageResults.TryGetValue(package.Id, out var result) && result < 0)
+            PackageResults.TryGetValue(package.Id, out var result);
+            if (status == 0 && result < 0)
             {
                 var code = result & 0xFFFF;
                 var error = new ErrorEventArgs(code, new Win32Exception(code).Message, MessageBoxIconErrorOk, new List<string>());
                 _application.OnError(error);
                 status = error.Result == Result.Cancel || error.Result == Result.Abort ? UserExit : result;
+            }
+
+            if (status == 0 && result > 0)
+            {
+                _restart = result == 1641 ? ApplyRestart.RestartInitiated : ApplyRestart.RestartRequired;
             }
 
             if (status == 0)
@@ -356,7 +365,7 @@ namespace WixToolset.BootstrapperApplicationApi
                 }
             }
 
-            _application.OnExecutePackageComplete(new ExecutePackageCompleteEventArgs(package.Id, status));
+            _application.OnExecutePackageComplete(new ExecutePackageCompleteEventArgs(package.Id, status == 0 && result > 0 ? result : status));
             return status;
         }
 
