@@ -9,6 +9,11 @@ namespace Identity.Product.UI.Interfaces
         Closed,
         Canceled,
         Refused,
-        Error
+        Error,
+        Yes,
+        Success,
+        Cancel,
+        Failure,
+        Logout
     }
 }

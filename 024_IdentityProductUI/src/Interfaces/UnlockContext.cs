@@ -7,6 +7,10 @@ namespace Identity.Product.UI.Interfaces
     {
         UserInitiated,
         KeyPolledUserSelected,
-        KeyPolledAutomatic
+        KeyPolledAutomatic,
+        Trial,
+        UpgradeTrial,
+        KeyFromServerAuto,
+        KeyFromServerUser
     }
 }

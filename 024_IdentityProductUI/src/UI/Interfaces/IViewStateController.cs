@@ -1,4 +1,4 @@
-using UI.ViewModel.LicensingUIViewStates;
+using static UI.ViewModel.LicensingUIViewStates;
 
 namespace UI.Interfaces
 {
