@@ -11,6 +11,7 @@ namespace Identity.Product.UI.Interfaces
         Trial,
         UpgradeTrial,
         KeyFromServerAuto,
-        KeyFromServerUser
+        KeyFromServerUser,
+        KeyProvidedByUser
     }
 }

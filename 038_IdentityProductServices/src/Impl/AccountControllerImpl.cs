@@ -1,5 +1,6 @@
 namespace Identity.Product.Services.Impl
 {
+    using Identity.Product.Services.Impl.Activation;
     using Identity.Product.Services.Interfaces;
     using Identity.Product.Services.Model;
     using Identity.Product.UI;
@@ -46,7 +47,7 @@ namespace Identity.Product.Services.Impl
         private readonly IAccountListener _accountListener;
         private readonly IContentProvider _provider;
         private readonly IButtonLabelsProvider _buttonLabelsProvider;
-        private readonly IKeyConveyor _keyConveyor;
+        private readonly IKeyConveyer _keyConveyor;
         private readonly IPkceGenerator _pkceGenerator;
         private readonly IHttpClientFactory _httpClientFactory;
         private readonly ViewStateController _viewStateController;
@@ -67,6 +68,8 @@ namespace Identity.Product.Services.Impl
         /// </summary>
         private readonly Thread _mainThread = Thread.CurrentThread;
 
+        private static string NeverTranslate(string s) => NeverTranslateNS.NeverTranslateClass.NeverTranslate(s);
+
         public AccountControllerImpl(
             ProductData product,
             UserProfile profile,
@@ -80,7 +83,7 @@ namespace Identity.Product.Services.Impl
             Func<IntPtr> parentWindowProvider,
             IServerAccess serverAccess,
             AccountController.ServerEnum server,
-            IKeyConveyor keyConveyor,
+            IKeyConveyer keyConveyor,
             IBrowser browser,
             IPkceGenerator pkceGenerator,
             IMessageDisplayer messageDisplayer)
@@ -102,7 +105,7 @@ namespace Identity.Product.Services.Impl
             Func<IntPtr> parentWindowProvider,
             IServerAccess serverAccess,
             AccountController.ServerEnum server,
-            IKeyConveyor keyConveyor,
+            IKeyConveyer keyConveyor,
             IBrowser browser,
             IPkceGenerator pkceGenerator,
             IMessageDisplayer messageDisplayer)
@@ -150,7 +153,7 @@ namespace Identity.Product.Services.Impl
             _server = serverAccess ?? new Impl.ServerAccess.ObsaDexServer(_product.Credentials, new JwtToModelTokenConverter(new JwtSecurityTokenWrapper()), _httpClientFactory);
             // Stays null when the product does not allow key polling. The key paths check
             // AllowKeyPolling or IsRegistered before using it.
-            _keyConveyor = _product.AllowKeyPolling ? (keyConveyor ?? Impl.KeyConveyor.Factory.GetKeyConveyor(_product, _profile, _httpClientFactory)) : null;
+            _keyConveyor = _product.AllowKeyPolling ? keyConveyor : null;
             _keyPollingMonitor = new KeyPollingMonitor();
             _browser = browser ?? new Browser();
 
@@ -1089,7 +1092,7 @@ namespace Identity.Product.Services.Impl
             {
                 // The key is sent only for a signed-in, registered profile. With polling not
                 // allowed, _keyConveyor is null.
-                await _keyConveyor?.SendKeyAsync();
+                await Task.Run(() => _keyConveyor?.SendKey());
             }
             catch (Exception ex)
             {

@@ -37,6 +37,9 @@ namespace UI.ViewModel
             PromptForLoginWindow,
             CommercialTrialRequest,
             UpdateToLatestVersion,
+            WaitingForSignInViewState,
+            ExpiredViewState,
+            ExpiredManualViewState,
         }
     }
 }

@@ -34,5 +34,6 @@ namespace UI.ViewModel
         OfflineActivate = OfflineActivationKeyInput,
         RegA = WaitingForSignInWindow,
         RegC = WaitingForLicense,
+        NO_WINDOW = None,
     }
 }
