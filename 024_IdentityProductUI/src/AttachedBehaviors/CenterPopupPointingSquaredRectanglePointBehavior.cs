@@ -51,9 +51,9 @@ public class CenterPopupPointingSquaredRectanglePointBehavior : Behavior<Pointin
         var halfPointWidth = AssociatedObject.PointWidth / 2;
         AssociatedObject.PointDistance = PopupPointingSquaresDistanceCalculator
             .GetLeftPointOffsetForCenteredOnControl(
-            placementTargetStart: translatedPopupPoint.X,
-            placementTargetWidth: placementTarget.ActualWidth,
+            relativeX: translatedPopupPoint.X,
+            elementWidth: placementTarget.ActualWidth,
             popupWidth: AssociatedObject.ActualWidth,
-            pointWidth: halfPointWidth);
+            pointerHalfWidth: halfPointWidth);
     }
 }

@@ -3,7 +3,7 @@ using System.Windows;
 using System.Windows.Controls;
 using Microsoft.Xaml.Behaviors;
 using UI.ViewModel;
-using UI.ViewModel.LicensingUIViewStates;
+using static UI.ViewModel.LicensingUIViewStates;
 
 namespace Identity.Product.UI.AttachedBehaviors
 {

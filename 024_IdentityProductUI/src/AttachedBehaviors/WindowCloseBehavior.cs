@@ -4,7 +4,7 @@ using Identity.Product.UI.Interfaces;
 using Identity.Product.UI.ViewModel;
 using Identity.Product.UI.Windows;
 using Microsoft.Xaml.Behaviors;
-using UI.ViewModel.LicensingUIViewStates;
+using static UI.ViewModel.LicensingUIViewStates;
 using Identity.Product.UI.Utils;
 using ObsaDex.Logging;
 

@@ -2,7 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Windows;
 using System.Windows.Data;
-using UI.ViewModel.LicensingUIViewStates;
+using static UI.ViewModel.LicensingUIViewStates;
 
 namespace Identity.Product.UI.Converters
 {

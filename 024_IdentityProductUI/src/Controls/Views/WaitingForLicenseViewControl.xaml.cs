@@ -2,8 +2,7 @@ using Identity.Product.UI.Windows;
 using System.Windows;
 using System.Windows.Controls;
 using UI.ViewModel;
-using UI.ViewModel.LicensingUIViewStates;
-using UI.ViewModel.WelcomeUIViewStates;
+using static UI.ViewModel.LicensingUIViewStates;
 
 namespace Identity.Product.UI.Controls.Views
 {
