@@ -1,5 +1,5 @@
 using Identity.Product.Services;
-using Identity.Product.Services.AccountController;
+using static Identity.Product.Services.AccountController;
 using Identity.Product.Services.Interfaces;
 using Identity.Product.Services.Model;
 using Identity.Product.UI.Controls;

@@ -12,6 +12,7 @@ using Identity.Product.Services.Model;
 using Identity.Product.UI;
 using Identity.Product.UI.Impl;
 using Identity.Product.UI.Interfaces;
+using IdentityIntegration;
 using ObsaDex.CloudServices.OAuthAccessTokenProvider;
 using Routines.Utils;
 using UnitTests.OAuthAccessTokenProvider;
@@ -32,6 +33,7 @@ namespace UnitTests.Identity
         private readonly Browser _browser = new Browser();
         private readonly PkceGenerator _pkce = new PkceGenerator();
         private readonly UserProfile _profile = new UserProfile();
+        private readonly RefusingUnlocker _unlocker = new RefusingUnlocker();
         private readonly ProductData _product = new ProductData { Name = "Product", Version = "1.0", Credentials = new OAuth2Credentials { ClientIdentifier = "client-1" } };
 
         public AccountEngineTests()
@@ -48,7 +50,7 @@ namespace UnitTests.Identity
         }
 
         private AccountController Controller() =>
-            new AccountController(_product, _profile, new RefusingTrial(), new NoUserAction(), new RefusingUnlocker(), _listener, new Links(_server.BaseUrl), null, null, null, () => IntPtr.Zero, null, AccountController.ServerEnum.Live, _browser, _pkce);
+            new AccountController(_product, _profile, new CamtasiaStarterTrialManager(), new NoUserAction(), _unlocker, _listener, new Links(_server.BaseUrl), null, null, null, () => IntPtr.Zero, null, AccountController.ServerEnum.Live, _browser, _pkce);
 
         private static string TokenJson(string obsaDexId, int expiresIn, string refreshToken) =>
             SimplePkceAccessTokenProviderTests.TokenJson(SimplePkceAccessTokenProviderTests.Jwt("{\"obsadex_id\":\"" + obsaDexId + "\"}"), expiresIn, refreshToken);
@@ -143,6 +145,22 @@ namespace UnitTests.Identity
             Directory.Delete(folder, true);
         }
 
+        [WindowsOnlyFact]
+        public void AKeyRefusedByTheLicenceEngineUnlocksNothingAndTheTrialStaysExpired()
+        {
+            _profile.HasAccount = true;
+            _profile.TrialIsStarted = true;
+            var controller = Controller();
+
+            Assert.False(controller.UnlockProductFromKey("AAAAA-BBBBB-CCCCC-DDDDD-EEEEE"));
+            Assert.Equal(new[] { "KeyProvidedByUser:AAAAA-BBBBB-CCCCC-DDDDD-EEEEE" }, _unlocker.Keys);
+            Assert.False(_profile.IsRegistered);
+
+            // The product's trial manager refuses a reset, so the trial stays expired.
+            Assert.False(controller.TrialReset());
+            Assert.True(_profile.TrialExpired);
+        }
+
         private sealed class Browser : IBrowser
         {
             public Uri Opened { get; private set; }
@@ -189,21 +207,18 @@ namespace UnitTests.Identity
         /// <summary>The licence engine's answers: no key, no account licence.</summary>
         private sealed class RefusingUnlocker : IUnlocker
         {
-            public bool UnlockThreadSafe(string key, UnlockContext unlockContext) => false;
+            public List<string> Keys { get; } = new List<string>();
+            public bool UnlockThreadSafe(string key, UnlockContext unlockContext)
+            {
+                Keys.Add(unlockContext + ":" + key);
+                return false;
+            }
             public bool Activate(string obsadexId, SecureCredential accessToken) => false;
             public void ActivateOffline(string key) { }
             public Task<bool> RefreshLicenseAsync() => Task.FromResult(false);
             public Task<bool> VerifyConnectionAsync() => Task.FromResult(false);
             public LicenseErrorCode LicenseError() => LicenseErrorCode.None;
             public LicenseErrorCode StartupRefreshResultError() => LicenseErrorCode.None;
-        }
-
-        private sealed class RefusingTrial : ITrialManager
-        {
-            public bool ExtendTrial() => false;
-            public bool TrialReset() => false;
-            public void OnTrialWelcomeComplete() { }
-            public void ContinueLimitedAccess() { }
         }
 
         private sealed class NoUserAction : IUserAction
