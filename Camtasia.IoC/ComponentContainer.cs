@@ -1,0 +1,121 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using Unity;
+using Unity.Lifetime;
+
+namespace Camtasia.IoC
+{
+    /// <summary>
+    /// Registers the classes of the editor's assemblies and creates them with their constructor
+    /// dependencies; Unity does the resolving. Every registration is one shared instance per container.
+    /// </summary>
+    public class ComponentContainer
+    {
+        private readonly IUnityContainer _container = new UnityContainer();
+
+        /// <summary>
+        /// Registers each marked class as its marks say, then each other public class for the
+        /// interface named after it (IFoo for Foo) when nothing is registered for that interface yet.
+        /// </summary>
+        public void RegisterAssemblies(params Assembly[] assemblies)
+        {
+            var classes = assemblies.SelectMany(LoadableTypes)
+                .Where(t => t.IsClass && t.IsPublic && !t.IsAbstract && !t.IsGenericTypeDefinition)
+                .ToList();
+
+            foreach (var type in classes)
+            {
+                foreach (var component in type.GetCustomAttributes<ComponentAttribute>())
+                {
+                    Register(component.ContractType ?? type, type);
+                }
+
+                if (type.IsDefined(typeof(ExportAttribute), false))
+                {
+                    Register(type, type);
+                    foreach (var contract in type.GetInterfaces())
+                    {
+                        Register(contract, type);
+                    }
+                }
+            }
+
+            foreach (var type in classes)
+            {
+                var contract = type.GetInterface("I" + type.Name);
+                if (contract != null && contract.Namespace != null && !_container.IsRegistered(contract))
+                {
+                    Register(contract, type);
+                }
+            }
+        }
+
+        public void Register(Type contractType, Type implementationType)
+        {
+            // Each contract of one class shares the class's single instance.
+            if (contractType != implementationType)
+            {
+                _container.RegisterType(implementationType, new ContainerControlledLifetimeManager());
+                _container.RegisterFactory(contractType, c => c.Resolve(implementationType));
+            }
+            else
+            {
+                _container.RegisterType(implementationType, new ContainerControlledLifetimeManager());
+            }
+        }
+
+        public void Register<TContract, TImplementation>() where TImplementation : TContract
+        {
+            Register(typeof(TContract), typeof(TImplementation));
+        }
+
+        public void RegisterInstance<TContract>(TContract instance)
+        {
+            _container.RegisterInstance(instance);
+        }
+
+        public void RegisterInstance(Type contractType, object instance)
+        {
+            _container.RegisterInstance(contractType, instance);
+        }
+
+        public bool IsRegistered(Type contractType)
+        {
+            return _container.IsRegistered(contractType);
+        }
+
+        public object Resolve(Type type)
+        {
+            return _container.Resolve(type);
+        }
+
+        public T Resolve<T>()
+        {
+            return _container.Resolve<T>();
+        }
+
+        /// <summary>
+        /// The function that providers such as the command-line handler provider take to create the
+        /// classes they find.
+        /// </summary>
+        public Func<Type, object> ResolveFunc => Resolve;
+
+        /// <summary>
+        /// An assembly's classes whose dependencies are not all present at run time are left out
+        /// rather than stopping the rest.
+        /// </summary>
+        private static IEnumerable<Type> LoadableTypes(Assembly assembly)
+        {
+            try
+            {
+                return assembly.GetTypes();
+            }
+            catch (ReflectionTypeLoadException e)
+            {
+                return e.Types.Where(t => t != null);
+            }
+        }
+    }
+}
