@@ -1,0 +1,135 @@
+// Stand-in for the native engine's program information gate: every folder lies under the data
+// folder the start gives it, named for the member; the recorder path is settable.
+using System.IO;
+using InteropDependencies.ApplicationInfo;
+using InteropDependencies.Render;
+
+namespace Editor
+{
+    public class ProgramInfoGate : IProgramInfoGate
+    {
+        private readonly string _dataFolder;
+
+        public ProgramInfoGate(string dataFolder)
+        {
+            _dataFolder = dataFolder;
+            RecorderPath = Folder("Recorder");
+        }
+
+        public string RecorderPath { get; set; }
+
+        private string Folder(string name) => Path.Combine(_dataFolder, name);
+
+        public string GetRecorderPath() => RecorderPath;
+
+        public string GetSourceMediaLocation(HoverPreviewSources hoverPreviewSource) => Folder(hoverPreviewSource.ToString());
+
+        public string GetPowerPointPath() => Folder("PowerPointPath");
+
+        public string GetProgramFilesPath() => Folder("ProgramFilesPath");
+
+        public string GetProjectFolder() => Folder("ProjectFolder");
+
+        public string GetCamtasiaDocumentsPath() => Folder("CamtasiaDocumentsPath");
+
+        public string GetCamtasiaLocalAppDataPath() => Folder("CamtasiaLocalAppDataPath");
+
+        public string GetCamtasiaStudioLocalAppDataPath() => Folder("CamtasiaStudioLocalAppDataPath");
+
+        public string GetObsaDexLocalAppDataLogsPath() => Folder("ObsaDexLocalAppDataLogsPath");
+
+        public string GetSelnozoLocalAppDataPath() => Folder("SelnozoLocalAppDataPath");
+
+        public string GetTSCOutputPrefsAppDataPath() => Folder("TSCOutputPrefsAppDataPath");
+
+        public string GetInstalledPluginsPath() => Folder("InstalledPluginsPath");
+
+        public string GetMigrationFolder() => Folder("MigrationFolder");
+
+        public string GetProxyFolder() => Folder("ProxyFolder");
+
+        public string GetLibraryRootFolder() => Folder("LibraryRootFolder");
+
+        public string GetDefaultImportStorageFolder() => Folder("DefaultImportStorageFolder");
+
+        public string GetDeviceFrameFolder() => Folder("DeviceFrameFolder");
+
+        public string GetDownloadedDeviceFrameFolder() => Folder("DownloadedDeviceFrameFolder");
+
+        public string GetCamtasiaMediaResourceFolder() => Folder("CamtasiaMediaResourceFolder");
+
+        public string GetMediaFolderForImages() => Folder("MediaFolderForImages");
+
+        public string GetMediaFolderForSoundFX() => Folder("MediaFolderForSoundFX");
+
+        public string GetMediaFolderForPresets() => Folder("MediaFolderForPresets");
+
+        public string GetMediaFolderForCaptionsImages() => Folder("MediaFolderForCaptionsImages");
+
+        public string GetMediaFolderForCaptionsCommonImages() => Folder("MediaFolderForCaptionsCommonImages");
+
+        public string GetMediaFolderForNonRemixCallouts() => Folder("MediaFolderForNonRemixCallouts");
+
+        public string GetMediaFolderForRemixCallouts() => Folder("MediaFolderForRemixCallouts");
+
+        public string GetFolderForDefaultCallouts() => Folder("FolderForDefaultCallouts");
+
+        public string GetFolderForUserCallouts() => Folder("FolderForUserCallouts");
+
+        public string GetFolderForDefaultVisualEffects() => Folder("FolderForDefaultVisualEffects");
+
+        public string GetFolderForUserVisualEffects() => Folder("FolderForUserVisualEffects");
+
+        public string GetFolderForDefaultAudioEffects() => Folder("FolderForDefaultAudioEffects");
+
+        public string GetFolderForUserAudioEffects() => Folder("FolderForUserAudioEffects");
+
+        public string GetFolderForDefaultCursorEffects() => Folder("FolderForDefaultCursorEffects");
+
+        public string GetFolderForUserCursorEffects() => Folder("FolderForUserCursorEffects");
+
+        public string GetFolderForDefaultLeftClickCursorEffects() => Folder("FolderForDefaultLeftClickCursorEffects");
+
+        public string GetFolderForUserLeftClickCursorEffects() => Folder("FolderForUserLeftClickCursorEffects");
+
+        public string GetFolderForDefaultRightClickCursorEffects() => Folder("FolderForDefaultRightClickCursorEffects");
+
+        public string GetFolderForUserRightClickCursorEffects() => Folder("FolderForUserRightClickCursorEffects");
+
+        public string GetFolderForDefaultBehaviorEffects() => Folder("FolderForDefaultBehaviorEffects");
+
+        public string GetFolderForUserBehaviorEffects() => Folder("FolderForUserBehaviorEffects");
+
+        public string GetFolderForDefaultDynamicCaptions() => Folder("FolderForDefaultDynamicCaptions");
+
+        public string GetFolderForUserDynamicCaptions() => Folder("FolderForUserDynamicCaptions");
+
+        public string GetPresetsRootFolderPath() => Folder("PresetsRootFolderPath");
+
+        public string GetPresetsDefaultsFolderName() => Folder("PresetsDefaultsFolderName");
+
+        public string GetPresetsUserFolderName() => Folder("PresetsUserFolderName");
+
+        public string GetCamtasiaAddOnLUTsFolder() => Folder("CamtasiaAddOnLUTsFolder");
+
+        public string GetLUTsUserFolder() => Folder("LUTsUserFolder");
+
+        public string GetCustomCursorPacksFolder() => Folder("CustomCursorPacksFolder");
+
+        public string GetCursorImagesFolder() => Folder("CursorImagesFolder");
+
+        public string GetCursorSoundFxFolder() => Folder("CursorSoundFxFolder");
+
+        public string GetKeystrokesInformationFolder() => Folder("KeystrokesInformationFolder");
+
+        public string GetKeystrokesCommonImagesFolder() => Folder("KeystrokesCommonImagesFolder");
+
+        public string GetBridgeEffectThumbnailImagesFolder() => Folder("BridgeEffectThumbnailImagesFolder");
+
+        public string GetBackgroundRemovalOnnxModelFolder() => Folder("BackgroundRemovalOnnxModelFolder");
+
+        public string GetDownloadedBackgroundRemovalOnnxModelFolder() => Folder("DownloadedBackgroundRemovalOnnxModelFolder");
+
+        public string GetVSTFolder() => Folder("VSTFolder");
+    }
+}
