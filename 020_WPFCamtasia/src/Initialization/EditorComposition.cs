@@ -1,0 +1,46 @@
+using System;
+using System.Collections.Generic;
+using Camtasia.IoC;
+using Prism.Events;
+using SystemInterface.IO;
+using SystemWrapper.IO;
+using WPFCommonFiles.Protocol.ProtocolHandlers;
+using WPFPropertiesPanel.DeviceFrames;
+using WPFSharedFiles.Reflection;
+using WPFTimeline.Interfaces;
+
+namespace WPFCamtasia.Initialization
+{
+    /// <summary>
+    /// The editor's composition root. The engine that hosts the editor hands in its gates; each is
+    /// registered for the interfaces it implements, then the classes of the editor's assemblies, and
+    /// the resolving function goes to the providers that create the classes they find by type.
+    /// </summary>
+    public static class EditorComposition
+    {
+        public static ComponentContainer CreateContainer(IEnumerable<object> engineGates)
+        {
+            var container = new ComponentContainer();
+            foreach (var gate in engineGates)
+            {
+                foreach (var contract in gate.GetType().GetInterfaces())
+                {
+                    container.RegisterInstance(contract, gate);
+                }
+            }
+
+            container.RegisterInstance<IEventAggregator>(new EventAggregator());
+            container.RegisterInstance<Func<Type, object>>(container.ResolveFunc);
+            container.Register<IFile, FileWrap>();
+            container.Register<IDirectory, DirectoryWrap>();
+
+            container.RegisterAssemblies(
+                typeof(EditorComposition).Assembly,
+                typeof(ProtocolHandlerRegistry).Assembly,
+                typeof(IEditingStateSignaller).Assembly,
+                typeof(DeviceFramePathProvider).Assembly,
+                typeof(AssemblyProvider).Assembly);
+            return container;
+        }
+    }
+}
