@@ -7,6 +7,11 @@ namespace Identity.Product.UI.Interfaces
     {
         UserInitiated,
         KeyPolledUserSelected,
-        KeyPolledAutomatic
+        KeyPolledAutomatic,
+        Trial,
+        UpgradeTrial,
+        KeyFromServerAuto,
+        KeyFromServerUser,
+        KeyProvidedByUser
     }
 }
