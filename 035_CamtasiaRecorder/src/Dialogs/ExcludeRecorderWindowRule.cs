@@ -1,4 +1,4 @@
-using CamtasiaRecorder.NativeMethods;
+using WPFRecorderInteropTypes.DataTypes;
 
 namespace CamtasiaRecorder.Dialogs
 {
@@ -8,7 +8,7 @@ namespace CamtasiaRecorder.Dialogs
     /// </summary>
     public class ExcludeRecorderWindowRule : IRecordWindowRule
     {
-        public bool ShouldRecordWindow(RecorderInterop.WindowInformation window)
+        public bool ShouldRecordWindow(WindowInformation window)
         {
             return window.Title != RecorderDefines.RecorderName;
         }

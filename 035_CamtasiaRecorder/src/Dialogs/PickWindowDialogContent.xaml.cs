@@ -1,4 +1,4 @@
-using CamtasiaRecorder.NativeMethods;
+using WPFRecorderInteropTypes.DataTypes;
 using System.Diagnostics.CodeAnalysis;
 using WPFSharedFiles.Dialogs;
 
@@ -12,7 +12,7 @@ namespace CamtasiaRecorder.Dialogs
     {
         private readonly PickWindowViewModel _viewModel;
 
-        public RecorderInterop.WindowInformation SelectedWindow { get; private set; }
+        public WindowInformation SelectedWindow { get; private set; }
 
         public PickWindowDialogContent(PickWindowViewModel viewModel)
         {

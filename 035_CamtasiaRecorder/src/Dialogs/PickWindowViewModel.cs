@@ -1,4 +1,5 @@
-using CamtasiaRecorder.NativeMethods;
+using WPFRecorderInteropTypes;
+using WPFRecorderInteropTypes.DataTypes;
 using CamtasiaRecorder.Properties;
 using Prism.Commands;
 using System.Collections.Generic;
@@ -10,10 +11,10 @@ namespace CamtasiaRecorder.Dialogs
 {
     public class PickWindowViewModel : ReusableDialogViewModel
     {
-        private RecorderInterop.WindowInformation _selectedWindow;
-        public ObservableCollection<RecorderInterop.WindowInformation> RecordableWindows { get; }
+        private WindowInformation _selectedWindow;
+        public ObservableCollection<WindowInformation> RecordableWindows { get; }
 
-        public RecorderInterop.WindowInformation SelectedWindow
+        public WindowInformation SelectedWindow
         {
             get => _selectedWindow;
             set
@@ -27,7 +28,7 @@ namespace CamtasiaRecorder.Dialogs
             }
         }
 
-        public PickWindowViewModel(RecorderInterop.IWindowEnumerator windowEnumerator, IEnumerable<IRecordWindowRule> exclusionRules)
+        public PickWindowViewModel(IWindowEnumerator windowEnumerator, IEnumerable<IRecordWindowRule> exclusionRules)
         {
             HeaderText = Resources.IDS_Choose_Window_Title;
             PrimaryButtonText = Resources.IDS_Button_OK;
@@ -44,7 +45,7 @@ namespace CamtasiaRecorder.Dialogs
 
             // The windows are enumerated once, here in the constructor, so windows opened later do
             // not appear.
-            var recordableWindows = new ObservableCollection<RecorderInterop.WindowInformation>();
+            var recordableWindows = new ObservableCollection<WindowInformation>();
             foreach (var window in windows)
             {
                 recordableWindows.Add(window);

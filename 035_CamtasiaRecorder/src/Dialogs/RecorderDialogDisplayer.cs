@@ -1,5 +1,5 @@
 using System.Windows;
-using CamtasiaRecorder.NativeMethods.RecorderInterop;
+using WPFRecorderInteropTypes.DataTypes;
 using CamtasiaRecorder.Properties;
 using Microsoft.Win32;
 using WPFSharedFiles.Dialogs;
@@ -164,7 +164,7 @@ public class RecorderDialogDisplayer : IRecorderDialogDisplayer
     /// Returns null when the picker is cancelled or closed, so callers must check for null before
     /// using the window.
     /// </summary>
-    public RecorderInterop.WindowInformation ShowWindowPickerDialog()
+    public WindowInformation ShowWindowPickerDialog()
     {
         PickWindowDialogContent pickWindowDialogContent = _reusableDialogFactory.Create<PickWindowDialogContent>();
 

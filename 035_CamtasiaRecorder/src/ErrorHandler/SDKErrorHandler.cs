@@ -28,7 +28,7 @@ namespace CamtasiaRecorder.ErrorHandler
         public void HandleWebcamError(RecorderInterop.WebcamError error)
         {
             // Success shows nothing, so this method can be called after every webcam operation.
-            if (error == RecorderInterop.WebcamError.weNoErr)
+            if (error == RecorderInterop.WebcamError.weNone)
             {
                 return;
             }

@@ -100,7 +100,7 @@ namespace CamtasiaRecorder.FileManager
                         // Cancelling the save asks whether to discard the recording; choosing to
                         // keep it reopens the save dialog.
                         var cancelChoice = _dialogDisplayer.ConfirmDeleteAfterSaveIsCancelled();
-                        if (cancelChoice == CancelDeleteRecordingChoice.Delete)
+                        if (cancelChoice == DeleteConfirmChoice.Delete)
                         {
                             _crashRecovery.DeleteTempRecordingDirectory();
                             saved = true;

@@ -6,6 +6,7 @@ using System.Windows.Interop;
 using CamtasiaRecorder.Camera;
 using ObsaDex.Win32;
 using CamtasiaRecorder.NativeMethods.BrowseForFolderInterop;
+using WindowInformation = WPFRecorderInteropTypes.DataTypes.WindowInformation;
 
 namespace CamtasiaRecorder.NativeMethods.RecorderInterop
 {

@@ -1,4 +1,5 @@
-using CamtasiaRecorder.ScreenSelectors.SelectionHelpers;
+using WPFRecorderInteropTypes;
+using WPFRecorderInteropTypes.DataTypes;
 using System.Collections.Generic;
 
 namespace CamtasiaRecorder.NativeMethods.RecorderInterop

@@ -1,3 +1,4 @@
+using WPFRecorderInteropTypes;
 using Microsoft.Win32.SafeHandles;
 using System;
 
