@@ -6,7 +6,6 @@ using CamtasiaRecorder.Camera;
 using CamtasiaRecorder.Config;
 using CamtasiaRecorder.Helpers;
 using CamtasiaRecorder.HotKeys;
-using CamtasiaRecorder.Interop.Dpi;
 using CamtasiaRecorder.FileManager;
 using CamtasiaRecorder.NativeMethods.AnalyticsInterop;
 using CamtasiaRecorder.NativeMethods.RecorderInterop;
@@ -24,7 +23,6 @@ using WPFSharedFiles.CrashReporting;
 using WPFSharedFiles.CommandLine;
 using WPFSharedFiles.Dialogs;
 using WPFSharedFiles.DpiAware;
-using WPFSharedFiles.Localization.CustomFilters;
 using WPFSharedFiles.SingleInstance;
 using Microphones = CamtasiaRecorder.Microphone;
 using Application = System.Windows.Application;
@@ -32,14 +30,8 @@ using System.Resources;
 using System.Windows.Resources;
 using System.Reflection;
 using System.Runtime.InteropServices;
-using CamtasiaRecorder.HotKeys_Static;
-using CamtasiaRecorder.Reconnection;
 using EditionConstantsCS;
-using PubSubEventAggregator;
-using WPFSharedFiles.FeatureSwitching;
-using WebcamSelection;
 using WPFFeatureSwitching;
-using WpfLogging;
 
 namespace CamtasiaRecorder
 {

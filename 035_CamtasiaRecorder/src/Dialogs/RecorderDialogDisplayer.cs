@@ -73,9 +73,9 @@ public class RecorderDialogDisplayer : IRecorderDialogDisplayer
         // unless Delete was clicked explicitly.
         return messageContent.ViewModel.ButtonClicked switch
         {
-            ReusableDialogButtonType.Button1 => RecoveryChoice.Recover,
-            ReusableDialogButtonType.Button2 => RecoveryChoice.Ignore,
-            ReusableDialogButtonType.Button3 => RecoveryChoice.Delete,
+            ReusableDialogButtonType.PrimaryButton => RecoveryChoice.Recover,
+            ReusableDialogButtonType.SecondaryButton => RecoveryChoice.Ignore,
+            ReusableDialogButtonType.ThirdButton => RecoveryChoice.Delete,
             _ => RecoveryChoice.Recover
         };
     }

@@ -1,5 +1,5 @@
 using CamtasiaRecorder.Dialogs;
-using CamtasiaRecorder.NativeMethods;
+using RecorderInterop = CamtasiaRecorder.NativeMethods.RecorderInterop;
 using CamtasiaRecorder.Properties;
 using System;
 using System.Windows;

@@ -3,6 +3,7 @@ using System.IO;
 using CamtasiaRecorder.Options;
 using SystemInterface.IO;
 using WPFSharedFiles;
+using IUniqueNameCreator = SharedManagedTypes.IUniqueNameCreator;
 
 namespace CamtasiaRecorder.FileManager
 {

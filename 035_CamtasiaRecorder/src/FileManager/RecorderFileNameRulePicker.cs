@@ -7,7 +7,9 @@ using CamtasiaRecorder.Properties;
 using NeverTranslateNS;
 using SystemInterface.IO;
 using WPFSharedFiles;
+using IUniqueNameCreator = SharedManagedTypes.IUniqueNameCreator;
 using WPFSharedFiles.Dialogs;
+using IApplicationMainWindowWrapper = WPFCommonFiles.Wrappers.IApplicationMainWindowWrapper;
 
 namespace CamtasiaRecorder.FileManager
 {

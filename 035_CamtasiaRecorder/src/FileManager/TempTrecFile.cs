@@ -4,6 +4,7 @@ using CamtasiaRecorder.NativeMethods.RecorderInterop;
 using CamtasiaRecorder.Options;
 using SystemInterface.IO;
 using WPFSharedFiles;
+using IUniqueNameCreator = SharedManagedTypes.IUniqueNameCreator;
 
 namespace CamtasiaRecorder.FileManager
 {

@@ -4,6 +4,7 @@ using CamtasiaRecorder.Dialogs;
 using CamtasiaRecorder.Properties;
 using WPFSharedFiles;
 using WPFSharedFiles.Dialogs;
+using IApplicationMainWindowWrapper = WPFCommonFiles.Wrappers.IApplicationMainWindowWrapper;
 
 namespace CamtasiaRecorder.FileManager
 {

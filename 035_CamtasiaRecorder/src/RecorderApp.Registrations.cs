@@ -1,0 +1,104 @@
+using CamtasiaRecorder.Analytics;
+using CamtasiaRecorder.Camera;
+using CamtasiaRecorder.CommandLine;
+using CamtasiaRecorder.Config;
+using CamtasiaRecorder.Dialogs;
+using CamtasiaRecorder.FileManager;
+using CamtasiaRecorder.Helpers;
+using CamtasiaRecorder.HotKeys;
+using CamtasiaRecorder.Microphone;
+using CamtasiaRecorder.NativeMethods.AnalyticsInterop;
+using CamtasiaRecorder.NativeMethods.RecorderInterop;
+using CamtasiaRecorder.Options;
+using CamtasiaRecorder.Screen;
+using CamtasiaRecorder.SingleInstance;
+using CamtasiaRecorder.SystemAudio;
+using CrashReportingDependencies;
+using Prism.Ioc;
+using SharedManagedTypes;
+using SharedManagedTypes.Logging;
+using SystemInterface.IO;
+using SystemInterface.Microsoft.Win32;
+using SystemWrapper.IO;
+using SystemWrapper.Microsoft.Win32;
+using WPFRecorderInteropTypes;
+using WPFSharedFiles.Analytics;
+using WPFSharedFiles.Badging;
+using WPFSharedFiles.CommandLine;
+using WPFSharedFiles.Dialogs;
+using WPFSharedFiles.SingleInstance;
+
+namespace CamtasiaRecorder
+{
+    public partial class RecorderApp
+    {
+        /// <summary>
+        /// Registers every service the app and its view models resolve with the class that
+        /// implements it. Services that keep state are singletons, so every view model shares
+        /// one recorder, one config and one set of commands.
+        /// </summary>
+        protected override void RegisterTypes(IContainerRegistry containerRegistry)
+        {
+            // System wrappers
+            containerRegistry.RegisterSingleton<IRegistry, RegistryWrap>();
+            containerRegistry.RegisterSingleton<IDirectory, DirectoryWrap>();
+            containerRegistry.RegisterSingleton<IFile, FileWrap>();
+            containerRegistry.RegisterSingleton<IUniqueNameCreator, UniqueNameCreator>();
+            containerRegistry.RegisterSingleton<WPFSharedFiles.IProcessWrapper, WPFSharedFiles.ProcessWrapper>();
+            containerRegistry.RegisterSingleton<IErrorLogger, ErrorLogger>();
+            containerRegistry.RegisterSingleton<IBadgeRepository, BadgeRepository>();
+
+            // The native recorder, analytics and crash reporting
+            containerRegistry.RegisterSingleton<IRecorder, Recorder>();
+            containerRegistry.RegisterSingleton<IAnalytics, NativeMethods.AnalyticsInterop.Analytics>();
+            containerRegistry.RegisterSingleton<ICrashAnalyticsService, CrashAnalyticsService>();
+            containerRegistry.RegisterSingleton<ICrashHandlerFactory, CrashHandlerFactory>();
+            containerRegistry.RegisterSingleton<CrashReporter>();
+            containerRegistry.RegisterSingleton<IWindowEnumerator, WindowEnumerator>();
+
+            // Settings, options, state and commands
+            containerRegistry.RegisterSingleton<IRecorderConfig, RecorderConfig>();
+            containerRegistry.RegisterSingleton<RecorderOptions>();
+            containerRegistry.RegisterSingleton<IOptionsRepository, OptionsRepository>();
+            containerRegistry.RegisterSingleton<RecorderState>();
+            containerRegistry.RegisterSingleton<IRecorderCommands, RecorderCommands>();
+
+            // Dialogs
+            containerRegistry.RegisterInstance<ReusableDialogContentCreatorFunc>(type => (ReusableDialogContent)Container.Resolve(type));
+            containerRegistry.RegisterSingleton<IReusableDialogFactory, ReusableDialogFactory>();
+            containerRegistry.RegisterSingleton<IRecorderDialogDisplayer, RecorderDialogDisplayer>();
+            containerRegistry.RegisterSingleton<ISaveFileDialogWrapper, SaveFileDialogWrapper>();
+            containerRegistry.RegisterSingleton<IRecordWindowRule, ExcludeRecorderWindowRule>();
+
+            // Hot keys
+            containerRegistry.RegisterSingleton<IHotKeySystemWrapper, HotKeySystemWrapper>();
+            containerRegistry.RegisterSingleton<IHotKeyRegistrar, HotKeyRegistrar>();
+            containerRegistry.RegisterSingleton<IHotKeyBroker, HotKeyBroker>();
+            containerRegistry.RegisterSingleton<IHotKeyDialogHelper, HotKeyDialogHelper>();
+
+            // Recording files, crash recovery and the editor
+            containerRegistry.RegisterSingleton<ITempTrecFile, TempTrecFile>();
+            containerRegistry.RegisterSingleton<ICrashRecovery, CrashRecovery>();
+            containerRegistry.RegisterSingleton<ICrashRecoveryState, CrashRecovery>();
+            containerRegistry.RegisterSingleton<IRecorderFileNameRulePicker, RecorderFileNameRulePicker>();
+            containerRegistry.RegisterSingleton<IRecordingFileManager, RecordingFileManager>();
+            containerRegistry.RegisterSingleton<IEditorLauncher, EditorLauncher>();
+            containerRegistry.RegisterSingleton<IEditorPathProvider, EditorPathProvider>();
+
+            // The command line, also as a second launch hands it over
+            containerRegistry.RegisterSingleton<RecorderCommandLineParser>();
+            containerRegistry.RegisterSingleton<ICommandLineArgHandler, RecorderCommandLineHandler>();
+            containerRegistry.RegisterSingleton<IMutexNameProvider, RecorderMutexNameProvider>();
+            containerRegistry.RegisterSingleton<INamedPipeServerStreamFactory, NamedPipeServerStreamFactory>();
+            containerRegistry.RegisterSingleton<FirstInstance>();
+
+            // The window and its view models, one of each
+            containerRegistry.RegisterSingleton<RecorderWindowViewModel>();
+            containerRegistry.RegisterSingleton<MicrophoneViewModel>();
+            containerRegistry.RegisterSingleton<SystemAudioViewModel>();
+            containerRegistry.RegisterSingleton<CameraViewModel>();
+            containerRegistry.RegisterSingleton<ScreenViewModel>();
+            containerRegistry.RegisterSingleton<RegionSelectionWindow>();
+        }
+    }
+}

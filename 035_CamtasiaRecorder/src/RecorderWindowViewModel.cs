@@ -1,0 +1,152 @@
+using System;
+using System.IO;
+using CamtasiaRecorder.Dialogs;
+using CamtasiaRecorder.Events;
+using CamtasiaRecorder.FileManager;
+using CamtasiaRecorder.NativeMethods.RecorderInterop;
+using CamtasiaRecorder.Options;
+using Prism.Commands;
+using Prism.Events;
+using Prism.Mvvm;
+
+namespace CamtasiaRecorder
+{
+    /// <summary>
+    /// Backs the recorder window: starts, pauses, resumes and stops a recording, then names the
+    /// finished recording and hands it to the file manager, which saves it and opens the editor.
+    /// </summary>
+    public class RecorderWindowViewModel : BindableBase
+    {
+        private readonly IRecorder _recorder;
+        private readonly ITempTrecFile _tempTrecFile;
+        private readonly ICrashRecoveryState _crashRecoveryState;
+        private readonly IRecorderFileNameRulePicker _fileNameRulePicker;
+        private readonly IRecordingFileManager _recordingFileManager;
+        private readonly IRecorderDialogDisplayer _recorderDialogDisplayer;
+        private readonly IEventAggregator _eventAggregator;
+        private readonly RecorderOptions _recorderOptions;
+
+        public RecorderWindowViewModel(IRecorder recorder, IRecorderCommands recorderCommands, RecorderState recorderState,
+            ITempTrecFile tempTrecFile, ICrashRecoveryState crashRecoveryState, IRecorderFileNameRulePicker fileNameRulePicker,
+            IRecordingFileManager recordingFileManager, IRecorderDialogDisplayer recorderDialogDisplayer,
+            IEventAggregator eventAggregator, RecorderOptions recorderOptions)
+        {
+            _recorder = recorder ?? throw new ArgumentNullException(nameof(recorder));
+            RecorderCommands = recorderCommands ?? throw new ArgumentNullException(nameof(recorderCommands));
+            RecorderState = recorderState ?? throw new ArgumentNullException(nameof(recorderState));
+            _tempTrecFile = tempTrecFile ?? throw new ArgumentNullException(nameof(tempTrecFile));
+            _crashRecoveryState = crashRecoveryState ?? throw new ArgumentNullException(nameof(crashRecoveryState));
+            _fileNameRulePicker = fileNameRulePicker ?? throw new ArgumentNullException(nameof(fileNameRulePicker));
+            _recordingFileManager = recordingFileManager ?? throw new ArgumentNullException(nameof(recordingFileManager));
+            _recorderDialogDisplayer = recorderDialogDisplayer ?? throw new ArgumentNullException(nameof(recorderDialogDisplayer));
+            _eventAggregator = eventAggregator ?? throw new ArgumentNullException(nameof(eventAggregator));
+            _recorderOptions = recorderOptions ?? throw new ArgumentNullException(nameof(recorderOptions));
+        }
+
+        public IRecorderCommands RecorderCommands { get; }
+
+        public RecorderState RecorderState { get; }
+
+        /// <summary>
+        /// Joins the recording commands to the shared composite commands, so the buttons, the hot
+        /// keys and the command line all run them.
+        /// </summary>
+        public void Initialize()
+        {
+            Register(RecorderCommands.StartRecordingCommand, StartRecording, () => !RecorderState.InRecording);
+            Register(RecorderCommands.StopRecordingCommand, StopRecording, () => RecorderState.InRecording);
+            Register(RecorderCommands.PauseRecordingCommand, PauseRecording, () => RecorderState.RecordingState == RecordingState.Recording);
+            Register(RecorderCommands.ResumeRecordingCommand, ResumeRecording, () => RecorderState.RecordingState == RecordingState.Paused);
+            Register(RecorderCommands.ToggleRecordingStateCommand, ToggleRecordingState, () => true);
+            Register(RecorderCommands.AddMarkerCommand, _recorder.AddMarkerToRecording, () => RecorderState.InRecording);
+            Register(RecorderCommands.ExitRecorderCommand, () => _eventAggregator.GetEvent<CloseRecorderEvent>().Publish(), () => !RecorderState.InRecording);
+            RecorderCommands.SetOutputPathCommand.RegisterCommand(new DelegateCommand<string>(
+                    path => _recorderOptions.Get<string>(OptionIds.DefaultOutputFolder).Value = path,
+                    path => !string.IsNullOrEmpty(path) && !RecorderState.InRecording)
+                .ObservesProperty(() => RecorderState.InRecording));
+        }
+
+        /// <summary>
+        /// The recording window may close only when no recording runs.
+        /// </summary>
+        public bool HandleRecordingWindowClosing()
+        {
+            return !RecorderState.InRecording;
+        }
+
+        private void Register(Prism.Commands.CompositeCommand command, Action execute, Func<bool> canExecute)
+        {
+            command.RegisterCommand(new DelegateCommand(execute, canExecute).ObservesProperty(() => RecorderState.RecordingState));
+        }
+
+        private void ToggleRecordingState()
+        {
+            switch (RecorderState.RecordingState)
+            {
+                case RecordingState.NotRecording:
+                    StartRecording();
+                    break;
+                case RecordingState.Recording:
+                    PauseRecording();
+                    break;
+                default:
+                    ResumeRecording();
+                    break;
+            }
+        }
+
+        /// <summary>
+        /// The temp folder is marked for crash recovery before the recorder writes to it.
+        /// </summary>
+        private void StartRecording()
+        {
+            _tempTrecFile.CreateTempTrecFile();
+            _crashRecoveryState.SetRecoveryLocation(_tempTrecFile.CurrentTempTrecFolder);
+            _recorder.StartRecording(false);
+            RecorderState.RecordingState = RecordingState.Recording;
+            _eventAggregator.GetEvent<StartRecordingEvent>().Publish();
+        }
+
+        private void PauseRecording()
+        {
+            if (_recorder.PauseRecording())
+            {
+                RecorderState.RecordingState = RecordingState.Paused;
+            }
+        }
+
+        private void ResumeRecording()
+        {
+            if (_recorder.ResumeRecording())
+            {
+                RecorderState.RecordingState = RecordingState.Recording;
+            }
+        }
+
+        /// <summary>
+        /// An empty name means the user cancelled saving, and the recording is discarded.
+        /// </summary>
+        private void StopRecording()
+        {
+            _recorder.StopRecording();
+            RecorderState.RecordingState = RecordingState.NotRecording;
+            _eventAggregator.GetEvent<StopRecordingEvent>().Publish();
+
+            var fileName = _fileNameRulePicker.GetPicker().CreateFileName();
+            if (string.IsNullOrEmpty(fileName))
+            {
+                _recordingFileManager.DeleteTemporaryRecording();
+                return;
+            }
+
+            try
+            {
+                _recordingFileManager.SaveRecording(_tempTrecFile.CurrentTempTrecFile, fileName);
+            }
+            catch (Exception ex) when (ex is IOException || ex is UnauthorizedAccessException)
+            {
+                _recorderDialogDisplayer.ShowRecordingFileSaveError(ex.Message);
+            }
+        }
+    }
+}
