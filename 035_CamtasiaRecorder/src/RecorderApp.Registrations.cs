@@ -55,6 +55,7 @@ namespace CamtasiaRecorder
             containerRegistry.RegisterSingleton<ICrashHandlerFactory, CrashHandlerFactory>();
             containerRegistry.RegisterSingleton<CrashReporter>();
             containerRegistry.RegisterSingleton<IWindowEnumerator, WindowEnumerator>();
+            containerRegistry.RegisterSingleton<ICameraFormatProvider, CameraFormatProvider>();
 
             // Settings, options, state and commands
             containerRegistry.RegisterSingleton<IRecorderConfig, RecorderConfig>();

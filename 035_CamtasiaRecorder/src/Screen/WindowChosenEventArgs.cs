@@ -1,7 +1,7 @@
 namespace CamtasiaRecorder.Screen;
 
 using System;
-using CamtasiaRecorder.NativeMethods.RecorderInterop;
+using WPFRecorderInteropTypes.DataTypes;
 
 /// <summary>
 /// Event data for a picked recording target; the window is set once at construction and cannot
