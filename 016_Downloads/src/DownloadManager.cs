@@ -11,6 +11,39 @@ namespace Downloads;
 public class DownloadManager : IDownloadManager
 {
     private Dictionary<Guid, IDownloader> _downloads = [];
+    private readonly IEnumerable<IDownloadLauncher> _downloadLaunchers;
+
+    public DownloadManager() : this(Enumerable.Empty<IDownloadLauncher>())
+    {
+    }
+
+    /// <summary>
+    /// The launchers turn a download link into a downloader; the first whose scheme matches a link
+    /// handles it.
+    /// </summary>
+    public DownloadManager(IEnumerable<IDownloadLauncher> downloadLaunchers)
+    {
+        _downloadLaunchers = downloadLaunchers ?? throw new ArgumentNullException(nameof(downloadLaunchers));
+    }
+
+    public bool IsDownloadProtocol(string protocol) => _downloadLaunchers.Any(l => l.IsProtocolSchemeMatching(protocol));
+
+    /// <summary>
+    /// Starts the download that a link names under a new id; a link that no launcher takes is ignored.
+    /// </summary>
+    public async Task DownloadAsync(string protocol)
+    {
+        IDownloadLauncher launcher = _downloadLaunchers.FirstOrDefault(l => l.IsProtocolSchemeMatching(protocol));
+        if (launcher == null)
+        {
+            return;
+        }
+        string downloadUrl = await launcher.GetUrlFromProtocol(protocol);
+        Guid downloadId = Guid.NewGuid();
+        IDownloader downloader = launcher.GetNewDownloader(downloadId, downloadUrl);
+        RegisterDownloader(downloadId, downloader);
+        await downloader.DownloadAsync();
+    }
 
     public void CancelAllDownloads()
     {

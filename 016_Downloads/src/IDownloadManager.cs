@@ -13,4 +13,6 @@ public interface IDownloadManager
     bool AnyDownloadsInProgress();
     void RegisterDownloader(in Guid downloadId, IDownloader downloader);
     Task RetryDownloadAsync(Guid downloadId);
+    bool IsDownloadProtocol(string protocol);
+    Task DownloadAsync(string protocol);
 }

@@ -11,6 +11,11 @@ namespace WPFCommonFiles.DataTypes
 		None,
 		PrimaryButton,
 		SecondaryButton,
-		ThirdButton
+		ThirdButton,
+		/// <summary>
+		/// Short names that some dialogs compare against; the same values as the buttons above.
+		/// </summary>
+		Primary = PrimaryButton,
+		Secondary = SecondaryButton
 	}
 }

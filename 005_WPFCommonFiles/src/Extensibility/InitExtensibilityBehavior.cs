@@ -1,7 +1,7 @@
 using System.Windows;
 using System.Windows.Interactivity;
 using ObsaDex.ExtensibilityFramework.Composition;
-using ObsaDexExtensibilityFramework.Camtasia;
+using ObsaDex.ExtensibilityFramework.Camtasia;
 using WPFCommonFiles.Wrappers;
 using IAppDomain = SystemInterface.AppDomains.IAppDomain;
 

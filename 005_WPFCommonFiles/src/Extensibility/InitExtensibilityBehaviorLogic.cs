@@ -6,7 +6,6 @@ using NeverTranslateNS;
 using SharedManagedTypes.IOHelpers;
 using ObsaDex.ExtensibilityFramework;
 using ObsaDex.ExtensibilityFramework.Composition;
-using ObsaDex.ExtensibilityFramework.Composition.Providers;
 using ObsaDex.ExtensibilityFramework.Plugins;
 
 namespace WPFCommonFiles.Extensibility
@@ -29,7 +28,7 @@ namespace WPFCommonFiles.Extensibility
 
         private IFeatureProvider _featureProvider;
 
-        public void SetupExtensibility( IFeatureProvider featureProvider, IAppContextProvider appContextProvider, MEFPluginProvider pluginProvider, ICurrentAppDomain currentAppDomain, IHardDriveStorage hardDriveStorage )
+        public void SetupExtensibility( IFeatureProvider featureProvider, IAppContextProvider appContextProvider, MEFPluginProvider pluginProvider, ICurrentAppDomain currentAppDomain, IHardDriveStorage hardDriveStorage = null )
         {
             _featureProvider = featureProvider;
             // The app context is attached before any features are added.
@@ -54,7 +53,7 @@ namespace WPFCommonFiles.Extensibility
             {
                 _featureDllDirectories.Add( pluginFolder );
                 // Subdirectories are added after the root, so each plugin may have its own folder.
-                _featureDllDirectories.AddRange( hardDriveStorage.GetSubDirectories( pluginFolder ) );
+                _featureDllDirectories.AddRange( hardDriveStorage?.GetSubDirectories( pluginFolder ) ?? Directory.GetDirectories( pluginFolder ) );
             }
             // Only exports of type ObsaDexPlugin are discovered.
             pluginProvider.Initialize( assemblies, _featureDllDirectories, new[] { typeof( ObsaDexPlugin ) } );

@@ -1,5 +1,5 @@
 using System.Windows.Media;
-using ObsaDex.ExtensibilityFramework.Camtasia.DataTypes;
+using WPFCommonFiles.Fonts;
 using WPFCommonFiles.DataTypes;
 using FontHorizontalAlignment = InteropDependencies.Text.FontHorizontalAlignment;
 using FontVerticalAlignment = InteropDependencies.Text.FontVerticalAlignment;

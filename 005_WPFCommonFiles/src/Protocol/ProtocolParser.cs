@@ -50,7 +50,7 @@ namespace WPFCommonFiles.Protocol
 		/// <summary>
 		/// Determines if a protocol uses one of the expected versions. 
 		/// </summary>
-		public static bool IsCompatibleProtocolVersion(string protocol, string[] compatibleVersions)
+		public static bool IsCompatibleProtocolVersion(string protocol, params string[] compatibleVersions)
 		{
 			if (string.IsNullOrWhiteSpace(protocol) || compatibleVersions == null)
 				return false;

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using ObsaDex.ExtensibilityFramework.Camtasia.AppContexts;
-using ObsaDex.ExtensibilityFramework.Camtasia.CustomControls;
-using ObsaDex.ExtensibilityFramework.Camtasia.DataTypes;
 using WPFCommonControls.ViewModels;
 using WPFCommonFiles.Fonts;
 

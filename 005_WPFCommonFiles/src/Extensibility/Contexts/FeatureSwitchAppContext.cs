@@ -2,13 +2,26 @@ namespace WPFCommonFiles.Extensibility.Contexts
 {
    public class FeatureSwitchAppContext: ObsaDex.ExtensibilityFramework.Camtasia.IFeatureSwitchAppContext
    {
-      /// <summary>
-      /// Every name, including null or unknown ones, reports enabled, so no feature can be switched
-      /// off here.
-      /// </summary>
+      private readonly FeatureSwitching.ICamtasiaFeatureManager _featureManager;
+
+      public FeatureSwitchAppContext(FeatureSwitching.ICamtasiaFeatureManager featureManager)
+      {
+         _featureManager = featureManager ?? throw new System.ArgumentNullException(nameof(featureManager));
+      }
+
       public bool IsFeatureEnabled(string featureName)
       {
-         return true;
+         return _featureManager.IsFeatureEnabled(featureName);
+      }
+
+      public void RegisterFeature(string featureName, bool enabled)
+      {
+         _featureManager.RegisterFeature(featureName, enabled);
+      }
+
+      public void OverrideEnabledState(string featureName, bool enabled)
+      {
+         _featureManager.OverrideEnabledState(featureName, enabled);
       }
    }
 }

@@ -29,6 +29,12 @@ namespace WPFCommonFiles.Protocol.ProtocolHandlers
 			_dispatcherService.Invoke(() => _downloadManager.DownloadAsync(protocolString));
 		}
 
+		public bool IsCompatibleProtocol(string protocolString)
+		{
+			return ProtocolParser.IsProtocolForScheme(protocolString, DownloadProtocolParameters.ProtocolScheme) &&
+				_downloadManager.IsDownloadProtocol(protocolString);
+		}
+
 		public bool CanExecuteProtocol(string protocolString)
 		{
 			// Editor state is checked first, so a link is ignored while the editor cannot run
