@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Drawing;
 using System.Reflection;
-using PluginCommon.Impl.Analytics;
 using ObsaDex.ExtensibilityFramework;
 using ObsaDex.ExtensibilityFramework.Plugins;
 using Zoom.Import;

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
 using Zoom.DataTypes;
+using Zoom.EventArgs;
 using Zoom.Factories;
 using Zoom.ViewModel;
 
@@ -10,7 +11,7 @@ namespace Zoom.Import
 {
     /// <summary>
     /// Tracks the downloads reported by the downloader; an entry is added on start, updated on
-    /// progress, and every entry with the same URL is removed on finish or cancel.
+    /// progress, and every entry of the same set is removed on finish; cancel removes the current one.
     /// </summary>
     public class DownloadManager
     {
@@ -38,38 +39,37 @@ namespace Zoom.Import
             _downloadsFactory = new DownloadsFactory(_downloader);
         }
 
-        private void OnDownloadingStarted(object sender, DownloadInfomation downloadingInfomation)
+        private void OnDownloadingStarted(object sender, DownloadInformationEventArgs e)
         {
-            DownloadViewModel newDownloadingInfomation = _downloadsFactory.CreateDownloadViewModel(downloadingInfomation);
+            DownloadViewModel newDownloadingInfomation = _downloadsFactory.CreateDownloadViewModel(e.DownloadInformationSet);
 
             DownloadsInProgress.Add(newDownloadingInfomation);
         }
-        private void DownloadingFinished(object sender, DownloadInfomation downloadingInfomation)
+        private void DownloadingFinished(object sender, DownloadInformationEventArgs e)
         {
-            // Entries are matched by download URL, and a URL may have been added more than once,
-            // so removal repeats until no entry with that URL remains.
-            var item=DownloadsInProgress.FirstOrDefault(dl => dl.GetDownloadURL() == downloadingInfomation.DownloadURL);
+            // Entries are matched by download set, and a set may have been added more than once,
+            // so removal repeats until no entry with that set remains.
+            var item=DownloadsInProgress.FirstOrDefault(dl => dl.GetDownloadInformationSet() == e.DownloadInformationSet);
             while (item !=null)
             {
                 DownloadsInProgress.Remove(item);
-                item = DownloadsInProgress.FirstOrDefault(dl => dl.GetDownloadURL() == downloadingInfomation.DownloadURL);
+                item = DownloadsInProgress.FirstOrDefault(dl => dl.GetDownloadInformationSet() == e.DownloadInformationSet);
             }
         }
-        private void DownloadingProgress(object sender, (DownloadInfomation, int) e)
+        private void DownloadingProgress(object sender, int e)
         {
-            // Only the first entry with the URL gets the new percentage; a progress event for a
-            // URL that is not listed is ignored.
-            var item = DownloadsInProgress.FirstOrDefault(dl => dl.GetDownloadURL() == e.Item1.DownloadURL);
+            // Sets download one at a time, so the first entry is the current download; a progress
+            // event with no entry listed is ignored.
+            var item = DownloadsInProgress.FirstOrDefault();
             if (item == null) return;
-            item.Progress = e.Item2;
+            item.Progress = e;
         }
-        private void DownloadingCancelled(object sender, DownloadInfomation downloadingInfomation)
+        private void DownloadingCancelled(object sender, System.EventArgs e)
         {
-            var item = DownloadsInProgress.FirstOrDefault(dl => dl.GetDownloadURL() == downloadingInfomation.DownloadURL);
-            while (item != null)
+            var item = DownloadsInProgress.FirstOrDefault();
+            if (item != null)
             {
                 DownloadsInProgress.Remove(item);
-                item = DownloadsInProgress.FirstOrDefault(dl => dl.GetDownloadURL() == downloadingInfomation.DownloadURL);
             }
         }
 

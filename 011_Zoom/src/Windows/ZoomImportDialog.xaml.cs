@@ -5,7 +5,6 @@ using PluginCommon.UI;
 using Routines;
 using Zoom.Properties;
 using UserControl = System.Windows.Controls.UserControl;
-using Utils = PluginCommon.Utils.Utils;
 
 namespace Zoom.Windows {
 	public partial class ZoomImportDialog : PluginDialogContent {

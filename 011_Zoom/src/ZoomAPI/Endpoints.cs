@@ -1,4 +1,5 @@
 using System;
+using Zoom.Properties;
 
 namespace Zoom.ZoomAPI
 {
@@ -7,12 +8,12 @@ namespace Zoom.ZoomAPI
         //As of Now these are same for all Environments
         #region Zoom-Constants
 
-        private const string ZoomURL = "https://zoom.us";
-        private const string ZoomAPIURL = "https://api.zoom.us";
+        private static string ZoomURL => Settings.Default.ZoomUrl;
+        private static string ZoomAPIURL => Settings.Default.ZoomApiUrl;
 
-        private const string AuthenticationEndpoint = ZoomURL + "/oauth";
-        private const string UserRecordingsEndpoint = ZoomAPIURL + "/v2/users/me/recordings";
-        private const string UserSummaryEndpoint = ZoomAPIURL + "/v2/users/me";
+        private static string AuthenticationEndpoint => ZoomURL + "/oauth";
+        private static string UserRecordingsEndpoint => ZoomAPIURL + "/v2/users/me/recordings";
+        private static string UserSummaryEndpoint => ZoomAPIURL + "/v2/users/me";
 
         #endregion
 

@@ -1,0 +1,64 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Threading.Tasks;
+using ObsaDex.ExtensibilityFramework;
+using ObsaDex.ExtensibilityFramework.Plugins;
+using ObsaDex.ExtensibilityFramework.Plugins.Import;
+using Zoom.DataTypes;
+using Zoom.EventArgs;
+
+namespace Zoom.Import
+{
+    /// <summary>
+    /// Import module: reads the preferences, and hands every downloaded set of recordings to the
+    /// host's import listener, reporting a set with a failed file as unsuccessful.
+    /// </summary>
+    internal sealed class ZoomImport : ObsaDexImport
+    {
+        private const string ImportToRevSpec = "importToRev";
+
+        private IImportListener _listener;
+
+        public ZoomImport(ObsaDexPlugin plugin, IAppContextProvider appContextProvider, string moduleId)
+            : this(plugin, appContextProvider, moduleId, null)
+        {
+        }
+
+        internal ZoomImport(ObsaDexPlugin plugin, IAppContextProvider appContextProvider, string moduleId, IDownloader downloader)
+            : base(plugin, appContextProvider, moduleId)
+        {
+            if (downloader == null)
+                return;
+            DownloadManager = new DownloadManager(downloader);
+            downloader.DownloadingFinished += OnDownloadingFinished;
+        }
+
+        public DownloadManager DownloadManager { get; }
+
+        /// <summary>
+        /// Where the preferences file is kept.
+        /// </summary>
+        public static string SettingsDirectory =>
+            Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "Zoom");
+
+        public override Task ImportFilesAsync(IImportListener listener)
+        {
+            _listener = listener ?? throw new ArgumentNullException(nameof(listener));
+            PreferencesManager.Initialize(SettingsDirectory);
+            PreferencesManager.Read();
+            return Task.CompletedTask;
+        }
+
+        private void OnDownloadingFinished(object sender, DownloadInformationEventArgs e)
+        {
+            var downloads = e.DownloadInformationSet.DownloadInformations;
+            var downloaded = downloads.Where(d => d.FilePath != null).ToList();
+            var specs = e.DownloadInformationSet.ImportType == ImportType.ImportToRev
+                ? new[] {ImportToRevSpec}
+                : new string[0];
+            _listener?.ImportComplete(downloaded.Select(d => d.FilePath), downloaded.Select(d => d.FileNameNoPath),
+                downloaded.Count == downloads.Count, specs);
+        }
+    }
+}
