@@ -1,5 +1,6 @@
 using System;
 using Routines.Utils;
+using WPFCommonControls.ExtensionMethods;
 using WPFCommonFiles.Interfaces;
 using WPFTimeline.Interfaces;
 

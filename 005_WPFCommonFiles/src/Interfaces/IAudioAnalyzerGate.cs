@@ -10,5 +10,7 @@ namespace WPFCommonFiles.Interfaces
 		/// </summary>
 		event EventHandler<AudioPlaybackMeasurementsCalculatedEventArgs> AudioPlaybackMeasurementsCalculated;
 		int GetNumberOfAudioChannels();
+		event EventHandler<InteropDependencies.AudioAnalyzer.TimelineGainChangedEventArgs> TimelineGainChanged;
+		void SetTimelineGain(double gain);
 	}
 }
