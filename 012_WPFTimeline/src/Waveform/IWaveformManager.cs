@@ -1,7 +1,6 @@
 using InteropDependencies;
 using WPFCommonFiles.Logging;
 using WPFTimeline.Interfaces;
-using WPFTimeline.Logging;
 using WPFTimeline.ViewModel.ViewModelBase;
 
 namespace WPFTimeline.Waveform

@@ -14,7 +14,6 @@ using WPFCommonFiles.ProjectEditRate;
 using WPFCommonFiles.ViewModel;
 using WPFSharedFiles.Events;
 using WPFTimeline.Interfaces;
-using WPFTimeline.Logging;
 using WPFTimeline.Tracks;
 using WPFTimeline.ViewModel.MediaViewModel;
 using WPFTimeline.ViewModel.TrackViewModel;

@@ -1,6 +1,5 @@
 using System;
 using WPFTimeline.Commands.TimelineHistory;
-using WPFTimeline.Logging;
 using Prism.Events;
 using WPFTimeline.Services;
 using System.Windows.Threading;
