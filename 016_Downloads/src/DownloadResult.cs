@@ -8,6 +8,10 @@ public enum DownloadOutcome
     Completed,
     Canceled,
     Failed,
+    // The names that the asset-service downloader matches on.
+    Success = Completed,
+    Failure = Failed,
+    Cancelled = Canceled,
 }
 
 /// <summary>

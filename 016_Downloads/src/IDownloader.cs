@@ -16,6 +16,12 @@ public enum DownloadStatus
     Downloading,
     Finished,
     NotModified,
+    // The names that the asset-service downloader reports under.
+    Starting = Started,
+    InProgress = ProgressChanged,
+    Success = FinishedDownloading,
+    Failure = Failed,
+    Cancelled = Canceled,
 }
 
 public interface IDownloader

@@ -8,6 +8,7 @@ using SystemInterface.IO;
 using WPFCommonFiles.AssetService;
 using WPFSharedFiles;
 using SharedManagedTypes.Logging;
+using IUniqueNameCreator = SharedManagedTypes.IUniqueNameCreator;
 
 namespace WPFCommonFiles.DownloadAssets
 {
@@ -113,7 +114,6 @@ namespace WPFCommonFiles.DownloadAssets
                 case DownloadOutcome.Success:
                     _downloadStatus = DownloadStatus.Success;
                     _progress.Report(new DownloadProgress(DownloadStatus.Success, _assetDownloadRequestData.Id, _downloadedFilePath, _assetDownloadRequestData.Source));
-                    CleanupIncompleteDownload();
                     break;
                 case DownloadOutcome.Failure:
                     _errorLogger.LogException(downloadResult.Error);
