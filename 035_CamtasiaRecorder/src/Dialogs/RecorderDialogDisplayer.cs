@@ -1,5 +1,5 @@
 using System.Windows;
-using CamtasiaRecorder.NativeMethods.RecorderInterop;
+using WPFRecorderInteropTypes.DataTypes;
 using CamtasiaRecorder.Properties;
 using Microsoft.Win32;
 using WPFSharedFiles.Dialogs;
@@ -73,9 +73,9 @@ public class RecorderDialogDisplayer : IRecorderDialogDisplayer
         // unless Delete was clicked explicitly.
         return messageContent.ViewModel.ButtonClicked switch
         {
-            ReusableDialogButtonType.Button1 => RecoveryChoice.Recover,
-            ReusableDialogButtonType.Button2 => RecoveryChoice.Ignore,
-            ReusableDialogButtonType.Button3 => RecoveryChoice.Delete,
+            ReusableDialogButtonType.PrimaryButton => RecoveryChoice.Recover,
+            ReusableDialogButtonType.SecondaryButton => RecoveryChoice.Ignore,
+            ReusableDialogButtonType.ThirdButton => RecoveryChoice.Delete,
             _ => RecoveryChoice.Recover
         };
     }
@@ -164,7 +164,7 @@ public class RecorderDialogDisplayer : IRecorderDialogDisplayer
     /// Returns null when the picker is cancelled or closed, so callers must check for null before
     /// using the window.
     /// </summary>
-    public RecorderInterop.WindowInformation ShowWindowPickerDialog()
+    public WindowInformation ShowWindowPickerDialog()
     {
         PickWindowDialogContent pickWindowDialogContent = _reusableDialogFactory.Create<PickWindowDialogContent>();
 
