@@ -5,7 +5,7 @@ namespace IdentityIntegration.UI
 	/// </summary>
 	public static class Constants
 	{
-		public const string Product_Name_Base = "Camtasia";
+		public const string Product_Name_Base = EditionConstantsCS.ProductNames.InternalProductName;
 		public const string Product_Name = Product_Name_Base;
 	}
 }
