@@ -1,4 +1,4 @@
-using ObsaDex.ExtensibilityFramework.Camtasia.DataTypes;
+using WPFCommonFiles.Fonts;
 using System;
 using System.Collections.Generic;
 using Theming.Properties;

@@ -9,6 +9,7 @@ using WPFCommonFiles.Analytics;
 using WPFCommonFiles.CustomControls;
 using WPFCommonFiles.Interfaces;
 using WPFCommonFiles.Wrappers;
+using WPFSharedFiles.Dialogs;
 using WPFCommonViewModel.Command;
 using WPFCommonViewModel.ViewModel;
 using Theming.PickerControl;

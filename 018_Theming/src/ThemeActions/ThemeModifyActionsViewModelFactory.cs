@@ -2,6 +2,7 @@ using WPFCommonFiles;
 using WPFCommonFiles.Analytics;
 using WPFCommonFiles.CustomControls;
 using WPFCommonFiles.Wrappers;
+using WPFSharedFiles.Dialogs;
 using Theming.Model;
 using Theming.PickerControl;
 using WPFCommonFiles.Interfaces;

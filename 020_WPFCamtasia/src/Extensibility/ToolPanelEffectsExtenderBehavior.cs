@@ -8,6 +8,7 @@ using System.Windows.Media;
 using WPFCamtasia.Helpers;
 using WPFCamtasia.ViewModel;
 using WPFCommonFiles.DataTypes;
+using ObsaDex.ExtensibilityFramework;
 using ObsaDex.ExtensibilityFramework.Composition;
 using static NeverTranslateNS.NeverTranslateClass;
 using EffectType = InteropDependencies.Effects.EffectType;

@@ -1,5 +1,6 @@
 using WPFCommonFiles.CustomControls;
 using WPFCommonFiles.ViewModel;
+using WPFSharedFiles.Dialogs;
 using ConfirmAssetDeletionViewModel = WPFCamtasia.Library.ConfirmAssetDeletionViewModel;
 
 namespace WPFCamtasia.Library

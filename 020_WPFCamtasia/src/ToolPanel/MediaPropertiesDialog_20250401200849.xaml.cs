@@ -1,5 +1,6 @@
 using WPFCamtasia.ViewModel;
 using WPFCommonFiles.CustomControls;
+using WPFSharedFiles.Dialogs;
 
 namespace WPFCamtasia.ToolPanel
 {

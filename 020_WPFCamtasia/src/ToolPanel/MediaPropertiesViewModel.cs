@@ -1,4 +1,5 @@
 using WPFCommonFiles.ViewModel;
+using WPFSharedFiles.Dialogs;
 using WPFElementsRes.Properties;
 
 namespace WPFCamtasia.ToolPanel

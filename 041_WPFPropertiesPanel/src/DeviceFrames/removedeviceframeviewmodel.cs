@@ -5,6 +5,7 @@ using System.Linq;
 using System.Windows.Input;
 using SystemInterface.IO;
 using WPFCommonFiles.ViewModel;
+using WPFSharedFiles.Dialogs;
 using WPFCommonViewModel.Command;
 using WPFElementsRes.Properties;
 

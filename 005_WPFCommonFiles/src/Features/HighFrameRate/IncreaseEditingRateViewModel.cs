@@ -1,6 +1,7 @@
 using System.Windows;
 using NeverTranslateNS;
 using WPFCommonFiles.ViewModel;
+using WPFSharedFiles.Dialogs;
 using WPFElementsRes.Properties;
 
 

@@ -1,5 +1,6 @@
 using WPFCommonFiles.CustomControls;
 using WPFCommonFiles.ViewModel;
+using WPFSharedFiles.Dialogs;
 
 namespace WPFCamtasia.Library.Library30Upgrading
 {

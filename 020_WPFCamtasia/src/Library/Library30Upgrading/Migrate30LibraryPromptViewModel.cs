@@ -1,5 +1,6 @@
 using WPFCommonFiles.DataTypes;
 using WPFCommonFiles.ViewModel;
+using WPFSharedFiles.Dialogs;
 using WPFElementsRes.Properties;
 
 namespace WPFCamtasia.Library.Library30Upgrading
