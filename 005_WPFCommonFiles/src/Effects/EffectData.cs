@@ -19,6 +19,27 @@ namespace WPFCommonFiles.Effects
             FilePath = filePath;
         }
 
+        /// <summary>
+        /// The form the engine reports a loaded effect in: its definition, and whether it can be
+        /// saved as a preset and is supported here.
+        /// </summary>
+        public EffectData(EffectDef effectDef, string displayName, string filePath, bool isPresetable, bool isSupported)
+        {
+            EffectDef = effectDef;
+            DisplayName = displayName;
+            FilePath = filePath;
+            IsPresetable = isPresetable;
+            IsSupported = isSupported;
+        }
+
+        public EffectDef EffectDef { get; }
+
+        public bool IsPresetable { get; }
+
+        public bool IsSupported { get; }
+
+        public string FileName => System.IO.Path.GetFileName(FilePath);
+
         /// <summary> Gets the type.</summary>
         public EffectType Type { get; }
 

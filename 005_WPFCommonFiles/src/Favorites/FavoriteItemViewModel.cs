@@ -3,7 +3,6 @@ using System.Windows.Input;
 using WPFCommonFiles.Analytics;
 using WPFCommonViewModel.Command;
 using WPFCommonViewModel.ViewModel;
-using ResourceStrings.AnalyticsStrings;
 using NeverTranslateNS;
 using ObsaDex.Win32;
 

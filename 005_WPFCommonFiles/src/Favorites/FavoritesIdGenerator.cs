@@ -1,6 +1,5 @@
 using InteropDependencies.Animations;
 using InteropDependencies.Effects;
-using WPFCommonFiles.Settings;
 using System.IO;
 using NeverTranslateNS;
 using EffectData = WPFCommonFiles.Effects.EffectData;

@@ -15,6 +15,11 @@ namespace WPFCommonFiles.Interfaces
         /// </summary>
         void AddMediaToBin(string[] arrFileName);
         /// <summary>
+        /// Puts newFile in place of fileToReplace wherever the project uses it; false when it
+        /// could not.
+        /// </summary>
+        bool SwapSources(string fileToReplace, string newFile);
+        /// <summary>
         /// Returns the ids of the objects created on the timeline under mixerId.
         /// </summary>
         CreatedObjectIds AddMediaToTimeline(ObjectId mixerId, List<string> fileNames);

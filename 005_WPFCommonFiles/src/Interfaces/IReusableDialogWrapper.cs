@@ -9,6 +9,7 @@ using WPFCommonFiles.Extensibility.Dialogs;
 using WPFCommonFiles.ViewModel;
 using WPFSharedFiles.Dialogs;
 using HelpTopics = InteropDependencies.ExternalWebAccess.HelpTopics;
+using ReusableDialogButtonType = WPFSharedFiles.Dialogs.ReusableDialogButtonType;
 
 namespace WPFCommonFiles.Interfaces
 {

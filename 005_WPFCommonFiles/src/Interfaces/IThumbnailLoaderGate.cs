@@ -11,14 +11,14 @@ namespace WPFCommonFiles.Interfaces
 		/// Returns nothing; the bitmap arrives later through CalloutThumbnailLoaded, so subscribe
 		/// before calling.
 		/// </summary>
-		void GenerateCalloutBitmapAsync(
+		void GenerateCalloutBitmap(
 			string filePath,
 			string type,
 			int width,
 			int height,
 			string requestSource);
 
-		void GenerateCalloutBitmapAsync(
+		void GenerateCalloutBitmap(
 			string filePath,
 			string type,
 			int width,

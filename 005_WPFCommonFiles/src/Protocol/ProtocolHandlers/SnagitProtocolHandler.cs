@@ -70,7 +70,7 @@ namespace WPFCommonFiles.Protocol.ProtocolHandlers
 
                 if (_mediaBinGate.CanAddSourceToProject(editedFile))
                 {
-                    _mediaBinGate.AddMediaToBin(new List<string> { editedFile });
+                    _mediaBinGate.AddMediaToBin(new[] { editedFile });
                 }
             }
             // Runs on every path, so each link closes its session.
