@@ -31,6 +31,8 @@ using WPFTimeline.ViewModel.MediaViewModel;
 using WPFTimeline.ViewModel.TimelineViewModel;
 using WPFTimeline.ViewModel.TrackViewModel;
 using WPFTimeline.ViewModel.ViewModelBase;
+using IDragState = WPFCommonFiles.Drags.IDragState;
+using IViewportInfoProvider = WPFCommonFiles.Interfaces.IViewportInfoProvider;
 
 namespace WPFTimeline.AttachedBehaviors
 {

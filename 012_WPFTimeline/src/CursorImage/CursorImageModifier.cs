@@ -14,6 +14,7 @@ using WPFTimeline.CustomCursor;
 using WPFTimeline.Interfaces;
 using WPFTimeline.Playhead;
 using WPFTimeline.ViewModel.ViewModelBase;
+using IEditingStateSignaller = WPFCommonFiles.EditingState.IEditingStateSignaller;
 
 namespace WPFTimeline.CursorImage;
 

@@ -5,6 +5,7 @@ using WPFTimeline.Interfaces;
 using WPFTimeline.ViewModel.TimelineViewModel;
 using WPFTimeline.ViewModel.ViewModelBase;
 using static WPFTimeline.ViewModel.ViewModelBase.MediaViewModelBase;
+using IViewportInfoProvider = WPFCommonFiles.Interfaces.IViewportInfoProvider;
 
 namespace WPFTimeline.Helpers
 {

@@ -23,6 +23,8 @@ using WPFTimeline.Playhead;
 using WPFTimeline.ViewModel;
 using WPFTimeline.ViewModel.MediaViewModel;
 using WPFTimeline.ViewModel.ViewModelBase;
+using IEditingStateSignaller = WPFCommonFiles.EditingState.IEditingStateSignaller;
+using ParameterViewModel = WPFTimeline.Parameters.ParameterViewModel;
 
 namespace WPFTimeline.Markers
 {

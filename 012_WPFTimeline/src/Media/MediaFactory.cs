@@ -43,6 +43,9 @@ using WPFTimeline.ViewModel.SnaplineViewModel;
 using WPFTimeline.ViewModel.TrackViewModel;
 using WPFTimeline.Waveform;
 using IAssetLibraryGate = InteropDependencies.AssetLibrary.IAssetLibraryGate;
+using IDragState = WPFCommonFiles.Drags.IDragState;
+using IEditingStateSignaller = WPFCommonFiles.EditingState.IEditingStateSignaller;
+using IViewportInfoProvider = WPFCommonFiles.Interfaces.IViewportInfoProvider;
 
 namespace WPFTimeline.Media;
 

@@ -29,7 +29,7 @@ namespace WPFTimeline.Playhead
         /// <summary>
         /// True when the selection comes from the playhead itself.
         /// </summary>
-        bool IsPlayheadSelection { get; }
+        bool HasPlayheadSelection { get; }
 
         bool SelectionStartAttachedToPlayhead { get; }
 

@@ -16,6 +16,7 @@ using WPFTimeline.ViewModel.MediaViewModel;
 using WPFTimeline.ViewModel.SnaplineViewModel;
 using WPFTimeline.ViewModel.TransitionViewModel;
 using WPFTimeline.ViewModel.ViewModelBase;
+using IDragState = WPFCommonFiles.Drags.IDragState;
 
 namespace WPFTimeline.Transitions
 {

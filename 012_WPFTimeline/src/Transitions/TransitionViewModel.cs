@@ -20,6 +20,7 @@ using WPFTimeline.ViewModel.ViewModelBase;
 using DragPosition = InteropDependencies.Timeline.DragPosition;
 using MediaTypes = InteropDependencies.Media.MediaTypes;
 using TransitionType = InteropDependencies.Transitions.TransitionType;
+using IDragState = WPFCommonFiles.Drags.IDragState;
 
 namespace WPFTimeline.Transitions
 {

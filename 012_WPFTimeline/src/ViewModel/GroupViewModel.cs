@@ -46,6 +46,9 @@ using WPFElementsRes.Properties;
 using WPFSharedFiles.DeploymentTool;
 using IAssetLibraryGate = InteropDependencies.AssetLibrary.IAssetLibraryGate;
 using TimelinePlayStateEventArgs = InteropDependencies.Timeline.TimelinePlayStateEventArgs;
+using IDragState = WPFCommonFiles.Drags.IDragState;
+using IEditingStateSignaller = WPFCommonFiles.EditingState.IEditingStateSignaller;
+using IViewportInfoProvider = WPFCommonFiles.Interfaces.IViewportInfoProvider;
 
 namespace WPFTimeline.ViewModel;
 

@@ -39,6 +39,9 @@ using WPFCommonFiles.Authorization;
 using WPFTimeline.DataTypes.Events;
 using Task = System.Threading.Tasks.Task;
 using IAssetLibraryGate = InteropDependencies.AssetLibrary.IAssetLibraryGate;
+using IDragState = WPFCommonFiles.Drags.IDragState;
+using IViewportInfoProvider = WPFCommonFiles.Interfaces.IViewportInfoProvider;
+using IPlayheadInfoProvider = WPFTimeline.Playhead.IPlayheadInfoProvider;
 
 namespace WPFTimeline.ViewModel
 {

@@ -51,6 +51,9 @@ using WPFTimeline.ViewModel.TrackViewModel;
 using WPFTimeline.Waveform;
 using IAssetLibraryGate = InteropDependencies.AssetLibrary.IAssetLibraryGate;
 using TimelinePlayStateEventArgs = InteropDependencies.Timeline.TimelinePlayStateEventArgs;
+using IDragState = WPFCommonFiles.Drags.IDragState;
+using IEditingStateSignaller = WPFCommonFiles.EditingState.IEditingStateSignaller;
+using IViewportInfoProvider = WPFCommonFiles.Interfaces.IViewportInfoProvider;
 
 namespace WPFTimeline.ViewModel
 {

@@ -7,6 +7,7 @@ using WPFCommonViewModel.ViewModel;
 using WPFTimeline.Interfaces;
 using WPFTimeline.ViewModel;
 using WPFTimeline.ViewModel.ViewModelBase;
+using IViewportInfoProvider = WPFCommonFiles.Interfaces.IViewportInfoProvider;
 
 namespace WPFTimeline.Waveform
 {

@@ -27,6 +27,7 @@ using WPFTimeline.ViewModel.ViewModelBase;
 using ClearSelectionFlags = InteropDependencies.Timeline.ClearSelectionFlags;
 using DragPosition = InteropDependencies.Timeline.DragPosition;
 using MediaTypes = InteropDependencies.Media.MediaTypes;
+using IViewportInfoProvider = WPFCommonFiles.Interfaces.IViewportInfoProvider;
 
 namespace WPFTimeline.ViewModel.MediaViewModel
 {

@@ -58,6 +58,9 @@ using WPFCommonFiles.Ropes;
 using AnimationType = InteropDependencies.Animations.AnimationType;
 using DragPosition = InteropDependencies.Timeline.DragPosition;
 using MediaTypes = InteropDependencies.Media.MediaTypes;
+using IDragState = WPFCommonFiles.Drags.IDragState;
+using IEditingStateSignaller = WPFCommonFiles.EditingState.IEditingStateSignaller;
+using IViewportInfoProvider = WPFCommonFiles.Interfaces.IViewportInfoProvider;
 
 namespace WPFTimeline.ViewModel.ViewModelBase
 {
