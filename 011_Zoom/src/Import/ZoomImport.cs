@@ -1,12 +1,18 @@
 using System;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
 using ObsaDex.ExtensibilityFramework;
 using ObsaDex.ExtensibilityFramework.Plugins;
 using ObsaDex.ExtensibilityFramework.Plugins.Import;
+using PluginCommon.Utils;
+using Zoom.Authentication;
+using Zoom.Cryptography;
 using Zoom.DataTypes;
 using Zoom.EventArgs;
+using Zoom.Factories;
+using Zoom.ZoomAPI;
 
 namespace Zoom.Import
 {
@@ -21,8 +27,21 @@ namespace Zoom.Import
         private IImportListener _listener;
 
         public ZoomImport(ObsaDexPlugin plugin, IAppContextProvider appContextProvider, string moduleId)
-            : this(plugin, appContextProvider, moduleId, null)
+            : this(plugin, appContextProvider, moduleId, CreateDownloader())
         {
+        }
+
+        /// <summary>
+        /// Recordings are downloaded with the plug-in's own sign-in (production service, the
+        /// system browser) into the Recordings folder beside the preferences.
+        /// </summary>
+        private static IDownloader CreateDownloader()
+        {
+            var requestHelper = new RequestHelper();
+            var authenticationManager = new ZoomAuthenticationManager(requestHelper, new PkceFactory(), new SessionKeyCreator(), new EnvelopeCrypto(),
+                url => Process.Start(new ProcessStartInfo(url) { UseShellExecute = true }) != null, null);
+            return new Downloader(new DownloadJobFactory(new DownloadAPI(authenticationManager, requestHelper),
+                new CreatedFilesAndDirectories(Path.Combine(SettingsDirectory, "Recordings"))));
         }
 
         internal ZoomImport(ObsaDexPlugin plugin, IAppContextProvider appContextProvider, string moduleId, IDownloader downloader)

@@ -59,7 +59,7 @@ namespace Zoom.ZoomAPI
             {
                 case "dev": return "https://api.cloud.vendor-dev.example/auth-connection/";
                 case "stage": return "https://api.cloud.vendor-stage.example/auth-connection/";
-                default: return "https://api.vendor.example/auth-connection/";
+                default: return Settings.Default.AuthConnectionUrl;
             }
         }
         public static string PublicKeyURL(string serverEnv)

@@ -25,7 +25,7 @@ namespace Zoom.ZoomAPI
         {
             var token = await _zoomAuthenticationManager.GetAccessTokenAsync();
 
-            string url = $"https://api.zoom.us/v2/meetings/{meetingID}/recordings";
+            string url = $"{Properties.Settings.Default.ZoomApiUrl}/v2/meetings/{meetingID}/recordings";
             HttpRequestMessage request = new HttpRequestMessage(HttpMethod.Get, url);
             request.Headers.Authorization = new AuthenticationHeaderValue("Bearer", token);
 
