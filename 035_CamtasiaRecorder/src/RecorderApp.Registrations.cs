@@ -1,8 +1,10 @@
+using System;
 using CamtasiaRecorder.Analytics;
 using CamtasiaRecorder.Camera;
 using CamtasiaRecorder.CommandLine;
 using CamtasiaRecorder.Config;
 using CamtasiaRecorder.Dialogs;
+using CamtasiaRecorder.ErrorHandler;
 using CamtasiaRecorder.FileManager;
 using CamtasiaRecorder.Helpers;
 using CamtasiaRecorder.HotKeys;
@@ -32,12 +34,21 @@ namespace CamtasiaRecorder
 {
     public partial class RecorderApp
     {
+        protected override void RegisterTypes(IContainerRegistry containerRegistry)
+        {
+            RecorderRegistrations.RegisterServices(containerRegistry);
+            RecorderRegistrations.RegisterViews(containerRegistry, () => Container);
+        }
+    }
+
+    public static class RecorderRegistrations
+    {
         /// <summary>
         /// Registers every service the app and its view models resolve with the class that
         /// implements it. Services that keep state are singletons, so every view model shares
         /// one recorder, one config and one set of commands.
         /// </summary>
-        protected override void RegisterTypes(IContainerRegistry containerRegistry)
+        public static void RegisterServices(IContainerRegistry containerRegistry)
         {
             // System wrappers
             containerRegistry.RegisterSingleton<IRegistry, RegistryWrap>();
@@ -65,11 +76,11 @@ namespace CamtasiaRecorder
             containerRegistry.RegisterSingleton<IRecorderCommands, RecorderCommands>();
 
             // Dialogs
-            containerRegistry.RegisterInstance<ReusableDialogContentCreatorFunc>(type => (ReusableDialogContent)Container.Resolve(type));
-            containerRegistry.RegisterSingleton<IReusableDialogFactory, ReusableDialogFactory>();
             containerRegistry.RegisterSingleton<IRecorderDialogDisplayer, RecorderDialogDisplayer>();
             containerRegistry.RegisterSingleton<ISaveFileDialogWrapper, SaveFileDialogWrapper>();
+            containerRegistry.RegisterSingleton<WPFCommonFiles.Wrappers.IApplicationMainWindowWrapper, WPFCommonFiles.Wrappers.ApplicationMainWindowWrapper>();
             containerRegistry.RegisterSingleton<IRecordWindowRule, ExcludeRecorderWindowRule>();
+            containerRegistry.RegisterSingleton<SDKErrorHandler>();
 
             // Hot keys
             containerRegistry.RegisterSingleton<IHotKeySystemWrapper, HotKeySystemWrapper>();
@@ -99,6 +110,15 @@ namespace CamtasiaRecorder
             containerRegistry.RegisterSingleton<SystemAudioViewModel>();
             containerRegistry.RegisterSingleton<CameraViewModel>();
             containerRegistry.RegisterSingleton<ScreenViewModel>();
+        }
+
+        /// <summary>
+        /// The windows and dialog contents, which the container builds for the services.
+        /// </summary>
+        public static void RegisterViews(IContainerRegistry containerRegistry, Func<IContainerProvider> container)
+        {
+            containerRegistry.RegisterInstance<ReusableDialogContentCreatorFunc>(type => (ReusableDialogContent)container().Resolve(type));
+            containerRegistry.RegisterSingleton<IReusableDialogFactory, ReusableDialogFactory>();
             containerRegistry.RegisterSingleton<RegionSelectionWindow>();
         }
     }

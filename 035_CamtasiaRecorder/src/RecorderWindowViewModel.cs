@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using CamtasiaRecorder.Dialogs;
+using CamtasiaRecorder.ErrorHandler;
 using CamtasiaRecorder.Events;
 using CamtasiaRecorder.FileManager;
 using CamtasiaRecorder.NativeMethods.RecorderInterop;
@@ -25,11 +26,12 @@ namespace CamtasiaRecorder
         private readonly IRecorderDialogDisplayer _recorderDialogDisplayer;
         private readonly IEventAggregator _eventAggregator;
         private readonly RecorderOptions _recorderOptions;
+        private readonly SDKErrorHandler _sdkErrorHandler;
 
         public RecorderWindowViewModel(IRecorder recorder, IRecorderCommands recorderCommands, RecorderState recorderState,
             ITempTrecFile tempTrecFile, ICrashRecoveryState crashRecoveryState, IRecorderFileNameRulePicker fileNameRulePicker,
             IRecordingFileManager recordingFileManager, IRecorderDialogDisplayer recorderDialogDisplayer,
-            IEventAggregator eventAggregator, RecorderOptions recorderOptions)
+            IEventAggregator eventAggregator, RecorderOptions recorderOptions, SDKErrorHandler sdkErrorHandler)
         {
             _recorder = recorder ?? throw new ArgumentNullException(nameof(recorder));
             RecorderCommands = recorderCommands ?? throw new ArgumentNullException(nameof(recorderCommands));
@@ -41,6 +43,7 @@ namespace CamtasiaRecorder
             _recorderDialogDisplayer = recorderDialogDisplayer ?? throw new ArgumentNullException(nameof(recorderDialogDisplayer));
             _eventAggregator = eventAggregator ?? throw new ArgumentNullException(nameof(eventAggregator));
             _recorderOptions = recorderOptions ?? throw new ArgumentNullException(nameof(recorderOptions));
+            _sdkErrorHandler = sdkErrorHandler ?? throw new ArgumentNullException(nameof(sdkErrorHandler));
         }
 
         public IRecorderCommands RecorderCommands { get; }
@@ -53,6 +56,7 @@ namespace CamtasiaRecorder
         /// </summary>
         public void Initialize()
         {
+            _recorder.SDKErrorRaised += (sender, e) => _sdkErrorHandler.HandleSDKError(e);
             Register(RecorderCommands.StartRecordingCommand, StartRecording, () => !RecorderState.InRecording);
             Register(RecorderCommands.StopRecordingCommand, StopRecording, () => RecorderState.InRecording);
             Register(RecorderCommands.PauseRecordingCommand, PauseRecording, () => RecorderState.RecordingState == RecordingState.Recording);

@@ -2,6 +2,7 @@ using System;
 using System.Collections.ObjectModel;
 using System.Linq;
 using CamtasiaRecorder.Config;
+using CamtasiaRecorder.ErrorHandler;
 using CamtasiaRecorder.NativeMethods.RecorderInterop;
 using Prism.Commands;
 using Prism.Mvvm;
@@ -16,14 +17,16 @@ namespace CamtasiaRecorder.Camera
         private readonly IRecorder _recorder;
         private readonly IRecorderCommands _recorderCommands;
         private readonly CameraConfig _cameraConfig;
+        private readonly SDKErrorHandler _sdkErrorHandler;
         private bool _recordCamera;
         private bool _isShowingLargeWebcamPreview;
 
-        public CameraViewModel(IRecorder recorder, IRecorderConfig recorderConfig, IRecorderCommands recorderCommands, RecorderState recorderState)
+        public CameraViewModel(IRecorder recorder, IRecorderConfig recorderConfig, IRecorderCommands recorderCommands, RecorderState recorderState, SDKErrorHandler sdkErrorHandler)
         {
             _recorder = recorder ?? throw new ArgumentNullException(nameof(recorder));
             _recorderCommands = recorderCommands ?? throw new ArgumentNullException(nameof(recorderCommands));
             RecorderState = recorderState ?? throw new ArgumentNullException(nameof(recorderState));
+            _sdkErrorHandler = sdkErrorHandler ?? throw new ArgumentNullException(nameof(sdkErrorHandler));
             _cameraConfig = (recorderConfig ?? throw new ArgumentNullException(nameof(recorderConfig))).CameraConfig;
         }
 
@@ -85,7 +88,7 @@ namespace CamtasiaRecorder.Camera
 
             _cameraConfig.SelectedCameraId = camera.DeviceId;
             _cameraConfig.SelectedCameraName = camera.DisplayName;
-            _recorder.ChangeCameraDeviceTo(camera.DisplayName);
+            _sdkErrorHandler.HandleWebcamError(_recorder.ChangeCameraDeviceTo(camera.DisplayName));
         }
     }
 }

@@ -1,4 +1,4 @@
-namespace CamtasiaRecorder.ErrorHandler
+namespace CamtasiaRecorder.NativeMethods.RecorderInterop
 {
     /// <summary>
     /// Webcam failure codes; weNone, the first member, is the zero default.

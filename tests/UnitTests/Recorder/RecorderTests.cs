@@ -214,5 +214,25 @@ namespace UnitTests.Recorder
 
             Assert.Equal(new System.Drawing.Rectangle(1, 2, 3, 4), reloaded.ScreenConfig.CaptureRect);
         }
+        [Fact]
+        public void TheRecorderStartResolvesItsViewModelsFromTheRegistrations()
+        {
+            var container = new Prism.Ioc.DryIocContainerExtension(new DryIoc.Container(Prism.Ioc.DryIocContainerExtension.DefaultRules));
+            container.RegisterSingleton(typeof(IEventAggregator), typeof(EventAggregator));
+            RecorderRegistrations.RegisterServices(container);
+            // The native engine and the registry are this machine's, the dialogs WPF's: a test double, the
+            // in-memory registry and a displayer that is never built.
+            container.RegisterInstance(typeof(IRecorder), CallRecorder.Create<IRecorder>().Proxy);
+            container.RegisterInstance(typeof(CamtasiaRecorder.Dialogs.IRecorderDialogDisplayer),
+                System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(typeof(CamtasiaRecorder.Dialogs.RecorderDialogDisplayer)));
+            container.RegisterInstance(typeof(SystemInterface.Microsoft.Win32.IRegistry), _registry);
+
+            foreach (var type in new[] { typeof(RecorderWindowViewModel), typeof(CamtasiaRecorder.Microphone.MicrophoneViewModel), typeof(CamtasiaRecorder.SystemAudio.SystemAudioViewModel),
+                typeof(CamtasiaRecorder.Camera.CameraViewModel), typeof(CamtasiaRecorder.Screen.ScreenViewModel), typeof(CrashRecoveryManager), typeof(FirstInstance),
+                typeof(WPFSharedFiles.CommandLine.ICommandLineArgHandler), typeof(IRecorderConfig), typeof(IOptionsRepository) })
+            {
+                Assert.IsAssignableFrom(type, container.Resolve(type));
+            }
+        }
     }
 }

@@ -30,21 +30,6 @@ namespace CamtasiaRecorder.NativeMethods.RecorderInterop
     }
 
     /// <summary>
-    /// Webcam error codes
-    /// </summary>
-    public enum WebcamError
-    {
-        weNone = 0,
-        weAVINotSupported,
-        weNoWebcamAvailable,
-        weCanNotChangeDevice,
-        weCanNotAccessWebcam,
-        weInvalidParam,
-        weCanNotGetDimension
-    }
-
-
-    /// <summary>
     /// Screen capture engine type
     /// </summary>
     public enum ScreenCaptureEngineType
