@@ -59,7 +59,14 @@ namespace ObsaDex.Luma
 	{
 		MP4_VIDEO_PROFILE_BASELINE,
 		MP4_VIDEO_PROFILE_MAIN,
-		MP4_VIDEO_PROFILE_HIGH = 3
+		MP4_VIDEO_PROFILE_HIGH = 3,
+		// the names the exporter's callers use
+		MainProfile = MP4_VIDEO_PROFILE_MAIN,
+		X264Main32 = MP4_VIDEO_PROFILE_MAIN,
+		High = MP4_VIDEO_PROFILE_HIGH,
+		HighProfile = MP4_VIDEO_PROFILE_HIGH,
+		MP4VideoProfileHigh = MP4_VIDEO_PROFILE_HIGH,
+		H264High = MP4_VIDEO_PROFILE_HIGH
 	}
 
 	/// <summary>

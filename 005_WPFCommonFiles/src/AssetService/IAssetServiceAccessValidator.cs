@@ -1,0 +1,10 @@
+using System.Threading.Tasks;
+
+namespace WPFCommonFiles.AssetService
+{
+    public interface IAssetServiceAccessValidator
+    {
+        bool CheckSignedIn();
+        Task<bool> CheckHasAssetEntitlementAsync();
+    }
+}

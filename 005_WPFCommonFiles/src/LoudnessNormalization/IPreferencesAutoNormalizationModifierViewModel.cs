@@ -1,0 +1,15 @@
+using InteropDependencies.Registry;
+using System;
+using WPFCommonViewModel.ViewModel;
+using WPFElementsRes.Properties;
+
+namespace WPFCommonFiles.LoudnessNormalization
+{
+    public interface IPreferencesAutoNormalizationModifierViewModel
+    {
+        string Description { get; }
+        string ToolTip { get; }
+        bool ShouldApplyNormalization { get; set; }
+        void LoadShouldApplyNormalization();
+    }
+}

@@ -1,0 +1,14 @@
+using WPFCommonFiles.LoudnessNormalization;
+using System;
+using WPFCommonViewModel.ViewModel;
+using WPFElementsRes.Properties;
+
+namespace WPFCommonFiles.LoudnessNormalization
+{
+    public interface IProjectSettingsAutoNormalizationModifierViewModel
+    {
+        string Description { get; }
+        string ToolTip { get; }
+        void LoadShouldApplyNormalization();
+    }
+}
