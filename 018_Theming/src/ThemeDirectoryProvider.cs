@@ -5,7 +5,7 @@ namespace Theming
         string ThemeFolderPath { get; }
     }
 
-    public class ThemeDirectoryProvider : IThemeDirectoryProvider
+    public class ThemeDirectoryProvider : IThemeDirectoryProvider, IThemePathProvider
     {
         /// <summary>
         /// The path is stored as given, with no check for null or existence.
@@ -16,5 +16,7 @@ namespace Theming
         }
 
         public string ThemeFolderPath { get; }
+
+        string IThemePathProvider.FilePath => ThemeFolderPath;
     }
 }

@@ -78,6 +78,7 @@ namespace Theming
 				// The old key is removed first, because the new instance may not compare equal to
 				// it and would otherwise sit beside it.
 				_themeToFileInfoDictionary[theme] = info;
+				_dataRepository.UpdateFile(info);
 				var eventArgs = new ThemeListUpdatedEventArgs(new List<Guid>(){ theme.Id });
 				ThemeListUpdated?.Invoke(this, eventArgs);
 			}

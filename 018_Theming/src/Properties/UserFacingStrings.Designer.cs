@@ -59,6 +59,12 @@ namespace Theming.Properties {
             }
         }
         
+        public static string IDS_Camtasia_Theme_Files {
+            get {
+                return ResourceManager.GetString("IDS_Camtasia_Theme_Files", resourceCulture);
+            }
+        }
+        
         public static string IDS_Camtasia_Theme_Files_Filter {
             get {
                 return ResourceManager.GetString("IDS_Camtasia_Theme_Files_Filter", resourceCulture);
@@ -290,6 +296,12 @@ namespace Theming.Properties {
         public static string IDS_Theme {
             get {
                 return ResourceManager.GetString("IDS_Theme", resourceCulture);
+            }
+        }
+        
+        public static string IDS_Theme_Already_Exists {
+            get {
+                return ResourceManager.GetString("IDS_Theme_Already_Exists", resourceCulture);
             }
         }
         

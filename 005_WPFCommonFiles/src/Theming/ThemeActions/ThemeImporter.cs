@@ -32,7 +32,7 @@ namespace Theming.ThemeActions
         private readonly IDirectory _directory;
         private readonly ILogoImporter _logoImporter;
         private readonly IThemeProvider _themeProvider;
-        private readonly ValidateZipSlipVulnerabilityFunction _validateZipSlipVulnerabilityFunction;
+        private readonly ValidateZipSlipVulnarabilityFunction _validateZipSlipVulnerabilityFunction;
         private readonly IThemePathProvider _themePathProvider;
         private readonly ITempDirectoryStorageManager _tempDirectoryStorageManager;
         private readonly IWindowOwnerResolver _windowOwnerResolver;
@@ -43,7 +43,7 @@ namespace Theming.ThemeActions
 
         public ThemeImporter(IZipFile zipFile, IThemeSerializer themeSerializer, IFile file, IDirectory directory, ILogoImporter logoImporter,
             IThemeProvider themeProvider, IThemePathProvider themePathProvider, ITempDirectoryStorageManager tempDirectoryStorageManager,
-            ValidateZipSlipVulnerabilityFunction validateZipSlipVulnerabilityFunction, IWindowOwnerResolverProvider windowOwnerResolverProvider, IImportedAnalyticsEventTracker importedAnalyticsEventTracker)
+            ValidateZipSlipVulnarabilityFunction validateZipSlipVulnerabilityFunction, IWindowOwnerResolverProvider windowOwnerResolverProvider, IImportedAnalyticsEventTracker importedAnalyticsEventTracker)
         {
             _zipFile = zipFile ?? throw new ArgumentNullException(nameof(zipFile));
             _themeSerializer = themeSerializer ?? throw new ArgumentNullException(nameof(themeSerializer));
