@@ -13,6 +13,8 @@ namespace WPFCommonFiles
         public bool? MixToMonoApplied { get; set; }
         public bool CanMixToMono { get; set; }
         public double Gain { get; set; }
+        public bool? ShouldApplyLoudnessNormalization { get; set; }
+        public bool IsLoudnessNormalizable { get; set; }
         
     }
 

@@ -28,6 +28,20 @@ namespace WPFCommonFiles.Interfaces
         event EventHandler<UpdateUIEventArgs> UpdateUI;
         event EventHandler<ThumbnailLoadedEventArgs> ThumbnailLoaded;
         event EventHandler<ThemeChangedEventArgs> ThemeMediaPropertiesChanged;   
+        event EventHandler PropertiesPanelReset;
+
+        // The selection's state and values, read on each UpdateUI
+        SelectionArgs GetSelectionArgs();
+        UpdateUIEventArgs GetUpdateUIArgs();
+        AudioEventArgs GetAudioArgs();
+        AnnotationEventArgs GetAnnotationArgs();
+        HotspotEventArgs GetHotspotArgs();
+        TransitionSelectionArgs GetTransitionPropertyArgs();
+        MarkerSelectionArgs GetMarkerSelectionArgs();
+        EditAllAnimationsEventArgs GetEditAllAnimationsArgs();
+        int GetMaxMarkerNameLength();
+        List<string> GetLUTFilesOnTimeline();
+        string EffectModelNameFromId(ObjectId effectId);
 
         /// <summary>
         /// Lets a caller check whether the panel is in the middle of refreshing, so a handler fired
@@ -133,6 +147,8 @@ namespace WPFCommonFiles.Interfaces
         /// Width and height are passed separately, so the aspect ratio is not kept by this method.
         /// </summary>
         void ChangeMediaSize(double newWidth, double newHeight);
+        void ChangeCropScale(double newScale, PropertySetter propertySetter);
+        void RevertMediaSize();
         bool HasWidthChanged();
         bool HasHeightChanged();
 
@@ -161,6 +177,8 @@ namespace WPFCommonFiles.Interfaces
         // Autofit property
         void ChangeAutoRotateText(bool autorotateText);
 
+        void ChangeEnableFontLigatures(bool enableFontLigatures);
+
         //AutoResize property
         void ChangeAutoResizeText(bool autoResizeText);
 
@@ -169,6 +187,15 @@ namespace WPFCommonFiles.Interfaces
         void ChangeGain(double value);
         bool CanGenerateNoiseRemovalProfile();
         void GenerateNoiseRemovalProfile(NoiseTrainingType type);
+        bool CanSetShouldApplyLoudnessNormalization();
+        void SetShouldApplyLoudnessNormalization(bool shouldApply);
+
+        // Effect properties by the effect's model name and the property's name
+        void ChangeEffectPropertyValue(string effectModelName, string propertyName, double value, PropertySetter propertySetter);
+        void ChangeEffectPropertyValues(string effectModelName, Dictionary<string, double> values, PropertySetter propertySetter);
+        void RevertEffectPropertyValue(string effectModelName, string propertyName, string propertyType, PropertySetter propertySetter);
+        void RevertEffectPropertyValues(string effectModelName, IEnumerable<string> propertyNames, string propertyType, PropertySetter propertySetter);
+        void RevertAllEffectProperties(string effectModelName, PropertySetter propertySetter);
 
         // Effects
         void RemoveEffectsOfType(EffectType effectType);
