@@ -1,5 +1,6 @@
 // Stand-in for the native engine's program information gate: every folder lies under the data
-// folder the start gives it, named for the member; the recorder path is settable.
+// folder the start gives it, named for the member and made when first asked for, as the installed
+// engine's are there (the two preset folder names are bare names); the recorder path is settable.
 using System.IO;
 using InteropDependencies.ApplicationInfo;
 using InteropDependencies.Render;
@@ -18,7 +19,7 @@ namespace Editor
 
         public string RecorderPath { get; set; }
 
-        private string Folder(string name) => Path.Combine(_dataFolder, name);
+        private string Folder(string name) => Directory.CreateDirectory(Path.Combine(_dataFolder, name)).FullName;
 
         public string GetRecorderPath() => RecorderPath;
 
@@ -106,9 +107,9 @@ namespace Editor
 
         public string GetPresetsRootFolderPath() => Folder("PresetsRootFolderPath");
 
-        public string GetPresetsDefaultsFolderName() => Folder("PresetsDefaultsFolderName");
+        public string GetPresetsDefaultsFolderName() => "Defaults";
 
-        public string GetPresetsUserFolderName() => Folder("PresetsUserFolderName");
+        public string GetPresetsUserFolderName() => "User";
 
         public string GetCamtasiaAddOnLUTsFolder() => Folder("CamtasiaAddOnLUTsFolder");
 

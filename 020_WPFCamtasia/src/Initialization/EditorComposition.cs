@@ -1,8 +1,8 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Camtasia.IoC;
 using Prism.Events;
-using SystemInterface.IO;
 using SystemWrapper.IO;
 using WPFCommonFiles.Protocol.ProtocolHandlers;
 using WPFPropertiesPanel.DeviceFrames;
@@ -31,8 +31,14 @@ namespace WPFCamtasia.Initialization
 
             container.RegisterInstance<IEventAggregator>(new EventAggregator());
             container.RegisterInstance<Func<Type, object>>(container.ResolveFunc);
-            container.Register<IFile, FileWrap>();
-            container.Register<IDirectory, DirectoryWrap>();
+            // SystemWrapper's classes (FileWrap, DirectoryWrap, ZipFileWrap ...) serve the interfaces they wrap.
+            foreach (var wrapper in typeof(FileWrap).Assembly.GetExportedTypes().Where(t => t.IsClass && !t.IsAbstract))
+            {
+                foreach (var contract in wrapper.GetInterfaces())
+                {
+                    container.Register(contract, wrapper);
+                }
+            }
 
             container.RegisterAssemblies(
                 typeof(EditorComposition).Assembly,

@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using Camtasia.Annotations;
+using JetBrains.Annotations;
 using WPFCommonFiles.Library;
 
 namespace WPFCamtasia.Library

@@ -4,7 +4,7 @@ using System.Linq;
 using System.IO;
 using System.Windows;
 using System.Windows.Controls;
-using Camtasia.Annotations;
+using JetBrains.Annotations;
 using NeverTranslateNS;
 using WPFCommonControls.ExtensionMethods;
 using WPFCommonFiles.Library;

@@ -18,6 +18,7 @@ using SystemInterface.IO;
 using SystemWrapper.IO;
 using IAnalyticsGate = InteropDependencies.Analytics.IAnalyticsGate;
 using ToolMode = InteropDependencies.ToolMode;
+using IImportPowerPointFileHandler = WPFCamtasia.ImportPowerPoint.IImportPowerPointFileHandler;
 
 namespace WPFCamtasia.MediaBin
 {

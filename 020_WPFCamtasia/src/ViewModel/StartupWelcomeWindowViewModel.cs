@@ -9,6 +9,9 @@ using WPFCommonFiles.Analytics;
 using WPFCommonFiles.DataTypes;
 using WPFCommonFiles.Helpers;
 using WPFCommonFiles.Interfaces;
+using WPFCommonFiles.Project;
+using IStartupRecorderLauncher = WPFCamtasia.Helpers.IStartupRecorderLauncher;
+using IOpenProjectHelper = WPFCommonFiles.Project.IOpenProjectHelper;
 using WPFCommonFiles.Templates;
 using WPFCommonViewModel.Command;
 using WPFCommonViewModel.ViewModel;
@@ -167,7 +170,7 @@ namespace WPFCamtasia.ViewModel
         public ICommand WelcomeWindowOpenProjectCommand => _WelcomeWindowOpenProjectCommand ?? (_WelcomeWindowOpenProjectCommand = new RelayCommand(WelcomeWindowOpenProject, () => true));
         private void WelcomeWindowOpenProject()
         {
-            var fullPath = _openProjectHelper.OpenProjectPrompt(_editorConfig.GeneralConfig.MRUOpenProjectPath);
+            var fullPath = _openProjectHelper.OpenProjectPrompt();
             // A cancelled prompt returns an empty or blank path, and nothing is opened.
             if (!string.IsNullOrWhiteSpace(fullPath))
             {
@@ -238,7 +241,7 @@ namespace WPFCamtasia.ViewModel
         private void NewProjectFromTemplate()
         {
             // The launcher calls back OpenProject with the chosen template path.
-            _templateManagerLauncher.NewProjectFromTemplate(OpenProject);
+            _templateManagerLauncher.NewProjectFromTemplate(OpenProject, string.Empty);
         }
     }
 }
