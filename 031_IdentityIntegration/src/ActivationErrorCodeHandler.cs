@@ -1,6 +1,7 @@
 using System;
 using System.Windows;
 using CamtasiaRedirects;
+using IdentityIntegration.UI;
 using InteropDependencies.ExternalWebAccess;
 using InteropDependencies.Registration;
 using UI.Constants;

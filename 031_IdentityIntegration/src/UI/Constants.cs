@@ -7,5 +7,6 @@ namespace IdentityIntegration.UI
 	{
 		public const string Product_Name_Base = EditionConstantsCS.ProductNames.InternalProductName;
 		public const string Product_Name = Product_Name_Base;
+		public const string Company_Name = EditionConstantsCS.VersionConstants.CompanyName;
 	}
 }

@@ -11,6 +11,7 @@ namespace UI.Constants
         public static readonly string RenewSubscriptionTarget = NeverTranslateNS.NeverTranslateClass.NeverTranslate("renewsubscription");
         public static readonly string TscLicenseKeyHelpTarget = NeverTranslateNS.NeverTranslateClass.NeverTranslate("tsclicensekeyhelp");
         public static readonly string LeaseExpiredHelpTarget = NeverTranslateNS.NeverTranslateClass.NeverTranslate("leaseexpiredhelp");
+        public static readonly string ContactSupportTarget = NeverTranslateNS.NeverTranslateClass.NeverTranslate("tssupport");
         public static readonly string LicenseNetworkIssueHelp = NeverTranslateNS.NeverTranslateClass.NeverTranslate("licensenetworkissuehelp");
     }
 }
