@@ -11,7 +11,6 @@ using InteropDependencies.DevStageLive;
 using InteropDependencies.ExternalWebAccess;
 using InteropDependencies.Registration;
 using WPFCommonFiles.Analytics;
-using WPFCommonFiles.Extensibility.Enums;
 using WPFCommonFiles.Identity;
 using WPFCommonFiles.Interfaces;
 using WPFCommonFiles.Notifications;

@@ -45,8 +45,8 @@ namespace IdentityIntegration.UI
         /// </summary>
         private bool ShowConfirmationDialog()
         {
-            string confirmationMessage = string.Format(Resources.IDS_License_Offline_Activation_Cancel_Confirmation, "Camtasia Editor");
-            var confirmationViewModel = new ConfirmationDialogViewModel(confirmationMessage, Resources.IDS_Continue, Resources.IDS_Exit, "Camtasia Editor");
+            string confirmationMessage = string.Format(WPFElementsRes.Properties.Resources.IDS_License_Offline_Activation_Cancel_Confirmation, "Camtasia Editor");
+            var confirmationViewModel = new ConfirmationDialogViewModel(confirmationMessage, WPFElementsRes.Properties.Resources.IDS_Continue, WPFElementsRes.Properties.Resources.IDS_Exit, "Camtasia Editor");
             var wrapper = new ReusableDialogWrapper();
             return wrapper.ShowModalConfirmationDialog(confirmationViewModel, GetParentWindow());
         }

@@ -48,10 +48,10 @@ namespace IdentityIntegration.UI
 		/// </summary>
 		private bool ShowConfirmationDialog() 
 		{
-			var message = string.Format(Resources.IDS_License_Deactivation_Confirmation, "Camtasia Editor");
-			var header = string.Format(Resources.IDS_License_Deactivate_Header, "Camtasia Editor");
+			var message = string.Format(WPFElementsRes.Properties.Resources.IDS_License_Deactivation_Confirmation, "Camtasia Editor");
+			var header = string.Format(WPFElementsRes.Properties.Resources.IDS_License_Deactivate_Header, "Camtasia Editor");
 
-			var viewModel = new ConfirmationDialogViewModel(message, Resources.IDS_License_Deactivate, Resources.IDS_Cancel, header);
+			var viewModel = new ConfirmationDialogViewModel(message, WPFElementsRes.Properties.Resources.IDS_License_Deactivate, WPFElementsRes.Properties.Resources.IDS_Cancel, header);
 			var reusableDialogWrapper = new ReusableDialogWrapper();
 			// Owned by the main window so the confirmation stays modal over the application.
 			return reusableDialogWrapper.ShowModalConfirmationDialog(viewModel, Application.Current.MainWindow);
