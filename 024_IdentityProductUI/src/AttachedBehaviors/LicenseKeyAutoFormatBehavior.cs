@@ -1,4 +1,5 @@
 using Identity.Product.UI.Utils;
+using Routines.Utils;
 using Microsoft.Xaml.Behaviors;
 using System;
 using System.Linq;
@@ -7,7 +8,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using static NeverTranslateNS.NeverTranslateClass;
-using Constants = UI.Constants;
+using UI.Constants;
 
 namespace Identity.Product.UI.AttachedBehaviors
 {
@@ -54,7 +55,7 @@ namespace Identity.Product.UI.AttachedBehaviors
                 // Skip the update if the entered key text is the trial extension string. No need to format the text,
                 // it will be cleared by the caller
                 if (rawKey.Replace(NeverTranslate("-"), string.Empty).ToLower(System.Globalization.CultureInfo.InvariantCulture) ==
-                    Constants.KeyEntryConstants.TrialExtensionText)
+                    KeyEntryConstants.TrialExtensionText)
                 {
                     return;
                 }
@@ -102,9 +103,9 @@ namespace Identity.Product.UI.AttachedBehaviors
 
             // With 25 key characters, 5 groups of 5 plus dashes come to 30 characters; cutting at
             // 29 drops the final dash.
-            if (formattedKey.Length > Constants.KeyEntryConstants.FormattedKeyLengthCharacters)
+            if (formattedKey.Length > KeyEntryConstants.FormattedKeyLengthCharacters)
             {
-                formattedKey = formattedKey.Substring(0, Constants.KeyEntryConstants.FormattedKeyLengthCharacters);
+                formattedKey = formattedKey.Substring(0, KeyEntryConstants.FormattedKeyLengthCharacters);
             }
 
             return formattedKey;
