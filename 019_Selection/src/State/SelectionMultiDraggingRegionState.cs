@@ -58,7 +58,7 @@ namespace Selection.State
     /// </summary>
     void AdjustSelectionAreaForAspectRatioLocking(ref Rect rect, Point anchorPoint, Point pt)
     {
-      if (_viewModel.RegionLockingAspectRatio != AspectRatio.None)
+      if (_viewModel.RegionLockingAspectRatio != AspectRatio.AspectRatioNone)
       {
         if (rect.Width > rect.Height)
         {

@@ -419,11 +419,11 @@ namespace Selection.UI
 
                 // The square corners point toward the cursor side given by the orientation, and
                 // the rounded corners point away from it.
-                var underlayCorners = orientation == MagnifierOrientation.Top
+                var underlayCorners = orientation == MagnifierOrientation.TopDown
                     ? new CornerRadius(0, 0, 10 * scale.X, 10 * scale.Y)
                     : new CornerRadius(10 * scale.X, 10 * scale.Y, 0, 0);
 
-                var tailPosition = orientation == MagnifierOrientation.Top
+                var tailPosition = orientation == MagnifierOrientation.TopDown
                     ? new Rect(0, -magnifierInnerRect.Height / 2, magnifierInnerRect.Width, magnifierInnerRect.Height)
                     : new Rect(0, magnifierOuterRect.Height - magnifierInnerRect.Height / 2, magnifierInnerRect.Width, magnifierInnerRect.Height);
 

@@ -3,7 +3,7 @@ using WPFRecorderInteropTypes;
 
 namespace WPFRecorderInterop;
 
-public class RecorderUrlLauncherGate : IRecorderUrlLauncherGate
+public partial class RecorderUrlLauncherGate : IRecorderUrlLauncherGate
 {
 	public unsafe RecorderUrlLauncherGate()
 	{

@@ -1,0 +1,7 @@
+namespace MonitorAware.Models
+{
+    /// <summary>
+    /// A monitor's dots per inch, across and down.
+    /// </summary>
+    public readonly record struct Dpi(uint X, uint Y);
+}
