@@ -1,9 +1,13 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Net;
 using System.Threading.Tasks;
 using Downloads;
 using Downloads.Protocol;
+using InteropDependencies;
+using ObsaDex.ExtensibilityFramework.Plugins;
+using WPFCommonFiles.Recorder;
 using Prism.Events;
 using WPFCommonFiles.Events;
 using WPFCommonFiles.Protocol;
@@ -47,6 +51,50 @@ namespace UnitTests.WPFCommonFiles
         {
             Assert.Equal("a b", ProtocolParser.Parse("scheme://v1/authenticate?code=a%20b")["code"]);
             Assert.Throws<InvalidProtocolException>(() => ProtocolParser.Parse("no link"));
+        }
+
+        private sealed class EditorState : IEditorState
+        {
+            public bool Ready = true;
+            public bool CanEditorExecuteCommand() => Ready;
+        }
+
+        private sealed class RecorderLauncher : IRecorderLauncher
+        {
+            public readonly List<string> Launches = new List<string>();
+            public bool LaunchRecorder(string parameters) => throw new InvalidOperationException();
+            public void LaunchRecorderFromEditor(string parameters) => Launches.Add(parameters);
+        }
+
+        [Fact]
+        public void ALinkReachesOnlyTheHandlerForItAndNoneWhileTheEditorIsBusy()
+        {
+            var editorState = new EditorState();
+            var recorder = new RecorderLauncher();
+            var output = new OutputProtocolHandler(editorState);
+            var handlers = new IProtocolHandler[]
+            {
+                new RecorderOptionsProtocolHandler(editorState, recorder), output, new LogoutProtocolHandler(new EventAggregator())
+            };
+            var received = new List<string>();
+            ((IProtocolContext)output).ProtocolStringReceived += (_, e) => received.Add(e.ProtocolString);
+
+            // as the editor's command-line executor routes a link over the registered handlers
+            void Route(string link)
+            {
+                foreach (var handler in handlers.Where(h => h.CanExecuteProtocol(link)))
+                {
+                    handler.ExecuteProtocolAction(link);
+                }
+            }
+
+            Route("obsadexcamtasia://v1/launchRecorder?recordCamera=false&recordScreen=true");
+            Route("obsadexcamtasia://output/publish?id=7");
+            editorState.Ready = false;
+            Route("obsadexcamtasia://v1/launchRecorder?recordCamera=true");
+
+            Assert.Equal(new[] { "-DisableWebcam -EnableScreenRecording " }, recorder.Launches);
+            Assert.Equal(new[] { "obsadexcamtasia://output/publish?id=7" }, received);
         }
 
         private sealed class Downloader : IDownloader
