@@ -70,7 +70,7 @@ namespace WPFCommonFiles.Exporter
         {
             // Copies every public settable property, so new settable properties are restored
             // without changes here. The getter-only threshold flag is skipped.
-            CopyProperties(typeof(ExporterMP4EncodingData), MP4EncodingData, encodingData);
+            ExporterSettingsData.CopyProperties(typeof(ExporterMP4EncodingData), MP4EncodingData, encodingData);
         }
     }
 }

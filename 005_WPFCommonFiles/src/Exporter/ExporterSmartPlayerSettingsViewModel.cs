@@ -3,7 +3,6 @@ using System.ComponentModel;
 using InteropDependencies.DeploymentTool;
 using InteropDependencies.ExternalWebAccess;
 using Prism.Commands;
-using SharedManagedTypes.Exporters;
 using WPFCommonFiles.Exporter.SCORM;
 using WPFCommonFiles.Exporter.SmartPlayer;
 using WPFCommonFiles.Interfaces;

@@ -37,7 +37,7 @@ namespace WPFCommonFiles.Exporter
 
         public void LoadFrom(ExporterWebMEncodingData encodingData)
         {
-            CopyProperties(typeof(ExporterWebMEncodingData), WebMEncodingData, encodingData);
+            ExporterSettingsData.CopyProperties(typeof(ExporterWebMEncodingData), WebMEncodingData, encodingData);
         }
     }
 }

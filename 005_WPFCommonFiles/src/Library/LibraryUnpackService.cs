@@ -26,7 +26,7 @@ namespace WPFCommonFiles.Library
         private readonly IErrorLogger _errorLogger;
         private readonly ILibraryStartupZipSlipFiles _libraryStartupZipSlipFiles;
         private readonly ITempDirectoryStorageManager _tempDirectoryStorageManager;
-        private readonly ValidateZipSlipVulnerabilityFunction _validateZipSlipVulnerabilityFunction;
+        private readonly ValidateZipSlipVulnarabilityFunction _validateZipSlipVulnerabilityFunction;
 
         public LibraryUnpackService(
             ILibrarySupportedVersionChecker librarySupportedVersionChecker,
@@ -38,7 +38,7 @@ namespace WPFCommonFiles.Library
             IErrorLogger errorLogger,
             ILibraryStartupZipSlipFiles libraryStartupZipSlipFiles,
             ITempDirectoryStorageManager tempDirectoryStorageManager,
-            ValidateZipSlipVulnerabilityFunction validateZipSlipVulnerabilityFunction)
+            ValidateZipSlipVulnarabilityFunction validateZipSlipVulnerabilityFunction)
         {
             this._librarySupportedVersionChecker = librarySupportedVersionChecker ?? throw new ArgumentNullException(nameof(librarySupportedVersionChecker));
             this._libraryPathProvider = libraryPathProvider ?? throw new ArgumentNullException(nameof(libraryPathProvider));

@@ -1,6 +1,3 @@
-using WPFCommonFiles.Exporter.Models;
-using EditionConstants = ObsaDex.CamtasiaStudio.Core.EditionConstants;
-using EditionLoader = ObsaDex.CamtasiaStudio.Core.EditionLoader;
 using Newtonsoft.Json.Converters;
 using Newtonsoft.Json;
 using System;

@@ -1,7 +1,5 @@
 using System;
 using System.ComponentModel;
-using EditionConstants = ObsaDex.CamtasiaStudio.Core.EditionConstants;
-using EditionLoader = ObsaDex.CamtasiaStudio.Core.EditionLoader;
 using WPFElementsRes.Properties;
 using Resources = WPFElementsRes.Properties.Resources;
 using Newtonsoft.Json.Converters;
