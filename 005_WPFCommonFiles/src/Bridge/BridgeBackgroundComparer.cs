@@ -23,7 +23,7 @@ namespace WPFCommonFiles.Bridge
                 return categoryComparison;
             }
 
-            var priorityComparison = xCategory.Priority.CompareTo(yCategory.Priority);
+            var priorityComparison = xCategory.Order.CompareTo(yCategory.Order);
             if (priorityComparison != 0)
             {
                 return priorityComparison;

@@ -19,7 +19,7 @@ namespace WPFCommonFiles.Bridge
         /// <summary>
         /// Returns an empty sequence rather than null when there is no camera recording.
         /// </summary>
-        public IEnumerable<(string DisplayName, string Path)> GetEffects(InteropDependencies.Bridge.IBridgeGate bridgeGate)
+        public IEnumerable<(string, string)> GetEffects(InteropDependencies.Bridge.IBridgeGate bridgeGate)
         {
             if (!bridgeGate.HasCameraRecording())
             {

@@ -11,7 +11,7 @@ namespace WPFCommonFiles.Bridge
         /// Offers the noise-removal effect only when the recording has microphone audio. Otherwise
         /// it returns an empty sequence.
         /// </summary>
-        public IEnumerable<(string Id, string Thumbnail)> GetEffects(IBridgeGate bridgeGate)
+        public IEnumerable<(string, string)> GetEffects(IBridgeGate bridgeGate)
         {
             return bridgeGate.HasMicrophoneAudio()
                 ? _effects

@@ -11,7 +11,7 @@ namespace WPFCommonFiles.Bridge
         /// Offers the reflection effect only when the recording has visual media that is not camera
         /// footage. Otherwise it returns an empty sequence.
         /// </summary>
-        public IEnumerable<(string Id, string Thumbnail)> GetEffects(IBridgeGate bridgeGate)
+        public IEnumerable<(string, string)> GetEffects(IBridgeGate bridgeGate)
             => bridgeGate.HasAnyNonCameraRecordingVisualMedia()
                 ? _effects
                 : Enumerable.Empty<(string Id, string Thumbnail)>();

@@ -21,7 +21,7 @@ namespace WPFCommonFiles.Bridge
         /// Camera-only effects are listed only when a camera recording exists; otherwise the list
         /// is empty.
         /// </summary>
-        public IEnumerable<(string EffectName, string IconName)> GetEffects(IBridgeGate bridgeGate)
+        public IEnumerable<(string, string)> GetEffects(IBridgeGate bridgeGate)
         {
             if (!bridgeGate.HasCameraRecording())
             {

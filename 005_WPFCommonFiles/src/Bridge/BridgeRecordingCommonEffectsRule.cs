@@ -17,7 +17,7 @@ namespace WPFCommonFiles.Bridge
         /// <summary>
         /// These effects need a camera or a screen recording; with neither, the list is empty.
         /// </summary>
-        public IEnumerable<(string EffectName, string IconName)> GetEffects(IBridgeGate bridgeGate)
+        public IEnumerable<(string, string)> GetEffects(IBridgeGate bridgeGate)
         {
             bool canApplyEffects()
             {

@@ -19,7 +19,7 @@ namespace WPFCommonFiles.Bridge
         /// <summary>
         /// Cursor and reflection effects are listed only when a screen recording exists.
         /// </summary>
-        public IEnumerable<(string EffectName, string IconName)> GetEffects(IBridgeGate bridgeGate)
+        public IEnumerable<(string, string)> GetEffects(IBridgeGate bridgeGate)
         {
             if (!bridgeGate.HasScreenRecording())
             {

@@ -11,7 +11,7 @@ namespace WPFCommonFiles.Bridge
         /// Offers the cursor and click effects only when the recording has screen data. Otherwise
         /// it returns an empty sequence.
         /// </summary>
-        public IEnumerable<(string Id, string Thumbnail)> GetEffects(IBridgeGate bridgeGate)
+        public IEnumerable<(string, string)> GetEffects(IBridgeGate bridgeGate)
             => bridgeGate.HasScreenDataRecording()
                 ? _effects
                 : Enumerable.Empty<(string Id, string Thumbnail)>();

@@ -136,12 +136,9 @@ namespace WPFCommonFiles.Bridge
 
 		bool IWindow.IsActive => IsActive;
 
-		/// <summary>
-		/// Write-only through the interface; callers can enable or disable the window but not read
-		/// its state.
-		/// </summary>
 		bool IWindow.IsEnabled
 		{
+			get => IsEnabled;
 			set
 			{
 				IsEnabled = value;

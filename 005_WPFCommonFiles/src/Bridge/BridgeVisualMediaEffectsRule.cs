@@ -20,7 +20,7 @@ namespace WPFCommonFiles.Bridge
                     ("RoundCorners", NeverTranslate("CornerRounding.png")),
                     ("Border", NeverTranslate("Border.png")),
                 };
-        public IEnumerable<(string effectName, string thumbnailName)> GetEffects(IBridgeGate bridgeGate)
+        public IEnumerable<(string, string)> GetEffects(IBridgeGate bridgeGate)
         {
             if (!bridgeGate.HasVisualMedia())
             {
