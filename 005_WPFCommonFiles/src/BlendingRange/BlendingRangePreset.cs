@@ -1,7 +1,7 @@
 using System;
 using System.Linq;
 using Prism.Mvvm;
-using WPFElementsRes;
+using Properties = WPFElementsRes.Properties;
 
 namespace WPFCommonFiles.BlendingRange
 {

@@ -7,7 +7,7 @@ namespace Theming.ThemeActions
     /// </summary>
     public interface IThemeModifyActionsViewModelFactory
     {
-        IThemeModifyActionsViewModel GetCreateNewThemeViewModel();
-        IThemeModifyActionsViewModel GetThemeModifyActionsViewModel();
+        CreateNewThemeViewModel GetCreateNewThemeViewModel();
+        ThemeModifyActionsViewModel GetThemeModifyActionsViewModel();
     }
 }

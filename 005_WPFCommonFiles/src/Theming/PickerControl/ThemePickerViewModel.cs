@@ -1,6 +1,7 @@
 using System;
 using System.Collections.ObjectModel;
 using System.Linq;
+using Theming.Model;
 using WPFCommonViewModel.ViewModel;
 using WPFElementsRes.Properties;
 

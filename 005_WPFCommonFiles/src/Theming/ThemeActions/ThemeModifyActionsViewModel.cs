@@ -9,7 +9,6 @@ using WPFCommonFiles.Analytics;
 using WPFCommonFiles.CustomControls;
 using WPFCommonFiles.DataTypes;
 using WPFCommonFiles.Interfaces;
-using WPFCommonFiles.Utility.EnumerableExtensions;
 using WPFCommonFiles.ValidationRules;
 using WPFCommonFiles.WindowWrappers;
 using WPFCommonViewModel.Command;
