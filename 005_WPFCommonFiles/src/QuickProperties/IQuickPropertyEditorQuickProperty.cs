@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
+using InteropDependencies.QuickProperties;
 using WPFCommonFiles.DataTypes;
 
 namespace WPFCommonFiles.QuickProperties
@@ -7,7 +8,7 @@ namespace WPFCommonFiles.QuickProperties
 	public interface IQuickPropertyEditorQuickProperty
 	{
 		string Name { get; }
-		ObservableCollection<ObjectId> LinkedObjectIds { get; }
+		ObservableCollection<QuickPropertyLinkedObject> LinkedObjects { get; }
 
 		QuickPropertyType Type { get; }
 		/// <summary>
