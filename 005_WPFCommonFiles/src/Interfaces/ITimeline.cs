@@ -344,5 +344,48 @@ namespace WPFCommonFiles.Interfaces
 
         // Pass Timeline playhead range to the SaveFileDialog path for exporting captions without the entire timeline duration
         void ExportCaptionRange(string filePath);
+
+        // playhead navigation; selectRange extends the playhead selection to the new position
+        bool CanSeekPreviousMedia();
+        bool CanSeekNextMedia();
+        bool CanStepBackward();
+        bool CanStepForward();
+        bool CanSeekToBeginning();
+        bool CanSeekToEnd();
+        void PreviousMedia(bool selectRange);
+        void NextMedia(bool selectRange);
+        void StepBackward(bool selectRange);
+        void StepForward(bool selectRange);
+        void SeekToBeginning(bool selectRange);
+        void SeekToEnd(bool selectRange);
+        void SetPlayheadTime(long time);
+        void SetSelectionStartTime(long time);
+        void SetSelectionEndTime(long time);
+        void CollapseSelectionToPlayhead();
+
+        // media operations
+        bool CanRepeatMediaToLeft(ObjectId mediaId);
+        bool CanRepeatMediaToRight(ObjectId mediaId);
+        void RepeatMediaToLeft(ObjectId mediaId);
+        void RepeatMediaToRight(ObjectId mediaId);
+        void DuplicateMedia();
+        void UnpackSelectedRevMedia();
+        void SetMediaColor(System.Windows.Media.Color color);
+        void SetVolume(double volume);
+        void SetSelectedTransitionsBypassAttributeValues(bool isBypassed);
+        bool IsDynamicCaptionVisualizerCallout(ObjectId mediaId);
+
+        // library assets placed on the timeline, found by their metadata identifier
+        void FindAndRemoveMedia(string metaDataIdentifier);
+        void FindAndReplaceMediaWithFile(string metaDataIdentifier, string filePath);
+
+        // effects the engine knows of
+        bool IsSupportedEffect(string modelName);
+        bool IsKnownUnimplementedVisualEffect(string modelName);
+        bool IsKnownUnimplementedAudioEffect(string modelName);
+
+        void NotifyPreviewWithContextChanged(bool previewWithContext);
+        event EventHandler<OpenTabForMixerEventArgs> OpenTabForMixer;
+        event EventHandler ShowWhisperDisclosureDlg;
     }
 }

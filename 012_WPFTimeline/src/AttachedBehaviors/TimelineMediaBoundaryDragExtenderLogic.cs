@@ -10,6 +10,7 @@ using WPFTimeline.Interfaces;
 using WPFTimeline.ViewModel.SnaplineViewModel;
 using WPFTimeline.ViewModel.ViewModelBase;
 using DragPosition = InteropDependencies.Timeline.DragPosition;
+using WPFCommonFiles.Interfaces;
 
 namespace WPFTimeline.AttachedBehaviors
 {

@@ -9,6 +9,7 @@ using WPFCommonFiles.Input;
 using WPFCommonFiles.ProjectEditRate;
 using WPFTimeline.Interfaces;
 using WPFTimeline.Media;
+using WPFCommonFiles.Interfaces;
 
 
 namespace WPFTimeline.CursorPath

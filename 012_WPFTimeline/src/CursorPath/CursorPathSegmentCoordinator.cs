@@ -7,6 +7,7 @@ using InteropDependencies.CursorPath;
 using SharedManagedTypes;
 using WPFCommonFiles.ProjectEditRate;
 using WPFTimeline.Interfaces;
+using WPFCommonFiles.Interfaces;
 
 namespace WPFTimeline.CursorPath
 {

@@ -9,6 +9,7 @@ using WPFCommonFiles.Input;
 using WPFCommonFiles.ProjectEditRate;
 using WPFCommonFiles.Timelines;
 using WPFTimeline.Interfaces;
+using WPFCommonFiles.Interfaces;
 
 namespace WPFTimeline.CursorPath
 {

@@ -6,6 +6,7 @@ using WPFTimeline.TimelineUI;
 using WPFTimeline.ViewModel;
 using WPFTimeline.ViewModel.ViewModelBase;
 using WPFTimeline.ViewModel.MediaViewModel;
+using WPFCommonFiles.Interfaces;
 
 namespace WPFTimeline.CustomControls
 {

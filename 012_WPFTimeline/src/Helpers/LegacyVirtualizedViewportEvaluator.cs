@@ -3,6 +3,7 @@ using WPFTimeline.DataTypes;
 using WPFTimeline.Interfaces;
 using WPFTimeline.Media;
 using WPFTimeline.ViewModel.ViewModelBase;
+using WPFCommonFiles.Interfaces;
 
 namespace WPFTimeline.Helpers
 {

@@ -1,6 +1,7 @@
 using System;
 using WPFCommonViewModel.ViewModel;
 using WPFTimeline.Interfaces;
+using WPFCommonFiles.Interfaces;
 
 namespace WPFTimeline.Media
 {

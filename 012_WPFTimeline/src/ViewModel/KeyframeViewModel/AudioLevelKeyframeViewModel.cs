@@ -4,6 +4,7 @@ using WPFCommonViewModel.ViewModel;
 using WPFTimeline.Interfaces;
 using InteropDependencies;
 using IProjectRatesProvider = WPFCommonFiles.ProjectEditRate.IProjectRatesProvider;
+using WPFCommonFiles.Interfaces;
 
 namespace WPFTimeline.ViewModel.KeyframeViewModel
 {

@@ -4,6 +4,7 @@ using WPFCommonFiles.Mediators;
 using WPFCommonFiles.ProjectEditRate;
 using WPFCommonViewModel.Command;
 using WPFTimeline.Interfaces;
+using WPFCommonFiles.Interfaces;
 
 namespace WPFTimeline.ViewModel.QuizViewModel
 {
