@@ -1,0 +1,93 @@
+using System.Collections.Generic;
+using UnitTests.Recorder;
+using WPFCommonFiles.DataTypes;
+using WPFCommonFiles.Interfaces;
+using WPFPropertiesPanel.Annotations;
+using WPFPropertiesPanel.SelectionLogic;
+using Xunit;
+
+namespace UnitTests.PropertiesPanel
+{
+    public class PropertiesPanelTests
+    {
+        // The selection as the engine last reported it: the name of each ITimelineSelectionState flag that is set.
+        private readonly HashSet<string> _selected = new HashSet<string>();
+        private readonly List<SelectedTabChangedEventArgs> _changes = new List<SelectedTabChangedEventArgs>();
+
+        private SelectedTabManager TabManager()
+        {
+            var (selection, selectionCalls) = CallRecorder.Create<ITimelineSelectionState>();
+            foreach (var flag in new[] { "AudioMediaSelected", "VisualMediaSelected", "RevMediaSelected", "AnnotationSelected", "ShowCursorTab" })
+            {
+                selectionCalls.Answers["get_" + flag] = _ => _selected.Contains(flag);
+            }
+            var manager = new SelectedTabManager(selection, CallRecorder.Create<ICalloutSelectionStateViewModel>().Proxy);
+            manager.SelectedTabChanged += (_, e) => _changes.Add(e);
+            return manager;
+        }
+
+        [Fact]
+        public void PanelShowsTheTabForTheSelectedMedia()
+        {
+            var manager = TabManager();
+            _selected.Add("AudioMediaSelected");
+
+            manager.SetSelectedTab();
+
+            Assert.Equal((int)MediaTabType.AudioEffects, manager.SelectedTabIndex);
+            var change = Assert.Single(_changes);
+            Assert.False(change.ManuallySelectingTab);
+
+            // The automatic choice is not remembered: a new selection gets its own tab.
+            _selected.Clear();
+            _selected.Add("VisualMediaSelected");
+            manager.SetSelectedTab();
+            Assert.Equal(MediaTabType.VisualEffects, manager.GetCurrentTab());
+        }
+
+        [Fact]
+        public void UsersTabIsKeptOnlyWhileTheSelectionSupportsIt()
+        {
+            var manager = TabManager();
+            _selected.Add("VisualMediaSelected");
+            _selected.Add("AudioMediaSelected");
+
+            manager.SelectedTabIndex = (int)MediaTabType.AudioEffects;
+            Assert.True(Assert.Single(_changes).ManuallySelectingTab);
+            manager.SetSelectedTab();
+            Assert.Equal(MediaTabType.AudioEffects, manager.GetCurrentTab());
+
+            _selected.Remove("AudioMediaSelected");
+            Assert.Equal(MediaTabType.VisualEffects, manager.GetCurrentTab());
+
+            // A multi-part recording outranks the other kinds when nothing is chosen.
+            manager.ResetManuallySelectedTab();
+            _selected.Add("RevMediaSelected");
+            Assert.Equal(MediaTabType.Rev, manager.GetCurrentTab());
+            _selected.Clear();
+            Assert.Equal(MediaTabType.Default, manager.GetCurrentTab());
+        }
+
+        [Fact]
+        public void AppliedEffectChoosesItsTabByModelThenCategory()
+        {
+            var manager = TabManager();
+            _selected.Add("VisualMediaSelected");
+            _selected.Add("AudioMediaSelected");
+            _selected.Add("ShowCursorTab");
+
+            manager.SetManuallySelectedTabForEffect("categoryVisualEffects", "CursorPath");
+            Assert.Equal(MediaTabType.CursorAndPath, manager.GetCurrentTab());
+
+            manager.SetManuallySelectedTabForEffect("categoryAudioEffects", "Noise");
+            Assert.Equal(MediaTabType.AudioEffects, manager.GetCurrentTab());
+
+            manager.SetManuallySelectedTabForEffect("caption", "Caption");
+            Assert.Equal(MediaTabType.VisualEffects, manager.GetCurrentTab());
+
+            // An unknown category clears the choice, so the selection decides (visual before audio).
+            manager.SetManuallySelectedTabForEffect("categoryTransitions", "Fade");
+            Assert.Equal(MediaTabType.VisualEffects, manager.GetCurrentTab());
+        }
+    }
+}
