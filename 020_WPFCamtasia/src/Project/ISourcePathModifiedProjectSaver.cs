@@ -17,10 +17,10 @@ namespace WPFCamtasia.Project
         /// save.
         /// </summary>
         void Save(
-            bool shouldIncludeAllMedia,
-            string projectFileFullPath,
-            string folderName,
-            HandleProjectCorruptedOnSaveFunction handleCorruptProjectErrorFunc,
-            Func<string, string, string> copySourceFileAction);
+            bool isSave,
+            string fileName,
+            string projectFileFolder,
+            HandleProjectCorruptedOnSaveFunction handleProjectCorrupted,
+            Func<string, string, string> modifySourceFilePath);
     }
 }
