@@ -129,15 +129,15 @@ namespace IdentityIntegration
                   var message = string.Format(Resources.IDS_License_Host_Unreachable_For_Account, Constants.Product_Name);
                   _reusableDialogWrapper.ShowModal(parentWindow, Resources.IDS_License_Title_Host_Unreachable, message,
                                                    Resources.IDS_OK, Resources.IDS_KeyInfo_LearnMore, MessageBoxContentImage.Warning,
-                                                   learnMoreClicked: OnLearnMoreClicked);
+                                                   secondaryButtonHandler: OnLearnMoreClicked);
                }
                else
                {
                   var message = string.Format(Resources.IDS_License_Host_Unreachable, Constants.Product_Name);
                   _reusableDialogWrapper.ShowModal(parentWindow, Resources.IDS_License_Title_Host_Unreachable, message,
                                                    Resources.IDS_OK, Resources.IDS_License_Offline_Activation, Resources.IDS_KeyInfo_LearnMore,
-                                                   MessageBoxContentImage.Warning, optionalButtonClicked1: OnOfflineActivationClicked,
-                                                   optionalButtonClicked2: OnLearnMoreClicked);
+                                                   MessageBoxContentImage.Warning, secondaryButtonHandler: OnOfflineActivationClicked,
+                                                   thirdButtonHandler: OnLearnMoreClicked);
                }
 
                break;
@@ -176,7 +176,7 @@ namespace IdentityIntegration
                var url = RedirectHelper.FormRedirectUri(RedirectConstants.TscLicenseKeyHelpTarget);
                var message = string.Format(Resources.IDS_License_Activation_Error, Constants.Product_Name, Constants.Company_Name, (int)errorCode);
                _reusableDialogWrapper.ShowModal(parentWindow, Constants.Product_Name, message, Resources.IDS_Contact_Support, Resources.IDS_OK,
-                                                MessageBoxContentImage.Information, optionalButtonClicked1: () => _urlLauncher.LaunchUrl(url));
+                                                MessageBoxContentImage.Information, primaryButtonHandler: () => _urlLauncher.LaunchUrl(url));
                break;
             }
          }
