@@ -18,6 +18,7 @@ using WPFElementsRes.Properties;
 using WPFSharedFiles;
 using WPFSharedFiles.Extensions;
 using SharedManagedTypes.Logging;
+using UI.Interfaces;
 using WPFSharedFiles.Services;
 using IServerEnvironmentManager = WPFCommonFiles.EnvironmentTargeting.IServerEnvironmentManager;
 
