@@ -229,7 +229,7 @@ namespace UnitTests.Recorder
 
             foreach (var type in new[] { typeof(RecorderWindowViewModel), typeof(CamtasiaRecorder.Microphone.MicrophoneViewModel), typeof(CamtasiaRecorder.SystemAudio.SystemAudioViewModel),
                 typeof(CamtasiaRecorder.Camera.CameraViewModel), typeof(CamtasiaRecorder.Screen.ScreenViewModel), typeof(CrashRecoveryManager), typeof(FirstInstance),
-                typeof(WPFSharedFiles.CommandLine.ICommandLineArgHandler), typeof(IRecorderConfig), typeof(IOptionsRepository) })
+                typeof(WPFSharedFiles.CommandLine.ICommandLineArgHandler), typeof(IRecorderConfig), typeof(IOptionsRepository), typeof(CamtasiaRecorder.Helpers.CrashReporter), typeof(CamtasiaRecorder.NativeMethods.AnalyticsInterop.IAnalytics) })
             {
                 Assert.IsAssignableFrom(type, container.Resolve(type));
             }
