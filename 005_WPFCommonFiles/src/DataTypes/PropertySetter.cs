@@ -10,6 +10,13 @@ namespace WPFCommonFiles.DataTypes
 		/// </summary>
 		SetAtTime,
 		SetAtAllTimes,
-		SetCascading
+		SetCascading,
+		/// <summary>
+		/// The setters the properties panel writes with: regular, or cleaning up the animations of the
+		/// property (all of them, or all but the callout's text, arrow and shape ones).
+		/// </summary>
+		RegularPropertySetter,
+		PropertySetterWithAnimationsCleanup,
+		PropertySetterWithTextArrowShapeAnimationsCleanup
 	}
 }

@@ -101,6 +101,11 @@ namespace WPFCommonFiles.Interfaces
         void RevertEffectEaseIn(EffectType type);
         void ChangeEffectEaseOut(EffectType type, double value);
         void RevertEffectEaseOut(EffectType type);
+        // The same by the effect's model name
+        void ChangeEffectEaseIn(string effectModelName, double value);
+        void RevertEffectEaseIn(string effectModelName);
+        void ChangeEffectEaseOut(string effectModelName, double value);
+        void RevertEffectEaseOut(string effectModelName);
 
         /// <summary>
         /// A behavior value is found by the behavior id together with its sub-behavior slot, so the
@@ -210,6 +215,11 @@ namespace WPFCommonFiles.Interfaces
         void RevertEffect(EffectType effectType, IEnumerable<PropertyType> propertyTypes, PropertySetter propertySetter);
         void RevertEffect(EffectType effectType, Dictionary<PropertyType, double> values, PropertySetter propertySetter);
         void RevertEffect(EffectType effectType, Dictionary<PropertyType, double> doubleValues, Dictionary<PropertyType, string> stringValues, PropertySetter propertySetter);
+        void RevertEffect(string effectModelName, IEnumerable<PropertyType> propertyTypes, PropertySetter propertySetter);
+        void RevertEffect(string effectModelName, Dictionary<PropertyType, double> values, PropertySetter propertySetter);
+        void RevertEffect(string effectModelName, Dictionary<PropertyType, double> doubleValues, Dictionary<PropertyType, string> stringValues, PropertySetter propertySetter);
+        void SetEffectBypassAttributeValues(string effectModelName, bool isBypassed);
+        bool IsAllEffectsOfTypeBypassed(string effectModelName);
         EffectType EffectTypeFromId(ObjectId effectId);
 
         bool CanRevertHotspot();
@@ -245,6 +255,7 @@ namespace WPFCommonFiles.Interfaces
         // Annotations Presets
         void MakeAnnotationPreset();
         void MakeEffectPreset(EffectType effectType, string displayName);
+        void MakeEffectPreset(string effectModelName, string displayName);
 
         // Quiz Properties        
         int GetMaxQuizTextLength();

@@ -1,7 +1,9 @@
 using System.Collections.Generic;
 using UnitTests.Recorder;
 using WPFCommonFiles.DataTypes;
+using WPFCommonFiles.EditAllAnimations;
 using WPFCommonFiles.Interfaces;
+using WPFPropertiesPanel;
 using WPFPropertiesPanel.Annotations;
 using WPFPropertiesPanel.SelectionLogic;
 using Xunit;
@@ -88,6 +90,23 @@ namespace UnitTests.PropertiesPanel
             // An unknown category clears the choice, so the selection decides (visual before audio).
             manager.SetManuallySelectedTabForEffect("categoryTransitions", "Fade");
             Assert.Equal(MediaTabType.VisualEffects, manager.GetCurrentTab());
+        }
+
+        [Fact]
+        public void ChangesAreWrittenWithTheSetterOfTheEditAllAnimationsMode()
+        {
+            var editAll = false;
+            var (editAllAnimations, calls) = CallRecorder.Create<IEditAllAnimationsViewModel>();
+            calls.Answers["get_EditAllAnimations"] = _ => editAll;
+            var setters = new GetPropertySetterProvider(editAllAnimations);
+
+            Assert.Equal(PropertySetter.RegularPropertySetter, setters.GetPropertySetter(PropertyCategory.Callout));
+            Assert.Equal(PropertySetter.RegularPropertySetter, setters.GetRevertPropertySetter());
+
+            editAll = true;
+            Assert.Equal(PropertySetter.PropertySetterWithTextArrowShapeAnimationsCleanup, setters.GetPropertySetter(PropertyCategory.Callout));
+            Assert.Equal(PropertySetter.PropertySetterWithAnimationsCleanup, setters.GetPropertySetter(PropertyCategory.Basic));
+            Assert.Equal(PropertySetter.PropertySetterWithAnimationsCleanup, setters.GetRevertPropertySetter());
         }
     }
 }

@@ -1,0 +1,11 @@
+using System.Windows.Controls;
+
+namespace WPFPropertiesPanel.PropertiesPanelUI
+{
+    /// <summary>
+    /// The control the headers of the panel's sections derive from.
+    /// </summary>
+    public class BaseSectionHeaderControl : UserControl
+    {
+    }
+}
