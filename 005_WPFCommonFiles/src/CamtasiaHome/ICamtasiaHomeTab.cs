@@ -1,0 +1,11 @@
+namespace WPFCommonFiles.CamtasiaHome
+{
+    public interface ICamtasiaHomeTab
+    {
+        bool IsBadgeVisible { get; set; }
+        string Title { get; }
+        string AutomationId { get; }
+        HomeTabID ID { get; }
+        void OnSwitchingToTab();
+    }
+}
