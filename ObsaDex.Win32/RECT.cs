@@ -12,5 +12,8 @@ namespace ObsaDex.Win32
         public int Top;
         public int Right;
         public int Bottom;
+
+        public int Width => Right - Left;
+        public int Height => Bottom - Top;
     }
 }

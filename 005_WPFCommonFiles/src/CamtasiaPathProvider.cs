@@ -13,10 +13,6 @@ namespace WPFCommonFiles
         /// <summary>
         /// Returns path of the versioned local app data folder of Camtasia Studio.
         /// </summary>
-        public static string LocalAppData { get; } = Path.Combine(
-                Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData),
-                "ObsaDex",
-                "Camtasia Studio",
-                NeverTranslateClass.NeverTranslate("22.0"));
+        public static string LocalAppData { get; } = WPFSharedFiles.Paths.CamtasiaPathProvider.LocalAppData;
     }
 }

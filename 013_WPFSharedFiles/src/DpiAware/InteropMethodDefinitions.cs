@@ -1,4 +1,5 @@
 using System;
+using ObsaDex.Win32;
 using System.Runtime.InteropServices;
 
 namespace WPFSharedFiles.DpiAware
