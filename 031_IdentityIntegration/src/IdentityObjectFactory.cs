@@ -11,7 +11,6 @@ using InteropDependencies.DevStageLive;
 using InteropDependencies.ExternalWebAccess;
 using InteropDependencies.Registration;
 using WPFCommonFiles.Analytics;
-using WPFCommonFiles.Extensibility.Enums;
 using WPFCommonFiles.Identity;
 using WPFCommonFiles.Interfaces;
 using WPFCommonFiles.Notifications;
@@ -19,6 +18,7 @@ using WPFElementsRes.Properties;
 using WPFSharedFiles;
 using WPFSharedFiles.Extensions;
 using SharedManagedTypes.Logging;
+using UI.Interfaces;
 using WPFSharedFiles.Services;
 using IServerEnvironmentManager = WPFCommonFiles.EnvironmentTargeting.IServerEnvironmentManager;
 
