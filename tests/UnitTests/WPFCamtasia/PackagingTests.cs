@@ -23,6 +23,13 @@ namespace UnitTests.WPFCamtasia
             }
         }
 
+        private class LastReport : IProgress<double>
+        {
+            public double Value;
+
+            public void Report(double value) => Value = value;
+        }
+
         // The main window that owns the prompt is WPF's; the importer only hands it on.
         private class NoWindowOwners : IWindowOwnerResolverProvider
         {
@@ -48,12 +55,12 @@ namespace UnitTests.WPFCamtasia
         public void PackagedPresetsAreCopiedIntoTheUserPresetRoot()
         {
             var (importer, presetsRoot, package) = Setup();
-            var reports = 0.0;
+            var progress = new LastReport();
 
-            Assert.True(importer.ImportAsync(package, new ConflictAnswer(), new Progress<double>(p => reports = p)).Result);
+            Assert.True(importer.ImportAsync(package, new ConflictAnswer(), progress).Result);
 
             Assert.Equal("red", File.ReadAllText(Path.Combine(presetsRoot, "Callouts", "User", "Red.preset")));
-            Assert.Equal(1, reports);
+            Assert.Equal(1, progress.Value);
         }
 
         [Fact]
