@@ -93,12 +93,20 @@ namespace IdentityIntegration
       public Task CompleteAuthenticationAsync(string authCode) => _accountController.CompleteAuthenticationAsync(authCode);
 
       /// <summary>
-      /// A signed-in account activates the licence through the engine, which copies the
-      /// unlocker's result codes into the profile.
+      /// A signed-in account activates the licence at startup through the unlocker's startup
+      /// call (the gate's startup flag, a seat limit kept); another unlocker goes through the engine.
       /// </summary>
       public void ActivateWithAccountOnStartup()
       {
-         if (IsSignedIn())
+         if (!IsSignedIn())
+         {
+            return;
+         }
+         if (_unlocker is NalpeironUnlocker nalpeironUnlocker)
+         {
+            nalpeironUnlocker.ActivateOnStartup(GetObsaDexId(), GetAccessToken());
+         }
+         else
          {
             _accountController.Activate();
          }
