@@ -5,6 +5,7 @@ using System.IO;
 using System.Threading.Tasks;
 using NeverTranslateNS;
 using WPFCommonFiles.Libzip.Exceptions;
+using WPFCommonFiles.Interfaces;
 
 namespace WPFCommonFiles.Libzip
 {

@@ -1,3 +1,5 @@
+using System;
+using System.Threading.Tasks;
 using SystemInterface.IO.Compression;
 
 namespace SharedManagedTypes.Zip {
@@ -9,5 +11,10 @@ namespace SharedManagedTypes.Zip {
 			IZipArchive source,
 			string destinationDirectory,
 			IPartialProgressReporter partialProgressReporter);
+
+		/// <summary>
+		/// Extracts the archive file into the directory, reporting up to allocatedProgress.
+		/// </summary>
+		Task ExtractToDirectoryAsync(string sourceArchiveFileName, string destinationDirectory, IProgress<double> progress, double allocatedProgress);
 	}
 }

@@ -2,7 +2,9 @@ using System;
 using System.IO;
 using System.IO.Compression;
 using SystemInterface.IO;
+using System.Threading.Tasks;
 using SystemInterface.IO.Compression;
+using SystemWrapper.IO.Compression;
 namespace SharedManagedTypes.Zip
 {
     /// <summary>
@@ -59,6 +61,36 @@ namespace SharedManagedTypes.Zip
                 }
                 partialProgressReporter.Report(currentNumEntriesProcessed);
             }
+        }
+
+        /// <summary>
+        /// Opens the archive file for reading and extracts it on a worker thread; progress goes
+        /// from 0 to allocatedProgress as entries are written.
+        /// </summary>
+        public Task ExtractToDirectoryAsync(string sourceArchiveFileName, string destinationDirectory, IProgress<double> progress, double allocatedProgress)
+        {
+            return Task.Run(() =>
+            {
+                using var archive = new ZipArchiveWrap(ZipFile.OpenRead(sourceArchiveFileName));
+                ExtractToDirectory(archive, destinationDirectory, new AllocatedProgressReporter(progress, allocatedProgress));
+            });
+        }
+
+        private class AllocatedProgressReporter : IPartialProgressReporter
+        {
+            private readonly IProgress<double> _progress;
+            private readonly double _allocated;
+            private double _increment;
+            public AllocatedProgressReporter(IProgress<double> progress, double allocated)
+            {
+                _progress = progress;
+                _allocated = allocated;
+            }
+            public IProgress<double> Progress => _progress;
+            public int StartNum => 0;
+            public int EndNum => 0;
+            public void SetIncrement(int numberOfSteps) => _increment = numberOfSteps == 0 ? 0 : _allocated / numberOfSteps;
+            public void Report(int multiplier) => _progress?.Report(multiplier * _increment);
         }
     }
 }
