@@ -13,7 +13,7 @@ public partial class SaveTemplateTipDlg : ReusableDialogContent
     /// </summary>
     public SaveTemplateTipDlg(LaunchSaveTemplateTipHelpFunction learnMoreAction)
     {
-        var content = $"{string.Format(Resources.IDS_Template_Files, "Camtasia")}";
+        var content = $"{string.Format(WPFElementsRes.Properties.Resources.IDS_Template_Files, "Camtasia")}";
 
         // The local function adapts the delegate type to the action the shared view model takes.
         void LearnMoreAction()
