@@ -1,5 +1,6 @@
 using Identity.Product.UI.Utils;
 using Routines.Utils;
+using SharedManagedTypes;
 using Microsoft.Xaml.Behaviors;
 using System;
 using System.Linq;
