@@ -3,6 +3,7 @@ using System.Drawing;
 
 using WPFSharedFiles.DpiAware;
 using WPFSharedFiles;
+using ObsaDex.Win32;
 using System.Windows.Threading;
 
 namespace CamtasiaRecorder

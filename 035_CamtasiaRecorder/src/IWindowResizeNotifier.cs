@@ -1,0 +1,11 @@
+using System;
+
+namespace CamtasiaRecorder
+{
+    public interface IWindowResizeNotifier
+    {
+        event EventHandler WindowResized;
+        void StartNotifier();
+        void StopNotifier();
+    }
+}
