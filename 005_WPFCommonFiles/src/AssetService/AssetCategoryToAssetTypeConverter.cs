@@ -1,7 +1,7 @@
 using System;
 using System.Globalization;
 using System.Windows.Data;
-using InteropDependencies;
+using AssetLibrary = InteropDependencies.AssetLibrary;
 
 namespace WPFCommonFiles.AssetService
 {

@@ -8,6 +8,7 @@ using ObsaDex.Luma;
 using WPFCommonFiles.Helpers;
 using WPFCommonFiles.Production;
 using WPFCommonFiles.Services;
+using WPFCommonFiles.AssetService.Data;
 using SharedManagedTypes.Logging;
 
 namespace WPFCommonFiles.AssetService

@@ -10,6 +10,8 @@ using WPFCommonFiles.Versioning;
 
 namespace WPFCommonFiles.AssetService
 {
+    using ICamtasiaVersionProvider = WPFCommonFiles.Versioning.ICamtasiaVersionProvider;
+
     /// <summary>
     /// Checks a protocol download against this editor: the asset's required version must not exceed
     /// the supported compatibility version, and the file extension must map to a known asset type.
@@ -61,7 +63,7 @@ namespace WPFCommonFiles.AssetService
             var extension = Path.GetExtension(fileName);
             // A file name with no extension gives an empty extension, which passes here only if
             // the retriever maps it to a type other than Unknown.
-            bool validType = _downloadedAssetTypeFromFileExtensionRetriever.GetTypeFromFileExtension(extension) != DownloadedAssetType.Unknown;
+            bool validType = _downloadedAssetTypeFromFileExtensionRetriever.GetTypeFromFileExtension(extension) != DownloadableAssetTypes.None;
             if (!validType)
             {
                 _dialogDisplayer.DisplayMessageBox("Camtasia Editor",

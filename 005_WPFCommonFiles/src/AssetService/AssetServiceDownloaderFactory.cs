@@ -11,6 +11,7 @@ using WPFCommonFiles.Protocol;
 using WPFCommonFiles.Storage;
 using WPFSharedFiles;
 using SharedManagedTypes.Logging;
+using IUniqueNameCreator = SharedManagedTypes.IUniqueNameCreator;
 
 
 namespace WPFCommonFiles.AssetService

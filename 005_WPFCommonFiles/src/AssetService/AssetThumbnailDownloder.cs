@@ -5,6 +5,7 @@ using System.Threading.Tasks;
 using WPFCommonFiles.Storage;
 using WPFSharedFiles;
 using SharedManagedTypes.Logging;
+using IUniqueNameCreator = SharedManagedTypes.IUniqueNameCreator;
 
 namespace WPFCommonFiles.AssetService
 {

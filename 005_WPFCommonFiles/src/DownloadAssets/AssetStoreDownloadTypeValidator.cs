@@ -18,6 +18,6 @@ namespace WPFCommonFiles.DownloadAssets
         }
 
         public bool Validate(string fileExtension) =>
-            _downloadedAssetTypeFromFileExtensionRetriever.GetTypeFromFileExtension(fileExtension) != DownloadedAssetType.Unknown;
+            _downloadedAssetTypeFromFileExtensionRetriever.GetTypeFromFileExtension(fileExtension) != DownloadableAssetTypes.None;
     }
 }

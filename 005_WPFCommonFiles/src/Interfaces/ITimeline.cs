@@ -104,6 +104,8 @@ namespace WPFCommonFiles.Interfaces
         void VerifyProject();
 
         void AddPlaceholder(string label, ObjectId mixerId);
+        CreatedObjectIds AddPlaceholder(string label, string metaDataIdentifier, double durationInSeconds, Size dimensions);
+        CreatedObjectIds AddPlaceholder(string label, string metaDataIdentifier, double durationInSeconds, Size dimensions, ObjectId trackId, long trackPosition);
 
         bool CanCopyEffects();
         void CopyEffects();
