@@ -21,6 +21,6 @@ namespace WPFCommonFiles.Batch
     /// running always completes.
     /// </summary>
     public async Task<int> CheckProjectStateAsync(string projectFilepath, CancellationToken token) => await Task.Run(()
-      => _exporterGate.ValidateFileForBatch(projectFilepath), token);
+      => (int)_exporterGate.ValidateFileForBatch(projectFilepath), token);
   }
 }

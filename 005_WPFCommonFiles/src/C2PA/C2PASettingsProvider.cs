@@ -34,9 +34,9 @@ public class C2PASettingsProvider : IC2PAAccessTokenProvider, IC2PASettingsProvi
         // always-label.
         if (!_deploymentSwitchProvider.IsC2PAAIContentLabelingEnabled())
         {
-            return AIContentLabelingPolicy.AIContentLabelingPolicy_NeverLabel;
+            return AIContentLabelingPolicy.DontLabel;
         }
-        return AIContentLabelingPolicy.AIContentLabelingPolicy_AlwaysLabel;
+        return AIContentLabelingPolicy.AlwaysLabelAsAIContent;
     }
 
     public string GetContentCredentialsServiceBaseUrl()

@@ -85,7 +85,7 @@ public class ExporterSmartPlayerSettingsViewModel : ExporterSettingsViewModel
         // Seeds the dialog with the current values before Initialize, so the dialog opens on them.
         ExporterSettingsData.CopyProperties(typeof(SCORMData), dataContext.ScormData, this.ScormData);
         dataContext.Initialize();
-        if (_reusableDialogWrapper.ShowReusableDialog(dialog) == ReusableDialogButtonType.OK)
+        if (_reusableDialogWrapper.ShowReusableDialog(dialog) == ReusableDialogButtonType.PrimaryButton)
         {
             // Compare before the assignment below, which leaves both references pointing to the
             // same object.
@@ -103,7 +103,7 @@ public class ExporterSmartPlayerSettingsViewModel : ExporterSettingsViewModel
             
         ExporterSettingsData.CopyProperties(typeof(ExporterSmartPlayerOptionsData), dataContext.SmartPlayerOptionsData, this.SmartPlayerOptionsData);
         dataContext.Initialize();
-        if (_reusableDialogWrapper.ShowReusableDialog(dialog) == ReusableDialogButtonType.OK)
+        if (_reusableDialogWrapper.ShowReusableDialog(dialog) == ReusableDialogButtonType.PrimaryButton)
         {
             if (!SmartPlayerOptionsData.Equals(dataContext.SmartPlayerOptionsData))
                 _propertyChangedCallback.Invoke(this, null);

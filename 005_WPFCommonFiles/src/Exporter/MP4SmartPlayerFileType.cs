@@ -11,7 +11,6 @@ using WPFCommonFiles.Exporter.SmartPlayer;
 using WPFCommonFiles.Exporter.Watermark;
 using WPFCommonFiles.Production;
 using WPFCommonFiles.Production.Exceptions;
-using WPFCommonFiles.Utilities;
 using WPFCommonFiles.Workers;
 using static NeverTranslateNS.NeverTranslateClass;
 using WPFCommonResources = WPFElementsRes.Properties.Resources;

@@ -153,6 +153,8 @@ namespace WPFCommonFiles.Interfaces
 
         bool AreThereCaptionsPastPlayhead();
 
+        bool HasCaptions();
+
         void MoveStartOfCaptionToPlayhead(ObjectId captionableMediaId, ObjectId captionKeyframeId);
 
         /// <summary>

@@ -347,6 +347,11 @@ namespace WPFCommonFiles.Interfaces
         void MakeDefaultEffect(string filePath, EffectType effectType, string displayName);
         void ChangeEffectDisplayName(string filePath, string displayName);
         bool IsEditingProjectBasedOnTemplate();
+        string GetProjectAsString();
+        bool CanProduceTimeline();
+        void SendTextEditingCommandMsg(uint message);
+        void SendTextEditingCommandMsg(uint message, uint wParam);
+        void SetAIContentLabelingSettings(ObsaDex.Luma.AIContentLabelingPolicy policy, string contentCredentialsServiceBaseUrl, Func<string> accessTokenProviderFunc);
 
         /// <summary>
         /// These three raise crashes on purpose, each in a different layer, so crash reporting can

@@ -46,6 +46,8 @@ namespace WPFCommonFiles.Interfaces
         bool IsFileInLockedOrInvisibleTrack(string strFilename);
         bool CanSelectOnTimeline(List<string> fileNames);
         void SelectMediaOnTimeline(List<string> fileNames);
+        void RenameSourceFile(string oldFilePath, string newFilePath);
+        event EventHandler UpdateMediaLockedOrHidden;
 
         event EventHandler<MediaBinItemEventArgs> UpdateBinItems;
         event EventHandler<BinThumbLoadedEventArgs> BinThumbLoaded;

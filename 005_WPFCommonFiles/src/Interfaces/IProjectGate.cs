@@ -17,5 +17,6 @@ namespace WPFCommonFiles.Interfaces
         /// </summary>
         void SaveProjectFrame(string projectPath, string thumbnailDestinationPath, double width, double height);
         AuthoringClientPlatform GetAuthoringClientPlatform();
+        System.Windows.Media.Imaging.BitmapSource GetProjectFrame(double width, double height, bool selectionOnly);
     }
 }

@@ -7,6 +7,7 @@ namespace WPFCommonFiles.Production
     {
         None,
         Exporter,
-        YouTube
+        YouTube,
+        MediaFile
     }
 }

@@ -20,6 +20,10 @@ namespace WPFCommonFiles.Production
         public ProductionException(string message, Exception inner) : base(message, inner)
         {
         }
+
+        protected ProductionException(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context) : base(info, context)
+        {
+        }
     }
 
     /// <summary>

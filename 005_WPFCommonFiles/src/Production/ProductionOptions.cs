@@ -9,11 +9,11 @@ namespace WPFCommonFiles.Production
     {
         public ProductionOptions(
             string outputFilePath,
-            bool shouldRenderOption,
+            bool shouldRenderCaptions,
             Tuple<long, long> range)
         {
             OutputFilePath = outputFilePath;
-            ShouldRenderCaptions = shouldRenderOption;
+            ShouldRenderCaptions = shouldRenderCaptions;
             Range = range;
         }
 

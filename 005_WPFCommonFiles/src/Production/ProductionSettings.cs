@@ -1,6 +1,5 @@
 using System.IO;
 using System.Windows;
-using WPFSharedFiles.Interfaces;
 
 namespace WPFCommonFiles.Production
 {

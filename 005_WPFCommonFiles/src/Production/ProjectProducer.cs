@@ -1,7 +1,6 @@
 using System.Windows;
 using System.Windows.Interop;
 using WPFCommonFiles.Production.Exceptions;
-using WPFSharedFiles.UserMessaging;
 using WPFCommonFiles.Workers;
 using SharedManagedTypes.Logging;
 using WPFCommonFiles.C2PA;
@@ -11,8 +10,6 @@ using System.Threading.Tasks;
 using System.Threading;
 using NeverTranslateNS;
 using ObsaDex.Luma;
-using WPFCommonFiles.Production.Writers;
-using WPFCommonFiles.TSC;
 using System.Xml.Serialization;
 
 namespace WPFCommonFiles.Production
@@ -96,8 +93,8 @@ namespace WPFCommonFiles.Production
             // the exporter as OperationCanceledException.
             worker.AddWork(() => ProduceAsync(exporterWithProgress, productionProgress, worker.CancellationToken), workerDescription);
 
-            worker.DoWorkAsync(workerTitle, allowCancelWhileExecuting: true,
-                canMinimizeWhileExecuting: true, isIndeterminate: true);
+            worker.DoWorkAsync(workerTitle, true,
+                true, false);
 
             if (canceledProduction)
             {

@@ -34,8 +34,8 @@ namespace WPFCommonFiles.Production
         {
             _renderOptions ??= InitializeRenderOptions();
 
-            // The stored integer is cast directly to RenderMode without a range check.
-            var renderMode = (RenderMode)_nativeConfigGate.GetNativeConfigIntValue(NativeConfigType.kRendererBackEnd);
+            // The stored integer is cast directly to RendererBackEnd without a range check.
+            var renderMode = (RendererBackEnd)_nativeConfigGate.GetNativeConfigIntValue(NativeConfigType.kRendererBackEnd);
             var gpuName = _nativeConfigGate.GetNativeConfigStringValue(NativeConfigType.kGpuName);
 
             _renderOptions.RendererBackEnd = renderMode;

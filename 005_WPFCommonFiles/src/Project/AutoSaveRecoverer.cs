@@ -46,7 +46,7 @@ namespace WPFCommonFiles.Project
 
         public void CheckForRecoverableAutoSave()
         {
-            _hasRecoverableAutoSave = _editorInterop.HasRecoverableAutoSaveProject();
+            _hasRecoverableAutoSave = _editorInterop.HasRecoveredAutoSavedProject();
             _checkedForRecoverableAutoSave = true;
         }
 

@@ -44,7 +44,7 @@ namespace WPFCommonFiles.Project
 
         public void CheckForRecoveredProject()
         {
-            _hasRecoveredProject = _editorInterop.HasRecoverableAutoSaveProject();
+            _hasRecoveredProject = _editorInterop.HasRecoveredAutoSavedProject();
             _hasCheckedForRecoveredProject = true;
         }
 
