@@ -58,6 +58,7 @@ namespace WPFCommonFiles.Interfaces
         event EventHandler<EventArgs> GateReady;
 
         void AddCaption();
+        bool HasCaptions();
         /// <summary>
         /// A caption is identified by its media id together with its keyframe id.
         /// </summary>

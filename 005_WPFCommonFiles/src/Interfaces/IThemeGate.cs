@@ -1,6 +1,6 @@
 using System;
 using System.Windows.Media;
-using ObsaDex.ExtensibilityFramework.Camtasia;
+using InteropDependencies.Thumbnail;
 
 namespace WPFCommonFiles.Interfaces
 {
@@ -12,6 +12,10 @@ namespace WPFCommonFiles.Interfaces
         void ApplyTheme(string theme);
         bool IsThemeAppliedToSelectedMedia(string theme);
         /// <summary>
+        /// The id of the theme applied to the selected media, or a string that is no Guid when none is.
+        /// </summary>
+        string GetAppliedTheme();
+        /// <summary>
         /// Determines if any of the selected media supports themes.
         /// </summary>
         /// <returns>True if any of the selected media supports themes, otherwise false.</returns>
@@ -20,7 +24,7 @@ namespace WPFCommonFiles.Interfaces
         /// <summary>
         /// Raised when a preview thumbnail has loaded, so the view can show it.
         /// </summary>
-        event EventHandler<ExtensibilityThumbnailLoadedEventArgs> ThumbnailLoaded;
+        event EventHandler<ThumbnailLoadedEventArgs> ThumbnailLoaded;
 
         void ApplyThemeToThemePreview(string theme);
         /// <summary>
