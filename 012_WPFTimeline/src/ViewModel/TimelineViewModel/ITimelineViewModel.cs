@@ -54,6 +54,11 @@ namespace WPFTimeline.ViewModel.TimelineViewModel
         long Duration { get; }
 
         /// <summary>
+        /// True while the timeline plays.
+        /// </summary>
+        bool IsPlaying { get; }
+
+        /// <summary>
         /// Handles quiz management.
         /// </summary>
         Quizzes.IQuizManager QuizManager { get; }

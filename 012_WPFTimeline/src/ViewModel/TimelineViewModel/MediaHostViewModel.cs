@@ -12,7 +12,6 @@ using System.Windows;
 using WPFCommonFiles.Interfaces;
 using WPFCommonFiles.ProjectEditRate;
 using WPFCommonFiles.ViewModel;
-using WPFSharedFiles.Events;
 using WPFTimeline.Interfaces;
 using WPFTimeline.Tracks;
 using WPFTimeline.ViewModel.MediaViewModel;

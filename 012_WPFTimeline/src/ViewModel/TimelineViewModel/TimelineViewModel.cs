@@ -1,0 +1,318 @@
+using System;
+using System.Collections.ObjectModel;
+using System.Collections.Specialized;
+using System.ComponentModel;
+using System.Linq;
+using System.Windows;
+using System.Windows.Input;
+using FeatureSwitching;
+using InteropDependencies.Timeline;
+using SharedManagedTypes;
+using WPFCommonFiles.AssetService;
+using WPFCommonFiles.DataTypes;
+using WPFCommonFiles.Drags;
+using WPFCommonFiles.Interfaces;
+using WPFCommonFiles.ProjectEditRate;
+using WPFCommonFiles.Transitions;
+using WPFCommonViewModel.Command;
+using WPFTimeline.Interfaces;
+using WPFTimeline.Markers;
+using WPFTimeline.Playhead;
+using WPFTimeline.Quizzes;
+using WPFTimeline.Transitions;
+using WPFTimeline.ViewModel.EffectViewModel;
+using WPFTimeline.ViewModel.MediaViewModel;
+using WPFTimeline.ViewModel.SnaplineViewModel;
+using WPFTimeline.ViewModel.TrackViewModel;
+using WPFTimeline.ViewModel.ViewModelBase;
+using IDragState = WPFCommonFiles.Drags.IDragState;
+using IEditingStateSignaller = WPFCommonFiles.EditingState.IEditingStateSignaller;
+using IViewportInfoProvider = WPFCommonFiles.Interfaces.IViewportInfoProvider;
+
+namespace WPFTimeline.ViewModel.TimelineViewModel
+{
+    /// <summary>
+    /// The main timeline: the top media host (its duration is the mixer's) and the services the
+    /// timeline's views and behaviors reach through it. Playhead ripple drags go to the engine gate.
+    /// </summary>
+    public class TimelineViewModel : MediaHostViewModel, ITimelineViewModel, IPlayheadRippleDragHandler, IDisposable
+    {
+        private readonly ITimeline _timeline;
+        private bool _isAnimationDurationDragOccuring;
+        private bool _isExplorerDragOverTimeline;
+        private bool _isScrollingHorizontally;
+        private bool _isEffectAddedPopupOpen;
+        private bool _isBehaviorAdded;
+        private GridLength _trackHeaderWidth;
+        private ICommand _zoomToFitCommand;
+        private ObservableCollection<IMediaViewModel> _observedMediaList;
+
+        public TimelineViewModel(ITimeline timeline,
+                                 IMediaProvider mediaProvider,
+                                 ITrackProvider trackProvider,
+                                 ITrackModifier trackModifier,
+                                 IPixelsPerFrameProvider pixelsPerFrameProvider,
+                                 IViewportInfoProvider viewportInfoProvider,
+                                 IMediaManager mediaManager,
+                                 IMediaDragger mediaDragger,
+                                 IEffectManager effectManager,
+                                 ICamtasiaFeatureManager featureManager,
+                                 IProjectRatesProvider projectRatesProvider,
+                                 IPlayheadViewModel playheadViewModel,
+                                 IPlayerProvider playerProvider,
+                                 ISnaplineManager snaplineManager,
+                                 IMarkerManager markerManager,
+                                 IQuizManager quizManager,
+                                 IEditingStateSignaller editingStateSignaller,
+                                 ITransitionManager transitionManager,
+                                 IGhostTransitionManager ghostTransitionManager,
+                                 IDragState dragState,
+                                 IAssetServiceImporter assetServiceImporter,
+                                 IDynamicCaptionGate dynamicCaptionGate,
+                                 IEditorConfig config,
+                                 MultiSelectRectangleManager multiSelectRectangleManager,
+                                 string displayName)
+            : base(mediaProvider, trackProvider, pixelsPerFrameProvider, mediaManager, featureManager, projectRatesProvider, true, displayName)
+        {
+            _timeline = timeline ?? throw new ArgumentNullException(nameof(timeline));
+            MediaProvider = mediaProvider;
+            TrackProvider = trackProvider;
+            TrackModifier = trackModifier ?? throw new ArgumentNullException(nameof(trackModifier));
+            PixelsPerFrameProvider = pixelsPerFrameProvider;
+            ViewportInfoProvider = viewportInfoProvider ?? throw new ArgumentNullException(nameof(viewportInfoProvider));
+            MediaManager = mediaManager;
+            MediaDragger = mediaDragger ?? throw new ArgumentNullException(nameof(mediaDragger));
+            EffectManager = effectManager ?? throw new ArgumentNullException(nameof(effectManager));
+            ProjectRatesProvider = projectRatesProvider;
+            PlayheadViewModel = playheadViewModel ?? throw new ArgumentNullException(nameof(playheadViewModel));
+            PlayerProvider = playerProvider ?? throw new ArgumentNullException(nameof(playerProvider));
+            SnaplineManager = snaplineManager ?? throw new ArgumentNullException(nameof(snaplineManager));
+            MarkerManager = markerManager ?? throw new ArgumentNullException(nameof(markerManager));
+            QuizManager = quizManager ?? throw new ArgumentNullException(nameof(quizManager));
+            EditingStateSignaller = editingStateSignaller ?? throw new ArgumentNullException(nameof(editingStateSignaller));
+            TransitionManager = transitionManager ?? throw new ArgumentNullException(nameof(transitionManager));
+            GhostTransitionManager = ghostTransitionManager ?? throw new ArgumentNullException(nameof(ghostTransitionManager));
+            DragState = dragState ?? throw new ArgumentNullException(nameof(dragState));
+            AssetServiceImporter = assetServiceImporter ?? throw new ArgumentNullException(nameof(assetServiceImporter));
+            DynamicCaptionGate = dynamicCaptionGate ?? throw new ArgumentNullException(nameof(dynamicCaptionGate));
+            Config = config ?? throw new ArgumentNullException(nameof(config));
+            MultiSelectRectangleManager = multiSelectRectangleManager ?? throw new ArgumentNullException(nameof(multiSelectRectangleManager));
+            TimelineZoomAdjuster = new TimelineZoomAdjuster(pixelsPerFrameProvider);
+
+            _observedMediaList = MediaList;
+            _observedMediaList.CollectionChanged += OnMediaListCollectionChanged;
+            PropertyChanged += OnMediaListReplaced;
+        }
+
+        public event EventHandler<MediaEventArgs> MediaAdded;
+        public event EventHandler<MediaEventArgs> MediaRemoved;
+
+        #region Services
+
+        public IMediaProvider MediaProvider { get; }
+        public ITrackProvider TrackProvider { get; }
+        public ITrackModifier TrackModifier { get; }
+        public IPixelsPerFrameProvider PixelsPerFrameProvider { get; }
+        public IViewportInfoProvider ViewportInfoProvider { get; }
+        public IMediaManager MediaManager { get; }
+        public IMediaDragger MediaDragger { get; }
+        public IEffectManager EffectManager { get; }
+        public IProjectRatesProvider ProjectRatesProvider { get; }
+        public IPlayheadViewModel PlayheadViewModel { get; }
+        public IPlayerProvider PlayerProvider { get; }
+        public IPlayheadRippleDragHandler PlayheadRippleDragHandler => this;
+        public ISnaplineManager SnaplineManager { get; }
+        public IMarkerManager MarkerManager { get; }
+        public IQuizManager QuizManager { get; }
+        public IEditingStateSignaller EditingStateSignaller { get; }
+        public ITransitionManager TransitionManager { get; }
+        public IGhostTransitionManager GhostTransitionManager { get; }
+        public IDragState DragState { get; }
+        public IAssetServiceImporter AssetServiceImporter { get; }
+        public IDynamicCaptionGate DynamicCaptionGate { get; }
+        public IEditorConfig Config { get; }
+        public MultiSelectRectangleManager MultiSelectRectangleManager { get; }
+        public ITimelineZoomAdjuster TimelineZoomAdjuster { get; }
+
+        #endregion
+
+        #region State
+
+        public bool IsMarkerEditing => EditingStateSignaller.IsMarkerEditing;
+
+        public bool IsQuizEditing => EditingStateSignaller.IsQuizEditing;
+
+        public bool IsPlaying => PlayheadViewModel.IsPlaying;
+
+        public bool IsAnimationDurationDragOccuring
+        {
+            get => _isAnimationDurationDragOccuring;
+            set => SetProperty(ref _isAnimationDurationDragOccuring, value);
+        }
+
+        public bool IsExplorerDragOverTimeline
+        {
+            get => _isExplorerDragOverTimeline;
+            set => SetProperty(ref _isExplorerDragOverTimeline, value);
+        }
+
+        public bool IsScrollingHorizontally
+        {
+            get => _isScrollingHorizontally;
+            set => SetProperty(ref _isScrollingHorizontally, value);
+        }
+
+        public GridLength TrackHeaderWidth
+        {
+            get => _trackHeaderWidth;
+            set => SetProperty(ref _trackHeaderWidth, value);
+        }
+
+        /// <summary>
+        /// Open while the popup telling that an effect or a behavior was added shows.
+        /// </summary>
+        public bool IsEffectAddedPopupOpen
+        {
+            get => _isEffectAddedPopupOpen;
+            set => SetProperty(ref _isEffectAddedPopupOpen, value);
+        }
+
+        /// <summary>
+        /// True when the open popup tells of a behavior, false of an effect.
+        /// </summary>
+        public bool IsBehaviorAdded
+        {
+            get => _isBehaviorAdded;
+            private set => SetProperty(ref _isBehaviorAdded, value);
+        }
+
+        #endregion
+
+        #region Zoom and scroll
+
+        public ICommand ZoomToFitCommand => _zoomToFitCommand ??= new RelayCommand(ZoomToFit);
+
+        private long DurationInFramesOfProject => TimeHelper.TimeUnitsToFrame(Duration, ProjectRatesProvider.DurationPerFrame);
+
+        private void ZoomToFit()
+        {
+            ViewportInfoProvider.ZoomToRange(0, DurationInFramesOfProject, 0);
+        }
+
+        /// <summary>
+        /// Zooms to fit only when the end of the media lies past the end of the viewport.
+        /// </summary>
+        public void HorizontalZoomToFitIfNeeded()
+        {
+            if (DurationInFramesOfProject > ViewportInfoProvider.ViewportEndFrame)
+            {
+                ZoomToFit();
+            }
+        }
+
+        public void MovePlayheadToViewPortStartIfNecessary()
+        {
+            long frame = PlayheadViewModel.CurrentFrame;
+            if (frame < ViewportInfoProvider.ViewportStartFrame || frame > ViewportInfoProvider.ViewportEndFrame)
+            {
+                PlayheadViewModel.CurrentFrame = ViewportInfoProvider.ViewportStartFrame;
+            }
+        }
+
+        public void ScrollToShowMedia(IMediaViewModel media)
+        {
+            if (media == null)
+            {
+                return;
+            }
+
+            ViewportInfoProvider.ScrollHorizontallyToShowInterval(media.ThumbnailAndDisplayNameGlobalStartTime, media.ThumbnailAndDisplayNameGlobalEndTime);
+        }
+
+        /// <summary>
+        /// Scrolls so that the track of the first selected media shows.
+        /// </summary>
+        public void VerticalScrollToSelection()
+        {
+            IMediaViewModel media = MediaProvider.SelectedMedia().FirstOrDefault();
+            if (media?.ParentTrack == null)
+            {
+                return;
+            }
+
+            double heightBelowTrackTop = TrackProvider.GetHeightFromTopOfTrackToBottomOfTimeline(media.ParentTrack.TrackId);
+            double top = ViewportInfoProvider.ViewportExtentHeight - heightBelowTrackTop;
+            ViewportInfoProvider.ScrollVerticallyToShowInterval(top, media.ParentTrack.Height);
+        }
+
+        #endregion
+
+        public void ShowEffectAddedPopup(bool isBehavior)
+        {
+            IsBehaviorAdded = isBehavior;
+            IsEffectAddedPopupOpen = true;
+        }
+
+        public void AttachSelectionPartsToPlayhead()
+        {
+            PlayheadViewModel.AttachSelectionPartsToPlayhead();
+        }
+
+        /// <summary>
+        /// Every media made from the source file refreshes its proxy state.
+        /// </summary>
+        public void UpdateProxyStatus(string sourceFilePath)
+        {
+            foreach (IMediaViewModel media in MediaProvider.AllMedia().Where(m => string.Equals(m.FileName, sourceFilePath, StringComparison.OrdinalIgnoreCase)))
+            {
+                media.UpdateProxyStatus();
+            }
+        }
+
+        #region IPlayheadRippleDragHandler
+
+        public void PlayheadRippleDragStart() => _timeline.PlayheadRippleDragStart();
+
+        public void PlayheadRippleDragDelta() => _timeline.PlayheadRippleDragDelta();
+
+        public void PlayheadRippleDragEnd() => _timeline.PlayheadRippleDragEnd();
+
+        #endregion
+
+        /// <summary>
+        /// The host takes the mixer's list once the mixer is known; the add and remove reports
+        /// follow the list in use.
+        /// </summary>
+        private void OnMediaListReplaced(object sender, PropertyChangedEventArgs e)
+        {
+            if (e.PropertyName != nameof(MediaList) || ReferenceEquals(_observedMediaList, MediaList))
+            {
+                return;
+            }
+
+            _observedMediaList.CollectionChanged -= OnMediaListCollectionChanged;
+            _observedMediaList = MediaList;
+            _observedMediaList.CollectionChanged += OnMediaListCollectionChanged;
+        }
+
+        private void OnMediaListCollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
+        {
+            foreach (IMediaViewModel media in e.OldItems?.OfType<IMediaViewModel>() ?? Enumerable.Empty<IMediaViewModel>())
+            {
+                MediaRemoved?.Invoke(this, new MediaEventArgs());
+            }
+
+            foreach (IMediaViewModel media in e.NewItems?.OfType<IMediaViewModel>() ?? Enumerable.Empty<IMediaViewModel>())
+            {
+                MediaAdded?.Invoke(this, new MediaEventArgs());
+            }
+        }
+
+        public void Dispose()
+        {
+            PropertyChanged -= OnMediaListReplaced;
+            _observedMediaList.CollectionChanged -= OnMediaListCollectionChanged;
+            GC.SuppressFinalize(this);
+        }
+    }
+}
