@@ -8,7 +8,7 @@ namespace WPFTimeline.CustomCursor
         /// Images are keyed by the (string, string) tuple, and RemoveImageFromCache evicts that
         /// key.
         /// </summary>
-        BitmapSource GetImage((string, string) cursorFilenameImagePath);
-        void RemoveImageFromCache((string, string) cursorFilenameImagePath);
+        BitmapSource GetImage((string CursorFilename, string ImagePath) cursorFilenameImagePath);
+        void RemoveImageFromCache((string CursorFilename, string ImagePath) cursorFilenameImagePath);
     }
 }
