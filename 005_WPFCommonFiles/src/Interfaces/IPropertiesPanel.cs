@@ -197,10 +197,14 @@ namespace WPFCommonFiles.Interfaces
 
         // Effect properties by the effect's model name and the property's name
         void ChangeEffectPropertyValue(string effectModelName, string propertyName, double value, PropertySetter propertySetter);
+        void ChangeEffectPropertyValue(string effectModelName, string propertyName, double value);
         void ChangeEffectPropertyValues(string effectModelName, Dictionary<string, double> values, PropertySetter propertySetter);
         void RevertEffectPropertyValue(string effectModelName, string propertyName, string propertyType, PropertySetter propertySetter);
         void RevertEffectPropertyValues(string effectModelName, IEnumerable<string> propertyNames, string propertyType, PropertySetter propertySetter);
         void RevertAllEffectProperties(string effectModelName, PropertySetter propertySetter);
+        void ChangeSourceEffectPropertyValue(string effectModelName, string sourceFilePath, InteropDependencies.Model.DynamicProperty property, PropertySetter propertySetter);
+        void RevertSourceEffectPropertyValue(string effectModelName, string sourceFilePath, InteropDependencies.Model.DynamicProperty property, PropertySetter propertySetter);
+        void RevertAllSourceEffectProperties(string effectModelName, string sourceFilePath, PropertySetter propertySetter);
 
         // Effects
         void RemoveEffectsOfType(EffectType effectType);
@@ -220,6 +224,10 @@ namespace WPFCommonFiles.Interfaces
         void RevertEffect(string effectModelName, Dictionary<PropertyType, double> doubleValues, Dictionary<PropertyType, string> stringValues, PropertySetter propertySetter);
         void SetEffectBypassAttributeValues(string effectModelName, bool isBypassed);
         bool IsAllEffectsOfTypeBypassed(string effectModelName);
+        void ChangeTransitionAttributeValue(InteropDependencies.Transitions.TransitionAttribute transitionAttribute);
+        bool IsOnnxModelFilePathValid(string onnxModelFilePath);
+        string GetOnnxModelDisplayName(string onnxModelFilePath);
+        bool IsDeviceFrameFilePathValid(string deviceFrameFilePath);
         EffectType EffectTypeFromId(ObjectId effectId);
 
         bool CanRevertHotspot();
@@ -254,6 +262,7 @@ namespace WPFCommonFiles.Interfaces
 
         // Annotations Presets
         void MakeAnnotationPreset();
+        void MakeAnnotationPreset(string annotationPresetName);
         void MakeEffectPreset(EffectType effectType, string displayName);
         void MakeEffectPreset(string effectModelName, string displayName);
 

@@ -4,7 +4,6 @@ using System;
 using System.Diagnostics;
 using WPFCommonFiles.BlendingRange;
 using WPFCommonFiles.DataTypes;
-using WPFPropertiesPanel.PropertiesPanel;
 using IPropertiesPanel = WPFCommonFiles.Interfaces.IPropertiesPanel;
 using PropertyType = InteropDependencies.PropertiesPanel.PropertyType;
 

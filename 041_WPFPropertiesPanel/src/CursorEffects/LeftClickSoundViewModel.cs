@@ -50,8 +50,8 @@ namespace WPFPropertiesPanel.CursorEffects
             // Fixed list of the sounds offered in the panel, built once per instance.
             ClickSounds = new List<ClickSound>()
             {
-                new ClickSound(ClickSoundType.MouseClick),
-                new ClickSound(ClickSoundType.LaptopClick),
+                new ClickSound(ViewModel.CursorEffects.ClickSoundType.MouseClick),
+                new ClickSound(ViewModel.CursorEffects.ClickSoundType.LaptopClick),
             };
         }
 

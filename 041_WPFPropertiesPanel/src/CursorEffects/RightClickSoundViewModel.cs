@@ -70,7 +70,7 @@ namespace WPFPropertiesPanel.CursorEffects
             this.BypassableEffectViewModel = new BypassableEffectViewModel(_propertiesPanel, this.EffectDef);
             this.PropertiesExpander = new PropertiesExpander();
             // The choice of sounds is fixed to these two entries when the view model is built.
-            this.ClickSounds = new List<ClickSound> { new ClickSound(ClickSoundType.MouseClick), new ClickSound(ClickSoundType.LaptopClick) };
+            this.ClickSounds = new List<ClickSound> { new ClickSound(ViewModel.CursorEffects.ClickSoundType.MouseClick), new ClickSound(ViewModel.CursorEffects.ClickSoundType.LaptopClick) };
         }
 
         public EffectDef EffectDef => EffectCollections.RightClickSoundDef;

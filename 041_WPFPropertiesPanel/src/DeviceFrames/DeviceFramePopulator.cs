@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Threading;
 using InteropDependencies.ApplicationInfo;
 using InteropDependencies.PropertiesPanel;
-using WPFPropertiesPanel.Colors;
 using SystemInterface.IO;
 using IPropertiesPanel = WPFCommonFiles.Interfaces.IPropertiesPanel;
 

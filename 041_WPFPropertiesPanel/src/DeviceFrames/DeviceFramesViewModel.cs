@@ -16,7 +16,6 @@ using WPFPropertiesPanel.Effects;
 using WPFPropertiesPanel.Presets;
 using WPFPropertiesPanel.ViewModel;
 using WPFSharedFiles.Extensions;
-using WPFSharedFiles.Interfaces;
 using IUrlLauncherGate = InteropDependencies.ExternalWebAccess.IUrlLauncherGate;
 using PropertyType = InteropDependencies.PropertiesPanel.PropertyType;
 

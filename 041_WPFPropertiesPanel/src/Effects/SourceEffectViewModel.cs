@@ -12,7 +12,6 @@ using Prism.Commands;
 using Prism.Mvvm;
 using Theming.Colors;
 using WPFCommonFiles.DataTypes;
-using WPFCommonFiles.EffectManipulation;
 using WPFCommonFiles.Interfaces;
 using WPFElementsRes.Properties;
 using WPFPropertiesPanel.DynamicProperties;

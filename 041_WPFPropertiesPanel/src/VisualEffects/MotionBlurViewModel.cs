@@ -13,7 +13,6 @@ using WPFPropertiesPanel.Presets;
 using WPFPropertiesPanel.ViewModel;
 using WPFCommonViewModel.Command;
 using WPFCommonViewModel.ViewModel;
-using WPFCommonFiles.Interfaces.EaseInterfaces;
 using PropertyType = InteropDependencies.PropertiesPanel.PropertyType;
 
 namespace WPFPropertiesPanel.VisualEffects

@@ -7,7 +7,6 @@ using WPFPropertiesPanel.Presets;
 using WPFPropertiesPanel.ViewModel;
 using Prism.Commands;
 using Prism.Mvvm;
-using WPFCommonFiles.Interfaces.EaseInterfaces;
 using WPFCommonFiles.Effects;
 using WPFCommonFiles.Interfaces;
 using InteropDependencies.PropertiesPanel;
