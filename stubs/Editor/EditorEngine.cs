@@ -1,18 +1,24 @@
 // Stand-in for the native engine that hosts the editor: it creates the gates the editor's classes
-// call, keeps what they are told in memory and renders nothing.
+// call, keeps what they are told in memory (the projects opened, the media added to the bin) and
+// renders nothing.
 using System.Collections.Generic;
+using System.IO;
+using System.Linq;
 using InteropDependencies;
+using WPFCommonFiles.Interfaces;
 
 namespace Editor
 {
     /// <summary>
-    /// Holds the engine's gates and hands a launch's arguments on to the editor's handler.
+    /// Holds the engine's gates and hands a launch's arguments on to the editor's handler. It is also
+    /// what the editor interop's calls reach (through <see cref="GateProxy"/>).
     /// </summary>
     public class EditorEngine
     {
         public EditorEngine(string dataFolder)
         {
             ProgramInfoGate = new ProgramInfoGate(dataFolder);
+            MediaBinGate = GateProxy.Create<IMediaBinGate>(MediaBin);
         }
 
         public EditorState EditorState { get; } = new EditorState();
@@ -23,10 +29,24 @@ namespace Editor
 
         public RegistrationGate RegistrationGate { get; } = new RegistrationGate();
 
+        public MediaBin MediaBin { get; } = new MediaBin();
+
+        public IMediaBinGate MediaBinGate { get; }
+
+        private IEditorInterop _editorInterop;
+
         /// <summary>
-        /// The gates the editor's composition registers for their interfaces.
+        /// The editor interop's members carry WPF types, so it is made on first use, where WPF runs.
         /// </summary>
-        public IEnumerable<object> Gates => new object[] { EditorState, ProgramInfoGate, UrlLauncherGate, RegistrationGate };
+        public IEditorInterop EditorInterop => _editorInterop ??= GateProxy.Create<IEditorInterop>(this);
+
+        /// <summary>
+        /// The gates the editor's composition registers for their interfaces, but for the editor
+        /// interop; <see cref="AllGates"/> adds it.
+        /// </summary>
+        public IEnumerable<object> Gates => new object[] { EditorState, ProgramInfoGate, UrlLauncherGate, RegistrationGate, MediaBinGate };
+
+        public IEnumerable<object> AllGates => Gates.Append(EditorInterop);
 
         /// <summary>
         /// Set by the start once the editor's handler exists; the engine gives it each launch's arguments.
@@ -37,5 +57,38 @@ namespace Editor
         {
             CommandLineArgHandler?.HandleArgs(args);
         }
+
+        /// <summary>
+        /// Every project file opened, in order; a new project adds an empty name.
+        /// </summary>
+        public List<string> OpenedProjects { get; } = new List<string>();
+
+        public bool CurrentIsTemplate { get; private set; }
+
+        public bool PrepareForProjectLoad(string filePath) => true;
+
+        public bool VerifyOpeningNewProject() => true;
+
+        public bool NewProject() => OpenProject(string.Empty, false);
+
+        public bool OpenProject(string filePath, bool isTemplate)
+        {
+            CurrentIsTemplate = isTemplate;
+            OpenedProjects.Add(filePath);
+            return true;
+        }
+
+        /// <summary>
+        /// The engine tells a template from a project by its extension.
+        /// </summary>
+        public bool OpenProject(string filePath) => OpenProject(filePath, Path.GetExtension(filePath) == ".tsctemplate");
+
+        public IMediaBinGate GetMediaBinGate() => MediaBinGate;
+
+        public InteropDependencies.ApplicationInfo.IProgramInfoGate GetProgramInfoGate() => ProgramInfoGate;
+
+        public InteropDependencies.ExternalWebAccess.IUrlLauncherGate GetUrlLauncherGate() => UrlLauncherGate;
+
+        public InteropDependencies.Registration.IRegistrationGate GetRegistrationGate() => RegistrationGate;
     }
 }

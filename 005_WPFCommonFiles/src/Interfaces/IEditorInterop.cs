@@ -174,6 +174,7 @@ namespace WPFCommonFiles.Interfaces
         bool IsSavedProject();
         bool NewProject();
         bool OpenProject(string filePath, bool isTemplate);
+        bool OpenProject(string filePath);
         SaveProjectStatus SaveProject();
         SaveProjectStatus SaveProjectAs();
         /// <summary>

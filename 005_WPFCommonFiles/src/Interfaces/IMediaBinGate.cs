@@ -10,6 +10,7 @@ namespace WPFCommonFiles.Interfaces
     {
         bool CanAddSourceToProject(string filePath);
         bool IsFileInSourceBin(string fileName);
+        bool IsSnagxMediaCollection(string filePath);
         /// <summary>
         /// Only adds to the source bin; use AddMediaToTimeline to place media on a track.
         /// </summary>

@@ -22,6 +22,8 @@ using IImportPowerPointFileHandler = WPFCamtasia.ImportPowerPoint.IImportPowerPo
 
 namespace WPFCamtasia.MediaBin
 {
+    using IToolSwitcher = WPFCommonFiles.Interfaces.IToolSwitcher;
+
     /// <summary>
     /// Imports files into the media bin, records analytics for them and then switches the editor to
     /// edit mode.
@@ -81,7 +83,7 @@ namespace WPFCamtasia.MediaBin
             _openFileDialogWrapper.CreateFileDialog();
             _openFileDialogWrapper.SetInitialDirectory(new PathWrap(), new DirectoryWrap(), mruImportPath);
             _openFileDialogWrapper.Multiselect = true;
-            _openFileDialogWrapper.Filter = _supportedFileExtensionFilterBuilder.BuildFileExtensionFilter();
+            _openFileDialogWrapper.Filter = _supportedFileExtensionFilterBuilder.BuildFileExtensionFilter(Enumerable.Empty<string>());
             _openFileDialogWrapper.FilterIndex = 0;
 
             // Cancelling or picking nothing returns an empty sequence and leaves the remembered

@@ -4,6 +4,8 @@ using WPFCommonFiles.Interfaces;
 
 namespace WPFCamtasia.Project
 {
+    using IToolSwitcher = WPFCommonFiles.Interfaces.IToolSwitcher;
+
     public class PrepareProjectLoad : IPrepareProjectLoad
     {
         private readonly IToolSwitcher _toolSwitcher;
