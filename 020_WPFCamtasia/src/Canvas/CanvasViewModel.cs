@@ -286,7 +286,7 @@ namespace WPFCamtasia.Canvas
             {
                 // A detached window returns to its saved placement, while fullscreen is maximized
                 // again and brought to the front.
-                _windowPlacementRestorer.RestoreWindowPlacement(DetachedCanvasWindow, RestorableWindowType.Canvas);
+                _windowPlacementRestorer.RestoreWindowPlacement(DetachedCanvasWindow, RestorableWindowType.DetachedCanvas);
             }
             else if (FullscreenCanvasWindow != null)
             {
@@ -315,7 +315,7 @@ namespace WPFCamtasia.Canvas
         {
             // Placement needs the window handle, which exists from SourceInitialized. With nothing
             // restored, the window is centred on the screen under the mouse.
-            if (!_windowPlacementRestorer.RestoreWindowPlacement(DetachedCanvasWindow, RestorableWindowType.Canvas))
+            if (!_windowPlacementRestorer.RestoreWindowPlacement(DetachedCanvasWindow, RestorableWindowType.DetachedCanvas))
             {
                 _windowPositioner.CenterWindowOnScreenWithMouse(DetachedCanvasWindow.GetHwnd());
             }
@@ -323,7 +323,7 @@ namespace WPFCamtasia.Canvas
 
         private void DetachCanvasWindowOnStateChanged(object sender, EventArgs e)
         {
-            _windowPlacementRestorer.SaveWindowPlacement(DetachedCanvasWindow, RestorableWindowType.Canvas);
+            _windowPlacementRestorer.SaveWindowPlacement(DetachedCanvasWindow, RestorableWindowType.DetachedCanvas);
         }
 
         private void DetachCanvasWindowOnClosing(object sender, CancelEventArgs e)
@@ -332,7 +332,7 @@ namespace WPFCamtasia.Canvas
             // placement saved here.
             DetachedCanvasWindow.Closing -= DetachCanvasWindowOnClosing;
             DetachedCanvasWindow.StateChanged -= DetachCanvasWindowOnStateChanged;
-            _windowPlacementRestorer.SaveWindowPlacement(DetachedCanvasWindow, RestorableWindowType.Canvas);
+            _windowPlacementRestorer.SaveWindowPlacement(DetachedCanvasWindow, RestorableWindowType.DetachedCanvas);
         }
 
         private void DetachCanvasWindowOnClosed(object sender, EventArgs e)

@@ -4,7 +4,6 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using WPFCamtasia.ViewModel;
 using WPFCommonFiles.DetachableContainer;
-using WPFCommonFiles.Helpers.Touch;
 using WPFCommonViewModel.Command;
 using WPFCommonViewModel.ViewModel;
 using WPFSharedFiles.Wrappers;
