@@ -154,8 +154,6 @@ namespace WPFCommonFiles.Interfaces
 
         bool AreThereCaptionsPastPlayhead();
 
-        bool HasCaptions();
-
         void MoveStartOfCaptionToPlayhead(ObjectId captionableMediaId, ObjectId captionKeyframeId);
 
         /// <summary>
