@@ -43,6 +43,8 @@ namespace WPFCommonFiles.Interfaces
     public interface IEditorInterop : IPlayerProvider, IWPFRenderingStateProvider, IAppContext, ILuaScriptExecutor, INativeConfigGate
     {
         IPropertiesPanel GetPropertiesGate();
+        TimeSpan GetDurationForProject(string projectFile);
+        string GetThumbnail_base64encodedPNGForProject(string projectFile);
         IQuickProperties GetQuickPropertiesGate();
         IPlaceholderMedia GetPlaceholderMediaGate();
         IMediaBinGate GetMediaBinGate();

@@ -6,5 +6,6 @@ namespace WPFCommonFiles.Notifications
         /// Gets the message text to show inside the product.
         /// </summary>
         string GetInProductMessage();
+        System.Threading.Tasks.Task<string> GetInProductMessageAsync();
     }
 }

@@ -9,5 +9,7 @@ namespace Notifications.NotificationDisplayers
         Activated,
         Dismissed,
         Failed,
+        // The name the asset download handler records a toast under when it shows it.
+        Created = Showing,
     }
 }

@@ -9,5 +9,7 @@ namespace Notifications.NotificationDisplayers
         Success,
         Failed,
         NotFound,
+        // The name the asset download handler reads a vanished toast under.
+        NotificationNotFound = NotFound,
     }
 }
