@@ -14,6 +14,7 @@ namespace WPFCommonFiles.Audiate
 {
     public interface IAudiateIntegrationLogger
     {
+        void LogError(string msg, string callerFilePath = "", string callerMemberName = "", int callerLineNumber = 0);
         void LogWarning(string msg, string callerFilePath = "", string callerMemberName = "", int callerLineNumber = 0);
         void LogInformation(string msg, string callerFilePath = "", string callerMemberName = "", int callerLineNumber = 0);
         void LogVerbose(string msg, string callerFilePath = "", string callerMemberName = "", int callerLineNumber = 0);

@@ -40,6 +40,10 @@ namespace SharedManagedTypes.IOHelpers {
 		string CurrentDirName(string srcDirPath);
 		string ParentDirPath(string srcDirPath);
 		bool WriteStringToFile(string destFileName, string data);
+		void AppendTextToFile(string fileName, string text);
+		bool MoveFileWithReplace(string oldPath, string newPath);
+		bool IsFilePathTooLong(string filePath);
+		bool IsDirectoryPathTooLong(string directoryPath);
 
 		/// <summary>Returns the amount of disk space available to the current user on the specified drive</summary>
 		/// <param name="driveName">Drive letter or drive name, such as "C:"</param>
