@@ -40,6 +40,7 @@ namespace SharedManagedTypes.IOHelpers {
 		string CurrentDirName(string srcDirPath);
 		string ParentDirPath(string srcDirPath);
 		bool WriteStringToFile(string destFileName, string data);
+		void AppendTextToFile(string fileName, string text);
 		bool MoveFileWithReplace(string oldPath, string newPath);
 		bool IsFilePathTooLong(string filePath);
 		bool IsDirectoryPathTooLong(string directoryPath);
