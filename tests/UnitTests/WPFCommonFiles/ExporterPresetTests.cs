@@ -1,9 +1,16 @@
+using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using Newtonsoft.Json;
+using SharedManagedTypes.IOHelpers;
+using SharedManagedTypes.Logging;
+using SystemWrapper.IO;
+using UnitTests.Recorder;
 using WPFCommonFiles.Batch;
 using WPFCommonFiles.Exporter;
 using WPFCommonFiles.Exporter.Presets;
+using WPFCommonFiles.FileAccessor;
 using Xunit;
 
 namespace UnitTests.WPFCommonFiles
@@ -79,6 +86,48 @@ namespace UnitTests.WPFCommonFiles
             Assert.False(BatchExporterHelper.ShouldRenderCaptions(m4a));
             mp4.TypeSettings.OfType<ExporterCaptionsData>().First().ShouldRenderCaptions = false;
             Assert.False(BatchExporterHelper.ShouldRenderCaptions(mp4));
+        }
+        [Fact]
+        public void AUserPresetIsReadBackUnderItsFileNameWhileNewerFilesStayAndUnversionedOnesAreDeleted()
+        {
+            // No class implements IHardDriveStorage yet; this one answers from the disk.
+            var (storage, storageCalls) = CallRecorder.Create<IHardDriveStorage>();
+            storageCalls.Answers[nameof(IHardDriveStorage.DirectoryExist)] = a => Directory.Exists((string)a[0]);
+            storageCalls.Answers[nameof(IHardDriveStorage.FileExist)] = a => File.Exists((string)a[0]);
+            storageCalls.Answers[nameof(IHardDriveStorage.DeleteFile)] = a => { File.Delete((string)a[0]); return null; };
+            ExporterPresetsService Service() => new ExporterPresetsService(
+                new JsonFileAccessor<ExporterPreset>(new FileWrap(), new DirectoryWrap(), _serializer, new VersionValidator()),
+                storage, CallRecorder.Create<IErrorLogger>().Proxy, new DirectoryWrap(), new FileWrap());
+            var saver = Service();
+            string name = "preset-" + Guid.NewGuid();
+            ExporterPreset gif = DefaultExporterPresets.CreateDefaultPresets().First(p => p.Type == ExporterFileType.GIF);
+            gif.DisplayName = name;
+            gif.IsDefault = false;
+            ExporterPreset newer = DefaultExporterPresets.CreateDefaultPresets().First();
+            newer.Version = new Version(1, 2, 0);
+            string newerFile = saver.GetPresetFilePath(name + "-newer"), unversionedFile = saver.GetPresetFilePath(name + "-broken");
+            try
+            {
+                saver.SavePreset(gif);
+                File.WriteAllText(newerFile, _serializer.Serialize(newer));
+                File.WriteAllText(unversionedFile, "{}");
+
+                var loader = Service();
+                loader.InitializeExistingPresets();
+
+                ExporterPreset read = Assert.Single(loader.UserPresets, p => p.DisplayName.StartsWith(name));
+                Assert.Equal((name, ExporterFileType.GIF), (read.DisplayName, read.Type));
+                Assert.Same(read, loader.GetPresetFromRegistryPresetName(ExporterPresetsService.GetSavedPresetName(read)));
+                Assert.True(loader.GetPresetFromRegistryPresetName("*GIF").IsDefault);
+                Assert.True(File.Exists(newerFile));
+                Assert.False(File.Exists(unversionedFile));
+            }
+            finally
+            {
+                saver.DeletePreset(name);
+                File.Delete(newerFile);
+                File.Delete(unversionedFile);
+            }
         }
     }
 }
