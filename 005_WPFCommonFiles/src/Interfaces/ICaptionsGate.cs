@@ -58,6 +58,7 @@ namespace WPFCommonFiles.Interfaces
         event EventHandler<EventArgs> GateReady;
 
         void AddCaption();
+        bool HasCaptions();
         /// <summary>
         /// A caption is identified by its media id together with its keyframe id.
         /// </summary>
@@ -152,8 +153,6 @@ namespace WPFCommonFiles.Interfaces
         void DisablePlaybackStopper();
 
         bool AreThereCaptionsPastPlayhead();
-
-        bool HasCaptions();
 
         void MoveStartOfCaptionToPlayhead(ObjectId captionableMediaId, ObjectId captionKeyframeId);
 
