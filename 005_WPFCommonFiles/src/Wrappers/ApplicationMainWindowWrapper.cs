@@ -1,8 +1,4 @@
-using System;
-using System.Linq;
 using System.Windows;
-using System.Windows.Interop;
-using WPFSharedFiles.Services;
 
 namespace WPFCommonFiles.Wrappers
 {
@@ -10,34 +6,9 @@ namespace WPFCommonFiles.Wrappers
 	/// Each member reads Application.Current.MainWindow at call time and needs Application.Current
 	/// to exist.
 	/// </summary>
-	public class ApplicationMainWindowWrapper : IApplicationMainWindowWrapper, WPFSharedFiles.IApplicationMainWindowWrapper
+	public class ApplicationMainWindowWrapper : IApplicationMainWindowWrapper
 	{
-		public Window Window
-		{
-			get => Application.Current.MainWindow;
-			set => Application.Current.MainWindow = value;
-		}
-
-		public nint Hwnd => new WindowInteropHelper(Window).Handle;
-
-		public Window ThreadSafeWindow(IDispatcherService dispatcher) => dispatcher.Invoke(() => Window);
-
-		public nint ThreadSafeHwnd(IDispatcherService dispatcher) => dispatcher.Invoke(() => Hwnd);
-
-		public void Hide()
-		{
-			Window?.Hide();
-		}
-
-		public void MinimizeAllWindows()
-		{
-			foreach (Window window in Application.Current.Windows)
-			{
-				window.WindowState = WindowState.Minimized;
-			}
-		}
-
-		public Window GetWindow<TWindow>() where TWindow : Window => Application.Current.Windows.OfType<TWindow>().FirstOrDefault();
+		public Window Window => Application.Current.MainWindow;
 
 		/// <summary>
 		/// Reads Visibility only, so a minimized window still reports visible.

@@ -1,0 +1,77 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading.Tasks;
+using Prism.Events;
+using Theming.ThemeActions;
+using WPFCamtasia.CommandLine;
+using WPFCommonFiles.CommandLine;
+using WPFCommonFiles.CustomControls;
+using WPFCommonFiles.Protocol;
+using WPFCommonFiles.Protocol.ProtocolHandlers;
+using WPFCamtasia.Packaging;
+using Xunit;
+using CommandLineParser = WPFCamtasia.CommandLine.CommandLineParser;
+
+namespace UnitTests.WPFCamtasia
+{
+    public class CommandLineRoutingTests
+    {
+        private sealed class ThemeImporter : IThemeImporter
+        {
+            public readonly List<string> Imported = new List<string>();
+            public event EventHandler<ThemeImportEventArgs> ImportFailed { add { } remove { } }
+            public event EventHandler<ThemeImportEventArgs> ImportSucceeded { add { } remove { } }
+            public Task ImportThemeFilesAsync(IEnumerable<string> camthemeFiles, IImportConflictResolver importConflictResolver) => throw new NotSupportedException();
+            public Task ImportThemeFileAsync(string camthemeFile, IImportConflictResolver importConflictResolver) { Imported.Add(camthemeFile); return Task.CompletedTask; }
+            public Task<bool> ImportThemeFileSilentlyAsync(string camthemeFile, IImportConflictResolver importConflictResolver, IProgress<double> progress) => throw new NotSupportedException();
+        }
+
+        private sealed class ConflictResolvers : IImportConflictResolverFactory
+        {
+            public IImportConflictResolver Create(bool isPackageImport = false, bool alwaysReplace = false) => null;
+        }
+
+        private sealed class PackageImporter : IPackageImporter
+        {
+            public readonly List<string> Imported = new List<string>();
+            public event EventHandler<PackageImportFailedEventArgs> ImportFailed { add { } remove { } }
+            public event EventHandler<ImportFinishedEventArgs> ImportFinished { add { } remove { } }
+            public Task ImportAsync(string fileName) { Imported.Add(fileName); return Task.CompletedTask; }
+            public Task ImportDefaultPackagesAsync(string folder) => throw new NotSupportedException();
+        }
+
+        [Fact]
+        public void ALaunchedThemeFileIsParsedAndTakenByTheThemeHandlerOnly()
+        {
+            var themes = new ThemeImporter();
+            var packages = new PackageImporter();
+            var handlers = new ICommandLineHandler[] { new PackageCommandLineHandler(packages), new ThemeCommandLineHandler(themes, new ConflictResolvers()) };
+            CommandLineArgs args = new CommandLineParser(new NoOpProtocolHandlerRegistry()).ParseArgs(new[] { "C:\\themes\\Ocean.CAMTHEME" });
+
+            // as CommandLineArgHandler.TryHandleCommandLineArgs: the first handler that accepts the arguments handles them
+            handlers.First(h => h.CanHandleCommandLine(args)).HandleCommandLine(args);
+
+            Assert.Equal(new[] { "C:\\themes\\Ocean.CAMTHEME" }, themes.Imported);
+            Assert.Empty(packages.Imported);
+        }
+
+        [Fact]
+        public void AKnownLinkBecomesTheProtocolAndFlagsPickTheAction()
+        {
+            var registry = new NoOpProtocolHandlerRegistry();
+            registry.RegisteredHandlers.Add(new LogoutProtocolHandler(new EventAggregator()));
+            var parser = new CommandLineParser(registry);
+
+            var link = parser.ParseArgs(new[] { LogoutProtocolParameters.FormattedRedirectUri });
+            var recorded = parser.ParseArgs(new[] { "/r", "/h", "take.trec" });
+            var none = parser.ParseArgs(Array.Empty<string>());
+
+            Assert.Equal(LogoutProtocolParameters.FormattedRedirectUri, link.Protocol);
+            Assert.Equal(string.Empty, link.FileName);
+            Assert.Equal(CommandLineAction.StartFromRecorder, recorded.CommandLineAction);
+            Assert.Equal("take.trec", recorded.FileName);
+            Assert.False(none.Any());
+        }
+    }
+}
