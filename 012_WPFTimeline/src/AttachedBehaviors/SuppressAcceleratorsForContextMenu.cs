@@ -1,4 +1,5 @@
 using WPFCommonFiles.Helpers;
+using WPFTimeline.Playhead;
 using WPFTimeline.ViewModel.TimelineViewModel;
 using System;
 using System.Windows;
