@@ -9,12 +9,12 @@ public interface ITimelineParameterService
 {
 	/// <summary>
 	/// Returns the frame the parameter will snap to. Parameters listed in unsnappableParameterIds
-	/// are not snap targets; the list may contain null ids.
+	/// are not snap targets.
 	/// </summary>
 	long GetSnappedParameterFrame(
 		long globalFrame,
 		IEnumerable<ParameterViewModel> parameters,
-		IEnumerable<ObjectId?> unsnappableParameterIds);
+		List<ObjectId> unsnappableParameterIds);
 	
 	/// <summary>
 	/// Scrolls or filters so the parameter becomes visible in the given view.

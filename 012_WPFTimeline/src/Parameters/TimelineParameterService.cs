@@ -115,7 +115,7 @@ namespace WPFTimeline.Parameters
         public long GetSnappedParameterFrame(
             long globalFrame, 
             IEnumerable<ParameterViewModel> parameters, 
-            IEnumerable<ObjectId> unsnappableParameterIds
+            List<ObjectId> unsnappableParameterIds
             )
         {
             long closestParameterFrame = GetFrameOfClosestParameterInSnapRange(

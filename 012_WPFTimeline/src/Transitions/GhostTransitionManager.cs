@@ -14,7 +14,6 @@ using WPFCommonFiles.ProjectEditRate;
 using WPFTimeline.Interfaces;
 using WPFTimeline.ViewModel.MediaViewModel;
 using WPFTimeline.ViewModel.SnaplineViewModel;
-using WPFTimeline.ViewModel.TransitionViewModel;
 using WPFTimeline.ViewModel.ViewModelBase;
 using IDragState = WPFCommonFiles.Drags.IDragState;
 

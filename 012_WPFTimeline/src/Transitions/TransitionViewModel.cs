@@ -15,7 +15,6 @@ using WPFCommonViewModel.ViewModel;
 using WPFTimeline.Interfaces;
 using WPFTimeline.ViewModel.MediaViewModel;
 using WPFTimeline.ViewModel.SnaplineViewModel;
-using WPFTimeline.ViewModel.TransitionViewModel;
 using WPFTimeline.ViewModel.ViewModelBase;
 using DragPosition = InteropDependencies.Timeline.DragPosition;
 using MediaTypes = InteropDependencies.Media.MediaTypes;

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using WPFTimeline.View.Views.LayerTools;
 using WPFTimeline.ViewModel.ViewModelBase;
 
 #nullable enable

@@ -1,14 +1,11 @@
 using System;
-using WPFTimeline.Commands.TimelineHistory;
 using Prism.Events;
-using WPFTimeline.Services;
 using System.Windows.Threading;
 using WPFCommonViewModel.ViewModel;
 using WPFCommonFiles.Interfaces;
 using WPFCommonFiles.ProjectEditRate;
 using InteropDependencies.Timeline;
 using WPFCommonFiles;
-using WPFSharedFiles.Events;
 using WPFSharedFiles.Services;
 using static SharedManagedTypes.ValueRestorer;
 using SharedManagedTypes;
@@ -142,7 +139,7 @@ namespace WPFTimeline.ViewModel.TimelineViewModel
         {
             // CallAction restores the flag after the action, so dropping below the minimum is
             // allowed only for this one set.
-            CallAction(ref _canPixelsPerFrameDropBelowMinimum, () =>
+            ValueRestorer.CallAction(ref _canPixelsPerFrameDropBelowMinimum, () =>
             {
                 _canPixelsPerFrameDropBelowMinimum = true;
                 PixelsPerFrame = pixelsPerFrame;
@@ -186,12 +183,12 @@ namespace WPFTimeline.ViewModel.TimelineViewModel
 
         public long PixelsToTimeUnits(double pixels)
         {
-           return FrameToTimeUnits(PixelsToFrames(pixels), _projectRatesProvider.DurationPerFrame);
+           return TimeHelper.FrameToTimeUnits(PixelsToFrames(pixels), _projectRatesProvider.DurationPerFrame);
         }
 
         public double TimeUnitsToPixels(long time)
         {
-            var framesFromTimeUnits = TimeUnitsToFrame(time, _projectRatesProvider.DurationPerFrame);
+            var framesFromTimeUnits = TimeHelper.TimeUnitsToFrame(time, _projectRatesProvider.DurationPerFrame);
             return FramesToPixels(framesFromTimeUnits);
         }
     }

@@ -375,6 +375,8 @@ namespace WPFTimeline.ViewModel.TimelineViewModel
 
         public ICommand UndoCommand => _undoCommand ?? (_undoCommand = new RelayCommand(TimelineUndo, () => CanUndo));
 
+        public ICommand RedoCommand => _redoCommand ?? (_redoCommand = new RelayCommand(() => _timeline.Redo(), CanExecuteRedo));
+
         private void TimelineUndo()
         {
             // Any text edit in progress is ended before the timeline undo runs, so the undo acts
@@ -395,6 +397,8 @@ namespace WPFTimeline.ViewModel.TimelineViewModel
         #endregion
 
         #region Misc commands
+
+        public ICommand ExtendFrameAtPlayheadCommand => _extendFrameAtPlayheadCommand ?? (_extendFrameAtPlayheadCommand = new RelayCommand(() => _track.ExtendFrameAtPlayhead(), () => _track.CanExtendFrameAtPlayhead()));
 
         private void RemoveAllStitches()
         {
