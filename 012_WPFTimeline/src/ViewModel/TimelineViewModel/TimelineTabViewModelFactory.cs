@@ -10,7 +10,7 @@ namespace WPFTimeline.ViewModel.TimelineViewModel
     {
         public ITimelineTabViewModel CreateTimelineTabViewModel(IMediaHost mediaHost, bool permanent)
         {
-            return new TimelineTabViewModel(mediaHost, permanent);
+            return new TimelineTabViewModel(mediaHost);
         }
     }
 }
