@@ -10,6 +10,7 @@ namespace WPFCommonFiles.Interfaces
     {
         bool CanAddSourceToProject(string filePath);
         bool IsFileInSourceBin(string fileName);
+        bool IsSnagxMediaCollection(string filePath);
         /// <summary>
         /// Only adds to the source bin; use AddMediaToTimeline to place media on a track.
         /// </summary>
@@ -46,6 +47,8 @@ namespace WPFCommonFiles.Interfaces
         bool IsFileInLockedOrInvisibleTrack(string strFilename);
         bool CanSelectOnTimeline(List<string> fileNames);
         void SelectMediaOnTimeline(List<string> fileNames);
+        void RenameSourceFile(string oldFilePath, string newFilePath);
+        event EventHandler UpdateMediaLockedOrHidden;
 
         event EventHandler<MediaBinItemEventArgs> UpdateBinItems;
         event EventHandler<BinThumbLoadedEventArgs> BinThumbLoaded;
