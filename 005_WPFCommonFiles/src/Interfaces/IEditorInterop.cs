@@ -43,6 +43,7 @@ namespace WPFCommonFiles.Interfaces
     public interface IEditorInterop : IPlayerProvider, IWPFRenderingStateProvider, IAppContext, ILuaScriptExecutor, INativeConfigGate
     {
         IPropertiesPanel GetPropertiesGate();
+        InteropDependencies.CursorImage.ICursorImageGate GetCursorImageGate();
         IQuickProperties GetQuickPropertiesGate();
         IPlaceholderMedia GetPlaceholderMediaGate();
         IMediaBinGate GetMediaBinGate();

@@ -227,6 +227,7 @@ namespace WPFCommonFiles.Interfaces
         void ChangeTransitionAttributeValue(InteropDependencies.Transitions.TransitionAttribute transitionAttribute);
         bool IsOnnxModelFilePathValid(string onnxModelFilePath);
         string GetOnnxModelDisplayName(string onnxModelFilePath);
+        void ChangeOnnxModel(string onnxModelName);
         bool IsDeviceFrameFilePathValid(string deviceFrameFilePath);
         EffectType EffectTypeFromId(ObjectId effectId);
 

@@ -8,7 +8,7 @@ namespace WPFPropertiesPanel.CursorPath
     public interface ICursorImageViewModel
     {
         BitmapSource ImageBitmap { get; }
-        (string cursorImagePackName, string cursorName) ImageId { get; }
+        (string packageId, string cursorName) ImageId { get; }
         bool IsSelected { get; set; }
     }
 }

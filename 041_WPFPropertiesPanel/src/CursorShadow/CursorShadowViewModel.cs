@@ -11,7 +11,6 @@ using Prism.Commands;
 using Prism.Events;
 using Prism.Mvvm;
 using Theming.Colors;
-using WPFCommonFiles.Commands.ProjectCommands;
 using WPFCommonFiles.DataTypes;
 using WPFCommonFiles.Effects;
 using WPFCommonFiles.Events;

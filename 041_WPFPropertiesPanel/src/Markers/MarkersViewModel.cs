@@ -110,7 +110,7 @@ namespace WPFPropertiesPanel.Markers
         {
             int width = 0;
             int height = 0;
-            _propertiesPanel.GetCurrentDimensions(out width, out height);
+            _propertiesPanel.GetCurrentDimensions(ref width, ref height);
 
             // Thumbnails are 50 pixels high with width kept to the current aspect ratio, e.g.
             // 1920x1080 gives 88x50.
