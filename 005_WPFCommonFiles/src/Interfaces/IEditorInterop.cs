@@ -45,6 +45,7 @@ namespace WPFCommonFiles.Interfaces
         IPropertiesPanel GetPropertiesGate();
         TimeSpan GetDurationForProject(string projectFile);
         string GetThumbnail_base64encodedPNGForProject(string projectFile);
+        InteropDependencies.CursorImage.ICursorImageGate GetCursorImageGate();
         IQuickProperties GetQuickPropertiesGate();
         IPlaceholderMedia GetPlaceholderMediaGate();
         IMediaBinGate GetMediaBinGate();
