@@ -346,6 +346,8 @@ namespace WPFCommonFiles.Interfaces
         EffectData GetEffectDataFromFilePath(string path);
         string GetEffectDefinitionFromType(EffectType effectType);
         void MakeDefaultEffect(string filePath, EffectType effectType, string displayName);
+        void MakeDefaultEffect(string filePath, string modelName, string displayName);
+        void MakeDefaultFilter(string filePath, string modelName, string displayName);
         void ChangeEffectDisplayName(string filePath, string displayName);
         bool IsEditingProjectBasedOnTemplate();
 

@@ -11,6 +11,7 @@ namespace WPFCommonFiles.Interfaces
         bool CanAddSourceToProject(string filePath);
         bool IsFileInSourceBin(string fileName);
         bool IsSnagxMediaCollection(string filePath);
+        List<string> GetSnagxStepTitles(string filePath);
         /// <summary>
         /// Only adds to the source bin; use AddMediaToTimeline to place media on a track.
         /// </summary>

@@ -1,0 +1,34 @@
+// The start standing in for the native engine's part in launching the editor. The engine creates its
+// gates, builds the editor's container through EditorComposition, creates the application and the main
+// window (through IMainWindow), shows it, runs the startup tasks once the window exists, and from then
+// on hands each launch's arguments to the editor's command-line handler.
+using System;
+using System.IO;
+using Editor;
+using InteropDependencies;
+using WPFCamtasia;
+using WPFCamtasia.Initialization;
+
+namespace EditorStart
+{
+    public static class Program
+    {
+        [STAThread]
+        public static int Main(string[] args)
+        {
+            var engine = new EditorEngine(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "EditorEngine"));
+            var container = EditorComposition.CreateContainer(engine.AllGates);
+
+            var app = new App();
+            var mainWindow = container.Resolve<IMainWindow>();
+            mainWindow.Show();
+
+            engine.EditorState.CanExecuteCommands = true;
+            container.Resolve<IEditorInitializer>().DoStartupTasksAfterEditorWndInit();
+
+            engine.CommandLineArgHandler = container.Resolve<IEditorCommandLineArgHandler>();
+            engine.HandOnArgs(args);
+            return app.Run();
+        }
+    }
+}
