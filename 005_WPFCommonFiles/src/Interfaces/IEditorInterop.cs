@@ -136,6 +136,13 @@ namespace WPFCommonFiles.Interfaces
 
         // Canvas
         void SetEditorWnd(IntPtr mainWindowHandle);
+        void WindowDeactivated();
+        /// <summary>
+        /// The item the user picked from the canvas' context menu, or the replace option from the
+        /// menu shown on dropping onto the canvas.
+        /// </summary>
+        void PreviewContextMenuItemSelected(PreviewContextMenuItemID item);
+        void PreviewReplaceOptionSelected(PreviewReplaceOption option);
         /// <summary>
         /// The canvas is hosted in a native child window under hwndHost, so it has to be resized
         /// through ResizeCanvasObject when the WPF host changes size.
@@ -194,6 +201,14 @@ namespace WPFCommonFiles.Interfaces
         string OpenBrowseForFolder(IntPtr handle, string browseFolder);
 
         void LoadConfig();
+        /// <summary>
+        /// Writes the settings back when the main window closes.
+        /// </summary>
+        void SaveConfig();
+        /// <summary>
+        /// Keeps the signed-in user's profile for the next start; called when the main window closes.
+        /// </summary>
+        void CacheUserProfile();
         void AddProjectMetaData(string id, string value);
         string ReadProjectMetaData(string id);
         void EditingDimensions();

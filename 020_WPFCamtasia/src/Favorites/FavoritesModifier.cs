@@ -43,7 +43,7 @@ public class FavoritesModifier : IFavoritesModifier
 
         var eventArgs = new FavoritesDataChangedEventArgs
         {
-            Action = FavoritesDataChangedAction.Add,
+            Action = FavoritesDataChangedAction.Added,
             Category = category,
             ItemId = id
         };
@@ -76,7 +76,7 @@ public class FavoritesModifier : IFavoritesModifier
 
         var eventArgs = new FavoritesDataChangedEventArgs
         {
-            Action = FavoritesDataChangedAction.Remove,
+            Action = FavoritesDataChangedAction.Removed,
             Category = category,
             ItemId = id
         };

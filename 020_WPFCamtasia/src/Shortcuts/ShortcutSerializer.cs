@@ -4,7 +4,7 @@ using System.Linq;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Serialization;
 using WPFCommonFiles.Interfaces;
-using WPFCommonFiles.Utilities;
+using JetBrains.Annotations;
 using SharedManagedTypes.Logging;
 
 namespace WPFCamtasia.Shortcuts
