@@ -1,14 +1,9 @@
 using FeatureSwitching;
-using WPFCamtasia.Accessibility;
-using WPFCamtasia.Accessibility.AppElements;
 using WPFCamtasia.Interfaces;
 using WPFCamtasia.ViewModel;
-using WPFCamtasia.Resources;
 using WPFCommonControls.Interfaces;
 using WPFCommonFiles.Interfaces;
-using WPFCommonFiles.Properties;
 using WPFCommonFiles.UI;
-using WPFCommonFiles.AppElements;
 
 namespace WPFCamtasia.ToolPanel;
 
