@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using InteropDependencies;
 namespace WPFCommonFiles
 {
@@ -9,5 +10,7 @@ namespace WPFCommonFiles
     {
         public ObjectId ParamId { get; set; }
         public bool IsSelected { get; set; }
+        public IEnumerable<KeyframeSelectionChangedEventArgs> SelectedParameters { get; set; } = Array.Empty<KeyframeSelectionChangedEventArgs>();
+        public IEnumerable<KeyframeSelectionChangedEventArgs> DeselectedParameters { get; set; } = Array.Empty<KeyframeSelectionChangedEventArgs>();
     }
 }

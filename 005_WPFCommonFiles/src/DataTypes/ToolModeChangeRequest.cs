@@ -17,5 +17,12 @@ namespace WPFCommonFiles.DataTypes
         /// </summary>
         UserDirectlyChangingToolMode,
         ActionDesiresToolModeChange,
+        AutoMatic,
+        CreateMedia,
+        DuringProjectLaunch,
+        ModeToGroup,
+        Open,
+        UserAction,
+        UserClicks,
     }
 }

@@ -1,8 +1,8 @@
 namespace SharedManagedTypes.UserDataMigration {
 	/// <summary>
-	/// Moves user data into the destination directory.
+	/// Moves one kind of user data from an earlier version's folders into the current ones.
 	/// </summary>
 	public interface IUserDataMigrator {
-		void Migrate(string destination);
+		void Migrate();
 	}
 }

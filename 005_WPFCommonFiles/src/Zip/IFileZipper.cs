@@ -1,4 +1,5 @@
 using System;
+using System.Threading.Tasks;
 using SystemInterface.IO;
 
 namespace SharedManagedTypes.Zip {
@@ -7,6 +8,7 @@ namespace SharedManagedTypes.Zip {
 	/// </summary>
 	public interface IFileZipper {
 		void CreateFromDirectory(IDirectoryInfo directoryInfo, string destinationArchiveFileName, IProgress<double> progress = null);
+		Task CreateFromDirectoryAsync(IDirectoryInfo directoryInfo, string destinationArchiveFileName, IProgress<double> progress = null);
 		string GetRelativePath(string filename, string sourceDirectoryName);
 	}
 }

@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.IO.Compression;
 using System.Linq;
+using System.Threading.Tasks;
 using SystemInterface.IO;
 using SystemInterface.IO.Compression;
 namespace SharedManagedTypes.Zip
@@ -66,6 +67,15 @@ namespace SharedManagedTypes.Zip
             {
                 throw new ZipFileFailedException("Zip file failed");
             }
+        }
+        /// <summary>
+        /// CreateFromDirectory run on the thread pool; its exceptions come out through the Task.
+        /// </summary>
+        public Task CreateFromDirectoryAsync(IDirectoryInfo directoryInfo,
+            string destinationArchiveFileName,
+            IProgress<double> progress = null)
+        {
+            return Task.Run(() => CreateFromDirectory(directoryInfo, destinationArchiveFileName, progress));
         }
         private void DoFileZip(IZipArchive zipArchive,
             IFileInfo fileInfo,
