@@ -2,7 +2,7 @@ namespace WPFCommonFiles.CamtasiaHome
 {
     public interface ICamtasiaHomeTab
     {
-        bool IsBadgeVisible { get; set; }
+        bool IsBadgeVisible { get; }
         string Title { get; }
         string AutomationId { get; }
         HomeTabID ID { get; }
