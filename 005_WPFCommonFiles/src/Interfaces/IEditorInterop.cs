@@ -87,6 +87,7 @@ namespace WPFCommonFiles.Interfaces
         IProxySourceGate GetProxySourceGate();
         ITransitionGate GetTransitionGate();
         IThumbnailLoaderGate GetThumbnailLoaderGate();
+        InteropDependencies.PathEdit.IPathEditGate GetPathEditGate();
 
         /// <summary>
         /// Returns false when the native side could not be set up; the other members assume it
@@ -108,6 +109,7 @@ namespace WPFCommonFiles.Interfaces
         event EventHandler<EventArgs> PopupClose;
         event EventHandler<ForceLostFocusEventArgs> ForceLostFocus;
         event EventHandler<ProgressUpdateEventArgs> NoiseRemovalProgressUpdate;
+        event EventHandler<InteropDependencies.PathEdit.PathEditingModeChangedEventArgs> MediaPathEditingModeChanged;
         //Opening/recovering previously unsaved projects
         bool HasRecoveredAutoSavedProject();
         /// <summary>

@@ -39,6 +39,11 @@ namespace WPFCommonFiles.Interfaces
         TransitionSelectionArgs GetTransitionPropertyArgs();
         MarkerSelectionArgs GetMarkerSelectionArgs();
         EditAllAnimationsEventArgs GetEditAllAnimationsArgs();
+        RevMediaArgs GetRevMediaArgs();
+        MediaPathArgs GetMediaPathArgs();
+        void SelectRevMediaScreen();
+        void SelectRevMediaCamera();
+        void SelectRevMediaBackground();
         int GetMaxMarkerNameLength();
         List<string> GetLUTFilesOnTimeline();
         string EffectModelNameFromId(ObjectId effectId);
