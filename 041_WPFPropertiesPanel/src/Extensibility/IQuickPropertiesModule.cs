@@ -3,6 +3,7 @@ using ObsaDex.ExtensibilityFramework;
 using WPFCommonFiles;
 using WPFCommonFiles.DataTypes;
 using InteropDependencies.Thumbnail;
+using InteropDependencies.QuickProperties;
 
 namespace WPFPropertiesPanel.Extensibility
 {
