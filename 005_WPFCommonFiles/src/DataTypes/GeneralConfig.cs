@@ -46,7 +46,7 @@ namespace WPFCommonFiles.DataTypes
         public bool AlwaysAllowAgenticScriptExecution { get; set; }
         public bool DrawDoubleSidedWaveforms { get; set; }
         public bool LoadProjectsModally { get; set; }
-        public bool PreviousParameterEditingState { get; set; }
+        public ParameterEditingType PreviousParameterEditingState { get; set; }
         public ParameterEditingType ShowEditingState { get; set; } = ParameterEditingType.None;
         public ServerEnvironment ServerEnvironment { get; set; }
         public RevOutputType RevOutput { get; set; }

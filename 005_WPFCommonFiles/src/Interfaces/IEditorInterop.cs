@@ -110,6 +110,7 @@ namespace WPFCommonFiles.Interfaces
         event EventHandler<ForceLostFocusEventArgs> ForceLostFocus;
         event EventHandler<ProgressUpdateEventArgs> NoiseRemovalProgressUpdate;
         event EventHandler<InteropDependencies.PathEdit.PathEditingModeChangedEventArgs> MediaPathEditingModeChanged;
+        event EventHandler<InteropDependencies.PathEdit.PathEditingModeChangedEventArgs> CursorPathEditingModeChanged;
         //Opening/recovering previously unsaved projects
         bool HasRecoveredAutoSavedProject();
         /// <summary>
