@@ -8,6 +8,7 @@ namespace WPFCommonFiles.BlendingRange
         Gray,
         Red,
         Green,
-        Blue
+        Blue,
+        Brightness
     }
 }

@@ -8,6 +8,10 @@ namespace WPFCommonFiles.BlendingRange
         All,
         Shadows,
         Midtones,
-        Highlights
+        Highlights,
+        Low,
+        Medium,
+        Large,
+        XLarge
     }
 }
