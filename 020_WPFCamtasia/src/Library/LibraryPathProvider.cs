@@ -47,7 +47,7 @@ namespace WPFCamtasia.Library
         /// Team libraries live in a folder named after the team category under the local
         /// application data path.
         /// </summary>
-        public string TeamLibraryFileDirectory => Path.Combine(_programInfoGate.GetCamtasiaLocalAppDataPath(), LibraryDefines.TeamLibrariesCategory);
+        public string TeamLibraryFileDirectory => Path.Combine(_programInfoGate.GetCamtasiaLocalAppDataPath(), WPFCommonFiles.Library.LibraryDefines.TeamLibrariesCategory);
 
     }
 }
