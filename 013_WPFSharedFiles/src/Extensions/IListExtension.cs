@@ -6,7 +6,7 @@ namespace WPFSharedFiles.Extensions
 {
    public static class IListExtension
    {
-      public static void AddRange<T>(this IList<T> thisList, IEnumerable<T> items)
+      public static void AddRange<T>(this IList<T> thisList, params IEnumerable<T> items)
       {
          if (thisList.IsReadOnly)
          {

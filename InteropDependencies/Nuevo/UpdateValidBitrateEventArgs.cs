@@ -1,6 +1,6 @@
 using System;
 
-namespace WPFTimeline
+namespace InteropDependencies.Nuevo
 {
     /// <summary>
     /// Carries the bitrate value that the recorder reports as valid.

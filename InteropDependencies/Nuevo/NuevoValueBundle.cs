@@ -1,4 +1,4 @@
-namespace WPFTimeline.DataTypes
+namespace InteropDependencies.Nuevo
 {
     /// <summary>
     /// Settings bag for producing web video output. It only holds values; no setter checks ranges
@@ -87,6 +87,12 @@ namespace WPFTimeline.DataTypes
 
         public ThumbnailType LibraryThumbnailType { get; set; }
         public string LibraryThumbnailFileLocation { get; set; }
+
+        public HostedSmartPlayerType HostedSmartPlayer { get; set; }
+        public SmartPlayerTheme SmartPlayerTheme { get; set; }
+        public bool AllowFastForward { get; set; }
+        public bool EnableSkipControls { get; set; }
+        public int SkipDuration { get; set; }
 
     }
 }

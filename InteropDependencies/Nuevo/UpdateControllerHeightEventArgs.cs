@@ -1,6 +1,6 @@
 using System;
 
-namespace WPFTimeline
+namespace InteropDependencies.Nuevo
 {
     /// <summary>
     /// Carries the new controller height as an int.

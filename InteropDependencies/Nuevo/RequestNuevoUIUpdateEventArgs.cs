@@ -1,6 +1,6 @@
 using System;
 
-namespace WPFTimeline
+namespace InteropDependencies.Nuevo
 {
     /// <summary>
     /// Carries no data; raising it only signals that the display should be refreshed.

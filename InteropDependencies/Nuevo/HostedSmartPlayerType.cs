@@ -1,4 +1,4 @@
-namespace WPFTimeline.DataTypes
+namespace InteropDependencies.Nuevo
 {
     /// <summary>
     /// Picks whether smart player files are exported or hosted copies are used.

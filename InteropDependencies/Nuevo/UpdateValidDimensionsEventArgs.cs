@@ -1,6 +1,6 @@
 using System;
 
-namespace WPFTimeline
+namespace InteropDependencies.Nuevo
 {
     /// <summary>
     /// Carries the recorder's valid width and height together in one event.

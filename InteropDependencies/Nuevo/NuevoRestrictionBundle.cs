@@ -1,4 +1,4 @@
-namespace WPFTimeline.DataTypes
+namespace InteropDependencies.Nuevo
 {
     /// <summary>
     /// A collection based bundling of restriction values used by the project inspector and project rule providers
@@ -131,6 +131,8 @@ namespace WPFTimeline.DataTypes
         /// Determines if the output type has screen text available as an option
         /// </summary>
         public bool HasScreenText { get; set; }
+
+        public bool HostedSmartPlayerEnabled { get; set; }
 
         #endregion
     }

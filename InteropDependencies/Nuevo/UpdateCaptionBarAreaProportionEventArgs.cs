@@ -1,6 +1,6 @@
 using System;
 
-namespace WPFTimeline
+namespace InteropDependencies.Nuevo
 {
     /// <summary>
     /// Carries the proportion of the area reserved for embedded captions.

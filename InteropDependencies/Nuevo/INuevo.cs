@@ -1,7 +1,6 @@
 using System;
-using WPFTimeline.DataTypes;
 
-namespace WPFTimeline.Interfaces
+namespace InteropDependencies.Nuevo
 {
     /// <summary>
     /// The settings UI asks for validation through Request methods and receives the answers through
@@ -36,5 +35,7 @@ namespace WPFTimeline.Interfaces
         /// Returns the chosen image path.
         /// </summary>
         string BrowseForImageFile();
+
+        void LaunchHostedSmartPlayerLearnMore();
     }
 }

@@ -1,4 +1,4 @@
-namespace WPFTimeline.DataTypes
+namespace InteropDependencies.Nuevo
 {
     /// <summary>
     /// Specifies the display mode.
@@ -27,7 +27,7 @@ namespace WPFTimeline.DataTypes
         /// <summary>
         /// Automatic (based on dimensions, frame rate, and bitrate).
         /// </summary>
-        LAuto = 0,
+        Auto = 0,
         /// <summary>
         /// Level 1
         /// </summary>
@@ -35,19 +35,19 @@ namespace WPFTimeline.DataTypes
         /// <summary>
         /// Level 1b
         /// </summary>
-        L1b = 2,
+        L1_b = 2,
         /// <summary>
         /// Level 1.1
         /// </summary>
-        L11 = 3,
+        L1_1 = 3,
         /// <summary>
         /// Level 1.2
         /// </summary>
-        L12 = 4,
+        L1_2 = 4,
         /// <summary>
         /// Level 1.3
         /// </summary>
-        L13 = 5,
+        L1_3 = 5,
         /// <summary>
         /// Level 2
         /// </summary>
@@ -55,11 +55,11 @@ namespace WPFTimeline.DataTypes
         /// <summary>
         /// Level 2.1
         /// </summary>
-        L21 = 7,
+        L2_1 = 7,
         /// <summary>
         /// Level 2.2
         /// </summary>
-        L22 = 8,
+        L2_2 = 8,
         /// <summary>
         /// Level 3
         /// </summary>
@@ -67,11 +67,11 @@ namespace WPFTimeline.DataTypes
         /// <summary>
         /// Level 3.1
         /// </summary>
-        L31 = 10,
+        L3_1 = 10,
         /// <summary>
         /// Level 3.2
         /// </summary>
-        L32 = 11,
+        L3_2 = 11,
         /// <summary>
         /// Level 4
         /// </summary>
@@ -79,11 +79,11 @@ namespace WPFTimeline.DataTypes
         /// <summary>
         /// Level 4.1
         /// </summary>
-        L41 = 13,
+        L4_1 = 13,
         /// <summary>
         /// Level 4.2
         /// </summary>
-        L42 = 14,
+        L4_2 = 14,
         /// <summary>
         /// Level 5
         /// </summary>
@@ -91,7 +91,7 @@ namespace WPFTimeline.DataTypes
         /// <summary>
         /// Level 5.1
         /// </summary>
-        L51 = 16
+        L5_1 = 16
     }
 
     /// <summary>
@@ -121,115 +121,115 @@ namespace WPFTimeline.DataTypes
         /// <summary>
         /// 6kbps.
         /// </summary>
-        Audio6kbps = 0,
+        _6kb = 0,
         /// <summary>
         /// 7kbps.
         /// </summary>
-        Audio7kbps = 1,
+        _7kb = 1,
         /// <summary>
         /// 8kbps.
         /// </summary>
-        Audio8kbps = 2,
+        _8kb = 2,
         /// <summary>
         /// 10kbps.
         /// </summary>
-        Audio10kbps = 3,
+        _10kb = 3,
         /// <summary>
         /// 12kbps.
         /// </summary>
-        Audio12kbps = 4,
+        _12kb = 4,
         /// <summary>
         /// 14kbps.
         /// </summary>
-        Audio14kbps = 5,
+        _14kb = 5,
         /// <summary>
         /// 16kbps.
         /// </summary>
-        Audio16kbps = 6,
+        _16kb = 6,
         /// <summary>
         /// 20kbps.
         /// </summary>
-        Audio20kbps = 7,
+        _20kb = 7,
         /// <summary>
         /// 24kbps.
         /// </summary>
-        Audio24kbps = 8,
+        _24kb = 8,
         /// <summary>
         /// 28kbps.
         /// </summary>
-        Audio28kbps = 9,
+        _28kb = 9,
         /// <summary>
         /// 32kbps.
         /// </summary>
-        Audio32kbps = 10,
+        _32kb = 10,
         /// <summary>
         /// 40kbps.
         /// </summary>
-        Audio40kbps = 11,
+        _40kb = 11,
         /// <summary>
         /// 48kbps.
         /// </summary>
-        Audio48kbps = 12,
+        _48kb = 12,
         /// <summary>
         /// 56kbps.
         /// </summary>
-        Audio56kbps = 13,
+        _56kb = 13,
         /// <summary>
         /// 64kbps.
         /// </summary>
-        Audio64kbps = 14,
+        _64kb = 14,
         /// <summary>
         /// 80kbps.
         /// </summary>
-        Audio80kbps = 15,
+        _80kb = 15,
         /// <summary>
         /// 96kbps.
         /// </summary>
-        Audio96kbps = 16,
+        _96kb = 16,
         /// <summary>
         /// 112kbps.
         /// </summary>
-        Audio112kbps = 17,
+        _112kb = 17,
         /// <summary>
         /// 128kbps.
         /// </summary>
-        Audio128kbps = 18,
+        _128kb = 18,
         /// <summary>
         /// 160kbps.
         /// </summary>
-        Audio160kbps = 19,
+        _160kb = 19,
         /// <summary>
         /// 192kbps.
         /// </summary>
-        Audio192kbps = 20,
+        _192kb = 20,
         /// <summary>
         /// 224kbps.
         /// </summary>
-        Audio224kbps = 21,
+        _224kb = 21,
         /// <summary>
         /// 256kbps.
         /// </summary>
-        Audio256kbps = 22,
+        _256kb = 22,
         /// <summary>
         /// 320kbps.
         /// </summary>
-        Audio320kbps = 23,
+        _320kb = 23,
         /// <summary>
         /// 384kbps.
         /// </summary>
-        Audio384kbps = 24,
+        _384kb = 24,
         /// <summary>
         /// 448kbps.
         /// </summary>
-        Audio448kbps = 25,
+        _448kb = 25,
         /// <summary>
         /// 512kbps.
         /// </summary>
-        Audio512kbps = 26,
+        _512kb = 26,
         /// <summary>
         /// 1024kbps.
         /// </summary>
-        Audio1024kbps = 27
+        _1024kb = 27
     };
 
     /// <summary>
@@ -240,12 +240,12 @@ namespace WPFTimeline.DataTypes
         /// <summary>
         /// ITU-R BT.709-5
         /// </summary>
-        BT_709_5 = 0,
+        Hdtv = 0,
 
         /// <summary>
         /// ITU-R BT.601-6
         /// </summary>
-        BT_601_6 = 1
+        Ntsc = 1
     };
 
 
@@ -272,19 +272,19 @@ namespace WPFTimeline.DataTypes
         /// <summary>
         /// Stop
         /// </summary>
-        Stop = 0,
+        StopClip = 0,
         /// <summary>
         /// Stop (with Replay button).
         /// </summary>
-        StopWithReplayButton = 1,
+        Replay = 1,
         /// <summary>
         /// Loop
         /// </summary>
-        Loop = 2,
+        LoopPlayback = 2,
         /// <summary>
         /// Go to URL
         /// </summary>
-        GoToUrl = 3
+        GotoUrl = 3
     };
 
     /// <summary>
@@ -310,11 +310,11 @@ namespace WPFTimeline.DataTypes
         /// <summary>
         /// The first frame.
         /// </summary>
-        FirstFrame,
+        AutomaticThumbnail,
         /// <summary>
         /// A file.
         /// </summary>
-        File
+        ThumbnailFile
     }
 
     /// <summary>
@@ -325,15 +325,15 @@ namespace WPFTimeline.DataTypes
         /// <summary>
         /// Closed Captions (Adobe FLV Captions).
         /// </summary>
-        ClosedCaptions,
+        OverVideo,
         /// <summary>
         /// Burned Into Video.
         /// </summary>
-        BurnedIntoVideo,
+        BurnedInVideo,
         /// <summary>
         /// Closed Under Video (MP4 Captions).
         /// </summary>
-        ClosedUnderVideo
+        UnderVideo
     }
 
     /// <summary>
@@ -341,9 +341,9 @@ namespace WPFTimeline.DataTypes
     /// </summary>
     public enum MarkerDisplay
     {
-        TextOnly = 0,
-        TextWithThumbnail = 1,
-        ThumbnailOnly = 2
+        Text = 0,
+        TextThumbnail = 1,
+        Thumbnail = 2
     }
 
     /// <summary>

@@ -1,7 +1,6 @@
 using System;
-using WPFTimeline.DataTypes;
 
-namespace WPFTimeline
+namespace InteropDependencies.Nuevo
 {
     public class InitNuevoUIEventArgs : EventArgs
     {
