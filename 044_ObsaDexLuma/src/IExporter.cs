@@ -10,6 +10,7 @@ using System.Runtime.InteropServices;
 public interface IExporter : IDisposable {
   [global::System.ComponentModel.EditorBrowsable(global::System.ComponentModel.EditorBrowsableState.Never)]
   HandleRef GetInterfaceCPtr();
+  void SetRangeToExport(long start, long duration);
 }
 
 }

@@ -15,9 +15,9 @@ namespace ObsaDex.Luma
 
         public ProjectInternal Project { get; }
         public string OutputFilePath { get; }
-        public Tuple<double, double> Range { get; private set; }
+        public Tuple<long, long> Range { get; private set; }
 
-        public void SetRangeToExport(double start, double end) => Range = Tuple.Create(start, end);
+        public void SetRangeToExport(long start, long end) => Range = Tuple.Create(start, end);
 
         public HandleRef GetInterfaceCPtr() => new HandleRef(this, IntPtr.Zero);
 

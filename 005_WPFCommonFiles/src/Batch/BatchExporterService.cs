@@ -249,12 +249,12 @@ namespace WPFCommonFiles.Batch
 		{
 			if (Path.GetExtension(filepath) == ".tscproj")
 			{
-				return _projectInternalCreator.Create(filepath, createCopy: false);
+				return _projectInternalCreator.Create(filepath, forceOfflineSources: false);
 			}
 			else
 			{
 				var projectPath = _exporterGate.GenerateMediaProject(filepath);
-				return _projectInternalCreator.FromJson(projectPath, createCopy: false);
+				return _projectInternalCreator.FromJson(projectPath, forceOfflineSources: false);
 			}
 		}
 
