@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using InteropDependencies.PropertiesPanel;
 using WPFCommonFiles.DataTypes;
 
 namespace WPFCommonFiles
@@ -9,6 +10,7 @@ namespace WPFCommonFiles
    public class QuizEventArgs
    {
       public List<Question> Questions { get; } = new List<Question>();
+      public List<Marker> Markers { get; } = new List<Marker>();
       public long ID { get; set; }
       public string QuizName { get; set; }
       public bool Results { get; set; }

@@ -34,7 +34,7 @@ namespace WPFCommonFiles.DataTypes
 
         public Key Key { get; set; }
         public ModifierKeys Modifiers { get; set; }
-        public string DisplayString => HotkeyHelper.KeystrokeToString(Key, Modifiers);
+        public string DisplayString => ShortcutHelper.KeystrokeToString(Key, Modifiers);
 
         /// <summary>
         /// Equality goes by display string, so two null hotkeys are equal, and so are any two

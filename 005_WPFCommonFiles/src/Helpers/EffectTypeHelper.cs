@@ -6,10 +6,11 @@ using WPFElementsRes.Properties;
 using WPFCommonFiles.DataTypes;
 using InteropDependencies.Effects;
 using EffectType = InteropDependencies.Effects.EffectType;
+using EffectCategory = WPFCommonFiles.Effects.EffectCategory;
 
 namespace WPFCommonFiles.Helpers
 {
-    public static class EffectTypeHelper
+    public static class EffectHelper
     {
         /// <summary>
         /// Any type without a case, including NotMapped and Custom, shows the generic
@@ -341,6 +342,18 @@ namespace WPFCommonFiles.Helpers
             return eCategory;
 
         }
+
+        /// <summary>
+        /// Click effects are named for their button: LeftClickRings, LeftClickSound ...
+        /// </summary>
+        public static bool IsLeftCursorClickEffect(string effectModelName) =>
+            effectModelName != null && effectModelName.StartsWith("LeftClick", StringComparison.Ordinal);
+
+        /// <summary>
+        /// RightClickRings, RightClickSound ...
+        /// </summary>
+        public static bool IsRightCursorClickEffect(string effectModelName) =>
+            effectModelName != null && effectModelName.StartsWith("RightClick", StringComparison.Ordinal);
 
         /// <summary>
         /// Determine if the given string starts with a valid hotspot protocol specification.
