@@ -46,6 +46,9 @@ namespace WPFCommonFiles.Interfaces
         event EventHandler<CaptionKeyframeMovedEventArgs> CaptionKeyframeMoved;
         event EventHandler<CaptionKeyframeChangedEventArgs> CaptionKeyframeChanged;
         event EventHandler<StitchInfoChangedEventArgs> StitchInfoChanged;
+        event EventHandler<InteropDependencies.PathEdit.PathEditKeyframeEventArgs> MediaPathKeyframesAdded;
+        event EventHandler<InteropDependencies.PathEdit.PathEditKeyframeEventArgs> MediaPathKeyframesRemoved;
+        event EventHandler<InteropDependencies.PathEdit.PathEditKeyframeEventArgs> MediaPathKeyframesChanged;
 
         /// <summary>
         /// The reporter is passed as a raw native pointer, so its lifetime is managed outside this
@@ -76,14 +79,17 @@ namespace WPFCommonFiles.Interfaces
         void RemoveMedias(List<ObjectId> mediaIds);
 
         void SetTrackLocked(ObjectId trackId, bool locked, bool applyToGroups);
+        void SetTrackLocked(ObjectId trackId, bool locked);
 
         void SetTrackHidden(ObjectId trackId, bool hidden, bool applyToGroups);
+        void SetTrackHidden(ObjectId trackId, bool hidden);
 
         void SetTrackMatteMode(ObjectId trackId, MatteModes matteMode);
 
         void SetTrackIsMagnetic(ObjectId trackId, bool isMagnetic);
 
         void SetTracksIsSolo(List<ObjectId> trackIds, bool isSolo, bool applyToGroups);
+        void SetTracksIsSolo(IEnumerable<ObjectId> trackIds, bool isSolo);
 
         // Animations
 

@@ -21,7 +21,7 @@ public interface IPathEditKeyframeViewModel
 	bool IsSelected { get; set; }
 
 	// the Id of the media this animation is attached to
-	ObjectId? ParentMediaId { get; }
+	ObjectId ParentMediaId { get; }
 
 	// the Id of the Move Animation
 	ObjectId Id { get; }

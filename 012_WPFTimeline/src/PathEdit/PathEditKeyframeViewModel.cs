@@ -1,13 +1,11 @@
 using InteropDependencies;
 using InteropDependencies.PathEdit;
-using keyframe;
 using Prism.Mvvm;
 using System;
 using WPFCommonFiles.Input;
 using WPFCommonFiles.Interfaces;
 using WPFCommonFiles.ProjectEditRate;
 using WPFTimeline.Media;
-using WPFTimeline.ViewModel.Timeline;
 
 namespace WPFTimeline.PathEdit
 {

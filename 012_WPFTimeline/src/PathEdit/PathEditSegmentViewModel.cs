@@ -1,6 +1,5 @@
 using InteropDependencies;
 using InteropDependencies.PathEdit;
-using keyframe;
 using Prism.Commands;
 using Prism.Mvvm;
 using SharedManagedTypes;

@@ -87,7 +87,7 @@ public class PlayheadViewModel : ViewModelBase, IPlayheadViewModel
 
     private void PlayHeadChangedHandler(object sender, PlayHeadEventArgs args)
     {
-        long time = args.Time;
+        long time = args.Position;
         // This goes through the clamping setter. It pushes a time back to the timeline only when
         // the frame actually changes, so an incoming time that maps to the current frame causes no
         // echo.
@@ -97,7 +97,7 @@ public class PlayheadViewModel : ViewModelBase, IPlayheadViewModel
         // original time, not the clamped frame's time.
         _dispatcherService.BeginInvokeIfNecessary(() =>
         {
-            PlayHeadChanged?.Invoke(sender, new PlayHeadEventArgs { Time = time });
+            PlayHeadChanged?.Invoke(sender, new PlayHeadEventArgs { Position = time });
         }, DispatcherPriority.Input);
     }
 
@@ -109,8 +109,8 @@ public class PlayheadViewModel : ViewModelBase, IPlayheadViewModel
 
     private void SelectedRangeChangedHandler(object sender, SelectedRangeChangedEventArgs args)
     {
-        SelectionStartFrame = TimeHelper.TimeUnitsToFrame(args.StartTime, _projectRatesProvider.DurationPerFrame);
-        SelectionEndFrame = TimeHelper.TimeUnitsToFrame(args.EndTime, _projectRatesProvider.DurationPerFrame);
+        SelectionStartFrame = args.StartFrame;
+        SelectionEndFrame = args.EndFrame;
         // Setting false never calls the timeline; only a change to true collapses the selection.
         IsCollapsedPlayhead = false;
 

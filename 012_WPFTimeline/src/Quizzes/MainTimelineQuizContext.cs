@@ -48,13 +48,13 @@ namespace WPFTimeline.Quizzes
             if (!(quizObject is QuizViewModel quiz))
                 return false;
 
-            if (quiz.MediaId == MediaIds.MixerMedia)
+            if (quiz.MediaId == ObjectId.MainTimelineID)
                 return true;
 
             return _mediaProvider.GetTimelineMediaHost().MediaList.Any(m => m.MediaId == quiz.MediaId);
         }
 
-        public bool IsQuizOnTheMixer(object quizObject) => quizObject is QuizViewModel quiz && quiz.MediaId == MediaIds.MixerMedia;
+        public bool IsQuizOnTheMixer(object quizObject) => quizObject is QuizViewModel quiz && quiz.MediaId == ObjectId.MainTimelineID;
 
 
         /// <summary>
@@ -77,7 +77,7 @@ namespace WPFTimeline.Quizzes
         public void AddQuizToMixer(IEnumerable<QuizViewModel> quizzes, double timeInPixels)
         {
             long timeInFrames = _pixelsPerFrameProvider.PixelsToFrames(timeInPixels);
-            long snappedFrame = _timelineParameterService.GetSnappedParameterFrame(timeInFrames, quizzes, new List<ObjectId>() { MediaIds.MixerMedia });
+            long snappedFrame = _timelineParameterService.GetSnappedParameterFrame(timeInFrames, quizzes, new List<ObjectId>() { ObjectId.MainTimelineID });
             _quizService.AddQuizToTimeline(snappedFrame);
         }
 
