@@ -8,6 +8,7 @@ using System;
 using WPFPropertiesPanel.SelectionLogic;
 using WPFCommonFiles.Interfaces;
 using WPFCommonFiles.Events;
+using PropertiesPanel = InteropDependencies.PropertiesPanel;
 
 namespace WPFPropertiesPanel.CursorPath
 {
