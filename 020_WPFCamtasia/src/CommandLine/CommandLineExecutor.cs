@@ -47,7 +47,7 @@ namespace WPFCamtasia.CommandLine
                 {
                     _mainWindowStateManager.BringWindowToFront();
                     _commandLineProcessor.ProcessBasicCommands(commands);
-                    _debugMenuViewModel.RunCommandLineLua(commands);
+                    _debugMenuViewModel.RunCommandLineLua(new CommandLineArgs { ScriptCommand = commands.ScriptCommand, ScriptLogFile = commands.ScriptLogFile, ExitOnScriptCompletion = commands.ExitOnScriptCompletion });
                 }
                 else
                 {

@@ -54,11 +54,12 @@ namespace WPFCamtasia.CommandLine
 
             // The first handler that claims the file ends processing, so the file is not added to
             // recent recordings or imported here, and handler order decides which one wins.
+            var args = new CommandLineArgs { FileName = commands.FileName };
             foreach (var handler in _commandLineHandlerProvider.CommandLineHandlers)
             {
-                if (handler.CanHandleFile(commands.FileName))
+                if (handler.CanHandleCommandLine(args))
                 {
-                    handler.HandleFile(commands.FileName);
+                    handler.HandleCommandLine(args);
                     return;
                 }
             }

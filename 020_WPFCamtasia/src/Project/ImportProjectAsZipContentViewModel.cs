@@ -7,6 +7,7 @@ using WPFCommonFiles.Wrappers;
 using WPFCommonViewModel.Command;
 using WPFElementsRes;
 using WPFSharedFiles.Dialogs;
+using Properties = WPFElementsRes.Properties;
 
 namespace WPFCamtasia.Project;
 

@@ -22,6 +22,8 @@ using IProgramInfoGate = InteropDependencies.ApplicationInfo.IProgramInfoGate;
 
 namespace WPFCamtasia.Recorder
 {
+  using IToolSwitcher = WPFCommonFiles.Interfaces.IToolSwitcher;
+
   /// <summary>
   /// Starts the external recorder and, when called from the editor, first sets the editor aside so
   /// recording is not obstructed.
