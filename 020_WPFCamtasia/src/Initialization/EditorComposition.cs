@@ -4,7 +4,9 @@ using System.Linq;
 using Camtasia.IoC;
 using Prism.Events;
 using SystemWrapper.IO;
+using WPFCamtasia.Project;
 using WPFCommonFiles.Protocol.ProtocolHandlers;
+using WPFCommonFiles.Zip;
 using WPFPropertiesPanel.DeviceFrames;
 using WPFSharedFiles.Reflection;
 using WPFTimeline.Interfaces;
@@ -31,6 +33,7 @@ namespace WPFCamtasia.Initialization
 
             container.RegisterInstance<IEventAggregator>(new EventAggregator());
             container.RegisterInstance<Func<Type, object>>(container.ResolveFunc);
+            container.RegisterInstance<ValidateZipSlipVulnerabilityFunction>(zipFiles => container.Resolve<IZipSlipChecker>().ValidateZipSlipVulnerability(zipFiles));
             // SystemWrapper's classes (FileWrap, DirectoryWrap, ZipFileWrap ...) serve the interfaces they wrap.
             foreach (var wrapper in typeof(FileWrap).Assembly.GetExportedTypes().Where(t => t.IsClass && !t.IsAbstract))
             {
