@@ -11,6 +11,7 @@ using ObsaDex.Win32;
 using System.Diagnostics;
 using System.Globalization;
 using Newtonsoft.Json;
+using WPFCommonFiles.CommandLine;
 
 namespace WPFCamtasia
 {

@@ -12,7 +12,6 @@ using System.Collections.Generic;
 using WPFCamtasia.ToolPanel.Effects;
 using WPFCommonFiles;
 using WPFCommonFiles.Helpers;
-using WPFCamtasia.ToolPanel.Captions;
 using WPFCommonFiles.Favorites;
 using System.Linq;
 using System;

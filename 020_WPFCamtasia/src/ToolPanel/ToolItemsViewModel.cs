@@ -7,7 +7,6 @@ using WPFCommonFiles;
 using WPFCommonFiles.Favorites;
 using WPFCommonViewModel.ViewModel;
 using System.Windows.Data;
-using WPFCamtasia.ToolPanel.Captions;
 
 namespace WPFCamtasia.ToolPanel
 {

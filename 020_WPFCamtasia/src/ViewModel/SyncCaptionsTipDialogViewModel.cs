@@ -1,3 +1,4 @@
+using System.IO;
 using InteropDependencies.ApplicationInfo;
 using NeverTranslateNS;
 using WPFElementsRes.Properties;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Input;
 using WPFCamtasia.Presets;
-using WPFCamtasia.ToolPanel.RepositoryServices;
 using WPFCommonFiles.Favorites;
 using WPFCommonViewModel.Command;
 using WPFCommonViewModel.ViewModel;
