@@ -69,6 +69,9 @@ namespace WPFCamtasia.Extensibility
 
         public Dictionary<string, string> SupportedFileTypesByCategory { get; private set; }
 
+        /// <summary>The editor imports the slides straight onto its timeline.</summary>
+        public bool SupportedDirectlyOnTimeline => true;
+
         #endregion
 
         #region Public Methods

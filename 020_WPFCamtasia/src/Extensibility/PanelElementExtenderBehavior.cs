@@ -40,9 +40,9 @@ namespace WPFCamtasia.Extensibility
         /// </summary>
         protected override IEnumerable<IPanelChildModule> GetModules()
         {
-            // This is like _featureProvider.GetModules<ModuleType>()
+            // This is like GetFeatureProvider().GetModules<ModuleType>()
             var method = typeof(IFeatureProvider).GetMethod("GetModules").MakeGenericMethod(ModuleType);
-            return (IEnumerable<IPanelChildModule>)method.Invoke(_featureProvider, null);
+            return (IEnumerable<IPanelChildModule>)method.Invoke(GetFeatureProvider(), null);
         }
 
         protected override void OnExtending(IEnumerable<IPanelChildModule> modules)

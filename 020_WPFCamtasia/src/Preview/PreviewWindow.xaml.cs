@@ -96,6 +96,7 @@ namespace WPFCamtasia.Preview
 
         bool IWindow.IsEnabled
         {
+            get => IsEnabled;
             set => IsEnabled = value;
         }
 

@@ -11,7 +11,7 @@ namespace WPFCamtasia.Extensibility.Contexts
      * This class provides a base implementation of IFeatureFileStorageAppContext.
      * </summary>
      */
-    public class FeatureFileStorageAppContext : IFeatureFileStorageAppContext
+    public class FeatureFileStorageAppContext : ObsaDex.ExtensibilityFramework.Camtasia.AppContexts.IFeatureFileStorageAppContext
     {
         private readonly IProgramInfoGate _programInfoGate;
         private const string featuresFolderName = "Features";
