@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
-using WPFCamtasia.ViewModel;
+using WPFCommonFiles.Library;
 
 namespace WPFCamtasia.Library
 {
