@@ -42,7 +42,7 @@ public class ShareUploadCoordinator : IShareUploadCoordinator
         worker.AddWork(async () => {
             var outputTask = await output.TryOutputAsync(new List<FileMetadata> { fileData }, new OutputListener(progress), worker.CancellationToken);
             // Stored in result so the success handler can hand the plugin's own result back.
-            return result = outputTask;
+            result = outputTask;
         }, Resources.IDS_Uploading_Project);
         worker.DoWorkAsync(Resources.IDS_Exporting_Project, true, true, false);
         return outputResult;
@@ -61,13 +61,13 @@ public class ShareUploadCoordinator : IShareUploadCoordinator
                     string.Format(Resources.IDS_Plugin_Upload_Error, pluginName, outputResult.Message),
                     Resources.IDS_Close,
                     Resources.IDS_Exporter_Open_File_Location,
-                    MessageBoxContentImage.Error, okAction: () => { _fileLocator.LocateFile(filePath); });
+                    MessageBoxContentImage.Error, secondaryButtonHandler: () => { _fileLocator.LocateFile(filePath); });
                 break;
             case OutputResult.Canceled:
                 _reusableDialogWrapper.ShowModal(Resources.IDS_Exporting_Project,
                     Resources.IDS_Plugin_Upload_Canceled, Resources.IDS_Close,
                     Resources.IDS_Exporter_Open_File_Location, MessageBoxContentImage.Information,
-                    okAction: () => { _fileLocator.LocateFile(filePath); });
+                    secondaryButtonHandler: () => { _fileLocator.LocateFile(filePath); });
                 break;
             case OutputResult.Success:
                 try
