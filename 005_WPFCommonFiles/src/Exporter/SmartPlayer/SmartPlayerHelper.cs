@@ -13,7 +13,7 @@ namespace WPFCommonFiles.Exporter.SmartPlayer
         /// Every Selected* item on the data must be non-null, or this throws a
         /// NullReferenceException partway through.
         /// </summary>
-        public static void UpdateFromSmartPlayerOptionsData(SmartPlayerOptions options,
+        public static void UpdateFromSmartPlayerOptionsData(this SmartPlayerOptions options,
             ExporterSmartPlayerOptionsData smartPlayerOptionsData)
         {
             options.PlayerTheme = smartPlayerOptionsData.SelectedControllerTheme.Theme;
@@ -40,7 +40,7 @@ namespace WPFCommonFiles.Exporter.SmartPlayer
         /// Identifier is JsonIgnore on SCORMData, so a reloaded instance carries a newly generated
         /// ID, not the saved one. SelectedVersion must be non-null.
         /// </summary>
-        public static void UpdateFromScormData(SmartPlayerOptions options, SCORMData scormData)
+        public static void UpdateFromScormData(this SmartPlayerOptions options, SCORMData scormData)
         {
             options.ScormVersion = scormData.SelectedVersion.Version;
             options.ScormCourseIdentifier = scormData.Identifier;
