@@ -12,6 +12,7 @@ namespace WPFCommonFiles.Interfaces
         bool IsFileInSourceBin(string fileName);
         bool IsSnagxMediaCollection(string filePath);
         List<string> GetSnagxStepTitles(string filePath);
+        int GetStepCaptureStepQuantity(string filePath);
         /// <summary>
         /// Only adds to the source bin; use AddMediaToTimeline to place media on a track.
         /// </summary>
