@@ -5,10 +5,10 @@ namespace WPFCommonFiles.DataTypes
     /// </summary>
     public enum KeystrokeStyle
     {
-        KeystrokeGray,
-        KeystrokeClear,
-        KeystrokeTraditional,
-        KeystrokeWhiteOutline,
+        Gray,
+        Clear,
+        Traditional,
+        WhiteOutline,
         Indeterminate
     }
 }

@@ -88,6 +88,7 @@ namespace WPFSharedFiles.Dialogs
         public double MinimumHeight { get; set; }
         public double FooterHeight { get; set; }
         public double MinimumButtonWidth { get; set; }
+        public double BlurRadiusAmount { get; set; }
 
         /// <summary>
         /// True after the primary button, false after the secondary one, null while no button
