@@ -1,7 +1,7 @@
 namespace WPFCommonFiles.CursorPath
 {
     /// <summary>
-    /// Starts and stops cursor path editing for the timeline and the properties panel.
+    /// Decides whether cursor-path editing can start, and starts, stops or toggles it.
     /// </summary>
     public interface ICursorPathEditCoordinator
     {
@@ -14,11 +14,10 @@ namespace WPFCommonFiles.CursorPath
 
         void StopEditing();
 
-        /// <returns>whether the selection is one that cursor path editing applies to</returns>
         bool ShouldCoordinateEditing();
 
         /// <summary>
-        /// Starts editing when it should start, otherwise stops it.
+        /// Starts editing when nothing selected is being edited, otherwise stops it.
         /// </summary>
         void CoordinateEditing();
     }
