@@ -38,6 +38,8 @@ namespace WPFCommonFiles.Interfaces
         HotspotEventArgs GetHotspotArgs();
         TransitionSelectionArgs GetTransitionPropertyArgs();
         MarkerSelectionArgs GetMarkerSelectionArgs();
+        QuizSelectionArgs GetQuizSelectionArgs();
+        QuizEventArgs GetQuizEventArgs();
         EditAllAnimationsEventArgs GetEditAllAnimationsArgs();
         RevMediaArgs GetRevMediaArgs();
         MediaPathArgs GetMediaPathArgs();

@@ -75,7 +75,7 @@ namespace WPFPropertiesPanel.AttachedBehaviors
 			bool anyChanges = _PreviousColor != _AttachedElement.Color;
 			ColorPickerStateViewModel.IsColorPickerOpen = false;
 			// This must not happen after giving the focus back because it would restart the freezer seleect
-			HistoryFreezer.EndControlEdit(_FreezeType, cancelFreezeChanges: !anyChanges);
+			HistoryFreezer.EndControlEdit(_FreezeType, cancel: !anyChanges);
 			ColorPickerStateViewModel.GiveFocusBackIfInEditingMode();
 		}
 	}

@@ -5,7 +5,7 @@ namespace WPFPropertiesPanel.Quiz
     /// <summary>
     /// Quiz settings panel.
     /// </summary>
-    public interface IQuizInfoViewModel
+    public partial interface IQuizInfoViewModel
     {
         bool IsQuizNameFocused { set; get; }
         /// <summary>

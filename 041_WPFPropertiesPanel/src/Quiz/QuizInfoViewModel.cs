@@ -21,7 +21,7 @@ using QuestionType = InteropDependencies.PropertiesPanel.QuestionType;
 
 namespace WPFPropertiesPanel.Quiz
 {
-    public interface IQuizInfoViewModel
+    public partial interface IQuizInfoViewModel
     {
     }
 
