@@ -21,6 +21,7 @@ using WPFCommonFiles.Workers;
 using WPFCommonViewModel.Command;
 using WPFSharedFiles;
 using WPFSharedFiles.Dialogs;
+using IApplicationMainWindowWrapper = WPFCommonFiles.Wrappers.IApplicationMainWindowWrapper;
 
 namespace WPFCamtasia.Project
 {

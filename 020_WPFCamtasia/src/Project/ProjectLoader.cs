@@ -19,6 +19,8 @@ using WPFSharedFiles.Performance;
 
 namespace WPFCamtasia.Project
 {
+    using IToolSwitcher = WPFCommonFiles.Interfaces.IToolSwitcher;
+
     /// <summary>
     /// Opens, creates and resets projects. The constructor subscribes to finished template
     /// downloads and unpacked project zips, so either can start an open.
