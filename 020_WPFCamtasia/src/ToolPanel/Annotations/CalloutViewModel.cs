@@ -9,6 +9,7 @@ using System.Windows.Media.Imaging;
 using Theming.Model;
 using WPFCamtasia.Presets;
 using WPFCommonFiles.Analytics;
+using WPFCommonFiles;
 using WPFCommonFiles.DataTypes;
 using WPFCommonFiles.Favorites;
 using WPFCommonFiles.Helpers;
