@@ -41,7 +41,7 @@ namespace WPFCamtasia
     /// </summary>
     /// <param name="viewModel">Contains the view model.</param>
     /// <returns>True if the user wants to open the zip project.</returns>
-    public delegate bool PromptOpenZippedProjectDialogFunction(Project.ImportProjectAsZipContentViewModel viewModel);
+    public delegate bool PromptOpenZippedProjectDialogFunction(WPFCommonFiles.Project.ImportProjectAsZipContentViewModel viewModel);
 
     /// <summary>
     /// Method that retrieves a default generator for cursor effects when the project is closed or a new one is opened.
