@@ -131,7 +131,7 @@ namespace WPFCamtasia.AttachedBehaviors
 
             // If SplitIndex has no position, (-1, -1) is still translated and then clamped by the
             // timestamp block.
-            Point location = RichTextBox.Document.FromCharIndex(SplitIndex)?.GetCharacterRect(LogicalDirection.Forward).TopLeft ?? new Point(-1, -1);
+            Point location = Util.FromCharIndex(RichTextBox.Document, SplitIndex)?.GetCharacterRect(LogicalDirection.Forward).TopLeft ?? new Point(-1, -1);
 
             // Visuals in RichTextBox/TextView have offsets relative to the RichTextBox/TextView and to
             // each other, not the outer container. To get a value I can use for the Margin, I need to

@@ -220,7 +220,7 @@ namespace WPFCamtasia.AttachedBehaviors
             var textWrapper = this.TextWrapper;
             var wordWrapIndexes = textWrapper == null
                 ? new List<int>()
-                : FlowDocumentUtil.Wrapper.WithoutHardWraps(textWrapper.WordWrapIndexes(this.RichText, out splitIndex), text).ToList();
+                : FlowDocumentUtil.Wrapper.WithoutHardWraps(textWrapper.WordWrapIndexes(this.RichText, ref splitIndex), text).ToList();
 
             FlowDocumentUtil.Wrapper.ApplyWrapping(this.AssociatedObject.Document, wordWrapIndexes);
 
