@@ -49,6 +49,7 @@ namespace WPFCommonFiles.Interfaces
         IQuickProperties GetQuickPropertiesGate();
         IPlaceholderMedia GetPlaceholderMediaGate();
         IMediaBinGate GetMediaBinGate();
+        IDynamicCaptionGate GetDynamicCaptionGate();
         IAssetLibraryGate GetAssetLibraryGate();
         IProgramInfoGate GetProgramInfoGate();
         IUrlLauncherGate GetUrlLauncherGate();
@@ -372,6 +373,7 @@ namespace WPFCommonFiles.Interfaces
         void MakeDefaultEffect(string filePath, string modelName, string displayName);
         void MakeDefaultFilter(string filePath, string modelName, string displayName);
         void ChangeEffectDisplayName(string filePath, string displayName);
+        void ChangeDynamicCaptionDisplayName(string filePath, string displayName);
         bool IsEditingProjectBasedOnTemplate();
         string GetProjectAsString();
         bool CanProduceTimeline();
