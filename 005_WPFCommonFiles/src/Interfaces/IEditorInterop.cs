@@ -111,6 +111,7 @@ namespace WPFCommonFiles.Interfaces
         event EventHandler<ProgressUpdateEventArgs> NoiseRemovalProgressUpdate;
         event EventHandler<InteropDependencies.PathEdit.PathEditingModeChangedEventArgs> MediaPathEditingModeChanged;
         event EventHandler<InteropDependencies.PathEdit.PathEditingModeChangedEventArgs> CursorPathEditingModeChanged;
+        event EventHandler<DropFromTeamAssetEventArgs> DropFromTeamAsset;
         //Opening/recovering previously unsaved projects
         bool HasRecoveredAutoSavedProject();
         /// <summary>
