@@ -18,7 +18,7 @@ namespace WPFCamtasia.Library
         DuplicateAssetChoice ShowDuplicateAssetDialog(string srcItemName, bool destIsAsset);
         LibraryChoice ShowCreateNewLibraryDialog(IEnumerable<LibraryMenuItem> libraryMenuItems);
         LibraryChoice ShowImportToLibraryDialog(IEnumerable<AssetViewModel> userLibraryViewModels);
-        LibraryChoice ShowAddToLibraryDialog(IEnumerable<AssetViewModel> userLibraryViewModels, AssetViewModel selectedLibraryViewModel, string initialAssetName, bool showSizeButtons);
+        LibraryChoice ShowAddToLibraryDialog(IEnumerable<AssetViewModel> userLibraryViewModels, AssetViewModel selectedLibraryViewModel, string initialAssetName = null, bool showSizeButtons = false);
         LibraryChoice ShowRenameLibraryDialog(IEnumerable<string> existingUserLibraryNames, string libraryNameToChange);
         /// <summary>
         /// Returns the chosen file paths.
