@@ -17,7 +17,8 @@ namespace Camtasia.IoC
 
         /// <summary>
         /// Registers each marked class as its marks say, then each other public class for the
-        /// interface named after it (IFoo for Foo) when nothing is registered for that interface yet.
+        /// interface named after it (IFoo for Foo), then for the interfaces it alone implements, when
+        /// nothing is registered for that interface yet.
         /// </summary>
         public void RegisterAssemblies(params Assembly[] assemblies)
         {
@@ -50,12 +51,33 @@ namespace Camtasia.IoC
                     Register(contract, type);
                 }
             }
+
+            // An interface of these assemblies that one class alone implements is served by it; a
+            // generic class serves its generic interface for every type argument.
+            var genericClasses = assemblies.SelectMany(LoadableTypes)
+                .Where(t => t.IsClass && t.IsPublic && !t.IsAbstract && t.IsGenericTypeDefinition);
+            var implementations = classes.SelectMany(t => t.GetInterfaces().Select(i => (contract: i, type: t)))
+                .Concat(genericClasses.SelectMany(t => t.GetInterfaces().Where(i => i.IsGenericType).Select(i => (contract: i.GetGenericTypeDefinition(), type: t))))
+                .Where(p => assemblies.Contains(p.contract.Assembly))
+                .GroupBy(p => p.contract);
+            foreach (var implementation in implementations)
+            {
+                var types = implementation.Select(p => p.type).Distinct().ToList();
+                if (types.Count == 1 && !_container.IsRegistered(implementation.Key))
+                {
+                    Register(implementation.Key, types[0]);
+                }
+            }
         }
 
         public void Register(Type contractType, Type implementationType)
         {
+            if (implementationType.IsGenericTypeDefinition)
+            {
+                _container.RegisterType(contractType, implementationType, new ContainerControlledLifetimeManager());
+            }
             // Each contract of one class shares the class's single instance.
-            if (contractType != implementationType)
+            else if (contractType != implementationType)
             {
                 _container.RegisterType(implementationType, new ContainerControlledLifetimeManager());
                 _container.RegisterFactory(contractType, c => c.Resolve(implementationType));
