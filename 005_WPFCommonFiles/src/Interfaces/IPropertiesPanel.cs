@@ -40,6 +40,7 @@ namespace WPFCommonFiles.Interfaces
         MarkerSelectionArgs GetMarkerSelectionArgs();
         QuizSelectionArgs GetQuizSelectionArgs();
         QuizEventArgs GetQuizEventArgs();
+        QuickPropertiesEventArgs GetQuickPropertyArgs();
         EditAllAnimationsEventArgs GetEditAllAnimationsArgs();
         RevMediaArgs GetRevMediaArgs();
         MediaPathArgs GetMediaPathArgs();

@@ -9,6 +9,7 @@ namespace WPFPropertiesPanel.QuickProperties
     using InteropDependencies.QuickProperties;
     using InteropDependencies.Thumbnail;
     using Theming.PickerControl;
+    using WPFCommonFiles;
     using WPFCommonFiles.Interfaces;
     using WPFCommonViewModel.Command;
     using WPFCommonViewModel.ViewModel;
