@@ -318,6 +318,8 @@ namespace WPFCommonFiles.Interfaces
         void AssetDragFinished(bool dropped, bool isReplacingMedia);
         void EffectDragStarted(EffectType effectType, string effectFilePath);
         void EffectDragFinished(bool dropped);
+        void EffectDragStarted(string effectModelName, string effectFilePath);
+        void EffectDragFinished(bool dropped, string effectModelName);
         void AnimationDragStarted();
         void AnimationDragFinished(bool dropped);
         void DropFromExplorerToLibrary(List<string> filePaths, string destinationName);
