@@ -1,5 +1,6 @@
 using InteropDependencies.Annotations;
 using InteropDependencies.PropertiesPanel;
+using WPFCommonFiles;
 using WPFCommonFiles.Interfaces;
 using WPFPropertiesPanel.ViewModel;
 
