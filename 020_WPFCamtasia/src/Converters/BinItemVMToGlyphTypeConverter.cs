@@ -5,6 +5,7 @@ using System.Windows.Data;
 using NeverTranslateNS;
 using WPFCamtasia.ViewModel;
 using WPFCommonFiles.DataTypes;
+using WPFCommonFiles.ViewModel;
 
 namespace WPFCamtasia.Converters
 {
