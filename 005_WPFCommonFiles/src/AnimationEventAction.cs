@@ -17,6 +17,11 @@ namespace WPFCommonFiles
         AnimationRemoved,
         AnimationTimeChanged,
         AnimationValueChanged,
-        AnimationInterpolaterChanged
+        AnimationInterpolaterChanged,
+        Duration,
+        Add = AnimationAdded,
+        Remove = AnimationRemoved,
+        Time = AnimationTimeChanged,
+        Interpolator = AnimationInterpolaterChanged
     }
 }

@@ -10,5 +10,6 @@ namespace WPFCommonFiles
     {
         public double Value { get; set; }
         public AnimationType AnimationType { get; set; }
+        public double ParametricTime { get; set; }
     }
 }

@@ -96,5 +96,25 @@ namespace WPFCommonFiles
         ///     ordered list of all behaviors on media (may contain duplicates)
         /// </summary>
         public List<ObjectId> ListBehaviorsOnSelectedMedia { get; } = new List<ObjectId>();
+
+        /// <summary>
+        ///     The definitions of the effects in the selection.
+        /// </summary>
+        public List<EffectDef> EffectsInSelection { get; } = new List<EffectDef>();
+
+        /// <summary>
+        ///     Whether the selection holds an unsupported effect
+        /// </summary>
+        public bool UnsupportedEffectInSelection { get; set; }
+
+        /// <summary>
+        ///     The properties of each selected behavior.
+        /// </summary>
+        public List<BehaviorPropertyArgs> BehaviorListArgs { get; } = new List<BehaviorPropertyArgs>();
+
+        /// <summary>
+        ///     The source effects of the selected media.
+        /// </summary>
+        public List<SourceEffectDef> SourceEffects { get; } = new List<SourceEffectDef>();
     }
 }

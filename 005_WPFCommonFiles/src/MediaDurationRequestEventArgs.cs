@@ -14,5 +14,10 @@ namespace WPFCommonFiles
         ///     IDs of the Media Bin items to retrieve duration for.
         /// </summary>
         public List<ObjectId> MediaIds { get; } = new List<ObjectId>();
+
+        /// <summary>
+        ///     Each clip whose duration is to be changed, with its new parametric range.
+        /// </summary>
+        public List<(ObjectId, Range<long>)> DurationChangeInfos { get; } = new List<(ObjectId, Range<long>)>();
     }
 }

@@ -33,5 +33,8 @@ namespace WPFCommonFiles
       public bool IsAutoRotateRevertable { get; set; }
       public bool? AutoResizeText { get; set; }
       public bool AutoResizeTextRevertable { get; set; }
+      public double CornerRadius { get; set; }
+      public bool? EnableFontLigatures { get; set; }
+      public bool EnableFontLigaturesRevertable { get; set; }
    }
 }

@@ -24,5 +24,6 @@ namespace WPFCommonFiles
       public bool IsBorderOpacityRevertable { get; set; }
       public double BorderThickness { get; set; }
       public bool IsBorderThicknessRevertable { get; set; }
+      public double CornerRadius { get; set; }
    }
 }

@@ -64,6 +64,15 @@ namespace WPFCommonFiles
         public double Height { get; set; }
         public bool MediaHeightRevertable { get; set; }
         public bool MediaWidthRevertable { get; set; }
+        public bool HasCaptionWithEffect { get; set; }
+        public bool GroupWithQuickPropertySelected { get; set; }
+        public bool TextOnlyCalloutSelected { get; set; }
+        public bool MediaWithBehaviorSelected { get; set; }
+        public InteropDependencies.Annotations.CalloutType CalloutType { get; set; }
+        public bool AllowCursorPathEditing { get; set; }
+        public bool CanRestore { get; set; }
+        public bool ShouldSetCursorEffectProperties { get; set; }
+        public bool ShouldSetCursorMediaProperties { get; set; }
     }
 
     /// <summary>

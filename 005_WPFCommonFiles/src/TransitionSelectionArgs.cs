@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using InteropDependencies.Model;
 using InteropDependencies.PropertiesPanel;
 
 namespace WPFCommonFiles
@@ -15,5 +17,6 @@ namespace WPFCommonFiles
       public bool? IsReversed { get; set; } // Can be null if more than 1 transition selected
       public bool ShowUseTrimmedContentCheckBox { get; set; }
       public bool IsBypassed { get; set; }
+      public List<DynamicProperty> AttributeValues { get; } = new List<DynamicProperty>();
    }
 }

@@ -38,5 +38,7 @@ namespace InteropDependencies.Annotations
         public string TailStyle { get; set; }
 
         public bool LineStyleIsRevertable { get; set; }
+
+        public bool? IsBezierCurve { get; set; }
     }
 }

@@ -69,6 +69,8 @@ namespace WPFCommonFiles.CustomControls
         public bool ShowModal(ReusableDialogContent content, Window owner, bool showInTaskbar) =>
             ReusableDialog.ShowModal(content, owner, showInTaskbar);
 
+        public bool ShowModal(ReusableDialogContent content, Window owner) => Show(content, owner);
+
         public bool ShowModal(string header, string message, MessageBoxContentImage messageImage) =>
             Show(new MessageBoxContent(header, message, messageImage), MainWindow);
 

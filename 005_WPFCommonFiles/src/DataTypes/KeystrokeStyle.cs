@@ -9,6 +9,7 @@ namespace WPFCommonFiles.DataTypes
         Clear,
         Traditional,
         WhiteOutline,
+        Block,
         Indeterminate
     }
 }

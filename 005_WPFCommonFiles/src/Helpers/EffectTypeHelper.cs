@@ -611,6 +611,15 @@ namespace WPFCommonFiles.Helpers
             _dictParameterStrings.TryGetValue(parameterModelString, out string resString);
             return resString;
         }
+
+        /// <summary>
+        /// Get the UI display string for the given parameter model string of a sub-behavior; the
+        /// parameter strings are the same in every sub-behavior.
+        /// </summary>
+        public static string BehaviorParameterModelStringToDisplayString(string parameterModelString, InteropDependencies.Effects.SubBehaviorType subBehaviorType)
+        {
+            return BehaviorParameterModelStringToDisplayString(parameterModelString);
+        }
         /// <summary>
         /// Get the UI display string for the given behavior name model string
         /// </summary>

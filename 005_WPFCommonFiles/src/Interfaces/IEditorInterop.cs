@@ -107,6 +107,7 @@ namespace WPFCommonFiles.Interfaces
         event EventHandler<PresetUpdateEventArgs> ProductionPresetUpdated;
         event EventHandler<EventArgs> ZoomToFit;
         event EventHandler<EventArgs> PopupClose;
+        event EventHandler<InteropDependencies.Dialog.DialogEventArgs> ShowDialog;
         event EventHandler<ForceLostFocusEventArgs> ForceLostFocus;
         event EventHandler<ProgressUpdateEventArgs> NoiseRemovalProgressUpdate;
         event EventHandler<InteropDependencies.PathEdit.PathEditingModeChangedEventArgs> MediaPathEditingModeChanged;

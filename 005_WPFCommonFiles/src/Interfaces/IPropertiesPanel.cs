@@ -43,6 +43,7 @@ namespace WPFCommonFiles.Interfaces
         EditAllAnimationsEventArgs GetEditAllAnimationsArgs();
         RevMediaArgs GetRevMediaArgs();
         MediaPathArgs GetMediaPathArgs();
+        CursorPathArgs GetCursorPathArgs();
         void SelectRevMediaScreen();
         void SelectRevMediaCamera();
         void SelectRevMediaBackground();

@@ -36,6 +36,7 @@ namespace WPFCommonFiles.Interfaces
         /// showInTaskbar decides whether the modal gets its own taskbar entry.
         /// </summary>
         bool ShowModal(ReusableDialogContent content, Window owner, bool showInTaskbar);
+        bool ShowModal(ReusableDialogContent content, Window owner);
 
         bool ShowModal(string header,
                        string message,

@@ -5,7 +5,7 @@ namespace WPFCommonFiles.Shortcuts;
 /// </summary>
 public enum ShortcutCategoryID
 {
-    AnimationEffects,
+    AnimationAndEffects,
     CanvasOptions,
     ProgramOptions,
     ProjectOptions,
@@ -13,5 +13,14 @@ public enum ShortcutCategoryID
     TimelineNavigation,
     Captions,
     TimelineTrayOptions,
-    LibraryOptions
+    LibraryOptions,
+    File,
+    Edit,
+    View,
+    Project,
+    Clip,
+    Timeline,
+    Production,
+    Quiz_Survey,
+    Recording
 }

@@ -14,5 +14,6 @@ public enum TransitionCategory
     Solids,
     Splits,
     Wipes,
-    None
+    None,
+    ThreeD = ThreeDimensional
 }
