@@ -337,8 +337,8 @@ namespace WPFTimeline.AttachedBehaviors
                 string[] splitSource = (e.Data.GetData(DataFormats.StringFormat) as string).Split('*');
                 if (splitSource.Length == 2)
                 {
-                    var theEffectType = EffectTypeHelper.EffectTypeFromString(splitSource[1]);
-                    EffectCategory effectCategory = EffectTypeHelper.EffectCategoryFromType(theEffectType);
+                    var theEffectType = EffectHelper.EffectTypeFromString(splitSource[1]);
+                    EffectCategory effectCategory = EffectHelper.EffectCategoryFromType(theEffectType);
                     // Audio effects take the keyframe path, which receives no time, while other
                     // effects preview at the mouse time.
                     if (effectCategory != EffectCategory.Audio)
@@ -361,7 +361,7 @@ namespace WPFTimeline.AttachedBehaviors
             string[] splitSource = (e.Data.GetData(DataFormats.StringFormat) as string).Split('*');
             if (splitSource.Length == 2)
             {
-                if (EffectTypeHelper.EffectCategoryFromType(EffectTypeHelper.EffectTypeFromString(splitSource[1])) !=
+                if (EffectHelper.EffectCategoryFromType(EffectHelper.EffectTypeFromString(splitSource[1])) !=
                         EffectCategory.Audio)
                 {
                     this.MediaVMBase.EffectManager.DragDropEffect_OverMedia(this.MediaVMBase.MediaId, GlobalTimeForMousePosition());
@@ -384,7 +384,7 @@ namespace WPFTimeline.AttachedBehaviors
             string[] splitSource = (e.Data.GetData(DataFormats.StringFormat) as string).Split('*');
             if (splitSource.Length == 2)
             {
-                EffectCategory effectCategory = EffectTypeHelper.EffectCategoryFromType(EffectTypeHelper.EffectTypeFromString(splitSource[1]));
+                EffectCategory effectCategory = EffectHelper.EffectCategoryFromType(EffectHelper.EffectTypeFromString(splitSource[1]));
                 if (effectCategory != EffectCategory.Audio)
                 {
                     this.MediaVMBase.EffectManager.DragDropEffect_LeaveMedia();
@@ -414,7 +414,7 @@ namespace WPFTimeline.AttachedBehaviors
             string[] splitSource = (e.Data.GetData(DataFormats.StringFormat) as string).Split('*');
             if (splitSource.Length == 2)
             {
-                effectCategory = EffectTypeHelper.EffectCategoryFromType(EffectTypeHelper.EffectTypeFromString(splitSource[1]));
+                effectCategory = EffectHelper.EffectCategoryFromType(EffectHelper.EffectTypeFromString(splitSource[1]));
 
                 if (effectCategory != EffectCategory.Audio)
                 {

@@ -6,6 +6,7 @@ using WPFCommonViewModel.Annotations;
 using WPFCommonViewModel.ViewModel;
 using WPFTimeline.Annotations;
 using WPFTimeline.Interfaces;
+using IEditingStateSignaller = WPFCommonFiles.EditingState.IEditingStateSignaller;
 
 namespace WPFTimeline.ViewModel
 {

@@ -4,6 +4,7 @@ using WPFCommonFiles.Mediators;
 using WPFCommonFiles.ProjectEditRate;
 using WPFCommonViewModel.Command;
 using WPFTimeline.Interfaces;
+using IEditingStateSignaller = WPFCommonFiles.EditingState.IEditingStateSignaller;
 using WPFCommonFiles.Interfaces;
 
 namespace WPFTimeline.ViewModel.QuizViewModel
