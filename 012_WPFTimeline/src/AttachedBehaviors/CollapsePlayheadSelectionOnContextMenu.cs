@@ -7,6 +7,7 @@ namespace WPFTimeline.AttachedBehaviors
     using NeverTranslateNS;
     using WPFCommonFiles.Helpers;
     using WPFTimeline.TimelineUI;
+    using ContextMenuHelper = WPFTimeline.Playhead.ContextMenuHelper;
     using WPFTimeline.ViewModel.TimelineViewModel;
 
     /// <summary>

@@ -40,8 +40,8 @@ public class ScrollWheelZoomBehavior : Behavior<FrameworkElement>
         // A negative delta zooms out and a positive one zooms in, by a fixed 25 regardless of the
         // delta's size.
         ViewModel.TimelineZoomAdjuster.IncrementPixelsPerFrame(e.Delta < 0
-                ? TimelineZoomAdjuster.IncrementDirection.Out
-                : TimelineZoomAdjuster.IncrementDirection.In, 25);
+                ? TimelineZoomAdjuster.IncrementDirection.Subtract
+                : TimelineZoomAdjuster.IncrementDirection.Add, 25);
         // Marking the event handled stops ancestors from also scrolling on this wheel event.
         e.Handled = true;
     }
