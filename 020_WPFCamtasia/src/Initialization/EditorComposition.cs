@@ -46,7 +46,7 @@ namespace WPFCamtasia.Initialization
             container.RegisterAssemblies(
                 typeof(EditorComposition).Assembly,
                 typeof(ProtocolHandlerRegistry).Assembly,
-                typeof(IEditingStateSignaller).Assembly,
+                typeof(ITimelineZoomAdjuster).Assembly,
                 typeof(DeviceFramePathProvider).Assembly,
                 typeof(AssemblyProvider).Assembly);
             return container;
