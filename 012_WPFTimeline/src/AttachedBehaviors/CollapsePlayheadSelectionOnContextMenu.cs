@@ -7,7 +7,6 @@ namespace WPFTimeline.AttachedBehaviors
     using NeverTranslateNS;
     using WPFCommonFiles.Helpers;
     using WPFTimeline.TimelineUI;
-    using ContextMenuHelper = WPFTimeline.Playhead.ContextMenuHelper;
     using WPFTimeline.ViewModel.TimelineViewModel;
 
     /// <summary>
