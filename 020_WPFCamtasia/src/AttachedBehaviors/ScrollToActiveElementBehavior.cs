@@ -2,6 +2,7 @@ using System;
 using System.Windows;
 using System.Windows.Interactivity;
 using WPFCamtasia.ViewModel;
+using WPFCommonFiles.ViewModel;
 
 namespace WPFCamtasia.AttachedBehaviors
 {
