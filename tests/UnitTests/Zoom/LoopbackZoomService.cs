@@ -50,7 +50,7 @@ namespace UnitTests.Zoom
 
         public void Dispose()
         {
-            _listener.Stop();
+            // Close alone: after Stop, Close looks the port up again and fails if another test now holds it.
             _listener.Close();
         }
     }
