@@ -52,7 +52,7 @@ namespace WPFTimeline.CursorPath
     /// than changing this object directly.
     /// </summary>
     public class CursorPathKeyframeViewModel : BindableBase, ICursorPathKeyframeViewModel, ICursorPathMovableObject,
-        ICursorPathClickableObject, IVirtualizingKeyframe
+        ICursorPathClickableObject, WPFCommonFiles.Interfaces.IVirtualizingKeyframe
     {
         private readonly ICursorPathGate _cursorPathGate;
         private readonly IProjectRatesProvider _projectRatesProvider;
@@ -96,6 +96,10 @@ namespace WPFTimeline.CursorPath
         public long GlobalKeyframeFrame => KeyframeFrame + _mediaTimeDetails.GlobalStartFrame;
 
         public double KeyframeTime => TimeHelper.FrameToTimeUnits(KeyframeFrame, _projectRatesProvider.DurationPerFrame);
+
+        public long KeyframeParametricFrame => KeyframeFrame;
+
+        public long KeyframeParametricTime => TimeHelper.FrameToTimeUnits(KeyframeFrame, _projectRatesProvider.DurationPerFrame);
 
         public ObjectId ParentMediaId
         {

@@ -7,7 +7,6 @@ using Prism.Mvvm;
 using SharedManagedTypes;
 using WPFCommonFiles.Input;
 using WPFCommonFiles.ProjectEditRate;
-using WPFCommonFiles.Timelines;
 using WPFTimeline.Interfaces;
 using WPFCommonFiles.Interfaces;
 

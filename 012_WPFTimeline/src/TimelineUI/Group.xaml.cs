@@ -10,8 +10,6 @@ using WPFTimeline.TimelineUI.Markers;
 using WPFTimeline.TimelineUI.Quizzes;
 using WPFTimeline.ViewModel;
 using WPFTimeline.ViewModel.ViewModelBase;
-using CMarker = WPFTimeline.Markup.TimelineObjectMarker;
-using CQuiz = WPFTimeline.Markup.TimelineQuiz;
 
 namespace WPFTimeline.TimelineUI
 {

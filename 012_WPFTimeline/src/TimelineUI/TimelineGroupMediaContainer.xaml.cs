@@ -3,8 +3,6 @@ using System.Windows.Controls;
 using System.Windows.Media.Animation;
 using WPFTimeline.ViewModel;
 using WPFTimeline.CustomControls;
-using CMarker = WPFTimeline.Markup.TimelineObjectMarker;
-using CQuiz = WPFTimeline.Markup.TimelineQuiz;
 
 namespace WPFTimeline.TimelineUI
 {

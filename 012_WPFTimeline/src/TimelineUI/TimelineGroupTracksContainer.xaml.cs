@@ -3,7 +3,6 @@ using System.Windows.Controls;
 using System.Windows.Media.Animation;
 using WPFTimeline.ViewModel;
 using WPFTimeline.CustomControls;
-using Markup = WPFTimeline.Markup;
 using TimelineUI = WPFTimeline.TimelineUI;
 
 

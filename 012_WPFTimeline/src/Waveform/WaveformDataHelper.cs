@@ -4,8 +4,6 @@ using System.Windows;
 using System.Windows.Media;
 using InteropDependencies;
 using InteropDependencies.Media;
-using Routines.RangeUtilities;
-using WPFCommonFiles.WPFHelpers;
 using WPFTimeline.Interfaces;
 using WPFTimeline.ViewModel;
 using WPFTimeline.ViewModel.ViewModelBase;
