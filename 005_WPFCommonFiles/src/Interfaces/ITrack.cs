@@ -49,6 +49,9 @@ namespace WPFCommonFiles.Interfaces
         event EventHandler<InteropDependencies.PathEdit.PathEditKeyframeEventArgs> MediaPathKeyframesAdded;
         event EventHandler<InteropDependencies.PathEdit.PathEditKeyframeEventArgs> MediaPathKeyframesRemoved;
         event EventHandler<InteropDependencies.PathEdit.PathEditKeyframeEventArgs> MediaPathKeyframesChanged;
+        event EventHandler<InteropDependencies.PathEdit.PathEditKeyframeEventArgs> CursorPathKeyframesAdded;
+        event EventHandler<InteropDependencies.PathEdit.PathEditKeyframeEventArgs> CursorPathKeyframesRemoved;
+        event EventHandler<InteropDependencies.PathEdit.PathEditKeyframeEventArgs> CursorPathKeyframesChanged;
 
         /// <summary>
         /// The reporter is passed as a raw native pointer, so its lifetime is managed outside this

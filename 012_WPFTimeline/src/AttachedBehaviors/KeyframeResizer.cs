@@ -193,7 +193,7 @@ namespace WPFTimeline.AttachedBehaviors
 					? _draggingKeyframeVM.KeyframeParametricFrame
 					: _draggingKeyframeVM.KeyframeStartFrame;
 				long keyFrameTimeDuringDragInGlobalTimeline = checked(_draggingKeyframeVM.MediaTimeCalculationService
-					                                                      .GlobalStartTimeOfMedia(parentMedia, includeBirthDelay: false) + FrameToTime(keyframeAnchorFrame));
+					                                                      .GlobalStartTimeOfMedia(parentMedia, visibleStart: false) + FrameToTime(keyframeAnchorFrame));
 				var snapResult = SnaplineManager.GetDragSnapPointsAtTime(keyFrameTimeDuringDragInGlobalTimeline,
 					currentMousePosition);
 

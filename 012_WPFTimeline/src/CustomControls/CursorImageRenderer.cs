@@ -156,7 +156,7 @@ namespace WPFTimeline.CustomControls
             {
                 //VM property may change on a different thread, so only dispatch when necessary
                 //to give it a bit of performance.
-                ThreadUtilities.BeginInvokeIfNecessary(Dispatcher, () =>
+                WPFCommonFiles.Helpers.ThreadUtilities.BeginInvokeIfNecessary(Dispatcher, () =>
                 {
                     // The view model is checked again inside the dispatched action, because the
                     // DataContext may have cleared it before the action runs.

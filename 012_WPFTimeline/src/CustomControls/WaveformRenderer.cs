@@ -361,7 +361,7 @@ namespace WPFTimeline.CustomControls
 
             // The frame window is recorded in the same dispatcher step as the geometry, so
             // WaveformViewportChanged compares against the window the geometry matches.
-            ThreadUtilities.BeginInvokeIfNecessary(this.Dispatcher, () =>
+            WPFCommonFiles.Helpers.ThreadUtilities.BeginInvokeIfNecessary(this.Dispatcher, () =>
             {
                 if (_viewModel != null)
                 {

@@ -14,7 +14,7 @@ public partial class SaveProjectTipDlg : ReusableDialogContent
     {
         // The product name is put into the resource text, which is then wrapped in an interpolated
         // string.
-        var content = $"{string.Format(Resources.IDS_Project_Files, "Camtasia")}";
+        var content = $"{string.Format(WPFElementsRes.Properties.Resources.IDS_Project_Files, "Camtasia")}";
 
         ViewModel = new SaveProjectTipDlgViewModel(content, learnMoreAction);
 
