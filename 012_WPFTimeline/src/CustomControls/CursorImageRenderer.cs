@@ -217,6 +217,16 @@ namespace WPFTimeline.CustomControls
             }
         }
 
+        /// <summary>
+        /// The blank cursor has no bitmap, so an arrow silhouette in the image area stands for it.
+        /// </summary>
+        private static IEnumerable<(Geometry Geometry, Brush Brush)> GetBlankCursorGlyphPathGeometry()
+        {
+            Geometry arrow = Geometry.Parse("M 2,0 L 2,12 L 5,9 L 8,14 L 10,13 L 7,8 L 11,8 Z");
+            arrow.Freeze();
+            return new[] { (arrow, (Brush)Brushes.Gray) };
+        }
+
         /// <inheritdoc/>
         protected override Size ArrangeOverride(Size finalSize)
         {
