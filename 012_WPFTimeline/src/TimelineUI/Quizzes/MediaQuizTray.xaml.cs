@@ -1,7 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
 using WPFTimeline.CustomControls;
-using WPFTimeline.Quizzes.ViewModel.PlaybackQuizzes;
 
 namespace WPFTimeline.TimelineUI.Quizzes
 {
