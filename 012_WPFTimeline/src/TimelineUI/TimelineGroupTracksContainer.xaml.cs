@@ -1,5 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Markup;
 using System.Windows.Media.Animation;
 using WPFTimeline.ViewModel;
 using WPFTimeline.CustomControls;

@@ -4,7 +4,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using WPFCommonFiles.Interfaces;
-using WPFTimeline.ViewModel.PlaybackTimeline;
 using WPFTimeline.ViewModel.TrackViewModel;
 
 #endregion // Using Directives

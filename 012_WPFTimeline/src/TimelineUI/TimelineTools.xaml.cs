@@ -3,7 +3,6 @@
 using System.Windows;
 using System.Windows.Controls;
 using WPFCommonFiles;
-using WPFTimeline.ViewModel.PlaybackTimeline;
 using WPFTimeline.ViewModel.ViewModelBase;
 
 #endregion // Using Directives

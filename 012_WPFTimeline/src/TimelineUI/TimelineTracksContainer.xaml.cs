@@ -2,7 +2,6 @@ using System.Windows;
 using System.Windows.Controls;
 using WPFCommonFiles.Interfaces;
 using WPFTimeline.Playhead;
-using WPFTimeline.ViewModel.PlaybackTimeline;
 using WPFTimeline.ViewModel.TrackViewModel;
 
 namespace WPFTimeline.TimelineUI

@@ -4,7 +4,6 @@ using System.Windows;
 using System.Windows.Automation;
 using System.Windows.Controls;
 using WPFCommonFiles;
-using WPFTimeline.ViewModel.PlaybackTimeline;
 
 #endregion // Using Directives
 
