@@ -17,6 +17,7 @@ namespace WPFCommonFiles.Interfaces
         /// </summary>
         void ChangeQuickPropertiesText(int index, string text);
         void ChangeQuickPropertiesFillColor(int index, Color value);
+        void ChangeQuickPropertiesColor(int index, Color value);
         void ChangeQuickPropertiesOutlineColor(int index, Color value);
         void ChangeQuickPropertiesShape(int index, string shape);
         void RemoveQuickPropertiesMedia(int index);

@@ -9,5 +9,10 @@ namespace WPFCommonFiles.PlaceholderMedia
         void ChangeSelectedPlaceholderName(string newName);
 
         void ChangeSelectedPlaceholderNote(string note);
+
+        /// <summary>
+        /// The selected placeholder's state, or null when the engine has none to report.
+        /// </summary>
+        PlaceholderMediaPropertiesEventArgs GetPlaceholderMediaPropertiesArgs();
     }
 }

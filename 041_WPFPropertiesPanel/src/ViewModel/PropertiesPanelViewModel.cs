@@ -8,7 +8,6 @@ using WPFCommonFiles.Events;
 using WPFCommonFiles.Canvas;
 using InteropDependencies.PropertiesPanel;
 using WPFCommonFiles.DataTypes;
-using WPFCommonFiles.URLConstants;
 using WPFCommonViewModel.Command;
 using WPFCommonViewModel.ViewModel;
 using WPFPropertiesPanel.Annotations;

@@ -1,4 +1,4 @@
-namespace WPFCamtasia.Canvas
+namespace WPFCommonFiles.Canvas
 {
     /// <summary>
     /// denotes the Mode interface is used for the canvas UI to do behavior re-configuration
@@ -7,6 +7,7 @@ namespace WPFCamtasia.Canvas
     {
         bool CropOverridden { get; set; }
         bool PanOverridden { get; set; }
+        bool CropEnabled { get; }
 
         /// <summary>
         /// Called while something is dragged onto the canvas; pair with ReenablePanAfterDropping.
