@@ -234,6 +234,7 @@ namespace WPFCommonFiles.Interfaces
         void SetEffectBypassAttributeValues(string effectModelName, bool isBypassed);
         bool IsAllEffectsOfTypeBypassed(string effectModelName);
         void ChangeTransitionAttributeValue(InteropDependencies.Transitions.TransitionAttribute transitionAttribute);
+        void ChangeTransitionAttributeValue(InteropDependencies.Model.DynamicProperty transitionAttribute);
         bool IsOnnxModelFilePathValid(string onnxModelFilePath);
         string GetOnnxModelDisplayName(string onnxModelFilePath);
         void ChangeOnnxModel(string onnxModelName);
