@@ -20,6 +20,6 @@ namespace WPFPropertiesPanel.Extensibility.Contexts
         /// Shapes are grouped by callout category; each category maps to its own list of shape
         /// items from the panel's view model.
         /// </summary>
-        Dictionary<CalloutCategory, List<PropertiesPanelViewModel.CalloutShapeComboBoxItem>> RemixShapes { get; }
+        Dictionary<CalloutCategory, List<CalloutShapeComboBoxItem>> RemixShapes { get; }
     }
 }
