@@ -1,3 +1,5 @@
+using System;
+
 namespace TorroTro
 {
     /// <summary>
@@ -5,5 +7,9 @@ namespace TorroTro
     /// </summary>
     public class UpdateResponse
     {
+        /// <summary>
+        /// The newer version the server offers; null when there is no update.
+        /// </summary>
+        public Version Version { get; set; }
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 
 namespace InteropDependencies.AudiateIntegration
 {
@@ -7,5 +8,9 @@ namespace InteropDependencies.AudiateIntegration
     /// </summary>
     public class CopyActiveSessionDataForSupportEventArgs : EventArgs
     {
+        /// <summary>
+        /// The ids of the linked sessions that are active.
+        /// </summary>
+        public IEnumerable<string> SessionIDs { get; set; }
     }
 }

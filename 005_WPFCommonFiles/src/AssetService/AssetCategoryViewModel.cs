@@ -86,6 +86,21 @@ namespace WPFCommonFiles.AssetService
             ScrollRightCommand = new DelegateCommand(ScrollRight, () => !IsAnimatingScroll);
         }
 
+        /// <summary>
+        /// A copy with the same services, search and loaded results; its own lists, so showing more
+        /// of the copy's assets leaves the original's VisibleAssets as they are.
+        /// </summary>
+        public AssetCategoryViewModel(AssetCategoryViewModel other)
+            : this(other._eventAggregator, other._assetService, other.AssetServiceImporter, other._streamingPreviewWindowManager,
+                other._assetServiceAnalyticsEventTracker, other._urlLauncherGate, other._assetMediaThumbnailRetriever,
+                other._searchParameters, other._localizedCategoryName, other._categoryIdentifier)
+        {
+            _allAssets = new List<BaseAssetViewModel>(other._allAssets);
+            _lastSearchFilter = other._lastSearchFilter;
+            _lastSearchResult = other._lastSearchResult;
+            _searchResultState = other._searchResultState;
+        }
+
         public string LocalizedCategoryName => _localizedCategoryName;
 
         public string CategoryIdentifier => _categoryIdentifier;

@@ -1,7 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media.Animation;
-using ObsaDex.Hyde.Common.ExtensionMethods;
 using WPFCommonControls.ExtensionMethods;
 
 namespace WPFCommonFiles.Audiate

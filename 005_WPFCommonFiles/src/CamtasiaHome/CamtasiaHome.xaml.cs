@@ -122,11 +122,9 @@ namespace WPFCommonFiles.CamtasiaHome
 
         bool IWindow.IsActive => base.IsActive;
 
-        /// <summary>
-        /// The interface only allows setting IsEnabled; reading it requires the concrete Window.
-        /// </summary>
         bool IWindow.IsEnabled
         {
+            get => base.IsEnabled;
             set => base.IsEnabled = value;
         }
 

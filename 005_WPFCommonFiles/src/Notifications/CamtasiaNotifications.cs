@@ -1,6 +1,7 @@
 using global::Notifications;
 using global::Notifications.MicrosoftNotificationWrappers;
 using global::Notifications.NotificationDisplayers;
+using Microsoft.Toolkit.Uwp.Notifications;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
@@ -11,6 +12,7 @@ using WPFCommonFiles.Extensibility.Dialogs;
 using WPFCommonFiles.Wrappers;
 using WPFSharedFiles;
 using WPFSharedFiles.Services;
+using IApplicationMainWindowWrapper = WPFSharedFiles.IApplicationMainWindowWrapper;
 
 namespace WPFCommonFiles.Notifications;
 

@@ -43,9 +43,12 @@ public enum AnalyticsCategoryTypes
     Zoom,                        // Category == Category containing various events in zoom functionalities, that wasn't defined for the legacy Zoom behavior.
     Performance,                // Category == Performance
     Luma,                       // Category == Luma
+    MarkerTrackExternal,        // Category == Markers and the linked audio editing app
+    Onboarding,                 // Category == Onboarding tips
+    AgenticAIWorkflow,          // Category == Agentic AI workflow
     
     /// <summary>
-    /// Its value equals the number of real categories (33 here), which an integrity check can
+    /// Its value equals the number of real categories (36 here), which an integrity check can
     /// compare against a name table.
     /// </summary>
     CATEGORY_NAMES_INTEGRITY_ANCHOR, //  The category name integrity checker anchor.  KEEP AT END!

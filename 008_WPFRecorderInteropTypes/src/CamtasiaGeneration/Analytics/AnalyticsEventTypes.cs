@@ -499,6 +499,27 @@ public enum AnalyticsEventTypes
     /// </summary>
     GPU_Supports_D3D12FL11_1,               // Event == GPU is Supports FL11.1 in D3D12
     GPU_Does_Not_Support_D3D12FL11_1,        // Event == GPU is does not Supports FL11.1 in D3D12
+
+    // MarkerTrackExternal Category Enums (the linked audio editing app)
+    EditInAudiateFromEditor,
+    EditInAudiateContinueFromEditor,
+    UnlinkFromAudiate,
+    StartAudiateEditAsText,
+    LinkedSessionCompleted,
+    LinkedSessionTerminated,
+
+    // Onboarding Category Enums
+    OnboardingTipsOn,
+    OnboardingTipsOff,
+
+    // AgenticAIWorkflow Category Enums
+    AgenticAIWorkflowToggledOn,
+    AgenticAIWorkflowToggledOff,
+    AgenticAIWorkflowManualAllowScriptExecutionToggled,
+    AgenticAIWorkflowAlwaysAllowScriptExecutionToggled,
+    AgenticAIWorkflowManualAllowScriptExecutionTurnOffCancellation,
+    AgenticAIWorkflowAlwaysAllowScriptExecutionTurnOffPromptDisplayed,
+    AgenticAIWorkflowExternalLuaCommandInputExecuted,
     
     /// <summary>
     /// Its value equals the number of real events; keep it last so the integrity count stays right.

@@ -1,0 +1,7 @@
+namespace WPFCommonFiles.CamtasiaHome.AccountRadiator
+{
+    public interface IAccountRadiatorViewModel
+    {
+
+    }
+}

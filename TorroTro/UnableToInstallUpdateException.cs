@@ -1,0 +1,11 @@
+using System;
+
+namespace TorroTro
+{
+    public class UnableToInstallUpdateException : Exception
+    {
+        public UnableToInstallUpdateException(string message) : base(message)
+        {
+        }
+    }
+}
