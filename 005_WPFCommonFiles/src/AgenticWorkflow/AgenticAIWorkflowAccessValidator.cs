@@ -85,7 +85,7 @@ namespace WPFCommonFiles.AgenticWorkflow
             if (!hasPurchasedFeature)
             {
                 string buyPageUrl = _urlLauncherGate.GetRedirectUrl(UrlLauncherTarget.AgenticAiWorkflowTrialExpired);
-                _reusableDialogWrapper.ShowWebViewModal(buyPageUrl, _applicationMainWindowWrapper.Window);
+                _reusableDialogWrapper.ShowWebViewModal(buyPageUrl, _applicationMainWindowWrapper.Window, showInTaskbar: false);
             }
            
             return hasPurchasedFeature;

@@ -149,7 +149,7 @@ namespace WPFCommonFiles.AssetService
                 {
                     _assetServiceAnalyticsEventTracker.PremiumAssetUpsellDisplayed();
                     var url = _urlLauncherGate.GetRedirectUrl(InteropDependencies.ExternalWebAccess.UrlLauncherTarget.AssetServiceAssetAccess);
-                    _reusableDialogWrapper.ShowWebViewModal(url, _applicationMainWindowWrapper.Window, openWebpageInDefaultBrowser: false);
+                    _reusableDialogWrapper.ShowWebViewModal(url, _applicationMainWindowWrapper.Window, showInTaskbar: false);
                     break;
                 }
                 case EntitlementCheckStatus.CouldNotVerify:
