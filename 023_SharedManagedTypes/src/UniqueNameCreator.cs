@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using NeverTranslateNS;
 using SystemInterface.IO;
 
@@ -9,7 +10,7 @@ namespace SharedManagedTypes
     /// Produces a path that does not exist yet by adding "(n)" to the name, counting up from 1
     /// until the collision check fails.
     /// </summary>
-    public class UniqueNameCreator : IUniqueNameCreator
+    public class UniqueNameCreator : IUniqueNameCreator, WPFSharedFiles.IUniqueNameCreator
     {
         private IDirectory _directory;
         private IFile _file;
@@ -57,6 +58,16 @@ namespace SharedManagedTypes
         {
             ThrowExceptionIfPathInvalid(filePath);
             Func<string, bool> func = (string fileName) => _file.Exists(fileName);
+            return GetUniqueNameByAppendingNumber(filePath, func, true);
+        }
+        /// <summary>
+        /// A name also collides when a file of that name stands in any of additionalDirectories.
+        /// </summary>
+        public string GetUniqueFileName(string filePath, params string[] additionalDirectories)
+        {
+            ThrowExceptionIfPathInvalid(filePath);
+            Func<string, bool> func = (string fileName) => _file.Exists(fileName) ||
+                additionalDirectories.Any(directory => _file.Exists(Path.Combine(directory, Path.GetFileName(fileName))));
             return GetUniqueNameByAppendingNumber(filePath, func, true);
         }
         public string GetUniqueNameByAppendingNumber(string initialName, Func<string, bool> hasCollision, bool appendingBeforeExtension = true)

@@ -3,8 +3,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Interactivity;
-using WPFCommonFiles.DataTypes;
-using WPFCommonFiles.Helpers;
+using WPFSharedFiles.Shortcuts;
 
 namespace WPFCamtasia.Shortcuts
 {
