@@ -1,5 +1,4 @@
 using System.Windows.Controls;
-using WPFSharedFiles.Behaviors;
 using WPFSharedFiles.Dialogs;
 
 namespace WPFCommonFiles.Dialogs;

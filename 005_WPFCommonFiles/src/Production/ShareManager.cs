@@ -285,7 +285,7 @@ namespace WPFCommonFiles.Production
             }
 
             // Production can be refused here for every destination, batch included.
-            if (_productionService.ShouldAllowProduction() == Services.ProductionPermissionResult.Reject)
+            if (_productionService.ShouldAllowProduction() == TrialWatermarkDlgResult.CancelProduction)
             {
                 return;
             }

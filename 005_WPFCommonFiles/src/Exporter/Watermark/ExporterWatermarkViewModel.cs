@@ -65,10 +65,10 @@ namespace WPFCommonFiles.Exporter.Watermark
             {
                 // Dialog values are percentages; dividing by 100 gives fractions, so 90 becomes
                 // 0.9.
-                _watermarkService.Watermark.XOffset = watermarkOptionsDialogViewModel.XOffset / 100;
-                _watermarkService.Watermark.YOffset = watermarkOptionsDialogViewModel.YOffset / 100;
-                _watermarkService.Watermark.Scale = watermarkOptionsDialogViewModel.Scale / 100;
-                _watermarkService.Watermark.Opacity = watermarkOptionsDialogViewModel.Opacity / 100;
+                _watermarkService.Watermark.XOffset = watermarkOptionsDialogViewModel.XOffset / 100.0;
+                _watermarkService.Watermark.YOffset = watermarkOptionsDialogViewModel.YOffset / 100.0;
+                _watermarkService.Watermark.Scale = watermarkOptionsDialogViewModel.Scale / 100.0;
+                _watermarkService.Watermark.Opacity = watermarkOptionsDialogViewModel.Opacity / 100.0;
                 _watermarkService.Watermark.ImagePath = watermarkOptionsDialogViewModel.WatermarkImagePath;
             }
 
