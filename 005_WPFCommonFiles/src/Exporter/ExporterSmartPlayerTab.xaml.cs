@@ -1,6 +1,5 @@
 using System.Windows.Controls;
 using WPFCommonFiles.Exporter.SmartPlayer;
-using WPFSharedFiles.ViewModel;
 
 namespace WPFCommonFiles.Exporter;
 
