@@ -29,7 +29,7 @@ namespace WPFCommonFiles.Helpers
             }
         }
 
-        public static DpiScale GetDpiOfVisual(Visual visual)
+        public static DpiScale GetDpiOfVisual(this Visual visual)
         {
             return VisualTreeHelper.GetDpi(visual);
         }
