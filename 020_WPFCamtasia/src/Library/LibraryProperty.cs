@@ -1,3 +1,4 @@
+using WPFCommonFiles.Library;
 using System.Collections.Generic;
 using System.Windows;
 using NeverTranslateNS;

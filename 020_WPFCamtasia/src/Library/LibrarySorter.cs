@@ -39,7 +39,7 @@ namespace WPFCamtasia.Library
         }
 
         public bool SortByName => SortType == SortTypes.Name;
-        public bool SortByAssetType => SortType == SortTypes.AssetType;
+        public bool SortByAssetType => SortType == SortTypes.Type;
         public bool SortByDateAdded => SortType == SortTypes.DateAdded;
         public bool SortByDateUsed => SortType == SortTypes.DateUsed;
 
@@ -63,14 +63,14 @@ namespace WPFCamtasia.Library
         public void SortLibraryItems(ObservableCollection<AssetViewModel> libraryItems)
         {
             if (libraryItems == null) return;
-            libraryItems.Sort(SortTypes.Name);
+            libraryItems.Sort(SortTypes.Name, false);
         }
 
         public IEnumerable<AssetViewModel> SortLibraryItems(IEnumerable<AssetViewModel> libraryItems)
         {
             // A null input yields an empty sequence so callers can enumerate without checks.
             if (libraryItems == null) return System.Array.Empty<AssetViewModel>();
-            return libraryItems.Sort(SortTypes.Name);
+            return libraryItems.Sort(SortTypes.Name, false);
         }
         
 

@@ -1,3 +1,4 @@
+using WPFCommonFiles.Library;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,3 +1,4 @@
+using WPFCommonFiles.Library;
 using NeverTranslateNS;
 using SystemWrapper;
 using SystemWrapper.IO;

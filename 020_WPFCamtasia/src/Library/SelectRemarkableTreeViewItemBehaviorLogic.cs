@@ -1,3 +1,4 @@
+using WPFCommonFiles.Library;
 using System.Linq;
 using System.Windows.Input;
 using WPFCamtasia.ViewModel;

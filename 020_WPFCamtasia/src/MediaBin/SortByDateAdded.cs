@@ -1,6 +1,7 @@
 using System;
 using System.Threading;
 using WPFCamtasia.ViewModel;
+using WPFCommonFiles.ViewModel;
 using WPFCamtasia.Sorting;
 using System.Collections.Specialized;
 using WPFElementsRes.Properties;

@@ -1,4 +1,5 @@
 using WPFCamtasia.ViewModel;
+using WPFCommonFiles.ViewModel;
 using WPFCamtasia.Sorting;
 
 

@@ -1,4 +1,5 @@
 using WPFCamtasia.ViewModel;
+using WPFCommonFiles.ViewModel;
 using WPFCommonFiles.DataTypes;
 using WPFCamtasia.Sorting;
 using System.Collections.Specialized;

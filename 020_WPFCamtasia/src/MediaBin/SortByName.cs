@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using WPFElementsRes.Properties;
 using WPFCamtasia.Sorting;
 using WPFCamtasia.ViewModel;
+using WPFCommonFiles.ViewModel;
 using System.Linq;
 
 namespace WPFCamtasia.MediaBin

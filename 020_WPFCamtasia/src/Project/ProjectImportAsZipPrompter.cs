@@ -10,7 +10,7 @@ namespace WPFCamtasia.Project
     [ExcludeFromCodeCoverage]
     public static class ProjectImportAsZipPrompter
     {
-        public static bool PromptOpenZippedProjectDialog(WPFCommonFiles.Project.ImportProjectAsZipContentViewModel viewModel)
+        public static bool PromptOpenZippedProjectDialog(ImportProjectAsZipContentViewModel viewModel)
         {
             // Returns the dialog result, and the view model holds whatever the user chose.
             return ReusableDialog.ShowModal(new ImportProjectAsZipContent(viewModel), false);

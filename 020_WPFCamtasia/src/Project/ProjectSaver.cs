@@ -132,7 +132,7 @@ namespace WPFCamtasia.Project
             // TemplatePreviewFileName.
             string previewFile = Path.GetFileNameWithoutExtension(filename) + TemplateDefines.TemplatePreviewFileName;
             string previewPath = Path.Combine(Path.GetDirectoryName(filename), previewFile);
-            _projectGate.SaveProjectFrame(previewPath, TemplateDefines.TemplateThumbnailWidth,
+            _projectGate.SaveProjectFrame(filename, previewPath, TemplateDefines.TemplateThumbnailWidth,
                 TemplateDefines.TemplateThumbnailHeight);
         }
 

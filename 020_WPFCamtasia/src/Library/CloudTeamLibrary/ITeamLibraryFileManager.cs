@@ -1,3 +1,4 @@
+using WPFCommonFiles.Library;
 using WPFCamtasia.ViewModel;
 
 namespace WPFCamtasia.Library.CloudTeamLibrary

@@ -1,3 +1,4 @@
+using WPFCommonFiles.Library;
 using WPFCamtasia.ViewModel;
 using System;
 using System.Threading.Tasks;
