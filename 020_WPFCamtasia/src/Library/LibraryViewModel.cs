@@ -2061,11 +2061,11 @@ namespace WPFCamtasia.Library
 		{
 			get
 			{
-				return _SortViewCommand ??= new RelayCommand<WPFCommonFiles.DataTypes.SortTypes>(UpdateSortType, _ => true);
+				return _SortViewCommand ??= new RelayCommand<SortTypes>(UpdateSortType, _ => true);
 			}
 		}
 
-		private void UpdateSortType(WPFCommonFiles.DataTypes.SortTypes type)
+		private void UpdateSortType(SortTypes type)
 		{
 			LibrarySorter.SortType = type;
 			PersistSortSettings();

@@ -105,6 +105,25 @@ public partial class PackageContentProvider : IPackageContentProvider
         };
     }
 
+    /// <summary>
+    /// Each handler finds its content in the package by the subfolder and file extension that the
+    /// matching export writes; the tools are imported as their whole folder (no extension). Type is
+    /// the content title that the import summary shows.
+    /// </summary>
+    private IEnumerable<IPackageImportContent> InitPackageImportContents()
+    {
+        return new List<IPackageImportContent>
+        {
+            new PackageImportContent(".camtemplate", _projectImporter.ImportTemplateAsync, PackagingDefines.TemplatesFolderName, WPFElementsRes.Properties.Resources.IDS_Templates),
+            new PackageImportContent(".camtheme", _themeImporter.ImportThemeFileSilentlyAsync, PackagingDefines.ThemesFolderName, WPFElementsRes.Properties.Resources.IDS_Themes),
+            new PackageImportContent(".libzip", _libzipImporter.ImportLibzipFileSilentlyAsync, PackagingDefines.LibrariesFolderName, WPFElementsRes.Properties.Resources.IDS_Libraries),
+            new PackageImportContent(".camshortcuts", _shortcutBroker.ImportShortcutsToRepositoryAsync, PackagingDefines.ShortcutsFolderName, WPFElementsRes.Properties.Resources.IDS_Shortcuts),
+            new PackageImportContent(".json", _favoritesImporter.ImportAsync, PackagingDefines.FavoritesFolderName, WPFElementsRes.Properties.Resources.IDS_Tools_Favorites),
+            new PackageImportContent(string.Empty, _presetImporter.ImportAsync, PackagingDefines.ToolsFolderName, WPFElementsRes.Properties.Resources.IDS_Tools),
+            new PackageImportContent(".json", _exporterPresetImporter.ImportAsync, PackagingDefines.ExporterPresetsFolderName, WPFElementsRes.Properties.Resources.IDS_Exporter_Presets)
+        };
+    }
+
     #region IPackageContentProvider Members
 
     /// <summary>

@@ -12,6 +12,7 @@ namespace WPFCamtasia.Packaging
         Success,
         Failure,
         Skipped,
-        Unknown
+        Unknown,
+        Aborted
     }
 }

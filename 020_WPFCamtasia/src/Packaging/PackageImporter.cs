@@ -8,7 +8,6 @@ using SharedManagedTypes.IOHelpers;
 using SharedManagedTypes.Zip;
 using SystemInterface.IO;
 using SystemInterface.IO.Compression;
-using WPFCamtasia.Packaging.PackageContent;
 using WPFCommonFiles.CustomControls;
 using WPFCommonFiles.DownloadAssets;
 using WPFCommonFiles.FileAccessor;

@@ -1,4 +1,3 @@
-using WPFCommonFiles.Library;
 using WPFCamtasia.ViewModel;
 
 namespace WPFCamtasia.Library.CloudTeamLibrary

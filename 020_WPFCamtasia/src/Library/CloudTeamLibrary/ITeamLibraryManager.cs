@@ -1,4 +1,3 @@
-using WPFCommonFiles.Library;
 using System.Collections.Generic;
 using WPFElementsRes;
 using WPFCamtasia.ViewModel;

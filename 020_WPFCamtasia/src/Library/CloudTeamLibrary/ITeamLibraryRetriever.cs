@@ -1,4 +1,3 @@
-using WPFCommonFiles.Library;
 using WPFCamtasia.ViewModel;
 using System;
 using System.Threading.Tasks;

@@ -1,4 +1,3 @@
-using WPFCommonFiles.Library;
 using System;
 using System.Threading.Tasks;
 using WPFCamtasia.Library;

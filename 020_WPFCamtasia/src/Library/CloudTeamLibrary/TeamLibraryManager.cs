@@ -1,4 +1,3 @@
-using WPFCommonFiles.Library;
 using System;
 using System.Collections.Generic;
 using System.IO;
