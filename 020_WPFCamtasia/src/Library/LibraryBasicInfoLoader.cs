@@ -1,4 +1,3 @@
-using FileQueries.Search;
 using InteropDependencies.AssetLibrary;
 using System;
 using System.Linq;

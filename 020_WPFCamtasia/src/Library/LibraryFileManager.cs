@@ -8,7 +8,6 @@ using InteropDependencies.AssetLibrary;
 using NeverTranslateNS;
 using WPFCamtasia.Library.Exceptions;
 using WPFCommonFiles.Library;
-using WPFCommonFiles.Library.AssetLibraryProxy;
 using WPFCommonFiles.ViewModel;
 using SharedManagedTypes.Logging;
 
@@ -195,7 +194,7 @@ namespace WPFCamtasia.Library
             // the two lists. The parent is still tried even if a child failed.
             if (targetVM.IsFolder)
             {
-                IReadOnlyList<TreeNode> children = targetVM.Children;
+                IReadOnlyList<AssetViewModel> children = targetVM.Children;
                 foreach (AssetViewModel nodeLocal in children)
                 {
                     DeleteLibraryItemRecursive(nodeLocal, successfulDeletions, unsuccessfulDeletions);

@@ -52,8 +52,7 @@ namespace WPFCamtasia.Library
                 worker.AddWork(() => UnzipLibraryAsync(libraryToImportTo, libzipFile, worker.Progress, Guid.Empty, false), Path.GetFileName(libzipFile));
             }
 
-            // The popup stays open when the work ends, so the user sees the result.
-            worker.DoWorkAsync(Resources.IDS_Import_Library_From_Libzip, autoClosePopup: false);
+            worker.DoWorkAsync(Resources.IDS_Import_Library_From_Libzip);
         }
 
         /// <summary>
@@ -93,7 +92,7 @@ namespace WPFCamtasia.Library
         {
             try
             {
-                var createdLibraryAssets = await _libraryUnpackService.UnzipLibraryAsync(parentAssetViewModel.FullItemPath, libzipFile, progress);
+                var createdLibraryAssets = await _libraryUnpackService.UnzipLibraryAsync(parentAssetViewModel, libzipFile, progress);
 
                 var libraryImportSuccessfulEventArgs = new LibraryImportSuccessfulEventArgs(parentAssetViewModel, createdLibraryAssets, isSilentImport, importId, libzipFile);
                 ImportSucceeded?.Invoke(this, libraryImportSuccessfulEventArgs);

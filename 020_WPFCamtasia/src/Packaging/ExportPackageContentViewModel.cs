@@ -4,7 +4,6 @@ using System.IO;
 using System.Windows.Input;
 using InteropDependencies.ExternalWebAccess;
 using WPFCamtasia.Preferenes;
-using WPFCamtasia.Utility;
 using WPFCommonFiles;
 using WPFCommonViewModel.Command;
 using WPFElementsRes.Properties;

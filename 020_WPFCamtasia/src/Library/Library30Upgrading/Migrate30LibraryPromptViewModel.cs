@@ -27,12 +27,12 @@ namespace WPFCamtasia.Library.Library30Upgrading
         {
             get
             {
-                if (ButtonClicked == ReusableDialogButtonType.Primary)
+                if (ButtonClicked == WPFSharedFiles.Dialogs.ReusableDialogButtonType.PrimaryButton)
                 {
                     return UpgradeLibraryChoice.UpgradeNow;
                 }
 
-                if (ButtonClicked == ReusableDialogButtonType.Secondary)
+                if (ButtonClicked == WPFSharedFiles.Dialogs.ReusableDialogButtonType.SecondaryButton)
                 {
                     return UpgradeLibraryChoice.UpgradeLater;
                 }
