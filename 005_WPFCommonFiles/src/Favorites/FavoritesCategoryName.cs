@@ -14,6 +14,12 @@ namespace WPFCommonFiles.Favorites
         VisualEffect,
         AudioEffect,
         CursorEffect,
-        DynamicCaption
+        DynamicCaption,
+        // the tool panel's effect lists name the same categories in the plural
+        VisualEffects = VisualEffect,
+        AudioEffects = AudioEffect,
+        CursorEffects = CursorEffect,
+        Behaviors = Behavior,
+        DynamicCaptions = DynamicCaption
     }
 }

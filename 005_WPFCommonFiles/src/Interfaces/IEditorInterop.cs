@@ -370,6 +370,8 @@ namespace WPFCommonFiles.Interfaces
         void ExtractToDirectory(string source, string destination);
         CalloutType GetAnnotationTypeFromPath(string filePath);
         EffectData GetEffectDataFromFilePath(string path);
+        EffectData GetEffectDataFromEffectFilePath(string effectFilePath);
+        EffectData GetEffectDataFromDynamicCaptionFilePath(string dynamicCaptionFilePath);
         string GetEffectDefinitionFromType(EffectType effectType);
         void MakeDefaultEffect(string filePath, EffectType effectType, string displayName);
         void MakeDefaultEffect(string filePath, string modelName, string displayName);

@@ -6,7 +6,7 @@ using System.Windows.Input;
 using WPFCamtasia.Packaging;
 using WPFCommonFiles;
 using WPFCommonFiles.Favorites;
-using WPFCommonFiles.Presets;
+using WPFCamtasia.Presets;
 using WPFCommonViewModel.Command;
 using WPFCommonViewModel.ViewModel;
 

@@ -6,7 +6,7 @@ using WPFCamtasia.Packaging;
 using WPFCommonFiles;
 using WPFCommonFiles.Favorites;
 using WPFCommonFiles.Helpers;
-using WPFCommonFiles.Presets;
+using WPFCamtasia.Presets;
 using WPFCommonViewModel.Command;
 using WPFCommonViewModel.ViewModel;
 using static NeverTranslateNS.NeverTranslateClass;

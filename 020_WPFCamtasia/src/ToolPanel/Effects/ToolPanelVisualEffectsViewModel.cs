@@ -9,7 +9,7 @@ using WPFCamtasia.Packaging;
 using WPFCommonControls.ExtensionMethods;
 using WPFCommonFiles;
 using WPFCommonFiles.Favorites;
-using WPFCommonFiles.Presets;
+using WPFCamtasia.Presets;
 using WPFCommonViewModel.Command;
 using WPFCommonViewModel.ViewModel;
 
