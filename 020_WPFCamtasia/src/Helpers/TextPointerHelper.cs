@@ -86,7 +86,7 @@ namespace WPFCamtasia.Helpers
 			var glyphLimitCheckCondition = strToCheck.IsGlyphLangugeString() && strToCheck.IsLetterBasedLanguageCharacter();
 
 			// Note: Beginning/ending spaces are word boundaries
-			var boundaryCheckConditions = Char.IsWhiteSpace(strToCheck.Last()) || Char.IsWhiteSpace(strToCheck.First());
+			var boundaryCheckConditions = Char.IsWhiteSpace(strToCheck.Last(), 0) || Char.IsWhiteSpace(strToCheck.First(), 0);
 			var lineFeedCheckConditions = strToCheck.First().IsLineFeed() || strToCheck.Last().IsLineFeed();
 
 			// Two glyph-language characters at both ends of a span longer than one character mark

@@ -1,6 +1,5 @@
 using System;
 using WPFCommonFiles;
-using APIConstants = WPFCommonFiles.APIConstants;
 
 namespace WPFCamtasia.MessageHook
 {
@@ -22,14 +21,14 @@ namespace WPFCamtasia.MessageHook
         {
             switch (msg)
             {
-                case (int)APIConstants.WindowsMessageCodes.WM_INPUTLANGCHANGE:
+                case WM.INPUTLANGCHANGE:
                     InputLanguageChangedEventArgs inputLanguageChangedArgs = new InputLanguageChangedEventArgs();
                     InputLanguageChanged?.Invoke(this, inputLanguageChangedArgs);
                     // Handled is taken from the event args after all subscribers have run. With no
                     // subscribers it stays false.
                     handled = inputLanguageChangedArgs.Handled;
                     break;
-                case (int)APIConstants.WindowsMessageCodes.WM_NCHITTEST:
+                case WM.NCHITTEST:
                     // lParam is passed through as is. Subscribers decide how to read it.
                     NonClientHitTestArgs args = new NonClientHitTestArgs(lParam);
                     NonClientHitTest?.Invoke(this, args);
