@@ -15,7 +15,12 @@ namespace WPFCommonFiles.Favorites
         AudioEffect,
         CursorEffect,
         DynamicCaption,
-        // the tool panel's effect lists name the same categories in the plural
+        // the favorites picker's entry for every category at once
+        All,
+        // the tool panel and the favorites view name the same categories in the plural, callouts for annotations
+        Callout = Annotation,
+        Callouts = Annotation,
+        Animations = Animation,
         VisualEffects = VisualEffect,
         AudioEffects = AudioEffect,
         CursorEffects = CursorEffect,

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using ObsaDex.Camtasia.Library.FilterServices;
 using WPFCamtasia.ToolPanel.Annotations;
 using WPFCamtasia.ToolPanel.Effects;
 using WPFCamtasia.Transitions;
