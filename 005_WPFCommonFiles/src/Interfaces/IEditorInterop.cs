@@ -372,6 +372,7 @@ namespace WPFCommonFiles.Interfaces
         EffectData GetEffectDataFromFilePath(string path);
         EffectData GetEffectDataFromEffectFilePath(string effectFilePath);
         EffectData GetEffectDataFromDynamicCaptionFilePath(string dynamicCaptionFilePath);
+        event EventHandler<InteropDependencies.Project.DropFromAssetServiceEventArgs> DropFromAssetService;
         string GetEffectDefinitionFromType(EffectType effectType);
         void MakeDefaultEffect(string filePath, EffectType effectType, string displayName);
         void MakeDefaultEffect(string filePath, string modelName, string displayName);

@@ -106,7 +106,7 @@ namespace WPFCamtasia.DragState
 
             // This query is lazy and is enumerated again inside the deferred call, against the
             // same files collection.
-            var libzipFiles = dropFilesFromExplorerArgs.Files.Where(file => file.HasValidLibzipExtension()); 
+            var libzipFiles = dropFilesFromExplorerArgs.Files.Where(file => LibraryHelper.HasValidLibzipExtension(file)); 
             if (libzipFiles.Any())
             {
                 _dispatcherService.BeginInvoke(() => DropLibzipsFromExplorer(libzipFiles));
