@@ -45,8 +45,8 @@ namespace Camtasia.IoC
 
             foreach (var type in classes)
             {
-                var contract = type.GetInterface("I" + type.Name);
-                if (contract != null && contract.Namespace != null && !_container.IsRegistered(contract))
+                // A class may implement interfaces of its name from several namespaces.
+                foreach (var contract in type.GetInterfaces().Where(i => i.Name == "I" + type.Name && i.Namespace != null && !_container.IsRegistered(i)))
                 {
                     Register(contract, type);
                 }

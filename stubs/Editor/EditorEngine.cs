@@ -5,7 +5,10 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using InteropDependencies;
+using SystemWrapper.Microsoft.Win32;
 using WPFCommonFiles.Interfaces;
+using WPFCommonFiles.Updater;
+using WPFSharedFiles.DeploymentTool;
 
 namespace Editor
 {
@@ -19,6 +22,7 @@ namespace Editor
         {
             ProgramInfoGate = new ProgramInfoGate(dataFolder);
             MediaBinGate = GateProxy.Create<IMediaBinGate>(MediaBin);
+            EditorConfig = new EditorConfig(new UpdaterConfig(new DeploymentSwitchProvider(new RegistryWrap())));
         }
 
         public EditorState EditorState { get; } = new EditorState();
@@ -33,6 +37,12 @@ namespace Editor
 
         public IMediaBinGate MediaBinGate { get; }
 
+        public CanvasGate CanvasGate { get; } = new CanvasGate();
+
+        public EditorConfig EditorConfig { get; }
+
+        public ZipFileInspector ZipFileInspector { get; } = new ZipFileInspector();
+
         private IEditorInterop _editorInterop;
 
         /// <summary>
@@ -44,7 +54,7 @@ namespace Editor
         /// The gates the editor's composition registers for their interfaces, but for the editor
         /// interop; <see cref="AllGates"/> adds it.
         /// </summary>
-        public IEnumerable<object> Gates => new object[] { EditorState, ProgramInfoGate, UrlLauncherGate, RegistrationGate, MediaBinGate };
+        public IEnumerable<object> Gates => new object[] { EditorState, ProgramInfoGate, UrlLauncherGate, RegistrationGate, MediaBinGate, CanvasGate, EditorConfig, ZipFileInspector };
 
         public IEnumerable<object> AllGates => Gates.Append(EditorInterop);
 
@@ -84,6 +94,8 @@ namespace Editor
         public bool OpenProject(string filePath) => OpenProject(filePath, Path.GetExtension(filePath) == ".tsctemplate");
 
         public IMediaBinGate GetMediaBinGate() => MediaBinGate;
+
+        public IZipFileInspector GetZipFileInspector() => ZipFileInspector;
 
         public InteropDependencies.ApplicationInfo.IProgramInfoGate GetProgramInfoGate() => ProgramInfoGate;
 

@@ -8,6 +8,7 @@ using Editor;
 using InteropDependencies;
 using WPFCamtasia;
 using WPFCamtasia.Initialization;
+using WPFCommonFiles.Dialog;
 
 namespace EditorStart
 {
@@ -20,6 +21,8 @@ namespace EditorStart
             var container = EditorComposition.CreateContainer(engine.AllGates);
 
             var app = new App();
+            // The engine's dialog requests are answered for as long as the interop holds the displayer.
+            container.Resolve<NativeDialogDisplayer>();
             var mainWindow = container.Resolve<IMainWindow>();
             mainWindow.Show();
 

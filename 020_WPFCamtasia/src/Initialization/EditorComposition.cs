@@ -5,6 +5,8 @@ using Camtasia.IoC;
 using Prism.Events;
 using SystemWrapper.IO;
 using WPFCamtasia.Project;
+using WPFCommonFiles;
+using WPFCommonFiles.DataTypes;
 using WPFCommonFiles.Protocol.ProtocolHandlers;
 using WPFCommonFiles.Zip;
 using WPFPropertiesPanel.DeviceFrames;
@@ -34,6 +36,9 @@ namespace WPFCamtasia.Initialization
             container.RegisterInstance<IEventAggregator>(new EventAggregator());
             container.RegisterInstance<Func<Type, object>>(container.ResolveFunc);
             container.RegisterInstance<ValidateZipSlipVulnerabilityFunction>(zipFiles => container.Resolve<IZipSlipChecker>().ValidateZipSlipVulnerability(zipFiles));
+            container.RegisterInstance<ValidateZipSlipVulnarabilityFunction>(zipFiles => container.Resolve<IZipSlipChecker>().ValidateZipSlipVulnerability(zipFiles));
+            container.RegisterInstance<HandleProjectCorruptedOnSaveFunction>(ProjectCorruptedOnSavePrompter.HandleProjectCorruptedOnSave);
+            container.RegisterInstance(new WindowPositioningConfig());
             // SystemWrapper's classes (FileWrap, DirectoryWrap, ZipFileWrap ...) serve the interfaces they wrap.
             foreach (var wrapper in typeof(FileWrap).Assembly.GetExportedTypes().Where(t => t.IsClass && !t.IsAbstract))
             {
