@@ -7,6 +7,7 @@ using System.IO;
 using Editor;
 using InteropDependencies;
 using WPFCamtasia;
+using WPFCamtasia.ErrorHandling;
 using WPFCamtasia.Initialization;
 using WPFCommonFiles.Dialog;
 
@@ -23,6 +24,9 @@ namespace EditorStart
             var app = new App();
             // The engine's dialog requests are answered for as long as the interop holds the displayer.
             container.Resolve<NativeDialogDisplayer>();
+            // Errors the engine meets in native code are shown through the editor's interpreter.
+            var nativeErrorInterpreter = container.Resolve<INativeErrorInterpreter>();
+            engine.EditorInterop.NativeError += (sender, e) => nativeErrorInterpreter.InterpretNativeError(e.ErrorData);
             var mainWindow = container.Resolve<IMainWindow>();
             mainWindow.Show();
 

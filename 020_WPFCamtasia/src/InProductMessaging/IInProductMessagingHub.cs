@@ -1,5 +1,6 @@
 using System;
 using ObsaDex.ExtensibilityFramework;
+using WPFCommonFiles.Notifications;
 
 namespace WPFCamtasia.InProductMessaging
 {

@@ -1,7 +1,11 @@
+using System.Collections.Generic;
 using System.IO;
 using System.IO.Compression;
 using Editor;
+using InteropDependencies.ErrorHandling;
+using InteropDependencies.ExternalWebAccess;
 using WPFCamtasia.Canvas;
+using WPFCamtasia.ErrorHandling;
 using WPFCamtasia.Initialization;
 using WPFCommonFiles.Zip;
 using Xunit;
@@ -43,6 +47,32 @@ namespace UnitTests.WPFCamtasia
             Assert.Equal(new[] { unsafeArchive }, checker.ZipFilesContainingZipSlip(new[] { safe, unsafeArchive }));
             Assert.True(checker.ValidateZipSlipVulnerability(safe));
             Assert.False(checker.ValidateZipSlipVulnerability(safe, unsafeArchive));
+        }
+
+        private sealed class ErrorDialogs : INativeErrorDisplayer
+        {
+            public readonly List<(string Message, HelpTopics HelpTopic)> Shown = new List<(string, HelpTopics)>();
+            public bool DisplayError(string message) => DisplayError(message, DialogButtonTypes.Ok);
+            public bool DisplayError(string message, DialogButtonTypes buttonsToShow) => DisplayError(message, buttonsToShow, HelpTopics.HELP_INDEX);
+            public bool DisplayError(string message, DialogButtonTypes buttonsToShow, HelpTopics helpTopic) { Shown.Add((message, helpTopic)); return true; }
+        }
+
+        [Fact]
+        public void ANativeImportErrorIsShownWithItsFileAndHelpTopicAndNoErrorShowsNothing()
+        {
+            var container = EditorComposition.CreateContainer(Engine().Gates);
+            var dialogs = new ErrorDialogs();
+            container.RegisterInstance<INativeErrorDisplayer>(dialogs);
+            var interpreter = container.Resolve<INativeErrorInterpreter>();
+
+            Assert.True(interpreter.InterpretNativeError(new NativeErrorData(0, new List<string>())));
+            Assert.Empty(dialogs.Shown);
+
+            interpreter.InterpretNativeError(new NativeErrorData(3, new List<string> { "clip.mpg" }));
+            interpreter.InterpretNativeError(new NativeErrorData(1, new List<string>()));
+
+            Assert.Contains("clip.mpg", dialogs.Shown[0].Message);
+            Assert.Equal(HelpTopics.HELP_WIN_SUPPORTED_FORMATS, dialogs.Shown[1].HelpTopic);
         }
     }
 }
