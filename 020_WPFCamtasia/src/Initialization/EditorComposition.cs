@@ -39,6 +39,9 @@ namespace WPFCamtasia.Initialization
             container.RegisterInstance<ValidateZipSlipVulnarabilityFunction>(zipFiles => container.Resolve<IZipSlipChecker>().ValidateZipSlipVulnerability(zipFiles));
             container.RegisterInstance<HandleProjectCorruptedOnSaveFunction>(ProjectCorruptedOnSavePrompter.HandleProjectCorruptedOnSave);
             container.RegisterInstance(new WindowPositioningConfig());
+            // The templates folder lies in the features folder under the local app data, as PathProviderFactory gives it.
+            var featuresFolder = System.IO.Path.Combine(container.Resolve<InteropDependencies.ApplicationInfo.IProgramInfoGate>().GetCamtasiaLocalAppDataPath(), "Features");
+            container.RegisterInstance<WPFCommonFiles.Templates.ITemplatePathProvider>(new TemplatePathProvider(featuresFolder));
             // SystemWrapper's classes (FileWrap, DirectoryWrap, ZipFileWrap ...) serve the interfaces they wrap.
             foreach (var wrapper in typeof(FileWrap).Assembly.GetExportedTypes().Where(t => t.IsClass && !t.IsAbstract))
             {
