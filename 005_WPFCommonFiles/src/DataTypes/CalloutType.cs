@@ -12,6 +12,7 @@ namespace WPFCommonFiles.DataTypes
 		SVG,
 		Blur,
 		Highlighter,
+		Highlight = Highlighter,
 		Spotlight,
 		Pixelate,
 		Keystroke,

@@ -1,6 +1,7 @@
 using InteropDependencies.Annotations;
 using WPFCamtasia.ToolPanel.Annotations;
 using WPFCommonFiles.DataTypes;
+using CalloutType = InteropDependencies.Annotations.CalloutType;
 using Xunit;
 
 namespace UnitTests.WPFCamtasia
