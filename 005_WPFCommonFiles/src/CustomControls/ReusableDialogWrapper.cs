@@ -132,8 +132,16 @@ namespace WPFCommonFiles.CustomControls
         public bool ShowModal(Window ownerWindow, string header, string message, string automationID, string primaryButtonText, MessageBoxContentImage messageImage, HelpTopics helpTopic) =>
             ShowWithHelp(ownerWindow, header, message, primaryButtonText, null, null, messageImage, helpTopic, automationID);
 
-        public bool ShowProjectFPSDialog(Window owner, ref bool rememberSelection, int priorEditingRate, int potentialNewEditingRate) =>
-            throw new NotSupportedException("IncreaseEditingRateContent is not in the build yet.");
+        public bool ShowProjectFPSDialog(Window owner, ref bool rememberSelection, int priorEditingRate, int potentialNewEditingRate)
+        {
+            var content = new WPFCommonFiles.ProjectEditRate.IncreaseEditingRateContent(priorEditingRate, potentialNewEditingRate);
+            var viewModel = (WPFCommonFiles.ProjectEditRate.IncreaseEditingRateViewModel)content.ViewModel;
+            viewModel.RememberSelection = rememberSelection;
+            Show(content, owner);
+            rememberSelection = viewModel.RememberSelection;
+            // Continue is the only button: the answer is the rate the user chose.
+            return viewModel.IncreaseRateChoice == WPFCommonFiles.ProjectEditRate.IncreaseEditingRateChoice.IncreaseEditingRate;
+        }
 
         public string ShowComboBoxDialogModal(Window owner, ComboBoxReusableDialogViewModel viewModel) =>
             Show(new ComboBoxReusableDialogContent { ViewModel = viewModel }, owner) ? viewModel.ComboBoxSelectedValue : null;
