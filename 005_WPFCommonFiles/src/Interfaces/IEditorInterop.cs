@@ -344,6 +344,15 @@ namespace WPFCommonFiles.Interfaces
 
         void GenerateKeystrokes();
 
+        /// <summary>
+        /// Playback speed steps; decrease steps the speed back down instead of up.
+        /// </summary>
+        void ModifyReversePlaybackSpeed(bool decrease);
+        bool CanModifyReversePlaybackSpeed(bool decrease);
+        void ModifyForwardPlaybackSpeed(bool decrease);
+        bool CanModifyForwardPlaybackSpeed(bool decrease);
+        void PausePlayback();
+
         void CancelNoiseProfileGeneration();
 
         void ToggleAllowMobileSharing(bool allow);

@@ -106,6 +106,10 @@ namespace WPFCommonFiles.Interfaces
         void AddPlaceholder(string label, ObjectId mixerId);
         CreatedObjectIds AddPlaceholder(string label, string metaDataIdentifier, double durationInSeconds, Size dimensions);
         CreatedObjectIds AddPlaceholder(string label, string metaDataIdentifier, double durationInSeconds, Size dimensions, ObjectId trackId, long trackPosition);
+        /// <summary>
+        /// Adds a placeholder of the given length in milliseconds at the playhead.
+        /// </summary>
+        void AddPlaceholder(string label, string metaDataIdentifier, int durationMs);
 
         bool CanCopyEffects();
         void CopyEffects();

@@ -204,6 +204,8 @@ namespace WPFCommonFiles.Interfaces
 
         void ExtendFrameAtPlayhead();
 
+        void RemoveAllStitches();
+
         bool CanEdgeExtendFrame(DragPosition dragPosition, bool isRippleMode);
         /// <summary>
         /// The overload without a media id works on the current selection, as EdgeExtendFrame does.
@@ -211,6 +213,20 @@ namespace WPFCommonFiles.Interfaces
         bool CanEdgeExtendFrame(ObjectId mediaId, DragPosition dragPosition, bool isRippleMode);
 
         void EdgeExtendFrame(DragPosition dragPosition, bool isRippleMode);
+
+        /// <summary>
+        /// Brackets an edge frame extension during a trim; successful tells whether to keep it.
+        /// </summary>
+        void StartExtendFrame();
+
+        void EndExtendFrame(bool successful);
+
+        /// <summary>
+        /// A drag from outside entered or left the timeline.
+        /// </summary>
+        void OnDragEnterTimeline();
+
+        void OnDragLeaveTimeline();
 
         void RenameTrack(ObjectId trackId, string newName);
         void ChangeTrackHeight(ObjectId trackId, double newHeight);

@@ -17,4 +17,9 @@ public class MarkerViewModel : ParameterViewModel
     }
 
     public IMarkerService MarkerService { get; }
+
+    /// <summary>
+    /// The marker's id, which the factory stores as the parameter id.
+    /// </summary>
+    public ObjectId MarkerId => ParameterId;
 }

@@ -7,7 +7,7 @@ namespace WPFTimeline.Media
         /// <summary>
         /// Converts the pixels to frames with the usage of an offset (such as the frame of the start point of the main ui coordinates in relation to the full ui coordinates)
         /// </summary>
-        public static long PixelsToFramesWithOffset(double pixels, double pixelsPerFrame, long frameOffset)
+        public static long PixelsToFramesWithOffset(this double pixels, double pixelsPerFrame, long frameOffset)
         {
             return frameOffset + PixelsToFrames(pixels, pixelsPerFrame);
         }

@@ -219,7 +219,7 @@ namespace WPFTimeline.ViewModel.KeyframeViewModel
                 return;
             }
 
-            _track.DoubleKeyframeDrag(mediaId, keyframeId, keyframeType, newTime, newValue);
+            _track.DoubleKeyframeDrag(mediaId, keyframeId, keyframeType, (long)newTime, newValue);
         }
 
         public virtual void EndKeyframeDrag(AnimationType keyframeType)
@@ -392,10 +392,10 @@ namespace WPFTimeline.ViewModel.KeyframeViewModel
                     _timelineCommandProvider, _projectRatesProvider, _propertiesPanelVisualState)
                 {
                     ParentMediaId = args.MediaId,
-                    KeyframeParametricTime = args.ParametricEnd,
-                    LeadInDuration = args.ParametricDuration,
-                    KeyframeParametricFrame = TimeHelper.TimeUnitsToFrame(args.ParametricEnd, _projectRatesProvider.DurationPerFrame),
-                    LeadInDurationInFrames = TimeHelper.TimeUnitsToFrame(args.ParametricDuration, _projectRatesProvider.DurationPerFrame),
+                    KeyframeParametricTime = (long)args.ParametricEnd,
+                    LeadInDuration = (long)args.ParametricDuration,
+                    KeyframeParametricFrame = TimeHelper.TimeUnitsToFrame((long)args.ParametricEnd, _projectRatesProvider.DurationPerFrame),
+                    LeadInDurationInFrames = TimeHelper.TimeUnitsToFrame((long)args.ParametricDuration, _projectRatesProvider.DurationPerFrame),
                     Id = args.AnimationId,
                     CurrentInterpolater = args.InterpolaterType
                 };
@@ -450,10 +450,10 @@ namespace WPFTimeline.ViewModel.KeyframeViewModel
                         }
                         // The time and frame values are recomputed together from the event so that
                         // they cannot drift apart.
-                        anim.KeyframeParametricTime = args.ParametricEnd;
-                        anim.LeadInDuration = args.ParametricDuration;
-                        anim.KeyframeParametricFrame = TimeHelper.TimeUnitsToFrame(args.ParametricEnd, _projectRatesProvider.DurationPerFrame);
-                        anim.LeadInDurationInFrames = TimeHelper.TimeUnitsToFrame(args.ParametricDuration, _projectRatesProvider.DurationPerFrame);
+                        anim.KeyframeParametricTime = (long)args.ParametricEnd;
+                        anim.LeadInDuration = (long)args.ParametricDuration;
+                        anim.KeyframeParametricFrame = TimeHelper.TimeUnitsToFrame((long)args.ParametricEnd, _projectRatesProvider.DurationPerFrame);
+                        anim.LeadInDurationInFrames = TimeHelper.TimeUnitsToFrame((long)args.ParametricDuration, _projectRatesProvider.DurationPerFrame);
                         if (media.IsSelected)
                         {
                             media.SetActiveAnimation();
@@ -551,10 +551,9 @@ namespace WPFTimeline.ViewModel.KeyframeViewModel
             }
 
             keyframe.KeyframeValue = args.Value;
-            // The parametric and parameter times arrive as doubles and are truncated to long. The
-            // frame index is computed from the untruncated time.
+            // The parametric and parameter times arrive as doubles and are truncated to long.
             keyframe.KeyframeParametricTime = (long)args.ParametricTime;
-            keyframe.KeyframeParametricFrame = TimeHelper.TimeUnitsToFrame(args.ParametricTime, _projectRatesProvider.DurationPerFrame);
+            keyframe.KeyframeParametricFrame = TimeHelper.TimeUnitsToFrame((long)args.ParametricTime, _projectRatesProvider.DurationPerFrame);
             keyframe.ParameterTime = (long)args.ParameterTime;
             // The waveform layout is not refreshed while a trim is in progress; it is refreshed on
             // changes that are not part of a trim.

@@ -107,7 +107,7 @@ public class MediaDragger : IMediaDragger
     /// <summary>
     /// Does nothing unless a drag is active, so repeated calls end the drag only once.
     /// </summary>
-    public void EndDrag(MediaViewModelBase media)
+    public void EndDrag(MediaViewModelBase media, bool dragSuccess)
     {
         if (!_trackProvider.IsMediaDragging)
         {
@@ -116,7 +116,7 @@ public class MediaDragger : IMediaDragger
 
         // The flag is cleared before the timeline ends the drag.
         _trackProvider.IsMediaDragging = false;
-        _timelineGate.EndDrag();
+        _timelineGate.EndDrag(dragSuccess);
         
         // For custom track auto switching
         if (_dragState.IsMediaDragDrop)
