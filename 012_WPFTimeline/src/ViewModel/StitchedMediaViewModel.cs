@@ -21,8 +21,6 @@ using WPFCommonFiles.Drags;
 using WPFCommonFiles.Effects;
 using WPFCommonFiles.EditAllAnimations;
 using WPFCommonFiles.EditingState;
-using WPFCommonFiles.Effects.AddedEffects;
-using WPFCommonFiles.Effects.EffectParameters;
 using WPFCommonFiles.ProjectEditRate;
 using WPFCommonFiles.Transitions;
 using WPFCommonFiles.Interfaces;

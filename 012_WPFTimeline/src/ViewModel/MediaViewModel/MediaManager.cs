@@ -28,6 +28,7 @@ using ClearSelectionFlags = InteropDependencies.Timeline.ClearSelectionFlags;
 using DragPosition = InteropDependencies.Timeline.DragPosition;
 using MediaTypes = InteropDependencies.Media.MediaTypes;
 using IViewportInfoProvider = WPFCommonFiles.Interfaces.IViewportInfoProvider;
+using ITransitionProvider = WPFTimeline.Transitions.ITransitionProvider;
 
 namespace WPFTimeline.ViewModel.MediaViewModel
 {

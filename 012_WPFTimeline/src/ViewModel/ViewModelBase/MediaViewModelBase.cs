@@ -5,7 +5,7 @@ namespace WPFTimeline.ViewModel.ViewModelBase
     /// <summary>
     /// Base of the media items on the timeline (clips, groups, stitched media).
     /// </summary>
-    public abstract class MediaViewModelBase : WPFCommonViewModel.ViewModel.ViewModelBase
+    public abstract partial class MediaViewModelBase : WPFCommonViewModel.ViewModel.ViewModelBase
     {
         /// <summary>
         /// Where a media item sits relative to the timeline's viewport. The virtualized evaluator
