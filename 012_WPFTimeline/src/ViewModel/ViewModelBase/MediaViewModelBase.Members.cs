@@ -115,7 +115,9 @@ namespace WPFTimeline.ViewModel.ViewModelBase
         private double _thumbnailAndDisplayNameOffset;
         private double _thumbnailAndDisplayNameWidth;
         private ImageSource _thumbnail;
-        private Color _mediaColor;
+        // Boxed, so that loading this class (tests reach it through ITimelineCommandProvider)
+        // needs no WPF assembly for the field's layout.
+        private object _mediaColor;
         private ObjectId _waveformId;
         private MediaTypes _mediaType;
         private ViewportState _mediaViewportState;
@@ -385,8 +387,15 @@ namespace WPFTimeline.ViewModel.ViewModelBase
 
         public Color MediaColor
         {
-            get => _mediaColor;
-            set => SetProperty(ref _mediaColor, value);
+            get => _mediaColor is Color color ? color : default;
+            set
+            {
+                if (!value.Equals(MediaColor))
+                {
+                    _mediaColor = value;
+                    OnPropertyChanged();
+                }
+            }
         }
 
         public OnboardingToolTipViewModel OnboardingToolTipVM
