@@ -14,6 +14,17 @@ namespace WPFCommonFiles.Favorites
         VisualEffect,
         AudioEffect,
         CursorEffect,
-        DynamicCaption
+        DynamicCaption,
+        // the favorites picker's entry for every category at once
+        All,
+        // the tool panel and the favorites view name the same categories in the plural, callouts for annotations
+        Callout = Annotation,
+        Callouts = Annotation,
+        Animations = Animation,
+        VisualEffects = VisualEffect,
+        AudioEffects = AudioEffect,
+        CursorEffects = CursorEffect,
+        Behaviors = Behavior,
+        DynamicCaptions = DynamicCaption
     }
 }

@@ -156,7 +156,7 @@ namespace WPFTimeline.CustomControls
             {
                 //VM property may change on a different thread, so only dispatch when necessary
                 //to give it a bit of performance.
-                ThreadUtilities.BeginInvokeIfNecessary(Dispatcher, () =>
+                WPFCommonFiles.Helpers.ThreadUtilities.BeginInvokeIfNecessary(Dispatcher, () =>
                 {
                     // The view model is checked again inside the dispatched action, because the
                     // DataContext may have cleared it before the action runs.
@@ -215,6 +215,16 @@ namespace WPFTimeline.CustomControls
 
                 drawingContext.DrawGeometry(brush, null, geometry);
             }
+        }
+
+        /// <summary>
+        /// The blank cursor has no bitmap, so an arrow silhouette in the image area stands for it.
+        /// </summary>
+        private static IEnumerable<(Geometry Geometry, Brush Brush)> GetBlankCursorGlyphPathGeometry()
+        {
+            Geometry arrow = Geometry.Parse("M 2,0 L 2,12 L 5,9 L 8,14 L 10,13 L 7,8 L 11,8 Z");
+            arrow.Freeze();
+            return new[] { (arrow, (Brush)Brushes.Gray) };
         }
 
         /// <inheritdoc/>

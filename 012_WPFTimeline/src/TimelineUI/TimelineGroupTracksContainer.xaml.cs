@@ -1,9 +1,9 @@
 using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Markup;
 using System.Windows.Media.Animation;
 using WPFTimeline.ViewModel;
 using WPFTimeline.CustomControls;
-using Markup = WPFTimeline.Markup;
 using TimelineUI = WPFTimeline.TimelineUI;
 
 
