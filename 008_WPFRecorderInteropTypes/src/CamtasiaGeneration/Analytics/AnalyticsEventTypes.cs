@@ -520,6 +520,9 @@ public enum AnalyticsEventTypes
     AgenticAIWorkflowManualAllowScriptExecutionTurnOffCancellation,
     AgenticAIWorkflowAlwaysAllowScriptExecutionTurnOffPromptDisplayed,
     AgenticAIWorkflowExternalLuaCommandInputExecuted,
+
+    // TranscriptionEdit Category Enums
+    TextEditedInTranscript,
     
     /// <summary>
     /// Its value equals the number of real events; keep it last so the integrity count stays right.
