@@ -19,6 +19,28 @@ namespace WPFCommonFiles.DataTypes
 		Tension,
 		Bounciness,
 		Movement,
-		Loops
+		Loops,
+		LoopTime,
+		RenderType,
+		PerCharOrderType,
+		Alignment,
+		Velocity,
+		/// <summary>
+		/// Marks a row that edits a named effect parameter rather than an attribute.
+		/// </summary>
+		TypeCount,
+		BehaviorAttributeNone,
+		BehaviorAttributeFrame,
+		BehaviorAttributeMs,
+		BehaviorAttributeSeconds,
+		BehaviorAttributePitch,
+		BehaviorAttributeSpeed,
+		BehaviorAttributePercent,
+		BehaviorAttributeArbitraryDuration,
+		BehaviorAttributeDurationPercent,
+		BehaviorAttributeIndex,
+		BehaviorAttributeBool,
+		BehaviorAttributeLoopCount,
+		BehaviorAttributeAngle
 	}
 }

@@ -127,6 +127,14 @@ namespace WPFCommonFiles.Interfaces
         /// </summary>
         void ChangeBehaviorDoublePropertyValue(ObjectId behaviorId, SubBehaviorType subBehaviorType, string parameterName, double value, PropertySetter propertySetter);
         void ChangeSubBehavior(ObjectId behaviorId, SubBehaviorType subBehaviorType, string subBehaviorName);
+        void ChangeBehaviorAttributeValues(IEnumerable<ObjectId> behaviorIds, SubBehaviorType subBehaviorType, BehaviorAttributeType behaviorAttributeType, double value);
+        void ChangeBehaviorDoublePropertyValues(IEnumerable<ObjectId> behaviorIds, SubBehaviorType subBehaviorType, string parameterName, double value, PropertySetter propertySetter);
+        void ChangeSubBehaviors(IEnumerable<ObjectId> behaviorIds, SubBehaviorType subBehaviorType, string subBehaviorName);
+        void RevertBehaviorValues(IEnumerable<ObjectId> behaviorIds, BehaviorAttributeType behaviorAttributeType, SubBehaviorType subBehaviorType, string parameterName);
+        void RevertBehaviorRenderType(IEnumerable<ObjectId> behaviorIds, BehaviorAttributeType behaviorAttributeType, SubBehaviorType subBehaviorType);
+        void RevertBehaviorMovement(IEnumerable<ObjectId> behaviorIds, BehaviorAttributeType behaviorAttributeType, string parameterName, SubBehaviorType subBehaviorType);
+        void RevertBehaviorDirection(IEnumerable<ObjectId> behaviorIds, string parameterName, SubBehaviorType subBehaviorType);
+        void RevertBehaviorStyle(IEnumerable<ObjectId> behaviorIds, SubBehaviorType subBehaviorType);
 
         List<string> GetBehaviorLibrary(SubBehaviorType subBehaviorType);
         string GetBehaviorName(ObjectId behaviorId);
