@@ -11,6 +11,7 @@ namespace InteropDependencies.QuickProperties
     {
         public string Label { get; protected set; }
         public IEnumerable<ObjectId> LinkedObjectIds { get; protected set; }
+        public IEnumerable<QuickPropertyLinkedObject> LinkedObjects => System.Linq.Enumerable.Select(LinkedObjectIds ?? new List<ObjectId>(), id => new QuickPropertyLinkedObject { Id = id });
         public Dictionary<string, string> ThemeMappings { get; protected set; }
     }
 }

@@ -36,5 +36,10 @@ namespace WPFCommonFiles.Interfaces
         void ChangeQuickPropertiesStrikethrough(int index, bool strikethrough);
         void ChangeQuickPropertiesHorizontalTextAlignment(int index, FontHorizontalAlignment hAlign);
         void ChangeQuickPropertiesVerticalTextAlignment(int index, FontVerticalAlignment vAlign);
+        /// <summary>
+        /// Linking merges entries into one backed by the gate; unlinking splits one into a property per object.
+        /// </summary>
+        InteropDependencies.QuickProperties.BaseQuickProperty CreateQuickPropertyBasedOnExistingQuickProperty(WPFCommonFiles.QuickProperties.IQuickPropertyEditorQuickProperty quickProperty, System.Collections.Generic.IEnumerable<InteropDependencies.QuickProperties.QuickPropertyLinkedObject> linkedObjects);
+        System.Collections.Generic.IEnumerable<InteropDependencies.QuickProperties.BaseQuickProperty> GetUnlinkedQuickPropertyObjects(WPFCommonFiles.QuickProperties.IQuickPropertyEditorQuickProperty quickProperty);
     }
 }
