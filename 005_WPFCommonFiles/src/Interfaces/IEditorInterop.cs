@@ -173,6 +173,7 @@ namespace WPFCommonFiles.Interfaces
         void ToggleCanvasFit(bool shouldCanvasZoomToFit);
         void CanvasSetZoomLevel(double zoomLevel);
         bool CanZoomCanvas();
+        void SetCanvasMode(CanvasEditingMode mode);
         void CreateZoomPanPreviewWndObject(System.IntPtr hwndHost, int width, int height);
         IntPtr GetZoomPanPreviewWndObject();
         void ResizeZoomPanPreviewWndObject(int newWidth, int newHeight);

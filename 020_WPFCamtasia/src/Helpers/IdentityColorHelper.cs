@@ -49,15 +49,15 @@ namespace WPFCamtasia.Helpers
             {
                 case IdentityColor.CamtasiaColor:
                     return CamtasiaColor;
-                case IdentityColor.CamtasiaDark:
+                case IdentityColor.CamtasiaDarkColor:
                     return CamtasiaDarkColor;
-                case IdentityColor.CamtasiaBright:
+                case IdentityColor.CamtasiaBrightColor:
                     return CamtasiaBrightColor;
-                case IdentityColor.TextBright:
+                case IdentityColor.TextBrightColor:
                     return TextBrightColor;
-                case IdentityColor.Text:
+                case IdentityColor.TextColor:
                     return TextColor;
-                case IdentityColor.DropShadow:
+                case IdentityColor.DropShadowColor:
                     return DropShadowColor;
             }
 
