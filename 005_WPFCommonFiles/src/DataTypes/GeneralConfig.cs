@@ -54,5 +54,14 @@ namespace WPFCommonFiles.DataTypes
         public double TranscriptHeight { get; set; }
         public int ApplicationThemeIndex { get; set; }
         public int AssetItemsPerCategory { get; set; }
+
+        /// <summary>
+        /// All when every one-off tip still shows, None when none does, Some otherwise.
+        /// </summary>
+        public TipsEnabled GetTipsEnabled()
+        {
+            int shown = (ShowTemplateSaveTip ? 1 : 0) + (ShowSyncCaptionsTip ? 1 : 0) + (ShowHotspotTip ? 1 : 0) + (ShowEditAllAnimationsTip ? 1 : 0);
+            return shown == 4 ? TipsEnabled.All : shown == 0 ? TipsEnabled.None : TipsEnabled.Some;
+        }
     }
 }

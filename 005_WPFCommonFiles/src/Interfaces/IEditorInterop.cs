@@ -43,6 +43,7 @@ namespace WPFCommonFiles.Interfaces
     public interface IEditorInterop : IPlayerProvider, IWPFRenderingStateProvider, IAppContext, ILuaScriptExecutor, INativeConfigGate
     {
         IPropertiesPanel GetPropertiesGate();
+        InteropDependencies.Project.IProjectRatesGate GetProjectRatesGate();
         TimeSpan GetDurationForProject(string projectFile);
         string GetThumbnail_base64encodedPNGForProject(string projectFile);
         InteropDependencies.CursorImage.ICursorImageGate GetCursorImageGate();

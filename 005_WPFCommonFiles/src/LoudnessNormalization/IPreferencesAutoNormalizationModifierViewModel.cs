@@ -5,7 +5,7 @@ using WPFElementsRes.Properties;
 
 namespace WPFCommonFiles.LoudnessNormalization
 {
-    public interface IPreferencesAutoNormalizationModifierViewModel
+    public interface IPreferencesAutoNormalizationModifierViewModel : IAutoNormalizationModifierViewModel
     {
         string Description { get; }
         string ToolTip { get; }

@@ -150,15 +150,15 @@ namespace WPFCamtasia.ViewModel
             // A definite true or false is returned only when the native value and the managed
             // setting agree. Any mix or disagreement gives null, so the tri-state box shows as
             // indeterminate.
-            if (!regular.HasValue || enable == TipsEnabled.Default)
+            if (!regular.HasValue || enable == TipsEnabled.Some)
             {
                 return null;
             }
-            if (regular.Value && enable == TipsEnabled.Enable)
+            if (regular.Value && enable == TipsEnabled.All)
             {
                 return true;
             }
-            if (!regular.Value && enable == TipsEnabled.Disable)
+            if (!regular.Value && enable == TipsEnabled.None)
             {
                 return false;
             }
