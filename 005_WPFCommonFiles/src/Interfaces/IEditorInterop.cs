@@ -43,6 +43,7 @@ namespace WPFCommonFiles.Interfaces
     public interface IEditorInterop : IPlayerProvider, IWPFRenderingStateProvider, IAppContext, ILuaScriptExecutor, INativeConfigGate
     {
         IPropertiesPanel GetPropertiesGate();
+        InteropDependencies.Project.IProjectRatesGate GetProjectRatesGate();
         TimeSpan GetDurationForProject(string projectFile);
         string GetThumbnail_base64encodedPNGForProject(string projectFile);
         InteropDependencies.CursorImage.ICursorImageGate GetCursorImageGate();
@@ -173,6 +174,7 @@ namespace WPFCommonFiles.Interfaces
         void ToggleCanvasFit(bool shouldCanvasZoomToFit);
         void CanvasSetZoomLevel(double zoomLevel);
         bool CanZoomCanvas();
+        void SetCanvasMode(CanvasEditingMode mode);
         void CreateZoomPanPreviewWndObject(System.IntPtr hwndHost, int width, int height);
         IntPtr GetZoomPanPreviewWndObject();
         void ResizeZoomPanPreviewWndObject(int newWidth, int newHeight);
