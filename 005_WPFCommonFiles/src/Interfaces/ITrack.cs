@@ -49,6 +49,8 @@ namespace WPFCommonFiles.Interfaces
         event EventHandler<InteropDependencies.PathEdit.PathEditKeyframeEventArgs> MediaPathKeyframesAdded;
         event EventHandler<InteropDependencies.PathEdit.PathEditKeyframeEventArgs> MediaPathKeyframesRemoved;
         event EventHandler<InteropDependencies.PathEdit.PathEditKeyframeEventArgs> MediaPathKeyframesChanged;
+        event EventHandler<InteropDependencies.CursorImage.CursorImagesEventArgs> CursorImagesUpdated;
+        event EventHandler<InteropDependencies.CursorImage.CursorImagesFrameChangedEventArgs> CursorImagesFrameChanged;
         event EventHandler<InteropDependencies.PathEdit.PathEditKeyframeEventArgs> CursorPathKeyframesAdded;
         event EventHandler<InteropDependencies.PathEdit.PathEditKeyframeEventArgs> CursorPathKeyframesRemoved;
         event EventHandler<InteropDependencies.PathEdit.PathEditKeyframeEventArgs> CursorPathKeyframesChanged;
