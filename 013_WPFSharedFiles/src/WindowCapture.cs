@@ -13,29 +13,16 @@ namespace WPFSharedFiles
 		// Lets PrintWindow also capture windows that draw with DirectComposition.
 		private const uint PW_RENDERFULLCONTENT = 2;
 
-		[StructLayout(LayoutKind.Sequential)]
-		private struct RECT
-		{
-			public int Left;
-			public int Top;
-			public int Right;
-			public int Bottom;
-		}
-
-		[DllImport("user32.dll")]
-		[return: MarshalAs(UnmanagedType.Bool)]
-		private static extern bool GetWindowRect(IntPtr hWnd, out RECT rect);
-
 		[DllImport("user32.dll")]
 		[return: MarshalAs(UnmanagedType.Bool)]
 		private static extern bool PrintWindow(IntPtr hWnd, IntPtr hdcBlt, uint flags);
 
 		public static Bitmap CaptureWindow(nint windowHandle)
 		{
-			if (!GetWindowRect(windowHandle, out var rect) || rect.Right <= rect.Left || rect.Bottom <= rect.Top)
+			if (!ObsaDex.Win32.User32.GetWindowRect(windowHandle, out var rect) || rect.Width <= 0 || rect.Height <= 0)
 				return null;
 
-			var bitmap = new Bitmap(rect.Right - rect.Left, rect.Bottom - rect.Top);
+			var bitmap = new Bitmap(rect.Width, rect.Height);
 			bool printed;
 			using (var graphics = Graphics.FromImage(bitmap))
 			{
