@@ -5,7 +5,7 @@ using Microsoft.Xaml.Behaviors;
 using WPFCommonControls.ExtensionMethods;
 using NeverTranslateNS;
 using static NeverTranslateNS.NeverTranslateClass;
-using WPFCommonFiles.ViewModel.NuevoViewModel;
+using static WPFCommonFiles.ViewModel.NuevoViewModel;
 
 namespace WPFCommonFiles.AttachedBehaviors
 {
