@@ -8,6 +8,9 @@ namespace WPFCommonFiles
         Invalid,
         EffectAdded,
         EffectRemoved,
-        EffectChanged
+        EffectChanged,
+        Add = EffectAdded,
+        Remove = EffectRemoved,
+        Change = EffectChanged
     }
 }

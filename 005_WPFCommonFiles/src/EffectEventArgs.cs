@@ -17,6 +17,8 @@ namespace WPFCommonFiles
         public ObjectId MediaId { get; set; }
         public ObjectId EffectId { get; set; }
         public EffectType EffectType { get; set; }
+        public string EffectModelName { get; set; }
+        public string EffectCategoryName { get; set; }
         /// <summary>
         /// Bypassed effects stay on the media and keep their settings.
         /// </summary>

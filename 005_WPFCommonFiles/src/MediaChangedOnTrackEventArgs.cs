@@ -7,6 +7,11 @@ namespace WPFCommonFiles
     public class MediaChangedOnTrackEventArgs : TimelineMediaEventArgs
     {
         public long StartTime { get; set; }
+        /// <summary>
+        /// The same start on the track as <see cref="StartTime"/>, under the name the timeline reads.
+        /// </summary>
+        public long StartTimeOnTrack { get => StartTime; set => StartTime = value; }
+        public long ParameterStartTime { get; set; }
         public long AudioMediaStartTime { get; set; }
         public long Duration { get; set; }
         public double Stretch { get; set; }
@@ -16,5 +21,6 @@ namespace WPFCommonFiles
         /// Replacement stitch points; created empty and only filled, never replaced.
         /// </summary>
         public List<double> StitchTimes { get; } = new List<double>();
+        public List<MediaSegment> MediaSegments { get; } = new List<MediaSegment>();
     }
 }

@@ -16,6 +16,7 @@ namespace WPFCommonFiles
       public TransitionStyle Style { get; set; }
       public TransitionType Type { get; set; }
       public bool IsReversed { get; set; }
+      public bool IsBypassed { get; set; }
       public long StartTime { get; set; }
       public long Duration { get; set; }
    }

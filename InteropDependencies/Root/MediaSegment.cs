@@ -6,7 +6,7 @@ namespace InteropDependencies
     /// One piece of a stitched clip: what kind of media it holds, where it sits on the clip's
     /// parameter time, and which part of its source it plays.
     /// </summary>
-    public struct MediaSegment
+    public class MediaSegment
     {
         public MediaTypes MediaType { get; set; }
 

@@ -7,5 +7,6 @@ namespace WPFCommonFiles.DataTypes
     {
         Invalid,
         Gain,
+        A_GAIN = Gain,
     }
 }

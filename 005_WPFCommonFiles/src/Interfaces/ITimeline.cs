@@ -264,6 +264,7 @@ namespace WPFCommonFiles.Interfaces
         /// default name.
         /// </summary>
         void GroupSelectedItems(bool shouldCreateAutoQuickProperties, Dictionary<QuickProperties.QuickPropertyType, string> defaultQuickPropertyNames);
+        void GroupSelectedItems(Dictionary<QuickProperties.QuickPropertyType, string> defaultQuickPropertyNames);
         void UngroupSelectedItems();
         bool CanGroupSelectedItems();
         bool IsGroupSelected();
@@ -312,6 +313,7 @@ namespace WPFCommonFiles.Interfaces
         void LoadThumbnailForMedia(ObjectId mediaId, string requestSource);
 
         void ChangeMediaDuration(List<ObjectId> mediaIds, long duration);
+        void ChangeMediaDuration(IEnumerable<(ObjectId MediaId, Range<long> ParametricRange)> durationChanges);
 
         // passes exception called from PresenterManager to asl.log
         void ExceptionCaught(string message);

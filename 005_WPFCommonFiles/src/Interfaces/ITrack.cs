@@ -32,6 +32,7 @@ namespace WPFCommonFiles.Interfaces
         event EventHandler<CalloutChangedArgs> CalloutChanged;
         event EventHandler<TransitionChangedArgs> TransitionChanged;
         event EventHandler<GroupChangedArgs> GroupChanged;
+        event EventHandler<InteropDependencies.Timeline.Tracks.GroupAddedArgs> GroupAdded;
         event EventHandler<PlaceholderMediaChangedArgs> PlaceholderMediaChanged;
         event EventHandler<KeyframeRemovedEventArgs> KeyframeRemoved;
         event EventHandler<KeyframeMovedEventArgs> KeyframeMoved;
@@ -151,6 +152,8 @@ namespace WPFCommonFiles.Interfaces
         void DragTrim(ObjectId mediaId, DragPosition dragPosition, long trimAmount);
 
         void EndTrim(ObjectId mediaId, bool success);
+        void EndTrim(ObjectId mediaId);
+        void SetAreMultipleTransitionsSelected(List<ObjectId> transitionIds, bool selected);
 
         void RenameMedia(ObjectId mediaId, string displayName);
 

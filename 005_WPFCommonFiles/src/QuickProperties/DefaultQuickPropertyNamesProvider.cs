@@ -11,11 +11,11 @@ namespace WPFCommonFiles.QuickProperties
 		/// </summary>
 		public static Dictionary<QuickPropertyType, string> DefaultNames { get; } = new Dictionary<QuickPropertyType, string>
 		{
-			{ QuickPropertyType.Arrow, WPFElementsRes.Properties.Resources.IDS_Arrow },
-			{ QuickPropertyType.AudioMedia, WPFElementsRes.Properties.Resources.IDS_Media_Audio },
-			{ QuickPropertyType.Callout, WPFElementsRes.Properties.Resources.IDS_Callout },
-			{ QuickPropertyType.Text, WPFElementsRes.Properties.Resources.IDS_Text },
-			{ QuickPropertyType.VideoMedia, WPFElementsRes.Properties.Resources.IDS_Theme_Label_Logo }
+			{ QuickPropertyType.ArrowProperty, WPFElementsRes.Properties.Resources.IDS_Arrow },
+			{ QuickPropertyType.AudioMediaProperty, WPFElementsRes.Properties.Resources.IDS_Media_Audio },
+			{ QuickPropertyType.CalloutProperty, WPFElementsRes.Properties.Resources.IDS_Callout },
+			{ QuickPropertyType.TextProperty, WPFElementsRes.Properties.Resources.IDS_Text },
+			{ QuickPropertyType.VisualMediaProperty, WPFElementsRes.Properties.Resources.IDS_Theme_Label_Logo }
 		};
 	}
 }

@@ -195,6 +195,20 @@ namespace WPFTimeline.ViewModel
             }
         }
 
+        /// <summary>
+        /// Replaces the segments with those the engine reports. Null input leaves them unchanged.
+        /// </summary>
+        public void UpdateMediaSegments(List<MediaSegment> newMediaSegments)
+        {
+            if (newMediaSegments is null)
+            {
+                return;
+            }
+
+            MediaSegments.Clear();
+            MediaSegments.AddRange(newMediaSegments);
+        }
+
         public override bool IsOnline
         {
             get => _isOnline;

@@ -44,7 +44,7 @@ namespace WPFTimeline.ViewModel.MediaViewModel
         /// Completes the drag operation.
         /// </summary>
         /// <param name="media"></param>
-        void EndDrag(MediaViewModelBase media, bool dragSuccess);
+        void EndDrag(MediaViewModelBase media, bool dragSuccess = true);
 
         /// <summary>
         /// Call this when a drag enters the timeline area.

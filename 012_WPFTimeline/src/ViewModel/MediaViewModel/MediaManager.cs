@@ -28,6 +28,7 @@ using ClearSelectionFlags = InteropDependencies.Timeline.ClearSelectionFlags;
 using DragPosition = InteropDependencies.Timeline.DragPosition;
 using MediaTypes = InteropDependencies.Media.MediaTypes;
 using IViewportInfoProvider = WPFCommonFiles.Interfaces.IViewportInfoProvider;
+using TimeHelper = SharedManagedTypes.TimeHelper;
 using ITransitionProvider = WPFTimeline.Transitions.ITransitionProvider;
 
 namespace WPFTimeline.ViewModel.MediaViewModel
@@ -450,7 +451,7 @@ namespace WPFTimeline.ViewModel.MediaViewModel
             updateBaseFromChangeArgs(stitchedMediaVM, args);
 
             stitchedMediaVM.IsOnline = args.IsOnline;
-            stitchedMediaVM.UpdateStitchTimes(args.StitchTimes);
+            stitchedMediaVM.UpdateStitchTimes(args.StitchTimes.ConvertAll(time => (long)time));
             stitchedMediaVM.UpdateMediaSegments(args.MediaSegments);
 
             if (waveformNeedsUpdate)
