@@ -13,5 +13,10 @@ namespace InteropDependencies.Timeline
         public ObjectId MediaId { get; set; }
 
         public long ParameterTime { get; set; }
+
+        /// <summary>
+        /// The same time as <see cref="ParameterTime"/>, under the name the timeline's double-click sets.
+        /// </summary>
+        public long ParametricTime { get => ParameterTime; set => ParameterTime = value; }
     }
 }

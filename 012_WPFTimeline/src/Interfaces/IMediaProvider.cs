@@ -107,6 +107,11 @@ public interface IMediaProvider
 	IMediaHost? MediaHostWithMixerId(ObjectId mixerId);
 
 	/// <summary>
+	/// The media (a group) whose contents the host holds; null for the main timeline's host
+	/// </summary>
+	IMediaViewModel? MediaFromMediaHost(IMediaHost mediaHost);
+
+	/// <summary>
 	/// Used when dragging a mediaViewModel or an Effect onto 
 	/// A timeline media to look for a valid target. 
 	/// </summary>

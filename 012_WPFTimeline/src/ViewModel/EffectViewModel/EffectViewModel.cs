@@ -95,6 +95,14 @@ namespace WPFTimeline.ViewModel.EffectViewModel
         public bool IsCursorClickEffect => EffectCategoryName == EffectCategoryNames.CursorClickEffects;
         public bool IsClipSpeed => EffectModelName == EffectNames.ClipSpeed;
 
+        /// <summary>
+        /// Clip speed, hot spot, behavior, device frame and unknown effects (no model name, as
+        /// EffectCollections.UnknownEffect) are not trimmed or dragged on the timeline.
+        /// </summary>
+        public bool CanTrimAndDrag => EffectTrimDragHelper.CanTrimAndDragEffect(IsClipSpeed, EffectModelName == EffectNames.HotSpot,
+            EffectCategoryName == EffectCategoryNames.Behaviors, EffectModelName is EffectNames.DeviceFrame or EffectNames.LegacyDeviceFrame,
+            string.IsNullOrEmpty(EffectModelName));
+
         public bool AreAllSelectedEffectsDisabled
         {
             get => _areAllSelectedEffectsDisabled;

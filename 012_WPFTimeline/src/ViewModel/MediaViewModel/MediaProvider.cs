@@ -292,6 +292,8 @@ namespace WPFTimeline.ViewModel.MediaViewModel
             }
         }
 
+        public IMediaViewModel MediaFromMediaHost(IMediaHost mediaHost) => mediaHost?.MediaOwner;
+
         public IMediaHost GetTimelineMediaHost()
         {
             lock (_dataLock) {

@@ -213,6 +213,7 @@ namespace WPFTimeline.ViewModel.ViewModelBase
             _mediaReplacer = mediaReplacer;
             _waveformManager = waveformManager;
             _captionProvider = captionProvider;
+            WaveformProvider = waveformProvider;
             PlaceholderMediaPropertiesViewModel = placeholderMediaPropertiesViewModel;
             PropertiesPanelVisualState = propertiesPanelVisualState;
             EffectManager = effectManager;
@@ -260,6 +261,8 @@ namespace WPFTimeline.ViewModel.ViewModelBase
         public IKeyframeModifier KeyframeModifier { get; }
         public IMediaDragger MediaDragger { get; }
         public IMediaProvider MediaProvider { get; }
+        public IWaveformProvider WaveformProvider { get; }
+        public ICaptionProvider CaptionProvider => _captionProvider;
         public IMediaTimeCalculationService MediaTimeCalculationService { get; }
         public ITrackProvider TrackProvider { get; }
         public IMarkerManager MarkerManager { get; }
