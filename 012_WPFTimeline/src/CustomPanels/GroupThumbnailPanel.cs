@@ -175,13 +175,13 @@ namespace WPFTimeline.CustomPanels
                 // List<T>.Reverse. After reversing, Image has index 6 and ExternalVideo 0, so the
                 // descending sort puts Image first. Types not in the list get index -1 and sort
                 // last. Ties go to the earliest StartTime, and only the first three are kept.
-                var filteredMedia = candidateMedia.OrderByDescending(media => preferencesPassOne.Reverse<MediaTypes>().ToList().IndexOf(((MediaViewModel)media.DataContext).MediaType)).ThenBy(media => ((MediaViewModel)media.DataContext).StartTime).Take(3);
+                var filteredMedia = candidateMedia.OrderByDescending(media => preferencesPassOne.Reverse<MediaTypes>().ToList().IndexOf(((MediaViewModel)media.DataContext).MediaType)).ThenBy(media => ((MediaViewModel)media.DataContext).MediaTimeDetails.StartTimeOnTrack).Take(3);
 
                 List<MediaTypes> preferencesPassTwo = new List<MediaTypes>() { MediaTypes.ExternalVideo, MediaTypes.Title, MediaTypes.Cursor, MediaTypes.ScreenVideo, MediaTypes.Image, MediaTypes.Text, MediaTypes.Callout };
                 // Reorders the chosen three for stacking. ExternalVideo comes first and Callout
                 // last, and ties put the later StartTime first. The first element sits lowest in
                 // the stack and also sets the size of every thumbnail.
-                var retreivedMedia = filteredMedia.OrderByDescending(media => preferencesPassTwo.Reverse<MediaTypes>().ToList().IndexOf(((MediaViewModel)media.DataContext).MediaType)).ThenByDescending(media => ((MediaViewModel)media.DataContext).StartTime);
+                var retreivedMedia = filteredMedia.OrderByDescending(media => preferencesPassTwo.Reverse<MediaTypes>().ToList().IndexOf(((MediaViewModel)media.DataContext).MediaType)).ThenByDescending(media => ((MediaViewModel)media.DataContext).MediaTimeDetails.StartTimeOnTrack);
 
                 // The query is deferred, so each use of MediaChildren re-sorts Children. Children
                 // outside the chosen three are never measured or arranged here.

@@ -819,6 +819,14 @@ namespace WPFTimeline.ViewModel.ViewModelBase
 
         public long WaveformEndTime { get; set; }
 
+        /// <summary>
+        /// The heights of the clip's top and bottom (audio) sections, kept in step with the clip's
+        /// height by AudioSectionResizer.
+        /// </summary>
+        public double TopSectionHeight { get; set; }
+
+        public double BottomSectionHeight { get; set; }
+
         public List<MediaSegment> MediaSegments { get; } = new List<MediaSegment>();
 
         protected void RaiseWaveformDataChanged()
