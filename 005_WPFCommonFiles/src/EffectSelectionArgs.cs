@@ -57,13 +57,13 @@ namespace WPFCommonFiles
         ///     Types of visual effects selected, with a non-zero related
         ///     count or number.
         /// </summary>
-        public Dictionary<EffectType, int> EffectsSelected { get; } = new Dictionary<EffectType, int>();
+        public Dictionary<EffectDef, int> EffectsSelected { get; } = new Dictionary<EffectDef, int>();
 
         /// <summary>
         ///     Types of visual effects on the selected media, with a non-zero related
         ///     count or number.
         /// </summary>
-        public Dictionary<EffectType, int> EffectsOnSelectedMedia { get; } = new Dictionary<EffectType, int>();
+        public Dictionary<EffectDef, int> EffectsOnSelectedMedia { get; } = new Dictionary<EffectDef, int>();
 
         /// <summary>
         ///     ordered list of effects on media (may contain duplicates)
@@ -79,13 +79,13 @@ namespace WPFCommonFiles
         ///     Types of behaviors selected, with a non-zero related
         ///     count or number.
         /// </summary>
-        public Dictionary<EffectType, int> BehaviorsSelected { get; } = new Dictionary<EffectType, int>();
+        public Dictionary<EffectDef, int> BehaviorsSelected { get; } = new Dictionary<EffectDef, int>();
 
         /// <summary>
         ///     Types of behaviors on the selected media, with a non-zero related
         ///     count or number.
         /// </summary>
-        public Dictionary<EffectType, int> BehaviorsOnSelectedMedia { get; } = new Dictionary<EffectType, int>();
+        public Dictionary<EffectDef, int> BehaviorsOnSelectedMedia { get; } = new Dictionary<EffectDef, int>();
 
         /// <summary>
         ///     ordered list of behavior on media (may contain duplicates)

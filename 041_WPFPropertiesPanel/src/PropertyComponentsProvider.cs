@@ -22,5 +22,11 @@ namespace WPFPropertiesPanel
             };
 
         public static IEnumerable<PropertyType> BorderColorPropertyTypes => AnnotationComponentData.BorderColorProperties;
+
+        public static IEnumerable<PropertyType> TextStrokePropertyTypes
+            => new List<PropertyType>
+            {
+                PropertyType.TextStroke
+            };
     }
 }

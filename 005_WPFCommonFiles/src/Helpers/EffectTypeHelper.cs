@@ -356,6 +356,33 @@ namespace WPFCommonFiles.Helpers
             effectModelName != null && effectModelName.StartsWith("RightClick", StringComparison.Ordinal);
 
         /// <summary>
+        /// The blending range properties of an effect in the order channel, shadow start, shadow end,
+        /// highlight start, highlight end; none for an effect without a blending range.
+        /// </summary>
+        public static IEnumerable<InteropDependencies.PropertiesPanel.PropertyType> GetBlendingRangeParameters(string effectModelName)
+        {
+            if (effectModelName != EffectCollections.ColorLUTDef.ModelName)
+                return Enumerable.Empty<InteropDependencies.PropertiesPanel.PropertyType>();
+
+            return new[]
+            {
+                InteropDependencies.PropertiesPanel.PropertyType.LUTTintBlendingRangeChannel,
+                InteropDependencies.PropertiesPanel.PropertyType.LUTTintBlendingRangeShadowStart,
+                InteropDependencies.PropertiesPanel.PropertyType.LUTTintBlendingRangeShadowEnd,
+                InteropDependencies.PropertiesPanel.PropertyType.LUTTintBlendingRangeHighlightStart,
+                InteropDependencies.PropertiesPanel.PropertyType.LUTTintBlendingRangeHighlightEnd
+            };
+        }
+
+        /// <summary>
+        /// The intensity property of an effect's blending range; Unknown for an effect without one.
+        /// </summary>
+        public static InteropDependencies.PropertiesPanel.PropertyType GetBlendingRangeIntensityPropertyType(string effectModelName) =>
+            effectModelName == EffectCollections.ColorLUTDef.ModelName
+                ? WPFCommonFiles.BlendingRange.EffectTypeExtension.GetBlendingRangeIntensityPropertyType(EffectType.LUTTint)
+                : InteropDependencies.PropertiesPanel.PropertyType.Unknown;
+
+        /// <summary>
         /// Determine if the given string starts with a valid hotspot protocol specification.
         /// </summary>
         public static bool HasHotspotProtocol(string strURL)

@@ -253,6 +253,7 @@ namespace WPFCommonFiles.Interfaces
         void RevertHotSpot();
         void RevertCalloutShape(CalloutType section);
         void RevertCalloutText();
+        void RevertCalloutText(IEnumerable<PropertyType> propertyTypes, PropertySetter propertySetter);
         void RevertCallout(bool revertShape, IEnumerable<PropertyType> types, PropertySetter propertySetter, CalloutType section);
 
         void RevertKeystrokeCallout();

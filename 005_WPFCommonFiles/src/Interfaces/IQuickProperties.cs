@@ -20,6 +20,9 @@ namespace WPFCommonFiles.Interfaces
         void ChangeQuickPropertiesColor(int index, Color value);
         void ChangeQuickPropertiesOutlineColor(int index, Color value);
         void ChangeQuickPropertiesShape(int index, string shape);
+        void ChangeQuickPropertiesStrokeStyle(int index, string style);
+        void ChangeQuickPropertiesStrokeWidth(int index, double width);
+        void ChangeQuickPropertiesStrokeColor(int index, Color color);
         void RemoveQuickPropertiesMedia(int index);
         /// <summary>
         /// Replaces the media in the slot with the file at the given path.

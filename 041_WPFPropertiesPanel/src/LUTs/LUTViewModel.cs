@@ -108,7 +108,7 @@ namespace WPFPropertiesPanel.LUTs
                 _propertySetterProvider,
                 programInfoGate,
                 ControlCommandCombiner,
-                showUseLuminance: true);
+                hasIntensity: true);
 
             // Must run before the event subscriptions, so Sources is filled before any import or
             // migration event can rebuild it.
