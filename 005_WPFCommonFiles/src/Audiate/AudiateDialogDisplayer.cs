@@ -40,7 +40,7 @@ namespace WPFCommonFiles.Audiate
 			}
 			AudiateUnlinkDialog audiateUnlinkDialog = _reusableDialogFactory.Create<AudiateUnlinkDialog>();
 			AudiateUnlinkDialogViewModel audiateUnlinkDialogViewModel = audiateUnlinkDialog.ViewModel as AudiateUnlinkDialogViewModel;
-			_audiateReusableUnlinkDialog = ReusableDialog.CreateReusableDialog(audiateUnlinkDialog, Application.Current.MainWindow, onTop: false, WindowStartupLocation.CenterOwner);
+			_audiateReusableUnlinkDialog = ReusableDialog.CreateReusableDialog(audiateUnlinkDialog, Application.Current.MainWindow, false, WindowStartupLocation.CenterOwner);
 			// The timer has to start before ShowDialog, because ShowDialog blocks until the dialog
 			// closes.
 			audiateUnlinkDialogViewModel.StartDisableTimerIfNecessary(openedLinkedProject);
@@ -98,7 +98,7 @@ namespace WPFCommonFiles.Audiate
 		/// </summary>
 		public void ShowAudiateLaunchErrorDialog()
 		{
-			ReusableDialog.ShowModal(new MessageBoxContent(_urlLauncherGate, string.Format(Resources.IDS_Audiate_Launch_Error, "Audiate"), MessageBoxContentImage.Error, useOkOnly: true, showDoNotShowAgain: false), false);
+			ReusableDialog.ShowModal(new MessageBoxContent(_urlLauncherGate, string.Format(Resources.IDS_Audiate_Launch_Error, "Audiate"), MessageBoxContentImage.Error, true, false), false);
 		}
 
 		public void ShowGenericErrorDialog()

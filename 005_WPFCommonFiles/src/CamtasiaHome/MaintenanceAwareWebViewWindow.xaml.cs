@@ -6,7 +6,6 @@ using Microsoft.Web.WebView2.Core;
 using Microsoft.Web.WebView2.Wpf;
 using Prism.Ioc;
 using WPFCommonFiles.Analytics;
-using WPFCommonFiles.CamtasiaHome.Modals;
 using Application = System.Windows.Application;
 
 namespace WPFCommonFiles.CamtasiaHome

@@ -19,7 +19,6 @@ namespace WPFCommonFiles.CustomControls
     /// <summary>
     /// Shows 005's dialog contents in 013's shared ReusableDialog. Callers construct it without
     /// arguments; the help-topic overloads open their link through the url gate given here, if any.
-    /// The frame-rate and web-page dialogs need contents that are not in the build yet.
     /// </summary>
     public class ReusableDialogWrapper : IReusableDialogWrapper
     {
@@ -159,6 +158,6 @@ namespace WPFCommonFiles.CustomControls
             Application.Current.Dispatcher.InvokeAsync(() => ShowModal(messageBoxImage, viewModel)).Task;
 
         public bool ShowWebViewModal(string url, Window owner, bool showInTaskbar) =>
-            throw new NotSupportedException("WebContent is not in the build yet.");
+            ReusableDialog.ShowModal(new AssetService.WebContent(url), owner, showInTaskbar);
     }
 }
