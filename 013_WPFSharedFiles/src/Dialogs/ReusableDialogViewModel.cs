@@ -89,6 +89,8 @@ namespace WPFSharedFiles.Dialogs
         public double FooterHeight { get; set; }
         public double MinimumButtonWidth { get; set; }
         public double BlurRadiusAmount { get; set; }
+        public double FontSize { get; set; }
+        public double BorderThickness { get; set; }
 
         /// <summary>
         /// True after the primary button, false after the secondary one, null while no button
