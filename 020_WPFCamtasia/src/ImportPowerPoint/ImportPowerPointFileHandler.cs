@@ -10,6 +10,7 @@ using SystemInterface.IO;
 using WPFCamtasia.ImportPowerPoint.PowerPointAbstractions;
 using WPFElementsRes.Properties;
 using WPFSharedFiles;
+using UniqueNameCreator = SharedManagedTypes.UniqueNameCreator;
 
 namespace WPFCamtasia.ImportPowerPoint
 {

@@ -10,6 +10,7 @@ using SystemInterface.IO;
 using WPFCommonFiles.Library;
 using WPFCommonFiles.Library.Exceptions;
 using WPFSharedFiles;
+using IUniqueNameCreator = WPFSharedFiles.IUniqueNameCreator;
 
 namespace WPFCamtasia.Library
 {
@@ -17,7 +18,7 @@ namespace WPFCamtasia.Library
     /// Copies asset folders into the library, hard-linking file content to an existing library
     /// asset with the same asset id where one is found, and reports progress per file.
     /// </summary>
-    public class LibraryFileCopier : ILibraryFileCopier
+    public class LibraryFileCopier : ILibraryFileCopier, WPFCommonFiles.Library.ILibraryFileCopier
     {
         private readonly IFile _file;
         private readonly IDirectory _directory;

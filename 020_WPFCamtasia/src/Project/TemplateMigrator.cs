@@ -7,7 +7,7 @@ using WPFCommonFiles.Templates;
 using SharedManagedTypes.Logging;
 using IFileWrap = SystemInterface.IO.IFile;
 using IDirectoryWrap = SystemInterface.IO.IDirectory;
-using IHardLink = SharedManagedTypes.IOHelpers.IHardLink;
+using IHardLink = WPFCamtasia.IHardLink;
 
 namespace WPFCamtasia.Project
 {

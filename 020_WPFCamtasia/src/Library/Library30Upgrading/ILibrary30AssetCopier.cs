@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using InteropDependencies.AssetLibrary;
-using ObsaDex.Recording.Library;
-using WPFCommonFiles.Library.Library30Upgrading;
 
 namespace WPFCamtasia.Library.Library30Upgrading
 {

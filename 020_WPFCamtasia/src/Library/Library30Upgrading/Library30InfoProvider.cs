@@ -10,6 +10,7 @@ using NeverTranslateNS;
 using SharedManagedTypes;
 using SystemInterface;
 using SystemInterface.IO;
+using TimeHelper = WPFCommonFiles.Helpers.TimeHelper;
 
 namespace WPFCamtasia.Library.Library30Upgrading
 {

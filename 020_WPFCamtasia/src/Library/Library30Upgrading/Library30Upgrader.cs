@@ -4,9 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using ObsaDex.Recording.Library;
 using WPFCommonFiles.Library;
-using WPFCommonFiles.Library.Library30Upgrading;
 using Asset30Info = InteropDependencies.AssetLibrary.Asset30Info;
 
 namespace WPFCamtasia.Library.Library30Upgrading
