@@ -8,5 +8,6 @@ namespace WPFCommonFiles.Interfaces
         bool ShouldExit();
         void CloseApp();
         void ShowDialog();
+        bool IsRegistrationValid();
     }
 }

@@ -38,7 +38,7 @@ namespace WPFCamtasia.AttachedBehaviors
                     ThemeId = CalloutVM.Theme.Id,
                     FilePath = FilePath,
                 });
-            DragDropEffects retval = StartDragDrop(dragData, DragDropEffects.Copy);
+            DragDropEffects retval = StartDragDrop(dragData, 1);
 
             // Any effect other than None counts as a drop. CalloutDropped is set before
             // IsCalloutDragging is cleared.

@@ -70,7 +70,7 @@ namespace WPFCamtasia.AttachedBehaviors
 
 			// This call blocks until the drop ends. The effect value is None (0) when the drag was
 			// cancelled.
-			DragDropEffects effect = StartDragDrop(contentType, DragDropEffects.Copy);
+			DragDropEffects effect = StartDragDrop(contentType, 1);
             DragState.EffectDropped = ((uint)effect != 0);
 
             if (DragState.EffectDropped)

@@ -274,7 +274,7 @@ namespace WPFCamtasia.AttachedBehaviors
         {
             // The ghost's Content may not be a Grid, in which case the badge is skipped.
             if (parentElement == null) return;
-            var dragCount = new DragCount() { Count = $"{numberOfItems}" };
+            var dragCount = new UI.DragCount() { Count = $"{numberOfItems}" };
             parentElement.Children.Add(dragCount);
         }
 

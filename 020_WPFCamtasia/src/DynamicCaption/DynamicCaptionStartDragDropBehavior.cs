@@ -41,7 +41,7 @@ namespace WPFCamtasia.DynamicCaption
 
             string serializedDragData = DragDataSerializer.Serialize(dragDataInfo);
             // Blocks until the drop finishes, so the flags below reflect this drag only.
-            var result = StartDragDrop(serializedDragData, DragDropEffects.Copy);
+            var result = StartDragDrop(serializedDragData, 1);
             // Any effect other than None counts as dropped.
             DragState.IsDynamicCaptionDropped = result != DragDropEffects.None;
 

@@ -223,7 +223,7 @@ namespace WPFCamtasia.Preferences
                     //track change (turn off only)
                     if (!_SendUsageData)
                     {
-                        _analyticsGate.Track(AnalyticsCategoryTypes.kCategoryUsageData, AnalyticsEventTypes.kEventTurnOff);
+                        _analyticsGate.Track(AnalyticsCategoryTypes.Settings, AnalyticsEventTypes.Toggled_Usage_Tracking);
                     }
                 }
             }

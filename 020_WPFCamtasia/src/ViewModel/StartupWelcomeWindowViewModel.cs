@@ -6,6 +6,7 @@ using WPFCamtasia.Helpers;
 using WPFCamtasia.Project;
 using WPFCommonFiles;
 using WPFCommonFiles.Analytics;
+using WPFCommonFiles.CommandLine;
 using WPFCommonFiles.DataTypes;
 using WPFCommonFiles.Helpers;
 using WPFCommonFiles.Interfaces;
