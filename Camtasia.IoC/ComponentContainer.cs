@@ -93,6 +93,14 @@ namespace Camtasia.IoC
             Register(typeof(TContract), typeof(TImplementation));
         }
 
+        /// <summary>
+        /// Registers a contract whose one instance the function makes when it is first resolved.
+        /// </summary>
+        public void RegisterFactory<TContract>(Func<TContract> create)
+        {
+            _container.RegisterFactory<TContract>(c => create(), new ContainerControlledLifetimeManager());
+        }
+
         public void RegisterInstance<TContract>(TContract instance)
         {
             _container.RegisterInstance(instance);

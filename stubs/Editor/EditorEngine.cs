@@ -6,6 +6,7 @@ using System.IO;
 using System.Linq;
 using InteropDependencies;
 using SystemWrapper.Microsoft.Win32;
+using TorroTro;
 using WPFCommonFiles.Interfaces;
 using WPFCommonFiles.Updater;
 using WPFSharedFiles.DeploymentTool;
@@ -43,6 +44,24 @@ namespace Editor
 
         public ZipFileInspector ZipFileInspector { get; } = new ZipFileInspector();
 
+        /// <summary>
+        /// The updater library's client of the update server, which the update service checks through.
+        /// </summary>
+        public UpdateServerUpdater Updater { get; } = new UpdateServerUpdater();
+
+        public AnalyticsGate AnalyticsGate { get; } = new AnalyticsGate();
+
+        /// <summary>
+        /// Set by the start once the editor's update service is initialized; the engine's update check
+        /// (which the editor asks for at startup) is handed to it.
+        /// </summary>
+        public ICamtasiaUpdateService UpdateService { get; set; }
+
+        public void CheckForUpdates(bool alwaysShow)
+        {
+            UpdateService?.CheckForUpdatesAsync();
+        }
+
         private IEditorInterop _editorInterop;
 
         /// <summary>
@@ -54,7 +73,7 @@ namespace Editor
         /// The gates the editor's composition registers for their interfaces, but for the editor
         /// interop; <see cref="AllGates"/> adds it.
         /// </summary>
-        public IEnumerable<object> Gates => new object[] { EditorState, ProgramInfoGate, UrlLauncherGate, RegistrationGate, MediaBinGate, CanvasGate, EditorConfig, ZipFileInspector };
+        public IEnumerable<object> Gates => new object[] { EditorState, ProgramInfoGate, UrlLauncherGate, RegistrationGate, MediaBinGate, CanvasGate, EditorConfig, ZipFileInspector, Updater, AnalyticsGate };
 
         public IEnumerable<object> AllGates => Gates.Append(EditorInterop);
 

@@ -1,7 +1,8 @@
 // The start standing in for the native engine's part in launching the editor. The engine creates its
 // gates, builds the editor's container through EditorComposition, creates the application and the main
-// window (through IMainWindow), shows it, runs the startup tasks once the window exists, and from then
-// on hands each launch's arguments to the editor's command-line handler.
+// window (through IMainWindow), shows it, initializes the update service that the engine's update check
+// reaches, runs the startup tasks once the window exists, and from then on hands each launch's arguments
+// to the editor's command-line handler.
 using System;
 using System.IO;
 using Editor;
@@ -10,6 +11,7 @@ using WPFCamtasia;
 using WPFCamtasia.ErrorHandling;
 using WPFCamtasia.Initialization;
 using WPFCommonFiles.Dialog;
+using WPFCommonFiles.Updater;
 
 namespace EditorStart
 {
@@ -29,6 +31,12 @@ namespace EditorStart
             engine.EditorInterop.NativeError += (sender, e) => nativeErrorInterpreter.InterpretNativeError(e.ErrorData);
             var mainWindow = container.Resolve<IMainWindow>();
             mainWindow.Show();
+
+            // The update service starts in its idle (or disabled) state; the engine's update check,
+            // which the startup tasks ask for, goes to it.
+            var updateService = container.Resolve<ICamtasiaUpdateService>();
+            updateService.Initialize();
+            engine.UpdateService = updateService;
 
             engine.EditorState.CanExecuteCommands = true;
             container.Resolve<IEditorInitializer>().DoStartupTasksAfterEditorWndInit();

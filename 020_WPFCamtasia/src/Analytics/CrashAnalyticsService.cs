@@ -6,7 +6,7 @@ using WPFSharedFiles.Analytics;
 namespace WPFCamtasia.Analytics
 {
     /// <summary>
-    /// Records a crash as one analytics event in the editor-session category; whether it is sent is
+    /// Records a crash as one analytics event in the performance category; whether it is sent is
     /// decided by the gate.
     /// </summary>
     public class CrashAnalyticsService : ICrashAnalyticsService
@@ -20,7 +20,7 @@ namespace WPFCamtasia.Analytics
 
         public void TrackCrash()
         {
-            _analyticsGate.Track(AnalyticsCategoryTypes.CamtasiaEditorSession, AnalyticsEventTypes.CrashOccurred);
+            _analyticsGate.Track(AnalyticsCategoryTypes.Performance, AnalyticsEventTypes.Application_Crashed);
         }
     }
 }

@@ -1,4 +1,5 @@
 using InteropDependencies;
+using InteropDependencies.Analytics;
 using IEditorInterop = WPFCommonFiles.Interfaces.IEditorInterop;
 using Prism.Events;
 using System;
@@ -82,7 +83,7 @@ namespace WPFCamtasia.CommandLine
 
                 if (commands.Flag == NeverTranslate("e"))
                 {
-                    _mediaImporter.ImportFiles(new[] { commands.FileName });
+                    _mediaImporter.ImportFiles(new[] { commands.FileName }, ImportOrigin.CommandLine, ImportSource.Unknown);
 
                     // Only recorder files are also put on the timeline; PowerPoint files are just
                     // imported.
@@ -95,12 +96,12 @@ namespace WPFCamtasia.CommandLine
                 }
                 else if (commands.Flag == NeverTranslate("b"))
                 {
-                    _mediaImporter.ImportFiles(new[] { commands.FileName });
+                    _mediaImporter.ImportFiles(new[] { commands.FileName }, ImportOrigin.CommandLine, ImportSource.Unknown);
                 }
             }
             else
             {
-                _mediaImporter.ImportFiles(new[] { commands.FileName });
+                _mediaImporter.ImportFiles(new[] { commands.FileName }, ImportOrigin.CommandLine, ImportSource.Unknown);
                 _timelineMediaMediator.RequestAddMediaToEmptyTimeline(commands.FileName);
             }
         }

@@ -2,14 +2,18 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Camtasia.IoC;
+using EditionConstantsCS;
 using Prism.Events;
 using SystemWrapper.IO;
 using WPFCamtasia.Project;
 using WPFCommonFiles;
 using WPFCommonFiles.DataTypes;
+using WPFCommonFiles.Updater;
 using WPFCommonFiles.Protocol.ProtocolHandlers;
 using WPFCommonFiles.Zip;
 using WPFPropertiesPanel.DeviceFrames;
+using SharedManagedTypes.Logging;
+using WPFSharedFiles.DeploymentTool;
 using WPFSharedFiles.Reflection;
 using WPFTimeline.Interfaces;
 
@@ -56,7 +60,21 @@ namespace WPFCamtasia.Initialization
                 typeof(ProtocolHandlerRegistry).Assembly,
                 typeof(ITimelineZoomAdjuster).Assembly,
                 typeof(DeviceFramePathProvider).Assembly,
-                typeof(AssemblyProvider).Assembly);
+                typeof(AssemblyProvider).Assembly,
+                typeof(EditionConstantsWrapper).Assembly);
+            if (!container.IsRegistered(typeof(IErrorLogger)))
+            {
+                container.Register<IErrorLogger, ErrorLogger>();
+            }
+
+            // The update service works on the editor config's updater settings. The check runs where
+            // the edition has the updater and the deployment allows checking (as the preferences and
+            // the about box decide whether to show it); else the service that does nothing stands in.
+            container.RegisterFactory<IUpdaterConfig>(() => container.Resolve<IEditorConfig>().UpdaterConfig);
+            container.RegisterFactory<ICamtasiaUpdateService>(() =>
+                container.Resolve<IEditionConstantsWrapper>().EnableUpdater && container.Resolve<IDeploymentSwitchProvider>().IsCheckForUpdatesAllowed()
+                    ? container.Resolve<CamtasiaUpdateService>()
+                    : new NoOpUpdaterService());
             return container;
         }
     }

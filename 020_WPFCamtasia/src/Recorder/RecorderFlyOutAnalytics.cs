@@ -5,7 +5,7 @@ using InteropDependencies.Analytics;
 namespace WPFCamtasia.Recorder
 {
     /// <summary>
-    /// Sends each fly-out action to analytics under the Record category.
+    /// Sends each fly-out action to analytics under the recorder fly-out category.
     /// </summary>
     public class RecorderFlyOutAnalytics : IRecorderFlyOutAnalytics
     {
@@ -18,22 +18,22 @@ namespace WPFCamtasia.Recorder
 
         public void LaunchedAudiate()
         {
-            _analyticsGate.Track(AnalyticsCategoryTypes.Record, AnalyticsEventTypes.LaunchAudiate);
+            _analyticsGate.Track(AnalyticsCategoryTypes.RecorderFlyOut, AnalyticsEventTypes.Launched_Audiate_From_Recorder_Fly_Out);
         }
 
         public void LaunchedRecorder()
         {
-            _analyticsGate.Track(AnalyticsCategoryTypes.Record, AnalyticsEventTypes.LaunchCamtasia);
+            _analyticsGate.Track(AnalyticsCategoryTypes.RecorderFlyOut, AnalyticsEventTypes.Launched_Recorder_From_Recorder_Fly_Out);
         }
 
         public void LaunchedSnagit()
         {
-            _analyticsGate.Track(AnalyticsCategoryTypes.Record, AnalyticsEventTypes.LaunchSnagit);
+            _analyticsGate.Track(AnalyticsCategoryTypes.RecorderFlyOut, AnalyticsEventTypes.Launched_Snagit_From_Recorder_Fly_Out);
         }
 
         public void ExpanderUnfurled()
         {
-            _analyticsGate.Track(AnalyticsCategoryTypes.Record, AnalyticsEventTypes.Expand);
+            _analyticsGate.Track(AnalyticsCategoryTypes.RecorderFlyOut, AnalyticsEventTypes.Recorder_Fly_Out_Expander_Unfurled);
         }
     }
 }

@@ -523,6 +523,10 @@ public enum AnalyticsEventTypes
 
     // TranscriptionEdit Category Enums
     TextEditedInTranscript,
+
+    // Output Category Enums
+    YouTubeFileOpenFailure,
+    YouTubeUploadFailure,
     
     /// <summary>
     /// Its value equals the number of real events; keep it last so the integrity count stays right.

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using ObsaDex.ExtensibilityFramework;
 using ObsaDex.ExtensibilityFramework.Camtasia;
 using WPFCamtasia.Extensibility;
+using WPFCommonFiles.Extensibility;
 using WPFCommonFiles.DataTypes;
 using WPFElementsRes.Properties;
 using EffectType = InteropDependencies.Effects.EffectType;

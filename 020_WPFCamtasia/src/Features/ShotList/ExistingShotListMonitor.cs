@@ -1,5 +1,4 @@
 using WPFCamtasia.Features.ShotList;
-using WPFCamtasia.ViewModel.Welcome;
 using WPFCommonFiles.Extensibility.Contexts;
 
 namespace WPFCamtasia.Features.ShotList
