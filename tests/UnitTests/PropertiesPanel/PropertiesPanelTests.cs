@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using InteropDependencies.Effects;
 using UnitTests.Recorder;
 using WPFCommonFiles.DataTypes;
 using WPFCommonFiles.EditAllAnimations;
@@ -107,6 +108,32 @@ namespace UnitTests.PropertiesPanel
             Assert.Equal(PropertySetter.PropertySetterWithTextArrowShapeAnimationsCleanup, setters.GetPropertySetter(PropertyCategory.Callout));
             Assert.Equal(PropertySetter.PropertySetterWithAnimationsCleanup, setters.GetPropertySetter(PropertyCategory.Basic));
             Assert.Equal(PropertySetter.PropertySetterWithAnimationsCleanup, setters.GetRevertPropertySetter());
+        }
+
+        [Fact]
+        public void SelectionStateCountsEffectsByModelNameAndBehaviorsHideTheEffectsPanel()
+        {
+            var state = new TimelineSelectionState();
+            var args = new global::WPFCommonFiles.EffectSelectionArgs();
+            args.EffectsSelected[new EffectDef("DropShadow", "categoryVisualEffects")] = 1;
+            args.EffectsOnSelectedMedia[new EffectDef("DropShadow", "categoryVisualEffects")] = 2;
+            args.EffectsOnSelectedMedia[new EffectDef("Glow", "categoryVisualEffects")] = 2;
+
+            state.UpdateEffectSelectionProperties(args);
+
+            // The selected count wins over the count on the media; the two are not added.
+            Assert.Equal(1, state.NumEffectsWithName("DropShadow"));
+            Assert.Equal(2, state.NumEffectsWithName("Glow"));
+            Assert.Equal(0, state.NumEffectsWithName("Border"));
+            Assert.True(state.ShowEffectsPanel);
+            Assert.False(state.NothingSelected);
+
+            args.BehaviorsSelected[new EffectDef("fade", "categoryBehaviors")] = 1;
+            state.UpdateBehaviorSelectionProperties(args);
+
+            Assert.Equal(1, state.NumBehaviorsWithName("fade"));
+            Assert.True(state.ShowBehaviorsPanel);
+            Assert.False(state.ShowEffectsPanel);
         }
     }
 }
