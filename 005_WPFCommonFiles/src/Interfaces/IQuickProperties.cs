@@ -44,5 +44,14 @@ namespace WPFCommonFiles.Interfaces
         /// </summary>
         InteropDependencies.QuickProperties.BaseQuickProperty CreateQuickPropertyBasedOnExistingQuickProperty(WPFCommonFiles.QuickProperties.IQuickPropertyEditorQuickProperty quickProperty, System.Collections.Generic.IEnumerable<InteropDependencies.QuickProperties.QuickPropertyLinkedObject> linkedObjects);
         System.Collections.Generic.IEnumerable<InteropDependencies.QuickProperties.BaseQuickProperty> GetUnlinkedQuickPropertyObjects(WPFCommonFiles.QuickProperties.IQuickPropertyEditorQuickProperty quickProperty);
+        /// <summary>
+        /// The quick properties of the selected media, and the defaults (type and label) it does not use yet.
+        /// </summary>
+        System.Collections.Generic.IEnumerable<InteropDependencies.QuickProperties.BaseQuickProperty> GetQuickPropertiesForSelectedMedia();
+        System.Collections.Generic.IEnumerable<InteropDependencies.QuickProperties.BaseQuickProperty> GetUnusedQuickPropertiesForSelectedMedia(System.Collections.Generic.IDictionary<WPFCommonFiles.QuickProperties.QuickPropertyType, string> defaultNames);
+        /// <summary>
+        /// Saves the given list, in its order, as the quick properties of the selected media.
+        /// </summary>
+        void UpdateQuickProperties(System.Collections.Generic.IEnumerable<WPFCommonFiles.QuickProperties.IQuickPropertyEditorQuickProperty> quickProperties);
     }
 }
