@@ -23,6 +23,12 @@ namespace InteropDependencies.Bridge
 
         event EventHandler<ThumbnailLoadedEventArgs> FilterThumbnailLoaded;
 
+        /// <summary>
+        /// Raised when media with a higher frame rate than the project's is added; the handler
+        /// answers through the args.
+        /// </summary>
+        event EventHandler<HighFrameRateMessageEventArgs> HighFrameRateMediaAdded;
+
         BridgeCreateProjectStatus CreateProject(string mediaFilePath);
 
         BridgeCreateProjectStatus CreateProjectFromMultiFiles(string screenFilePath, string cameraFilePath);

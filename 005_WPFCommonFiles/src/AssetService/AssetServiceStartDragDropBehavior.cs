@@ -3,7 +3,6 @@ using InteropDependencies.Media;
 using System.Linq;
 using System.Windows;
 using WPFCommonFiles.AssetService.Data;
-using WPFCommonFiles.AssetService.Events;
 using WPFCommonFiles.Drags;
 
 namespace WPFCommonFiles.AssetService
@@ -48,7 +47,7 @@ namespace WPFCommonFiles.AssetService
 
             var fileDataString = DragDataSerializer.Serialize(dragData);
 
-            var result = StartDragDrop(fileDataString, DragDropEffects.Copy);
+            var result = StartDragDrop(fileDataString, 1);
 
             // Any effect other than None counts as a drop, and it is recorded before the dragging
             // flag is cleared.

@@ -54,8 +54,8 @@ namespace WPFCommonFiles.Bridge
             // cannot tell the third button apart.
             return viewModel.ButtonClicked switch
             {
-                ReusableDialogButtonType.Action1 => BridgeStartOverOption.StartOverAndSave,
-                ReusableDialogButtonType.Action2 => BridgeStartOverOption.StartOverAndDelete,
+                ReusableDialogButtonType.PrimaryButton => BridgeStartOverOption.StartOverAndSave,
+                ReusableDialogButtonType.SecondaryButton => BridgeStartOverOption.StartOverAndDelete,
                 _ => BridgeStartOverOption.Cancel,
             };
         }

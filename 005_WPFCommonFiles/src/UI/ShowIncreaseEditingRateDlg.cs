@@ -1,3 +1,4 @@
+using InteropDependencies;
 using InteropDependencies.Timeline;
 using WPFCommonFiles.ProjectEditRate;
 using WPFSharedFiles.Dialogs;

@@ -1,5 +1,5 @@
 using System;
-namespace WPFCommonFiles
+namespace InteropDependencies
 {
     /// <summary>
     /// Holds Information about an High Frame Rate Message Event
