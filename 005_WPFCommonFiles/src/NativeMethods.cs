@@ -5,7 +5,7 @@ namespace WPFCommonFiles
     /// <summary>
     /// Structures and status codes that match the GDI+ flat API.
     /// </summary>
-    public static class NativeMethods
+    public static partial class NativeMethods
     {
         internal struct StartupInput
         {
