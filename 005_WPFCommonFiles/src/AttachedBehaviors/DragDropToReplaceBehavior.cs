@@ -89,6 +89,19 @@ namespace WPFCommonFiles.AttachedBehaviors
             return dataObject.GetDataPresent(DataFormats.StringFormat);
         }
 
+        /// <summary>
+        /// The files of a drag from the explorer, or those a drag from the tools stands for.
+        /// </summary>
+        private string[] GetFilesToDrop(IDataObject dataObject)
+        {
+            if (IsDragFromExplorer(dataObject))
+            {
+                return dataObject.GetData(DataFormats.FileDrop) as string[] ?? new string[0];
+            }
+
+            return _logic.GetFilesDraggedFromToolsToDrop(dataObject.GetData(DataFormats.StringFormat) as string);
+        }
+
         private bool IsValidDrag(IDataObject dataObject)
         {
             if (dataObject is null)

@@ -5,7 +5,6 @@ using System.Windows.Controls;
 using Microsoft.Xaml.Behaviors;
 using WPFCommonControls.ExtensionMethods;
 using WPFCommonFiles.Drags;
-using WPFSharedFiles.Controls;
 using WPFSharedFiles.Paths;
 
 namespace WPFCommonFiles.AttachedBehaviors

@@ -7,7 +7,7 @@ using System.Globalization;
 using System.Text.RegularExpressions;
 using System.Windows;
 using System.Windows.Data;
-using UI.DynamicPropertyLabelLocalization;
+using static UI.DynamicPropertyLabelLocalization;
 using WPFElementsRes.Properties;
 
 /// <summary>

@@ -22,6 +22,10 @@ namespace WPFCommonFiles.Features
         /// <para>DEFAULT = This is automatically set to the name of the property, you should not set a default yourself</para>
         /// </summary>
         public static string KnowmiaOutput { get; private set; }
+        /// <summary>
+        /// The name of the Lottie animation import flag.
+        /// </summary>
+        public static string Lottie { get; private set; }
 
         /// <summary>
         /// List of all of the feature switches

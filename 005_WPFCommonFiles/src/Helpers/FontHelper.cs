@@ -77,7 +77,7 @@ namespace WPFCommonFiles.Helpers
                     {
                         // Editor names go through the same renaming as system names, so the list
                         // looks the same whichever source filled it.
-                        var item = new HeaderSeparatorItemBase { stringVal = updatedFamilyName(fontFamilies[i]) };
+                        var item = new HeaderSeparatorItemBase { StringVal = updatedFamilyName(fontFamilies[i]) };
                         toReturn.Add(item);
                     }
                 }
@@ -100,7 +100,7 @@ namespace WPFCommonFiles.Helpers
                     // family cannot be created.
                     if (current.IsStyleAvailable(System.Drawing.FontStyle.Regular))
                     {
-                        var item = new HeaderSeparatorItemBase { stringVal = updatedFamilyName(current.Name) };
+                        var item = new HeaderSeparatorItemBase { StringVal = updatedFamilyName(current.Name) };
                         toReturn.Add(item);
                     }
                 }

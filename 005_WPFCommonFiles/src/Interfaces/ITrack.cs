@@ -51,6 +51,7 @@ namespace WPFCommonFiles.Interfaces
         event EventHandler<InteropDependencies.PathEdit.PathEditKeyframeEventArgs> MediaPathKeyframesChanged;
         event EventHandler<InteropDependencies.CursorImage.CursorImagesEventArgs> CursorImagesUpdated;
         event EventHandler<InteropDependencies.CursorImage.CursorImagesFrameChangedEventArgs> CursorImagesFrameChanged;
+        event EventHandler<InteropDependencies.DynamicCaption.DynamicCaptionWordsUpdatedEventArgs> DynamicCaptionWordsUpdated;
         event EventHandler<InteropDependencies.PathEdit.PathEditKeyframeEventArgs> CursorPathKeyframesAdded;
         event EventHandler<InteropDependencies.PathEdit.PathEditKeyframeEventArgs> CursorPathKeyframesRemoved;
         event EventHandler<InteropDependencies.PathEdit.PathEditKeyframeEventArgs> CursorPathKeyframesChanged;

@@ -1,5 +1,6 @@
 using NeverTranslateNS;
 using System;
+using System.Windows.Shell;
 using WPFElementsRes.Properties;
 using WPFSharedFiles.Dialogs;
 
@@ -20,6 +21,8 @@ namespace WPFCommonFiles.ViewModel
         /// </summary>
         private DateTime _StartTime = DateTime.UtcNow;
         private double _Progress;
+        private TaskbarItemProgressState _TaskbarState;
+        private double _TaskbarProgress;
 
         public ProgressDialogViewModel(string title, string description)
         {
@@ -97,6 +100,21 @@ namespace WPFCommonFiles.ViewModel
                     OnPropertyChanged(nameof(IsEstimatedTimeCalculationReady));
                 }
             }
+        }
+
+        /// <summary>
+        /// The progress shown on the dialog's taskbar button; TaskbarProgress runs from 0 to 1.
+        /// </summary>
+        public TaskbarItemProgressState TaskbarState
+        {
+            get => _TaskbarState;
+            set => SetProperty(ref _TaskbarState, value);
+        }
+
+        public double TaskbarProgress
+        {
+            get => _TaskbarProgress;
+            set => SetProperty(ref _TaskbarProgress, value);
         }
 
         private int _currentStep;

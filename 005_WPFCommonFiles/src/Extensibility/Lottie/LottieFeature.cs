@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using WPFSharedFiles;
+using WPFCommonFiles.Features;
 using ObsaDex.ExtensibilityFramework.Camtasia;
 
 namespace WPFCommonFiles.Extensibility.Lottie
