@@ -388,6 +388,7 @@ namespace WPFCommonFiles.Interfaces
         void MakeDefaultEffect(string filePath, EffectType effectType, string displayName);
         void MakeDefaultEffect(string filePath, string modelName, string displayName);
         void MakeDefaultFilter(string filePath, string modelName, string displayName);
+        void MakeDefaultDynamicCaption(string filePath, string modelName, string displayName);
         void ChangeEffectDisplayName(string filePath, string displayName);
         void ChangeDynamicCaptionDisplayName(string filePath, string displayName);
         bool IsEditingProjectBasedOnTemplate();

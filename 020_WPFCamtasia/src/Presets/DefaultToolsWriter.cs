@@ -5,7 +5,6 @@ using InteropDependencies;
 using IEditorInterop = WPFCommonFiles.Interfaces.IEditorInterop;
 using InteropDependencies.Effects;
 using NeverTranslateNS;
-using SharedManagedTypes.Helpers;
 using SharedManagedTypes.IOHelpers;
 using SystemInterface.IO;
 using WPFCommonFiles.Effects;
