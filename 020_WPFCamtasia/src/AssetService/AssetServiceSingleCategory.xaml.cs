@@ -3,7 +3,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using NeverTranslateNS;
-using WPFCamtasia.AssetService.ViewModels;
 using WPFCommonControls.ExtensionMethods;
 using WPFCommonFiles.UI;
 

@@ -64,7 +64,7 @@ namespace WPFCamtasia.Library
         }
 
         /// <summary>
-        /// Read after the dialog closes; the close button or Cancel both give CopyOption.Cancel,
+        /// Read after the dialog closes; the close button or Cancel both give CopyOption.CancelCopy,
         /// because any button other than Primary or Secondary falls through to Cancel.
         /// </summary>
         public DuplicateAssetChoice Choice
@@ -74,11 +74,11 @@ namespace WPFCamtasia.Library
                 // The same instance is refreshed on every read, so earlier references to it also
                 // see the latest answer.
                 _choice.ApplyToAll = CheckBoxChecked;
-                _choice.Option = ButtonClicked == ReusableDialogButtonType.Primary ?
+                _choice.Option = ButtonClicked == ReusableDialogButtonType.PrimaryButton ?
                     CopyOption.KeepBoth :
-                    ButtonClicked == ReusableDialogButtonType.Secondary ?
-                    CopyOption.Replace :
-                    CopyOption.Cancel;
+                    ButtonClicked == ReusableDialogButtonType.SecondaryButton ?
+                    CopyOption.Overwrite :
+                    CopyOption.CancelCopy;
                 return _choice;
             }
         }

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using WPFCommonFiles.Annotations;
-using WPFCamtasia.Properties;
 using WPFCommonFiles.DataTypes;
 using WPFCommonFiles.Presets;
 using InteropDependencies.ApplicationInfo;
