@@ -253,9 +253,9 @@ namespace WPFCamtasia.DynamicCaption
 
         #region Properties
 
-        private Transcript _currentTranscript;
+        private WPFCommonFiles.DynamicCaption.Transcript _currentTranscript;
 
-        public Transcript CurrentTranscript
+        public WPFCommonFiles.DynamicCaption.Transcript CurrentTranscript
         {
             get => _currentTranscript;
             set
@@ -374,7 +374,7 @@ namespace WPFCamtasia.DynamicCaption
         private void LaunchOnlineHelp()
         {
             _urlLauncherGate.LaunchOnlineHelp(HelpTopics.DynamicCaptions);
-            _analyticsGate.Track(AnalyticsCategoryTypes.DynamicCaption, AnalyticsEventTypes.DynamicCaptionHelpLink);
+            _analyticsGate.Track(AnalyticsCategoryTypes.Dynamic_Captions, AnalyticsEventTypes.Dynamic_Caption_Learn_More);
         }
 
         public DelegateCommand LaunchDynamicCaptionsHelpCommand { get; }

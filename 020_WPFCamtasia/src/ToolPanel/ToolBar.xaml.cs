@@ -1,3 +1,5 @@
+using System.Windows;
+using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using WPFCommonControls.ExtensionMethods;
 using WPFCommonFiles.UI;

@@ -1,3 +1,5 @@
+using System.Windows;
+using System.Windows.Controls;
 using WPFCommonFiles.Interfaces;
 using WPFCommonFiles.UI;
 

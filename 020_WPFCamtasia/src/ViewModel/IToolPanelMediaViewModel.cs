@@ -1,6 +1,7 @@
 using WPFCamtasia.Library;
 using WPFCamtasia.MediaBin;
 using WPFCommonFiles.AssetService;
+using WPFCommonFiles.Interfaces;
 
 namespace WPFCamtasia.ViewModel
 {
