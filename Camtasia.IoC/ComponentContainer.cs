@@ -127,6 +127,29 @@ namespace Camtasia.IoC
         }
 
         /// <summary>
+        /// Creates the type, or gives false when a part it needs is registered nowhere or names an
+        /// assembly that is not present at run time (as the assemblies' classes are left out above).
+        /// </summary>
+        public bool TryResolve(Type type, out object instance)
+        {
+            try
+            {
+                instance = _container.Resolve(type);
+                return true;
+            }
+            catch (Exception e) when (e is ResolutionFailedException || e is System.IO.FileNotFoundException)
+            {
+                instance = null;
+                return false;
+            }
+        }
+
+        /// <summary>
+        /// Every contract registered so far.
+        /// </summary>
+        public IEnumerable<Type> RegisteredContracts => _container.Registrations.Select(r => r.RegisteredType).Distinct();
+
+        /// <summary>
         /// The function that providers such as the command-line handler provider take to create the
         /// classes they find.
         /// </summary>

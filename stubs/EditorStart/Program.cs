@@ -1,8 +1,9 @@
 // The start standing in for the native engine's part in launching the editor. The engine creates its
-// gates, builds the editor's container through EditorComposition, creates the application and the main
-// window (through IMainWindow), shows it, initializes the update service that the engine's update check
-// reaches, runs the startup tasks once the window exists, and from then on hands each launch's arguments
-// to the editor's command-line handler.
+// gates, builds the editor's container through EditorComposition, hands the features their app
+// contexts, creates the application and the main window (through IMainWindow), starts the plug-in
+// system on it, shows it, initializes the update service that the engine's update check reaches, runs
+// the startup tasks once the window exists, and from then on hands each launch's arguments to the
+// editor's command-line handler.
 using System;
 using System.IO;
 using Editor;
@@ -10,7 +11,10 @@ using InteropDependencies;
 using WPFCamtasia;
 using WPFCamtasia.ErrorHandling;
 using WPFCamtasia.Initialization;
+using System.Windows;
+using System.Windows.Interactivity;
 using WPFCommonFiles.Dialog;
+using WPFCommonFiles.Extensibility;
 using WPFCommonFiles.Updater;
 
 namespace EditorStart
@@ -29,7 +33,11 @@ namespace EditorStart
             // Errors the engine meets in native code are shown through the editor's interpreter.
             var nativeErrorInterpreter = container.Resolve<INativeErrorInterpreter>();
             engine.EditorInterop.NativeError += (sender, e) => nativeErrorInterpreter.InterpretNativeError(e.ErrorData);
+            // The features find their app contexts in the shared list; the plug-in system starts once the
+            // main window has loaded.
+            EditorComposition.AddAppContexts(container, CamtasiaContextList.Instance);
             var mainWindow = container.Resolve<IMainWindow>();
+            Interaction.GetBehaviors((DependencyObject)mainWindow).Add(new InitExtensibilityBehavior());
             mainWindow.Show();
 
             // The update service starts in its idle (or disabled) state; the engine's update check,

@@ -3,8 +3,12 @@ using System.Collections.Generic;
 using System.Linq;
 using Camtasia.IoC;
 using EditionConstantsCS;
+using ObsaDex.ExtensibilityFramework;
+using ObsaDex.ExtensibilityFramework.Composition;
+using ObsaDex.ExtensibilityFramework.Plugins;
 using Prism.Events;
 using SystemWrapper.IO;
+using WPFCamtasia.Extensibility.Contexts;
 using WPFCamtasia.Project;
 using WPFCommonFiles;
 using WPFCommonFiles.DataTypes;
@@ -75,7 +79,30 @@ namespace WPFCamtasia.Initialization
                 container.Resolve<IEditionConstantsWrapper>().EnableUpdater && container.Resolve<IDeploymentSwitchProvider>().IsCheckForUpdatesAllowed()
                     ? container.Resolve<CamtasiaUpdateService>()
                     : new NoOpUpdaterService());
+            // The output plug-ins' context: its one implementation, whose contract stands outside the
+            // assemblies above.
+            container.Register<IPluginContext, OutputPluginContext>();
             return container;
+        }
+
+        /// <summary>
+        /// Hands the features and plug-ins their app contexts: each app-context contract that the
+        /// container serves, from the engine's gates and the editor's classes. A context whose parts
+        /// are registered nowhere is left out, and a feature asking for it gets none.
+        /// </summary>
+        public static void AddAppContexts(ComponentContainer container, IWritableAppContextProvider contexts)
+        {
+            var add = typeof(IWritableAppContextProvider).GetMethod(nameof(IWritableAppContextProvider.Add));
+            var contracts = container.RegisteredContracts
+                .Where(t => t.IsInterface && t != typeof(IAppContext) && typeof(IAppContext).IsAssignableFrom(t))
+                .ToList();
+            foreach (var contract in contracts)
+            {
+                if (container.TryResolve(contract, out var context))
+                {
+                    add.MakeGenericMethod(contract).Invoke(contexts, new[] { context });
+                }
+            }
         }
     }
 }
