@@ -7,7 +7,6 @@ using System.Windows.Threading;
 using WPFCamtasia.ViewModel;
 using WPFCommonFiles;
 using WPFCommonFiles.Events;
-using WPFCommonFiles.PercentageDisplayWindow;
 using WPFSharedFiles.Wrappers;
 
 namespace WPFCamtasia
