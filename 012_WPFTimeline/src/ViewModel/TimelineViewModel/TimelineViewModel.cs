@@ -8,6 +8,7 @@ using System.Windows.Input;
 using FeatureSwitching;
 using InteropDependencies.Timeline;
 using SharedManagedTypes;
+using WPFCommonFiles;
 using WPFCommonFiles.AssetService;
 using WPFCommonFiles.DataTypes;
 using WPFCommonFiles.Drags;
@@ -48,6 +49,8 @@ namespace WPFTimeline.ViewModel.TimelineViewModel
         private ObservableCollection<IMediaViewModel> _observedMediaList;
 
         public TimelineViewModel(ITimeline timeline,
+                                 IMixer mixer,
+                                 ITrack trackGate,
                                  IMediaProvider mediaProvider,
                                  ITrackProvider trackProvider,
                                  ITrackModifier trackModifier,
@@ -102,7 +105,52 @@ namespace WPFTimeline.ViewModel.TimelineViewModel
             _observedMediaList = MediaList;
             _observedMediaList.CollectionChanged += OnMediaListCollectionChanged;
             PropertyChanged += OnMediaListReplaced;
+
+            _mixer = mixer ?? throw new ArgumentNullException(nameof(mixer));
+            _trackGate = trackGate ?? throw new ArgumentNullException(nameof(trackGate));
+            _mixer.TrackAdded += OnTrackAdded;
+            _mixer.TrackRemoved += OnTrackRemoved;
+            _trackGate.TrackChanged += OnTrackChanged;
+            _trackGate.TrackHiddenChanged += OnTrackHiddenChanged;
+            _trackGate.TrackLockedChanged += OnTrackLockedChanged;
+            _trackGate.TrackMatteModeChanged += OnTrackMatteModeChanged;
+            _trackGate.TrackIsMagneticChanged += OnTrackIsMagneticChanged;
+            _trackGate.TrackIsSoloChanged += OnTrackIsSoloChanged;
         }
+
+        #region Tracks reported by the engine
+
+        private readonly IMixer _mixer;
+        private readonly ITrack _trackGate;
+
+        /// <summary>
+        /// Each track the mixer reports gets its view model, kept by the track provider under its mixer.
+        /// </summary>
+        private void OnTrackAdded(object sender, TrackAddedEventArgs e)
+        {
+            TrackProvider.AddTrack(e.MixerId, new TrackViewModel.TrackViewModel(e, TrackProvider, TrackModifier), e.TrackIndex);
+        }
+
+        private void OnTrackRemoved(object sender, TrackEventArgs e)
+        {
+            var track = TrackProvider.GetTrack(e.TrackId);
+            if (track == null)
+                return;
+            TrackProvider.RemoveTrack(track);
+            track.Dispose();
+        }
+
+        private TrackViewModel.TrackViewModel ReportedTrack(TrackEventArgs e) => TrackProvider.GetTrack(e.TrackId) as TrackViewModel.TrackViewModel;
+
+        private void OnTrackChanged(object sender, TrackChangedEventArgs e) => ReportedTrack(e)?.OnTrackChanged(e);
+        private void OnTrackHiddenChanged(object sender, TrackHiddenChangedEventArgs e) => ReportedTrack(e)?.OnHiddenChanged(e.IsHidden);
+        private void OnTrackLockedChanged(object sender, TrackLockedChangedEventArgs e) => ReportedTrack(e)?.OnLockedChanged(e.IsLocked);
+        private void OnTrackMatteModeChanged(object sender, TrackMatteModeChangedEventArgs e) => ReportedTrack(e)?.OnMatteModeChanged(e.MatteMode);
+        private void OnTrackIsMagneticChanged(object sender, TrackIsMagneticChangedEventArgs e) => ReportedTrack(e)?.OnIsMagneticChanged(e.IsMagnetic);
+
+        private void OnTrackIsSoloChanged(object sender, TrackIsSoloChangedEventArgs e) => ReportedTrack(e)?.OnIsSoloChanged(e.IsSolo);
+
+        #endregion
 
         public event EventHandler<MediaEventArgs> MediaAdded;
         public event EventHandler<MediaEventArgs> MediaRemoved;
