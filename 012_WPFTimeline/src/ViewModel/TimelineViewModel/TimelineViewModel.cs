@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Collections.Specialized;
 using System.ComponentModel;
@@ -13,6 +14,7 @@ using WPFCommonFiles.AssetService;
 using WPFCommonFiles.DataTypes;
 using WPFCommonFiles.Drags;
 using WPFCommonFiles.Interfaces;
+using WPFCommonFiles.Library.CloudTeamLibrary;
 using WPFCommonFiles.ProjectEditRate;
 using WPFCommonFiles.Transitions;
 using WPFCommonViewModel.Command;
@@ -74,6 +76,7 @@ namespace WPFTimeline.ViewModel.TimelineViewModel
                                  IDynamicCaptionGate dynamicCaptionGate,
                                  IEditorConfig config,
                                  MultiSelectRectangleManager multiSelectRectangleManager,
+                                 ITeamLibraryManager teamLibraryManager,
                                  string displayName)
             : base(mediaProvider, trackProvider, pixelsPerFrameProvider, mediaManager, featureManager, projectRatesProvider, true, displayName)
         {
@@ -101,6 +104,7 @@ namespace WPFTimeline.ViewModel.TimelineViewModel
             Config = config ?? throw new ArgumentNullException(nameof(config));
             MultiSelectRectangleManager = multiSelectRectangleManager ?? throw new ArgumentNullException(nameof(multiSelectRectangleManager));
             TimelineZoomAdjuster = new TimelineZoomAdjuster(pixelsPerFrameProvider);
+            TeamLibraryManager = teamLibraryManager ?? throw new ArgumentNullException(nameof(teamLibraryManager));
 
             _observedMediaList = MediaList;
             _observedMediaList.CollectionChanged += OnMediaListCollectionChanged;
@@ -155,6 +159,13 @@ namespace WPFTimeline.ViewModel.TimelineViewModel
         public event EventHandler<MediaEventArgs> MediaAdded;
         public event EventHandler<MediaEventArgs> MediaRemoved;
 
+        /// <summary>
+        /// Raised with the paths of assets from the asset bin dropped on the timeline.
+        /// </summary>
+        public event EventHandler<List<string>> AssetsDropped;
+
+        public void AssetsDroppedOnTimeline(List<string> assetPaths) => AssetsDropped?.Invoke(this, assetPaths);
+
         #region Services
 
         public IMediaProvider MediaProvider { get; }
@@ -181,6 +192,7 @@ namespace WPFTimeline.ViewModel.TimelineViewModel
         public IEditorConfig Config { get; }
         public MultiSelectRectangleManager MultiSelectRectangleManager { get; }
         public ITimelineZoomAdjuster TimelineZoomAdjuster { get; }
+        public ITeamLibraryManager TeamLibraryManager { get; }
 
         #endregion
 
