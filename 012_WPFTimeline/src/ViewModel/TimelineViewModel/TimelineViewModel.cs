@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Collections.Specialized;
 using System.ComponentModel;
@@ -8,10 +9,12 @@ using System.Windows.Input;
 using FeatureSwitching;
 using InteropDependencies.Timeline;
 using SharedManagedTypes;
+using WPFCommonFiles;
 using WPFCommonFiles.AssetService;
 using WPFCommonFiles.DataTypes;
 using WPFCommonFiles.Drags;
 using WPFCommonFiles.Interfaces;
+using WPFCommonFiles.Library.CloudTeamLibrary;
 using WPFCommonFiles.ProjectEditRate;
 using WPFCommonFiles.Transitions;
 using WPFCommonViewModel.Command;
@@ -48,6 +51,8 @@ namespace WPFTimeline.ViewModel.TimelineViewModel
         private ObservableCollection<IMediaViewModel> _observedMediaList;
 
         public TimelineViewModel(ITimeline timeline,
+                                 IMixer mixer,
+                                 ITrack trackGate,
                                  IMediaProvider mediaProvider,
                                  ITrackProvider trackProvider,
                                  ITrackModifier trackModifier,
@@ -71,6 +76,7 @@ namespace WPFTimeline.ViewModel.TimelineViewModel
                                  IDynamicCaptionGate dynamicCaptionGate,
                                  IEditorConfig config,
                                  MultiSelectRectangleManager multiSelectRectangleManager,
+                                 ITeamLibraryManager teamLibraryManager,
                                  string displayName)
             : base(mediaProvider, trackProvider, pixelsPerFrameProvider, mediaManager, featureManager, projectRatesProvider, true, displayName)
         {
@@ -98,14 +104,67 @@ namespace WPFTimeline.ViewModel.TimelineViewModel
             Config = config ?? throw new ArgumentNullException(nameof(config));
             MultiSelectRectangleManager = multiSelectRectangleManager ?? throw new ArgumentNullException(nameof(multiSelectRectangleManager));
             TimelineZoomAdjuster = new TimelineZoomAdjuster(pixelsPerFrameProvider);
+            TeamLibraryManager = teamLibraryManager ?? throw new ArgumentNullException(nameof(teamLibraryManager));
 
             _observedMediaList = MediaList;
             _observedMediaList.CollectionChanged += OnMediaListCollectionChanged;
             PropertyChanged += OnMediaListReplaced;
+
+            _mixer = mixer ?? throw new ArgumentNullException(nameof(mixer));
+            _trackGate = trackGate ?? throw new ArgumentNullException(nameof(trackGate));
+            _mixer.TrackAdded += OnTrackAdded;
+            _mixer.TrackRemoved += OnTrackRemoved;
+            _trackGate.TrackChanged += OnTrackChanged;
+            _trackGate.TrackHiddenChanged += OnTrackHiddenChanged;
+            _trackGate.TrackLockedChanged += OnTrackLockedChanged;
+            _trackGate.TrackMatteModeChanged += OnTrackMatteModeChanged;
+            _trackGate.TrackIsMagneticChanged += OnTrackIsMagneticChanged;
+            _trackGate.TrackIsSoloChanged += OnTrackIsSoloChanged;
         }
+
+        #region Tracks reported by the engine
+
+        private readonly IMixer _mixer;
+        private readonly ITrack _trackGate;
+
+        /// <summary>
+        /// Each track the mixer reports gets its view model, kept by the track provider under its mixer.
+        /// </summary>
+        private void OnTrackAdded(object sender, TrackAddedEventArgs e)
+        {
+            TrackProvider.AddTrack(e.MixerId, new TrackViewModel.TrackViewModel(e, TrackProvider, TrackModifier), e.TrackIndex);
+        }
+
+        private void OnTrackRemoved(object sender, TrackEventArgs e)
+        {
+            var track = TrackProvider.GetTrack(e.TrackId);
+            if (track == null)
+                return;
+            TrackProvider.RemoveTrack(track);
+            track.Dispose();
+        }
+
+        private TrackViewModel.TrackViewModel ReportedTrack(TrackEventArgs e) => TrackProvider.GetTrack(e.TrackId) as TrackViewModel.TrackViewModel;
+
+        private void OnTrackChanged(object sender, TrackChangedEventArgs e) => ReportedTrack(e)?.OnTrackChanged(e);
+        private void OnTrackHiddenChanged(object sender, TrackHiddenChangedEventArgs e) => ReportedTrack(e)?.OnHiddenChanged(e.IsHidden);
+        private void OnTrackLockedChanged(object sender, TrackLockedChangedEventArgs e) => ReportedTrack(e)?.OnLockedChanged(e.IsLocked);
+        private void OnTrackMatteModeChanged(object sender, TrackMatteModeChangedEventArgs e) => ReportedTrack(e)?.OnMatteModeChanged(e.MatteMode);
+        private void OnTrackIsMagneticChanged(object sender, TrackIsMagneticChangedEventArgs e) => ReportedTrack(e)?.OnIsMagneticChanged(e.IsMagnetic);
+
+        private void OnTrackIsSoloChanged(object sender, TrackIsSoloChangedEventArgs e) => ReportedTrack(e)?.OnIsSoloChanged(e.IsSolo);
+
+        #endregion
 
         public event EventHandler<MediaEventArgs> MediaAdded;
         public event EventHandler<MediaEventArgs> MediaRemoved;
+
+        /// <summary>
+        /// Raised with the paths of assets from the asset bin dropped on the timeline.
+        /// </summary>
+        public event EventHandler<List<string>> AssetsDropped;
+
+        public void AssetsDroppedOnTimeline(List<string> assetPaths) => AssetsDropped?.Invoke(this, assetPaths);
 
         #region Services
 
@@ -133,6 +192,7 @@ namespace WPFTimeline.ViewModel.TimelineViewModel
         public IEditorConfig Config { get; }
         public MultiSelectRectangleManager MultiSelectRectangleManager { get; }
         public ITimelineZoomAdjuster TimelineZoomAdjuster { get; }
+        public ITeamLibraryManager TeamLibraryManager { get; }
 
         #endregion
 
