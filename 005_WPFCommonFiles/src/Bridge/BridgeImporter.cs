@@ -55,7 +55,7 @@ namespace WPFCommonFiles.Bridge
 
             // Single selection keeps FileName meaningful as the one path returned.
             _openFileDialog.Multiselect = false;
-            var suppordedFIleCategories = SupportedFileExtensionFilterBuilder.DefaultSupportedFileCategories.Movies;
+            var suppordedFIleCategories = SupportedFileExtensionFilterBuilder.DefaultSupportedFileCategories.Video;
             // Only movie formats are offered; the empty sequence adds no extra extensions to the
             // filter.
             _openFileDialog.Filter = _fileExtensionFilterBuilder.BuildFileExtensionFilter(suppordedFIleCategories, Enumerable.Empty<string>());
