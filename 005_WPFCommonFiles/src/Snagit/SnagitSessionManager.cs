@@ -97,7 +97,7 @@ namespace WPFCommonFiles.Snagit
         public void CreateSnagitSession(string filePath)
         {
             // The project must save successfully first, otherwise no session is started.
-            if(_editorInterop.SaveProject() != SaveProjectStatus.Succeeded)
+            if(_editorInterop.SaveProject() != WPFCommonFiles.DataTypes.SaveProjectStatus.SaveProjectStatusSuccess)
             {
                 return;
             }
