@@ -6,21 +6,16 @@ using System.Windows.Input;
 using CamtasiaGeneration.Analytics;
 using Prism.Commands;
 using Prism.Events;
-using WPFCamtasia.Commands;
 using WPFCamtasia.Packaging;
-using WPFCamtasia.Resources;
 using WPFCamtasia.ToolPanel;
 using WPFCamtasia.ToolPanel.Effects;
 using WPFCommonFiles;
-using WPFCommonFiles.Clipboard;
 using WPFCommonFiles.DataTypes;
 using WPFCommonFiles.Events;
 using WPFCommonFiles.Favorites;
-using WPFCommonFiles.Presets;
+using WPFCamtasia.Presets;
 using WPFCommonViewModel.Command;
 using WPFCommonViewModel.ViewModel;
-using WPFSharedFiles.EventArguments;
-using WPFSharedFiles.Scrolling;
 using WPFCamtasia.Services;
 using WPFTimeline.Playhead;
 using WPFCommonFiles.EditingState;
@@ -151,9 +146,9 @@ namespace WPFCamtasia.DynamicCaption
         /// </summary>
         public GridLength TranscriptHeight
         {
-            get => _editorConfig.GeneralConfig.TranscriptHeight;
+            get => new GridLength(_editorConfig.GeneralConfig.TranscriptHeight);
 
-            set => _editorConfig.GeneralConfig.TranscriptHeight = value;
+            set => _editorConfig.GeneralConfig.TranscriptHeight = value.Value;
         }
 
         private readonly IPresetableToolDefaultGenerator _dynamicCaptionsDefaultGenerator;

@@ -1,7 +1,4 @@
 using System.Windows;
-using ObsaDex.Utilities;
-using WPFCamtasia.Dialogs;
-using WPFCamtasia.Utilities;
 using WPFCommonFiles.ViewModel;
 using WPFSharedFiles.Dialogs;
 
