@@ -364,6 +364,9 @@ namespace WPFCommonFiles.Interfaces
 
         void OpenTechSupport();
         void GenGoldenFrame(string description);
+        void GenGoldenFrameWithInterestType(InteropDependencies.GFInterestType interestType, bool useProjectDimensions);
+        void RunPerformanceTest();
+        void TestUTF8();
         void ShowDrawSteps();
         void SwapRenderType();
         void ShowFPSOverlay(bool show);

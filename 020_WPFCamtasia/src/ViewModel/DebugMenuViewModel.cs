@@ -50,6 +50,7 @@ using WPFTimeline.ViewModel.ViewModelBase;
 using AllowedInstances = WPFSharedFiles.SingleInstance.AllowedInstances;
 using FeatureSwitchNames = FeatureSwitching.FeatureSwitchNames;
 using GFInterestType = InteropDependencies.GFInterestType;
+using ReusableDialogButtonType = WPFSharedFiles.Dialogs.ReusableDialogButtonType;
 using ICamtasiaFeatureManager = FeatureSwitching.ICamtasiaFeatureManager;
 using IEditorInterop = WPFCommonFiles.Interfaces.IEditorInterop;
 using IInProductMessage = WPFCommonFiles.Notifications.IInProductMessage;
@@ -227,7 +228,7 @@ namespace WPFCamtasia.ViewModel
         {
             GoldenFrameGeneratorDialog dialog = _dialogFactory.Create<GoldenFrameGeneratorDialog>();
             // The editor is asked for a golden frame only when the dialog closes with OK.
-            if (_reusableDialogWrapper.ShowReusableDialog(dialog) == ReusableDialogButtonType.OK)
+            if (_reusableDialogWrapper.ShowReusableDialog(dialog) == ReusableDialogButtonType.PrimaryButton)
             {
                 GFInterestType interestType = dialog.SelectedCategory;
                 bool useProjectDimensions = dialog.UseProjectDimensions;
