@@ -82,6 +82,9 @@ namespace WPFCamtasia.Initialization
             // The output plug-ins' context: its one implementation, whose contract stands outside the
             // assemblies above.
             container.Register<IPluginContext, OutputPluginContext>();
+            // The feature switches: the editor's own, which the features register and override
+            // (FeatureSwitching's contract stands outside the assemblies above).
+            container.Register<FeatureSwitching.ICamtasiaFeatureManager, WPFCamtasia.Features.EditorFeatureManager>();
             return container;
         }
 

@@ -74,5 +74,23 @@ namespace UnitTests.WPFCamtasia
             Assert.Contains("clip.mpg", dialogs.Shown[0].Message);
             Assert.Equal(HelpTopics.HELP_WIN_SUPPORTED_FORMATS, dialogs.Shown[1].HelpTopic);
         }
+
+        [Fact]
+        public void TheFeaturesSwitchAnswersFromWhatWasRegisteredAndOverridden()
+        {
+            var container = EditorComposition.CreateContainer(Engine().Gates);
+            var featureSwitches = container.Resolve<ObsaDex.ExtensibilityFramework.Camtasia.IFeatureSwitchAppContext>();
+            featureSwitches.RegisterFeature("ShotList", false);
+            featureSwitches.RegisterFeature("InProductMessaging", true);
+            featureSwitches.OverrideEnabledState("BehaviorsV18", true);
+            var manager = container.Resolve<FeatureSwitching.ICamtasiaFeatureManager>();
+
+            Assert.False(manager.IsFeatureEnabled("ShotList"));
+            Assert.True(manager.IsFeatureEnabled("InProductMessaging"));
+            Assert.True(manager.IsFeatureEnabled("BehaviorsV18"));
+            // A switch no feature registered is off.
+            Assert.False(featureSwitches.IsFeatureEnabled("DebugMenu"));
+        }
+
     }
 }
