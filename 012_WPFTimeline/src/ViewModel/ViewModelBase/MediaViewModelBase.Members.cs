@@ -213,6 +213,7 @@ namespace WPFTimeline.ViewModel.ViewModelBase
             _mediaReplacer = mediaReplacer;
             _waveformManager = waveformManager;
             _captionProvider = captionProvider;
+            WaveformProvider = waveformProvider;
             PlaceholderMediaPropertiesViewModel = placeholderMediaPropertiesViewModel;
             PropertiesPanelVisualState = propertiesPanelVisualState;
             EffectManager = effectManager;
@@ -260,6 +261,8 @@ namespace WPFTimeline.ViewModel.ViewModelBase
         public IKeyframeModifier KeyframeModifier { get; }
         public IMediaDragger MediaDragger { get; }
         public IMediaProvider MediaProvider { get; }
+        public IWaveformProvider WaveformProvider { get; }
+        public ICaptionProvider CaptionProvider => _captionProvider;
         public IMediaTimeCalculationService MediaTimeCalculationService { get; }
         public ITrackProvider TrackProvider { get; }
         public IMarkerManager MarkerManager { get; }
@@ -815,6 +818,14 @@ namespace WPFTimeline.ViewModel.ViewModelBase
         public long WaveformStartTime { get; set; }
 
         public long WaveformEndTime { get; set; }
+
+        /// <summary>
+        /// The heights of the clip's top and bottom (audio) sections, kept in step with the clip's
+        /// height by AudioSectionResizer.
+        /// </summary>
+        public double TopSectionHeight { get; set; }
+
+        public double BottomSectionHeight { get; set; }
 
         public List<MediaSegment> MediaSegments { get; } = new List<MediaSegment>();
 
