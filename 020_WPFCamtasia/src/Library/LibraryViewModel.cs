@@ -28,6 +28,7 @@ using WPFCommonFiles.ViewModel;
 using WPFCommonViewModel.Command;
 using WPFElementsRes.Properties;
 using WPFSharedFiles;
+using IUniqueNameCreator = SharedManagedTypes.IUniqueNameCreator;
 using WPFSharedFiles.Dialogs;
 using WPFSharedFiles.Extensions;
 using WPFTimeline.Interfaces;
@@ -162,6 +163,10 @@ namespace WPFCamtasia.Library
 
 		public ITeamLibraryFileManager TeamLibraryFileManager { get; }
 
+		public bool StartupComplete { get; set; }
+
+		public async void LoadLibrary(string cultureCode) => await _libraryFileManager.LoadLibraryAsync(cultureCode);
+
 		/// <summary>
 		/// When the team category is cleared while a team library is selected, the selection moves
 		/// to the default library before the category is removed. This stops SelectedLibrary from
@@ -169,7 +174,7 @@ namespace WPFCamtasia.Library
 		/// </summary>
 		private void TeamLibraryUpdatedHandler(TeamLibraryUpdatedEventArgs e)
 		{
-			if (e.UpdateType == TeamLibraryUpdateType.Clear)
+			if (e.UpdateType == TeamLibraryUpdateType.Removed)
 			{
 				if (SelectedLibraryMenuItem?.AssetViewModel?.InTeamLibrary ?? false)
 				{
@@ -344,7 +349,7 @@ namespace WPFCamtasia.Library
 
 			if (!args.IsSilentImport)
 			{
-				_toolSwitcher.ShowToolMode(Editor.Tools.LibraryMode, ToolModeChangeRequest.CreateMedia);
+				_toolSwitcher.ShowToolMode(InteropDependencies.ToolMode.Library, ToolModeChangeRequest.CreateMedia);
 
 				ClearSearch();
 
@@ -444,7 +449,7 @@ namespace WPFCamtasia.Library
 			}
 
 			// Re-sorting is needed only when the order depends on the last-used date.
-			if (LibrarySorter.SortType == WPFCommonFiles.DataTypes.SortTypes.SortByDateAccessedRecent)
+			if (LibrarySorter.SortType == SortTypes.DateUsed)
 			{
 				SortTree();
 				LibraryHelper.BringAssetIntoView(assetsToUpdate.FirstOrDefault());
@@ -525,6 +530,8 @@ namespace WPFCamtasia.Library
 			}
 		}
 
+		void ClearSelectedItems() => ClearSelectedItems(null);
+
 		public void ImportLibzips()
 		{
 			ClearSelectedItems();
@@ -564,7 +571,7 @@ namespace WPFCamtasia.Library
 			}
 		}
 
-		void ImportLibzips(IEnumerable<string> libzipFiles)
+		public void ImportLibzips(IEnumerable<string> libzipFiles)
 		{
 			ClearSelectedItems();
 			AssetViewModel assetVM = ChooseLibraryToImportTo(Path.GetFileNameWithoutExtension(libzipFiles.FirstOrDefault()));
@@ -600,7 +607,7 @@ namespace WPFCamtasia.Library
 				{
 					try
 					{
-						await _libzipImporter.UnzipLibraryAsync(userLibrary, file, new SilentProgress(), downloadId, allowBackgroundSoundExtraction: true);
+						await _libzipImporter.UnzipLibraryAsync(userLibrary, file, new SilentProgress(), downloadId, isSilentImport: true);
 					}
 					catch (Exception e)
 					{
@@ -889,7 +896,7 @@ namespace WPFCamtasia.Library
 				FrameRate = assetProp.EditRate,
 				StrDimensions = String.Format(NeverTranslateNS.NeverTranslateClass.NeverTranslate("{0:D} x {1:D}"), assetProp.Width, assetProp.Height),
 				StrSize = (assetProp.Size / 1024).ToString("N0", CultureInfo.CurrentCulture) + NeverTranslateNS.NeverTranslateClass.NeverTranslate(" KB"),
-				StrDuration = TimeHelper.DurationStringFromFrameObject(assetProp.Duration, null, CultureInfo.CurrentCulture, (int)assetProp.EditRate)
+				StrDuration = WPFCommonFiles.Helpers.TimeHelper.DurationStringFromFrameObject(assetProp.Duration, null, CultureInfo.CurrentCulture, (int)assetProp.EditRate)
 			};
 		}
 
@@ -1030,7 +1037,7 @@ namespace WPFCamtasia.Library
 			// The stored sort is an integer that is cast back to SortTypes. If the stored library
 			// path is not found, the first library is used. First() throws if there are no
 			// libraries at all.
-			LibrarySorter.SortType = (WPFCommonFiles.DataTypes.SortTypes)Config.LibraryConfig.AssetSort;
+			LibrarySorter.SortType = (SortTypes)Config.LibraryConfig.AssetSort;
 			LibrarySorter.IsReverseOrder = Config.LibraryConfig.SortIsReversed;
 
 			var persistedSelectedLibrary = Config.LibraryConfig.SelectedLibrary;
@@ -1674,12 +1681,6 @@ namespace WPFCamtasia.Library
 				_libraryFileManager.CleanUpInvalidUserLibrary(newLibraryName);
 				return null;
 			}
-			catch (SystemException)
-			{
-				_libraryDialogDisplayer.ShowGeneralLibraryCreationFailedErrorDialog();
-				_libraryFileManager.CleanUpInvalidUserLibrary(newLibraryName);
-				return null;
-			}
 			catch (LibraryCopyPathTooLongException exception)
 			{
 				_libraryDialogDisplayer.ShowMaxPathErrorDialog();
@@ -1690,6 +1691,12 @@ namespace WPFCamtasia.Library
 			{
 				_libraryDialogDisplayer.ShowGeneralLibraryCreationFailedErrorDialog();
 				_libraryFileManager.CleanUpInvalidUserLibrary(exception.RootCopyPath);
+				return null;
+			}
+			catch (SystemException)
+			{
+				_libraryDialogDisplayer.ShowGeneralLibraryCreationFailedErrorDialog();
+				_libraryFileManager.CleanUpInvalidUserLibrary(newLibraryName);
 				return null;
 			}
 
@@ -1801,7 +1808,7 @@ namespace WPFCamtasia.Library
 
 			if (copiedAssets.Any())
 			{
-				_toolSwitcher.ShowToolMode(Editor.Tools.LibraryMode, ToolModeChangeRequest.CreateMedia);
+				_toolSwitcher.ShowToolMode(InteropDependencies.ToolMode.Library, ToolModeChangeRequest.CreateMedia);
 				OnPropertyChanged("Libraries");
 				SortTree();
 				ClearSearch(); // must be after the sort because the selectionchanged event will reset the sorting
@@ -2247,7 +2254,7 @@ namespace WPFCamtasia.Library
 		{
 			if (!e.IsSilentImport)
 			{
-				_toolSwitcher.ShowToolMode(Editor.Tools.LibraryMode, ToolModeChangeRequest.CreateMedia);
+				_toolSwitcher.ShowToolMode(InteropDependencies.ToolMode.Library, ToolModeChangeRequest.CreateMedia);
 				SetSelectedLibrary(e.RootAssetViewModel);
 			}
 			_libraryFileManager.LoadNewlyAddedAssetsToTree(e.LibzipAssets, e.RootAssetViewModel, !e.IsSilentImport);
