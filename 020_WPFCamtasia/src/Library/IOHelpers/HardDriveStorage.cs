@@ -1,7 +1,7 @@
 using System;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Runtime.InteropServices;
 
 namespace SharedManagedTypes.IOHelpers
 {
@@ -43,29 +43,14 @@ namespace SharedManagedTypes.IOHelpers
         public void MoveDirectory(string oldPath, string newPath) => Directory.Move(oldPath, newPath);
 
         /// <summary>
-        /// Moves the folder through the command shell, which succeeds where the managed move
-        /// fails for a folder holding an open file.
+        /// Moves the folder with the Windows move call; false when it fails.
         /// </summary>
-        public bool MoveDirectoryNative(string oldPath, string newPath)
-        {
-            try
-            {
-                var startInfo = new ProcessStartInfo("cmd.exe", $"/c move \"{oldPath}\" \"{newPath}\"")
-                {
-                    CreateNoWindow = true,
-                    UseShellExecute = false
-                };
-                using (var process = Process.Start(startInfo))
-                {
-                    process.WaitForExit();
-                    return process.ExitCode == 0 && Directory.Exists(newPath);
-                }
-            }
-            catch (Exception)
-            {
-                return false;
-            }
-        }
+        public bool MoveDirectoryNative(string oldPath, string newPath) => MoveFileEx(oldPath, newPath, MoveFileWriteThrough);
+
+        private const uint MoveFileWriteThrough = 0x8;
+
+        [DllImport("kernel32.dll", CharSet = CharSet.Unicode, SetLastError = true)]
+        private static extern bool MoveFileEx(string existingFileName, string newFileName, uint flags);
 
         public void CopyFile(string oldPath, string newPath) => File.Copy(oldPath, newPath);
 
