@@ -104,6 +104,7 @@ namespace Editor
         {
             CurrentIsTemplate = isTemplate;
             OpenedProjects.Add(filePath);
+            ReportMainMixer();
             return true;
         }
 
@@ -111,6 +112,37 @@ namespace Editor
         /// The engine tells a template from a project by its extension.
         /// </summary>
         public bool OpenProject(string filePath) => OpenProject(filePath, Path.GetExtension(filePath) == ".tsctemplate");
+
+        public Mixer Mixer { get; } = new Mixer();
+
+        public TrackGate TrackGate { get; } = new TrackGate();
+
+        private ITrack _track;
+        private ITimeline _timeline;
+        private bool _mainMixerReported;
+
+        /// <summary>
+        /// The track and timeline gates carry WPF types, so they too are made on first use.
+        /// </summary>
+        public ITrack GetTrackGate() => _track ??= GateProxy.Create<ITrack>(TrackGate);
+
+        public ITimeline GetTimelineGate() => _timeline ??= GateProxy.Create<ITimeline>(new object());
+
+        public IMixer GetMixerGate() => Mixer;
+
+        /// <summary>
+        /// The first project opened in the engine makes the main timeline's mixer, reported with its first
+        /// track; later projects load into the same mixer.
+        /// </summary>
+        private void ReportMainMixer()
+        {
+            if (_timeline == null || _mainMixerReported)
+                return;
+            _mainMixerReported = true;
+            var mixerId = Mixer.NextId();
+            GateProxy.Raise(_timeline, nameof(ITimeline.MixerAdded), new WPFCommonFiles.MixerEventArgs { MixerId = mixerId });
+            Mixer.AddTrack(mixerId, 0);
+        }
 
         public IMediaBinGate GetMediaBinGate() => MediaBinGate;
 

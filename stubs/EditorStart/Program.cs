@@ -3,7 +3,8 @@
 // contexts, creates the application and the main window (through IMainWindow), starts the plug-in
 // system on it, shows it, initializes the update service that the engine's update check reaches, runs
 // the startup tasks once the window exists, and from then on hands each launch's arguments to the
-// editor's command-line handler.
+// editor's command-line handler. The main timeline's view model is registered beside the container's
+// classes, where WPF runs.
 using System;
 using System.IO;
 using Editor;
@@ -26,6 +27,7 @@ namespace EditorStart
         {
             var engine = new EditorEngine(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "EditorEngine"));
             var container = EditorComposition.CreateContainer(engine.AllGates);
+            EditorComposition.AddTimeline(container);
 
             var app = new App();
             // The engine's dialog requests are answered for as long as the interop holds the displayer.

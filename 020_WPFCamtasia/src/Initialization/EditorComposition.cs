@@ -20,6 +20,23 @@ using SharedManagedTypes.Logging;
 using WPFSharedFiles.DeploymentTool;
 using WPFSharedFiles.Reflection;
 using WPFTimeline.Interfaces;
+using WPFTimeline.Markers;
+using WPFTimeline.Playhead;
+using WPFTimeline.Quizzes;
+using WPFTimeline.Transitions;
+using WPFTimeline.ViewModel;
+using WPFTimeline.ViewModel.EffectViewModel;
+using WPFTimeline.ViewModel.MediaViewModel;
+using WPFTimeline.ViewModel.SnaplineViewModel;
+using WPFTimeline.ViewModel.TimelineViewModel;
+using WPFTimeline.ViewModel.TrackViewModel;
+using WPFCommonFiles.AssetService;
+using WPFCommonFiles.Drags;
+using WPFCommonFiles.Interfaces;
+using WPFCommonFiles.Library.CloudTeamLibrary;
+using WPFCommonFiles.ProjectEditRate;
+using WPFCommonFiles.Transitions;
+using IEditingStateSignaller = WPFCommonFiles.EditingState.IEditingStateSignaller;
 
 namespace WPFCamtasia.Initialization
 {
@@ -86,6 +103,24 @@ namespace WPFCamtasia.Initialization
             // (FeatureSwitching's contract stands outside the assemblies above).
             container.Register<FeatureSwitching.ICamtasiaFeatureManager, WPFCamtasia.Features.EditorFeatureManager>();
             return container;
+        }
+
+        /// <summary>
+        /// Registers the main timeline's view model (which carries WPF types, so the start adds it where
+        /// WPF runs) with its display name beside its services, and the timeline's gates: the engine's,
+        /// handed on by the editor interop where the engine gives no gate of its own.
+        /// </summary>
+        public static void AddTimeline(ComponentContainer container)
+        {
+            if (!container.IsRegistered(typeof(ITimeline)))
+            {
+                container.RegisterFactory<ITimeline>(() => container.Resolve<IEditorInterop>().GetTimelineGate());
+                container.RegisterFactory<IMixer>(() => container.Resolve<IEditorInterop>().GetMixerGate());
+                container.RegisterFactory<ITrack>(() => container.Resolve<IEditorInterop>().GetTrackGate());
+            }
+            T R<T>() => container.Resolve<T>();
+            container.RegisterFactory(() => new TimelineViewModel(R<ITimeline>(), R<IMixer>(), R<ITrack>(), R<IMediaProvider>(), R<ITrackProvider>(), R<ITrackModifier>(), R<IPixelsPerFrameProvider>(), R<IViewportInfoProvider>(), R<IMediaManager>(), R<IMediaDragger>(), R<IEffectManager>(), R<FeatureSwitching.ICamtasiaFeatureManager>(), R<IProjectRatesProvider>(), R<IPlayheadViewModel>(), R<IPlayerProvider>(), R<ISnaplineManager>(), R<IMarkerManager>(), R<IQuizManager>(), R<IEditingStateSignaller>(), R<ITransitionManager>(), R<IGhostTransitionManager>(), R<IDragState>(), R<IAssetServiceImporter>(), R<IDynamicCaptionGate>(), R<IEditorConfig>(), R<MultiSelectRectangleManager>(), R<ITeamLibraryManager>(), "Timeline"));
+            container.RegisterFactory<ITimelineViewModel>(R<TimelineViewModel>);
         }
 
         /// <summary>

@@ -120,9 +120,26 @@ namespace WPFTimeline.ViewModel.TimelineViewModel
             _trackGate.TrackMatteModeChanged += OnTrackMatteModeChanged;
             _trackGate.TrackIsMagneticChanged += OnTrackIsMagneticChanged;
             _trackGate.TrackIsSoloChanged += OnTrackIsSoloChanged;
+            _timeline.MixerAdded += OnMixerAdded;
         }
 
         #region Tracks reported by the engine
+
+        private bool _hasMixer;
+
+        /// <summary>
+        /// The main timeline takes the mixer the engine reports while it has none, and its media and
+        /// track lists are kept under that mixer.
+        /// </summary>
+        private void OnMixerAdded(object sender, MixerEventArgs e)
+        {
+            if (_hasMixer)
+                return;
+            MixerId = e.MixerId;
+            _hasMixer = true;
+            MediaProvider.InitializeNewMediaList(this);
+            TrackProvider.InitializeNewTrackList(this);
+        }
 
         private readonly IMixer _mixer;
         private readonly ITrack _trackGate;

@@ -1,0 +1,63 @@
+// Stand-in for the native engine's timeline: a mixer that reports the tracks added to it and removed
+// from it, and a track gate that keeps the locks it is told. Nothing is rendered or mixed.
+using System;
+using System.Collections.Generic;
+using InteropDependencies;
+using WPFCommonFiles;
+using WPFCommonFiles.Interfaces;
+
+namespace Editor
+{
+    public class Mixer : IMixer
+    {
+        private long _lastId;
+
+        public event EventHandler<TrackAddedEventArgs> TrackAdded;
+        public event EventHandler<TrackEventArgs> TrackRemoved;
+
+        /// <summary>
+        /// The ids the engine gives its mixers and tracks, counted from 1.
+        /// </summary>
+        public ObjectId NextId() => ++_lastId;
+
+        public void SetReporter(IntPtr trackReporter)
+        {
+        }
+
+        public void AddTrack(ObjectId mixerId, int index)
+        {
+            TrackAdded?.Invoke(this, new TrackAddedEventArgs { TrackId = NextId(), MixerId = mixerId, TrackIndex = index, TrackName = "Track " + (index + 1) });
+        }
+
+        public void RemoveTrack(ObjectId trackId)
+        {
+            TrackRemoved?.Invoke(this, new TrackEventArgs { TrackId = trackId });
+        }
+
+        public void RemoveEmptyTracks(ObjectId mixerId)
+        {
+        }
+
+        public void SwapTracks(ObjectId mixerId, ObjectId trackId1, ObjectId trackId2)
+        {
+        }
+
+        public void StartMixerChanges()
+        {
+        }
+
+        public void StopMixerChanges()
+        {
+        }
+    }
+
+    /// <summary>
+    /// What the track gate (<see cref="ITrack"/>, through <see cref="GateProxy"/>) is told.
+    /// </summary>
+    public class TrackGate
+    {
+        public Dictionary<ObjectId, bool> LockedTracks { get; } = new Dictionary<ObjectId, bool>();
+
+        public void SetTrackLocked(ObjectId trackId, bool isLocked) => LockedTracks[trackId] = isLocked;
+    }
+}
