@@ -530,7 +530,7 @@ namespace WPFCamtasia.Library
 			}
 		}
 
-		void ClearSelectedItems() => ClearSelectedItems(null);
+		public void ClearSelectedItems() => ClearSelectedItems(null);
 
 		public void ImportLibzips()
 		{
