@@ -20,7 +20,8 @@ namespace SharedManagedTypes.SupportedFileExtensions
             Images = 1,
             Audio = 2,
             Video = 4,
-            Presentation = 8
+            Presentation = 8,
+            CamtasiaFilesOnly = 16
         }
 
         #region Constant & Read-only Fields
@@ -32,6 +33,7 @@ namespace SharedManagedTypes.SupportedFileExtensions
         private const string _categoryCompositionString = "{0} ({1})|{2}";
         private const char _categorySeparator = '|';
         private const char _extensionSeparator = ',';
+        private const string _projectFileExtensions = "*.tscproj,*.camproj";
 
         #endregion
 
@@ -170,6 +172,20 @@ namespace SharedManagedTypes.SupportedFileExtensions
             {
                 fileExtensionString =
                     BuildAllCategoryString(categories, exceptions) + _categorySeparator + fileExtensionString;
+            }
+
+            // The editor's own project files are no import category of the checker; their entry
+            // comes after the media entries.
+            if (selectedCategories.HasFlag(DefaultSupportedFileCategories.CamtasiaFilesOnly))
+            {
+                var projectFilter = String.Format(CultureInfo.CurrentCulture,
+                                                  _categoryCompositionString,
+                                                  String.Format(Resources.IDS_Project_Files, String.Empty).Trim(),
+                                                  _projectFileExtensions,
+                                                  _projectFileExtensions.Replace(_extensionSeparator, ';'));
+                fileExtensionString = String.IsNullOrEmpty(fileExtensionString)
+                                          ? projectFilter
+                                          : fileExtensionString + _categorySeparator + projectFilter;
             }
 
             return fileExtensionString;
