@@ -8,6 +8,7 @@ namespace WPFCamtasia.MessageHook
     /// </summary>
     public interface IEventManager
     {
+        event EventHandler<ShowWindowEventArgs> ShowWindow;
         event EventHandler<NonClientHitTestArgs> NonClientHitTest;
         event EventHandler<InputLanguageChangedEventArgs> InputLanguageChanged;
     }

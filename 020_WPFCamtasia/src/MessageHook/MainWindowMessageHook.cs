@@ -9,6 +9,7 @@ namespace WPFCamtasia.MessageHook
     /// </summary>
     public class MainWindowMessageHook : IMessageHook, IEventManager
     {
+        public event EventHandler<ShowWindowEventArgs> ShowWindow;
         public event EventHandler<NonClientHitTestArgs> NonClientHitTest;
         public event EventHandler<InputLanguageChangedEventArgs> InputLanguageChanged;
 
