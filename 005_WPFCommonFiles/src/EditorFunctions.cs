@@ -41,4 +41,9 @@ namespace WPFCommonFiles
     /// Ends text editing on the canvas.
     /// </summary>
     public delegate void StopTextEditingFunction();
+
+    /// <summary>
+    /// Remembers the callout added last, by its file and type.
+    /// </summary>
+    public delegate void SetLastUsedCalloutFunction(string filePath, string fileType);
 }

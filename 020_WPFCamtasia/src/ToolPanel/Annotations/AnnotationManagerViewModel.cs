@@ -30,6 +30,7 @@ namespace WPFCamtasia.ToolPanel.Annotations
     using WPFTimeline.ViewModel.TimelineViewModel;
     using CalloutStyle = InteropDependencies.Annotations.CalloutStyle;
     using CalloutType = InteropDependencies.Annotations.CalloutType;
+    using Common = NeverTranslateNS.NeverTranslateClass;
 
     public class AnnotationManagerViewModel: ViewModelBase, IAnnotationManager, IFavoriteItemsFinder
     {
