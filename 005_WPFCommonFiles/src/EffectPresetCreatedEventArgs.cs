@@ -14,5 +14,6 @@ namespace WPFCommonFiles
         public EffectType EffectType { get; set; }
         public string EffectFilePath { get; set; }
         public string DisplayName { get; set; }
+        public EffectDef EffectDef { get; set; }
     }
 }
