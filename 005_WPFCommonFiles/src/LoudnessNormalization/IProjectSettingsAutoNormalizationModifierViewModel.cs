@@ -5,7 +5,7 @@ using WPFElementsRes.Properties;
 
 namespace WPFCommonFiles.LoudnessNormalization
 {
-    public interface IProjectSettingsAutoNormalizationModifierViewModel
+    public interface IProjectSettingsAutoNormalizationModifierViewModel : IAutoNormalizationModifierViewModel
     {
         string Description { get; }
         string ToolTip { get; }
