@@ -21,7 +21,8 @@ namespace SharedManagedTypes.SupportedFileExtensions
             Audio = 2,
             Video = 4,
             Presentation = 8,
-            CamtasiaFilesOnly = 16
+            CamtasiaFilesOnly = 16,
+            SupportedLibraryFiles = Images | Audio | Video
         }
 
         #region Constant & Read-only Fields
