@@ -25,7 +25,7 @@ namespace WPFCommonFiles.ResourceLoading
 		/// <summary>
 		/// The resource must hold a JSON object; other JSON roots make parsing throw.
 		/// </summary>
-		public object GetResourceAsJson(string name)
+		public dynamic GetResourceAsJson(string name)
 		{
 			return EmbeddedResource.ReadAsJson(Assembly, _streamReaderFactory, name);
 		}

@@ -7,5 +7,5 @@ public interface IAssemblyResourceLoader
 {
     string[] GetResourceNames();
 
-    object GetResourceAsJson(string name);
+    dynamic GetResourceAsJson(string name);
 }

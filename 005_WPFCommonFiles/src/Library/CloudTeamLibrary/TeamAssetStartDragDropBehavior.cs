@@ -58,7 +58,7 @@ namespace WPFCommonFiles.Library.CloudTeamLibrary
             };
             string dragData = DragDataSerializer.Serialize(dragInfo);
             // Blocks until the drag ends; any effect other than None counts as a drop.
-            DragDropEffects effects = StartDragDrop(dragData, DragDropEffects.Copy);
+            DragDropEffects effects = StartDragDrop(dragData, 1);
             DragState.TeamAssetDropped = effects != DragDropEffects.None;
             DragState.IsTeamAssetDragging = false;
         }
