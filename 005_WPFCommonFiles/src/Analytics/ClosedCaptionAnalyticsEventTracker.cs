@@ -37,7 +37,7 @@ namespace WPFCommonFiles.Analytics
 
         public void AddedSpeechToTextCaptions()
         {
-            _analyticsGate.Track(AnalyticsCategoryTypes.ClosedCaptions, AnalyticsEventTypes.AddedSpeechToTextCaptions);
+            _analyticsGate.Track(AnalyticsCategoryTypes.Closed_Captions, AnalyticsEventTypes.Speech_To_Text_Closed_Captions);
         }
 
         private void TrackClosedCaptionEvent(string eventBase, string captionFile)
@@ -68,7 +68,7 @@ namespace WPFCommonFiles.Analytics
 
             // The type is upper-cased, so "captions.srt" is reported as "Caption Import Success
             // SRT".
-            _analyticsGate.Track(AnalyticsCategoryTypes.ClosedCaptions, eventBase + " " + fileType.ToUpper());
+            _analyticsGate.Track(AnalyticsCategoryTypes.Closed_Captions, eventBase + " " + fileType.ToUpper());
         }
 
         private const string _importSuccessEventBase = "Caption Import Success";

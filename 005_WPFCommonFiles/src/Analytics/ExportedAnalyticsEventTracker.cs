@@ -26,7 +26,7 @@ namespace WPFCommonFiles.Analytics
 		{
 			// Every method in this class passes the Asset category, so only the event type tells
 			// one export from another.
-			_analyticsGate.Track(AnalyticsCategoryTypes.Asset, AnalyticsEventTypes.Exported_Asset);
+			_analyticsGate.Track(AnalyticsCategoryTypes.Project_Exports, AnalyticsEventTypes.Export_Asset);
 		}
 
 		/// <inheritdoc />
@@ -35,7 +35,7 @@ namespace WPFCommonFiles.Analytics
 		/// </summary>
 		public void ExportedLibrary()
 		{
-			_analyticsGate.Track(AnalyticsCategoryTypes.Asset, AnalyticsEventTypes.Exported_Library);
+			_analyticsGate.Track(AnalyticsCategoryTypes.Project_Exports, AnalyticsEventTypes.Export_Library);
 		}
 
 		/// <inheritdoc />
@@ -44,7 +44,7 @@ namespace WPFCommonFiles.Analytics
 		/// </summary>
 		public void ExportedPackage()
 		{
-			_analyticsGate.Track(AnalyticsCategoryTypes.Asset, AnalyticsEventTypes.Exported_Package);
+			_analyticsGate.Track(AnalyticsCategoryTypes.Project_Exports, AnalyticsEventTypes.Export_Package);
 		}
 
 		/// <inheritdoc />
@@ -53,7 +53,7 @@ namespace WPFCommonFiles.Analytics
 		/// </summary>
 		public void ExportedZippedProject()
 		{
-			_analyticsGate.Track(AnalyticsCategoryTypes.Asset, AnalyticsEventTypes.Exported_ZippedProject);
+			_analyticsGate.Track(AnalyticsCategoryTypes.Project_Exports, AnalyticsEventTypes.Zip_Project);
 		}
 
 		/// <inheritdoc />
@@ -62,7 +62,7 @@ namespace WPFCommonFiles.Analytics
 		/// </summary>
 		public void ExportedZippedProjectForMac()
 		{
-			_analyticsGate.Track(AnalyticsCategoryTypes.Asset, AnalyticsEventTypes.Exported_ZippedProjectForMac);
+			_analyticsGate.Track(AnalyticsCategoryTypes.Project_Exports, AnalyticsEventTypes.Zip_Project_For_Collaboration);
 		}
 
 		/// <inheritdoc />
@@ -71,7 +71,7 @@ namespace WPFCommonFiles.Analytics
 		/// </summary>
 		public void ExportedTemplate()
 		{
-			_analyticsGate.Track(AnalyticsCategoryTypes.Asset, AnalyticsEventTypes.Exported_Template);
+			_analyticsGate.Track(AnalyticsCategoryTypes.Project_Exports, AnalyticsEventTypes.Export_Template);
 		}
 
 		/// <inheritdoc />
@@ -82,7 +82,7 @@ namespace WPFCommonFiles.Analytics
 		{
 			// Shortcuts and themes are also tracked under the Asset category, the same as the
 			// other exports; changing it here would separate them from the rest.
-			_analyticsGate.Track(AnalyticsCategoryTypes.Asset, AnalyticsEventTypes.Exported_Shortcuts);
+			_analyticsGate.Track(AnalyticsCategoryTypes.Project_Exports, AnalyticsEventTypes.Export_Shortcuts);
 		}
 
 		/// <inheritdoc />
@@ -93,7 +93,7 @@ namespace WPFCommonFiles.Analytics
 		{
 			// Each call reports exactly one event per export, and nothing here deduplicates
 			// repeated calls.
-			_analyticsGate.Track(AnalyticsCategoryTypes.Asset, AnalyticsEventTypes.Exported_Theme);
+			_analyticsGate.Track(AnalyticsCategoryTypes.Project_Exports, AnalyticsEventTypes.Export_Theme);
 		}
 	}
 }

@@ -16,44 +16,44 @@ namespace WPFCommonFiles.Analytics {
 		}
 
 		public void SnagXReceivedFromSnagit() {
-			_analyticsGate.Track(AnalyticsCategoryTypes.SnagX, AnalyticsEventTypes.SnagXReceivedFromSnagit);
+			_analyticsGate.Track(AnalyticsCategoryTypes.SnagX, AnalyticsEventTypes.SnagX_Received_From_Snagit);
 		}
 
 		/// <summary>
 		/// This method is called when a step capture is received from snagit.
 		/// </summary>
 		public void TrackStepCaptureReceivedFromSnagit() {
-			_analyticsGate.Track(AnalyticsCategoryTypes.SnagX, AnalyticsEventTypes.SnagXStepCaptureReceivedFromSnagit);
+			_analyticsGate.Track(AnalyticsCategoryTypes.SnagX, AnalyticsEventTypes.SnagX_Step_Capture_Received_from_Snagit);
 		}
 
 		public void EditInSnagitStarted() {
-			_analyticsGate.Track(AnalyticsCategoryTypes.SnagX, AnalyticsEventTypes.SnagXEditInSnagitStarted);
+			_analyticsGate.Track(AnalyticsCategoryTypes.SnagX, AnalyticsEventTypes.Edit_In_Snagit_Started);
 		}
 
 		public void EditInSnagitCompleted() {
-			_analyticsGate.Track(AnalyticsCategoryTypes.SnagX, AnalyticsEventTypes.SnagXEditInSnagitCompleted);
+			_analyticsGate.Track(AnalyticsCategoryTypes.SnagX, AnalyticsEventTypes.Edit_In_Snagit_Completed);
 		}
 
 		public void EditInSnagitStartedFromTimeline() {
-			_analyticsGate.Track(AnalyticsCategoryTypes.SnagX, AnalyticsEventTypes.SnagXEditInSnagitStartedFromTimeline);
+			_analyticsGate.Track(AnalyticsCategoryTypes.SnagX, AnalyticsEventTypes.Edit_In_Snagit_Started_From_Timeline);
 		}
 
 		public void TrackAddedSnagXOrderedImage() {
-			_analyticsGate.Track(AnalyticsCategoryTypes.SnagX, AnalyticsEventTypes.SnagXStepCaptureAsOrderedImage);
+			_analyticsGate.Track(AnalyticsCategoryTypes.SnagX, AnalyticsEventTypes.SnagX_Ordered_Images_Added);
 		}
 
 		public void TrackAddedSnagXSingleImage(bool overviewImage) {
 			// Overview and single images are separate events, so each added image counts toward
 			// exactly one of the two.
 			if (overviewImage) {
-				_analyticsGate.Track(AnalyticsCategoryTypes.SnagX, AnalyticsEventTypes.SnagXStepCaptureAsOverviewImage);
+				_analyticsGate.Track(AnalyticsCategoryTypes.SnagX, AnalyticsEventTypes.SnagX_Overview_Image_Added);
 			} else {
-				_analyticsGate.Track(AnalyticsCategoryTypes.SnagX, AnalyticsEventTypes.SnagXStepCaptureAsSingleImage);
+				_analyticsGate.Track(AnalyticsCategoryTypes.SnagX, AnalyticsEventTypes.SnagX_Individual_Step_Image_Added);
 			}
 		}
 
 		public void TrackStepCaptureCursorScaleChanged() {
-			_analyticsGate.Track(AnalyticsCategoryTypes.SnagX, AnalyticsEventTypes.SnagXStepCaptureCursorScaleChanged);
+			_analyticsGate.Track(AnalyticsCategoryTypes.SnagX, AnalyticsEventTypes.Step_Capture_cursor_scale_changed);
 		}
 	}
 }
