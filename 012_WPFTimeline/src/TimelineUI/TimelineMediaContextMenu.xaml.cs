@@ -1,5 +1,4 @@
 using System.Windows.Controls;
-using WPFTimeline.ViewModel.PlaybackTimeline;
 using WPFTimeline.ViewModel.ViewModelBase;
 
 namespace WPFTimeline.TimelineUI

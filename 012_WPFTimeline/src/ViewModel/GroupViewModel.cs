@@ -8,6 +8,8 @@ using InteropDependencies.Timeline;
 using Prism.Events;
 using System;
 using System.Linq;
+using System.Windows;
+using System.Windows.Input;
 using WPFCommonFiles;
 using WPFCommonFiles.Analytics;
 using WPFCommonFiles.Audiate;
@@ -43,7 +45,9 @@ using WPFTimeline.ViewModel.TrackViewModel;
 using WPFTimeline.ViewModel.ViewModelBase;
 using WPFTimeline.Waveform;
 using WPFElementsRes.Properties;
+using WPFSharedFiles;
 using WPFSharedFiles.DeploymentTool;
+using WPFCommonViewModel.Command;
 using IAssetLibraryGate = InteropDependencies.AssetLibrary.IAssetLibraryGate;
 using TimelinePlayStateEventArgs = InteropDependencies.Timeline.TimelinePlayStateEventArgs;
 using IDragState = WPFCommonFiles.Drags.IDragState;
@@ -56,11 +60,22 @@ namespace WPFTimeline.ViewModel;
 /// Timeline item for a group of clips; its audio, visual and count properties are derived from the
 /// contained media list.
 /// </summary>
-public class GroupViewModel : MediaViewModelBase, IMediaItemFadeResponder
+public class GroupViewModel : MediaViewModelBase, IMediaItemFadeResponder, IGroupViewModel, IGroupCommandProvider
 {
     private readonly IBridgeLauncher _bridgeLauncher;
 
     private readonly MediaItemFadeController _mediaItemFadeController;
+
+    // The hover length ReplaceMediaResolver waits before acting on a clip under a drag.
+    private readonly ITimerWrapper _openGroupTimer = new TimerWrapper(TimeSpan.FromSeconds(0.67));
+
+    private bool _isGroupExpanded;
+
+    private bool _isCollapsedGroupDropZoneOpen;
+
+    private Size _collapsedGroupDropZoneSize;
+
+    private ICommand _toggleGroupExpandedCommand;
 
     public GroupViewModel(
         IPixelsPerFrameProvider pixelsPerFrameProvider,
@@ -208,6 +223,7 @@ public class GroupViewModel : MediaViewModelBase, IMediaItemFadeResponder
         // The group's derived properties depend on its contents, so they are re-raised whenever
         // the media list changes.
         MediaHostViewModel.MediaListChanged += HandleMediaListChanged;
+        _openGroupTimer.Tick += OpenGroupTimerTick;
     }
 
     protected override void Dispose(bool disposing)
@@ -218,6 +234,8 @@ public class GroupViewModel : MediaViewModelBase, IMediaItemFadeResponder
             // isRevMedia was.
             PlayheadViewModel.PlayHeadChanged -= PlayheadViewModelPlayHeadChanged;
             PlayheadViewModel.PlayStateChanged -= PlayheadViewModelPlayStateChanged;
+            _openGroupTimer.StopTimer();
+            _openGroupTimer.Tick -= OpenGroupTimerTick;
         }
 
         base.Dispose(disposing);
@@ -321,5 +339,67 @@ public class GroupViewModel : MediaViewModelBase, IMediaItemFadeResponder
         MediaManager.SetIsMediaSelected(MediaId, true, false);
 
         _bridgeLauncher.LaunchForRevMedia(MediaId);
+    }
+
+    /// <summary>
+    /// Shows or hides the group's tracks; the engine is told of each change.
+    /// </summary>
+    public bool IsGroupExpanded
+    {
+        get => _isGroupExpanded;
+        private set
+        {
+            if (SetProperty(ref _isGroupExpanded, value))
+            {
+                MediaManager.SetIsGroupExpanded(MediaId, value);
+            }
+        }
+    }
+
+    public void ToggleGroupExpanded()
+    {
+        IsGroupExpanded = !IsGroupExpanded;
+    }
+
+    public ICommand ToggleGroupExpandedCommand => _toggleGroupExpandedCommand ??= new RelayCommand(ToggleGroupExpanded);
+
+    public bool IsCollapsedGroupDropZoneOpen
+    {
+        get => _isCollapsedGroupDropZoneOpen;
+        set => SetProperty(ref _isCollapsedGroupDropZoneOpen, value);
+    }
+
+    /// <summary>
+    /// The rendered size of the collapsed group's drop zone.
+    /// </summary>
+    public Size CollapsedGroupDropZoneSize
+    {
+        get => _collapsedGroupDropZoneSize;
+        set => SetProperty(ref _collapsedGroupDropZoneSize, value);
+    }
+
+    public bool IsOpenGroupTimerRunning => _openGroupTimer.IsEnabled;
+
+    public void TriggerOpenGroupTimer()
+    {
+        _openGroupTimer.StartTimer();
+    }
+
+    public void CancelOpenGroupTimer()
+    {
+        _openGroupTimer.StopTimer();
+    }
+
+    /// <summary>
+    /// A hover that lasts the timer's length opens the collapsed group and closes its drop zone.
+    /// </summary>
+    private void OpenGroupTimerTick(object sender, EventArgs e)
+    {
+        _openGroupTimer.StopTimer();
+        IsCollapsedGroupDropZoneOpen = false;
+        if (!IsGroupExpanded)
+        {
+            ToggleGroupExpanded();
+        }
     }
 }

@@ -110,5 +110,10 @@ namespace WPFTimeline.ViewModel.MediaViewModel
         /// True if the media is a dynamic caption visualizer callout.
         /// </summary>
         bool IsDynamicCaptionVisualizerCallout(IMediaViewModel media);
+
+        /// <summary>
+        /// Tells the engine whether the group shows its tracks.
+        /// </summary>
+        void SetIsGroupExpanded(ObjectId mediaId, bool expanded);
     }
 }

@@ -109,6 +109,8 @@ namespace WPFTimeline.ViewModel.MediaViewModel
         /// <summary>
         /// Unknown clips and clips without a parent track count as editable.
         /// </summary>
+        public void SetIsGroupExpanded(ObjectId mediaId, bool expanded) => _track.SetIsGroupExpanded(mediaId, expanded);
+
         public bool IsMediaOnNotEditableTrack(ObjectId mediaID)
         {
             IMediaViewModel media = MediaWithId(mediaID);

@@ -7,6 +7,7 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Input;
 using FeatureSwitching;
+using InteropDependencies.Media;
 using InteropDependencies.Timeline;
 using SharedManagedTypes;
 using WPFCommonFiles;
@@ -20,6 +21,7 @@ using WPFCommonFiles.Transitions;
 using WPFCommonViewModel.Command;
 using WPFTimeline.Interfaces;
 using WPFTimeline.Markers;
+using WPFTimeline.Media;
 using WPFTimeline.Playhead;
 using WPFTimeline.Quizzes;
 using WPFTimeline.Transitions;
@@ -38,7 +40,7 @@ namespace WPFTimeline.ViewModel.TimelineViewModel
     /// The main timeline: the top media host (its duration is the mixer's) and the services the
     /// timeline's views and behaviors reach through it. Playhead ripple drags go to the engine gate.
     /// </summary>
-    public class TimelineViewModel : MediaHostViewModel, ITimelineViewModel, IPlayheadRippleDragHandler, IDisposable
+    public class TimelineViewModel : MediaHostViewModel, ITimelineViewModel, IPlayheadRippleDragHandler, IProjectPropertiesProvider, IDisposable
     {
         private readonly ITimeline _timeline;
         private bool _isAnimationDurationDragOccuring;
@@ -77,7 +79,8 @@ namespace WPFTimeline.ViewModel.TimelineViewModel
                                  IEditorConfig config,
                                  MultiSelectRectangleManager multiSelectRectangleManager,
                                  ITeamLibraryManager teamLibraryManager,
-                                 string displayName)
+                                 string displayName,
+                                 IMediaFactory mediaFactory = null)
             : base(mediaProvider, trackProvider, pixelsPerFrameProvider, mediaManager, featureManager, projectRatesProvider, true, displayName)
         {
             _timeline = timeline ?? throw new ArgumentNullException(nameof(timeline));
@@ -121,6 +124,14 @@ namespace WPFTimeline.ViewModel.TimelineViewModel
             _trackGate.TrackIsMagneticChanged += OnTrackIsMagneticChanged;
             _trackGate.TrackIsSoloChanged += OnTrackIsSoloChanged;
             _timeline.MixerAdded += OnMixerAdded;
+            _featureManager = featureManager;
+            _mediaFactory = mediaFactory;
+            // Without a media factory the timeline shows no media the engine adds.
+            if (_mediaFactory != null)
+            {
+                _trackGate.MediaAddedToTrack += OnMediaAddedToTrack;
+                _trackGate.MediaRemovedFromTrack += OnMediaRemovedFromTrack;
+            }
         }
 
         #region Tracks reported by the engine
@@ -170,6 +181,54 @@ namespace WPFTimeline.ViewModel.TimelineViewModel
         private void OnTrackIsMagneticChanged(object sender, TrackIsMagneticChangedEventArgs e) => ReportedTrack(e)?.OnIsMagneticChanged(e.IsMagnetic);
 
         private void OnTrackIsSoloChanged(object sender, TrackIsSoloChangedEventArgs e) => ReportedTrack(e)?.OnIsSoloChanged(e.IsSolo);
+
+        private readonly IMediaFactory _mediaFactory;
+        private readonly ICamtasiaFeatureManager _featureManager;
+        private readonly UniqueCounter _calloutNumbers = new UniqueCounter();
+
+        /// <summary>
+        /// Each media the engine adds to a track gets its view model (a group, stitched media or a
+        /// clip) with a host of its own, in the media list of the track's mixer. A group's host holds
+        /// the group's inner mixer, whose tracks and media are reported after it.
+        /// </summary>
+        private void OnMediaAddedToTrack(object sender, MediaAddedToTrackEventArgs e)
+        {
+            var track = TrackProvider.GetTrack(e.TrackId);
+            if (track == null)
+                return;
+            var mixerId = track.ParentMixerId;
+            var host = new MediaHostViewModel(MediaProvider, TrackProvider, PixelsPerFrameProvider, MediaManager, _featureManager, ProjectRatesProvider, false, e.DisplayName);
+            IMediaViewModel media;
+            if (e.MediaType.HasFlag(MediaTypes.Group))
+            {
+                host.MixerId = e.InnerMixerId;
+                MediaProvider.InitializeNewMediaList(host);
+                TrackProvider.InitializeNewTrackList(host);
+                media = _mediaFactory.CreateGroupViewModel(e, this, host, mixerId);
+            }
+            else if (e.StitchTimes.Count > 0)
+            {
+                media = _mediaFactory.CreateStitchedMediaViewModel(e, this, host, mixerId);
+            }
+            else
+            {
+                media = _mediaFactory.CreateMediaViewModel(e, this, host, mixerId, e.MediaType.HasFlag(MediaTypes.Callout) ? _calloutNumbers.GetFreshNumber() : 0);
+            }
+            host.Initialize(media);
+            MediaProvider.AddMedia(mixerId, media);
+        }
+
+        private void OnMediaRemovedFromTrack(object sender, MediaRemovedFromTrackEventArgs e)
+        {
+            var media = MediaProvider.MediaFromId(e.MediaId);
+            if (media == null)
+                return;
+            if (media is MediaViewModel.MediaViewModel { MediaType: var type } clip && type.HasFlag(MediaTypes.Callout))
+                _calloutNumbers.FreeNumber(clip.CalloutNumber);
+            MediaProvider.RemoveMedia(media.ParentMixerId, e.TrackId, e.MediaId);
+            TrackProvider.MediaRemoved(media);
+            media.Dispose();
+        }
 
         #endregion
 

@@ -620,6 +620,17 @@ namespace WPFTimeline.ViewModel.ViewModelBase
 
         public ICommand StitchMediaCommand => TimelineCommandProvider.StitchSelectedItemsCommand;
 
+        /// <summary>
+        /// The media's context menu opened at a new point: the commands its items bind are asked
+        /// again whether they can run there.
+        /// </summary>
+        public void OnContextMenuPlacementPointChanged() => CommandManager.InvalidateRequerySuggested();
+
+        /// <summary>
+        /// The stitch near the opened context menu changed; the commands are asked again as above.
+        /// </summary>
+        public void OnStitchNearContextMenuChanged() => CommandManager.InvalidateRequerySuggested();
+
         public ICommand UpdateMediaCommand => _updateMediaCommand ??= new RelayCommand(() => MediaManager.UpdateMediaSource(MediaId));
 
         public ICommand ReplaceWithPlaceholderCommand => TimelineCommandProvider.ReplaceWithPlaceholderCommand;
