@@ -1,6 +1,7 @@
 using System.Windows;
 using System.Windows.Controls;
 using SharedManagedTypes;
+using TimeHelper = WPFCommonFiles.Helpers.TimeHelper;
 
 namespace WPFPropertiesPanel.PropertiesPanelUI
 {

@@ -1,4 +1,5 @@
 using SharedManagedTypes;
+using TimeHelper = WPFCommonFiles.Helpers.TimeHelper;
 using System.Windows;
 using System.Windows.Controls;
 namespace WPFPropertiesPanel.Quiz
