@@ -4,7 +4,6 @@ using SystemInterface.IO;
 using TorroTro;
 using WPFCommonFiles.Library;
 using SharedManagedTypes.Logging;
-using ESLogger = WPFCommonFiles.Logging.ESLogger;
 using LoggingLevel = WPFCommonFiles.Logging.LoggingLevel;
 using WPFElementsRes.Properties;
 using System.Runtime.CompilerServices;

@@ -27,15 +27,17 @@ namespace WPFCamtasia.Preferences
 	using WPFSharedFiles.DeploymentTool;
 	using EditionConstantsCS;
 	using WPFCommonFiles.AgenticWorkflow;
-	using WPFCommonFiles.AgenticWorkflow.Telemetry;
 	using FeatureSwitching;
 	using InteropDependencies.CursorElevation;
 	using Shortcuts = WPFCamtasia.Shortcuts;
 	using IUrlLauncherGate = InteropDependencies.ExternalWebAccess.IUrlLauncherGate;
+	using IPreferencesDialog = WPFCamtasia.ViewModel.IPreferencesDialog;
+	using PreferencesAdvancedViewModel = WPFCamtasia.ViewModel.PreferencesAdvancedViewModel;
 
 	/// <inheritdoc cref="ReusableDialogViewModel" />
-	internal class PreferencesViewModel : ReusableDialogViewModel, IDisposable
+	internal class PreferencesViewModel : ReusableDialogViewModel, IPreferencesDialog, IDisposable
 	{
+		private readonly ISelectDirectoryNativeDialogWrapper _selectDirectoryNativeDialogWrapper;
 		private readonly IEditorInterop _editorInterop;
 		private readonly IEditorConfig _managedConfig;
 		private readonly IEventAggregator _eventAggregator;
@@ -104,19 +106,16 @@ namespace WPFCamtasia.Preferences
 				preferencesAutoNormalizationModifierViewModel,
 				_cursorElevationGate);
             
+			_selectDirectoryNativeDialogWrapper = selectDirectoryNativeDialogWrapper;
 			AdvancedVM = new PreferencesAdvancedViewModel(
+				this,
 				editorInterop,
 				managedConfig,
 				new SystemWrapper.IO.PathWrap(),
 				new ReusableDialogWrapper(),
-				selectDirectoryNativeDialogWrapper,
 				deploymentSwitchProvider,
-				editionConstantsWrapper,
-				updaterAnalyticsTracker,
-				agenticAIWorkflowAnalyticsTracker,
 				featureManager,
-				urlLauncherGate,
-				agenticAIWorkflowAccessValidator);
+				editionConstantsWrapper);
 
 			_camtasiaResetter = new CamtasiaResetter(
 				_editorInterop,
@@ -125,6 +124,12 @@ namespace WPFCamtasia.Preferences
 				registryOperator);
 		}
         
+		/// <summary>
+		/// The Advanced tab browses for its temp folder through this, owned by the given window.
+		/// </summary>
+		public string OpenBrowseForFolder(System.Windows.Window parentWindow, string initialFolder) =>
+			_selectDirectoryNativeDialogWrapper.OpenBrowseForFolder(initialFolder, parentWindow);
+
 		public PreferencesProgramViewModel ProgramVM { get; private set; }
 		public PreferencesTimingViewModel TimingVM { get; private set; }
 		public PreferencesPartnersViewModel PartnersVM { get; private set; }

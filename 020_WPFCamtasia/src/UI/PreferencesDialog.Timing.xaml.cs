@@ -6,7 +6,6 @@ using WPFCamtasia.ViewModel;
 
 using WPFCommonFiles.DataTypes;
 using WPFCommonFiles.Dialogs;
-using WPFCommonFiles.MVVMHelper;
 
 using WPFElementsRes.Properties;
 

@@ -6,6 +6,7 @@ using WPFCamtasia.ViewModel;
 using WPFCommonFiles;
 using WPFCommonFiles.Helpers;
 using WPFCommonFiles.Wrappers;
+using WPFSharedFiles.Wrappers;
 
 namespace WPFCamtasia.UI
 {
@@ -92,6 +93,10 @@ namespace WPFCamtasia.UI
 		bool IWindow.Activate()
 		{
 			return Activate();
+		}
+		IntPtr IWindow.GetHwnd()
+		{
+			return new System.Windows.Interop.WindowInteropHelper(this).Handle;
 		}
 		WindowState IWindow.WindowState
 		{
