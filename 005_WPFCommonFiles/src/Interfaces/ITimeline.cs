@@ -395,5 +395,9 @@ namespace WPFCommonFiles.Interfaces
         void NotifyPreviewWithContextChanged(bool previewWithContext);
         event EventHandler<OpenTabForMixerEventArgs> OpenTabForMixer;
         event EventHandler ShowWhisperDisclosureDlg;
+
+        // the host's keyboard accelerators, held off under a key while a menu of the timeline is open
+        void SuppressAcceleratorTable(string key);
+        void ResumeAcceleratorTable(string key);
     }
 }

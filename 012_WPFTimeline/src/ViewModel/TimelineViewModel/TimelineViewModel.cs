@@ -242,6 +242,13 @@ namespace WPFTimeline.ViewModel.TimelineViewModel
 
         public void AssetsDroppedOnTimeline(List<string> assetPaths) => AssetsDropped?.Invoke(this, assetPaths);
 
+        /// <summary>
+        /// The host's keyboard accelerators are held off while the menu of the given key is open.
+        /// </summary>
+        public void SuppressAcceleratorTable(string key) => _timeline.SuppressAcceleratorTable(key);
+
+        public void ResumeAcceleratorTable(string key) => _timeline.ResumeAcceleratorTable(key);
+
         #region Services
 
         public IMediaProvider MediaProvider { get; }
