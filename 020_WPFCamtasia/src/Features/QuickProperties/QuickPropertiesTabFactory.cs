@@ -1,6 +1,7 @@
 using System.Windows.Controls;
 using WPFCommonFiles.Extensibility;
 using WPFPropertiesPanel.Extensibility;
+using WPFPropertiesPanel.QuickProperties;
 using WPFPropertiesPanel.Services;
 using WPFPropertiesPanel.ViewModel;
 

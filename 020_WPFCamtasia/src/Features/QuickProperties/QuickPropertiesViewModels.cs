@@ -10,10 +10,13 @@ using WPFCommonFiles;
 using WPFCommonFiles.DataTypes;
 using WPFCommonFiles.Helpers;
 using WPFCommonFiles.SupportedFileExtensions;
+using SharedManagedTypes;
+using SharedManagedTypes.SupportedFileExtensions;
+using SystemWrapper.IO;
 using WPFCommonFiles.Wrappers;
 using WPFCommonViewModel.Command;
 using WPFPropertiesPanel.Extensibility.Contexts;
-using WPFPropertiesPanel.ServiceAPIRegistration.Contexts;
+using WPFSharedFiles.Dialogs;
 using WPFPropertiesPanel.ViewModel;
 using InteropDependencies.Thumbnail;
 
@@ -124,9 +127,9 @@ namespace WPFCamtasia.Features.QuickProperties
     private void ReplaceAudio()
     {
       var filter = new SupportedFileExtensionFilterBuilder(new SupportedFileExtensionChecker())
-                   .BuildFileExtensionFilter(SupportedFileExtensionFilterBuilder.DefaultSupportedFileCategories.Audio);
+                   .BuildFileExtensionFilter(SupportedFileExtensionFilterBuilder.DefaultSupportedFileCategories.Audio, Enumerable.Empty<string>());
       _fileDialogWrapper.CreateFileDialog();
-      _fileDialogWrapper.InitialDirectory = string.Empty;
+      _fileDialogWrapper.SetInitialDirectory(new PathWrap(), new DirectoryWrap(), string.Empty);
       _fileDialogWrapper.Multiselect      = false;
       _fileDialogWrapper.Filter           = filter;
       _fileDialogWrapper.FilterIndex      = 0;
@@ -170,7 +173,7 @@ namespace WPFCamtasia.Features.QuickProperties
     private readonly IUpdateQuickPropertiesCalloutContext _updateQuickPropertiesContext;
     private readonly IRemixCalloutInfoAppContext          _remixCalloutInfoAppContext;
 
-    public Dictionary<CalloutCategory, List<PropertiesPanelViewModel.CalloutShapeComboBoxItem>> RemixShapes;
+    public Dictionary<CalloutCategory, List<CalloutShapeComboBoxItem>> RemixShapes;
 
     #region internal members
     private byte _alpha;
@@ -178,7 +181,7 @@ namespace WPFCamtasia.Features.QuickProperties
 
     private CalloutCategory _calloutCategory;
 
-    private PropertiesPanelViewModel.CalloutShapeComboBoxItem _selectedRemixShapeNoText;
+    private CalloutShapeComboBoxItem _selectedRemixShapeNoText;
 
     #endregion
 
@@ -219,6 +222,7 @@ namespace WPFCamtasia.Features.QuickProperties
     public Color FillColor
     {
       get { return _fillColor; }
+      set { UpdateProperty(ref _fillColor, value, _updateQuickPropertiesContext.ChangeQuickPropertiesColor); }
     }
 
     public override void CopyProperties(BaseQuickPropertyViewModel vm)
@@ -235,7 +239,7 @@ namespace WPFCamtasia.Features.QuickProperties
       });
     }
 
-    public List<PropertiesPanelViewModel.CalloutShapeComboBoxItem> AvailableRemixCallouts
+    public List<CalloutShapeComboBoxItem> AvailableRemixCallouts
     {
       get { return GetRemixShapesFromCategory(_calloutCategory); }
     }
@@ -243,7 +247,7 @@ namespace WPFCamtasia.Features.QuickProperties
     /// <summary>
     ///   Gets or sets the shape list item, storing both the image object & display string
     /// </summary>
-    public PropertiesPanelViewModel.CalloutShapeComboBoxItem SelectedRemixCallout
+    public CalloutShapeComboBoxItem SelectedRemixCallout
     {
       get { return _selectedRemixShapeNoText; }
       set
@@ -266,12 +270,12 @@ namespace WPFCamtasia.Features.QuickProperties
     /// </summary>
     /// <param name="calloutCategory"></param>
     /// <returns></returns>
-    private List<PropertiesPanelViewModel.CalloutShapeComboBoxItem> GetRemixShapesFromCategory(CalloutCategory calloutCategory)
+    private List<CalloutShapeComboBoxItem> GetRemixShapesFromCategory(CalloutCategory calloutCategory)
     {
       // A category with no entry gives an empty list rather than a lookup failure, so a binding
       // always receives a list.
       if ( !RemixShapes.ContainsKey(calloutCategory) )
-        return new List<PropertiesPanelViewModel.CalloutShapeComboBoxItem>();
+        return new List<CalloutShapeComboBoxItem>();
 
       return RemixShapes[calloutCategory];
     }
@@ -530,10 +534,10 @@ namespace WPFCamtasia.Features.QuickProperties
         new SupportedFileExtensionFilterBuilder(new SupportedFileExtensionChecker()).BuildFileExtensionFilter(
                                                                                                               SupportedFileExtensionFilterBuilder
                                                                                                                 .DefaultSupportedFileCategories
-                                                                                                                .Images);
+                                                                                                                .Images, Enumerable.Empty<string>());
 
       _openFileDialogWrapper.CreateFileDialog();
-      _openFileDialogWrapper.InitialDirectory = string.Empty;
+      _openFileDialogWrapper.SetInitialDirectory(new PathWrap(), new DirectoryWrap(), string.Empty);
       _openFileDialogWrapper.Multiselect      = false;
       _openFileDialogWrapper.Filter           = filter;
       _openFileDialogWrapper.FilterIndex      = 0;
