@@ -27,6 +27,10 @@ namespace WPFCommonFiles.Interfaces
         /// </summary>
         CreatedObjectIds AddMediaToTimeline(ObjectId mixerId, List<string> fileNames);
         /// <summary>
+        /// Like AddMediaToTimeline, with the media placed on new tracks of mixerId.
+        /// </summary>
+        void AddMediaToTimelineOnNewTracks(ObjectId mixerId, List<string> fileNames);
+        /// <summary>
         /// transferIDs is a separate list passed along with the file names.
         /// </summary>
         void RemoveMediaFromBin(List<string> fileNames, List<Int32> transferIDs);

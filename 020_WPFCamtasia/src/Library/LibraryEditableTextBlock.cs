@@ -19,7 +19,7 @@ namespace WPFCamtasia.Library
             base.OnApplyTemplate();
             // The template may lack a text box with this name; then no key handling is attached
             // and inserts do nothing.
-            _textBox = GetTemplateChild(NeverTranslate(Text: "PART_TextBox")) as TextBox;
+            _textBox = GetTemplateChild(NeverTranslate("PART_TextBox")) as TextBox;
             if (_textBox != null)
             {
                 _textBox.KeyDown += OnTextBoxKeyDown;
@@ -33,17 +33,17 @@ namespace WPFCamtasia.Library
                 // Only the keypad operator keys are handled; every other key is left for normal
                 // processing.
                 case Key.Subtract:
-                    InsertTextIntoTextBox(NeverTranslate(Text: "-"));
+                    InsertTextIntoTextBox(NeverTranslate("-"));
                     // Marking the event handled stops the key from also being processed further
                     // after the text is inserted.
                     e.Handled = true;
                     break;
                 case Key.Add:
-                    InsertTextIntoTextBox(NeverTranslate(Text: "+"));
+                    InsertTextIntoTextBox(NeverTranslate("+"));
                     e.Handled = true;
                     break;
                 case Key.Multiply:
-                    InsertTextIntoTextBox(NeverTranslate(Text: "*"));
+                    InsertTextIntoTextBox(NeverTranslate("*"));
                     e.Handled = true;
                     break;
             }

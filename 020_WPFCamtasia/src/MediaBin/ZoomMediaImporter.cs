@@ -1,4 +1,3 @@
-using Analytics = InteropDependencies.Analytics;
 using CamtasiaGeneration.Analytics;
 using Downloads;
 using InteropDependencies.MediaBin;
@@ -22,6 +21,8 @@ using NeverTranslateNS;
 
 namespace WPFCamtasia.MediaBin
 {
+    using Analytics = InteropDependencies.Analytics;
+
     /// <summary>
     /// Receives files from an import plugin, moves them into a fresh folder, and then either adds
     /// them to the active timeline or passes the matching files to the bridge.

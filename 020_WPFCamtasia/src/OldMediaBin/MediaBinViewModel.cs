@@ -10,12 +10,17 @@ using ObsaDex.ExtensibilityFramework.Camtasia;
 using WPFCamtasia.MediaBin;
 using WPFCamtasia.ViewModel;
 using WPFCommonFiles;
+using WPFCommonFiles.Analytics;
+using WPFCommonFiles.Preview;
 using WPFCommonFiles.DataTypes;
 using WPFCommonFiles.Features;
 using WPFCommonFiles.Interfaces;
 using WPFCommonFiles.ViewModel;
 using WPFCommonViewModel.Command;
 using WPFTimeline.Interfaces;
+using WPFTimeline.ViewModel.TimelineViewModel;
+using InteropDependencies.Proxy;
+using ObsaDex.Luma.CSRenderLib.Interfaces;
 using ReplaceMediaOptions = InteropDependencies.ReplaceMediaOptions;
 using ToolMode = InteropDependencies.ToolMode;
 
@@ -24,10 +29,14 @@ namespace WPFCamtasia.OldMediaBin
 	public class MediaBinViewModel : BinViewModelBase<MediaSourceViewModel>, IMediaBinViewModel, IDisposable
 	{
 		public event EventHandler<EventArgs> SortChanged;
+		public event EventHandler BinSelectionChanged;
 
 		private readonly IMediaBinGate _mediaBinGate;
 		private readonly IPreviewWindowManager _previewWindowManager;
 		private readonly IMediaProvider _mediaProvider;
+		private readonly IProxySourceGate _proxySourceGate;
+		private readonly IFrameGrabberManager _frameGrabberManager;
+		private readonly ITimelineTabContainerViewModel _timelineTabContainerViewModel;
 		public IFeatureSwitchAppContext FeatureSwitchAppContext { get; }
 		private readonly IToolSwitcher _toolSwitcher;
 		private readonly ShowGoogleDriveImportDialogFunction _showGoogleDriveImportDialogFunction;
@@ -62,6 +71,7 @@ namespace WPFCamtasia.OldMediaBin
 		private ICommand _ShowMediaBinListViewCommand;
 		private ICommand _SortViewCommand;
 		private ICommand _SelectAllItemsCommand;
+		private ICommand _selectUnusedItemsCommand;
 		private ICommand _replaceMediaOnTimelineCommand;
 
 		/// <summary>
@@ -71,8 +81,14 @@ namespace WPFCamtasia.OldMediaBin
 		public MediaBinViewModel(IMediaBinGate mediaBinGate, IEditorConfig config, IMainWindowCommandProvider mainWindowCommandProvider, 
 			IEnabledState enabledState, IPreviewWindowManager previewWindowManager, IMediaProvider mediaProvider, 
 			IFeatureSwitchAppContext featureSwitchAppContext, IToolSwitcher toolSwitcher, Action<List<string>> createAssetFromFilesFunction,
-			ShowGoogleDriveImportDialogFunction showGoogleDriveImportDialogFunction)
+			ShowGoogleDriveImportDialogFunction showGoogleDriveImportDialogFunction,
+			IEditingAnalyticsEventTracker editingAnalyticsEventTracker, IProxySourceGate proxySourceGate, IFrameGrabberManager frameGrabberManager,
+			ITimelineTabContainerViewModel timelineTabContainerViewModel)
+			: base(editingAnalyticsEventTracker)
 		{
+			_proxySourceGate = proxySourceGate;
+			_frameGrabberManager = frameGrabberManager;
+			_timelineTabContainerViewModel = timelineTabContainerViewModel;
 			_mediaBinGate = mediaBinGate;
 			_previewWindowManager = previewWindowManager;
 			_mediaProvider = mediaProvider;
@@ -119,17 +135,17 @@ namespace WPFCamtasia.OldMediaBin
 
 		public override void AddSelectedToTimeline()
 		{
-			_mediaBinGate.AddMediaToTimeline(GetSelectedFilePathsExcludingTransfer());
+			_mediaBinGate.AddMediaToTimeline(_timelineTabContainerViewModel.ActiveMediaHost.MixerId, GetSelectedFilePathsExcludingTransfer());
 		}
 
 		/// <summary>
 		/// Only recordings in the selection are sent, along with the most recently used import
 		/// path.
 		/// </summary>
-		public override void ExtractSelectedCamrecContents()
+		public void ExtractSelectedCamrecContents()
 		{
 			var extractableCamrecs = SelectedItems.Where(item => item.IsRecording).Select(item => item.ItemPath).ToList();
-			_mediaBinGate.ExtractCamrecContents(extractableCamrecs, Config.GeneralConfig.MRUImportPath);
+			_mediaBinGate.ExtractScreenRecordingContents(extractableCamrecs, Config.GeneralConfig.MRUImportPath);
 		}
 
 		/// <summary>
@@ -149,6 +165,7 @@ namespace WPFCamtasia.OldMediaBin
 			OnPropertyChanged("IsOnlyTransferSelected");
 			OnPropertyChanged(nameof(ShouldShowSingleReplaceMediaOption));
 			OnPropertyChanged(nameof(ShouldShowMultipleReplaceMediaOptions));
+			BinSelectionChanged?.Invoke(this, EventArgs.Empty);
 		}
 
 		/// <summary>
@@ -178,6 +195,7 @@ namespace WPFCamtasia.OldMediaBin
 		public IMainWindowCommandProvider MainWindowCommandProvider { get; private set; }
 		public IEditorConfig Config { get; private set; }
 		public IEnabledState EnabledState { get; private set; }
+		public bool StartupComplete { get; set; }
 
 		public bool IsMediaBinEmpty => !Items.Any();
 
@@ -401,7 +419,7 @@ namespace WPFCamtasia.OldMediaBin
 			{
 				return;
 			}
-			_toolSwitcher.ShowToolMode(ToolMode.MediaBin);
+			_toolSwitcher.ShowToolMode(ToolMode.MediaBin, ToolModeChangeRequest.ActionDesiresToolModeChange);
 		}
 
 		/// <summary>
@@ -411,29 +429,29 @@ namespace WPFCamtasia.OldMediaBin
 		{
 			switch (args.UpdateType)
 			{
-				case BinItemUpdateType.IndividuallyAdded:
+				case BinItemUpdateType.ItemAdded:
 					// A new transfer switches to the media bin as soon as it is added, even before
 					// startup completes.
 					if (args.IsTransfer)
 					{
 						AddTransfer(args);
-						_toolSwitcher.ShowToolMode(ToolMode.MediaBin);
+						_toolSwitcher.ShowToolMode(ToolMode.MediaBin, ToolModeChangeRequest.ActionDesiresToolModeChange);
 					}
 					else
 					{
 						AddMedia(args);
 					}
 					break;
-				case BinItemUpdateType.BinItemRemoved:
+				case BinItemUpdateType.ItemRemoved:
 					RemoveMedia(args);
 					break;
-				case BinItemUpdateType.TransferProgressUpdated:
+				case BinItemUpdateType.TransferProgress:
 					TransferProgressUpdate(args);
 					break;
-				case BinItemUpdateType.IndeterminateProgressChanged:
+				case BinItemUpdateType.IndeterminateProgress:
 					IndeterminateProgressUpdate(args);
 					break;
-				case BinItemUpdateType.Cleared:
+				case BinItemUpdateType.RemoveAll:
 					ClearMediaBin();
 					break;
 			}
@@ -449,7 +467,7 @@ namespace WPFCamtasia.OldMediaBin
 
 		/// <summary>
 		/// Completes an item in the bin. If a transfer with the same TransferID is already listed,
-		/// that entry is reused in place so it keeps its position and ItemAddedOrder. Otherwise a
+		/// that entry is reused in place so it keeps its position and AddedPosition. Otherwise a
 		/// new entry is created.
 		/// </summary>
 		private void AddMedia(MediaBinItemEventArgs args)
@@ -473,7 +491,7 @@ namespace WPFCamtasia.OldMediaBin
 			}
 			if (!foundTransfer)
 			{
-				newMedia = new MediaSourceViewModel(this);
+				newMedia = new MediaSourceViewModel(this, _proxySourceGate, _mediaBinGate, _frameGrabberManager);
 			}
 			// Every field is overwritten, because a reused transfer entry only had path, name and
 			// online state set.
@@ -511,7 +529,7 @@ namespace WPFCamtasia.OldMediaBin
 			if (!foundTransfer)
 			{
 				// New items take the next add order, so add order only ever grows.
-				newMedia.ItemAddedOrder = _itemAddCounter++;
+				newMedia.AddedPosition = _itemAddCounter++;
 				Items.Add(newMedia);
 				return;
 			}
@@ -523,14 +541,14 @@ namespace WPFCamtasia.OldMediaBin
 
 		private void AddTransfer(MediaBinItemEventArgs args)
 		{
-			var newTransfer = new MediaSourceViewModel(this)
+			var newTransfer = new MediaSourceViewModel(this, _proxySourceGate, _mediaBinGate, _frameGrabberManager)
 			{
 				ItemPath = args.Path,
 				IsTransfer = args.IsTransfer,
 				TransferID = args.TransferID,
 				TransferProgress = 0,
 				IsOnline = args.IsOnline,
-				ItemAddedOrder = _itemAddCounter++
+				AddedPosition = _itemAddCounter++
 			};
 			var parsedFilename = args.Path.Split(new[] { '\\' });
 			newTransfer.ItemName = parsedFilename[parsedFilename.Length - 1];
@@ -769,7 +787,7 @@ namespace WPFCamtasia.OldMediaBin
 		/// descending and every other column starts ascending. Unknown sort types leave the bin
 		/// unsorted.
 		/// </summary>
-		private void ApplySort(SortTypes sortType)
+		private void ApplySort(MediaBinSortType sortType)
 		{
 			SortName = null;
 			SortMediaType = null;
@@ -779,22 +797,22 @@ namespace WPFCamtasia.OldMediaBin
 			SortRecent = null;
 			switch (sortType)
 			{
-				case SortTypes.Name:
+				case MediaBinSortType.Name:
 					SortName = ListSortDirection.Ascending;
 					break;
-				case SortTypes.MediaType:
+				case MediaBinSortType.Type:
 					SortMediaType = ListSortDirection.Ascending;
 					break;
-				case SortTypes.Duration:
+				case MediaBinSortType.Duration:
 					SortDuration = ListSortDirection.Ascending;
 					break;
-				case SortTypes.Size:
+				case MediaBinSortType.Size:
 					SortSize = ListSortDirection.Ascending;
 					break;
-				case SortTypes.Dimensions:
+				case MediaBinSortType.Dimensions:
 					SortDimensions = ListSortDirection.Ascending;
 					break;
-				case SortTypes.Recent:
+				case MediaBinSortType.Recent:
 					SortRecent = ListSortDirection.Descending;
 					break;
 			}
@@ -805,7 +823,7 @@ namespace WPFCamtasia.OldMediaBin
 		{
 			get
 			{
-				return _SortViewCommand ?? (_SortViewCommand = new RelayCommand<SortTypes>(
+				return _SortViewCommand ?? (_SortViewCommand = new RelayCommand<MediaBinSortType>(
 					ApplySort,
 					unused => { return true; }));
 			}
@@ -837,6 +855,28 @@ namespace WPFCamtasia.OldMediaBin
 					() => { return true; }));
 			}
 		}
+
+		/// <summary>
+		/// Selects exactly the items the engine reports as unused on the timeline.
+		/// </summary>
+		public ICommand SelectUnusedItemsCommand
+		{
+			get
+			{
+				return _selectUnusedItemsCommand ?? (_selectUnusedItemsCommand = new RelayCommand(
+					() => SelectUnusedItems(),
+					() => { return CanRemoveUnusedItems; }));
+			}
+		}
+
+		private void SelectUnusedItems()
+		{
+			var unusedPaths = new HashSet<string>(_mediaBinGate.GetUnusedMedia(), StringComparer.OrdinalIgnoreCase);
+			foreach (var item in Items)
+			{
+				item.IsSelected = unusedPaths.Contains(item.ItemPath);
+			}
+		}
 		#endregion
 
 		/// <summary>
@@ -861,7 +901,7 @@ namespace WPFCamtasia.OldMediaBin
 				return;
 			}
 			var selectedItem = SelectedItems.FirstOrDefault();
-			_previewWindowManager.ShowPreviewWindow(selectedItem.ItemPath, selectedItem.ItemName, selectedItem.FrameRate, selectedItem.ItemType == BinItemTypes.VideoFile, true);
+			_previewWindowManager.ShowPreviewWindow(selectedItem.ItemPath, selectedItem.ItemName, selectedItem.IsAudioOnly, true);
 		}
 
 		/// <summary>
@@ -1031,7 +1071,7 @@ namespace WPFCamtasia.OldMediaBin
 				{
 					if (IsSomethingSelected)
 					{
-						return SelectedItems.FirstOrDefault(i => i.ItemType == BinItemTypes.AudioAndVideo) != null;
+						return SelectedItems.FirstOrDefault(i => i.ItemType == BinItemTypes.Video && i.HasAudio) != null;
 					}
 				}
 				return false;
@@ -1046,7 +1086,7 @@ namespace WPFCamtasia.OldMediaBin
 				{
 					if (IsSomethingSelected)
 					{
-						return SelectedItems.FirstOrDefault(i => i.ItemType == BinItemTypes.AudioAndVideo) == null;
+						return SelectedItems.FirstOrDefault(i => i.ItemType == BinItemTypes.Video && i.HasAudio) == null;
 					}
 				}
 				return false;

@@ -7,8 +7,6 @@ using WPFCommonControls.ExtensionMethods;
 using WPFCommonFiles.Input;
 using WPFCommonFiles.Library;
 using WPFCommonFiles.ViewModel;
-using WPFCommonFiles.ViewModel.Library;
-using WPFCommonFiles.ViewModel.Prism;
 using NeverTranslateNS;
 using WPFCommonControls;
 

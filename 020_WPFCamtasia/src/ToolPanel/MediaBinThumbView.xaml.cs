@@ -2,7 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Windows;
 using System.Windows.Controls;
-using WPFCamtasia.ViewModel;
+using WPFCamtasia.OldMediaBin;
 
 
 namespace WPFCamtasia.ToolPanel
@@ -38,7 +38,7 @@ namespace WPFCamtasia.ToolPanel
             if (MediaBinVM.SortDuration != null) { ThumbViewItemsContainer.Items.SortDescriptions.Add(new SortDescription("ItemDuration", (ListSortDirection)MediaBinVM.SortDuration)); }
             if (MediaBinVM.SortSize != null) { ThumbViewItemsContainer.Items.SortDescriptions.Add(new SortDescription("ItemSize", (ListSortDirection)MediaBinVM.SortSize)); }
             if (MediaBinVM.SortDimensions != null) { ThumbViewItemsContainer.Items.SortDescriptions.Add(new SortDescription("ItemDimensions", (ListSortDirection)MediaBinVM.SortDimensions)); }
-            if (MediaBinVM.SortRecent != null) { ThumbViewItemsContainer.Items.SortDescriptions.Add(new SortDescription("ItemAddedOrder", (ListSortDirection)MediaBinVM.SortRecent)); }
+            if (MediaBinVM.SortRecent != null) { ThumbViewItemsContainer.Items.SortDescriptions.Add(new SortDescription("AddedPosition", (ListSortDirection)MediaBinVM.SortRecent)); }
         }
 
         private MediaBinViewModel MediaBinVM

@@ -48,9 +48,10 @@ public enum AnalyticsCategoryTypes
     AgenticAIWorkflow,          // Category == Agentic AI workflow
     TranscriptionEdit,          // Category == Editing the transcript of a dynamic caption
     Output,                     // Category == Output plug-ins (their upload failures)
+    MediaBin,                   // Category == Media bin (its Zoom imports)
     
     /// <summary>
-    /// Its value equals the number of real categories (38 here), which an integrity check can
+    /// Its value equals the number of real categories (39 here), which an integrity check can
     /// compare against a name table.
     /// </summary>
     CATEGORY_NAMES_INTEGRITY_ANCHOR, //  The category name integrity checker anchor.  KEEP AT END!

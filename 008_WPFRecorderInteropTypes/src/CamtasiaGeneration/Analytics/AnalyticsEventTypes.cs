@@ -527,6 +527,8 @@ public enum AnalyticsEventTypes
     // Output Category Enums
     YouTubeFileOpenFailure,
     YouTubeUploadFailure,
+    ZoomImportSuccess,
+    ZoomImportPartialSuccess,
     
     /// <summary>
     /// Its value equals the number of real events; keep it last so the integrity count stays right.
