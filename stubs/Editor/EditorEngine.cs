@@ -51,6 +51,8 @@ namespace Editor
 
         public AnalyticsGate AnalyticsGate { get; } = new AnalyticsGate();
 
+        public CrashHandler CrashHandler { get; } = new CrashHandler();
+
         /// <summary>
         /// Set by the start once the editor's update service is initialized; the engine's update check
         /// (which the editor asks for at startup) is handed to it.
@@ -73,7 +75,7 @@ namespace Editor
         /// The gates the editor's composition registers for their interfaces, but for the editor
         /// interop; <see cref="AllGates"/> adds it.
         /// </summary>
-        public IEnumerable<object> Gates => new object[] { EditorState, ProgramInfoGate, UrlLauncherGate, RegistrationGate, MediaBinGate, CanvasGate, EditorConfig, ZipFileInspector, Updater, AnalyticsGate };
+        public IEnumerable<object> Gates => new object[] { EditorState, ProgramInfoGate, UrlLauncherGate, RegistrationGate, MediaBinGate, CanvasGate, EditorConfig, ZipFileInspector, Updater, AnalyticsGate, CrashHandler };
 
         public IEnumerable<object> AllGates => Gates.Append(EditorInterop);
 

@@ -1,5 +1,5 @@
 // The start standing in for the native engine's part in launching the editor. The engine creates its
-// gates, builds the editor's container through EditorComposition, hands the features their app
+// gates, builds the editor's container through EditorComposition, starts crash reporting, hands the features their app
 // contexts, creates the application and the main window (through IMainWindow), starts the plug-in
 // system on it, shows it, initializes the update service that the engine's update check reaches, runs
 // the startup tasks once the window exists, and from then on hands each launch's arguments to the
@@ -17,6 +17,7 @@ using System.Windows.Interactivity;
 using WPFCommonFiles.Dialog;
 using WPFCommonFiles.Extensibility;
 using WPFCommonFiles.Updater;
+using WPFSharedFiles.Analytics;
 
 namespace EditorStart
 {
@@ -28,8 +29,13 @@ namespace EditorStart
             var engine = new EditorEngine(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "EditorEngine"));
             var container = EditorComposition.CreateContainer(engine.AllGates);
             EditorComposition.AddTimeline(container);
+            EditorComposition.AddPreviewWindows(container);
+            // The engine's crash handler tells the editor of a crash, which is tracked in the analytics.
+            container.Resolve<IReveneraCrashReporter>().Initialize();
 
             var app = new App();
+            // Playback pauses whenever a preview window opens, for as long as the editor runs.
+            var playbackStopper = container.Resolve<WPFCamtasia.Preview.PlaybackStopper>();
             // The engine's dialog requests are answered for as long as the interop holds the displayer.
             container.Resolve<NativeDialogDisplayer>();
             // Errors the engine meets in native code are shown through the editor's interpreter.
@@ -53,7 +59,9 @@ namespace EditorStart
 
             engine.CommandLineArgHandler = container.Resolve<IEditorCommandLineArgHandler>();
             engine.HandOnArgs(args);
-            return app.Run();
+            var exitCode = app.Run();
+            GC.KeepAlive(playbackStopper);
+            return exitCode;
         }
     }
 }

@@ -63,6 +63,8 @@ namespace WPFCamtasia.Initialization
             container.RegisterInstance<ValidateZipSlipVulnerabilityFunction>(zipFiles => container.Resolve<IZipSlipChecker>().ValidateZipSlipVulnerability(zipFiles));
             container.RegisterInstance<ValidateZipSlipVulnarabilityFunction>(zipFiles => container.Resolve<IZipSlipChecker>().ValidateZipSlipVulnerability(zipFiles));
             container.RegisterInstance<HandleProjectCorruptedOnSaveFunction>(ProjectCorruptedOnSavePrompter.HandleProjectCorruptedOnSave);
+            // The crash reporter finds the analytics service when a crash is detected.
+            container.RegisterInstance<WPFSharedFiles.Analytics.GetCrashAnalyticsFunction>(() => container.Resolve<WPFSharedFiles.Analytics.ICrashAnalyticsService>());
             container.RegisterInstance(new WindowPositioningConfig());
             // The templates folder lies in the features folder under the local app data, as PathProviderFactory gives it.
             var featuresFolder = System.IO.Path.Combine(container.Resolve<InteropDependencies.ApplicationInfo.IProgramInfoGate>().GetCamtasiaLocalAppDataPath(), "Features");
@@ -121,6 +123,16 @@ namespace WPFCamtasia.Initialization
             T R<T>() => container.Resolve<T>();
             container.RegisterFactory(() => new TimelineViewModel(R<ITimeline>(), R<IMixer>(), R<ITrack>(), R<IMediaProvider>(), R<ITrackProvider>(), R<ITrackModifier>(), R<IPixelsPerFrameProvider>(), R<IViewportInfoProvider>(), R<IMediaManager>(), R<IMediaDragger>(), R<IEffectManager>(), R<FeatureSwitching.ICamtasiaFeatureManager>(), R<IProjectRatesProvider>(), R<IPlayheadViewModel>(), R<IPlayerProvider>(), R<ISnaplineManager>(), R<IMarkerManager>(), R<IQuizManager>(), R<IEditingStateSignaller>(), R<ITransitionManager>(), R<IGhostTransitionManager>(), R<IDragState>(), R<IAssetServiceImporter>(), R<IDynamicCaptionGate>(), R<IEditorConfig>(), R<MultiSelectRectangleManager>(), R<ITeamLibraryManager>(), "Timeline"));
             container.RegisterFactory<ITimelineViewModel>(R<TimelineViewModel>);
+        }
+
+        /// <summary>
+        /// Registers the makers of the preview windows (the media preview and its full-screen view) that
+        /// the preview window manager owns; windows carry WPF types, so the start adds them where WPF runs.
+        /// </summary>
+        public static void AddPreviewWindows(ComponentContainer container)
+        {
+            container.RegisterInstance<GetPreviewWindowOwner>(() => new Preview.PreviewWindowOwner(() => new Preview.PreviewWindow()));
+            container.RegisterInstance<GetFullScreenPreviewWindowOwner>(() => new Preview.PreviewWindowOwner(() => new Preview.FullPreviewWindow()));
         }
 
         /// <summary>

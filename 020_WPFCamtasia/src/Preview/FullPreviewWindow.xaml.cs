@@ -1,7 +1,6 @@
 using System.Windows;
 using System.Windows.Controls.Primitives;
 using WPFCommonFiles.Events;
-using WPFCommonFiles.UI.Player;
 using Prism.Events;
 using InteropDependencies;
 using IEditorInterop = WPFCommonFiles.Interfaces.IEditorInterop;

@@ -13,8 +13,9 @@ using WPFCommonFiles.WindowPlacement;
 using WPFCommonFiles.WindowWrappers;
 using WPFCommonViewModel.Command;
 using WPFCommonViewModel.ViewModel;
-using WPFCSRenderLib.EventArguments;
-using WPFCSRenderLib.Interfaces;
+using ObsaDex.Luma.CSRenderLib.EventArguments;
+using ObsaDex.Luma.CSRenderLib.Interfaces;
+using WPFCommonFiles.Preview;
 using WPFElementsRes;
 using WPFSharedFiles;
 using WPFSharedFiles.Wrappers;
@@ -135,7 +136,7 @@ public class PreviewWindowManager : ViewModelBase, IPreviewWindowManager
         }
         MediaPreviewLength = (long)(_PreviewManager.GetDurationInSeconds() * frameRate);
 
-        MediaPreviewTitle = string.Format(Properties.Resources.IDS_Recording_Title_Previewing, previewTitle);
+        MediaPreviewTitle = string.Format(WPFElementsRes.Properties.Resources.IDS_Recording_Title_Previewing, previewTitle);
 
         if (CanPlayPause)
         {
@@ -298,7 +299,7 @@ public class PreviewWindowManager : ViewModelBase, IPreviewWindowManager
         {
             var oldMediaPreviewFrame = MediaPreviewFrame;
                 
-            ImageConversionHelper.GdiPlusBitmapToWpfBitmap(ref _MediaPreviewFrame, e.VideoFrame);
+            MediaPreviewFrame = e.VideoFrame == null ? null : new WriteableBitmap(ImageConversionHelper.GdiPlusBitmapToWpfBitmap(e.VideoFrame));
 
             _UpdateFromModel = true;
             MediaPreviewTime = e.Time;
@@ -337,13 +338,13 @@ public class PreviewWindowManager : ViewModelBase, IPreviewWindowManager
 
     private void PreviewWindowOnSourceInitialized(object sender, EventArgs e)
     {
-        _windowPlacementRestorer.RestoreWindowPlacement((IWindow)PreviewWindow, RestorableWindowType.Preview);
+        _windowPlacementRestorer.RestoreWindowPlacement((IWindow)PreviewWindow, RestorableWindowType.MediaPreview);
     }
 
     private void PreviewWindowOnClosing(object sender, CancelEventArgs e)
     {
         PreviewWindow.Closing -= PreviewWindowOnClosing;
-        _windowPlacementRestorer.SaveWindowPlacement((IWindow)PreviewWindow, RestorableWindowType.Preview);
+        _windowPlacementRestorer.SaveWindowPlacement((IWindow)PreviewWindow, RestorableWindowType.MediaPreview);
     }
 
     private void PreviewWindowOnClosed(object sender, EventArgs e)
