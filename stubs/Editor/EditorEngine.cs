@@ -24,6 +24,7 @@ namespace Editor
             ProgramInfoGate = new ProgramInfoGate(dataFolder);
             MediaBinGate = GateProxy.Create<IMediaBinGate>(MediaBin);
             EditorConfig = new EditorConfig(new UpdaterConfig(new DeploymentSwitchProvider(new RegistryWrap())));
+            Renderer = new Renderer(NativeConfigGate, ProgramInfoGate);
         }
 
         public EditorState EditorState { get; } = new EditorState();
@@ -53,6 +54,10 @@ namespace Editor
 
         public CrashHandler CrashHandler { get; } = new CrashHandler();
 
+        public NativeConfigGate NativeConfigGate { get; } = new NativeConfigGate();
+
+        public Renderer Renderer { get; }
+
         /// <summary>
         /// Set by the start once the editor's update service is initialized; the engine's update check
         /// (which the editor asks for at startup) is handed to it.
@@ -75,7 +80,7 @@ namespace Editor
         /// The gates the editor's composition registers for their interfaces, but for the editor
         /// interop; <see cref="AllGates"/> adds it.
         /// </summary>
-        public IEnumerable<object> Gates => new object[] { EditorState, ProgramInfoGate, UrlLauncherGate, RegistrationGate, MediaBinGate, CanvasGate, EditorConfig, ZipFileInspector, Updater, AnalyticsGate, CrashHandler };
+        public IEnumerable<object> Gates => new object[] { EditorState, ProgramInfoGate, UrlLauncherGate, RegistrationGate, MediaBinGate, CanvasGate, EditorConfig, ZipFileInspector, Updater, AnalyticsGate, CrashHandler, NativeConfigGate }.Concat(Renderer.Functions);
 
         public IEnumerable<object> AllGates => Gates.Append(EditorInterop);
 

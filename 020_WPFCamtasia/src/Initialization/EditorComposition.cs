@@ -52,7 +52,8 @@ namespace WPFCamtasia.Initialization
             var container = new ComponentContainer();
             foreach (var gate in engineGates)
             {
-                foreach (var contract in gate.GetType().GetInterfaces())
+                // A function the engine hands in serves its own delegate type.
+                foreach (var contract in gate is Delegate ? new[] { gate.GetType() } : gate.GetType().GetInterfaces())
                 {
                     container.RegisterInstance(contract, gate);
                 }
@@ -101,6 +102,9 @@ namespace WPFCamtasia.Initialization
             // The output plug-ins' context: its one implementation, whose contract stands outside the
             // assemblies above.
             container.Register<IPluginContext, OutputPluginContext>();
+            // The preview and the frame grabber: the renderer's managed side (044), over the engine's functions.
+            container.Register<ObsaDex.Luma.CSRenderLib.Interfaces.IPreviewManager, ObsaDex.Luma.CSRenderLib.PreviewManager>();
+            container.Register<ObsaDex.Luma.CSRenderLib.Interfaces.IFrameGrabberManager, ObsaDex.Luma.CSRenderLib.PreviewManager>();
             // The feature switches: the editor's own, which the features register and override
             // (FeatureSwitching's contract stands outside the assemblies above).
             container.Register<FeatureSwitching.ICamtasiaFeatureManager, WPFCamtasia.Features.EditorFeatureManager>();
