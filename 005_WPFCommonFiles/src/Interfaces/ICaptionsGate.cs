@@ -160,5 +160,7 @@ namespace WPFCommonFiles.Interfaces
         /// Turns on or off the selection and add-after updates that the gate sends to the UI.
         /// </summary>
         void SetShouldUpdateSelectionAndAddAfter(bool value);
+
+        bool IsCaptionMediaSelected(ObjectId captionableMediaId);
     }
 }

@@ -61,6 +61,8 @@ namespace WPFCommonFiles.Interfaces
         IMixer GetMixerGate();
         ITrack GetTrackGate();
         ICaptionsGate GetCaptionsGate();
+        WPFCommonFiles.Canvas.ICanvasGate GetCanvasGate();
+        InteropDependencies.Project.IControlCommandCombiner GetControlCommandCombiner();
         ISpeechToTextGate GetSpeechToTextGate();
         IProjectGate GetProjectGate();
         IAnalyticsGate GetAnalyticsGate();

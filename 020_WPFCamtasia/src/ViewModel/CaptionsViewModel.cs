@@ -19,19 +19,17 @@ using NeverTranslateNS;
 using SharedManagedTypes;
 using SharedManagedTypes.SupportedFileExtensions;
 using Theming.Colors;
-using TorroTroInterfaceWrapper;
-using WPFCamtasia.Fonts;
 using WPFCamtasia.Helpers;
 using WPFCamtasia.UI;
 using WPFCommonControls;
 using WPFCommonFiles;
 using WPFCommonFiles.Analytics;
-using WPFCommonFiles.Command;
 using WPFCommonFiles.DataTypes;
 using WPFCommonFiles.Dialogs;
 using WPFCommonFiles.Fonts;
 using WPFCommonFiles.Helpers;
 using WPFCommonFiles.Interfaces;
+using IFontLoader = WPFCommonFiles.Interfaces.IFontLoader;
 using WPFCommonFiles.ProjectEditRate;
 using WPFCommonFiles.Shortcuts;
 using WPFCommonFiles.ViewModel;
@@ -210,7 +208,7 @@ namespace WPFCamtasia.ViewModel
 				_captionsGate.CaptionTextChanged += CaptionTextChangedHandler;
 				_captionsGate.CaptionTimeChanged += CaptionTimeChangedHandler;
 				_captionsGate.CaptionIndexChanged += CaptionIndexChangedHandler;
-				_captionsGate.MediaSelectionChanged += MediaSelectionChangedHandler;
+				_captionsGate.CaptionSelectionChanged += MediaSelectionChangedHandler;
 				_captionsGate.CaptionLockedChanged += CaptionLockedChangedHandler;
 				_captionsGate.CaptionAddAfterChanged += CaptionAddAfterChangedHandler;
 				_captionsGate.ClearAllCaptions += ClearAllCaptionsHandler;
@@ -241,7 +239,7 @@ namespace WPFCamtasia.ViewModel
 				_captionsGate.CaptionTextChanged -= CaptionTextChangedHandler;
 				_captionsGate.CaptionTimeChanged -= CaptionTimeChangedHandler;
 				_captionsGate.CaptionIndexChanged -= CaptionIndexChangedHandler;
-				_captionsGate.MediaSelectionChanged -= MediaSelectionChangedHandler;
+				_captionsGate.CaptionSelectionChanged -= MediaSelectionChangedHandler;
 				_captionsGate.CaptionLockedChanged -= CaptionLockedChangedHandler;
 				_captionsGate.CaptionAddAfterChanged -= CaptionAddAfterChangedHandler;
 				_captionsGate.ClearAllCaptions -= ClearAllCaptionsHandler;
@@ -651,14 +649,14 @@ namespace WPFCamtasia.ViewModel
 			{
 				// CanLoop is checked again because keyboard shortcuts may invoke this without the
 				// command's guard. The editor name is passed into the resource format string.
-				ReusableDialog.ShowModal(new MessageBoxContent(_urlLauncherGate, string.Format(WPFElementsRes.Properties.Resources.IDS_Unknown_Play_Error, "Camtasia Editor"), MessageBoxContentImage.Information, showTroubleShooter: true, showSupportContactForm: false), false);
+				ReusableDialog.ShowModal(new MessageBoxContent(_urlLauncherGate, string.Format(WPFElementsRes.Properties.Resources.IDS_Unknown_Play_Error, "Camtasia Editor"), MessageBoxContentImage.Information, showSupportLink: true, showFileFormatSupportLink: false), false);
 				return;
 			}
 			CurrentLoopState = LoopState.RequestSingle;
 			// The player is paused before the selection play, so the resulting stop event arrives
 			// while the state is still a request and is therefore ignored.
 			_playerProvider.Pause();
-			_playerProvider.PlaySelection(SelectedCaption.StartTime, SelectedCaption.EndTime, looping: true);
+			_playerProvider.PlaySelection(SelectedCaption.StartTime, SelectedCaption.EndTime, true);
 		}
 
 		public ActionCommand StartSingleLoopCommand => _startSingleLoopCommand ?? (_startSingleLoopCommand = new ActionCommand(StartSingleLoop, CanLoop));
@@ -667,7 +665,7 @@ namespace WPFCamtasia.ViewModel
 		{
 			if (!CanLoop())
 			{
-				ReusableDialog.ShowModal(new MessageBoxContent(_urlLauncherGate, string.Format(WPFElementsRes.Properties.Resources.IDS_Unknown_Play_Error, "Camtasia Editor"), MessageBoxContentImage.Information, showTroubleShooter: true, showSupportContactForm: false), false);
+				ReusableDialog.ShowModal(new MessageBoxContent(_urlLauncherGate, string.Format(WPFElementsRes.Properties.Resources.IDS_Unknown_Play_Error, "Camtasia Editor"), MessageBoxContentImage.Information, showSupportLink: true, showFileFormatSupportLink: false), false);
 				return;
 			}
 			CurrentLoopState = LoopState.RequestRepeat;
@@ -748,7 +746,7 @@ namespace WPFCamtasia.ViewModel
 			{
 				return (SyncCaptionsStart)commandDialog.SelectedCommandData;
 			}
-			return SyncCaptionsStart.Cancel;
+			return SyncCaptionsStart.None;
 		}
 
 		private bool CanSync()
@@ -767,7 +765,7 @@ namespace WPFCamtasia.ViewModel
 				if (_editorConfig.GeneralConfig.ShowSyncCaptionsTip)
 				{
 					SyncCaptionsTipDialog dialogContent = new SyncCaptionsTipDialog(_programInfoGate);
-					bool accepted = ReusableDialog.ShowModal(dialogContent, cancelable: false);
+					bool accepted = ReusableDialog.ShowModal(dialogContent, false);
 					// The "show again" choice is saved even when the tip is cancelled.
 					_editorConfig.GeneralConfig.ShowSyncCaptionsTip = dialogContent.ShowTipAgain();
 					if (!accepted)
@@ -781,7 +779,7 @@ namespace WPFCamtasia.ViewModel
 				if (CaptionList.Count > 1)
 				{
 					syncCaptionsStart = showSyncStartDialog(_captionsGate.AreThereCaptionsPastPlayhead());
-					if (syncCaptionsStart == SyncCaptionsStart.Cancel)
+					if (syncCaptionsStart == SyncCaptionsStart.None)
 					{
 						return;
 					}
@@ -789,7 +787,7 @@ namespace WPFCamtasia.ViewModel
 				_toolSwitcher.ShowToolMode(ToolMode.Captions, ToolModeChangeRequest.Open);
 				// Captions past the chosen start point are combined before sync starts, so the
 				// syncer works on the merged caption.
-				_captionsGate.CombineAllCaptionsPastOption(syncCaptionsStart, userAction: true);
+				_captionsGate.CombineAllCaptionsPastOption(syncCaptionsStart, true);
 				ShowSyncHoverTip = true;
 				_captionSyncer.StartSync();
 			}
@@ -823,7 +821,7 @@ namespace WPFCamtasia.ViewModel
 			{
 				// On resume, captions past the playhead are combined, without counting as a user
 				// action.
-				_captionsGate.CombineAllCaptionsPastOption(SyncCaptionsStart.Playhead, userAction: false);
+				_captionsGate.CombineAllCaptionsPastOption(SyncCaptionsStart.Playhead, false);
 				_captionSyncer.ResumeSync();
 			}
 		}
@@ -978,8 +976,8 @@ namespace WPFCamtasia.ViewModel
 			{
 				CaptionableMediaId = args.CaptionableMediaId,
 				CaptionKeyframeId = args.CaptionKeyframeId,
-				StartTime = args.StartTime,
-				EndTime = args.EndTime,
+				StartTime = args.Frame.FrameToTimeUnits(ProjectRatesProvider.DurationPerFrame),
+				EndTime = args.EndFrame.FrameToTimeUnits(ProjectRatesProvider.DurationPerFrame),
 				RichText = args.RichText,
 				SplitIndex = args.SplitIndex,
 				IsEditable = !args.IsLocked,
@@ -1017,8 +1015,8 @@ namespace WPFCamtasia.ViewModel
 			CaptionViewModel captionViewModel = CaptionWithId(args.CaptionKeyframeId);
 			if (captionViewModel != null)
 			{
-				captionViewModel.StartTime = args.StartTime;
-				captionViewModel.EndTime = args.EndTime;
+				captionViewModel.StartTime = args.Frame.FrameToTimeUnits(ProjectRatesProvider.DurationPerFrame);
+				captionViewModel.EndTime = args.EndFrame.FrameToTimeUnits(ProjectRatesProvider.DurationPerFrame);
 				captionViewModel.Duration = args.FullDuration;
 				MergeSelectedCaptionWithPreviousCommand.RaiseCanExecuteChanged();
 				MergeSelectedCaptionWithNextCommand.RaiseCanExecuteChanged();
@@ -1133,7 +1131,7 @@ namespace WPFCamtasia.ViewModel
 			_updateSelectedAndAddAfterCaptions = shouldUpdate;
 			// The gate is told every time, so its add-after tracking matches this flag even when
 			// the value did not change.
-			_captionsGate.SetShouldUpdateAddAfterCaption(_updateSelectedAndAddAfterCaptions);
+			_captionsGate.SetShouldUpdateSelectionAndAddAfter(_updateSelectedAndAddAfterCaptions);
 			if (becameEnabled)
 			{
 				UpdateViewSelectedCaptionFromTimelineSelectedCaption();
