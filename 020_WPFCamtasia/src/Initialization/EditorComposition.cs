@@ -52,7 +52,8 @@ namespace WPFCamtasia.Initialization
             var container = new ComponentContainer();
             foreach (var gate in engineGates)
             {
-                foreach (var contract in gate.GetType().GetInterfaces())
+                // A function the engine hands in serves its own delegate type.
+                foreach (var contract in gate is Delegate ? new[] { gate.GetType() } : gate.GetType().GetInterfaces())
                 {
                     container.RegisterInstance(contract, gate);
                 }
@@ -63,6 +64,8 @@ namespace WPFCamtasia.Initialization
             container.RegisterInstance<ValidateZipSlipVulnerabilityFunction>(zipFiles => container.Resolve<IZipSlipChecker>().ValidateZipSlipVulnerability(zipFiles));
             container.RegisterInstance<ValidateZipSlipVulnarabilityFunction>(zipFiles => container.Resolve<IZipSlipChecker>().ValidateZipSlipVulnerability(zipFiles));
             container.RegisterInstance<HandleProjectCorruptedOnSaveFunction>(ProjectCorruptedOnSavePrompter.HandleProjectCorruptedOnSave);
+            // The crash reporter finds the analytics service when a crash is detected.
+            container.RegisterInstance<WPFSharedFiles.Analytics.GetCrashAnalyticsFunction>(() => container.Resolve<WPFSharedFiles.Analytics.ICrashAnalyticsService>());
             container.RegisterInstance(new WindowPositioningConfig());
             // The templates folder lies in the features folder under the local app data, as PathProviderFactory gives it.
             var featuresFolder = System.IO.Path.Combine(container.Resolve<InteropDependencies.ApplicationInfo.IProgramInfoGate>().GetCamtasiaLocalAppDataPath(), "Features");
@@ -99,6 +102,9 @@ namespace WPFCamtasia.Initialization
             // The output plug-ins' context: its one implementation, whose contract stands outside the
             // assemblies above.
             container.Register<IPluginContext, OutputPluginContext>();
+            // The preview and the frame grabber: the renderer's managed side (044), over the engine's functions.
+            container.Register<ObsaDex.Luma.CSRenderLib.Interfaces.IPreviewManager, ObsaDex.Luma.CSRenderLib.PreviewManager>();
+            container.Register<ObsaDex.Luma.CSRenderLib.Interfaces.IFrameGrabberManager, ObsaDex.Luma.CSRenderLib.PreviewManager>();
             // The feature switches: the editor's own, which the features register and override
             // (FeatureSwitching's contract stands outside the assemblies above).
             container.Register<FeatureSwitching.ICamtasiaFeatureManager, WPFCamtasia.Features.EditorFeatureManager>();
@@ -121,6 +127,16 @@ namespace WPFCamtasia.Initialization
             T R<T>() => container.Resolve<T>();
             container.RegisterFactory(() => new TimelineViewModel(R<ITimeline>(), R<IMixer>(), R<ITrack>(), R<IMediaProvider>(), R<ITrackProvider>(), R<ITrackModifier>(), R<IPixelsPerFrameProvider>(), R<IViewportInfoProvider>(), R<IMediaManager>(), R<IMediaDragger>(), R<IEffectManager>(), R<FeatureSwitching.ICamtasiaFeatureManager>(), R<IProjectRatesProvider>(), R<IPlayheadViewModel>(), R<IPlayerProvider>(), R<ISnaplineManager>(), R<IMarkerManager>(), R<IQuizManager>(), R<IEditingStateSignaller>(), R<ITransitionManager>(), R<IGhostTransitionManager>(), R<IDragState>(), R<IAssetServiceImporter>(), R<IDynamicCaptionGate>(), R<IEditorConfig>(), R<MultiSelectRectangleManager>(), R<ITeamLibraryManager>(), "Timeline"));
             container.RegisterFactory<ITimelineViewModel>(R<TimelineViewModel>);
+        }
+
+        /// <summary>
+        /// Registers the makers of the preview windows (the media preview and its full-screen view) that
+        /// the preview window manager owns; windows carry WPF types, so the start adds them where WPF runs.
+        /// </summary>
+        public static void AddPreviewWindows(ComponentContainer container)
+        {
+            container.RegisterInstance<GetPreviewWindowOwner>(() => new Preview.PreviewWindowOwner(() => new Preview.PreviewWindow()));
+            container.RegisterInstance<GetFullScreenPreviewWindowOwner>(() => new Preview.PreviewWindowOwner(() => new Preview.FullPreviewWindow()));
         }
 
         /// <summary>
