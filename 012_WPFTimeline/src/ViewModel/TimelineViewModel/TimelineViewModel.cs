@@ -131,6 +131,7 @@ namespace WPFTimeline.ViewModel.TimelineViewModel
             {
                 _trackGate.MediaAddedToTrack += OnMediaAddedToTrack;
                 _trackGate.MediaRemovedFromTrack += OnMediaRemovedFromTrack;
+                _trackGate.MediaMovedToTrack += OnMediaMovedToTrack;
             }
         }
 
@@ -228,6 +229,24 @@ namespace WPFTimeline.ViewModel.TimelineViewModel
             MediaProvider.RemoveMedia(media.ParentMixerId, e.TrackId, e.MediaId);
             TrackProvider.MediaRemoved(media);
             media.Dispose();
+        }
+
+        /// <summary>
+        /// A media moved to a track of another mixer moves to that mixer's media list too.
+        /// </summary>
+        private void OnMediaMovedToTrack(object sender, MediaMovedToTrackEventArgs e)
+        {
+            var media = MediaProvider.MediaFromId(e.MediaId);
+            var toTrack = TrackProvider.GetTrack(e.ToTrackId);
+            if (media == null || toTrack == null)
+                return;
+            MediaProvider.MoveMediaToNewTrack(media, e.TrackId, e.ToTrackId);
+            media.TrackId = e.ToTrackId;
+            if (toTrack.ParentMixerId != media.ParentMixerId)
+            {
+                MediaProvider.MoveMediaToNewMixer(media, media.ParentMixerId, toTrack.ParentMixerId);
+                media.ParentMixerId = toTrack.ParentMixerId;
+            }
         }
 
         #endregion
