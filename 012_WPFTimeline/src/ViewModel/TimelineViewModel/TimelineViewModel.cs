@@ -189,7 +189,7 @@ namespace WPFTimeline.ViewModel.TimelineViewModel
 
         /// <summary>
         /// Each media the engine adds to a track gets its view model (a group, stitched media or a
-        /// clip) with a host of its own, in the media list of the track's mixer. A group's host holds
+        /// clip) with a host of its own, in the media lists of the track and its mixer. A group's host holds
         /// the group's inner mixer, whose tracks and media are reported after it.
         /// </summary>
         private void OnMediaAddedToTrack(object sender, MediaAddedToTrackEventArgs e)
@@ -217,6 +217,7 @@ namespace WPFTimeline.ViewModel.TimelineViewModel
             }
             host.Initialize(media);
             MediaProvider.AddMedia(mixerId, media);
+            track.MediaList.Add(media);
         }
 
         private void OnMediaRemovedFromTrack(object sender, MediaRemovedFromTrackEventArgs e)
@@ -227,6 +228,7 @@ namespace WPFTimeline.ViewModel.TimelineViewModel
             if (media is MediaViewModel.MediaViewModel { MediaType: var type } clip && type.HasFlag(MediaTypes.Callout))
                 _calloutNumbers.FreeNumber(clip.CalloutNumber);
             MediaProvider.RemoveMedia(media.ParentMixerId, e.TrackId, e.MediaId);
+            TrackProvider.GetTrack(e.TrackId)?.MediaList.Remove(media);
             TrackProvider.MediaRemoved(media);
             media.Dispose();
         }
@@ -241,6 +243,8 @@ namespace WPFTimeline.ViewModel.TimelineViewModel
             if (media == null || toTrack == null)
                 return;
             MediaProvider.MoveMediaToNewTrack(media, e.TrackId, e.ToTrackId);
+            TrackProvider.GetTrack(e.TrackId)?.MediaList.Remove(media);
+            toTrack.MediaList.Add(media);
             media.TrackId = e.ToTrackId;
             if (toTrack.ParentMixerId != media.ParentMixerId)
             {
