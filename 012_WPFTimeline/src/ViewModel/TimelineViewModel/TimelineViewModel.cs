@@ -131,6 +131,7 @@ namespace WPFTimeline.ViewModel.TimelineViewModel
             {
                 _trackGate.MediaAddedToTrack += OnMediaAddedToTrack;
                 _trackGate.MediaRemovedFromTrack += OnMediaRemovedFromTrack;
+                _trackGate.MediaMovedToTrack += OnMediaMovedToTrack;
             }
         }
 
@@ -188,7 +189,7 @@ namespace WPFTimeline.ViewModel.TimelineViewModel
 
         /// <summary>
         /// Each media the engine adds to a track gets its view model (a group, stitched media or a
-        /// clip) with a host of its own, in the media list of the track's mixer. A group's host holds
+        /// clip) with a host of its own, in the media lists of the track and its mixer. A group's host holds
         /// the group's inner mixer, whose tracks and media are reported after it.
         /// </summary>
         private void OnMediaAddedToTrack(object sender, MediaAddedToTrackEventArgs e)
@@ -216,6 +217,7 @@ namespace WPFTimeline.ViewModel.TimelineViewModel
             }
             host.Initialize(media);
             MediaProvider.AddMedia(mixerId, media);
+            track.MediaList.Add(media);
         }
 
         private void OnMediaRemovedFromTrack(object sender, MediaRemovedFromTrackEventArgs e)
@@ -226,8 +228,29 @@ namespace WPFTimeline.ViewModel.TimelineViewModel
             if (media is MediaViewModel.MediaViewModel { MediaType: var type } clip && type.HasFlag(MediaTypes.Callout))
                 _calloutNumbers.FreeNumber(clip.CalloutNumber);
             MediaProvider.RemoveMedia(media.ParentMixerId, e.TrackId, e.MediaId);
+            TrackProvider.GetTrack(e.TrackId)?.MediaList.Remove(media);
             TrackProvider.MediaRemoved(media);
             media.Dispose();
+        }
+
+        /// <summary>
+        /// A media moved to a track of another mixer moves to that mixer's media list too.
+        /// </summary>
+        private void OnMediaMovedToTrack(object sender, MediaMovedToTrackEventArgs e)
+        {
+            var media = MediaProvider.MediaFromId(e.MediaId);
+            var toTrack = TrackProvider.GetTrack(e.ToTrackId);
+            if (media == null || toTrack == null)
+                return;
+            MediaProvider.MoveMediaToNewTrack(media, e.TrackId, e.ToTrackId);
+            TrackProvider.GetTrack(e.TrackId)?.MediaList.Remove(media);
+            toTrack.MediaList.Add(media);
+            media.TrackId = e.ToTrackId;
+            if (toTrack.ParentMixerId != media.ParentMixerId)
+            {
+                MediaProvider.MoveMediaToNewMixer(media, media.ParentMixerId, toTrack.ParentMixerId);
+                media.ParentMixerId = toTrack.ParentMixerId;
+            }
         }
 
         #endregion
