@@ -1,6 +1,4 @@
-using Properties;
 using System.Windows.Controls;
-using WPFPropertiesPanel.ViewModels;
 using WPFProperties = WPFPropertiesPanel;
 
 namespace WPFPropertiesPanel.PropertiesPanelUI

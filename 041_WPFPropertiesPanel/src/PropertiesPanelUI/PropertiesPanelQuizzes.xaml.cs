@@ -1,5 +1,3 @@
-using ConversationMainViewModels;
-using ConversationView;
 using Microsoft.Practices.Prism.Commands;
 using System.Windows;
 using System.Windows.Controls;

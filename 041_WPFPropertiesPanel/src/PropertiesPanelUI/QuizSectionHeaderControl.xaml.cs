@@ -1,13 +1,7 @@
-using ConversationView;
-using ConversationView.Events;
-using ConversationView.ObjectTags;
-using Properties;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using WPFCommonViewModel;
-using WPFResources;
-using WPFTagsAndProperties;
 
 namespace WPFPropertiesPanel.PropertiesPanelUI
 {

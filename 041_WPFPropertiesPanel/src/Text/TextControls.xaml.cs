@@ -2,13 +2,11 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
 
-using Common.PropertiesPanel.Text;
 
 using InteropDependencies.PropertiesPanel;
 
 using NeverTranslateNS;
 
-using PropertiesPanelCommon.Controls.Common;
 using IPropertiesPanel = WPFCommonFiles.Interfaces.IPropertiesPanel;
 
 namespace WPFPropertiesPanel.Text
