@@ -11,6 +11,7 @@ using WPFPropertiesPanel.Interfaces;
 using WPFCommonViewModel.Command;
 using WPFElementsRes.Properties;
 using WPFCommonFiles.Helpers;
+using SharedManagedTypes;
 using WPFCommonFiles.Interfaces;
 using WPFCommonFiles.Extensibility.Contexts;
 using FontHorizontalAlignment = InteropDependencies.Text.FontHorizontalAlignment;
@@ -106,6 +107,7 @@ namespace WPFCamtasia.Features.QuickProperties
         public string Text
         {
             get { return _text; }
+            set { UpdateProperty(ref _text, value, _updateQuickPropertiesContext.ChangeQuickPropertiesText); }
         }
 
         public IEnumerable<HeaderSeparatorItemBase> AvailableFontFamilies
@@ -118,11 +120,13 @@ namespace WPFCamtasia.Features.QuickProperties
             // Null when the stored font name is not among the available families. The list is
             // fetched from the context on every read.
             get { return AvailableFontFamilies.FirstOrDefault(f => f.StringVal == _advancedTextProperties.FontName); }
+            set { UpdateTextProperty(_advancedTextProperties.FontName, value?.StringVal, v => _advancedTextProperties.FontName = v, _updateQuickPropertiesContext.ChangeQuickPropertiesFontName); }
         }
 
         public Color TextSelectionColor
         {
             get { return _advancedTextProperties.Color; }
+            set { UpdateTextProperty(_advancedTextProperties.Color, value, v => _advancedTextProperties.Color = v, _updateQuickPropertiesContext.ChangeQuickPropertiesFontColor); }
         }
 
         /// <summary>
@@ -157,29 +161,34 @@ namespace WPFCamtasia.Features.QuickProperties
         public int FontSize
         {
             get { return _advancedTextProperties.FontSize; }
+            set { UpdateTextProperty(_advancedTextProperties.FontSize, value, v => _advancedTextProperties.FontSize = v, _updateQuickPropertiesContext.ChangeQuickPropertiesFontSize); }
         }
 
 
         public bool TextSelectionUnderline
         {
             get { return _advancedTextProperties.Underline; }
+            set { UpdateTextProperty(_advancedTextProperties.Underline, value, v => _advancedTextProperties.Underline = v, _updateQuickPropertiesContext.ChangeQuickPropertiesUnderline); }
         }
 
 
         public bool TextSelectionStrikethrough
         {
             get { return _advancedTextProperties.Strikethrough; }
+            set { UpdateTextProperty(_advancedTextProperties.Strikethrough, value, v => _advancedTextProperties.Strikethrough = v, _updateQuickPropertiesContext.ChangeQuickPropertiesStrikethrough); }
         }
 
         public FontHorizontalAlignment TextSelectionHAlign
         {
             get { return _advancedTextProperties.HAlign; }
+            set { UpdateTextProperty(_advancedTextProperties.HAlign, value, v => _advancedTextProperties.HAlign = v, _updateQuickPropertiesContext.ChangeQuickPropertiesHorizontalTextAlignment); }
         }
 
 
         public FontVerticalAlignment TextSelectionVAlign
         {
             get { return _advancedTextProperties.VAlign; }
+            set { UpdateTextProperty(_advancedTextProperties.VAlign, value, v => _advancedTextProperties.VAlign = v, _updateQuickPropertiesContext.ChangeQuickPropertiesVerticalTextAlignment); }
         }
 
         /// <summary>
@@ -202,6 +211,25 @@ namespace WPFCamtasia.Features.QuickProperties
         public TextFontStyle FontStyle
         {
             get { return _advancedTextProperties.FontStyle; }
+            set { UpdateTextProperty(_advancedTextProperties.FontStyle, value, v => _advancedTextProperties.FontStyle = v, _updateQuickPropertiesContext.ChangeQuickPropertiesFontStyle); }
+        }
+
+        /// <summary>
+        /// Stores a changed font setting in the text properties and, unless the change comes from
+        /// CopyProperties, sends it on for this item's index.
+        /// </summary>
+        void UpdateTextProperty<T>(T current, T value, Action<T> store, Action<int, T> changeProperty, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = null)
+        {
+            if (EqualityComparer<T>.Default.Equals(current, value))
+            {
+                return;
+            }
+            store(value);
+            OnPropertyChanged(propertyName);
+            if (!_isUIUpdating)
+            {
+                changeProperty(Index, value);
+            }
         }
 
         public string AdvancedTextEditingToggleTooltip

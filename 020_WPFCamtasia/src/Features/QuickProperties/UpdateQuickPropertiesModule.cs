@@ -4,6 +4,8 @@ using ObsaDex.ExtensibilityFramework;
 using WPFCommonFiles.DataTypes;
 using WPFCommonFiles.Extensibility.Contexts;
 using WPFCommonFiles.Wrappers;
+using WPFSharedFiles.Dialogs;
+using InteropDependencies.QuickProperties;
 using WPFElementsRes.Properties;
 using WPFPropertiesPanel.Extensibility;
 using WPFPropertiesPanel.Extensibility.Contexts;
