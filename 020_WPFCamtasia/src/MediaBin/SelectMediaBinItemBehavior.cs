@@ -2,7 +2,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Windows.Input;
-using WPFCamtasia.Utilities;
 using WPFCommonControls.ExtensionMethods;
 using WPFCommonFiles.Input;
 using WPFCommonFiles.ViewModel;
