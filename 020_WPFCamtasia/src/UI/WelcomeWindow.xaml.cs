@@ -10,7 +10,7 @@ using WPFSharedFiles.Wrappers;
 
 namespace WPFCamtasia.UI
 {
-	public partial class WelcomeWindow : Window, IWindow
+	public partial class WelcomeWindow : Window, IWindow, IWelcomeWindowViewService
 	{
 		private WebBrowserHostUIHandler _tutorialsBrowserHandler;
 
@@ -59,6 +59,26 @@ namespace WPFCamtasia.UI
 		private void OnTutorialsChanged(object sender, EventArgs e)
 		{
 			WPFCommonFiles.Helpers.WebBrowserHelper.CoerceBrowserRefresh(TutorialsBrowser, null);
+		}
+
+		public void ReloadTutorials()
+		{
+			OnTutorialsChanged(this, EventArgs.Empty);
+		}
+
+		public void DoActionAndClose(Action action)
+		{
+			action?.Invoke();
+			Close();
+		}
+
+		public void OpenSelectedRecentProject()
+		{
+			var path = RecentProjectList.SelectedItem as string;
+			if (path != null)
+			{
+				DoActionAndClose(() => ViewModel.OpenProject(path));
+			}
 		}
 
 		void RecentProjectList_GotFocus(object sender, RoutedEventArgs e)

@@ -9,6 +9,7 @@ using WPFCommonFiles;
 using WPFCommonFiles.DataTypes;
 using WPFCommonFiles.Extensibility;
 using WPFCommonFiles.Extensions;
+using WPFCommonFiles.Helpers;
 using WPFCommonFiles.Interfaces;
 using WPFCommonViewModel.Command;
 using WPFCommonViewModel.ViewModel;
@@ -39,6 +40,8 @@ namespace WPFCamtasia.ViewModel
         private ObservableCollection<string> _fullPathRecentProjects;
         private ObservableCollection<WelcomeWindowActionViewModel> _WelcomeWindowActions;
         private bool _AreTutorialsAvailable = true;
+
+        public event EventHandler TutorialsChanged;
 
         public EditorWelcomeWindowViewModel(
             IEditorInterop editorInteropManager,

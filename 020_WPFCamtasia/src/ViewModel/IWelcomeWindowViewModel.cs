@@ -8,5 +8,7 @@ namespace WPFCamtasia.ViewModel
 		/// Raised when the list of tutorials changes.
 		/// </summary>
 		event EventHandler TutorialsChanged;
+
+		void OpenProject(string path);
 	}
 }
