@@ -1,6 +1,6 @@
 // Stand-in for the native engine that hosts the editor: it creates the gates the editor's classes
-// call, keeps what they are told in memory (the projects opened, the media added to the bin) and
-// renders nothing.
+// call, keeps what they are told in memory (the projects opened, the media added to the bin, its configuration)
+// and renders nothing; its crash handler tells the editor of a crash.
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -58,6 +58,8 @@ namespace Editor
 
         public Renderer Renderer { get; }
 
+        public FileInfoProviderGate FileInfoProviderGate { get; } = new FileInfoProviderGate();
+
         /// <summary>
         /// Set by the start once the editor's update service is initialized; the engine's update check
         /// (which the editor asks for at startup) is handed to it.
@@ -80,7 +82,7 @@ namespace Editor
         /// The gates the editor's composition registers for their interfaces, but for the editor
         /// interop; <see cref="AllGates"/> adds it.
         /// </summary>
-        public IEnumerable<object> Gates => new object[] { EditorState, ProgramInfoGate, UrlLauncherGate, RegistrationGate, MediaBinGate, CanvasGate, EditorConfig, ZipFileInspector, Updater, AnalyticsGate, CrashHandler, NativeConfigGate }.Concat(Renderer.Functions);
+        public IEnumerable<object> Gates => new object[] { EditorState, ProgramInfoGate, UrlLauncherGate, RegistrationGate, MediaBinGate, CanvasGate, EditorConfig, ZipFileInspector, Updater, AnalyticsGate, CrashHandler, NativeConfigGate, FileInfoProviderGate }.Concat(Renderer.Functions);
 
         public IEnumerable<object> AllGates => Gates.Append(EditorInterop);
 
@@ -152,6 +154,8 @@ namespace Editor
         }
 
         public IMediaBinGate GetMediaBinGate() => MediaBinGate;
+
+        public IFileInfoProviderGate GetFileInfoProviderGate() => FileInfoProviderGate;
 
         public IZipFileInspector GetZipFileInspector() => ZipFileInspector;
 
