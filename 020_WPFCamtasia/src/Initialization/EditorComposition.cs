@@ -114,7 +114,8 @@ namespace WPFCamtasia.Initialization
         /// <summary>
         /// Registers the main timeline's view model (which carries WPF types, so the start adds it where
         /// WPF runs) with its display name beside its services, and the timeline's gates: the engine's,
-        /// handed on by the editor interop where the engine gives no gate of its own.
+        /// handed on by the editor interop where the engine gives no gate of its own. The media factory
+        /// turns the media the engine adds to a track into the timeline's media view models.
         /// </summary>
         public static void AddTimeline(ComponentContainer container)
         {
@@ -125,7 +126,7 @@ namespace WPFCamtasia.Initialization
                 container.RegisterFactory<ITrack>(() => container.Resolve<IEditorInterop>().GetTrackGate());
             }
             T R<T>() => container.Resolve<T>();
-            container.RegisterFactory(() => new TimelineViewModel(R<ITimeline>(), R<IMixer>(), R<ITrack>(), R<IMediaProvider>(), R<ITrackProvider>(), R<ITrackModifier>(), R<IPixelsPerFrameProvider>(), R<IViewportInfoProvider>(), R<IMediaManager>(), R<IMediaDragger>(), R<IEffectManager>(), R<FeatureSwitching.ICamtasiaFeatureManager>(), R<IProjectRatesProvider>(), R<IPlayheadViewModel>(), R<IPlayerProvider>(), R<ISnaplineManager>(), R<IMarkerManager>(), R<IQuizManager>(), R<IEditingStateSignaller>(), R<ITransitionManager>(), R<IGhostTransitionManager>(), R<IDragState>(), R<IAssetServiceImporter>(), R<IDynamicCaptionGate>(), R<IEditorConfig>(), R<MultiSelectRectangleManager>(), R<ITeamLibraryManager>(), "Timeline"));
+            container.RegisterFactory(() => new TimelineViewModel(R<ITimeline>(), R<IMixer>(), R<ITrack>(), R<IMediaProvider>(), R<ITrackProvider>(), R<ITrackModifier>(), R<IPixelsPerFrameProvider>(), R<IViewportInfoProvider>(), R<IMediaManager>(), R<IMediaDragger>(), R<IEffectManager>(), R<FeatureSwitching.ICamtasiaFeatureManager>(), R<IProjectRatesProvider>(), R<IPlayheadViewModel>(), R<IPlayerProvider>(), R<ISnaplineManager>(), R<IMarkerManager>(), R<IQuizManager>(), R<IEditingStateSignaller>(), R<ITransitionManager>(), R<IGhostTransitionManager>(), R<IDragState>(), R<IAssetServiceImporter>(), R<IDynamicCaptionGate>(), R<IEditorConfig>(), R<MultiSelectRectangleManager>(), R<ITeamLibraryManager>(), "Timeline", R<WPFTimeline.Media.IMediaFactory>()));
             container.RegisterFactory<ITimelineViewModel>(R<TimelineViewModel>);
         }
 
