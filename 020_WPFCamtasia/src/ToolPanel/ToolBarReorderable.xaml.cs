@@ -3,7 +3,6 @@ using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Windows.Media.Animation;
 using System.Windows.Threading;
-using WPFCamtasia.Assets;
 
 namespace WPFCamtasia.ToolPanel
 {
