@@ -4,6 +4,7 @@ using System;
 using System.Windows;
 using WPFCamtasia.ViewModel;
 using WPFCamtasia.VoiceNarration;
+using INarrationViewModel = WPFCamtasia.VoiceNarration.INarrationViewModel;
 
 public partial class ToolPanelVoiceNarration
 {

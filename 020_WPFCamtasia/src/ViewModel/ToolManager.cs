@@ -15,10 +15,13 @@ namespace WPFCamtasia.ViewModel
         private readonly IToolSwitcher _toolSwitcher;
         private bool _isEditorLocked;
 
-        public ToolManager(IToolSwitcher toolSwitcher)
+        public ToolManager(IToolSwitcher toolSwitcher, VoiceNarration.INarrationViewModel narrationVM)
         {
             _toolSwitcher = toolSwitcher ?? throw new ArgumentNullException(nameof(toolSwitcher));
+            NarrationVM = narrationVM ?? throw new ArgumentNullException(nameof(narrationVM));
         }
+
+        public VoiceNarration.INarrationViewModel NarrationVM { get; }
 
         public bool IsAnyToolActive => _toolSwitcher.CurrentTool != null;
 

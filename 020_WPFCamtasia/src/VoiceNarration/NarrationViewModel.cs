@@ -29,6 +29,7 @@ using WPFSharedFiles;
 using WPFSharedFiles.Extensions;
 using WPFSharedFiles.Dialogs;
 using IUrlLauncherGate = InteropDependencies.ExternalWebAccess.IUrlLauncherGate;
+using ReusableDialogButtonType = WPFSharedFiles.Dialogs.ReusableDialogButtonType;
 using IVoiceNarrationGate = InteropDependencies.VoiceNarration.IVoiceNarrationGate;
 using UpdateNarrationScriptEventArgs = InteropDependencies.VoiceNarration.UpdateNarrationScriptEventArgs;
 using UpdateVolumeEventArgs = InteropDependencies.VoiceNarration.UpdateVolumeEventArgs;
@@ -197,7 +198,7 @@ namespace WPFCamtasia.VoiceNarration
                 }
                 if (!_playerProvider.CanPlayPause() && value)
                 {
-                    _dialogDisplayer.DisplayDialog(new MessageBoxContent(_urlLauncherGate, string.Format(Resources.IDS_Unknown_Play_Error, "Camtasia Editor")));
+                    _dialogDisplayer.DisplayDialog(new MessageBoxContent(_urlLauncherGate, string.Format(Resources.IDS_Unknown_Play_Error, "Camtasia Editor"), MessageBoxContentImage.Information, showSupportLink: true, showFileFormatSupportLink: false));
                     return;
                 }
 
@@ -499,15 +500,15 @@ namespace WPFCamtasia.VoiceNarration
             IsRecording = false;
             switch (_voiceNarrationCancelOptions())
             {
-                case ReusableDialogButtonType.Primary:
+                case ReusableDialogButtonType.PrimaryButton:
                     StopRecordingEngine(autoDeleteRecording: true);
                     // Restart deletes the take and then starts a new recording.
                     IsRecording = true; //restart audio recording
                     break;
-                case ReusableDialogButtonType.Secondary:
+                case ReusableDialogButtonType.SecondaryButton:
                     StopRecordingEngine(autoDeleteRecording: true);
                     break;
-                case ReusableDialogButtonType.Tertiary:
+                case ReusableDialogButtonType.ThirdButton:
                     StopRecordingEngine(autoDeleteRecording: false);
                     break;
                 default:
@@ -538,7 +539,7 @@ namespace WPFCamtasia.VoiceNarration
         private void GenerateScript()
         {
             _editingAnalyticsEventTrackerTracker.GenerateScriptFromVoiceNarration();
-            _audiateIntegration.LaunchGenerateScript();
+            _audiateIntegration.LaunchGenerateScript(false);
         }
         #endregion
     }
