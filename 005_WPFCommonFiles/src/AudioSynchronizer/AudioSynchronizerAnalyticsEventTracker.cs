@@ -5,14 +5,14 @@ using System;
 namespace WPFCommonFiles.AudioSynchronizer
 {
   /// <summary>
-  /// Records sync-media usage events under the editor media bin category.
+  /// Records sync-media usage events; 008 has no media bin category, so they go under Editing.
   /// </summary>
   public class AudioSynchronizerAnalyticsEventTracker : IAudioSynchronizerAnalyticsEventTracker
   {
     private readonly IAnalyticsGate _analyticsGate;
 
     public AudioSynchronizerAnalyticsEventTracker(IAnalyticsGate analyticsGate) => _analyticsGate = analyticsGate ?? throw new ArgumentNullException(nameof(analyticsGate));
-    public void TrackAudioSyncMediaInitiated() => _analyticsGate.Track(AnalyticsCategoryTypes.Editor_Media_Bin_v1, AnalyticsEventTypes.Editor_SyncMedia_Initiated_v1);
-    public void TrackAudioSyncMediaFailed() => _analyticsGate.Track(AnalyticsCategoryTypes.Editor_Media_Bin_v1, AnalyticsEventTypes.Editor_SyncMedia_Failed_v1);
+    public void TrackAudioSyncMediaInitiated() => _analyticsGate.Track(AnalyticsCategoryTypes.Editing, AnalyticsEventTypes.Auto_Sync_Media_Initiated);
+    public void TrackAudioSyncMediaFailed() => _analyticsGate.Track(AnalyticsCategoryTypes.Editing, AnalyticsEventTypes.Auto_Sync_Media_Failed);
   }
 }
