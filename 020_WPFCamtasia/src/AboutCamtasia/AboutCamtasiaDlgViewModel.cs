@@ -7,7 +7,6 @@ using EditionConstantsCS;
 using IdentityIntegration;
 using InteropDependencies.DevStageLive;
 using InteropDependencies.Registration;
-using LicenseCommonViewModels;
 using NeverTranslateNS;
 using Prism.Events;
 using WPFCommonFiles.DetachableContainer;
@@ -283,7 +282,7 @@ namespace WPFCamtasia.AboutCamtasia
                 if ( result == ActivationErrorCode.SeatLimitReached )
                 {
                     var licenseInfo = _licenseInfoRetriever.GetLicenseInfo();
-                    _activationErrorCodeHandler.HandleActivationErrorCode(result, licenseInfo.ActivationType == ActivationType.SubscriptionActivation);
+                    _activationErrorCodeHandler.HandleActivationErrorCode(result, licenseInfo.ActivationType == ActivationType.SubscriptionActivation, Application.Current.MainWindow);
                     // On seat limit the handler is notified first, then the seat is returned to
                     // the server, and the generic error dialog is skipped.
                     _registrationGate.ReturnLicenseSeatToServer();
@@ -292,7 +291,7 @@ namespace WPFCamtasia.AboutCamtasia
 
                 // The enum name of the error code is shown in the message.
                 string message = string.Format( Res.IDS_About_Refresh_Error_Body, result.ToString() );
-                _reusableDialogWrapper.ShowModal( message, DataTypes.MessageBoxContentImage.Warning );
+                _reusableDialogWrapper.ShowModal( message, WPFCommonFiles.DataTypes.MessageBoxContentImage.Warning );
             }
             else
             {
