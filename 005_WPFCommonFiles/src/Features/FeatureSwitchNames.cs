@@ -26,6 +26,10 @@ namespace WPFCommonFiles.Features
         /// The name of the Lottie animation import flag.
         /// </summary>
         public static string Lottie { get; private set; }
+        /// <summary>
+        /// The name of the replace-media-on-timeline flag.
+        /// </summary>
+        public static string ReplaceMediaOnTimeline { get; private set; }
 
         /// <summary>
         /// List of all of the feature switches

@@ -85,7 +85,9 @@ namespace WPFCamtasia.Initialization
                 typeof(ITimelineZoomAdjuster).Assembly,
                 typeof(DeviceFramePathProvider).Assembly,
                 typeof(AssemblyProvider).Assembly,
-                typeof(EditionConstantsWrapper).Assembly);
+                typeof(EditionConstantsWrapper).Assembly,
+                typeof(SharedManagedTypes.UniqueNameCreator).Assembly,
+                typeof(Downloads.GuidGenerator).Assembly);
             if (!container.IsRegistered(typeof(IErrorLogger)))
             {
                 container.Register<IErrorLogger, ErrorLogger>();
@@ -99,6 +101,11 @@ namespace WPFCamtasia.Initialization
                 container.Resolve<IEditionConstantsWrapper>().EnableUpdater && container.Resolve<IDeploymentSwitchProvider>().IsCheckForUpdatesAllowed()
                     ? container.Resolve<CamtasiaUpdateService>()
                     : new NoOpUpdaterService());
+            // The media bin's functions: the library makes assets from files; the editor interop shows
+            // the Google Drive import and hands on the engine's proxy gate.
+            container.RegisterInstance<Action<List<string>>>(files => container.Resolve<ILibraryViewModel>().CreateAssetFromFiles(files));
+            container.RegisterInstance<ShowGoogleDriveImportDialogFunction>(() => container.Resolve<IEditorInterop>().ShowGoogleDriveImportDialog());
+            container.RegisterFactory<InteropDependencies.Proxy.IProxySourceGate>(() => container.Resolve<IEditorInterop>().GetProxySourceGate());
             // The output plug-ins' context: its one implementation, whose contract stands outside the
             // assemblies above.
             container.Register<IPluginContext, OutputPluginContext>();

@@ -55,10 +55,6 @@ namespace UnitTests.MediaBin
             (bridge, _bridge) = Recorder<IBridgeLauncher>.Create();
             container.RegisterInstance(bridge);
 
-            // Classes of parts the composition does not scan yet.
-            container.Register<WPFSharedFiles.IUniqueNameCreator, global::SharedManagedTypes.UniqueNameCreator>();
-            container.Register<global::Downloads.IGuidGenerator, global::Downloads.GuidGenerator>();
-
             _importer = container.Resolve<ZoomMediaImporter>();
         }
 
