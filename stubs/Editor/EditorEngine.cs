@@ -60,6 +60,10 @@ namespace Editor
 
         public FileInfoProviderGate FileInfoProviderGate { get; } = new FileInfoProviderGate();
 
+        public CursorElevationGate CursorElevationGate { get; } = new CursorElevationGate();
+
+        public ControlCommandCombiner ControlCommandCombiner { get; } = new ControlCommandCombiner();
+
         /// <summary>
         /// Set by the start once the editor's update service is initialized; the engine's update check
         /// (which the editor asks for at startup) is handed to it.
@@ -82,7 +86,7 @@ namespace Editor
         /// The gates the editor's composition registers for their interfaces, but for the editor
         /// interop; <see cref="AllGates"/> adds it.
         /// </summary>
-        public IEnumerable<object> Gates => new object[] { EditorState, ProgramInfoGate, UrlLauncherGate, RegistrationGate, MediaBinGate, CanvasGate, EditorConfig, ZipFileInspector, Updater, AnalyticsGate, CrashHandler, NativeConfigGate, FileInfoProviderGate }.Concat(Renderer.Functions);
+        public IEnumerable<object> Gates => new object[] { EditorState, ProgramInfoGate, UrlLauncherGate, RegistrationGate, MediaBinGate, CanvasGate, EditorConfig, ZipFileInspector, Updater, AnalyticsGate, CrashHandler, NativeConfigGate, FileInfoProviderGate, CursorElevationGate, ControlCommandCombiner }.Concat(Renderer.Functions);
 
         public IEnumerable<object> AllGates => Gates.Append(EditorInterop);
 
@@ -126,6 +130,8 @@ namespace Editor
 
         public TrackGate TrackGate { get; } = new TrackGate();
 
+        public TimelineGate TimelineGate { get; } = new TimelineGate();
+
         private ITrack _track;
         private ITimeline _timeline;
         private bool _mainMixerReported;
@@ -135,7 +141,7 @@ namespace Editor
         /// </summary>
         public ITrack GetTrackGate() => _track ??= GateProxy.Create<ITrack>(TrackGate);
 
-        public ITimeline GetTimelineGate() => _timeline ??= GateProxy.Create<ITimeline>(new object());
+        public ITimeline GetTimelineGate() => _timeline ??= GateProxy.Create<ITimeline>(TimelineGate);
 
         public IMixer GetMixerGate() => Mixer;
 
@@ -154,6 +160,21 @@ namespace Editor
         }
 
         public IMediaBinGate GetMediaBinGate() => MediaBinGate;
+
+        public WPFCommonFiles.Canvas.ICanvasGate GetCanvasGate() => CanvasGate;
+
+        public InteropDependencies.Project.IControlCommandCombiner GetControlCommandCombiner() => ControlCommandCombiner;
+
+        private readonly CaptionsEngine _captionsEngine = new CaptionsEngine();
+        private ICaptionsGate _captions;
+        private ISpeechToTextGate _speechToText;
+
+        /// <summary>
+        /// The captions gate carries WPF types, so it is made on first use.
+        /// </summary>
+        public ICaptionsGate GetCaptionsGate() => _captions ??= GateProxy.Create<ICaptionsGate>(_captionsEngine);
+
+        public ISpeechToTextGate GetSpeechToTextGate() => _speechToText ??= GateProxy.Create<ISpeechToTextGate>(_captionsEngine);
 
         public IFileInfoProviderGate GetFileInfoProviderGate() => FileInfoProviderGate;
 

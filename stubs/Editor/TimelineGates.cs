@@ -1,5 +1,6 @@
 // Stand-in for the native engine's timeline: a mixer that reports the tracks added to it and removed
-// from it, and a track gate that keeps the locks it is told. Nothing is rendered or mixed.
+// from it, a track gate that keeps the locks and the groups' expanded states it is told, and a
+// timeline gate that keeps which accelerator tables are suppressed. Nothing is rendered or mixed.
 using System;
 using System.Collections.Generic;
 using InteropDependencies;
@@ -59,5 +60,22 @@ namespace Editor
         public Dictionary<ObjectId, bool> LockedTracks { get; } = new Dictionary<ObjectId, bool>();
 
         public void SetTrackLocked(ObjectId trackId, bool isLocked) => LockedTracks[trackId] = isLocked;
+
+        public Dictionary<ObjectId, bool> ExpandedGroups { get; } = new Dictionary<ObjectId, bool>();
+
+        public void SetIsGroupExpanded(ObjectId mediaId, bool expanded) => ExpandedGroups[mediaId] = expanded;
+    }
+
+    /// <summary>
+    /// What the timeline gate (<see cref="ITimeline"/>, through <see cref="GateProxy"/>) is told: the
+    /// keys of the menus that suppress the editor's accelerators while they are open.
+    /// </summary>
+    public class TimelineGate
+    {
+        public HashSet<string> SuppressedAcceleratorTables { get; } = new HashSet<string>();
+
+        public void SuppressAcceleratorTable(string key) => SuppressedAcceleratorTables.Add(key);
+
+        public void ResumeAcceleratorTable(string key) => SuppressedAcceleratorTables.Remove(key);
     }
 }

@@ -1,0 +1,31 @@
+// Stand-in for the native engine's captions and speech-to-text gates and its command combiner: the
+// engine makes no captions and recognizes no speech, so those gates never become ready (the editor's
+// captions wait for their GateReady); the combiner keeps whether the commands that follow are folded
+// into one undo step.
+using InteropDependencies.Project;
+
+namespace Editor
+{
+    /// <summary>
+    /// What the captions and speech-to-text gates (through <see cref="GateProxy"/>) answer.
+    /// </summary>
+    public class CaptionsEngine
+    {
+        public bool IsReady => false;
+
+        public bool HasCaptions() => false;
+
+        public bool IsUIUpdating() => false;
+
+        public bool HasSelectedAudioMedia() => false;
+    }
+
+    public class ControlCommandCombiner : IControlCommandCombiner
+    {
+        public bool IsCombining { get; private set; }
+
+        public void BeginCommandCombining() => IsCombining = true;
+
+        public void EndCommandCombining(bool discardCommands) => IsCombining = false;
+    }
+}
