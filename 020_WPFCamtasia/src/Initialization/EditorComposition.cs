@@ -85,7 +85,12 @@ namespace WPFCamtasia.Initialization
                 typeof(ITimelineZoomAdjuster).Assembly,
                 typeof(DeviceFramePathProvider).Assembly,
                 typeof(AssemblyProvider).Assembly,
-                typeof(EditionConstantsWrapper).Assembly);
+                typeof(EditionConstantsWrapper).Assembly,
+                // The libraries whose classes the editor's take (file locating and extensions, downloads, themes, the team library).
+                typeof(SharedManagedTypes.IOHelpers.FileLocator).Assembly,
+                typeof(Downloads.DownloadManager).Assembly,
+                typeof(Theming.ThemeProvider).Assembly,
+                typeof(TeamLibrary.PresentationApiWrapper).Assembly);
             if (!container.IsRegistered(typeof(IErrorLogger)))
             {
                 container.Register<IErrorLogger, ErrorLogger>();
