@@ -86,7 +86,7 @@ namespace Editor
         /// The gates the editor's composition registers for their interfaces, but for the editor
         /// interop; <see cref="AllGates"/> adds it.
         /// </summary>
-        public IEnumerable<object> Gates => new object[] { EditorState, ProgramInfoGate, UrlLauncherGate, RegistrationGate, MediaBinGate, CanvasGate, EditorConfig, ZipFileInspector, Updater, AnalyticsGate, CrashHandler, NativeConfigGate, FileInfoProviderGate, CursorElevationGate, ControlCommandCombiner }.Concat(Renderer.Functions);
+        public IEnumerable<object> Gates => new object[] { EditorState, ProgramInfoGate, UrlLauncherGate, RegistrationGate, MediaBinGate, CanvasGate, EditorConfig, ZipFileInspector, Updater, AnalyticsGate, CrashHandler, NativeConfigGate, FileInfoProviderGate, CursorElevationGate, ControlCommandCombiner, VoiceNarrationGate }.Concat(Renderer.Functions);
 
         public IEnumerable<object> AllGates => Gates.Append(EditorInterop);
 
@@ -175,6 +175,18 @@ namespace Editor
         public ICaptionsGate GetCaptionsGate() => _captions ??= GateProxy.Create<ICaptionsGate>(_captionsEngine);
 
         public ISpeechToTextGate GetSpeechToTextGate() => _speechToText ??= GateProxy.Create<ISpeechToTextGate>(_captionsEngine);
+
+        public VoiceNarrationGate VoiceNarrationGate { get; } = new VoiceNarrationGate();
+
+        public InteropDependencies.VoiceNarration.IVoiceNarrationGate GetNarrationGate() => VoiceNarrationGate;
+
+        private WPFCommonFiles.Interfaces.IQuickProperties _quickProperties;
+
+        /// <summary>
+        /// The quick properties gate: the engine's side of the quick properties panel; it keeps event
+        /// subscriptions and refuses edits, as the stand-in holds no media properties.
+        /// </summary>
+        public WPFCommonFiles.Interfaces.IQuickProperties GetQuickPropertiesGate() => _quickProperties ??= GateProxy.Create<WPFCommonFiles.Interfaces.IQuickProperties>(new object());
 
         public IFileInfoProviderGate GetFileInfoProviderGate() => FileInfoProviderGate;
 

@@ -64,6 +64,8 @@ namespace WPFCamtasia.Initialization
             container.RegisterInstance<ValidateZipSlipVulnerabilityFunction>(zipFiles => container.Resolve<IZipSlipChecker>().ValidateZipSlipVulnerability(zipFiles));
             container.RegisterInstance<ValidateZipSlipVulnarabilityFunction>(zipFiles => container.Resolve<IZipSlipChecker>().ValidateZipSlipVulnerability(zipFiles));
             container.RegisterInstance<HandleProjectCorruptedOnSaveFunction>(ProjectCorruptedOnSavePrompter.HandleProjectCorruptedOnSave);
+            // Cancelling a narration asks whether to restart, delete or keep the recording.
+            container.RegisterInstance<GetVoiceNarrationCancelOptionsFunction>(() => WPFSharedFiles.Dialogs.ReusableDialog.ShowReusableDialog(new VoiceNarration.VoiceNarrationCancelRecordingDialog()));
             // The crash reporter finds the analytics service when a crash is detected.
             container.RegisterInstance<WPFSharedFiles.Analytics.GetCrashAnalyticsFunction>(() => container.Resolve<WPFSharedFiles.Analytics.ICrashAnalyticsService>());
             container.RegisterInstance(new WindowPositioningConfig());
@@ -138,6 +140,8 @@ namespace WPFCamtasia.Initialization
             T R<T>() => container.Resolve<T>();
             container.RegisterFactory(() => new TimelineViewModel(R<ITimeline>(), R<IMixer>(), R<ITrack>(), R<IMediaProvider>(), R<ITrackProvider>(), R<ITrackModifier>(), R<IPixelsPerFrameProvider>(), R<IViewportInfoProvider>(), R<IMediaManager>(), R<IMediaDragger>(), R<IEffectManager>(), R<FeatureSwitching.ICamtasiaFeatureManager>(), R<IProjectRatesProvider>(), R<IPlayheadViewModel>(), R<IPlayerProvider>(), R<ISnaplineManager>(), R<IMarkerManager>(), R<IQuizManager>(), R<IEditingStateSignaller>(), R<ITransitionManager>(), R<IGhostTransitionManager>(), R<IDragState>(), R<IAssetServiceImporter>(), R<IDynamicCaptionGate>(), R<IEditorConfig>(), R<MultiSelectRectangleManager>(), R<ITeamLibraryManager>(), "Timeline", R<WPFTimeline.Media.IMediaFactory>()));
             container.RegisterFactory<ITimelineViewModel>(R<TimelineViewModel>);
+            // The speech-recognition consent dialog shows when the engine's timeline asks for it.
+            container.RegisterInstance(new WPFTimeline.DynamicCaption.WhisperDisclosureDialogDisplayer(R<IEditorInterop>(), R<ITimeline>(), R<InteropDependencies.ExternalWebAccess.IUrlLauncherGate>()));
         }
 
         /// <summary>
