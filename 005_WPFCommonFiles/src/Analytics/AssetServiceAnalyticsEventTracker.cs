@@ -24,7 +24,7 @@ namespace WPFCommonFiles.Analytics
         /// </summary>
         public void ClickedSeeAll(string category)
         {
-            _analyticsGate.Track(AnalyticsCategoryTypes.AssetService, SeeAllEventPrefix + category);
+            _analyticsGate.Track(AnalyticsCategoryTypes.Assets, SeeAllEventPrefix + category);
         }
 
         public void PaidAssetAddedToTimeline(string assetCategoryID, string assetID)
@@ -52,41 +52,41 @@ namespace WPFCommonFiles.Analytics
                     : NeverTranslateClass.NeverTranslate("False")
             };
             _analyticsGate.TrackWithCustomValue(
-                AnalyticsCategoryTypes.AssetService,
-                AnalyticsEventTypes.PremiumOptionAddedToTimeline,
+                AnalyticsCategoryTypes.Assets,
+                AnalyticsEventTypes.Added_Asset_to_Timeline,
                 customData
             );
         }
 
         public void ClickedMediaBinTab()
         {
-            _analyticsGate.Track(AnalyticsCategoryTypes.AssetService, AnalyticsEventTypes.ClickedMediaBinTab);
+            _analyticsGate.Track(AnalyticsCategoryTypes.Assets, AnalyticsEventTypes.Clicked_Media_Bin_Tab);
         }
 
         public void ClickedAssetServiceTab()
         {
-            _analyticsGate.Track(AnalyticsCategoryTypes.AssetService, AnalyticsEventTypes.ClickedAssetServiceTab);
+            _analyticsGate.Track(AnalyticsCategoryTypes.Assets, AnalyticsEventTypes.Clicked_Asset_Tab);
         }
 
         public void ClickedLibraryTab()
         {
-            _analyticsGate.Track(AnalyticsCategoryTypes.AssetService, AnalyticsEventTypes.ClickedLibraryTab);
+            _analyticsGate.Track(AnalyticsCategoryTypes.Assets, AnalyticsEventTypes.Clicked_Library_Tab);
         }
 
         public void OpenDownloadManager()
         {
-            _analyticsGate.Track(AnalyticsCategoryTypes.AssetService, AnalyticsEventTypes.OpenDownloadManager);
+            _analyticsGate.Track(AnalyticsCategoryTypes.Assets, AnalyticsEventTypes.Opened_Download_Manager);
         }
 
         public void LocateDownloadedAsset()
         {
-            _analyticsGate.Track(AnalyticsCategoryTypes.AssetService,
-                AnalyticsEventTypes.ClickedLocateDownloadedAsset);
+            _analyticsGate.Track(AnalyticsCategoryTypes.Assets,
+                AnalyticsEventTypes.Clicked_on_Download_Manager_Asset);
         }
 
         public void DownloadedMoreAssets()
         {
-            _analyticsGate.Track(AnalyticsCategoryTypes.AssetService, AnalyticsEventTypes.ClickedDownloadMoreAssets);
+            _analyticsGate.Track(AnalyticsCategoryTypes.Assets, AnalyticsEventTypes.Clicked_on_Download_More_Assets);
         }
 
         /// <summary>
@@ -99,26 +99,26 @@ namespace WPFCommonFiles.Analytics
             var searchEvent = assetServiceContext == AssetServiceViewContext.ClosableMediaBin
                 ? AnalyticsEventTypes.MediaBinAssetSearchExecuted // Media Bin Asset Search Executed
                 : AnalyticsEventTypes.AssetServiceAssetSearchExecuted; // Asset Service Asset Search Executed;
-            _analyticsGate.Track(AnalyticsCategoryTypes.AssetService, searchEvent);
+            _analyticsGate.Track(AnalyticsCategoryTypes.Assets, searchEvent);
 
-            _analyticsGate.Track(AnalyticsCategoryTypes.AssetService, AnalyticsEventTypes.AssetSearchExecuted);
+            _analyticsGate.Track(AnalyticsCategoryTypes.Assets, AnalyticsEventTypes.Executed_Asset_Search);
         }
 
         public void PreviewAsset()
         {
-            _analyticsGate.Track(AnalyticsCategoryTypes.AssetService, AnalyticsEventTypes.AssetPreviewOpened);
+            _analyticsGate.Track(AnalyticsCategoryTypes.Assets, AnalyticsEventTypes.Clicked_Asset_Preview_Button);
         }
 
         public void PremiumAssetUpsellDisplayed()
         {
-            _analyticsGate.Track(AnalyticsCategoryTypes.AssetService,
-                AnalyticsEventTypes.PremiumContentUpsellDisplayed);
+            _analyticsGate.Track(AnalyticsCategoryTypes.Assets,
+                AnalyticsEventTypes.Premium_Asset_Upsell_Displayed);
         }
 
         public void ChangedToFreeAssets()
         {
-            _analyticsGate.Track(AnalyticsCategoryTypes.AssetService,
-                AnalyticsEventTypes.FreeAssetsDisplayed);
+            _analyticsGate.Track(AnalyticsCategoryTypes.Assets,
+                AnalyticsEventTypes.Changed_Asset_Search_To_Free);
         }
 
         //slug to be the section = SeeAll - ObsaDex-Additional-Clip-Speeds

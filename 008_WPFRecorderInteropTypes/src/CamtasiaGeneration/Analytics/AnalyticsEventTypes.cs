@@ -529,6 +529,10 @@ public enum AnalyticsEventTypes
     YouTubeUploadFailure,
     ZoomImportSuccess,
     ZoomImportPartialSuccess,
+
+    // Assets Category Enums (the search's view context)
+    MediaBinAssetSearchExecuted,
+    AssetServiceAssetSearchExecuted,
     
     /// <summary>
     /// Its value equals the number of real events; keep it last so the integrity count stays right.
