@@ -84,11 +84,42 @@ namespace Editor
 
         /// <summary>
         /// The gates the editor's composition registers for their interfaces, but for the editor
-        /// interop; <see cref="AllGates"/> adds it.
+        /// interop and the gates with WPF types; <see cref="AllGates"/> adds them.
         /// </summary>
-        public IEnumerable<object> Gates => new object[] { EditorState, ProgramInfoGate, UrlLauncherGate, RegistrationGate, MediaBinGate, CanvasGate, EditorConfig, ZipFileInspector, Updater, AnalyticsGate, CrashHandler, NativeConfigGate, FileInfoProviderGate, CursorElevationGate, ControlCommandCombiner, VoiceNarrationGate }.Concat(Renderer.Functions);
+        public IEnumerable<object> Gates => new object[] { EditorState, ProgramInfoGate, UrlLauncherGate, RegistrationGate, MediaBinGate, CanvasGate, EditorConfig, ZipFileInspector, Updater, AnalyticsGate, CrashHandler, NativeConfigGate, FileInfoProviderGate, CursorElevationGate, ControlCommandCombiner, VoiceNarrationGate, AssetServiceGate, AudioSynchronizerGate, MediaPreviewManager, ExporterGate, PostProductionGate, ProjectInfoGate, SelectionGate }.Concat(Renderer.Functions);
 
-        public IEnumerable<object> AllGates => Gates.Append(EditorInterop);
+        /// <summary>
+        /// The gates with WPF types that the editor interop hands out by no method of its own are
+        /// registered beside it.
+        /// </summary>
+        public IEnumerable<object> AllGates => Gates.Append(EditorInterop).Append(AssetLibraryGate).Append(BridgeGate);
+
+        // The engine's gates that the editor interop hands out by no method of its own, each answering
+        // through GateProxy: they keep event subscriptions and refuse the rest, as the stand-in holds
+        // no asset library, asset service, audio, preview, production, project content or selection.
+        public InteropDependencies.AssetService.IAssetServiceGate AssetServiceGate { get; } = GateProxy.Create<InteropDependencies.AssetService.IAssetServiceGate>(new object());
+
+        public InteropDependencies.AudioSynchronizer.IAudioSynchronizerGate AudioSynchronizerGate { get; } = GateProxy.Create<InteropDependencies.AudioSynchronizer.IAudioSynchronizerGate>(new object());
+
+        public InteropDependencies.Preview.IMediaPreviewManager MediaPreviewManager { get; } = GateProxy.Create<InteropDependencies.Preview.IMediaPreviewManager>(new object());
+
+        public InteropDependencies.Production.IExporterGate ExporterGate { get; } = GateProxy.Create<InteropDependencies.Production.IExporterGate>(new object());
+
+        public InteropDependencies.Production.IPostProductionGate PostProductionGate { get; } = GateProxy.Create<InteropDependencies.Production.IPostProductionGate>(new object());
+
+        public InteropDependencies.Project.IProjectInfoGate ProjectInfoGate { get; } = GateProxy.Create<InteropDependencies.Project.IProjectInfoGate>(new object());
+
+        public ISelectionGate SelectionGate { get; } = GateProxy.Create<ISelectionGate>(new object());
+
+        private InteropDependencies.AssetLibrary.IAssetLibraryGate _assetLibrary;
+        private InteropDependencies.Bridge.IBridgeGate _bridge;
+
+        /// <summary>
+        /// The asset library and bridge gates carry WPF types, so they are made on first use.
+        /// </summary>
+        public InteropDependencies.AssetLibrary.IAssetLibraryGate AssetLibraryGate => _assetLibrary ??= GateProxy.Create<InteropDependencies.AssetLibrary.IAssetLibraryGate>(new object());
+
+        public InteropDependencies.Bridge.IBridgeGate BridgeGate => _bridge ??= GateProxy.Create<InteropDependencies.Bridge.IBridgeGate>(new object());
 
         /// <summary>
         /// Set by the start once the editor's handler exists; the engine gives it each launch's arguments.
@@ -187,6 +218,51 @@ namespace Editor
         /// subscriptions and refuses edits, as the stand-in holds no media properties.
         /// </summary>
         public WPFCommonFiles.Interfaces.IQuickProperties GetQuickPropertiesGate() => _quickProperties ??= GateProxy.Create<WPFCommonFiles.Interfaces.IQuickProperties>(new object());
+
+        public ProjectRatesGate ProjectRatesGate { get; } = new ProjectRatesGate();
+
+        public InteropDependencies.Project.IProjectRatesGate GetProjectRatesGate() => ProjectRatesGate;
+
+        public DeploymentSwitchGate DeploymentSwitchGate { get; } = new DeploymentSwitchGate();
+
+        public InteropDependencies.DeploymentTool.IDeploymentSwitchGate GetDeploymentSwitchGate() => DeploymentSwitchGate;
+
+        private EditingDimensionsGate _editingDimensions;
+        private ThemeGate _theme;
+
+        /// <summary>
+        /// The editing dimensions and theme gates carry WPF types, so they are made on first use.
+        /// </summary>
+        public IEditingDimensionsDlg EditingDimensionsDlgGate => _editingDimensions ??= new EditingDimensionsGate();
+
+        public IEditingDimensionsDlg GetEditingDimensionsDlgGate() => EditingDimensionsDlgGate;
+
+        public IThemeGate GetThemeGate() => _theme ??= new ThemeGate();
+
+        private InteropDependencies.CursorImage.ICursorImageGate _cursorImage;
+        private IDynamicCaptionGate _dynamicCaption;
+        private IProjectCompatibilityGate _projectCompatibility;
+        private IProjectGate _project;
+        private InteropDependencies.AudiateIntegration.IAudiateIntegrationGate _audiateIntegration;
+        private InteropDependencies.Proxy.IProxySourceGate _proxySource;
+        private InteropDependencies.PathEdit.IPathEditGate _pathEdit;
+
+        // The gates below answer through GateProxy, made on first use: they keep event subscriptions
+        // and refuse the rest, as the stand-in holds no cursor images, captions, project content,
+        // linked audio projects, proxy files or paths.
+        public InteropDependencies.CursorImage.ICursorImageGate GetCursorImageGate() => _cursorImage ??= GateProxy.Create<InteropDependencies.CursorImage.ICursorImageGate>(new object());
+
+        public IDynamicCaptionGate GetDynamicCaptionGate() => _dynamicCaption ??= GateProxy.Create<IDynamicCaptionGate>(new object());
+
+        public IProjectCompatibilityGate GetProjectCompatibilityGate() => _projectCompatibility ??= GateProxy.Create<IProjectCompatibilityGate>(new object());
+
+        public IProjectGate GetProjectGate() => _project ??= GateProxy.Create<IProjectGate>(new object());
+
+        public InteropDependencies.AudiateIntegration.IAudiateIntegrationGate GetAudiateIntegrationGate() => _audiateIntegration ??= GateProxy.Create<InteropDependencies.AudiateIntegration.IAudiateIntegrationGate>(new object());
+
+        public InteropDependencies.Proxy.IProxySourceGate GetProxySourceGate() => _proxySource ??= GateProxy.Create<InteropDependencies.Proxy.IProxySourceGate>(new object());
+
+        public InteropDependencies.PathEdit.IPathEditGate GetPathEditGate() => _pathEdit ??= GateProxy.Create<InteropDependencies.PathEdit.IPathEditGate>(new object());
 
         public IFileInfoProviderGate GetFileInfoProviderGate() => FileInfoProviderGate;
 
