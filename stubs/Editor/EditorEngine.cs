@@ -249,7 +249,7 @@ namespace Editor
 
         // The gates below answer through GateProxy, made on first use: they keep event subscriptions
         // and refuse the rest, as the stand-in holds no cursor images, captions, project content,
-        // linked audio projects, proxy files or paths.
+        // proxy files or paths; the audio editor's gate answers what its panel asks when made.
         public InteropDependencies.CursorImage.ICursorImageGate GetCursorImageGate() => _cursorImage ??= GateProxy.Create<InteropDependencies.CursorImage.ICursorImageGate>(new object());
 
         public IDynamicCaptionGate GetDynamicCaptionGate() => _dynamicCaption ??= GateProxy.Create<IDynamicCaptionGate>(new object());
@@ -258,7 +258,7 @@ namespace Editor
 
         public IProjectGate GetProjectGate() => _project ??= GateProxy.Create<IProjectGate>(new object());
 
-        public InteropDependencies.AudiateIntegration.IAudiateIntegrationGate GetAudiateIntegrationGate() => _audiateIntegration ??= GateProxy.Create<InteropDependencies.AudiateIntegration.IAudiateIntegrationGate>(new object());
+        public InteropDependencies.AudiateIntegration.IAudiateIntegrationGate GetAudiateIntegrationGate() => _audiateIntegration ??= GateProxy.Create<InteropDependencies.AudiateIntegration.IAudiateIntegrationGate>(new AudiateIntegration());
 
         public InteropDependencies.Proxy.IProxySourceGate GetProxySourceGate() => _proxySource ??= GateProxy.Create<InteropDependencies.Proxy.IProxySourceGate>(new object());
 
