@@ -239,6 +239,7 @@ namespace Editor
 
         public IThemeGate GetThemeGate() => _theme ??= new ThemeGate();
 
+        private IPropertiesPanel _properties;
         private InteropDependencies.CursorImage.ICursorImageGate _cursorImage;
         private IDynamicCaptionGate _dynamicCaption;
         private IProjectCompatibilityGate _projectCompatibility;
@@ -248,8 +249,11 @@ namespace Editor
         private InteropDependencies.PathEdit.IPathEditGate _pathEdit;
 
         // The gates below answer through GateProxy, made on first use: they keep event subscriptions
-        // and refuse the rest, as the stand-in holds no cursor images, captions, project content,
-        // proxy files or paths; the audio editor's gate answers what its panel asks when made.
+        // and refuse the rest, as the stand-in holds no media properties, cursor images, captions,
+        // project content, proxy files or paths; the audio editor's gate answers what its panel asks
+        // when made.
+        public IPropertiesPanel GetPropertiesGate() => _properties ??= GateProxy.Create<IPropertiesPanel>(new object());
+
         public InteropDependencies.CursorImage.ICursorImageGate GetCursorImageGate() => _cursorImage ??= GateProxy.Create<InteropDependencies.CursorImage.ICursorImageGate>(new object());
 
         public IDynamicCaptionGate GetDynamicCaptionGate() => _dynamicCaption ??= GateProxy.Create<IDynamicCaptionGate>(new object());
