@@ -84,19 +84,19 @@ namespace Editor
 
         /// <summary>
         /// The gates the editor's composition registers for their interfaces, but for the editor
-        /// interop and the gates with WPF types; <see cref="AllGates"/> adds them.
+        /// interop and the bridge gate, which carry WPF types; <see cref="AllGates"/> adds them.
         /// </summary>
         public IEnumerable<object> Gates => new object[] { EditorState, ProgramInfoGate, UrlLauncherGate, RegistrationGate, MediaBinGate, CanvasGate, EditorConfig, ZipFileInspector, Updater, AnalyticsGate, CrashHandler, NativeConfigGate, FileInfoProviderGate, CursorElevationGate, ControlCommandCombiner, VoiceNarrationGate, AssetServiceGate, AudioSynchronizerGate, MediaPreviewManager, ExporterGate, PostProductionGate, ProjectInfoGate, SelectionGate }.Concat(Renderer.Functions);
 
         /// <summary>
-        /// The gates with WPF types that the editor interop hands out by no method of its own are
-        /// registered beside it.
+        /// The bridge gate carries WPF types and the editor interop hands it out by no method of its
+        /// own, so it is registered beside the interop.
         /// </summary>
-        public IEnumerable<object> AllGates => Gates.Append(EditorInterop).Append(AssetLibraryGate).Append(BridgeGate);
+        public IEnumerable<object> AllGates => Gates.Append(EditorInterop).Append(BridgeGate);
 
         // The engine's gates that the editor interop hands out by no method of its own, each answering
         // through GateProxy: they keep event subscriptions and refuse the rest, as the stand-in holds
-        // no asset library, asset service, audio, preview, production, project content or selection.
+        // no asset service, audio, preview, production, project content, selection or bridge.
         public InteropDependencies.AssetService.IAssetServiceGate AssetServiceGate { get; } = GateProxy.Create<InteropDependencies.AssetService.IAssetServiceGate>(new object());
 
         public InteropDependencies.AudioSynchronizer.IAudioSynchronizerGate AudioSynchronizerGate { get; } = GateProxy.Create<InteropDependencies.AudioSynchronizer.IAudioSynchronizerGate>(new object());
@@ -111,14 +111,11 @@ namespace Editor
 
         public ISelectionGate SelectionGate { get; } = GateProxy.Create<ISelectionGate>(new object());
 
-        private InteropDependencies.AssetLibrary.IAssetLibraryGate _assetLibrary;
         private InteropDependencies.Bridge.IBridgeGate _bridge;
 
         /// <summary>
-        /// The asset library and bridge gates carry WPF types, so they are made on first use.
+        /// The bridge gate carries WPF types, so it is made on first use.
         /// </summary>
-        public InteropDependencies.AssetLibrary.IAssetLibraryGate AssetLibraryGate => _assetLibrary ??= GateProxy.Create<InteropDependencies.AssetLibrary.IAssetLibraryGate>(new object());
-
         public InteropDependencies.Bridge.IBridgeGate BridgeGate => _bridge ??= GateProxy.Create<InteropDependencies.Bridge.IBridgeGate>(new object());
 
         /// <summary>
@@ -240,6 +237,7 @@ namespace Editor
         public IThemeGate GetThemeGate() => _theme ??= new ThemeGate();
 
         private IPropertiesPanel _properties;
+        private InteropDependencies.AssetLibrary.IAssetLibraryGate _assetLibrary;
         private InteropDependencies.CursorImage.ICursorImageGate _cursorImage;
         private IDynamicCaptionGate _dynamicCaption;
         private IProjectCompatibilityGate _projectCompatibility;
@@ -249,10 +247,12 @@ namespace Editor
         private InteropDependencies.PathEdit.IPathEditGate _pathEdit;
 
         // The gates below answer through GateProxy, made on first use: they keep event subscriptions
-        // and refuse the rest, as the stand-in holds no media properties, cursor images, captions,
-        // project content, proxy files or paths; the audio editor's gate answers what its panel asks
-        // when made.
+        // and refuse the rest, as the stand-in holds no media properties, asset library, cursor images,
+        // captions, project content, proxy files or paths; the audio editor's gate answers what its
+        // panel asks when made.
         public IPropertiesPanel GetPropertiesGate() => _properties ??= GateProxy.Create<IPropertiesPanel>(new object());
+
+        public InteropDependencies.AssetLibrary.IAssetLibraryGate GetAssetLibraryGate() => _assetLibrary ??= GateProxy.Create<InteropDependencies.AssetLibrary.IAssetLibraryGate>(new object());
 
         public InteropDependencies.CursorImage.ICursorImageGate GetCursorImageGate() => _cursorImage ??= GateProxy.Create<InteropDependencies.CursorImage.ICursorImageGate>(new object());
 
