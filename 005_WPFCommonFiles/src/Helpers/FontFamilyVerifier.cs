@@ -4,7 +4,7 @@ using WPFCommonFiles.Fonts;
 
 namespace WPFCommonFiles.Helpers
 {
-    public class FontFamilyVerifier : IFontFamilyVerifier
+    public class FontFamilyVerifier : IFontFamilyVerifier, WPFCommonFiles.Interfaces.IFontFamilyVerifier
     {
         public bool IsValidFontFamily(string fontName)
         {

@@ -111,6 +111,16 @@ namespace WPFCamtasia.Initialization
             container.RegisterInstance<Action<List<string>>>(files => container.Resolve<ILibraryViewModel>().CreateAssetFromFiles(files));
             container.RegisterInstance<ShowGoogleDriveImportDialogFunction>(() => container.Resolve<IEditorInterop>().ShowGoogleDriveImportDialog());
             container.RegisterFactory<InteropDependencies.Proxy.IProxySourceGate>(() => container.Resolve<IEditorInterop>().GetProxySourceGate());
+            container.RegisterFactory<IPropertiesPanel>(() => container.Resolve<IEditorInterop>().GetPropertiesGate());
+            // The editor's functions: the engine knows the project folder and whether the project
+            // came from a template; the shortcuts no category lists can't be changed by the user.
+            container.RegisterInstance<GetProjectFolderFunction>(() => container.Resolve<InteropDependencies.ApplicationInfo.IProgramInfoGate>().GetProjectFolder());
+            container.RegisterInstance<IsEditingProjectBasedOnTemplateFunction>(() => container.Resolve<IEditorInterop>().IsEditingProjectBasedOnTemplate());
+            container.RegisterInstance<GetReservedShortcutsFunction>(Shortcuts.ShortcutCategory.ShortcutCommandIDsNotInCategories);
+            container.RegisterInstance<PromptOpenZippedProjectDialogFunction>(ProjectImportAsZipPrompter.PromptOpenZippedProjectDialog);
+            // Each asset download reports its progress to the download mediator; the downloads share one HttpClient.
+            container.RegisterInstance<WPFCommonFiles.DownloadAssets.AssetStoreDownloadFunction>(() => new Progress<Downloads.DownloadProgress>(container.Resolve<WPFCommonFiles.DownloadAssets.IAssetServiceDownloadMediator>().OnDownloadProgress));
+            container.RegisterInstance(new System.Net.Http.HttpClient());
             // The output plug-ins' context: its one implementation, whose contract stands outside the
             // assemblies above.
             container.Register<IPluginContext, OutputPluginContext>();
@@ -145,13 +155,17 @@ namespace WPFCamtasia.Initialization
         }
 
         /// <summary>
-        /// Registers the makers of the preview windows (the media preview and its full-screen view) that
-        /// the preview window manager owns; windows carry WPF types, so the start adds them where WPF runs.
+        /// Registers the makers of the preview windows (the media preview, its full-screen view and the
+        /// streaming preview) that the preview window managers own, and of the reusable dialogs' contents;
+        /// windows and dialog contents carry WPF types, so the start adds them where WPF runs.
         /// </summary>
         public static void AddPreviewWindows(ComponentContainer container)
         {
             container.RegisterInstance<GetPreviewWindowOwner>(() => new Preview.PreviewWindowOwner(() => new Preview.PreviewWindow()));
             container.RegisterInstance<GetFullScreenPreviewWindowOwner>(() => new Preview.PreviewWindowOwner(() => new Preview.FullPreviewWindow()));
+            container.RegisterInstance<WPFCommonFiles.Preview.GetStreamingPreviewWindowOwner>(() => new Preview.PreviewWindowOwner(() => new WPFCommonFiles.Preview.StreamingPreviewWindow()));
+            // The reusable dialogs' contents are created by their type.
+            container.RegisterInstance<WPFSharedFiles.Dialogs.ReusableDialogContentCreatorFunc>(type => (WPFSharedFiles.Dialogs.ReusableDialogContent)container.Resolve(type));
         }
 
         /// <summary>

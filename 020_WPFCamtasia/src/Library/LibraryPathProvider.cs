@@ -11,7 +11,7 @@ namespace WPFCamtasia.Library
     /// Supplies library locations from program info, falling back when the remembered export folder
     /// is gone.
     /// </summary>
-    public class LibraryPathProvider: ILibraryPathProvider
+    public class LibraryPathProvider: ILibraryPathProvider, WPFCommonFiles.Library.ILibraryPathProvider
     {
         private readonly IProgramInfoGate _programInfoGate;
         private readonly IEditorConfig _editorConfig;

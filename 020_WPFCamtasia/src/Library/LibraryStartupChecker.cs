@@ -15,7 +15,7 @@ namespace WPFCamtasia.Library
     /// At startup scans the library folder for .libzip archives whose entries could escape their
     /// folder and reports them.
     /// </summary>
-    public class LibraryStartupChecker: ILibraryStartupChecker, ILibraryStartupZipSlipFiles
+    public class LibraryStartupChecker: ILibraryStartupChecker, ILibraryStartupZipSlipFiles, WPFCommonFiles.Library.ILibraryStartupZipSlipFiles
     {
         private readonly IProgramInfoGate _programInfoGate;
         private readonly IDirectory _directory;

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
-using LanguageAssemblyIntegration;
 using NeverTranslateNS;
 using SharedManagedTypes.Zip;
 using SystemInterface.IO;
