@@ -1,6 +1,6 @@
 namespace WPFSharedFiles.Processes
 {
-    public class ProcessManager
+    public partial class ProcessManager
     {
         /// <summary>
         /// These values use their own numbering, not the Windows integrity level identifiers.

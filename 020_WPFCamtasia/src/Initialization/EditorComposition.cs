@@ -121,6 +121,12 @@ namespace WPFCamtasia.Initialization
             // Each asset download reports its progress to the download mediator; the downloads share one HttpClient.
             container.RegisterInstance<WPFCommonFiles.DownloadAssets.AssetStoreDownloadFunction>(() => new Progress<Downloads.DownloadProgress>(container.Resolve<WPFCommonFiles.DownloadAssets.IAssetServiceDownloadMediator>().OnDownloadProgress));
             container.RegisterInstance(new System.Net.Http.HttpClient());
+            // Theming: the manage-themes entry shows the theme manager; a logo is checked as a source added to a project.
+            container.RegisterInstance<Theming.GetManageThemesCommandFunction>(() => container.Resolve<Theming.IThemeManagerDisplayer>().DisplayThemeManagerCommand);
+            // (Theming's assembly declares a LogoValidatorFunction of its own; 005's theme classes take 005's.)
+            var logoValidatorFunction = typeof(Theming.Logo.ThemeLogoValidator).Assembly.GetType("Theming.LogoValidatorFunction");
+            Func<string, bool> validateLogo = fileName => container.Resolve<Theming.Logo.ThemeLogoValidator>().ValidateLogoFile(fileName);
+            container.RegisterInstance(logoValidatorFunction, validateLogo.Method.CreateDelegate(logoValidatorFunction, validateLogo.Target));
             // The output plug-ins' context: its one implementation, whose contract stands outside the
             // assemblies above.
             container.Register<IPluginContext, OutputPluginContext>();
@@ -156,14 +162,15 @@ namespace WPFCamtasia.Initialization
 
         /// <summary>
         /// Registers the makers of the preview windows (the media preview, its full-screen view and the
-        /// streaming preview) that the preview window managers own, and of the reusable dialogs' contents;
-        /// windows and dialog contents carry WPF types, so the start adds them where WPF runs.
+        /// streaming preview) that the preview window managers own, the theme manager's window and the
+        /// reusable dialogs' contents; these carry WPF types, so the start adds them where WPF runs.
         /// </summary>
         public static void AddPreviewWindows(ComponentContainer container)
         {
             container.RegisterInstance<GetPreviewWindowOwner>(() => new Preview.PreviewWindowOwner(() => new Preview.PreviewWindow()));
             container.RegisterInstance<GetFullScreenPreviewWindowOwner>(() => new Preview.PreviewWindowOwner(() => new Preview.FullPreviewWindow()));
             container.RegisterInstance<WPFCommonFiles.Preview.GetStreamingPreviewWindowOwner>(() => new Preview.PreviewWindowOwner(() => new WPFCommonFiles.Preview.StreamingPreviewWindow()));
+            container.RegisterInstance<Theming.GetThemeManagerWindowFunction>(() => container.Resolve<Theming.IThemeManagerOwner>().Window);
             // The reusable dialogs' contents are created by their type.
             container.RegisterInstance<WPFSharedFiles.Dialogs.ReusableDialogContentCreatorFunc>(type => (WPFSharedFiles.Dialogs.ReusableDialogContent)container.Resolve(type));
         }
