@@ -112,6 +112,19 @@ namespace WPFCamtasia.Initialization
             container.RegisterInstance<ShowGoogleDriveImportDialogFunction>(() => container.Resolve<IEditorInterop>().ShowGoogleDriveImportDialog());
             container.RegisterFactory<InteropDependencies.Proxy.IProxySourceGate>(() => container.Resolve<IEditorInterop>().GetProxySourceGate());
             container.RegisterFactory<IPropertiesPanel>(() => container.Resolve<IEditorInterop>().GetPropertiesGate());
+            // The engine's other gates that the editor's classes take, as the editor interop hands them out.
+            IEditorInterop Interop() => container.Resolve<IEditorInterop>();
+            container.RegisterFactory(() => Interop().GetAssetLibraryGate());
+            container.RegisterFactory(() => Interop().GetDeploymentSwitchGate());
+            container.RegisterFactory(() => Interop().GetProjectRatesGate());
+            container.RegisterFactory(() => Interop().GetEditingDimensionsDlgGate());
+            container.RegisterFactory(() => Interop().GetThemeGate());
+            container.RegisterFactory(() => Interop().GetCursorImageGate());
+            container.RegisterFactory(() => Interop().GetDynamicCaptionGate());
+            container.RegisterFactory(() => Interop().GetProjectCompatibilityGate());
+            container.RegisterFactory(() => Interop().GetProjectGate());
+            container.RegisterFactory(() => Interop().GetAudiateIntegrationGate());
+            container.RegisterFactory(() => Interop().GetPathEditGate());
             // The editor's functions: the engine knows the project folder and whether the project
             // came from a template; the shortcuts no category lists can't be changed by the user.
             container.RegisterInstance<GetProjectFolderFunction>(() => container.Resolve<InteropDependencies.ApplicationInfo.IProgramInfoGate>().GetProjectFolder());
