@@ -84,7 +84,7 @@ namespace Editor
 
         /// <summary>
         /// The gates the editor's composition registers for their interfaces, but for the editor
-        /// interop and the bridge gate, which carry WPF types; <see cref="AllGates"/> adds them.
+        /// interop, the bridge gate and the waveform store, which carry WPF types; <see cref="AllGates"/> adds them.
         /// </summary>
         public IEnumerable<object> Gates => new object[] { EditorState, ProgramInfoGate, UrlLauncherGate, RegistrationGate, MediaBinGate, CanvasGate, EditorConfig, ZipFileInspector, Updater, AnalyticsGate, CrashHandler, NativeConfigGate, FileInfoProviderGate, CursorElevationGate, ControlCommandCombiner, VoiceNarrationGate, AssetServiceGate, AudioSynchronizerGate, MediaPreviewManager, ExporterGate, PostProductionGate, ProjectInfoGate, SelectionGate }.Concat(Renderer.Functions);
 
@@ -92,7 +92,7 @@ namespace Editor
         /// The bridge gate carries WPF types and the editor interop hands it out by no method of its
         /// own, so it is registered beside the interop.
         /// </summary>
-        public IEnumerable<object> AllGates => Gates.Append(EditorInterop).Append(BridgeGate);
+        public IEnumerable<object> AllGates => Gates.Append(EditorInterop).Append(BridgeGate).Append(WaveformStore);
 
         // The engine's gates that the editor interop hands out by no method of its own, each answering
         // through GateProxy: they keep event subscriptions and refuse the rest, as the stand-in holds
@@ -117,6 +117,13 @@ namespace Editor
         /// The bridge gate carries WPF types, so it is made on first use.
         /// </summary>
         public InteropDependencies.Bridge.IBridgeGate BridgeGate => _bridge ??= GateProxy.Create<InteropDependencies.Bridge.IBridgeGate>(new object());
+
+        private WaveformProvider _waveformProvider;
+
+        /// <summary>
+        /// The waveform store's gate names the timeline's media view models (WPF types), so it is made on first use.
+        /// </summary>
+        public object WaveformStore => _waveformProvider ??= new WaveformProvider();
 
         /// <summary>
         /// Set by the start once the editor's handler exists; the engine gives it each launch's arguments.
