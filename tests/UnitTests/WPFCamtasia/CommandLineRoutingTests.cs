@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.IO;
 using System.Threading.Tasks;
+using Editor;
 using Prism.Events;
 using Theming.ThemeActions;
 using WPFCamtasia.CommandLine;
@@ -9,7 +11,12 @@ using WPFCommonFiles.CommandLine;
 using WPFCommonFiles.CustomControls;
 using WPFCommonFiles.Protocol;
 using WPFCommonFiles.Protocol.ProtocolHandlers;
+using WPFCamtasia.Initialization;
 using WPFCamtasia.Packaging;
+using WPFCamtasia.Project;
+using WPFCommonFiles.Mediators;
+using WPFCommonFiles.Project;
+using UnitTests.Timeline;
 using Xunit;
 using CommandLineParser = WPFCamtasia.CommandLine.CommandLineParser;
 
@@ -72,6 +79,48 @@ namespace UnitTests.WPFCamtasia
             Assert.Equal(CommandLineAction.StartFromRecorder, recorded.CommandLineAction);
             Assert.Equal("take.trec", recorded.FileName);
             Assert.False(none.Any());
+        }
+
+        [Fact]
+        public void ProjectAndTemplateFilesGoToTheirHandlersAndAnUnknownExtensionToNone()
+        {
+            var container = EditorComposition.CreateContainer(new EditorEngine(Path.Combine(Path.GetTempPath(), Path.GetRandomFileName())).Gates);
+            // The loader, the importer and the template manager take WPF types; they are recorded.
+            var (loader, loaderCalls) = Recorder<IProjectLoader>.Create();
+            var (importer, importerCalls) = Recorder<IProjectImporter>.Create();
+            var (libzips, libzipCalls) = Recorder<ILibzipMediator>.Create();
+            container.RegisterInstance(loader);
+            container.RegisterInstance(importer);
+            container.RegisterInstance(libzips);
+            container.RegisterInstance(Recorder<ITemplateManagerLauncher>.Create().Proxy);
+            container.RegisterInstance<IImportConflictResolverFactory>(new ConflictResolvers());
+            var themes = new ThemeImporter();
+            var packages = new PackageImporter();
+            var handlers = new ICommandLineHandler[]
+            {
+                container.Resolve<ProjectCommandLineHandler>(), container.Resolve<TemplateCommandLineHandler>(), container.Resolve<LibraryCommandLineHandler>(),
+                new PackageCommandLineHandler(packages), new ThemeCommandLineHandler(themes, new ConflictResolvers()),
+            };
+            var parser = new CommandLineParser(new NoOpProtocolHandlerRegistry());
+            bool Route(string file)
+            {
+                var args = parser.ParseArgs(new[] { file });
+                var handler = handlers.FirstOrDefault(h => h.CanHandleCommandLine(args));
+                handler?.HandleCommandLine(args);
+                return handler != null;
+            }
+
+            Assert.True(Route("Demo.TSCPROJ"));
+            Assert.True(Route("Intro.tsctemplate"));
+            Assert.True(Route("Shared.camtemplate"));
+            Assert.False(Route("notes.xyz"));
+
+            Assert.Equal(new object[] { "Demo.TSCPROJ", "Demo" }, loaderCalls.ArgsOf("OpenProject"));
+            Assert.Equal("Intro.tsctemplate", loaderCalls.ArgsOf("OpenTemplate")[0]);
+            Assert.Equal("Shared.camtemplate", importerCalls.ArgsOf("ImportFileAsTemplate")[0]);
+            Assert.Empty(libzipCalls.Calls);
+            Assert.Empty(themes.Imported);
+            Assert.Empty(packages.Imported);
         }
     }
 }

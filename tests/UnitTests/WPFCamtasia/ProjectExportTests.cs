@@ -7,6 +7,7 @@ using SystemWrapper.IO;
 using WPFCamtasia;
 using WPFCamtasia.Initialization;
 using WPFCamtasia.Project;
+using WPFCommonFiles.WindowWrappers;
 using Xunit;
 
 namespace UnitTests.WPFCamtasia
@@ -43,6 +44,46 @@ namespace UnitTests.WPFCamtasia
             Assert.Equal(new[] { "Demo.tscproj", "take.mp4" }, archive.Entries.Select(e => e.FullName).OrderBy(n => n));
             using var project = new StreamReader(archive.GetEntry("Demo.tscproj").Open());
             Assert.Equal("take.mp4", project.ReadToEnd());
+        }
+
+        // The main window that would own a replace prompt is WPF's; the unzipper only hands it on.
+        private class NoWindowOwners : IWindowOwnerResolverProvider
+        {
+            public IWindowOwnerResolver GetThemeWindowOwnerResolver() => null;
+
+            public IWindowOwnerResolver GetMainWindowResolver() => null;
+        }
+
+        [Fact]
+        public void AZippedProjectIsUnpackedIntoAFolderNamedForItWithItsMediaAndSessionsAndAnArchiveWithoutOneIsRefused()
+        {
+            var dataFolder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            var container = EditorComposition.CreateContainer(new EditorEngine(dataFolder).Gates);
+            container.RegisterInstance<IWindowOwnerResolverProvider>(new NoWindowOwners());
+            var unzipper = container.Resolve<IProjectUnzipper>();
+            string Archive(string name, params string[] entries)
+            {
+                var path = Path.Combine(dataFolder, name);
+                using var archive = ZipFile.Open(path, ZipArchiveMode.Create);
+                foreach (var entry in entries)
+                {
+                    using var writer = new StreamWriter(archive.CreateEntry(entry).Open());
+                    writer.Write(entry);
+                }
+                return path;
+            }
+            var projects = Directory.CreateDirectory(Path.Combine(dataFolder, "Projects")).FullName;
+
+            var project = unzipper.UnpackProjectAsync(Archive("Demo.zip", "Demo/Demo.tscproj", "Demo/take.mp4", "Demo/sessions/a/b.trec"), projects, new Progress<double>()).Result;
+
+            // The project gets a folder named for it, with the project file's extension.
+            var folder = Path.Combine(projects, "Demo.tscproj");
+            Assert.Equal(Path.Combine(folder, "Demo.tscproj"), project);
+            Assert.Equal("Demo/take.mp4", File.ReadAllText(Path.Combine(folder, "take.mp4")));
+            Assert.Equal("Demo/sessions/a/b.trec", File.ReadAllText(Path.Combine(folder, "sessions", "a", "b.trec")));
+
+            var refused = Assert.Throws<AggregateException>(() => unzipper.UnpackProjectAsync(Archive("Notes.zip", "notes.txt"), projects, new Progress<double>()).Wait());
+            Assert.IsType<InvalidZippedProjectException>(refused.InnerException);
         }
     }
 }
