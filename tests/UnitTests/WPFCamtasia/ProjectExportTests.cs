@@ -7,6 +7,9 @@ using SystemWrapper.IO;
 using WPFCamtasia;
 using WPFCamtasia.Initialization;
 using WPFCamtasia.Project;
+using WPFCommonFiles.CustomControls;
+using WPFCommonFiles.FileAccessor;
+using WPFCommonFiles.Templates;
 using WPFCommonFiles.WindowWrappers;
 using Xunit;
 
@@ -84,6 +87,49 @@ namespace UnitTests.WPFCamtasia
 
             var refused = Assert.Throws<AggregateException>(() => unzipper.UnpackProjectAsync(Archive("Notes.zip", "notes.txt"), projects, new Progress<double>()).Wait());
             Assert.IsType<InvalidZippedProjectException>(refused.InnerException);
+        }
+
+        private class ReplaceAnswer : IImportConflictResolver
+        {
+            public bool Replace;
+            public int Prompts;
+
+            public bool PromptForReplacingContent(string content, IWindowOwnerResolver windowOwnerResolver)
+            {
+                Prompts++;
+                return Replace;
+            }
+        }
+
+        [Fact]
+        public void ATemplateIsUnpackedUnderItsIdAndNamedForItsArchiveAndTheSameIdIsReplacedOnlyWhenTheUserAgrees()
+        {
+            var dataFolder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            var container = EditorComposition.CreateContainer(new EditorEngine(dataFolder).Gates);
+            container.RegisterInstance<IWindowOwnerResolverProvider>(new NoWindowOwners());
+            var unzipper = container.Resolve<IProjectUnzipper>();
+            var templates = container.Resolve<ITemplatePathProvider>().FilePath;
+            var id = Guid.NewGuid();
+            var source = Directory.CreateDirectory(Path.Combine(dataFolder, "source")).FullName;
+            File.WriteAllText(Path.Combine(source, "Intro.tsctemplate"), "template");
+            container.Resolve<IFileAccessor<TemplateSerializationData>>().Write(new TemplateSerializationData(id, TemplateDefines.Version, "Old name", DateTime.Now), Path.Combine(source, TemplateDefines.TemplateInfoFile));
+            var archive = Path.Combine(dataFolder, "Company Intro.camtemplate");
+            ZipFile.CreateFromDirectory(source, archive);
+            string Unpack(ReplaceAnswer answer) => unzipper.UnpackTemplateAsync(archive, templates, answer, new Progress<double>()).Result;
+
+            var template = Unpack(new ReplaceAnswer());
+
+            Assert.Equal(Path.Combine(templates, id.ToString(), "Intro.tsctemplate"), template);
+            Assert.Equal("Company Intro", container.Resolve<ITemplateModifier>().GetTemplateInfo(Path.GetDirectoryName(template)).Name);
+
+            File.WriteAllText(template, "edited");
+            var declined = new ReplaceAnswer();
+            Assert.Equal(string.Empty, Unpack(declined));
+            Assert.Equal(1, declined.Prompts);
+            Assert.Equal("edited", File.ReadAllText(template));
+
+            Assert.Equal(template, Unpack(new ReplaceAnswer { Replace = true }));
+            Assert.Equal("template", File.ReadAllText(template));
         }
     }
 }
