@@ -85,7 +85,8 @@ namespace UnitTests.WPFCamtasia
         public void ProjectAndTemplateFilesGoToTheirHandlersAndAnUnknownExtensionToNone()
         {
             var container = EditorComposition.CreateContainer(new EditorEngine(Path.Combine(Path.GetTempPath(), Path.GetRandomFileName())).Gates);
-            // The loader, the importer and the template manager take WPF types; they are recorded.
+            // The loader, the importer and the template manager take WPF types, so they are recorded, and the
+            // libraries' mediator too, to see that it gets nothing.
             var (loader, loaderCalls) = Recorder<IProjectLoader>.Create();
             var (importer, importerCalls) = Recorder<IProjectImporter>.Create();
             var (libzips, libzipCalls) = Recorder<ILibzipMediator>.Create();
