@@ -2,7 +2,7 @@ using System;
 
 namespace WPFCommonFiles
 {
-    public class CamtasiaVersionProvider : ICamtasiaVersionProvider
+    public class CamtasiaVersionProvider : ICamtasiaVersionProvider, Versioning.ICamtasiaVersionProvider
     {
         public Version GetFullVersion()
         {
@@ -23,5 +23,10 @@ namespace WPFCommonFiles
             // Gives 22.1.1: major is 22 here, not 2022.
             return new Version(majorVersion, minorVersion, patchVersion);
         }
+
+        /// <summary>
+        /// The version that downloaded assets are checked against: the Windows supported version.
+        /// </summary>
+        public Version GetAssetCompatibilityVersion() => GetWindowsSupportedVersion();
     }
 }

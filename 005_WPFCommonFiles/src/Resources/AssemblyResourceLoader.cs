@@ -17,6 +17,14 @@ namespace WPFCommonFiles.ResourceLoading
 
 		private IAssembly Assembly => _assembly.Value;
 
+		public AssemblyResourceLoader(IAssemblyProvider assemblyProvider, IStreamReaderFactory streamReaderFactory)
+		{
+			_assemblyProvider = assemblyProvider ?? throw new System.ArgumentNullException(nameof(assemblyProvider));
+			_streamReaderFactory = streamReaderFactory ?? throw new System.ArgumentNullException(nameof(streamReaderFactory));
+			// The add-ons are embedded in this assembly.
+			_assembly = new System.Lazy<IAssembly>(() => _assemblyProvider.GetAssembly(typeof(AssemblyResourceLoader)));
+		}
+
 		public string[] GetResourceNames()
 		{
 			return Assembly.GetManifestResourceNames();
