@@ -227,6 +227,8 @@ namespace WPFCommonFiles.Interfaces
         List<ObjectId> AddEffectToSelectedMedia(string effectFilePath);
         List<ObjectId> AddClipSpeedToSelectedMedia();
         bool IsValidMediaForEffect(ObjectId mediaId, EffectType effectType);
+        void SelectEffect(ObjectId mediaId, ObjectId effectId, string effectModelName, bool isSelected, bool multiple);
+        bool IsValidMediaForEffect(ObjectId mediaId, string effectModelName);
         List<ObjectId> GetParentMediaOfAllSelectedEffects();
         bool IsAnyEffectSelected();
         /// <summary>

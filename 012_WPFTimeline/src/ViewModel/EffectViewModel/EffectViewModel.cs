@@ -77,13 +77,26 @@ namespace WPFTimeline.ViewModel.EffectViewModel
         public bool IsBypassed
         {
             get => _isBypassed;
-            set => SetProperty(ref _isBypassed, value);
+            set
+            {
+                if (SetProperty(ref _isBypassed, value))
+                {
+                    _effectManager.UpdateAreAllSelectedEffectsDisabled();
+                }
+            }
         }
 
         public bool IsSelected
         {
             get => _isSelected;
-            set => SetProperty(ref _isSelected, value);
+            set
+            {
+                if (SetProperty(ref _isSelected, value))
+                {
+                    _effectManager.UpdateAreAllSelectedEffectsDisabled();
+                    _effectManager.UpdateCanAllSelectedEffectsBeCopiedOrDisabled();
+                }
+            }
         }
 
         public void SetIsSelected(bool selected, bool multiple) =>
