@@ -25,6 +25,10 @@ namespace Editor
             MediaBinGate = GateProxy.Create<IMediaBinGate>(MediaBin);
             EditorConfig = new EditorConfig(new UpdaterConfig(new DeploymentSwitchProvider(new RegistryWrap())));
             Renderer = new Renderer(NativeConfigGate, ProgramInfoGate);
+            SelectionGate = GateProxy.Create<ISelectionGate>(Selection);
+            Selection.Reported = (eventName, e) => GateProxy.Raise(SelectionGate, eventName, e);
+            TrackGate = new TrackGate(Selection);
+            TimelineGate = new TimelineGate(Selection);
         }
 
         public EditorState EditorState { get; } = new EditorState();
@@ -96,7 +100,7 @@ namespace Editor
 
         // The engine's gates that the editor interop hands out by no method of its own, each answering
         // through GateProxy: they keep event subscriptions and refuse the rest, as the stand-in holds
-        // no asset service, audio, preview, production, project content, selection or bridge.
+        // no asset service, audio, preview, production, project content or bridge.
         public InteropDependencies.AssetService.IAssetServiceGate AssetServiceGate { get; } = GateProxy.Create<InteropDependencies.AssetService.IAssetServiceGate>(new object());
 
         public InteropDependencies.AudioSynchronizer.IAudioSynchronizerGate AudioSynchronizerGate { get; } = GateProxy.Create<InteropDependencies.AudioSynchronizer.IAudioSynchronizerGate>(new object());
@@ -109,7 +113,12 @@ namespace Editor
 
         public InteropDependencies.Project.IProjectInfoGate ProjectInfoGate { get; } = GateProxy.Create<InteropDependencies.Project.IProjectInfoGate>(new object());
 
-        public ISelectionGate SelectionGate { get; } = GateProxy.Create<ISelectionGate>(new object());
+        /// <summary>
+        /// The media and markers selected on the timeline, which the selection gate answers from.
+        /// </summary>
+        public Selection Selection { get; } = new Selection();
+
+        public ISelectionGate SelectionGate { get; }
 
         private InteropDependencies.Bridge.IBridgeGate _bridge;
 
@@ -163,9 +172,9 @@ namespace Editor
 
         public Mixer Mixer { get; } = new Mixer();
 
-        public TrackGate TrackGate { get; } = new TrackGate();
+        public TrackGate TrackGate { get; }
 
-        public TimelineGate TimelineGate { get; } = new TimelineGate();
+        public TimelineGate TimelineGate { get; }
 
         private ITrack _track;
         private ITimeline _timeline;

@@ -1,6 +1,7 @@
 // Stand-in for the native engine's timeline: a mixer that reports the tracks added to it and removed
 // from it, a track gate that keeps the locks and the groups' expanded states it is told, and a
-// timeline gate that keeps which accelerator tables are suppressed. Nothing is rendered or mixed.
+// timeline gate that keeps which accelerator tables are suppressed; both hand the media and markers
+// selected to the engine's selection. Nothing is rendered or mixed.
 using System;
 using System.Collections.Generic;
 using InteropDependencies;
@@ -53,10 +54,22 @@ namespace Editor
     }
 
     /// <summary>
-    /// What the track gate (<see cref="ITrack"/>, through <see cref="GateProxy"/>) is told.
+    /// What the track gate (<see cref="ITrack"/>, through <see cref="GateProxy"/>) is told; the media
+    /// selected go to the engine's <see cref="Selection"/>.
     /// </summary>
     public class TrackGate
     {
+        private readonly Selection _selection;
+
+        public TrackGate(Selection selection)
+        {
+            _selection = selection;
+        }
+
+        public void SetIsMediaSelected(ObjectId mediaId, bool selected, bool multiple) => _selection.SetIsMediaSelected(mediaId, selected, multiple);
+
+        public void SetAreMultipleMediasSelected(List<ObjectId> mediaIds, bool selected) => _selection.SetAreMultipleMediasSelected(mediaIds, selected);
+
         public Dictionary<ObjectId, bool> LockedTracks { get; } = new Dictionary<ObjectId, bool>();
 
         public void SetTrackLocked(ObjectId trackId, bool isLocked) => LockedTracks[trackId] = isLocked;
@@ -68,10 +81,22 @@ namespace Editor
 
     /// <summary>
     /// What the timeline gate (<see cref="ITimeline"/>, through <see cref="GateProxy"/>) is told: the
-    /// keys of the menus that suppress the editor's accelerators while they are open.
+    /// keys of the menus that suppress the editor's accelerators while they are open; the markers
+    /// selected go to the engine's <see cref="Selection"/>.
     /// </summary>
     public class TimelineGate
     {
+        private readonly Selection _selection;
+
+        public TimelineGate(Selection selection)
+        {
+            _selection = selection;
+        }
+
+        public void SelectMarker(ObjectId markerId, bool isSelected, bool multiple) => _selection.SelectMarker(markerId, isSelected, multiple);
+
+        public void SelectMarker(ObjectId mediaId, ObjectId markerId, bool isSelected, bool multiple) => _selection.SelectMarker(mediaId, markerId, isSelected, multiple);
+
         public HashSet<string> SuppressedAcceleratorTables { get; } = new HashSet<string>();
 
         public void SuppressAcceleratorTable(string key) => SuppressedAcceleratorTables.Add(key);
