@@ -21,7 +21,7 @@ namespace WPFCommonFiles.Snagit
 
         public void DisplaySnagitLaunchFailure()
         {
-            ReusableDialog.ShowModal(new MessageBoxContent(_urlLauncherGate, string.Format(Resources.IDS_Audiate_Launch_Error, "Camtasia Snagit"), MessageBoxContentImage.Error, true, false), false);
+            ReusableDialog.ShowModal(new MessageBoxContent(_urlLauncherGate, string.Format(Resources.IDS_Snagit_Launch_Error, "Camtasia Snagit"), MessageBoxContentImage.Error, true, false), false);
         }
     }
 }
