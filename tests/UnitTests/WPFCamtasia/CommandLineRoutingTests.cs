@@ -118,7 +118,8 @@ namespace UnitTests.WPFCamtasia
 
             Assert.Equal(new object[] { "Demo.TSCPROJ", "Demo" }, loaderCalls.ArgsOf("OpenProject"));
             Assert.Equal("Intro.tsctemplate", loaderCalls.ArgsOf("OpenTemplate")[0]);
-            Assert.Equal("Shared.camtemplate", importerCalls.ArgsOf("ImportFileAsTemplate")[0]);
+            // With the template manager closed, the import offers to start a project from the template.
+            Assert.Equal(new object[] { "Shared.camtemplate", null, true }, importerCalls.ArgsOf("ImportFileAsTemplate"));
             Assert.Empty(libzipCalls.Calls);
             Assert.Empty(themes.Imported);
             Assert.Empty(packages.Imported);
