@@ -76,7 +76,7 @@ namespace WPFTimeline.ViewModel.ViewModelBase
     /// view-side state of one media and hands the edits to the managers it was given (media
     /// manager, keyframe modifier, track provider ...), which reach the engine's gates.
     /// </summary>
-    public abstract partial class MediaViewModelBase : IMediaViewModel, IDisposable
+    public abstract partial class MediaViewModelBase : IMediaViewModel, IKeyframeHost, ISectionHeightProvider, IDisposable
     {
         private readonly IMediaReplacer _mediaReplacer;
         private readonly IWaveformManager _waveformManager;
@@ -757,6 +757,7 @@ namespace WPFTimeline.ViewModel.ViewModelBase
         public void AddAudioLevelKeyframe(AudioLevelKeyframeViewModel keyframeVMToAdd)
         {
             AudioLevelKeyframeList.Add(keyframeVMToAdd);
+            LinkAudioLevelKeyframes();
             OnPropertyChanged(nameof(HasAudioPoints));
             OnPropertyChanged(nameof(HasItemsToRemove));
         }
@@ -901,8 +902,32 @@ namespace WPFTimeline.ViewModel.ViewModelBase
         {
             if (keyframeList.Remove(keyframe))
             {
+                if (keyframeType != AnimationType.Visual)
+                {
+                    LinkAudioLevelKeyframes();
+                }
                 OnPropertyChanged(keyframeType == AnimationType.Visual ? nameof(HasAnimation) : nameof(HasAudioPoints));
                 OnPropertyChanged(nameof(HasItemsToRemove));
+            }
+        }
+
+        public void OnChildKeyframeTimeChanged(ObjectId keyframeId, AnimationType keyframeType)
+        {
+            if (keyframeType == AnimationType.AudioLevel)
+            {
+                LinkAudioLevelKeyframes();
+            }
+        }
+
+        /// <summary>
+        /// Links each audio point to the next one in time, the last to none.
+        /// </summary>
+        private void LinkAudioLevelKeyframes()
+        {
+            var points = AudioLevelKeyframeList.OrderBy(keyframe => keyframe.KeyframeParametricFrame).ToList();
+            for (int i = 0; i < points.Count; i++)
+            {
+                points[i].NextKeyframe = i + 1 < points.Count ? points[i + 1] : null;
             }
         }
 
