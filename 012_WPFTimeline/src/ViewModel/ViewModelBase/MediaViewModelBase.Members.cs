@@ -76,7 +76,7 @@ namespace WPFTimeline.ViewModel.ViewModelBase
     /// view-side state of one media and hands the edits to the managers it was given (media
     /// manager, keyframe modifier, track provider ...), which reach the engine's gates.
     /// </summary>
-    public abstract partial class MediaViewModelBase : IMediaViewModel, IKeyframeHost, ISectionHeightProvider, IDisposable
+    public abstract partial class MediaViewModelBase : IMediaViewModel, IKeyframeHost, ISectionHeightProvider, IEffectDropTarget, IAnimationDropTarget, ITransitionDropTarget, IDisposable
     {
         private readonly IMediaReplacer _mediaReplacer;
         private readonly IWaveformManager _waveformManager;
@@ -572,6 +572,54 @@ namespace WPFTimeline.ViewModel.ViewModelBase
         public bool IsValidAnimationDrag => DragState?.IsAnimationDragging == true && IsVisual;
 
         public bool IsValidEffectDrag => DragState?.IsEffectDragging == true;
+
+        /// <summary>
+        /// The clip an effect was dropped on is selected, if it is not already.
+        /// </summary>
+        public void FinishEffectDrop(string effectModelName)
+        {
+            if (!IsSelected)
+            {
+                MediaManager.SetIsMediaSelected(MediaId, true, false);
+            }
+        }
+
+        /// <summary>
+        /// Audio clips take no animations or transitions.
+        /// </summary>
+        public bool CanAcceptAnimationDrop() => MediaType != MediaTypes.Audio;
+
+        /// <summary>
+        /// A drop on a selected clip applies to the whole selection, so each selected clip's flag
+        /// is cleared.
+        /// </summary>
+        public void FinishAnimationDrop()
+        {
+            var clips = IsSelected ? MediaProvider.SelectedMedia() : new List<IMediaViewModel> { this };
+            foreach (var clip in clips)
+            {
+                clip.AnimationBeingAdded = false;
+            }
+        }
+
+        public bool CanAcceptTransitionDrop() => MediaType != MediaTypes.Audio;
+
+        public IMediaViewModel TransitionParent => this;
+
+        /// <summary>
+        /// A transition dropped on a selected clip goes to every selected clip.
+        /// </summary>
+        public void AddTransition(string transition, InteropDependencies.Transitions.TransitionPosition transitionPosition)
+        {
+            if (IsSelected)
+            {
+                ParentTrack.AddTransitionToSelectedMedia(transition, transitionPosition);
+            }
+            else
+            {
+                ParentTrack.AddTransitionToMedia(MediaId, transition, transitionPosition);
+            }
+        }
 
         #endregion
 
