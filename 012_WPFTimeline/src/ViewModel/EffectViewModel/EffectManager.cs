@@ -126,7 +126,7 @@ namespace WPFTimeline.ViewModel.EffectViewModel
         /// Effects on media that cannot be edited (such as on a locked track) are not deleted.
         /// </summary>
         public bool CanDeleteSelectedEffects() =>
-            _mediaProvider.AllMedia().Any(media => !media.IsNotEditable && EffectsOf(media).Any(effect => effect.IsSelected));
+            _mediaProvider.AllMedia().Any(media => EffectsOf(media).Any(effect => effect.IsSelected) && !media.IsNotEditable);
 
         public bool AreAnyEffectsWithNameSelected(params string[] effectModelNames) =>
             SelectedEffects().Any(effect => effectModelNames.Contains(effect.EffectModelName));
