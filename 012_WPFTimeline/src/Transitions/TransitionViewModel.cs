@@ -23,7 +23,7 @@ using IDragState = WPFCommonFiles.Drags.IDragState;
 
 namespace WPFTimeline.Transitions
 {
-    public class TransitionViewModel : ViewModelBase, ITransitionViewModel
+    public class TransitionViewModel : ViewModelBase, ITransitionViewModel, WPFTimeline.Media.ITransitionDropTarget
     {
         ObjectId _LeftConnectedMediaId  = 0;
         ObjectId _RightConnectedMediaId = 0;
@@ -435,6 +435,16 @@ namespace WPFTimeline.Transitions
             // Returns -1 when no parent media is found.
             return -1;
         }
+
+        /// <summary>
+        /// A transition dropped on this one goes to its parent media, as one dropped on that media.
+        /// </summary>
+        public IMediaViewModel TransitionParent => GetParentMedia();
+
+        public bool CanAcceptTransitionDrop() => true;
+
+        public void AddTransition(string transition, TransitionPosition transitionPosition) =>
+            (TransitionParent as WPFTimeline.Media.ITransitionDropTarget)?.AddTransition(transition, transitionPosition);
 
         IMediaViewModel GetParentMedia()
         {
