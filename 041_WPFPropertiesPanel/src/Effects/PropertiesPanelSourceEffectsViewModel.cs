@@ -8,13 +8,6 @@ using InteropDependencies.Effects;
 
 namespace WPFPropertiesPanel.Effects
 {
-    public interface IPropertiesPanelSourceEffectsViewModel
-    {
-        void UpdateSourceEffects(IEnumerable<SourceEffectDef> sourceEffects);
-        void UpdateSourceEffectProperties(IEnumerable<SourceEffectDef> sourceEffects);
-    }
-
-
     public class PropertiesPanelSourceEffectsViewModel : BindableBase, IPropertiesPanelSourceEffectsViewModel
     {
         private readonly IDynamicEffectViewModelFactory _dynamicEffectViewModelFactory;
