@@ -15,51 +15,11 @@ using System.Windows.Media;
 using Theming.Colors;
 using WPFPropertiesPanel.Effects;
 using WPFPropertiesPanel.Presets;
-using WPFPropertiesPanel.Presets.ViewModel;
 using WPFPropertiesPanel.ViewModel;
 using PropertyType = InteropDependencies.PropertiesPanel.PropertyType;
 
 namespace WPFPropertiesPanel.CursorEffects
 {
-    public interface IRightClickRingsViewModel : IBypassableEffectModifier<RightClickRingsViewModel>, IPresetableEffectModifier<RightClickRingsViewModel>
-    {
-        IEffectModifier EffectModifier { get; }
-        ITimelineSelectionState TimelineSelectionState { get; }
-        IThemeColorPaletteFactory ThemeColorPaletteFactory { get; }
-        IControlCommandCombiner ControlCommandCombiner { get; }
-
-        IBypassableEffectViewModel BypassableEffectViewModel { get; }
-        IPropertiesExpander PropertiesExpander { get; }
-        IPresetableEffectViewModel PresetableEffectViewModel { get; }
-
-        Color Color { get; set; }
-        bool IsColorRevertable { get; set; }
-
-        double Opacity { get; set; }
-        bool IsOpacityRevertable { get; set; }
-
-        double Size { get; set; }
-        bool IsSizeRevertable { get; set; }
-
-        double Width { get; set; }
-        bool IsWidthRevertable { get; set; }
-
-        double Duration { get; set; }
-        bool IsDurationRevertable { get; set; }
-
-        bool? ShouldShowBefore { get; set; }
-        bool IsShouldShowBeforeRevertable { get; set; }
-
-        new ICommand RevertAllCommand { get; }
-
-        ICommand RevertColorCommand { get; }
-        ICommand RevertOpacityCommand { get; }
-        ICommand RevertSizeCommand { get; }
-        ICommand RevertWidthCommand { get; }
-        ICommand RevertDurationCommand { get; }
-        ICommand RevertShouldShowBeforeCommand { get; }
-    }
-
     /// <summary>
     /// Settings panel view model for the right-click rings effect. Each setter pushes its value to
     /// the effect through the properties panel, and each Revertable flag drives whether that

@@ -13,43 +13,11 @@ using Theming.Colors;
 using WPFPropertiesPanel.Effects;
 using System;
 using WPFPropertiesPanel.Presets;
-using WPFPropertiesPanel.Presets.ViewModel;
 using WPFPropertiesPanel.ViewModel;
 using PropertyType = InteropDependencies.PropertiesPanel.PropertyType;
 
 namespace WPFPropertiesPanel.CursorEffects
 {
-    public interface IRightClickRippleViewModel : IBypassableEffectModifier<RightClickRippleViewModel>, IPresetableEffectModifier<RightClickRippleViewModel>
-    {
-        IEffectModifier EffectModifier { get; }
-        ITimelineSelectionState TimelineSelectionState { get; }
-        IThemeColorPaletteFactory ThemeColorPaletteFactory { get; }
-        IControlCommandCombiner ControlCommandCombiner { get; }
-
-        IBypassableEffectViewModel BypassableEffectViewModel { get; }
-        IPropertiesExpander PropertiesExpander { get; }
-        IPresetableEffectViewModel PresetableEffectViewModel { get; }
-
-        double Size { get; set; }
-        bool IsSizeRevertable { get; set; }
-
-        double Intensity { get; set; }
-        bool IsIntensityRevertable { get; set; }
-
-        double Duration { get; set; }
-        bool IsDurationRevertable { get; set; }
-
-        bool? ShouldShowBefore { get; set; }
-        bool IsShouldShowBeforeRevertable { get; set; }
-
-        new ICommand RevertAllCommand { get; }
-
-        ICommand RevertSizeCommand { get; }
-        ICommand RevertIntensityCommand { get; }
-        ICommand RevertDurationCommand { get; }
-        ICommand RevertShouldShowBeforeCommand { get; }
-    }
-
     /// <summary>
     /// Settings panel view model for the right-click ripple effect. It follows the same pattern as
     /// the rings model but has no colour or width, and adds intensity.

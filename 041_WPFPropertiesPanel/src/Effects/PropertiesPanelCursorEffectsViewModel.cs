@@ -17,6 +17,8 @@ namespace WPFPropertiesPanel.Effects
         public ILeftClickSoundViewModel LeftClickSoundViewModel { get; }
         public ILeftClickTargetViewModel LeftClickTargetViewModel { get; }
         public ILeftClickWarpViewModel LeftClickWarpViewModel { get; }
+        public IRightClickRingsViewModel RightClickRingsViewModel { get; }
+        public IRightClickRippleViewModel RightClickRippleViewModel { get; }
         public IRightClickScopeViewModel RightClickScopeViewModel { get; }
         public IRightClickSoundViewModel RightClickSoundViewModel { get; }
         public IRightClickTargetViewModel RightClickTargetViewModel { get; }
@@ -29,6 +31,8 @@ namespace WPFPropertiesPanel.Effects
                                                      ILeftClickSoundViewModel leftClickSoundViewModel,
                                                      ILeftClickTargetViewModel leftClickTargetViewModel,
                                                      ILeftClickWarpViewModel leftClickWarpViewModel,
+                                                     IRightClickRingsViewModel rightClickRingsViewModel,
+                                                     IRightClickRippleViewModel rightClickRippleViewModel,
                                                      IRightClickScopeViewModel rightClickScopeViewModel,
                                                      IRightClickSoundViewModel rightClickSoundViewModel,
                                                      IRightClickTargetViewModel rightClickTargetViewModel,
@@ -41,6 +45,8 @@ namespace WPFPropertiesPanel.Effects
             LeftClickSoundViewModel = leftClickSoundViewModel ?? throw new ArgumentNullException(nameof(leftClickSoundViewModel));
             LeftClickTargetViewModel = leftClickTargetViewModel ?? throw new ArgumentNullException(nameof(leftClickTargetViewModel));
             LeftClickWarpViewModel = leftClickWarpViewModel ?? throw new ArgumentNullException(nameof(leftClickWarpViewModel));
+            RightClickRingsViewModel = rightClickRingsViewModel ?? throw new ArgumentNullException(nameof(rightClickRingsViewModel));
+            RightClickRippleViewModel = rightClickRippleViewModel ?? throw new ArgumentNullException(nameof(rightClickRippleViewModel));
             RightClickScopeViewModel = rightClickScopeViewModel ?? throw new ArgumentNullException(nameof(rightClickScopeViewModel));
             RightClickSoundViewModel = rightClickSoundViewModel ?? throw new ArgumentNullException(nameof(rightClickSoundViewModel));
             RightClickTargetViewModel = rightClickTargetViewModel ?? throw new ArgumentNullException(nameof(rightClickTargetViewModel));
@@ -57,6 +63,8 @@ namespace WPFPropertiesPanel.Effects
             LeftClickSoundViewModel.UpdateRevertableProperties(revertableProperties);
             LeftClickTargetViewModel.UpdateRevertableProperties(revertableProperties);
             LeftClickWarpViewModel.UpdateRevertableProperties(revertableProperties);
+            RightClickRingsViewModel.UpdateRevertableProperties(revertableProperties);
+            RightClickRippleViewModel.UpdateRevertableProperties(revertableProperties);
             RightClickScopeViewModel.UpdateRevertableProperties(revertableProperties);
             RightClickSoundViewModel.UpdateRevertableProperties(revertableProperties);
             RightClickTargetViewModel.UpdateRevertableProperties(revertableProperties);
@@ -73,6 +81,8 @@ namespace WPFPropertiesPanel.Effects
                 LeftClickSoundViewModel.BypassableEffectViewModel.UpdateIsBypassed();
                 LeftClickTargetViewModel.BypassableEffectViewModel.UpdateIsBypassed();
                 LeftClickWarpViewModel.BypassableEffectViewModel.UpdateIsBypassed();
+                RightClickRingsViewModel.BypassableEffectViewModel.UpdateIsBypassed();
+                RightClickRippleViewModel.BypassableEffectViewModel.UpdateIsBypassed();
                 RightClickScopeViewModel.BypassableEffectViewModel.UpdateIsBypassed();
                 RightClickSoundViewModel.BypassableEffectViewModel.UpdateIsBypassed();
                 RightClickTargetViewModel.BypassableEffectViewModel.UpdateIsBypassed();
