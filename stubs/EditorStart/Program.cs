@@ -30,6 +30,7 @@ namespace EditorStart
             var container = EditorComposition.CreateContainer(engine.AllGates);
             EditorComposition.AddTimeline(container);
             EditorComposition.AddPreviewWindows(container);
+            EditorComposition.AddIdentity(container);
             // The engine's crash handler tells the editor of a crash, which is tracked in the analytics.
             container.Resolve<IReveneraCrashReporter>().Initialize();
 

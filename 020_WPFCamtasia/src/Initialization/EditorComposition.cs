@@ -72,6 +72,10 @@ namespace WPFCamtasia.Initialization
             // The templates folder lies in the features folder under the local app data, as PathProviderFactory gives it.
             var featuresFolder = System.IO.Path.Combine(container.Resolve<InteropDependencies.ApplicationInfo.IProgramInfoGate>().GetCamtasiaLocalAppDataPath(), "Features");
             container.RegisterInstance<WPFCommonFiles.Templates.ITemplatePathProvider>(new TemplatePathProvider(featuresFolder));
+            // The themes lie beside them, one folder per major version of the theme model.
+            container.RegisterInstance<Theming.IThemePathProvider>(new Theming.ThemeDirectoryProvider(System.IO.Path.Combine(featuresFolder, "Theming-Release", Theming.Model.ThemeModelVersion.ModelVersion.Major.ToString())));
+            // The theme manager keeps whether its onboarding page was shown under the editor's plug-in key.
+            container.RegisterFactory<Theming.OnboardingSplashPage.IOnboardingStateProvider>(() => new Theming.OnboardingSplashPage.OnboardingState(container.Resolve<IEditorConfig>(), string.Empty, container.Resolve<SystemInterface.Microsoft.Win32.IRegistry>()));
             // SystemWrapper's classes (FileWrap, DirectoryWrap, ZipFileWrap ...) serve the interfaces they wrap.
             foreach (var wrapper in typeof(FileWrap).Assembly.GetExportedTypes().Where(t => t.IsClass && !t.IsAbstract))
             {
@@ -125,6 +129,7 @@ namespace WPFCamtasia.Initialization
             container.RegisterFactory(() => Interop().GetProjectGate());
             container.RegisterFactory(() => Interop().GetAudiateIntegrationGate());
             container.RegisterFactory(() => Interop().GetPathEditGate());
+            container.RegisterFactory(() => Interop().GetCaptionsGate());
             // The editor's functions: the engine knows the project folder and whether the project
             // came from a template; the shortcuts no category lists can't be changed by the user.
             container.RegisterInstance<GetProjectFolderFunction>(() => container.Resolve<InteropDependencies.ApplicationInfo.IProgramInfoGate>().GetProjectFolder());
@@ -143,12 +148,18 @@ namespace WPFCamtasia.Initialization
             // The output plug-ins' context: its one implementation, whose contract stands outside the
             // assemblies above.
             container.Register<IPluginContext, OutputPluginContext>();
+            // The plug-ins' and the team library's sign-in context, over the identity service.
+            container.Register<ISignInContext<OAuthAuthenticationInfo>, SignInAppContext>();
+            // The team library's service reads the server environment the plug-ins are told at each call.
+            container.RegisterFactory<TeamLibrary.IPresentationApiWrapper>(() => new TeamLibrary.PresentationApiWrapper(container.Resolve<ISignInContext<OAuthAuthenticationInfo>>(), container.Resolve<OutputPluginContext>().GetServerEnvironment));
             // The preview and the frame grabber: the renderer's managed side (044), over the engine's functions.
             container.Register<ObsaDex.Luma.CSRenderLib.Interfaces.IPreviewManager, ObsaDex.Luma.CSRenderLib.PreviewManager>();
             container.Register<ObsaDex.Luma.CSRenderLib.Interfaces.IFrameGrabberManager, ObsaDex.Luma.CSRenderLib.PreviewManager>();
             // The feature switches: the editor's own, which the features register and override
             // (FeatureSwitching's contract stands outside the assemblies above).
             container.Register<FeatureSwitching.ICamtasiaFeatureManager, WPFCamtasia.Features.EditorFeatureManager>();
+            // The engine hands each launch's arguments to the editor's handler (its contract is the engine's).
+            container.Register<InteropDependencies.IEditorCommandLineArgHandler, CommandLine.CommandLineArgHandler>();
             return container;
         }
 
@@ -171,6 +182,17 @@ namespace WPFCamtasia.Initialization
             container.RegisterFactory<ITimelineViewModel>(R<TimelineViewModel>);
             // The speech-recognition consent dialog shows when the engine's timeline asks for it.
             container.RegisterInstance(new WPFTimeline.DynamicCaption.WhisperDisclosureDialogDisplayer(R<IEditorInterop>(), R<ITimeline>(), R<InteropDependencies.ExternalWebAccess.IUrlLauncherGate>()));
+        }
+
+        /// <summary>
+        /// Registers the identity service over the shared identity library (sign-in, and the unlocker
+        /// through which the registration gate decides the licence); its contract names the identity
+        /// window, so the start adds it where WPF runs.
+        /// </summary>
+        public static void AddIdentity(ComponentContainer container)
+        {
+            container.RegisterAssemblies(typeof(IdentityIntegration.IdentityServiceIntegration).Assembly);
+            container.Register<WPFCommonFiles.Identity.IIdentityService, IdentityIntegration.IdentityServiceIntegration>();
         }
 
         /// <summary>

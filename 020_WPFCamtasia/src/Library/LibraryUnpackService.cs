@@ -25,7 +25,7 @@ namespace WPFCamtasia.Library
     {
         private readonly ILibrarySupportedVersionChecker _librarySupportedVersionChecker;
         private readonly ILibraryPathProvider _libraryPathProvider;
-        private readonly ILibraryUnzipper _libraryUnzipper;
+        private readonly WPFCommonFiles.Libzip.ILibraryUnzipper _libraryUnzipper;
         private readonly IFile _file;
         private readonly IDirectory _directory;
         private readonly ILibrary30Upgrader _library30Upgrader;
@@ -38,7 +38,7 @@ namespace WPFCamtasia.Library
         public LibraryUnpackService(
             ILibrarySupportedVersionChecker librarySupportedVersionChecker, 
             ILibraryPathProvider libraryPathProvider, 
-            ILibraryUnzipper libraryUnzipper, 
+            WPFCommonFiles.Libzip.ILibraryUnzipper libraryUnzipper, 
             IFile file, 
             IDirectory directory,
             ILibrary30Upgrader library30Upgrader,

@@ -62,6 +62,11 @@ namespace WPFCamtasia.Extensibility.Contexts
             _identityService.SignIn();
         }
 
+        public OAuthAuthenticationInfo GetAuthenticationInfo()
+        {
+            return new OAuthAuthenticationInfo { AccessToken = _identityService.GetAccessToken() };
+        }
+
         /// <summary>
         /// The sign-out comes first so that the following SignIn starts a fresh authorization
         /// instead of reusing the current session.
