@@ -130,12 +130,31 @@ namespace WPFCamtasia.Initialization
             container.RegisterFactory(() => Interop().GetAudiateIntegrationGate());
             container.RegisterFactory(() => Interop().GetPathEditGate());
             container.RegisterFactory(() => Interop().GetCaptionsGate());
+            container.RegisterFactory(() => Interop().GetTrialWatermarkGate());
             // The editor's functions: the engine knows the project folder and whether the project
             // came from a template; the shortcuts no category lists can't be changed by the user.
             container.RegisterInstance<GetProjectFolderFunction>(() => container.Resolve<InteropDependencies.ApplicationInfo.IProgramInfoGate>().GetProjectFolder());
             container.RegisterInstance<IsEditingProjectBasedOnTemplateFunction>(() => container.Resolve<IEditorInterop>().IsEditingProjectBasedOnTemplate());
             container.RegisterInstance<GetReservedShortcutsFunction>(Shortcuts.ShortcutCategory.ShortcutCommandIDsNotInCategories);
             container.RegisterInstance<PromptOpenZippedProjectDialogFunction>(ProjectImportAsZipPrompter.PromptOpenZippedProjectDialog);
+            // The callout added last is remembered by the engine's timeline; text editing is ended on the engine's canvas.
+            container.RegisterInstance<SetLastUsedCalloutFunction>((filePath, fileType) => container.Resolve<ITimeline>().SetLastUsedCallout(filePath, fileType));
+            container.RegisterInstance<StopTextEditingFunction>(() => container.Resolve<IEditorInterop>().StopTextEditing());
+            // The effect add-ons (embedded and from the debug folder) are loaded and registered with the
+            // engine before the preset generators read them; each tool panel gets its generator from the factory.
+            container.RegisterFactory<WPFCommonFiles.Services.IAddOnLoader<WPFCommonFiles.Effects.AddOnEffect>>(() =>
+            {
+                var effectAddOnLoader = container.Resolve<WPFCommonFiles.Effects.EffectAddOnLoader>();
+                effectAddOnLoader.Load();
+                return effectAddOnLoader;
+            });
+            Presets.IPresetableToolDefaultGeneratorsFactory Generators() => container.Resolve<Presets.IPresetableToolDefaultGeneratorsFactory>();
+            container.RegisterInstance<GetVisualEffectsDefaultGeneratorFunction>(() => Generators().CreateVisualEffectsDefaultGenerator());
+            container.RegisterInstance<GetAudioEffectsDefaultGeneratorFunction>(() => Generators().CreateAudioEffectsDefaultGenerator());
+            container.RegisterInstance<GetCursorEffectsDefaultGeneratorFunction>(() => Generators().CreateCursorEffectsDefaultGenerator());
+            container.RegisterInstance<GetLeftClickCursorEffectsDefaultGeneratorFunction>(() => Generators().CreateLeftClickCursorEffectsDefaultGenerator());
+            container.RegisterInstance<GetRightClickCursorEffectsDefaultGeneratorFunction>(() => Generators().CreateRightClickCursorEffectsDefaultGenerator());
+            container.RegisterInstance<GetBehaviorEffectsDefaultGeneratorFunction>(() => Generators().CreateBehaviorEffectsDefaultGenerator());
             // Each asset download reports its progress to the download mediator; the downloads share one HttpClient.
             container.RegisterInstance<WPFCommonFiles.DownloadAssets.AssetStoreDownloadFunction>(() => new Progress<Downloads.DownloadProgress>(container.Resolve<WPFCommonFiles.DownloadAssets.IAssetServiceDownloadMediator>().OnDownloadProgress));
             container.RegisterInstance(new System.Net.Http.HttpClient());
