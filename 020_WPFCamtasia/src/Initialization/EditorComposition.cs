@@ -160,6 +160,8 @@ namespace WPFCamtasia.Initialization
             container.RegisterInstance(new System.Net.Http.HttpClient());
             // Theming: the manage-themes entry shows the theme manager; a logo is checked as a source added to a project.
             container.RegisterInstance<Theming.GetManageThemesCommandFunction>(() => container.Resolve<Theming.IThemeManagerDisplayer>().DisplayThemeManagerCommand);
+            // The theme picker's menu lists the themes the provider holds.
+            container.RegisterInstance<Theming.GenerateThemeMenuItemsFunction>(selectionAction => container.Resolve<Theming.PickerControl.ThemeMenuItemsGenerator>().Generate(selectionAction));
             // (Theming's assembly declares a LogoValidatorFunction of its own; 005's theme classes take 005's.)
             var logoValidatorFunction = typeof(Theming.Logo.ThemeLogoValidator).Assembly.GetType("Theming.LogoValidatorFunction");
             Func<string, bool> validateLogo = fileName => container.Resolve<Theming.Logo.ThemeLogoValidator>().ValidateLogoFile(fileName);
