@@ -96,7 +96,9 @@ namespace WPFCamtasia.Initialization
                 typeof(SharedManagedTypes.IOHelpers.FileLocator).Assembly,
                 typeof(Downloads.DownloadManager).Assembly,
                 typeof(Theming.ThemeProvider).Assembly,
-                typeof(TeamLibrary.PresentationApiWrapper).Assembly);
+                typeof(TeamLibrary.PresentationApiWrapper).Assembly,
+                // The crash-testing menu's crashers.
+                typeof(CrashReportingDependencies.NativeCrasher).Assembly);
             if (!container.IsRegistered(typeof(IErrorLogger)))
             {
                 container.Register<IErrorLogger, ErrorLogger>();
