@@ -72,6 +72,10 @@ namespace WPFCamtasia.Initialization
             // The templates folder lies in the features folder under the local app data, as PathProviderFactory gives it.
             var featuresFolder = System.IO.Path.Combine(container.Resolve<InteropDependencies.ApplicationInfo.IProgramInfoGate>().GetCamtasiaLocalAppDataPath(), "Features");
             container.RegisterInstance<WPFCommonFiles.Templates.ITemplatePathProvider>(new TemplatePathProvider(featuresFolder));
+            // The themes lie beside them, one folder per major version of the theme model.
+            container.RegisterInstance<Theming.IThemePathProvider>(new Theming.ThemeDirectoryProvider(System.IO.Path.Combine(featuresFolder, "Theming-Release", Theming.Model.ThemeModelVersion.ModelVersion.Major.ToString())));
+            // The theme manager keeps whether its onboarding page was shown under the editor's plug-in key.
+            container.RegisterFactory<Theming.OnboardingSplashPage.IOnboardingStateProvider>(() => new Theming.OnboardingSplashPage.OnboardingState(container.Resolve<IEditorConfig>(), string.Empty, container.Resolve<SystemInterface.Microsoft.Win32.IRegistry>()));
             // SystemWrapper's classes (FileWrap, DirectoryWrap, ZipFileWrap ...) serve the interfaces they wrap.
             foreach (var wrapper in typeof(FileWrap).Assembly.GetExportedTypes().Where(t => t.IsClass && !t.IsAbstract))
             {
@@ -92,7 +96,9 @@ namespace WPFCamtasia.Initialization
                 typeof(SharedManagedTypes.IOHelpers.FileLocator).Assembly,
                 typeof(Downloads.DownloadManager).Assembly,
                 typeof(Theming.ThemeProvider).Assembly,
-                typeof(TeamLibrary.PresentationApiWrapper).Assembly);
+                typeof(TeamLibrary.PresentationApiWrapper).Assembly,
+                // The crash-testing menu's crashers.
+                typeof(CrashReportingDependencies.NativeCrasher).Assembly);
             if (!container.IsRegistered(typeof(IErrorLogger)))
             {
                 container.Register<IErrorLogger, ErrorLogger>();
@@ -125,17 +131,39 @@ namespace WPFCamtasia.Initialization
             container.RegisterFactory(() => Interop().GetProjectGate());
             container.RegisterFactory(() => Interop().GetAudiateIntegrationGate());
             container.RegisterFactory(() => Interop().GetPathEditGate());
+            container.RegisterFactory(() => Interop().GetCaptionsGate());
+            container.RegisterFactory(() => Interop().GetTrialWatermarkGate());
             // The editor's functions: the engine knows the project folder and whether the project
             // came from a template; the shortcuts no category lists can't be changed by the user.
             container.RegisterInstance<GetProjectFolderFunction>(() => container.Resolve<InteropDependencies.ApplicationInfo.IProgramInfoGate>().GetProjectFolder());
             container.RegisterInstance<IsEditingProjectBasedOnTemplateFunction>(() => container.Resolve<IEditorInterop>().IsEditingProjectBasedOnTemplate());
             container.RegisterInstance<GetReservedShortcutsFunction>(Shortcuts.ShortcutCategory.ShortcutCommandIDsNotInCategories);
             container.RegisterInstance<PromptOpenZippedProjectDialogFunction>(ProjectImportAsZipPrompter.PromptOpenZippedProjectDialog);
+            // The callout added last is remembered by the engine's timeline; text editing is ended on the engine's canvas.
+            container.RegisterInstance<SetLastUsedCalloutFunction>((filePath, fileType) => container.Resolve<ITimeline>().SetLastUsedCallout(filePath, fileType));
+            container.RegisterInstance<StopTextEditingFunction>(() => container.Resolve<IEditorInterop>().StopTextEditing());
+            // The effect add-ons (embedded and from the debug folder) are loaded and registered with the
+            // engine before the preset generators read them; each tool panel gets its generator from the factory.
+            container.RegisterFactory<WPFCommonFiles.Services.IAddOnLoader<WPFCommonFiles.Effects.AddOnEffect>>(() =>
+            {
+                var effectAddOnLoader = container.Resolve<WPFCommonFiles.Effects.EffectAddOnLoader>();
+                effectAddOnLoader.Load();
+                return effectAddOnLoader;
+            });
+            Presets.IPresetableToolDefaultGeneratorsFactory Generators() => container.Resolve<Presets.IPresetableToolDefaultGeneratorsFactory>();
+            container.RegisterInstance<GetVisualEffectsDefaultGeneratorFunction>(() => Generators().CreateVisualEffectsDefaultGenerator());
+            container.RegisterInstance<GetAudioEffectsDefaultGeneratorFunction>(() => Generators().CreateAudioEffectsDefaultGenerator());
+            container.RegisterInstance<GetCursorEffectsDefaultGeneratorFunction>(() => Generators().CreateCursorEffectsDefaultGenerator());
+            container.RegisterInstance<GetLeftClickCursorEffectsDefaultGeneratorFunction>(() => Generators().CreateLeftClickCursorEffectsDefaultGenerator());
+            container.RegisterInstance<GetRightClickCursorEffectsDefaultGeneratorFunction>(() => Generators().CreateRightClickCursorEffectsDefaultGenerator());
+            container.RegisterInstance<GetBehaviorEffectsDefaultGeneratorFunction>(() => Generators().CreateBehaviorEffectsDefaultGenerator());
             // Each asset download reports its progress to the download mediator; the downloads share one HttpClient.
             container.RegisterInstance<WPFCommonFiles.DownloadAssets.AssetStoreDownloadFunction>(() => new Progress<Downloads.DownloadProgress>(container.Resolve<WPFCommonFiles.DownloadAssets.IAssetServiceDownloadMediator>().OnDownloadProgress));
             container.RegisterInstance(new System.Net.Http.HttpClient());
             // Theming: the manage-themes entry shows the theme manager; a logo is checked as a source added to a project.
             container.RegisterInstance<Theming.GetManageThemesCommandFunction>(() => container.Resolve<Theming.IThemeManagerDisplayer>().DisplayThemeManagerCommand);
+            // The theme picker's menu lists the themes the provider holds.
+            container.RegisterInstance<Theming.GenerateThemeMenuItemsFunction>(selectionAction => container.Resolve<Theming.PickerControl.ThemeMenuItemsGenerator>().Generate(selectionAction));
             // (Theming's assembly declares a LogoValidatorFunction of its own; 005's theme classes take 005's.)
             var logoValidatorFunction = typeof(Theming.Logo.ThemeLogoValidator).Assembly.GetType("Theming.LogoValidatorFunction");
             Func<string, bool> validateLogo = fileName => container.Resolve<Theming.Logo.ThemeLogoValidator>().ValidateLogoFile(fileName);
@@ -143,12 +171,18 @@ namespace WPFCamtasia.Initialization
             // The output plug-ins' context: its one implementation, whose contract stands outside the
             // assemblies above.
             container.Register<IPluginContext, OutputPluginContext>();
+            // The plug-ins' and the team library's sign-in context, over the identity service.
+            container.Register<ISignInContext<OAuthAuthenticationInfo>, SignInAppContext>();
+            // The team library's service reads the server environment the plug-ins are told at each call.
+            container.RegisterFactory<TeamLibrary.IPresentationApiWrapper>(() => new TeamLibrary.PresentationApiWrapper(container.Resolve<ISignInContext<OAuthAuthenticationInfo>>(), container.Resolve<OutputPluginContext>().GetServerEnvironment));
             // The preview and the frame grabber: the renderer's managed side (044), over the engine's functions.
             container.Register<ObsaDex.Luma.CSRenderLib.Interfaces.IPreviewManager, ObsaDex.Luma.CSRenderLib.PreviewManager>();
             container.Register<ObsaDex.Luma.CSRenderLib.Interfaces.IFrameGrabberManager, ObsaDex.Luma.CSRenderLib.PreviewManager>();
             // The feature switches: the editor's own, which the features register and override
             // (FeatureSwitching's contract stands outside the assemblies above).
             container.Register<FeatureSwitching.ICamtasiaFeatureManager, WPFCamtasia.Features.EditorFeatureManager>();
+            // The engine hands each launch's arguments to the editor's handler (its contract is the engine's).
+            container.Register<InteropDependencies.IEditorCommandLineArgHandler, CommandLine.CommandLineArgHandler>();
             return container;
         }
 
@@ -171,6 +205,17 @@ namespace WPFCamtasia.Initialization
             container.RegisterFactory<ITimelineViewModel>(R<TimelineViewModel>);
             // The speech-recognition consent dialog shows when the engine's timeline asks for it.
             container.RegisterInstance(new WPFTimeline.DynamicCaption.WhisperDisclosureDialogDisplayer(R<IEditorInterop>(), R<ITimeline>(), R<InteropDependencies.ExternalWebAccess.IUrlLauncherGate>()));
+        }
+
+        /// <summary>
+        /// Registers the identity service over the shared identity library (sign-in, and the unlocker
+        /// through which the registration gate decides the licence); its contract names the identity
+        /// window, so the start adds it where WPF runs.
+        /// </summary>
+        public static void AddIdentity(ComponentContainer container)
+        {
+            container.RegisterAssemblies(typeof(IdentityIntegration.IdentityServiceIntegration).Assembly);
+            container.Register<WPFCommonFiles.Identity.IIdentityService, IdentityIntegration.IdentityServiceIntegration>();
         }
 
         /// <summary>
