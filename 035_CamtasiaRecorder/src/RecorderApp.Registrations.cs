@@ -57,6 +57,7 @@ namespace CamtasiaRecorder
             containerRegistry.RegisterSingleton<IUniqueNameCreator, UniqueNameCreator>();
             containerRegistry.RegisterSingleton<WPFSharedFiles.IProcessWrapper, WPFSharedFiles.ProcessWrapper>();
             containerRegistry.RegisterSingleton<IErrorLogger, ErrorLogger>();
+            containerRegistry.RegisterSingleton<WPFSharedFiles.Registry.IRegistryManager, WPFSharedFiles.Registry.RegistryManager>();
             containerRegistry.RegisterSingleton<IBadgeRepository, BadgeRepository>();
 
             // The native recorder, analytics and crash reporting
