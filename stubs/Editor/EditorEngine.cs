@@ -1,6 +1,7 @@
 // Stand-in for the native engine that hosts the editor: it creates the gates the editor's classes
-// call, keeps what they are told in memory (the projects opened, the media added to the bin, its configuration)
-// and renders nothing; its crash handler tells the editor of a crash.
+// call, keeps what they are told in memory (the projects opened, the media added to the bin and the
+// timeline, the selection, its configuration) and renders and plays nothing; its crash handler tells
+// the editor of a crash.
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -25,6 +26,8 @@ namespace Editor
             MediaBinGate = GateProxy.Create<IMediaBinGate>(MediaBin);
             EditorConfig = new EditorConfig(new UpdaterConfig(new DeploymentSwitchProvider(new RegistryWrap())));
             Renderer = new Renderer(NativeConfigGate, ProgramInfoGate);
+            MediaBin.NextId = Mixer.NextId;
+            Selection = new Selection(MediaBin);
             SelectionGate = GateProxy.Create<ISelectionGate>(Selection);
             Selection.Reported = (eventName, e) => GateProxy.Raise(SelectionGate, eventName, e);
             TrackGate = new TrackGate(Selection);
@@ -100,23 +103,28 @@ namespace Editor
 
         // The engine's gates that the editor interop hands out by no method of its own, each answering
         // through GateProxy: they keep event subscriptions and refuse the rest, as the stand-in holds
-        // no asset service, audio, preview, production, project content or bridge.
+        // no asset service, audio, preview or bridge; the exporter and post-production gates answer
+        // from ProjectGates.cs.
         public InteropDependencies.AssetService.IAssetServiceGate AssetServiceGate { get; } = GateProxy.Create<InteropDependencies.AssetService.IAssetServiceGate>(new object());
 
         public InteropDependencies.AudioSynchronizer.IAudioSynchronizerGate AudioSynchronizerGate { get; } = GateProxy.Create<InteropDependencies.AudioSynchronizer.IAudioSynchronizerGate>(new object());
 
         public InteropDependencies.Preview.IMediaPreviewManager MediaPreviewManager { get; } = GateProxy.Create<InteropDependencies.Preview.IMediaPreviewManager>(new object());
 
-        public InteropDependencies.Production.IExporterGate ExporterGate { get; } = GateProxy.Create<InteropDependencies.Production.IExporterGate>(new object());
+        public InteropDependencies.Production.IExporterGate ExporterGate { get; } = GateProxy.Create<InteropDependencies.Production.IExporterGate>(new ExportPreparation());
 
-        public InteropDependencies.Production.IPostProductionGate PostProductionGate { get; } = GateProxy.Create<InteropDependencies.Production.IPostProductionGate>(new object());
+        public Production Production { get; } = new Production();
+
+        public InteropDependencies.Production.IPostProductionGate PostProductionGate => _postProduction ??= GateProxy.Create<InteropDependencies.Production.IPostProductionGate>(Production);
+
+        private InteropDependencies.Production.IPostProductionGate _postProduction;
 
         public InteropDependencies.Project.IProjectInfoGate ProjectInfoGate { get; } = GateProxy.Create<InteropDependencies.Project.IProjectInfoGate>(new object());
 
         /// <summary>
         /// The media and markers selected on the timeline, which the selection gate answers from.
         /// </summary>
-        public Selection Selection { get; } = new Selection();
+        public Selection Selection { get; }
 
         public ISelectionGate SelectionGate { get; }
 
@@ -151,6 +159,11 @@ namespace Editor
 
         public bool CurrentIsTemplate { get; private set; }
 
+        /// <summary>
+        /// The project open in the engine: empty for a new project and for one made from a template.
+        /// </summary>
+        public string ProjectFilePath { get; private set; } = string.Empty;
+
         public bool PrepareForProjectLoad(string filePath) => true;
 
         public bool VerifyOpeningNewProject() => true;
@@ -161,8 +174,45 @@ namespace Editor
         {
             CurrentIsTemplate = isTemplate;
             OpenedProjects.Add(filePath);
+            ProjectFilePath = isTemplate ? string.Empty : filePath;
+            Selection.ClearSelection(InteropDependencies.Timeline.ClearSelectionFlags.None);
+            MediaBin.Open(string.IsNullOrEmpty(filePath) ? new List<string>() : ProjectFile.Sources(filePath));
             ReportMainMixer();
+            // The stand-in loads at once, so the load's progress is reported complete.
+            if (_project != null)
+                GateProxy.Raise(_project, nameof(IProjectGate.ProjectLoadProgress), new WPFCommonFiles.ProjectLoadProgressEventArgs(100));
             return true;
+        }
+
+        public string GetProjectFilePath() => ProjectFilePath;
+
+        /// <summary>
+        /// The project's source files: every file in the bin, or only those of the media on the timeline.
+        /// </summary>
+        public List<string> GetProjectSourceFiles(bool shouldIncludeAllMedia) => shouldIncludeAllMedia ? MediaBin.Sources.ToList() : MediaBin.TimelineMedia.Values.Distinct().ToList();
+
+        public string GetProjectAsString() => ProjectFile.Json(MediaBin.Sources);
+
+        /// <summary>
+        /// Writes the project with each source under the name the map gives it.
+        /// </summary>
+        public WPFCommonFiles.DataTypes.SaveProjectStatus SaveProjectForZipping(string projectFilePath, bool shouldIncludeAllMedia, Dictionary<string, string> fileToModifiedFileNames)
+        {
+            File.WriteAllText(projectFilePath, ProjectFile.Json(GetProjectSourceFiles(shouldIncludeAllMedia).Select(f => fileToModifiedFileNames.TryGetValue(f, out var name) ? name : f)));
+            return WPFCommonFiles.DataTypes.SaveProjectStatus.SaveProjectStatusSuccess;
+        }
+
+        public bool CanProduceTimeline() => MediaBin.TimelineMedia.Count > 0;
+
+        public InteropDependencies.Render.WPFRenderingState WPFRenderingState { get; private set; }
+
+        public void SetWPFRenderingState(InteropDependencies.Render.WPFRenderingState wpfRenderingState) => WPFRenderingState = wpfRenderingState;
+
+        /// <summary>
+        /// The stand-in plays nothing, so there is nothing to pause.
+        /// </summary>
+        public void Pause()
+        {
         }
 
         /// <summary>
@@ -264,8 +314,8 @@ namespace Editor
 
         // The gates below answer through GateProxy, made on first use: they keep event subscriptions
         // and refuse the rest, as the stand-in holds no media properties, asset library, cursor images,
-        // captions, project content, proxy files or paths; the audio editor's gate answers what its
-        // panel asks when made.
+        // captions, proxy files or paths; the audio editor's gate answers what its panel asks when
+        // made, and the project and compatibility gates answer from ProjectGates.cs.
         public IPropertiesPanel GetPropertiesGate() => _properties ??= GateProxy.Create<IPropertiesPanel>(new object());
 
         public InteropDependencies.AssetLibrary.IAssetLibraryGate GetAssetLibraryGate() => _assetLibrary ??= GateProxy.Create<InteropDependencies.AssetLibrary.IAssetLibraryGate>(new object());
@@ -274,9 +324,9 @@ namespace Editor
 
         public IDynamicCaptionGate GetDynamicCaptionGate() => _dynamicCaption ??= GateProxy.Create<IDynamicCaptionGate>(new object());
 
-        public IProjectCompatibilityGate GetProjectCompatibilityGate() => _projectCompatibility ??= GateProxy.Create<IProjectCompatibilityGate>(new object());
+        public IProjectCompatibilityGate GetProjectCompatibilityGate() => _projectCompatibility ??= GateProxy.Create<IProjectCompatibilityGate>(new ProjectCompatibility());
 
-        public IProjectGate GetProjectGate() => _project ??= GateProxy.Create<IProjectGate>(new object());
+        public IProjectGate GetProjectGate() => _project ??= GateProxy.Create<IProjectGate>(new ProjectGate());
 
         public InteropDependencies.AudiateIntegration.IAudiateIntegrationGate GetAudiateIntegrationGate() => _audiateIntegration ??= GateProxy.Create<InteropDependencies.AudiateIntegration.IAudiateIntegrationGate>(new AudiateIntegration());
 

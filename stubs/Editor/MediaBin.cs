@@ -1,13 +1,27 @@
-// Stand-in for the native engine's media bin: it keeps the source files added to the project and
-// reads nothing from them.
+// Stand-in for the native engine's media bin: it keeps the source files added to the project and the
+// media placed on the timeline from them (a media id each), and reads nothing from them.
+using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
+using InteropDependencies;
+using WPFCommonFiles.DataTypes;
 
 namespace Editor
 {
     public class MediaBin
     {
         public List<string> Sources { get; } = new List<string>();
+
+        /// <summary>
+        /// The source file of each media on the timeline, by media id, in the order placed.
+        /// </summary>
+        public Dictionary<ObjectId, string> TimelineMedia { get; } = new Dictionary<ObjectId, string>();
+
+        /// <summary>
+        /// Gives the id of a new media; the engine counts its ids from one counter.
+        /// </summary>
+        public Func<ObjectId> NextId { get; set; }
 
         public bool IsReady => true;
 
@@ -21,5 +35,32 @@ namespace Editor
         /// A step capture is a Snagit collection file.
         /// </summary>
         public bool IsSnagxMediaCollection(string filePath) => Path.GetExtension(filePath).ToLower() == ".snagx";
+
+        /// <summary>
+        /// Files not yet in the bin are added to it; the media go on the mixer's existing tracks, so
+        /// no track is created.
+        /// </summary>
+        public CreatedObjectIds AddMediaToTimeline(ObjectId mixerId, List<string> fileNames)
+        {
+            AddMediaToBin(fileNames.Where(f => !IsFileInSourceBin(f)).Distinct().ToArray());
+            var created = new CreatedObjectIds();
+            foreach (var fileName in fileNames)
+            {
+                var mediaId = NextId();
+                TimelineMedia[mediaId] = fileName;
+                created.MediaIds.Add(mediaId);
+            }
+            return created;
+        }
+
+        /// <summary>
+        /// A project opened holds its own sources and nothing on the timeline.
+        /// </summary>
+        public void Open(IEnumerable<string> sources)
+        {
+            Sources.Clear();
+            TimelineMedia.Clear();
+            Sources.AddRange(sources);
+        }
     }
 }

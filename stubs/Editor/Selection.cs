@@ -1,8 +1,8 @@
 // Stand-in for the native engine's timeline selection: it keeps the media and the markers the editor
 // selects (through the track, timeline and selection gates) and reports each change of them, as the
-// engine does, through the selection gate's events. The stand-in's tracks hold no media of their own,
-// so selecting all media, or the media at or beside the playhead, finds none, and no selected media
-// is a group or a recording's media.
+// engine does, through the selection gate's events. Selecting all media selects the media the bin
+// placed on the timeline; the stand-in keeps no media times, so the media at or beside the playhead
+// are none, and it makes no groups, so no selected media is a group or a recording's media.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -20,6 +20,12 @@ namespace Editor
     {
         private readonly List<ObjectId> _media = new List<ObjectId>();
         private readonly List<KeyframeSelectionChangedEventArgs> _markers = new List<KeyframeSelectionChangedEventArgs>();
+        private readonly MediaBin _mediaBin;
+
+        public Selection(MediaBin mediaBin)
+        {
+            _mediaBin = mediaBin;
+        }
 
         /// <summary>
         /// Given the name of the selection gate's event and its arguments on each change; the engine
@@ -42,6 +48,8 @@ namespace Editor
 
         public void SelectAllMedia()
         {
+            if (_mediaBin.TimelineMedia.Count > 0)
+                SetAreMultipleMediasSelected(_mediaBin.TimelineMedia.Keys.ToList(), true);
         }
 
         public void SelectAllMediaAtPlayhead()

@@ -1,0 +1,95 @@
+// Stand-in for the native engine's project gates: the project gate, the compatibility check, the
+// exporter gate and the post-production gate. A project's content is the media in its bin, written
+// and read as the project file's "sourceBin" entries (each a "src" path, relative to the project's
+// folder or absolute). Nothing is rendered: no project frame is drawn and no player files are
+// written; the stand-in holds no engine state (effects, interactivity, newer features) that could
+// be incompatible, so the export check finds nothing incompatible.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Text.Json;
+using System.Text.Json.Nodes;
+using InteropDependencies.Production;
+
+namespace Editor
+{
+    /// <summary>
+    /// The project file as the stand-in writes and reads it.
+    /// </summary>
+    public static class ProjectFile
+    {
+        public static string Json(IEnumerable<string> sources)
+        {
+            return new JsonObject { ["sourceBin"] = new JsonArray(sources.Select(s => (JsonNode)new JsonObject { ["src"] = s }).ToArray()) }.ToJsonString();
+        }
+
+        /// <summary>
+        /// The sources of a project file; none for a file that is missing or holds no source bin.
+        /// </summary>
+        public static List<string> Sources(string projectFilePath)
+        {
+            try
+            {
+                var sourceBin = JsonNode.Parse(File.ReadAllText(projectFilePath))?["sourceBin"] as JsonArray;
+                return sourceBin?.Select(s => Path.Combine(Path.GetDirectoryName(projectFilePath), (string)s["src"])).ToList() ?? new List<string>();
+            }
+            catch (Exception e) when (e is IOException || e is UnauthorizedAccessException || e is JsonException || e is ArgumentException)
+            {
+                return new List<string>();
+            }
+        }
+    }
+
+    /// <summary>
+    /// What the project gate (<see cref="WPFCommonFiles.Interfaces.IProjectGate"/>, through
+    /// <see cref="GateProxy"/>) answers; the engine reports a project's load through its events.
+    /// </summary>
+    public class ProjectGate
+    {
+        /// <summary>
+        /// The stand-in draws no frame, so none is written.
+        /// </summary>
+        public void SaveProjectFrame(string projectPath, string thumbnailDestinationPath, double width, double height)
+        {
+        }
+    }
+
+    /// <summary>
+    /// What the project compatibility gate answers: the check before an export passes.
+    /// </summary>
+    public class ProjectCompatibility
+    {
+        public bool CheckProjectIncompatibilityOnExporting() => true;
+    }
+
+    /// <summary>
+    /// What the exporter gate answers: a media file's project holds that file alone.
+    /// </summary>
+    public class ExportPreparation
+    {
+        public string GenerateMediaProject(string fileName) => ProjectFile.Json(new[] { fileName });
+
+        /// <summary>
+        /// The stand-in's projects hold no markers.
+        /// </summary>
+        public List<long> GetMarkersGlobalTime(string projectFilePath) => new List<long>();
+
+        public BatchError ValidateFileForBatch(string projectFilePath) => File.Exists(projectFilePath) ? BatchError.NoError : BatchError.ExportSourceMissing;
+    }
+
+    /// <summary>
+    /// What the post-production gate is told: each production started (the part to produce, null for
+    /// the whole project, and the project) and the player options of each produced video.
+    /// </summary>
+    public class Production
+    {
+        public List<(Tuple<long, long> SelectionRange, string Project)> Productions { get; } = new List<(Tuple<long, long>, string)>();
+
+        public List<SmartPlayerOptions> PlayerOptions { get; } = new List<SmartPlayerOptions>();
+
+        public void StartProduction(Tuple<long, long> selectionRange, string project) => Productions.Add((selectionRange, project));
+
+        public void PostProduction(SmartPlayerOptions options) => PlayerOptions.Add(options);
+    }
+}
