@@ -103,8 +103,8 @@ namespace Editor
 
         // The engine's gates that the editor interop hands out by no method of its own, each answering
         // through GateProxy: they keep event subscriptions and refuse the rest, as the stand-in holds
-        // no asset service, audio, preview or bridge; the exporter and post-production gates answer
-        // from ProjectGates.cs.
+        // no asset service, audio, preview or bridge; the exporter, post-production and project info
+        // gates answer from ProjectGates.cs.
         public InteropDependencies.AssetService.IAssetServiceGate AssetServiceGate { get; } = GateProxy.Create<InteropDependencies.AssetService.IAssetServiceGate>(new object());
 
         public InteropDependencies.AudioSynchronizer.IAudioSynchronizerGate AudioSynchronizerGate { get; } = GateProxy.Create<InteropDependencies.AudioSynchronizer.IAudioSynchronizerGate>(new object());
@@ -119,7 +119,9 @@ namespace Editor
 
         private InteropDependencies.Production.IPostProductionGate _postProduction;
 
-        public InteropDependencies.Project.IProjectInfoGate ProjectInfoGate { get; } = GateProxy.Create<InteropDependencies.Project.IProjectInfoGate>(new object());
+        public InteropDependencies.Project.IProjectInfoGate ProjectInfoGate => _projectInfo ??= GateProxy.Create<InteropDependencies.Project.IProjectInfoGate>(new ProjectInfo(MediaBin));
+
+        private InteropDependencies.Project.IProjectInfoGate _projectInfo;
 
         /// <summary>
         /// The media and markers selected on the timeline, which the selection gate answers from.
@@ -185,6 +187,18 @@ namespace Editor
         }
 
         public string GetProjectFilePath() => ProjectFilePath;
+
+        /// <summary>
+        /// The recordings the editor was last given, the most recent first.
+        /// </summary>
+        public List<string> RecentRecordings { get; } = new List<string>();
+
+        public bool UpdateRecentRecording(string strPath)
+        {
+            RecentRecordings.Remove(strPath);
+            RecentRecordings.Insert(0, strPath);
+            return true;
+        }
 
         /// <summary>
         /// The project's source files: every file in the bin, or only those of the media on the timeline.

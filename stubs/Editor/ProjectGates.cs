@@ -1,5 +1,5 @@
 // Stand-in for the native engine's project gates: the project gate, the compatibility check, the
-// exporter gate and the post-production gate. A project's content is the media in its bin, written
+// project info gate, the exporter gate and the post-production gate. A project's content is the media in its bin, written
 // and read as the project file's "sourceBin" entries (each a "src" path, relative to the project's
 // folder or absolute). Nothing is rendered: no project frame is drawn and no player files are
 // written; the stand-in holds no engine state (effects, interactivity, newer features) that could
@@ -91,5 +91,38 @@ namespace Editor
         public void StartProduction(Tuple<long, long> selectionRange, string project) => Productions.Add((selectionRange, project));
 
         public void PostProduction(SmartPlayerOptions options) => PlayerOptions.Add(options);
+    }
+
+    /// <summary>
+    /// What the project info gate answers of the project open: it holds only media, so no markers,
+    /// captions, hotspots, quizzes or text, and no media times. The stand-in reads nothing from the
+    /// media, so media on the timeline is taken to have audio, as the production's own provider
+    /// takes a source it cannot tell of. The caption bar's height is the player's layout, which the
+    /// engine's renderer computes, so it is refused.
+    /// </summary>
+    public class ProjectInfo
+    {
+        private readonly MediaBin _mediaBin;
+
+        public ProjectInfo(MediaBin mediaBin)
+        {
+            _mediaBin = mediaBin;
+        }
+
+        public bool HasAudio() => _mediaBin.TimelineMedia.Count > 0;
+
+        public bool HasAudioInRange(long startTime, long endTime) => HasAudio();
+
+        public bool HasCaptions() => false;
+
+        public bool HasHotspots() => false;
+
+        public bool HasMarkers() => false;
+
+        public bool HasQuizzes() => false;
+
+        public bool HasScreenText() => false;
+
+        public long GetTimelineEndTimeNotIncludingHiddenAndMutedTracks() => 0;
     }
 }
