@@ -177,6 +177,11 @@ namespace Editor
             CurrentIsTemplate = isTemplate;
             OpenedProjects.Add(filePath);
             ProjectFilePath = isTemplate ? string.Empty : filePath;
+            if (!string.IsNullOrEmpty(ProjectFilePath))
+            {
+                RecentProjects.Remove(ProjectFilePath);
+                RecentProjects.Insert(0, ProjectFilePath);
+            }
             Selection.ClearSelection(InteropDependencies.Timeline.ClearSelectionFlags.None);
             MediaBin.Open(string.IsNullOrEmpty(filePath) ? new List<string>() : ProjectFile.Sources(filePath));
             ReportMainMixer();
@@ -187,6 +192,13 @@ namespace Editor
         }
 
         public string GetProjectFilePath() => ProjectFilePath;
+
+        /// <summary>
+        /// The project files opened, the most recent first; templates are not among them.
+        /// </summary>
+        public List<string> RecentProjects { get; } = new List<string>();
+
+        public List<string> GetRecentProjects() => RecentProjects.ToList();
 
         /// <summary>
         /// The recordings the editor was last given, the most recent first.

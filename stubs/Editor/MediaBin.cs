@@ -54,6 +54,33 @@ namespace Editor
         }
 
         /// <summary>
+        /// The media placed from a removed file leave the timeline with it; the stand-in holds no
+        /// transfers.
+        /// </summary>
+        public void RemoveMediaFromBin(List<string> fileNames, List<int> transferIDs)
+        {
+            Sources.RemoveAll(fileNames.Contains);
+            foreach (var mediaId in TimelineMedia.Where(m => fileNames.Contains(m.Value)).Select(m => m.Key).ToList())
+                TimelineMedia.Remove(mediaId);
+        }
+
+        /// <summary>
+        /// The files in the bin that no media on the timeline is placed from.
+        /// </summary>
+        public List<string> GetUnusedMedia() => Sources.Where(s => !TimelineMedia.ContainsValue(s)).ToList();
+
+        public bool CanRemoveUnusedMedia() => GetUnusedMedia().Count > 0;
+
+        public void RemoveUnusedMedia() => Sources.RemoveAll(GetUnusedMedia().Contains);
+
+        /// <summary>
+        /// The stand-in reads nothing from the files, so there is nothing to read again.
+        /// </summary>
+        public void UpdateMediaSources(List<string> fileNames)
+        {
+        }
+
+        /// <summary>
         /// A project opened holds its own sources and nothing on the timeline.
         /// </summary>
         public void Open(IEnumerable<string> sources)
