@@ -228,6 +228,11 @@ namespace Editor
             return WPFCommonFiles.DataTypes.SaveProjectStatus.SaveProjectStatusSuccess;
         }
 
+        /// <summary>
+        /// The stand-in auto-saves nothing, so no unsaved project is left to recover.
+        /// </summary>
+        public bool HasRecoveredAutoSavedProject() => false;
+
         public bool CanProduceTimeline() => MediaBin.TimelineMedia.Count > 0;
 
         public InteropDependencies.Render.WPFRenderingState WPFRenderingState { get; private set; }
