@@ -29,7 +29,12 @@ namespace Editor
             MediaBin.NextId = Mixer.NextId;
             Selection = new Selection(MediaBin);
             SelectionGate = GateProxy.Create<ISelectionGate>(Selection);
-            Selection.Reported = (eventName, e) => GateProxy.Raise(SelectionGate, eventName, e);
+            Selection.Reported = (eventName, e) =>
+            {
+                GateProxy.Raise(SelectionGate, eventName, e);
+                if (_timeline != null)
+                    GateProxy.Raise(_timeline, eventName, e);
+            };
             TrackGate = new TrackGate(Selection);
             TimelineGate = new TimelineGate(Selection);
         }

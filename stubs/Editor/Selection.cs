@@ -1,8 +1,9 @@
-// Stand-in for the native engine's timeline selection: it keeps the media and the markers the editor
-// selects (through the track, timeline and selection gates) and reports each change of them, as the
-// engine does, through the selection gate's events. Selecting all media selects the media the bin
-// placed on the timeline; the stand-in keeps no media times, so the media at or beside the playhead
-// are none, and it makes no groups, so no selected media is a group or a recording's media.
+// Stand-in for the native engine's timeline selection: it keeps the media, the markers and the effects
+// the editor selects (through the track, timeline and selection gates) and reports each change of
+// them, as the engine does, through the selection and timeline gates' events. Selecting all media
+// selects the media the bin placed on the timeline; the stand-in keeps no media times, so the media
+// at or beside the playhead are none, and it makes no groups, so no selected media is a group or
+// Rev media.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -20,6 +21,7 @@ namespace Editor
     {
         private readonly List<ObjectId> _media = new List<ObjectId>();
         private readonly List<KeyframeSelectionChangedEventArgs> _markers = new List<KeyframeSelectionChangedEventArgs>();
+        private readonly List<KeyframeSelectionChangedEventArgs> _effects = new List<KeyframeSelectionChangedEventArgs>();
         private readonly MediaBin _mediaBin;
 
         public Selection(MediaBin mediaBin)
@@ -28,8 +30,8 @@ namespace Editor
         }
 
         /// <summary>
-        /// Given the name of the selection gate's event and its arguments on each change; the engine
-        /// raises it on the gate.
+        /// Given the name of the selection or timeline gate's event and its arguments on each change;
+        /// the engine raises it on the gates.
         /// </summary>
         public Action<string, EventArgs> Reported { get; set; }
 
@@ -95,6 +97,8 @@ namespace Editor
         public void ClearSelection(ClearSelectionFlags flags)
         {
             ClearMarkerSelection();
+            foreach (var effect in _effects.ToList())
+                SelectEffect(effect.MediaId, effect.KeyframeId, null, false, false);
             if (_media.Count == 0)
                 return;
             var last = _media.Last();
@@ -110,16 +114,40 @@ namespace Editor
         /// </summary>
         public void SelectMarker(ObjectId mediaId, ObjectId markerId, bool isSelected, bool multiple)
         {
-            var deselected = _markers.Where(m => m.KeyframeId == markerId || isSelected && !multiple).ToList();
-            _markers.RemoveAll(deselected.Contains);
+            var (selected, deselected) = Select(_markers, mediaId, markerId, isSelected, multiple);
+            ReportMarkers(markerId, isSelected, selected, deselected);
+        }
+
+        /// <summary>
+        /// Without <paramref name="multiple"/> a selected effect replaces the effect selection.
+        /// </summary>
+        public void SelectEffect(ObjectId mediaId, ObjectId effectId, string effectModelName, bool isSelected, bool multiple)
+        {
+            var (selected, deselected) = Select(_effects, mediaId, effectId, isSelected, multiple);
+            Reported?.Invoke(nameof(WPFCommonFiles.Interfaces.ITimeline.EffectSelectionChanged),
+                new MediaParameterSelectionChangedEventArgs { MediaId = mediaId, ParamId = effectId, IsSelected = isSelected, SelectedParameters = selected, DeselectedParameters = deselected });
+        }
+
+        /// <summary>
+        /// Copying copies the selected effects.
+        /// </summary>
+        public bool CanCopyEffects() => _effects.Count > 0;
+
+        private static (List<KeyframeSelectionChangedEventArgs> Selected, List<KeyframeSelectionChangedEventArgs> Deselected) Select(
+            List<KeyframeSelectionChangedEventArgs> selection, ObjectId mediaId, ObjectId id, bool isSelected, bool multiple)
+        {
+            var deselected = selection.Where(m => m.KeyframeId == id || isSelected && !multiple).ToList();
+            selection.RemoveAll(deselected.Contains);
             var selected = new List<KeyframeSelectionChangedEventArgs>();
             if (isSelected)
             {
-                selected.Add(new KeyframeSelectionChangedEventArgs { MediaId = mediaId, KeyframeId = markerId, IsSelected = true });
-                _markers.AddRange(selected);
-                deselected.RemoveAll(m => m.KeyframeId == markerId);
+                selected.Add(new KeyframeSelectionChangedEventArgs { MediaId = mediaId, KeyframeId = id, IsSelected = true });
+                selection.AddRange(selected);
+                deselected.RemoveAll(m => m.KeyframeId == id);
             }
-            ReportMarkers(markerId, isSelected, selected, deselected);
+            foreach (var parameter in deselected)
+                parameter.IsSelected = false;
+            return (selected, deselected);
         }
 
         public void ClearMarkerSelection()
@@ -128,6 +156,8 @@ namespace Editor
                 return;
             var deselected = _markers.ToList();
             _markers.Clear();
+            foreach (var marker in deselected)
+                marker.IsSelected = false;
             ReportMarkers(deselected.Last().KeyframeId, false, new List<KeyframeSelectionChangedEventArgs>(), deselected);
         }
 
@@ -139,8 +169,6 @@ namespace Editor
 
         private void ReportMarkers(ObjectId markerId, bool isSelected, List<KeyframeSelectionChangedEventArgs> selected, List<KeyframeSelectionChangedEventArgs> deselected)
         {
-            foreach (var marker in deselected)
-                marker.IsSelected = false;
             Reported?.Invoke(nameof(WPFCommonFiles.Interfaces.ISelectionGate.MarkerSelectionChanged),
                 new ParameterSelectionChangedEventArgs { ParamId = markerId, IsSelected = isSelected, SelectedParameters = selected, DeselectedParameters = deselected });
         }

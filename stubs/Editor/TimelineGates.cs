@@ -1,7 +1,7 @@
 // Stand-in for the native engine's timeline: a mixer that reports the tracks added to it and removed
 // from it, a track gate that keeps the locks and the groups' expanded states it is told, and a
-// timeline gate that keeps which accelerator tables are suppressed; both hand the media and markers
-// selected to the engine's selection. Nothing is rendered or mixed.
+// timeline gate that keeps which accelerator tables are suppressed; both hand the media, markers and
+// effects selected to the engine's selection. Nothing is rendered or mixed.
 using System;
 using System.Collections.Generic;
 using InteropDependencies;
@@ -82,7 +82,7 @@ namespace Editor
     /// <summary>
     /// What the timeline gate (<see cref="ITimeline"/>, through <see cref="GateProxy"/>) is told: the
     /// keys of the menus that suppress the editor's accelerators while they are open; the markers
-    /// selected go to the engine's <see cref="Selection"/>.
+    /// and effects selected go to the engine's <see cref="Selection"/>.
     /// </summary>
     public class TimelineGate
     {
@@ -96,6 +96,10 @@ namespace Editor
         public void SelectMarker(ObjectId markerId, bool isSelected, bool multiple) => _selection.SelectMarker(markerId, isSelected, multiple);
 
         public void SelectMarker(ObjectId mediaId, ObjectId markerId, bool isSelected, bool multiple) => _selection.SelectMarker(mediaId, markerId, isSelected, multiple);
+
+        public void SelectEffect(ObjectId mediaId, ObjectId effectId, string effectModelName, bool isSelected, bool multiple) => _selection.SelectEffect(mediaId, effectId, effectModelName, isSelected, multiple);
+
+        public bool CanCopyEffects() => _selection.CanCopyEffects();
 
         public HashSet<string> SuppressedAcceleratorTables { get; } = new HashSet<string>();
 
