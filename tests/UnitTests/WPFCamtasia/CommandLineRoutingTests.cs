@@ -85,7 +85,8 @@ namespace UnitTests.WPFCamtasia
         public void ProjectAndTemplateFilesGoToTheirHandlersAndAnUnknownExtensionToNone()
         {
             var container = EditorComposition.CreateContainer(new EditorEngine(Path.Combine(Path.GetTempPath(), Path.GetRandomFileName())).Gates);
-            // The loader, the importer and the template manager take WPF types; they are recorded.
+            // The loader, the importer and the template manager take WPF types, so they are recorded, and the
+            // libraries' mediator too, to see that it gets nothing.
             var (loader, loaderCalls) = Recorder<IProjectLoader>.Create();
             var (importer, importerCalls) = Recorder<IProjectImporter>.Create();
             var (libzips, libzipCalls) = Recorder<ILibzipMediator>.Create();
@@ -117,7 +118,8 @@ namespace UnitTests.WPFCamtasia
 
             Assert.Equal(new object[] { "Demo.TSCPROJ", "Demo" }, loaderCalls.ArgsOf("OpenProject"));
             Assert.Equal("Intro.tsctemplate", loaderCalls.ArgsOf("OpenTemplate")[0]);
-            Assert.Equal("Shared.camtemplate", importerCalls.ArgsOf("ImportFileAsTemplate")[0]);
+            // With the template manager closed, the import offers to start a project from the template.
+            Assert.Equal(new object[] { "Shared.camtemplate", null, true }, importerCalls.ArgsOf("ImportFileAsTemplate"));
             Assert.Empty(libzipCalls.Calls);
             Assert.Empty(themes.Imported);
             Assert.Empty(packages.Imported);
