@@ -76,7 +76,7 @@ namespace WPFTimeline.ViewModel.ViewModelBase
     /// view-side state of one media and hands the edits to the managers it was given (media
     /// manager, keyframe modifier, track provider ...), which reach the engine's gates.
     /// </summary>
-    public abstract partial class MediaViewModelBase : IMediaViewModel, IDisposable
+    public abstract partial class MediaViewModelBase : IMediaViewModel, IKeyframeHost, ISectionHeightProvider, IEffectDropTarget, IAnimationDropTarget, ITransitionDropTarget, IDisposable
     {
         private readonly IMediaReplacer _mediaReplacer;
         private readonly IWaveformManager _waveformManager;
@@ -573,6 +573,54 @@ namespace WPFTimeline.ViewModel.ViewModelBase
 
         public bool IsValidEffectDrag => DragState?.IsEffectDragging == true;
 
+        /// <summary>
+        /// The clip an effect was dropped on is selected, if it is not already.
+        /// </summary>
+        public void FinishEffectDrop(string effectModelName)
+        {
+            if (!IsSelected)
+            {
+                MediaManager.SetIsMediaSelected(MediaId, true, false);
+            }
+        }
+
+        /// <summary>
+        /// Audio clips take no animations or transitions.
+        /// </summary>
+        public bool CanAcceptAnimationDrop() => MediaType != MediaTypes.Audio;
+
+        /// <summary>
+        /// A drop on a selected clip applies to the whole selection, so each selected clip's flag
+        /// is cleared.
+        /// </summary>
+        public void FinishAnimationDrop()
+        {
+            var clips = IsSelected ? MediaProvider.SelectedMedia() : new List<IMediaViewModel> { this };
+            foreach (var clip in clips)
+            {
+                clip.AnimationBeingAdded = false;
+            }
+        }
+
+        public bool CanAcceptTransitionDrop() => MediaType != MediaTypes.Audio;
+
+        public IMediaViewModel TransitionParent => this;
+
+        /// <summary>
+        /// A transition dropped on a selected clip goes to every selected clip.
+        /// </summary>
+        public void AddTransition(string transition, InteropDependencies.Transitions.TransitionPosition transitionPosition)
+        {
+            if (IsSelected)
+            {
+                ParentTrack.AddTransitionToSelectedMedia(transition, transitionPosition);
+            }
+            else
+            {
+                ParentTrack.AddTransitionToMedia(MediaId, transition, transitionPosition);
+            }
+        }
+
         #endregion
 
         #region Trimming, clip speed and effects
@@ -757,6 +805,7 @@ namespace WPFTimeline.ViewModel.ViewModelBase
         public void AddAudioLevelKeyframe(AudioLevelKeyframeViewModel keyframeVMToAdd)
         {
             AudioLevelKeyframeList.Add(keyframeVMToAdd);
+            LinkAudioLevelKeyframes();
             OnPropertyChanged(nameof(HasAudioPoints));
             OnPropertyChanged(nameof(HasItemsToRemove));
         }
@@ -901,8 +950,32 @@ namespace WPFTimeline.ViewModel.ViewModelBase
         {
             if (keyframeList.Remove(keyframe))
             {
+                if (keyframeType != AnimationType.Visual)
+                {
+                    LinkAudioLevelKeyframes();
+                }
                 OnPropertyChanged(keyframeType == AnimationType.Visual ? nameof(HasAnimation) : nameof(HasAudioPoints));
                 OnPropertyChanged(nameof(HasItemsToRemove));
+            }
+        }
+
+        public void OnChildKeyframeTimeChanged(ObjectId keyframeId, AnimationType keyframeType)
+        {
+            if (keyframeType == AnimationType.AudioLevel)
+            {
+                LinkAudioLevelKeyframes();
+            }
+        }
+
+        /// <summary>
+        /// Links each audio point to the next one in time, the last to none.
+        /// </summary>
+        private void LinkAudioLevelKeyframes()
+        {
+            var points = AudioLevelKeyframeList.OrderBy(keyframe => keyframe.KeyframeParametricFrame).ToList();
+            for (int i = 0; i < points.Count; i++)
+            {
+                points[i].NextKeyframe = i + 1 < points.Count ? points[i + 1] : null;
             }
         }
 
