@@ -216,6 +216,11 @@ namespace WPFCamtasia.Initialization
         {
             container.RegisterAssemblies(typeof(IdentityIntegration.IdentityServiceIntegration).Assembly);
             container.Register<WPFCommonFiles.Identity.IIdentityService, IdentityIntegration.IdentityServiceIntegration>();
+            // The product unlocker is the identity library's unlocker, the one the identity service made through the same factory.
+            container.RegisterFactory<IProductUnlocker>(() => container.Resolve<IdentityIntegration.IIdentityObjectFactory>().CreateProductUnlocker(
+                container.Resolve<InteropDependencies.Registration.IRegistrationGate>(), container.Resolve<WPFCommonFiles.Analytics.IConversionAnalyticsEventTracker>(),
+                container.Resolve<WPFCommonFiles.Identity.IIdentityService>(), container.Resolve<IdentityIntegration.IActivationErrorCodeHandler>(),
+                container.Resolve<WPFSharedFiles.Services.IDispatcherService>(), container.Resolve<WPFSharedFiles.IApplicationMainWindowWrapper>(), container.Resolve<IErrorLogger>()));
         }
 
         /// <summary>
