@@ -102,7 +102,7 @@ public class IdentityAndLicenseDebugMenuViewModel : ViewModelBase, IIdentityAndL
 
         var purchaseViewModel1 = new PurchaseViewModel
         {
-            CanExtendTrial = true,
+            IsExtendedTrial = false,
         };
 
         // The language follows the current thread's UI culture, so the preview shows whatever
@@ -110,15 +110,11 @@ public class IdentityAndLicenseDebugMenuViewModel : ViewModelBase, IIdentityAndL
         var productViewModel1 = new ProductViewModel
         {
             Language = System.Threading.Thread.CurrentThread.CurrentUICulture.ThreeLetterWindowsLanguageName,
-            ProductName = "Camtasia Editor",
-            Colors = new ProductColorsViewModel
+            Name = "Camtasia Editor",
+            Colors = new ProductViewModel.ProductColors
             {
-                TextBoxBorderColorBrush = ub(_identityColorProvider.CamtasiaDarkColor),
-                TextBoxBorderHoverColorBrush = ub(_identityColorProvider.CamtasiaBrightColor),
-                TextBoxBorderFocusedColorBrush = ub(_identityColorProvider.CamtasiaDarkColor),
-                TextColorBrush = ub(_identityColorProvider.TextColor),
-                DaysLeftIndicatorColorBrush = ub(_identityColorProvider.CamtasiaDarkColor),
-                ContentAreaLinkColorOverrideBrush = ub(_identityColorProvider.CamtasiaDarkColor),
+                TextColor = ub(_identityColorProvider.TextColor),
+                LinkColorOverride = ub(_identityColorProvider.CamtasiaDarkColor),
                 AccountDropdownCornerColorBrush = ub(_identityColorProvider.CamtasiaDarkColor)
             },
             Icon = new System.Windows.Media.Imaging.BitmapImage(new Uri(NeverTranslateClass.NeverTranslate(@"pack://application:,,,/WPFElementsRes;component/Images/Camtasia-icon.png")))

@@ -47,11 +47,11 @@ namespace Identity.Product.UI.ViewModel
 
         public IButtonLabelsProvider ButtonLabels { get; }
 
-        public ProductViewModel ProductVm { get; }
+        public ProductViewModel ProductVm { get; set; }
 
         public ProfileViewModel ProfileVm { get; }
 
-        public PurchaseViewModel PurchaseVm { get; } = new PurchaseViewModel();
+        public PurchaseViewModel PurchaseVm { get; set; } = new PurchaseViewModel();
 
         public LicensingUIViewStates.ViewState CurrentViewState
         {
