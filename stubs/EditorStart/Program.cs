@@ -2,7 +2,7 @@
 // gates, builds the editor's container through EditorComposition, starts crash reporting, hands the features their app
 // contexts, creates the application and the main window (through IMainWindow), starts the plug-in
 // system on it, shows it, initializes the update service that the engine's update check reaches, runs
-// the startup tasks once the window exists, and from then on hands each launch's arguments to the
+// the auto-save and recovery checks and the startup tasks once the window exists, and from then on hands each launch's arguments to the
 // editor's command-line handler. The main timeline's view model is registered beside the container's
 // classes, where WPF runs.
 using System;
@@ -55,6 +55,9 @@ namespace EditorStart
             updateService.Initialize();
             engine.UpdateService = updateService;
 
+            // The startup tasks and the recovery prompt read what these checks found.
+            container.Resolve<WPFCommonFiles.Project.IAutoSaveRecoverer>().CheckForRecoverableAutoSave();
+            container.Resolve<WPFCommonFiles.Project.IProjectRecoverer>().CheckForRecoveredProject();
             engine.EditorState.CanExecuteCommands = true;
             container.Resolve<IEditorInitializer>().DoStartupTasksAfterEditorWndInit();
 
