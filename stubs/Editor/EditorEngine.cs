@@ -96,15 +96,16 @@ namespace Editor
 
         /// <summary>
         /// The gates the editor's composition registers for their interfaces, but for the editor
-        /// interop, the bridge gate and the waveform store, which carry WPF types; <see cref="AllGates"/> adds them.
+        /// interop, the bridge gate, the waveform store, the watermark and thumbnail gates, which carry WPF
+        /// types; <see cref="AllGates"/> adds them.
         /// </summary>
-        public IEnumerable<object> Gates => new object[] { EditorState, ProgramInfoGate, UrlLauncherGate, RegistrationGate, MediaBinGate, CanvasGate, EditorConfig, ZipFileInspector, Updater, AnalyticsGate, CrashHandler, NativeConfigGate, FileInfoProviderGate, CursorElevationGate, ControlCommandCombiner, VoiceNarrationGate, AssetServiceGate, AudioSynchronizerGate, MediaPreviewManager, ExporterGate, PostProductionGate, ProjectInfoGate, SelectionGate }.Concat(Renderer.Functions);
+        public IEnumerable<object> Gates => new object[] { EditorState, ProgramInfoGate, UrlLauncherGate, RegistrationGate, MediaBinGate, CanvasGate, EditorConfig, ZipFileInspector, Updater, AnalyticsGate, CrashHandler, NativeConfigGate, FileInfoProviderGate, CursorElevationGate, ControlCommandCombiner, VoiceNarrationGate, AssetServiceGate, AudioSynchronizerGate, MediaPreviewManager, ExporterGate, PostProductionGate, ProjectInfoGate, SelectionGate, LicenseState, AddOnsLibraryGate, OnboardingGate, ResourcesGate, CursorClickGate, PlaceholderMediaGate, ProjectEditRateGate, LoudnessNormalizationGate, AudioAnalyzerGate, GetInProductMessageProviderGate(), GetDebugDialogProviderGate() }.Concat(Renderer.Functions);
 
         /// <summary>
         /// The bridge gate carries WPF types and the editor interop hands it out by no method of its
         /// own, so it is registered beside the interop.
         /// </summary>
-        public IEnumerable<object> AllGates => Gates.Append(EditorInterop).Append(BridgeGate).Append(WaveformStore);
+        public IEnumerable<object> AllGates => Gates.Append(EditorInterop).Append(BridgeGate).Append(WaveformStore).Append(WatermarkGate).Append(GetThumbnailLoaderGate());
 
         // The engine's gates that the editor interop hands out by no method of its own, each answering
         // through GateProxy: they keep event subscriptions and refuse the rest, as the stand-in holds
@@ -245,11 +246,27 @@ namespace Editor
         public void SetWPFRenderingState(InteropDependencies.Render.WPFRenderingState wpfRenderingState) => WPFRenderingState = wpfRenderingState;
 
         /// <summary>
-        /// The stand-in plays nothing, so there is nothing to pause.
+        /// Whether the editor last told the player to play; the stand-in renders and plays nothing.
         /// </summary>
-        public void Pause()
-        {
-        }
+        public bool Playing { get; private set; }
+
+        public bool CanPlayPause() => true;
+
+        public bool IsPlaying() => Playing;
+
+        public void Play() => Playing = true;
+
+        public void PlayIndefinitely() => Playing = true;
+
+        public void PlayFromPreviousStartTime() => Playing = true;
+
+        public void PlaySelection(long startTime, long endTime, bool restorePlayhead) => Playing = true;
+
+        public void LoopSelection(long startTime, long endTime) => Playing = true;
+
+        public void Pause() => Playing = false;
+
+        public void StopPlayer() => Playing = false;
 
         /// <summary>
         /// The engine tells a template from a project by its extension.
@@ -369,6 +386,57 @@ namespace Editor
         public InteropDependencies.Proxy.IProxySourceGate GetProxySourceGate() => _proxySource ??= GateProxy.Create<InteropDependencies.Proxy.IProxySourceGate>(new object());
 
         public InteropDependencies.PathEdit.IPathEditGate GetPathEditGate() => _pathEdit ??= GateProxy.Create<InteropDependencies.PathEdit.IPathEditGate>(new object());
+
+        public LicenseState LicenseState { get; } = new LicenseState();
+
+        public TrialWatermarkGate TrialWatermarkGate { get; } = new TrialWatermarkGate();
+
+        private InteropDependencies.Registration.ITrialWatermarkGate _watermark;
+
+        /// <summary>
+        /// The engine's watermark gate carries WPF types, so it is made on first use; it answers the
+        /// trial path from <see cref="TrialWatermarkGate"/> and refuses the watermark's image and size.
+        /// </summary>
+        public InteropDependencies.Registration.ITrialWatermarkGate WatermarkGate => _watermark ??= GateProxy.Create<InteropDependencies.Registration.ITrialWatermarkGate>(TrialWatermarkGate);
+
+        public InteropDependencies.Registration.ITrialWatermarkGate GetTrialWatermarkGate() => WatermarkGate;
+
+        public PlaceholderMediaGate PlaceholderMediaGate { get; } = new PlaceholderMediaGate();
+
+        public WPFCommonFiles.PlaceholderMedia.IPlaceholderMedia GetPlaceholderMediaGate() => PlaceholderMediaGate;
+
+        public AddOnsLibraryGate AddOnsLibraryGate { get; } = new AddOnsLibraryGate();
+
+        public ProjectEditRateGate ProjectEditRateGate { get; } = new ProjectEditRateGate();
+
+        public WPFCommonFiles.ProjectEditRate.IProjectEditRateGate GetProjectEditRateGate() => ProjectEditRateGate;
+
+        public LoudnessNormalizationGate LoudnessNormalizationGate { get; } = new LoudnessNormalizationGate();
+
+        public WPFCommonFiles.LoudnessNormalization.ILoudnessNormalizationGate GetLoudnessNormalizationGate() => LoudnessNormalizationGate;
+
+        public AudioAnalyzerGate AudioAnalyzerGate { get; } = new AudioAnalyzerGate();
+
+        public IAudioAnalyzerGate GetAudioAnalyzerGate() => AudioAnalyzerGate;
+
+        // The gates below answer through GateProxy: they keep event subscriptions and refuse the rest,
+        // as the stand-in holds no onboarding texts, resource strings, cursor clicks, thumbnails,
+        // in-product messages or debug dialogs.
+        public InteropDependencies.Onboarding.IOnboardingGate OnboardingGate { get; } = GateProxy.Create<InteropDependencies.Onboarding.IOnboardingGate>(new object());
+
+        public InteropDependencies.Resources.IResourcesGate ResourcesGate { get; } = GateProxy.Create<InteropDependencies.Resources.IResourcesGate>(new object());
+
+        public InteropDependencies.CursorClick.ICursorClickGate CursorClickGate { get; } = GateProxy.Create<InteropDependencies.CursorClick.ICursorClickGate>(new object());
+
+        private IThumbnailLoaderGate _thumbnailLoader;
+        private IInProductMessageProviderGate _inProductMessageProvider;
+        private INativeErrorMessageDisplayerManaged _debugDialogProvider;
+
+        public IThumbnailLoaderGate GetThumbnailLoaderGate() => _thumbnailLoader ??= GateProxy.Create<IThumbnailLoaderGate>(new object());
+
+        public IInProductMessageProviderGate GetInProductMessageProviderGate() => _inProductMessageProvider ??= GateProxy.Create<IInProductMessageProviderGate>(new object());
+
+        public INativeErrorMessageDisplayerManaged GetDebugDialogProviderGate() => _debugDialogProvider ??= GateProxy.Create<INativeErrorMessageDisplayerManaged>(new object());
 
         public IFileInfoProviderGate GetFileInfoProviderGate() => FileInfoProviderGate;
 

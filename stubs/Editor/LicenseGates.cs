@@ -1,0 +1,35 @@
+// Stand-in for the native engine's licence state and trial watermark: it holds no licence, so the
+// trial path is always taken (output carries the watermark, the registration is not valid) and no
+// key is accepted; the watermark's image and size are the engine's and are refused.
+using System;
+using WPFCommonFiles.Interfaces;
+
+namespace Editor
+{
+    /// <summary>
+    /// What the watermark gate answers (through GateProxy): output always carries the trial watermark.
+    /// </summary>
+    public class TrialWatermarkGate
+    {
+        public bool ShouldUseTrialWatermark() => true;
+    }
+
+    public class LicenseState : ILicenseState
+    {
+        /// <summary>
+        /// The stand-in holds no trial expiry, so the trial goes on and the app is not closed.
+        /// </summary>
+        public bool ShouldExit() => false;
+
+        public void CloseApp() => throw new NotSupportedException("The engine stand-in does not do ILicenseState.CloseApp");
+
+        /// <summary>
+        /// The engine's licence dialog: the stand-in shows none, so nothing is registered.
+        /// </summary>
+        public void ShowDialog()
+        {
+        }
+
+        public bool IsRegistrationValid() => false;
+    }
+}

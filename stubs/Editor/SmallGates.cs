@@ -1,0 +1,98 @@
+// Stand-ins for small engine gates: each keeps what the editor tells it and answers from that;
+// what would need the engine's media, audio or project data is refused.
+using System;
+using System.Collections.Generic;
+using WPFCommonFiles.DataTypes;
+using WPFCommonFiles.PlaceholderMedia;
+using WPFCommonFiles.ProjectEditRate;
+
+namespace Editor
+{
+    /// <summary>
+    /// The stand-in makes no placeholders, so none is ever selected and nothing changes.
+    /// </summary>
+    public class PlaceholderMediaGate : IPlaceholderMedia
+    {
+        public void ChangeSelectedPlaceholderName(string newName)
+        {
+        }
+
+        public void ChangeSelectedPlaceholderNote(string note)
+        {
+        }
+
+        public PlaceholderMediaPropertiesEventArgs GetPlaceholderMediaPropertiesArgs() => null;
+    }
+
+    /// <summary>
+    /// Keeps the add-ons the loaders register, as their JSON.
+    /// </summary>
+    public class AddOnsLibraryGate : InteropDependencies.Model.IAddOnsLibraryGate
+    {
+        public List<string> AddOns { get; } = new List<string>();
+
+        public bool RegisterAddOn(string jsonContent)
+        {
+            AddOns.Add(jsonContent);
+            return true;
+        }
+    }
+
+    public class ProjectEditRateGate : IProjectEditRateGate
+    {
+        public event EventHandler<ProjectEditRateChangedEventArgs> ProjectEditRateChanged;
+
+        public double EditRate { get; private set; }
+
+        public EditingRateConversionTypes EditingRatePreference { get; private set; }
+
+        public void ChangeProjectEditRate(double editRate)
+        {
+            EditRate = editRate;
+            ProjectEditRateChanged?.Invoke(this, new ProjectEditRateChangedEventArgs { EditRate = editRate });
+        }
+
+        public EditingRateConversionTypes GetEditingRatePreference() => EditingRatePreference;
+
+        public void SetEditingRatePreference(EditingRateConversionTypes editingRateConversion) => EditingRatePreference = editingRateConversion;
+
+        public int GetHighestSupportedFrameRate() => throw new NotSupportedException("The engine stand-in does not do IProjectEditRateGate.GetHighestSupportedFrameRate");
+    }
+
+    public class LoudnessNormalizationGate : WPFCommonFiles.LoudnessNormalization.ILoudnessNormalizationGate
+    {
+        public event EventHandler<EventArgs> ApplyLoudnessNormalizationChangedEvent;
+
+        public double TargetLoudness { get; private set; }
+
+        public bool ApplyNormalization { get; private set; }
+
+        public double GetProjectTargetLoudness() => TargetLoudness;
+
+        public void SetProjectTargetLoudness(double loudness) => TargetLoudness = loudness;
+
+        public bool ShouldApplyNormalization() => ApplyNormalization;
+
+        public void SetShouldApplyNormalization(bool shouldApply)
+        {
+            ApplyNormalization = shouldApply;
+            ApplyLoudnessNormalizationChangedEvent?.Invoke(this, EventArgs.Empty);
+        }
+    }
+
+    /// <summary>
+    /// Keeps the timeline gain set; the stand-in plays no audio, so it measures nothing and the
+    /// channel count is refused.
+    /// </summary>
+    public class AudioAnalyzerGate : WPFCommonFiles.Interfaces.IAudioAnalyzerGate
+    {
+        public event EventHandler<WPFCommonFiles.EventArguments.AudioPlaybackMeasurementsCalculatedEventArgs> AudioPlaybackMeasurementsCalculated;
+        public event EventHandler<InteropDependencies.AudioAnalyzer.TimelineGainChangedEventArgs> TimelineGainChanged;
+
+        public double TimelineGain { get; private set; }
+
+        public int GetNumberOfAudioChannels() => throw new NotSupportedException("The engine stand-in does not do IAudioAnalyzerGate.GetNumberOfAudioChannels");
+
+        public void SetTimelineGain(double gain) => TimelineGain = gain;
+    }
+}
