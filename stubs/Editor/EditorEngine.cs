@@ -420,9 +420,9 @@ namespace Editor
         public IAudioAnalyzerGate GetAudioAnalyzerGate() => AudioAnalyzerGate;
 
         // The gates below answer through GateProxy: they keep event subscriptions and refuse the rest,
-        // as the stand-in holds no onboarding texts, resource strings, cursor clicks, thumbnails,
+        // as the stand-in holds no resource strings, cursor clicks, thumbnails,
         // in-product messages or debug dialogs.
-        public InteropDependencies.Onboarding.IOnboardingGate OnboardingGate { get; } = GateProxy.Create<InteropDependencies.Onboarding.IOnboardingGate>(new object());
+        public OnboardingGate OnboardingGate { get; } = new OnboardingGate();
 
         public InteropDependencies.Resources.IResourcesGate ResourcesGate { get; } = GateProxy.Create<InteropDependencies.Resources.IResourcesGate>(new object());
 

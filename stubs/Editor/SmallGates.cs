@@ -96,3 +96,27 @@ namespace Editor
         public void SetTimelineGain(double gain) => TimelineGain = gain;
     }
 }
+
+namespace Editor
+{
+    /// <summary>
+    /// The engine's onboarding tips: the stand-in holds none, so each answers the interface's empty
+    /// string for no tip.
+    /// </summary>
+    public class OnboardingGate : InteropDependencies.Onboarding.IOnboardingGate
+    {
+        public string GetOnboardingTooltipForTool(InteropDependencies.ToolMode toolMode) => string.Empty;
+
+        public string GetOnboardingTooltipForExportButton() => string.Empty;
+
+        public string GetOnboardingTooltipForGenerateAudioButton() => string.Empty;
+
+        public string GetOnboardingTooltipForGenerateScriptButton() => string.Empty;
+
+        public string GetOnboardingTooltipForOnboardingToggleButton() => string.Empty;
+
+        public string GetOnboardingTooltipForInitialTip() => string.Empty;
+
+        public string GetEditAsTextOnboardingTooltip() => string.Empty;
+    }
+}
