@@ -96,8 +96,8 @@ namespace Editor
 
         /// <summary>
         /// The gates the editor's composition registers for their interfaces, but for the editor
-        /// interop, the bridge gate, the waveform store, the watermark and thumbnail gates, which carry WPF
-        /// types; <see cref="AllGates"/> adds them.
+        /// interop, the bridge gate, the waveform store and the thumbnail gate, which carry WPF types;
+        /// <see cref="AllGates"/> adds them.
         /// </summary>
         public IEnumerable<object> Gates => new object[] { EditorState, ProgramInfoGate, UrlLauncherGate, RegistrationGate, MediaBinGate, CanvasGate, EditorConfig, ZipFileInspector, Updater, AnalyticsGate, CrashHandler, NativeConfigGate, FileInfoProviderGate, CursorElevationGate, ControlCommandCombiner, VoiceNarrationGate, AssetServiceGate, AudioSynchronizerGate, MediaPreviewManager, ExporterGate, PostProductionGate, ProjectInfoGate, SelectionGate, LicenseState, AddOnsLibraryGate, OnboardingGate, ResourcesGate, CursorClickGate, PlaceholderMediaGate, ProjectEditRateGate, LoudnessNormalizationGate, AudioAnalyzerGate, GetInProductMessageProviderGate(), GetDebugDialogProviderGate() }.Concat(Renderer.Functions);
 
@@ -105,7 +105,7 @@ namespace Editor
         /// The bridge gate carries WPF types and the editor interop hands it out by no method of its
         /// own, so it is registered beside the interop.
         /// </summary>
-        public IEnumerable<object> AllGates => Gates.Append(EditorInterop).Append(BridgeGate).Append(WaveformStore).Append(WatermarkGate).Append(GetThumbnailLoaderGate());
+        public IEnumerable<object> AllGates => Gates.Append(EditorInterop).Append(BridgeGate).Append(WaveformStore).Append(GetThumbnailLoaderGate());
 
         // The engine's gates that the editor interop hands out by no method of its own, each answering
         // through GateProxy: they keep event subscriptions and refuse the rest, as the stand-in holds
