@@ -27,14 +27,5 @@ namespace WPFCommonFiles.Helpers
             window.Left = Math.Max(left, Math.Min(window.Left, left + width - window.Width));
             window.Top = Math.Max(top, Math.Min(window.Top, top + height - window.Height));
         }
-
-        /// <summary>
-        /// The centre, in pixels, of the monitor that holds the given point.
-        /// </summary>
-        public static Tuple<double, double> GetCurrentMonitorCenterCoordinates(double left, double top)
-        {
-            var bounds = Screen.FromPoint(new System.Drawing.Point((int)left, (int)top)).Bounds;
-            return Tuple.Create(bounds.Left + bounds.Width / 2.0, bounds.Top + bounds.Height / 2.0);
-        }
     }
 }
