@@ -1,21 +1,23 @@
 // Stand-in for the native engine's analytics gate: it keeps each event it is told of, in order, and
-// sends nothing anywhere.
+// sends nothing anywhere. It is also the analytics context the engine hands the features.
 using System.Collections.Generic;
 using CamtasiaGeneration.Analytics;
 using InteropDependencies.Analytics;
 
 namespace Editor
 {
-    public class AnalyticsGate : IAnalyticsGate
+    public class AnalyticsGate : IAnalyticsGate, ObsaDex.ExtensibilityFramework.Camtasia.AppContexts.IAnalyticsAppContext
     {
         /// <summary>
-        /// Each event as "category/event", and each import as "origin/files".
+        /// Each event as "category/event", each import as "origin/files" and each feature's event by its name.
         /// </summary>
         public List<string> Tracked { get; } = new List<string>();
 
         public void Track(AnalyticsCategoryTypes analyticsCategory, AnalyticsEventTypes analyticsEvent) => Track(analyticsCategory, analyticsEvent.ToString());
 
         public void Track(AnalyticsCategoryTypes analyticsCategory, string analyticsEvent) => Tracked.Add(analyticsCategory + "/" + analyticsEvent);
+
+        public void SignalEvent(string eventToTrack) => Tracked.Add(eventToTrack);
 
         public void TrackWithCustomValue(AnalyticsCategoryTypes analyticsCategory, AnalyticsEventTypes analyticsEvent, IReadOnlyDictionary<string, string> customValues) => Track(analyticsCategory, analyticsEvent);
 

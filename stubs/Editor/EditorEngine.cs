@@ -420,8 +420,7 @@ namespace Editor
         public IAudioAnalyzerGate GetAudioAnalyzerGate() => AudioAnalyzerGate;
 
         // The gates below answer through GateProxy: they keep event subscriptions and refuse the rest,
-        // as the stand-in holds no resource strings, cursor clicks, thumbnails,
-        // in-product messages or debug dialogs.
+        // as the stand-in holds no resource strings, cursor clicks, thumbnails or debug dialogs.
         public OnboardingGate OnboardingGate { get; } = new OnboardingGate();
 
         public InteropDependencies.Resources.IResourcesGate ResourcesGate { get; } = GateProxy.Create<InteropDependencies.Resources.IResourcesGate>(new object());
@@ -429,12 +428,13 @@ namespace Editor
         public InteropDependencies.CursorClick.ICursorClickGate CursorClickGate { get; } = GateProxy.Create<InteropDependencies.CursorClick.ICursorClickGate>(new object());
 
         private IThumbnailLoaderGate _thumbnailLoader;
-        private IInProductMessageProviderGate _inProductMessageProvider;
         private INativeErrorMessageDisplayerManaged _debugDialogProvider;
 
         public IThumbnailLoaderGate GetThumbnailLoaderGate() => _thumbnailLoader ??= GateProxy.Create<IThumbnailLoaderGate>(new object());
 
-        public IInProductMessageProviderGate GetInProductMessageProviderGate() => _inProductMessageProvider ??= GateProxy.Create<IInProductMessageProviderGate>(new object());
+        public InProductMessageProviderGate InProductMessages { get; } = new InProductMessageProviderGate();
+
+        public WPFCommonFiles.Notifications.IInProductMessageProviderGate GetInProductMessageProviderGate() => InProductMessages;
 
         public INativeErrorMessageDisplayerManaged GetDebugDialogProviderGate() => _debugDialogProvider ??= GateProxy.Create<INativeErrorMessageDisplayerManaged>(new object());
 

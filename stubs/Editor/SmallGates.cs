@@ -2,12 +2,26 @@
 // what would need the engine's media, audio or project data is refused.
 using System;
 using System.Collections.Generic;
+using System.Threading.Tasks;
 using WPFCommonFiles.DataTypes;
+using WPFCommonFiles.Notifications;
 using WPFCommonFiles.PlaceholderMedia;
 using WPFCommonFiles.ProjectEditRate;
 
 namespace Editor
 {
+    /// <summary>
+    /// The in-product message the engine's service would give: none, unless one is set.
+    /// </summary>
+    public class InProductMessageProviderGate : IInProductMessageProviderGate
+    {
+        public string Message { get; set; }
+
+        public string GetInProductMessage() => Message;
+
+        public Task<string> GetInProductMessageAsync() => Task.FromResult(Message);
+    }
+
     /// <summary>
     /// The stand-in makes no placeholders, so none is ever selected and nothing changes.
     /// </summary>

@@ -24,6 +24,14 @@ namespace WPFCommonFiles.DataTypes {
 		/// When the category property on a preset behavior is set to this value,
 		/// the behavior is ignored when creating the preset menu hierarchy.
 		/// </summary>
-		None
+		None,
+		/// <summary>
+		/// The behaviors that move or change the media.
+		/// </summary>
+		Motion,
+		/// <summary>
+		/// The behaviors that act on the viewer's interaction with the video.
+		/// </summary>
+		Interactivity
 	}
 }

@@ -25,7 +25,14 @@ public class InProductMessageChecker : IInProductMessageChecker, IAppContext
    public async Task CheckForMessageAsync()
    {
       var message = await _inProductMessageProvider.GetInProductMessageAsync();
+      PushMessageIfShown(message);
+   }
 
+   /// <summary>
+   /// Pushes the message to the hub when it is to be shown, and returns whether it was.
+   /// </summary>
+   protected bool PushMessageIfShown(string message)
+   {
       // The prefix check is ordinal, so it is case sensitive. A message that is just "[1]" passes
       // and is pushed as an empty string after decoding.
       var shouldDisplayMessage = !string.IsNullOrWhiteSpace(message) && message.StartsWith(_versionPrefix);
@@ -34,6 +41,7 @@ public class InProductMessageChecker : IInProductMessageChecker, IAppContext
          message = SanitizeMessageForDisplay(message);
          _inProductMessagingHub.PushMessage(new InProductTextMessage(message));
       }
+      return shouldDisplayMessage;
    }
 
    private static string SanitizeMessageForDisplay(string message)

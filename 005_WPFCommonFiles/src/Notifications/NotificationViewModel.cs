@@ -58,7 +58,7 @@ namespace WPFCommonFiles.Notifications
         /// Created once on first access; can execute is re-evaluated whenever the panel opens or
         /// closes.
         /// </summary>
-        public ICommand DismissNotificationCommand => _DismissNotificationCommand ??= new DelegateCommand(DismissNotification,() => IsPanelOpen)
+        public virtual ICommand DismissNotificationCommand => _DismissNotificationCommand ??= new DelegateCommand(DismissNotification,() => IsPanelOpen)
             .ObservesProperty(() => IsPanelOpen);
     }
 }

@@ -9,8 +9,7 @@ using EffectType = InteropDependencies.Effects.EffectType;
 namespace WPFCamtasia.Extensibility
 {
     /// <summary>
-    /// Wraps a behavior effect and its category as strings for the extensibility framework; only
-    /// effect types whose name starts with "Behavior" are accepted.
+    /// Wraps a behavior effect and its category as strings for the extensibility framework.
     /// </summary>
     internal class BehaviorModule : IBehaviorModule
     {
@@ -20,13 +19,6 @@ namespace WPFCamtasia.Extensibility
         public BehaviorModule(EffectType effectType, BehaviorCategory category)
         {
             var effectString = effectType.ToString();
-            // The check is on the enum's name, so renaming an enum member changes whether it
-            // passes.
-            if (!effectString.StartsWith(NeverTranslate("Behavior")))
-            {
-                throw new ArgumentException(NeverTranslate($"Effect type must refer to a behavior: {effectType}"), nameof(effectType));
-            }
-
             // Stored as the enum name, not the enum value, so callers compare by string.
             EffectType = effectString;
             Category = category.ToString();

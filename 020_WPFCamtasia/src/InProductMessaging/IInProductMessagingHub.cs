@@ -7,7 +7,7 @@ namespace WPFCamtasia.InProductMessaging
 	/// <summary>
 	/// Holds the last pushed message and raises InProductMessageReceived.
 	/// </summary>
-	public interface IInProductMessagingHub : IAppContext
+	public interface IInProductMessagingHub : WPFCommonFiles.Notifications.IInProductMessagingHub, IAppContext
 	{
 		void PushMessage(IInProductMessage message);
 
