@@ -4,8 +4,8 @@ using System.Linq;
 namespace ObsaDex.ExtensibilityFramework.Composition
 {
     /// <summary>
-    /// The process-wide feature provider: initializes each enabled feature as it is added and keeps
-    /// its modules, so extension points find them by the module interface they implement.
+    /// The process-wide feature provider: initializes each feature as it is added and keeps the
+    /// modules of the enabled ones, so extension points find them by the module interface they implement.
     /// </summary>
     public class FeatureProvider : IFeatureProvider
     {
@@ -19,13 +19,13 @@ namespace ObsaDex.ExtensibilityFramework.Composition
         {
             foreach (var feature in features)
             {
-                // A disabled feature is neither initialized nor asked for modules.
-                if (!feature.IsEnabled)
-                {
-                    continue;
-                }
+                // A feature registers its switch when it is initialized, and may only know then
+                // whether it is enabled; a disabled one is not asked for modules.
                 feature.Initialize(AppContextProvider);
-                _modules.AddRange(feature.GetModules() ?? Enumerable.Empty<IFeatureModule>());
+                if (feature.IsEnabled)
+                {
+                    _modules.AddRange(feature.GetModules() ?? Enumerable.Empty<IFeatureModule>());
+                }
             }
         }
 

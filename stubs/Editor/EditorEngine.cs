@@ -194,6 +194,9 @@ namespace Editor
             // The stand-in loads at once, so the load's progress is reported complete.
             if (_project != null)
                 GateProxy.Raise(_project, nameof(IProjectGate.ProjectLoadProgress), new WPFCommonFiles.ProjectLoadProgressEventArgs(100));
+            // The editor is told the project's file name (none for a new project or a template).
+            if (_editorInterop != null)
+                GateProxy.Raise(_editorInterop, nameof(IEditorInterop.ProjectFileNameChanged), new WPFCommonFiles.ProjectFileNameChangedEventArgs { ProjectFileName = ProjectFilePath, IsTemplate = isTemplate });
             return true;
         }
 
@@ -334,6 +337,12 @@ namespace Editor
         /// subscriptions and refuses edits, as the stand-in holds no media properties.
         /// </summary>
         public WPFCommonFiles.Interfaces.IQuickProperties GetQuickPropertiesGate() => _quickProperties ??= GateProxy.Create<WPFCommonFiles.Interfaces.IQuickProperties>(new object());
+
+        public CommandHistory CommandHistory { get; } = new CommandHistory();
+
+        public WPFCommonFiles.Interfaces.ICommandHistoryGate GetCommandHistoryGate() => CommandHistory;
+
+        public WPFCommonFiles.Interfaces.IHistoryFreezer GetHistoryFreezer() => CommandHistory;
 
         public ProjectRatesGate ProjectRatesGate { get; } = new ProjectRatesGate();
 

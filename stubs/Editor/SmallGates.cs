@@ -11,6 +11,25 @@ using WPFCommonFiles.ProjectEditRate;
 namespace Editor
 {
     /// <summary>
+    /// The command history as the editor freezes it: whether it is frozen (the stand-in keeps no
+    /// commands, so a restore brings nothing back) and the control edits open on its freezer.
+    /// </summary>
+    public class CommandHistory : WPFCommonFiles.Interfaces.ICommandHistoryGate, WPFCommonFiles.Interfaces.IHistoryFreezer
+    {
+        public bool IsFrozen { get; private set; }
+
+        public List<InteropDependencies.Project.FreezeType> OpenEdits { get; } = new List<InteropDependencies.Project.FreezeType>();
+
+        public void FreezeAndSaveGlobalCmdHistory() => IsFrozen = true;
+
+        public void UnFreezeAndRestoreGlobalCmdHistory(bool restore) => IsFrozen = false;
+
+        public void StartControlEdit(InteropDependencies.Project.FreezeType freezeType) => OpenEdits.Add(freezeType);
+
+        public void EndControlEdit(InteropDependencies.Project.FreezeType freezeType, bool cancel) => OpenEdits.Remove(freezeType);
+    }
+
+    /// <summary>
     /// The in-product message the engine's service would give: none, unless one is set.
     /// </summary>
     public class InProductMessageProviderGate : IInProductMessageProviderGate

@@ -133,6 +133,9 @@ namespace WPFCamtasia.Initialization
             container.RegisterFactory(() => Interop().GetPathEditGate());
             container.RegisterFactory(() => Interop().GetCaptionsGate());
             container.RegisterFactory(() => Interop().GetTrialWatermarkGate());
+            container.RegisterFactory(() => Interop().GetQuickPropertiesGate());
+            container.RegisterFactory(() => Interop().GetCommandHistoryGate());
+            container.RegisterFactory(() => Interop().GetHistoryFreezer());
             // The editor's functions: the engine knows the project folder and whether the project
             // came from a template; the shortcuts no category lists can't be changed by the user.
             container.RegisterInstance<GetProjectFolderFunction>(() => container.Resolve<InteropDependencies.ApplicationInfo.IProgramInfoGate>().GetProjectFolder());

@@ -7,6 +7,7 @@ using ObsaDex.ExtensibilityFramework.Camtasia.AppContexts;
 using ObsaDex.ExtensibilityFramework.Composition;
 using WPFCamtasia.Features.BehaviorsV18;
 using WPFCamtasia.Features.BehaviorsV9;
+using WPFCamtasia.Features.ProductionSpeedTest;
 using WPFCamtasia.InProductMessaging;
 using WPFCamtasia.Initialization;
 using WPFCommonFiles.DataTypes;
@@ -58,19 +59,23 @@ namespace UnitTests.EditorStart
         }
 
         [Fact]
-        public void TheBehaviorFeaturesGiveTheirEffectsAsBehaviorModulesAndV18TurnsItsSwitchOn()
+        public void EachFeatureIsInitializedBeforeItIsAskedIfEnabledAndOnlyEnabledOnesGiveModulesAsTheBehaviorsDo()
         {
             var container = EditorComposition.CreateContainer(new EditorEngine(Path.Combine(Path.GetTempPath(), Path.GetRandomFileName())).Gates);
             var contexts = new AppContextProvider();
             EditorComposition.AddAppContexts(container, contexts);
-            var behaviorsV18 = new BehaviorsV18Feature();
-            behaviorsV18.Initialize(contexts);
+            var featureProvider = new FeatureProvider { AppContextProvider = contexts };
 
-            var modules = new BehaviorsV9Feature().GetModules().Concat(behaviorsV18.GetModules()).Cast<IBehaviorModule>().ToList();
+            // The speed test knows whether it is enabled only once initialized; its switch is off.
+            featureProvider.AddFeatures(new IFeature[] { new ProductionSpeedTestFeature(), new BehaviorsV9Feature(), new BehaviorsV18Feature() });
 
-            Assert.Equal(11, modules.Count);
-            Assert.All(modules, module => Assert.True(Enum.TryParse<InteropDependencies.Effects.EffectType>(module.EffectType, out _) && Enum.TryParse<BehaviorCategory>(module.Category, out _)));
-            Assert.True(container.Resolve<FeatureSwitching.ICamtasiaFeatureManager>().IsFeatureEnabled("BehaviorsV18"));
+            var manager = container.Resolve<FeatureSwitching.ICamtasiaFeatureManager>();
+            Assert.False(manager.IsFeatureEnabled("ProductionSpeedTest"));
+            Assert.Empty(featureProvider.GetModules<global::WPFCamtasia.Extensibility.HelpMenu.IHelpMenuModule>());
+            Assert.True(manager.IsFeatureEnabled("BehaviorsV18"));
+            var behaviors = featureProvider.GetModules<IBehaviorModule>().ToList();
+            Assert.Equal(11, behaviors.Count);
+            Assert.All(behaviors, module => Assert.True(Enum.TryParse<InteropDependencies.Effects.EffectType>(module.EffectType, out _) && Enum.TryParse<BehaviorCategory>(module.Category, out _)));
         }
     }
 }

@@ -1,8 +1,10 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using ObsaDex.ExtensibilityFramework.Camtasia.AppContexts;
 using WPFCommonControls.ViewModels;
 using WPFCommonFiles.Fonts;
+using FontStyleComboxItem = WPFCommonFiles.CustomControls.FontStyleComboxItem;
 
 namespace WPFCommonFiles.Extensibility.Contexts
 {
@@ -37,8 +39,15 @@ namespace WPFCommonFiles.Extensibility.Contexts
 
         public IEnumerable<FontStyleComboxItem> GetAvailableFontStyles()
         {
-            return _availableFontStyles.AvailableFontStylesCollection;
+            return _fontStyles;
         }
+
+        /// <summary>
+        /// The shared font styles as the items the extensions' style pickers take, made once.
+        /// </summary>
+        private static readonly List<FontStyleComboxItem> _fontStyles = AvailableFontStyles.AvailableFontStylesCollection
+            .Select(style => new FontStyleComboxItem { textFontStyle = style.textFontStyle, DisplayString = style.DisplayString })
+            .ToList();
 
         /// <summary>
         /// Goes through the static converter and uses none of the injected services.
@@ -50,7 +59,7 @@ namespace WPFCommonFiles.Extensibility.Contexts
 
         public IEnumerable<FontFamilyMenuItemViewModel> GetAvailableFontFamilyMenuItemCollection(Action<FontFamilyMenuItemViewModel> selectionAction)
         {
-            return _fontFamilyCollectionExtender.GetAvailableFontFamilyMenuItemCollection(selectionAction);
+            return _fontFamilyCollectionExtender.GetAvailableFontFamilyMenuItemCollection(Enumerable.Empty<HeaderSeparatorCollectionItem>(), selectionAction);
         }
     }
 }
