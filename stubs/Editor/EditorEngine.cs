@@ -242,6 +242,33 @@ namespace Editor
         /// </summary>
         public bool HasRecoveredAutoSavedProject() => false;
 
+        /// <summary>
+        /// The stand-in's project file holds only its source bin, so a project has no metadata.
+        /// </summary>
+        public string ReadProjectMetaData(string id) => string.Empty;
+
+        // The editor interop is also the engine's configuration gate: it reads the stand-in's configuration.
+        public bool GetNativeConfigBoolValue(InteropDependencies.Registry.NativeConfigType type) => NativeConfigGate.GetNativeConfigBoolValue(type);
+
+        public int GetNativeConfigIntValue(InteropDependencies.Registry.NativeConfigType type) => NativeConfigGate.GetNativeConfigIntValue(type);
+
+        /// <summary>
+        /// The AI content labelling that productions are to carry, as the editor last set it; the
+        /// stand-in produces nothing, so nothing is labelled.
+        /// </summary>
+        public (ObsaDex.Luma.AIContentLabelingPolicy Policy, string ContentCredentialsServiceBaseUrl, System.Func<string> AccessTokenProvider) AIContentLabelingSettings { get; private set; }
+
+        public void SetAIContentLabelingSettings(ObsaDex.Luma.AIContentLabelingPolicy policy, string contentCredentialsServiceBaseUrl, System.Func<string> accessTokenProviderFunc) => AIContentLabelingSettings = (policy, contentCredentialsServiceBaseUrl, accessTokenProviderFunc);
+
+        /// <summary>
+        /// Whether the editor asked for the frame-rate overlay; the stand-in draws no frames.
+        /// </summary>
+        public bool ShowingFPSOverlay { get; private set; }
+
+        public void ShowFPSOverlay(bool show) => ShowingFPSOverlay = show;
+
+        public bool IsShowingFPSOverlay() => ShowingFPSOverlay;
+
         public bool CanProduceTimeline() => MediaBin.TimelineMedia.Count > 0;
 
         public InteropDependencies.Render.WPFRenderingState WPFRenderingState { get; private set; }
