@@ -267,8 +267,6 @@ namespace Editor
 
         public void ShowFPSOverlay(bool show) => ShowingFPSOverlay = show;
 
-        public bool IsShowingFPSOverlay() => ShowingFPSOverlay;
-
         public bool CanProduceTimeline() => MediaBin.TimelineMedia.Count > 0;
 
         public InteropDependencies.Render.WPFRenderingState WPFRenderingState { get; private set; }
