@@ -247,10 +247,24 @@ namespace Editor
         /// </summary>
         public string ReadProjectMetaData(string id) => string.Empty;
 
-        // The editor interop is also the engine's configuration gate: it reads the stand-in's configuration.
+        // The editor interop is also the engine's configuration gate: it reads and writes the stand-in's configuration.
         public bool GetNativeConfigBoolValue(InteropDependencies.Registry.NativeConfigType type) => NativeConfigGate.GetNativeConfigBoolValue(type);
 
+        public void SetNativeConfigBoolValue(InteropDependencies.Registry.NativeConfigType type, bool value) => NativeConfigGate.SetNativeConfigBoolValue(type, value);
+
         public int GetNativeConfigIntValue(InteropDependencies.Registry.NativeConfigType type) => NativeConfigGate.GetNativeConfigIntValue(type);
+
+        public void SetNativeConfigIntValue(InteropDependencies.Registry.NativeConfigType type, int value) => NativeConfigGate.SetNativeConfigIntValue(type, value);
+
+        public int GetNativeConfigDefaultIntValue(InteropDependencies.Registry.NativeConfigType type) => NativeConfigGate.GetNativeConfigDefaultIntValue(type);
+
+        public double GetNativeConfigDoubleValue(InteropDependencies.Registry.NativeConfigType type) => NativeConfigGate.GetNativeConfigDoubleValue(type);
+
+        public void SetNativeConfigDoubleValue(InteropDependencies.Registry.NativeConfigType type, double value) => NativeConfigGate.SetNativeConfigDoubleValue(type, value);
+
+        public string GetNativeConfigStringValue(InteropDependencies.Registry.NativeConfigType type) => NativeConfigGate.GetNativeConfigStringValue(type);
+
+        public string GetNativeConfigDefaultStringValue(InteropDependencies.Registry.NativeConfigType type) => NativeConfigGate.GetNativeConfigDefaultStringValue(type);
 
         /// <summary>
         /// The AI content labelling that productions are to carry, as the editor last set it; the
