@@ -99,7 +99,7 @@ namespace Editor
         /// interop, the bridge gate, the waveform store and the thumbnail gate, which carry WPF types;
         /// <see cref="AllGates"/> adds them.
         /// </summary>
-        public IEnumerable<object> Gates => new object[] { EditorState, ProgramInfoGate, UrlLauncherGate, RegistrationGate, MediaBinGate, CanvasGate, EditorConfig, ZipFileInspector, Updater, AnalyticsGate, CrashHandler, NativeConfigGate, FileInfoProviderGate, CursorElevationGate, ControlCommandCombiner, VoiceNarrationGate, AssetServiceGate, AudioSynchronizerGate, MediaPreviewManager, ExporterGate, PostProductionGate, ProjectInfoGate, SelectionGate, LicenseState, AddOnsLibraryGate, OnboardingGate, ResourcesGate, CursorClickGate, PlaceholderMediaGate, ProjectEditRateGate, LoudnessNormalizationGate, AudioAnalyzerGate, GetInProductMessageProviderGate(), GetDebugDialogProviderGate() }.Concat(Renderer.Functions);
+        public IEnumerable<object> Gates => new object[] { EditorState, ProgramInfoGate, UrlLauncherGate, RegistrationGate, MediaBinGate, CanvasGate, EditorConfig, ZipFileInspector, Updater, AnalyticsGate, CrashHandler, NativeConfigGate, FileInfoProviderGate, CursorElevationGate, ControlCommandCombiner, VoiceNarrationGate, AssetServiceGate, AudioSynchronizerGate, MediaPreviewManager, ExporterGate, PostProductionGate, ProjectInfoGate, SelectionGate, LicenseState, AddOnsLibraryGate, OnboardingGate, ResourcesGate, CursorClickGate, PlaceholderMediaGate, ProjectEditRateGate, LoudnessNormalizationGate, AudioAnalyzerGate, GetInProductMessageProviderGate(), GetDebugDialogProviderGate(), new ProjectPathProvider(this) }.Concat(Renderer.Functions);
 
         /// <summary>
         /// The bridge gate carries WPF types and the editor interop hands it out by no method of its
@@ -109,13 +109,14 @@ namespace Editor
 
         // The engine's gates that the editor interop hands out by no method of its own, each answering
         // through GateProxy: they keep event subscriptions and refuse the rest, as the stand-in holds
-        // no asset service, audio, preview or bridge; the exporter, post-production and project info
-        // gates answer from ProjectGates.cs.
+        // no asset service, audio or bridge; the media preview keeps only whether it was told to play
+        // (SmallGates.cs); the exporter, post-production and project info gates answer from
+        // ProjectGates.cs.
         public InteropDependencies.AssetService.IAssetServiceGate AssetServiceGate { get; } = GateProxy.Create<InteropDependencies.AssetService.IAssetServiceGate>(new object());
 
         public InteropDependencies.AudioSynchronizer.IAudioSynchronizerGate AudioSynchronizerGate { get; } = GateProxy.Create<InteropDependencies.AudioSynchronizer.IAudioSynchronizerGate>(new object());
 
-        public InteropDependencies.Preview.IMediaPreviewManager MediaPreviewManager { get; } = GateProxy.Create<InteropDependencies.Preview.IMediaPreviewManager>(new object());
+        public InteropDependencies.Preview.IMediaPreviewManager MediaPreviewManager { get; } = GateProxy.Create<InteropDependencies.Preview.IMediaPreviewManager>(new MediaPreview());
 
         public InteropDependencies.Production.IExporterGate ExporterGate { get; } = GateProxy.Create<InteropDependencies.Production.IExporterGate>(new ExportPreparation());
 
@@ -231,6 +232,16 @@ namespace Editor
         /// <summary>
         /// Writes the project with each source under the name the map gives it.
         /// </summary>
+        /// <summary>
+        /// Rewrites the project file (an unzipped project just opened) with the bin's sources, each
+        /// relative to the project's folder where it lies in it, so the folder stands alone.
+        /// </summary>
+        public void UpdateProjectFileToBeStandalone(string filePath)
+        {
+            var folder = Path.GetDirectoryName(Path.GetFullPath(filePath));
+            File.WriteAllText(filePath, ProjectFile.Json(MediaBin.Sources.Select(s => Path.GetFullPath(s).StartsWith(folder + Path.DirectorySeparatorChar) ? Path.GetRelativePath(folder, s) : s)));
+        }
+
         public WPFCommonFiles.DataTypes.SaveProjectStatus SaveProjectForZipping(string projectFilePath, bool shouldIncludeAllMedia, Dictionary<string, string> fileToModifiedFileNames)
         {
             File.WriteAllText(projectFilePath, ProjectFile.Json(GetProjectSourceFiles(shouldIncludeAllMedia).Select(f => fileToModifiedFileNames.TryGetValue(f, out var name) ? name : f)));
@@ -414,12 +425,26 @@ namespace Editor
         private InteropDependencies.PathEdit.IPathEditGate _pathEdit;
 
         // The gates below answer through GateProxy, made on first use: they keep event subscriptions
-        // and refuse the rest, as the stand-in holds no media properties, asset library, cursor images,
-        // captions, proxy files or paths; the audio editor's gate answers what its panel asks when
-        // made, and the project and compatibility gates answer from ProjectGates.cs.
+        // and refuse the rest, as the stand-in holds no media properties, cursor images, captions,
+        // proxy files or paths; the asset library gate answers from AssetLibrary.cs, the audio
+        // editor's gate answers what its panel asks when made, and the project and compatibility
+        // gates answer from ProjectGates.cs.
         public IPropertiesPanel GetPropertiesGate() => _properties ??= GateProxy.Create<IPropertiesPanel>(new object());
 
-        public InteropDependencies.AssetLibrary.IAssetLibraryGate GetAssetLibraryGate() => _assetLibrary ??= GateProxy.Create<InteropDependencies.AssetLibrary.IAssetLibraryGate>(new object());
+        public InteropDependencies.AssetLibrary.IAssetLibraryGate GetAssetLibraryGate()
+        {
+            if (_assetLibrary == null)
+            {
+                _assetLibrary = GateProxy.Create<InteropDependencies.AssetLibrary.IAssetLibraryGate>(AssetLibrary);
+                AssetLibrary.Reported = (eventName, e) => GateProxy.Raise(_assetLibrary, eventName, e);
+            }
+            return _assetLibrary;
+        }
+
+        /// <summary>
+        /// The library assets made from files (AssetLibrary.cs), which the asset library gate answers from.
+        /// </summary>
+        public AssetLibrary AssetLibrary { get; } = new AssetLibrary();
 
         public InteropDependencies.CursorImage.ICursorImageGate GetCursorImageGate() => _cursorImage ??= GateProxy.Create<InteropDependencies.CursorImage.ICursorImageGate>(new object());
 

@@ -11,6 +11,21 @@ using WPFCommonFiles.ProjectEditRate;
 namespace Editor
 {
     /// <summary>
+    /// What the media preview (<see cref="InteropDependencies.Preview.IMediaPreviewManager"/>, through
+    /// <see cref="GateProxy"/>) answers: whether it was last told to play; it shows and plays nothing.
+    /// </summary>
+    public class MediaPreview
+    {
+        public bool Playing { get; private set; }
+
+        public bool IsPlaying() => Playing;
+
+        public void Play() => Playing = true;
+
+        public void Pause() => Playing = false;
+    }
+
+    /// <summary>
     /// The command history as the editor freezes it: whether it is frozen (the stand-in keeps no
     /// commands, so a restore brings nothing back) and the control edits open on its freezer.
     /// </summary>

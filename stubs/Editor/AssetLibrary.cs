@@ -1,0 +1,70 @@
+// Stand-in for the engine's asset library gate (answered through GateProxy): it makes a library asset
+// of each media file it is given (a folder named for the file with the ".asset" extension, holding a
+// copy of the file, an asset project naming it and the asset's basic information), reports the assets
+// added or the files it could not add, reads and writes the basic information and writes a library
+// package's version file. It draws no thumbnails and puts nothing on the timeline.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Text.Json.Nodes;
+using InteropDependencies.AssetLibrary;
+
+namespace Editor
+{
+    public class AssetLibrary
+    {
+        /// <summary>
+        /// Set by the engine: raises the gate's event of the given name.
+        /// </summary>
+        public Action<string, EventArgs> Reported { get; set; }
+
+        public void CreateAssetFromFiles(IEnumerable<string> fileNames, string destinationName, bool isSilentImport, Guid importId)
+        {
+            var added = fileNames.Where(File.Exists).ToList();
+            var folders = added.Select(file => CreateAsset(file, destinationName)).ToList();
+            var failed = fileNames.Except(added).ToList();
+            if (failed.Count > 0)
+                Reported?.Invoke(nameof(IAssetLibraryGate.AssetFailedToBeAdded), new LibraryAssetFailedToBeAddedEventArgs { FileNames = failed, ImportId = importId });
+            if (folders.Count > 0)
+                Reported?.Invoke(nameof(IAssetLibraryGate.AssetAdded), new LibraryAssetAddedEventArgs { AssetFolderList = folders, FileNames = added, ImportId = importId, IsSilentImport = isSilentImport });
+        }
+
+        private string CreateAsset(string file, string destinationName)
+        {
+            var name = Path.GetFileNameWithoutExtension(file);
+            var folder = Path.Combine(destinationName, name + ".asset");
+            for (var i = 2; Directory.Exists(folder); i++)
+                folder = Path.Combine(destinationName, $"{name} ({i}).asset");
+            Directory.CreateDirectory(folder);
+            File.Copy(file, Path.Combine(folder, Path.GetFileName(file)));
+            var assetProject = Path.Combine(folder, name + ".assetproj");
+            File.WriteAllText(assetProject, ProjectFile.Json(new[] { Path.GetFileName(file) }));
+            SaveBasicInfoForAsset(assetProject);
+            return folder;
+        }
+
+        /// <summary>
+        /// Writes the asset's basic information (a new id, created and last used now) beside its project.
+        /// </summary>
+        public void SaveBasicInfoForAsset(string assetPath)
+        {
+            var now = DateTime.Now.ToString("o");
+            File.WriteAllText(Path.ChangeExtension(assetPath, ".info.json"), new JsonObject { ["Asset Id"] = Guid.NewGuid().ToString(), ["Created"] = now, ["Last Used"] = now }.ToJsonString());
+        }
+
+        public void LoadBasicInfoForAsset(string infoFileName, ILibraryAssetBasicProperty assetProperty)
+        {
+            var info = JsonNode.Parse(File.ReadAllText(infoFileName));
+            assetProperty.AssetId = (string)info["Asset Id"];
+            assetProperty.CreatedDate = DateTime.Parse((string)info["Created"]);
+            assetProperty.LastUsedDate = DateTime.Parse((string)info["Last Used"]);
+            assetProperty.IsCompatible = true;
+        }
+
+        public void WritePackageFileContents(string filePath, string libraryVersion)
+        {
+            File.WriteAllText(filePath, new JsonObject { ["LibraryVersion"] = libraryVersion }.ToJsonString());
+        }
+    }
+}
