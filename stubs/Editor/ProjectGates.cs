@@ -96,7 +96,8 @@ namespace Editor
 
     /// <summary>
     /// What the post-production gate is told: each production started (the part to produce, null for
-    /// the whole project, and the project) and the player options of each produced video.
+    /// the whole project, and the project) and the player options of each produced video; as no
+    /// captions are rendered, the player shows no caption bar (0 pixels high).
     /// </summary>
     public class Production
     {
@@ -107,14 +108,16 @@ namespace Editor
         public void StartProduction(Tuple<long, long> selectionRange, string project) => Productions.Add((selectionRange, project));
 
         public void PostProduction(SmartPlayerOptions options) => PlayerOptions.Add(options);
+
+        public int GetCaptionBarHeight(int width, int height) => 0;
     }
 
     /// <summary>
     /// What the project info gate answers of the project open: it holds only media, so no markers,
     /// captions, hotspots, quizzes or text, and no media times. The stand-in reads nothing from the
     /// media, so media on the timeline is taken to have audio, as the production's own provider
-    /// takes a source it cannot tell of. The caption bar's height is the player's layout, which the
-    /// engine's renderer computes, so it is refused.
+    /// takes a source it cannot tell of. The stand-in renders no captions, so a produced video gets
+    /// no caption bar (0 pixels high).
     /// </summary>
     public class ProjectInfo
     {
@@ -130,6 +133,8 @@ namespace Editor
         public bool HasAudioInRange(long startTime, long endTime) => HasAudio();
 
         public bool HasCaptions() => false;
+
+        public int GetProductionCaptionBarHeight(int width, int height) => 0;
 
         public bool HasHotspots() => false;
 
