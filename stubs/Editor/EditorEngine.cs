@@ -230,9 +230,6 @@ namespace Editor
         public string GetProjectAsString() => ProjectFile.Json(MediaBin.Sources);
 
         /// <summary>
-        /// Writes the project with each source under the name the map gives it.
-        /// </summary>
-        /// <summary>
         /// Rewrites the project file (an unzipped project just opened) with the bin's sources, each
         /// relative to the project's folder where it lies in it, so the folder stands alone.
         /// </summary>
@@ -242,6 +239,9 @@ namespace Editor
             File.WriteAllText(filePath, ProjectFile.Json(MediaBin.Sources.Select(s => Path.GetFullPath(s).StartsWith(folder + Path.DirectorySeparatorChar) ? Path.GetRelativePath(folder, s) : s)));
         }
 
+        /// <summary>
+        /// Writes the project with each source under the name the map gives it.
+        /// </summary>
         public WPFCommonFiles.DataTypes.SaveProjectStatus SaveProjectForZipping(string projectFilePath, bool shouldIncludeAllMedia, Dictionary<string, string> fileToModifiedFileNames)
         {
             File.WriteAllText(projectFilePath, ProjectFile.Json(GetProjectSourceFiles(shouldIncludeAllMedia).Select(f => fileToModifiedFileNames.TryGetValue(f, out var name) ? name : f)));
