@@ -12,6 +12,11 @@ namespace Zoom.DataTypes
         public string FileNameNoPath { get; set; }
 
         /// <summary>
+        /// The recording's type, which names the file to the host.
+        /// </summary>
+        public RecordingType RecordingType { get; set; }
+
+        /// <summary>
         /// Where the file was saved; null until it downloaded successfully.
         /// </summary>
         public string FilePath { get; set; }

@@ -9,7 +9,8 @@ namespace Zoom.Import
 {
     /// <summary>
     /// Downloads the queued sets one at a time, each through a job, and turns the job's reports
-    /// into events.
+    /// into events. The downloads run on the context of the first queueing call, so the events are
+    /// raised there (the dialog's UI thread).
     /// </summary>
     public class Downloader : IDownloader, IDownloadListener
     {
@@ -18,6 +19,7 @@ namespace Zoom.Import
         private readonly object _lock = new object();
         private IDownloadJob _currentJob;
         private Task _runningTask = Task.CompletedTask;
+        private bool _running;
 
         public Downloader(IDownloadJobFactory downloadJobFactory)
         {
@@ -37,9 +39,11 @@ namespace Zoom.Import
             lock (_lock)
             {
                 _queue.Enqueue(downloadInformations);
-                if (_runningTask.IsCompleted)
-                    _runningTask = Task.Run(DownloadQueuedAsync);
+                if (_running)
+                    return;
+                _running = true;
             }
+            _runningTask = DownloadQueuedAsync();
         }
 
         public void CancelCurrentDownload()
@@ -64,11 +68,25 @@ namespace Zoom.Import
                     if (_queue.Count == 0)
                     {
                         _currentJob = null;
+                        _running = false;
                         return;
                     }
                     _currentJob = _downloadJobFactory.CreateDownloadJob(_queue.Dequeue(), this);
                 }
-                await _currentJob.DownloadAsync();
+                try
+                {
+                    await _currentJob.DownloadAsync();
+                }
+                catch
+                {
+                    // A job that threw ends the run; the next queueing starts it again.
+                    lock (_lock)
+                    {
+                        _currentJob = null;
+                        _running = false;
+                    }
+                    throw;
+                }
             }
         }
 

@@ -37,7 +37,8 @@ namespace Zoom.Model
         ReadOnlyCollection<MeetingWithRecordings> GetMeetings();
 
         /// <summary>
-        /// Updates the model with new meetings. Overwrites all old meetings in the model.
+        /// Updates the model with new meetings, added to those it holds (the controller clears it first
+        /// and adds each 30-day window's meetings).
         /// </summary>
         /// <param name="meetingsRetrieved">The meetings retrieved used to update the model.</param>
         void UpdateWithNewMeetings(List<MeetingWithRecordings> meetingsRetrieved);

@@ -9,7 +9,7 @@ using UserControl = System.Windows.Controls.UserControl;
 namespace Zoom.Windows {
 	public partial class ZoomImportDialog : PluginDialogContent {
 		/// <summary>
-		/// Only loads the XAML, which declares no content of its own.
+		/// Loads the XAML: the signed-out view, or the signed-in view once the view model has signed in.
 		/// </summary>
 		public ZoomImportDialog() {
 			InitializeComponent();
