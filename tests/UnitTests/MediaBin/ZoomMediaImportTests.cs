@@ -2,9 +2,11 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Threading.Tasks;
 using Editor;
 using InteropDependencies;
 using UnitTests.Timeline;
+using UnitTests.Zoom;
 using WPFCamtasia.Initialization;
 using WPFCamtasia.MediaBin;
 using WPFCommonFiles.Bridge;
@@ -13,9 +15,12 @@ using WPFCommonFiles.MediaBin;
 using WPFTimeline.Interfaces;
 using WPFTimeline.ViewModel.TimelineViewModel;
 using Xunit;
+using Zoom.DataTypes;
+using Zoom.ViewModel;
 
 namespace UnitTests.MediaBin
 {
+    [Collection("Zoom service")]
     public class ZoomMediaImportTests : IDisposable
     {
         private readonly string _folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
@@ -69,6 +74,38 @@ namespace UnitTests.MediaBin
                 File.WriteAllText(path, name);
                 return path;
             }).ToList();
+        }
+
+        [Fact]
+        public async Task AMeetingSignedInListedAndDownloadedThroughTheZoomImportReachesTheBridgeAsItsScreenAndSpeakerPair()
+        {
+            using var cloud = new ZoomCloud(Path.Combine(_folder, "Recordings"));
+            await cloud.Import.ImportFilesAsync(_importer);
+            var dialog = cloud.Dialog;
+            dialog.ImportType = ImportType.ImportToRev;
+            dialog.SearchDuration = SearchDuration.Last60Days;
+            var downloads = new List<DownloadViewModel>();
+            dialog.DownloadsInProgress.CollectionChanged += (sender, e) => downloads.AddRange(e.NewItems?.Cast<DownloadViewModel>() ?? Enumerable.Empty<DownloadViewModel>());
+
+            // The sign-in lists the meetings over 30-day windows, following the page token, with its token.
+            await dialog.SignInAsync();
+            string Day(int days) => DateTime.Today.AddDays(days).ToString("yyyy-MM-dd");
+            Assert.Equal(new[]
+            {
+                $"/v2/users/me/recordings?from={Day(-30)}&to={Day(0)} Bearer access-code-1",
+                $"/v2/users/me/recordings?from={Day(-30)}&to={Day(0)}&next_page_token=p2 Bearer access-code-1",
+                $"/v2/users/me/recordings?from={Day(-60)}&to={Day(-31)} Bearer access-code-1",
+            }, cloud.Requests);
+            Assert.Equal(new[] { "Weekly", "Review" }, dialog.Meetings.Select(m => m.Topic));
+            await cloud.ImportAsync(dialog.Meetings[0].RecordingGroups.Single());
+
+            Assert.Contains("/rec/screen.mp4 Bearer access-code-1", cloud.Requests);
+            Assert.Equal(100, Assert.Single(downloads).Progress);
+            Assert.Empty(dialog.DownloadsInProgress);
+            var launch = _bridge.ArgsOf("LaunchForMultiFiles");
+            Assert.Equal(cloud.Files["screen.mp4"], File.ReadAllBytes((string)launch[1]));
+            Assert.Equal(cloud.Files["speaker.mp4"], File.ReadAllBytes((string)launch[2]));
+            Assert.Empty(_engine.MediaBin.Sources);
         }
 
         [Fact]

@@ -1,0 +1,95 @@
+using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text;
+using System.Threading.Tasks;
+using Newtonsoft.Json.Linq;
+using Zoom;
+using Zoom.DataTypes;
+using Zoom.Import;
+using Zoom.Properties;
+using Zoom.ViewModel;
+
+namespace UnitTests.Zoom
+{
+    /// <summary>
+    /// The meeting service on loopback for the import's jobs: the auth connection (code-1 signs
+    /// in), the listing of the user's recordings (the newest 30-day window in two pages: the
+    /// "Weekly" meeting's screen and speaker files, then the "Review" meeting's gallery file and a
+    /// file the service no longer has; older windows empty) and the recording files. It points the
+    /// plug-in's settings at itself and makes the import with the browser that signs in.
+    /// </summary>
+    internal sealed class ZoomCloud : IDisposable
+    {
+        private readonly AuthConnection _authConnection = new AuthConnection((grantType, grant) => grant == "code-1" ? 3600 : null);
+        private readonly LoopbackZoomService _service;
+
+        public ZoomCloud(string recordingsDirectory)
+        {
+            _service = new LoopbackZoomService(request =>
+            {
+                string name = request.Url.AbsolutePath.Substring(1);
+                if (name != "v2/users/me/recordings")
+                    return Files.TryGetValue(name.Replace("rec/", ""), out var file) ? (200, file) : (404, new byte[0]);
+                bool newest = request.QueryString["to"] == DateTime.Today.ToString("yyyy-MM-dd");
+                var page = !newest ? new JObject { ["meetings"] = new JArray() }
+                    : request.QueryString["next_page_token"] == "p2" ? Page(null, Meeting(2, "Review", ("gallery.mp4", "shared_screen_with_gallery_view"), ("missing.mp4", "shared_screen")))
+                    : Page("p2", Meeting(1, "Weekly", ("screen.mp4", "shared_screen"), ("speaker.mp4", "active_speaker")));
+                return (200, Encoding.UTF8.GetBytes(page.ToString()));
+            });
+            Settings.Default.ZoomApiUrl = _service.BaseUrl;
+            Import = new ZoomImport(new ZoomPlugin(), null, "zoom", _authConnection.Browser("code-1"), recordingsDirectory, dialog => Dialog = dialog);
+        }
+
+        public Dictionary<string, byte[]> Files { get; } = new Dictionary<string, byte[]>
+        {
+            ["screen.mp4"] = Enumerable.Range(0, 300000).Select(i => (byte)i).ToArray(),
+            ["speaker.mp4"] = Encoding.UTF8.GetBytes("speaker"),
+            ["gallery.mp4"] = Encoding.UTF8.GetBytes("gallery"),
+        };
+
+        public ConcurrentQueue<string> Requests => _service.Requests;
+
+        public ZoomImport Import { get; }
+
+        /// <summary>
+        /// The dialog's view model, as the import showed it.
+        /// </summary>
+        public ZoomImportViewModel Dialog { get; private set; }
+
+        /// <summary>
+        /// Imports the group as its button does and waits until its download finished.
+        /// </summary>
+        public async Task ImportAsync(RecordingsGroupViewModel group)
+        {
+            var finished = new TaskCompletionSource();
+            group.PropertyChanged += (sender, e) =>
+            {
+                if (group.DownloadStatus == DownloadStatus.DownloadFinished)
+                    finished.TrySetResult();
+            };
+            Dialog.ImportCommand.Execute(group);
+            await finished.Task.WaitAsync(TimeSpan.FromSeconds(20));
+        }
+
+        private static JObject Page(string nextPageToken, JObject meeting) =>
+            new JObject { ["next_page_token"] = nextPageToken, ["meetings"] = new JArray(meeting) };
+
+        private JObject Meeting(long id, string topic, params (string name, string type)[] files) => new JObject
+        {
+            ["uuid"] = "u" + id, ["id"] = id, ["topic"] = topic, ["start_time"] = "2026-01-02T10:00:00Z",
+            ["recording_files"] = new JArray(files.Select(f => new JObject
+            {
+                ["id"] = f.name, ["file_size"] = 10, ["recording_start"] = "2026-01-02T10:00:00Z", ["recording_type"] = f.type,
+                ["file_extension"] = "MP4", ["file_type"] = "MP4", ["download_url"] = _service.BaseUrl + "/rec/" + f.name, ["status"] = "completed"
+            }))
+        };
+
+        public void Dispose()
+        {
+            _service.Dispose();
+            _authConnection.Dispose();
+        }
+    }
+}
