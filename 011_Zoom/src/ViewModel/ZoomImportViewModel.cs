@@ -28,7 +28,6 @@ namespace Zoom.ViewModel
         private readonly IDownloader _downloader;
         private readonly List<MeetingViewModel> _allMeetings = new List<MeetingViewModel>();
         private bool _isSignedIn;
-        private bool _isRetrievingMeetings;
         private ResultState _resultState;
         private SearchDuration _searchDuration;
         private string _searchTerm = string.Empty;
@@ -43,11 +42,7 @@ namespace Zoom.ViewModel
             DownloadsInProgress = downloadManager.DownloadsInProgress;
 
             _meetingsModel.MeetingsUpdated += OnMeetingsUpdated;
-            _meetingsModel.MeetingRetrievalStateChanged += (sender, retrieving) =>
-            {
-                IsRetrievingMeetings = retrieving;
-                ResultState = _meetingsModel.ResultState;
-            };
+            _meetingsModel.MeetingRetrievalStateChanged += (sender, retrieving) => ResultState = _meetingsModel.ResultState;
             _downloader.DownloadingStarted += (sender, e) => UpdateGroupDownloadStatus(e.DownloadInformationSet.GroupId, DownloadStatus.CurrentlyDownloading);
             _downloader.UpdateFileDownload += (sender, e) => UpdateRecordingFileDownloadStatus(e.FileId, e.DownloadStatus);
             _downloader.DownloadingFinished += OnDownloadingFinished;
@@ -64,8 +59,6 @@ namespace Zoom.ViewModel
         public RelayCommand<RecordingsGroupViewModel> ImportCommand { get; }
 
         public bool IsSignedIn { get => _isSignedIn; private set => SetProperty(ref _isSignedIn, value); }
-
-        public bool IsRetrievingMeetings { get => _isRetrievingMeetings; private set => SetProperty(ref _isRetrievingMeetings, value); }
 
         public ResultState ResultState { get => _resultState; private set => SetProperty(ref _resultState, value); }
 
