@@ -47,7 +47,7 @@ namespace Identity.Product.Services.Impl
         private readonly IAccountListener _accountListener;
         private readonly IContentProvider _provider;
         private readonly IButtonLabelsProvider _buttonLabelsProvider;
-        private readonly IKeyConveyer _keyConveyor;
+        private readonly IKeyConveyor _keyConveyor;
         private readonly IPkceGenerator _pkceGenerator;
         private readonly IHttpClientFactory _httpClientFactory;
         private readonly ViewStateController _viewStateController;
@@ -83,7 +83,7 @@ namespace Identity.Product.Services.Impl
             Func<IntPtr> parentWindowProvider,
             IServerAccess serverAccess,
             AccountController.ServerEnum server,
-            IKeyConveyer keyConveyor,
+            IKeyConveyor keyConveyor,
             IBrowser browser,
             IPkceGenerator pkceGenerator,
             IMessageDisplayer messageDisplayer)
@@ -105,7 +105,7 @@ namespace Identity.Product.Services.Impl
             Func<IntPtr> parentWindowProvider,
             IServerAccess serverAccess,
             AccountController.ServerEnum server,
-            IKeyConveyer keyConveyor,
+            IKeyConveyor keyConveyor,
             IBrowser browser,
             IPkceGenerator pkceGenerator,
             IMessageDisplayer messageDisplayer)
@@ -153,7 +153,7 @@ namespace Identity.Product.Services.Impl
             _server = serverAccess ?? new Impl.ServerAccess.ObsaDexServer(_product.Credentials, new JwtToModelTokenConverter(new JwtSecurityTokenWrapper()), _httpClientFactory);
             // Stays null when the product does not allow key polling. The key paths check
             // AllowKeyPolling or IsRegistered before using it.
-            _keyConveyor = _product.AllowKeyPolling ? keyConveyor : null;
+            _keyConveyor = _product.AllowKeyPolling ? (keyConveyor ?? Impl.KeyConveyor.Factory.GetKeyConveyor(_product, _profile, _httpClientFactory)) : null;
             _keyPollingMonitor = new KeyPollingMonitor();
             _browser = browser ?? new Browser();
 
@@ -1092,7 +1092,7 @@ namespace Identity.Product.Services.Impl
             {
                 // The key is sent only for a signed-in, registered profile. With polling not
                 // allowed, _keyConveyor is null.
-                await Task.Run(() => _keyConveyor?.SendKey());
+                await _keyConveyor?.SendKeyAsync();
             }
             catch (Exception ex)
             {
@@ -1147,7 +1147,7 @@ namespace Identity.Product.Services.Impl
             // Keys are split by version. Valid keys lead to activation; otherwise the
             // highest-version invalid key, if any, is passed on so the UI can say only older keys
             // were found.
-            var validKeys = KeyFilterer.ValidKeysForVersion(keys);
+            var validKeys = KeyFilterer.ValidKeysForVersion(keys, _product.Version);
 
             if (validKeys.Count > 0)
             {
@@ -1155,7 +1155,7 @@ namespace Identity.Product.Services.Impl
             }
             else
             {
-                var invalidKey = KeyFilterer.InvalidKeyWithHighestVersion(keys);
+                var invalidKey = KeyFilterer.InvalidKeyWithHighestVersion(keys, _product.Version);
                 InvokeOnMainThread(() => KeyNotFound(invalidKey));
             }
 

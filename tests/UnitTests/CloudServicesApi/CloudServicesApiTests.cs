@@ -120,7 +120,7 @@ namespace UnitTests.CloudServicesApi
         public async Task ActivationKeysAreListedWithTheirDetails()
         {
             using var server = new LoopbackServer();
-            var api = new ActivationKeyApi(SimplePkceAccessTokenProviderTests.CreateProvider(server), new ApiConfig(server.BaseUrl));
+            var api = new ActivationKeyApi(SimplePkceAccessTokenProviderTests.CreateProvider(server), new ApiConfig(server.BaseUrl), _httpClient);
             var answered = AnswerSignedInAsync(server, 200,
                 "[{\"key\":\"K-1\",\"keyItem\":{\"product\":\"p\",\"version\":\"2\",\"licenseType\":\"MultiUser\",\"generationDate\":\"2024-05-01T00:00:00\",\"isCounterfeitKey\":true}}]");
 
@@ -138,7 +138,7 @@ namespace UnitTests.CloudServicesApi
         public async Task AnActivationKeyIsAddedAndDeleted()
         {
             using var server = new LoopbackServer();
-            var api = new ActivationKeyApi(SimplePkceAccessTokenProviderTests.CreateProvider(server), new ApiConfig(server.BaseUrl));
+            var api = new ActivationKeyApi(SimplePkceAccessTokenProviderTests.CreateProvider(server), new ApiConfig(server.BaseUrl), _httpClient);
 
             var answered = AnswerSignedInAsync(server, 201, null);
             await api.AddKeyAsync("u-1", "K-1");

@@ -9,14 +9,14 @@ namespace ObsaDex.CloudServices.Api.Apis.Activation;
 /// </summary>
 public class ActivationKeyApi
 {
-    private static readonly HttpClient _httpClient = new HttpClient();
-
     private readonly IOauth2AccessTokenProvider _accessTokenProvider;
+    private readonly HttpClient _httpClient;
     private readonly Uri _apiBaseUrl;
 
-    public ActivationKeyApi(IOauth2AccessTokenProvider accessTokenProvider, ApiConfig config)
+    public ActivationKeyApi(IOauth2AccessTokenProvider accessTokenProvider, ApiConfig config, HttpClient httpClient)
     {
         _accessTokenProvider = accessTokenProvider;
+        _httpClient = httpClient;
         _apiBaseUrl = new Uri(new Uri(config.BaseUrl), "api/v1/users/");
     }
 

@@ -1,31 +1,34 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using Identity.Product.Services.Model;
 
 namespace Identity.Product.Services.Impl.Activation;
 
 /// <summary>
-/// Splits the keys found in the user's account by the major version of the running product: a
-/// key for this major version or later is valid; older ones are not.
+/// Splits the keys found in the user's account by the product's major version: a key for this
+/// major version or later is valid; older ones, and any whose version or the product's cannot be
+/// read, are not. Counterfeit keys are neither.
 /// </summary>
 internal static class KeyFilterer
 {
-	public static IReadOnlyCollection<License> ValidKeysForVersion(List<License> keys)
+	public static IReadOnlyCollection<License> ValidKeysForVersion(List<License> keys, string productVersion)
 	{
-		return (keys ?? new List<License>()).Where(k => !k.IsCounterfeitKey && Major(k.ProductVersion) >= CurrentMajor).ToList();
+		return (keys ?? new List<License>()).Where(k => !k.IsCounterfeitKey && MajorVersionGtEq(k.ProductVersion, productVersion)).ToList();
 	}
 
-	public static License InvalidKeyWithHighestVersion(List<License> keys)
+	public static License InvalidKeyWithHighestVersion(List<License> keys, string productVersion)
 	{
-		return (keys ?? new List<License>()).Where(k => !k.IsCounterfeitKey && Major(k.ProductVersion) < CurrentMajor).OrderByDescending(k => Major(k.ProductVersion)).FirstOrDefault();
+		return (keys ?? new List<License>()).Where(k => !k.IsCounterfeitKey && !MajorVersionGtEq(k.ProductVersion, productVersion)).OrderByDescending(k => Major(k.ProductVersion) ?? -1).FirstOrDefault();
 	}
 
-	private static int CurrentMajor => (Assembly.GetEntryAssembly() ?? Assembly.GetExecutingAssembly()).GetName().Version?.Major ?? 0;
-
-	private static int Major(string version)
+	private static bool MajorVersionGtEq(string version, string than)
 	{
-		return Version.TryParse(version, out var parsed) ? parsed.Major : int.TryParse(version, out var major) ? major : -1;
+		return Major(version) is int major && Major(than) is int thanMajor && major >= thanMajor;
+	}
+
+	private static int? Major(string version)
+	{
+		return Version.TryParse(version, out var parsed) ? parsed.Major : int.TryParse(version, out var major) ? major : null;
 	}
 }

@@ -8,7 +8,7 @@ namespace Identity.Product.Services.Interfaces
     /// Registers and fetches the current user's product keys with the online activation service.
     /// Init must run before the other members.
     /// </summary>
-    public interface IKeyConveyer
+    public interface IKeyConveyor
     {
         /// <summary>
         /// Initialize the mechinery... but not get the keys.... yet
@@ -24,7 +24,7 @@ namespace Identity.Product.Services.Interfaces
         /// <summary>
         /// Adds the current key in the UserProfile to the current user
         /// </summary>
-        void SendKey();
+        Task SendKeyAsync();
 
         /// <summary>
         /// Removes the current key in the UserProfile from the currently signed in user

@@ -1,6 +1,8 @@
 using Identity.Product.Services.Impl.ServerUri;
 using Identity.Product.Services.Interfaces;
 using Identity.Product.Services.Model;
+using Identity.Product.Common.Model;
+using Identity.Product.UI.Utils;
 using NeverTranslateNS;
 using System;
 using System.Collections.Generic;
@@ -8,22 +10,28 @@ using System.Diagnostics.CodeAnalysis;
 using System.Linq;
 using System.Threading.Tasks;
 using ObsaDex.CloudServices.Api.Apis.Activation;
-using ObsaDex.CloudServices.Api.OAuth;
 using ObsaDex.Logging;
 
-namespace Identity.Product.Services.Impl.KeyConveyer
+namespace Identity.Product.Services.Impl.KeyConveyor
 {
     /// <summary>
     /// Talks to the activation service for one product and one user profile. Init must run before
-    /// any other member, since every call reads the stored product and profile.
+    /// any other member, since every call reads the stored product and profile. The requests go
+    /// through the account engine's HTTP client, with the signed-in profile's access token.
     /// </summary>
-    internal class ActivationKeyConveyer : IKeyConveyer
+    internal class ActivationKeyConveyor : IKeyConveyor
     {
+        private readonly IHttpClientFactory _httpClientFactory;
         private Dictionary<string, int> _productIdMapping;
-        private Dictionary<LicenseType, License.KeyTypeEnum> _licenseTypeMapping;
+        private Dictionary<LicenseType, KeyType> _licenseTypeMapping;
 
         private ProductData _productData;
         private UserProfile _profile;
+
+        public ActivationKeyConveyor(IHttpClientFactory httpClientFactory)
+        {
+            _httpClientFactory = httpClientFactory;
+        }
 
         public void Init(ProductData product, UserProfile profile)
         {
@@ -37,18 +45,18 @@ namespace Identity.Product.Services.Impl.KeyConveyer
 
             var licenses = new List<License>();
             var taskSource = new TaskCompletionSource<List<License>>();
-            // Returns an already completed empty list while signed out or while a key send is
-            // pending, so no request is made and callers still get a finished task.
-            if (!_profile.IsSignedIn || _profile.License.SendKeyPending)
+            // Returns an already completed empty list while signed out, so no request is made and
+            // callers still get a finished task.
+            if (!_profile.IsSignedIn)
             {
-                Log.Info(NeverTranslateClass.NeverTranslate($"Not retrieving: either not signed in ({_profile.IsSignedIn}) or a key send is pending ({_profile.License.SendKeyPending})"));
+                Log.Info(NeverTranslateClass.NeverTranslate("Not retrieving: not signed in"));
                 taskSource.SetResult(licenses);
                 return taskSource.Task;
             }
 
             var tokenProvider = OAuthObjectFactory.AccessTokenProvider(OAuthObjectFactory.ObsaDexAccessToken(_profile), _productData.Credentials);
-            var apiConfig = new ObsaDex.CloudServices.Api.Apis.ApiConfig(Activation.Instance.GetServerUriFromSettings().AbsoluteUri);
-            var activationApi = new ActivationKeyApi(tokenProvider, apiConfig);
+            var apiConfig = new ObsaDex.CloudServices.Api.Apis.ApiConfig(ServerUri.Activation.Instance.GetServerUriFromSettings().AbsoluteUri);
+            var activationApi = new ActivationKeyApi(tokenProvider, apiConfig, _httpClientFactory.GetHttpClient());
 
             // A faulted request is logged and yields an empty list rather than a faulted task, so
             // callers cannot tell a failure from an account with no keys.
@@ -69,8 +77,6 @@ namespace Identity.Product.Services.Impl.KeyConveyer
                                      {
                                          Key = k.Key,
                                          KeyType = GetLicenseType(k.KeyItem.LicenseType),
-                                         KeySource = License.KeySourceEnum.ObsaDex,
-                                         CreateTime = k.KeyItem.GenerationDate,
                                          ProductId = GetProductId(k.KeyItem.Product),
                                          ProductVersion = k.KeyItem.Version,
                                          IsCounterfeitKey = k.KeyItem.IsCounterfeitKey
@@ -86,57 +92,47 @@ namespace Identity.Product.Services.Impl.KeyConveyer
         }
 
         [SuppressMessage("Microsoft.Design", "CA1031:DoNotCatchGeneralExceptionTypes")]
-        public void SendKey()
+        public async Task SendKeyAsync()
         {
             Log.Info(NeverTranslateClass.NeverTranslate($"SendKey: '{HelpersImpl.MaskedKey(_profile.License.Key)}'/{_profile.License.KeyType}"));
-            // Multi-user keys are never registered with the account. Unregistered profiles and
-            // profiles that cannot register also return without changing SendKeyPending.
-            if (!_profile.IsRegistered || _profile.License.KeyType == License.KeyTypeEnum.MultiUser || !_profile.CanRegister)
+            // Multi-user keys are never registered with the account. Unregistered profiles also
+            // return.
+            if (!_profile.IsRegistered || _profile.License.KeyType == KeyType.MultiUser)
                 return;
 
-            if (!WebUtil.Connection.Available())
+            if (!Connection.Available())
             {
-                // Offline, the key is only flagged. RetrieveKeysAsync then returns nothing until a
-                // later send clears the flag.
-                _profile.License.SendKeyPending = true;
+                // Offline, nothing is sent.
                 return;
             }
 
             try
             {
                 var tokenProvider = OAuthObjectFactory.AccessTokenProvider(OAuthObjectFactory.ObsaDexAccessToken(_profile), _productData.Credentials);
-                var apiConfig = new ObsaDex.CloudServices.Api.Apis.ApiConfig(Activation.Instance.GetServerUriFromSettings().AbsoluteUri);
-                var activationApi = new ActivationKeyApi(tokenProvider, apiConfig);
-                // Blocks the calling thread until the request finishes. KeyRegistered is set only
-                // if AddKeyAsync completes without throwing.
-                activationApi.AddKeyAsync(_profile.Token.ObsaDexId, _profile.License.Key).Wait();
-                _profile.License.KeyRegistered = true;
+                var apiConfig = new ObsaDex.CloudServices.Api.Apis.ApiConfig(ServerUri.Activation.Instance.GetServerUriFromSettings().AbsoluteUri);
+                var activationApi = new ActivationKeyApi(tokenProvider, apiConfig, _httpClientFactory.GetHttpClient());
+                await activationApi.AddKeyAsync(_profile.Token.ObsaDexId, _profile.License.Key).ConfigureAwait(false);
             }
             catch (Exception e)
             {
+                // A failed send is logged and not retried automatically.
                 Log.Exception(e);
-            }
-            finally
-            {
-                // The pending flag is cleared even when the send fails, so a failed send is not
-                // retried automatically.
-                _profile.License.SendKeyPending = false;
             }
         }
 
         [SuppressMessage("Microsoft.Design", "CA1031:DoNotCatchGeneralExceptionTypes")]
         public void DeleteKey()
         {
-            // An empty key has nothing to delete. The same registration checks as SendKey apply
-            // here, but there is no offline check.
-            if (!_profile.IsRegistered || string.IsNullOrEmpty(_profile.License.Key) || !_profile.CanRegister)
+            // An empty key has nothing to delete. The same registration check as SendKeyAsync
+            // applies here, but there is no offline check.
+            if (!_profile.IsRegistered || string.IsNullOrEmpty(_profile.License.Key))
                 return;
 
             try
             {
                 var tokenProvider = OAuthObjectFactory.AccessTokenProvider(OAuthObjectFactory.ObsaDexAccessToken(_profile), _productData.Credentials);
-                var apiConfig = new ObsaDex.CloudServices.Api.Apis.ApiConfig(Activation.Instance.GetServerUriFromSettings().AbsoluteUri);
-                var activationApi = new ActivationKeyApi(tokenProvider, apiConfig);
+                var apiConfig = new ObsaDex.CloudServices.Api.Apis.ApiConfig(ServerUri.Activation.Instance.GetServerUriFromSettings().AbsoluteUri);
+                var activationApi = new ActivationKeyApi(tokenProvider, apiConfig, _httpClientFactory.GetHttpClient());
                 activationApi.DeleteKeyAsync(_profile.Token.ObsaDexId, _profile.License.Key).Wait();
                 // The local license is cleared only after the server delete succeeds. On failure
                 // the key stays in the profile and the error is only logged.
@@ -178,19 +174,19 @@ namespace Identity.Product.Services.Impl.KeyConveyer
             return ProductIdMapping[name.ToLowerInvariant()];
         }
 
-        private Dictionary<LicenseType, License.KeyTypeEnum> LicenseTypeMapping => _licenseTypeMapping ?? (_licenseTypeMapping = new Dictionary<LicenseType, License.KeyTypeEnum>
+        private Dictionary<LicenseType, KeyType> LicenseTypeMapping => _licenseTypeMapping ?? (_licenseTypeMapping = new Dictionary<LicenseType, KeyType>
         {
-            {LicenseType.SingleUser, License.KeyTypeEnum.SingleUser },
-            {LicenseType.MultiUser, License.KeyTypeEnum.MultiUser }
+            {LicenseType.SingleUser, KeyType.SingleUser },
+            {LicenseType.MultiUser, KeyType.MultiUser }
         });
 
-        private License.KeyTypeEnum GetLicenseType(LicenseType type)
+        private KeyType GetLicenseType(LicenseType type)
         {
             Log.Info(NeverTranslateClass.NeverTranslate($"License Type='{type}'"));
             if (!LicenseTypeMapping.ContainsKey(type))
             {
                 // Any license type other than SingleUser or MultiUser becomes Evaluation.
-                return License.KeyTypeEnum.Evaluation;// degenerate case; assume evaluation
+                return KeyType.Evaluation;// degenerate case; assume evaluation
             }
 
             return LicenseTypeMapping[type];
