@@ -30,6 +30,12 @@ namespace IdentityIntegration
    /// </summary>
    public class IdentityObjectFactory : IIdentityObjectFactory
    {
+      /// <summary>
+      /// The environment variable that holds the sign-in client's id (sent as client_id at
+      /// sign-in, sign-out and token requests), beside the one that points at the sign-in server.
+      /// </summary>
+      public const string ClientIdSetting = "ObsaDexIdentityClientId";
+
       private readonly IIdentityResourcesResolver _identityResourcesResolver;
       private readonly IServerEnvironmentManager _serverEnvironmentManager;
       private NalpeironUnlocker _unlocker;
@@ -101,7 +107,7 @@ namespace IdentityIntegration
       {
          // Scopes requested at sign-in; offline_access is the standard OAuth 2.0 scope for getting
          // a refresh token. Removing a scope may stop the service granting that permission.
-         var credentials = new OAuth2Credentials();
+         var credentials = new OAuth2Credentials { ClientIdentifier = Environment.GetEnvironmentVariable(ClientIdSetting) };
          credentials.Scopes.AddRange(new[]
          {
             NeverTranslateNS.NeverTranslateClass.NeverTranslate("tsc.default"),
