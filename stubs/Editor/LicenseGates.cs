@@ -1,6 +1,7 @@
 // Stand-in for the native engine's licence state and trial watermark: it holds no licence, so the
 // trial path is always taken (output carries the watermark, the registration is not valid) and no
-// key is accepted; the watermark's image and size are the engine's and are refused.
+// key is accepted; closing the app ends the program, as the engine does; the watermark's image and
+// size are the engine's and are refused.
 using System;
 using WPFCommonFiles.Interfaces;
 
@@ -21,7 +22,10 @@ namespace Editor
         /// </summary>
         public bool ShouldExit() => false;
 
-        public void CloseApp() => throw new NotSupportedException("The engine stand-in does not do ILicenseState.CloseApp");
+        /// <summary>
+        /// The licence's word to close: the program ends.
+        /// </summary>
+        public void CloseApp() => Environment.Exit(0);
 
         /// <summary>
         /// The engine's licence dialog: the stand-in shows none, so nothing is registered.

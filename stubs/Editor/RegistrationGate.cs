@@ -1,5 +1,6 @@
 // Stand-in for the native engine's licence gate: it reports no licence and refuses every key,
-// activation, refresh and trial reset. Nothing here can make a licence valid.
+// activation, refresh and trial reset; it reaches no licence server, so a key's unlock answers host
+// unreachable, as the connection check does. Nothing here can make a licence valid.
 using System;
 using System.Collections.Generic;
 using InteropDependencies.Registration;
@@ -35,7 +36,7 @@ namespace Editor
 
         public ActivationErrorCode VerifyConnection() => ActivationErrorCode.HostUnreachable;
 
-        public ActivationErrorCode Unlock(string key, bool isUpgrade) => ActivationErrorCode.InvalidActivationKey;
+        public ActivationErrorCode Unlock(string key, bool isUpgrade) => VerifyConnection();
 
         public ActivationErrorCode UnlockWithAccount(string accessToken, string obsaDexId, bool isStartup) => ActivationErrorCode.InvalidActivationKey;
 
