@@ -43,6 +43,15 @@ namespace Identity.Product.UI.ViewModel
             SignInOrSwitchAccountsCommand = new RelayCommand(SignInOrSwitchAccounts);
             CheckForLicenseCommand = new RelayCommand(() => _controller.CheckForLicense(false));
             UnlockCommand = new AsyncCommand(async () => IsUnlocked = await _controller.UnlockProductFromKeyAsync(Key));
+            // The controller refuses offline activation while the server is reachable (it says
+            // so); otherwise the key goes on to the unlocker's offline activation.
+            ActivateOfflineCommand = new RelayCommand(() =>
+            {
+                if (!_controller.HandleOfflineActivation())
+                {
+                    _controller.ActivateOffline(Key);
+                }
+            });
         }
 
         public IButtonLabelsProvider ButtonLabels { get; }
@@ -118,6 +127,8 @@ namespace Identity.Product.UI.ViewModel
         public ICommand CheckForLicenseCommand { get; }
 
         public AsyncCommand UnlockCommand { get; }
+
+        public ICommand ActivateOfflineCommand { get; }
 
         /// <summary>
         /// Goes to the view the user's profile calls for, as after a sign-in.
