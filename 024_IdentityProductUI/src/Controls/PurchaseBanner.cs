@@ -3,10 +3,6 @@ using System.Runtime.CompilerServices;
 using System.Windows;
 using System.Windows.Controls;
 using Identity.Product.UI.ViewModel;
-using ObsaDex.Identity;
-using ObsaDex.Identity.IdentityManager;
-using ObsaDex.Identity.Purchase;
-using ObsaDex.Subscription;
 
 namespace Identity.Product.UI.Controls
 {
