@@ -50,7 +50,7 @@ namespace IdentityIntegration
          _userAction = identityObjectFactory.CreateUserAction(this, _userProfile, registrationGate, urlLauncherGate);
          var contentProvider = identityObjectFactory.CreateContentProvider(urlLauncherGate, registrationGate, _userProfile);
          _accountController = (AccountController)identityObjectFactory.CreateAccountController(_productData, _userProfile, identityObjectFactory.CreateTrialManager(), _userAction, _unlocker, this, contentProvider,
-            () => new SignInControl(), AccountController.ServerEnum.ObsaDexProduction, dispatcherService, applicationMainWindowWrapper);
+            () => new SignInControl(), Identity.Product.Services.Impl.Settings.Server, dispatcherService, applicationMainWindowWrapper);
       }
 
       /// <summary>
@@ -141,9 +141,15 @@ namespace IdentityIntegration
       public int GetTrialDaysLeft() => _userProfile.TrialDaysLeft;
 
       /// <summary>
-      /// The engine keeps its identity window to itself; callers fall back to their own owner.
+      /// The identity window while it is open, else null (callers fall back to their own owner).
       /// </summary>
-      public Window GetIdentityWindow() => null;
+      public Window GetIdentityWindow() => _accountController.GetIdentityWindow() as Window;
+
+      /// <summary>
+      /// The identity window that the profile calls for at startup, if any (the trial welcome for
+      /// a new user).
+      /// </summary>
+      public void ShowIdentityWindowAtStartUp() => _accountController.ShowIdentityWindowAtStartUp();
 
       public void Purchase() => _userAction.Purchase();
 

@@ -5,6 +5,7 @@ using Identity.Product.Services.Interfaces;
 using Identity.Product.Services.Model;
 using Identity.Product.UI.Controls;
 using Identity.Product.UI.Interfaces;
+using Identity.Product.UI.Interfaces.Window;
 using Identity.Product.UI.ViewModel;
 using ObsaDex.CloudServices.OAuthAccessTokenProvider;
 using Routines.Utils;
@@ -82,6 +83,8 @@ namespace Identity.Product.Services
         public void ShowWindow(WindowEnum wnd) => _impl.ShowWindow(wnd);
 
         public void ShowIdentityWindowAtStartUp() => _impl.ShowIdentityWindowAtStartUp();
+
+        public IIdentity GetIdentityWindow() => _impl.GetIdentityWindow();
 
         public Task KeyPollingAsync(Action keyDenialAction) => _impl.KeyPollingAsync(keyDenialAction);
 

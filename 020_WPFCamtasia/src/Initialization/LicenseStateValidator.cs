@@ -88,6 +88,10 @@ public class LicenseStateValidator : ILicenseStateValidator
             return true;
         }
         
+        // Not registered (or the licence needs a refresh): first the identity window that the
+        // user's profile calls for at startup (the trial welcome for a new user).
+        (_identityService as IdentityIntegration.IdentityServiceIntegration)?.ShowIdentityWindowAtStartUp();
+
         var result = ValidateLicenseState();
         // ValidateLicenseState has already set the finished flag, so a later call returns at the
         // guard above.
