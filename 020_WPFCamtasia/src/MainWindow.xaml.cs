@@ -95,6 +95,15 @@ namespace WPFCamtasia
             _eventAggregator.GetEvent<ShowEditorEvent>().Subscribe(ToggleEditor);
         }
 
+        /// <summary>
+        /// The record button opens the recorder fly-out, whose buttons launch the recorder and its
+        /// companion tools.
+        /// </summary>
+        private void OnRecordButtonClick(object sender, RoutedEventArgs e)
+        {
+            ViewModel.RecorderFlyOut.IsEditorRecorderFlyoutExpanded = true;
+        }
+
         void OnMainWindowPreviewKeyDown(object sender, KeyEventArgs e)
         {
             if (e.Key == Key.Escape)

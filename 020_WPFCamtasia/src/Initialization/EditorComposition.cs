@@ -186,6 +186,16 @@ namespace WPFCamtasia.Initialization
             container.Register<FeatureSwitching.ICamtasiaFeatureManager, WPFCamtasia.Features.EditorFeatureManager>();
             // The engine hands each launch's arguments to the editor's handler (its contract is the engine's).
             container.Register<InteropDependencies.IEditorCommandLineArgHandler, CommandLine.CommandLineArgHandler>();
+            // The main window's entries: the home window's badges are kept under the editor's registry
+            // key, read when first asked for; the welcome window checks the connection as the editor's
+            // other connection checks do.
+            container.RegisterFactory(() =>
+            {
+                var badgingConfig = new BadgingConfig(container.Resolve<SystemInterface.Microsoft.Win32.IRegistry>().CurrentUser.CreateSubKey(container.Resolve<IEditorConfig>().ConfigPath));
+                badgingConfig.Load();
+                return badgingConfig;
+            });
+            container.RegisterInstance<WPFCommonFiles.Helpers.IConnectionStrategy>(new WPFCommonFiles.Helpers.WebRequestConnectionStrategy(NeverTranslateNS.NeverTranslateClass.NeverTranslate("https://www.vendor.example")));
             return container;
         }
 

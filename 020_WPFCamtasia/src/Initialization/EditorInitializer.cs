@@ -27,8 +27,9 @@ namespace WPFCamtasia.Initialization
 
         private readonly ICommandLineParser _commandLineParser;
         private readonly IFirstRunWebPageLauncher _firstRunWebPageLauncher;
+        private readonly ViewModel.EditorWelcomeWindowViewModel _welcomeWindowViewModel;
 
-        public EditorInitializer(IEditorInterop editorInterop, IProjectLoader projectLoader, IUrlLauncherGate urlLauncherGate, ILicenseStateValidator licenseStateValidator, IIdentityService identityService, ICanvasInitializer canvasInitializer, IAutoSaveRecoverer autoSaveRecoverer, ICommandLineExecutor commandLineExecutor, ICommandLineParser commandLineParser, IFirstRunWebPageLauncher firstRunWebPageLauncher)
+        public EditorInitializer(IEditorInterop editorInterop, IProjectLoader projectLoader, IUrlLauncherGate urlLauncherGate, ILicenseStateValidator licenseStateValidator, IIdentityService identityService, ICanvasInitializer canvasInitializer, IAutoSaveRecoverer autoSaveRecoverer, ICommandLineExecutor commandLineExecutor, ICommandLineParser commandLineParser, IFirstRunWebPageLauncher firstRunWebPageLauncher, ViewModel.EditorWelcomeWindowViewModel welcomeWindowViewModel)
         {
             _editorInterop = editorInterop ?? throw new ArgumentNullException(nameof(editorInterop));
             _projectLoader = projectLoader ?? throw new ArgumentNullException(nameof(projectLoader));
@@ -40,6 +41,7 @@ namespace WPFCamtasia.Initialization
             _commandLineExecutor = commandLineExecutor ?? throw new ArgumentNullException(nameof(commandLineExecutor));
             _commandLineParser = commandLineParser ?? throw new ArgumentNullException(nameof(commandLineParser));
             _firstRunWebPageLauncher = firstRunWebPageLauncher ?? throw new ArgumentNullException(nameof(firstRunWebPageLauncher));
+            _welcomeWindowViewModel = welcomeWindowViewModel ?? throw new ArgumentNullException(nameof(welcomeWindowViewModel));
         }
 
         public void DoStartupTasksAfterEditorWndInit()
@@ -73,6 +75,13 @@ namespace WPFCamtasia.Initialization
             if (!_autoSaveRecoverer.HandleAutoSaveProject())
             {
                 _commandLineExecutor.ExecuteCommands(_commandLineParser);
+
+                // With nothing handed to open, the welcome window offers the first step, when the
+                // user keeps it shown on launch.
+                if (string.IsNullOrEmpty(_commandLineParser.FileName) && _welcomeWindowViewModel.ShowWelcomeWindowOnLaunch)
+                {
+                    _welcomeWindowViewModel.ShowWelcomeWindow();
+                }
             }
         }
     }

@@ -25,7 +25,7 @@ namespace WPFCamtasia.Project
     /// Opens, creates and resets projects. The constructor subscribes to finished template
     /// downloads and unpacked project zips, so either can start an open.
     /// </summary>
-    public class ProjectLoader : IProjectLoader
+    public class ProjectLoader : IProjectLoader, Interfaces.IProjectManipulator
     {
         private readonly IEventAggregator _eventAggregator;
         private readonly IProjectAnalyticsEventTracker _projectAnalyticsEventTracker;
@@ -109,12 +109,36 @@ namespace WPFCamtasia.Project
 
         public void OpenProject()
         {
+            ((Interfaces.IProjectManipulator)this).OpenProject();
+        }
+
+        /// <summary>
+        /// Reports whether the project chosen in the prompt was opened (false when it was cancelled).
+        /// </summary>
+        bool Interfaces.IProjectManipulator.OpenProject()
+        {
             _toolSwitcher.EndCurrentTool();
             var file = _openProjectHelper.OpenProjectPrompt();
             // If the prompt returns an empty or whitespace path, the forced collection still runs
             // and OpenProject then returns false.
             GC.Collect(GC.MaxGeneration, GCCollectionMode.Forced);
-            OpenProject(file, Path.GetFileNameWithoutExtension(file));
+            return OpenProject(file, Path.GetFileNameWithoutExtension(file));
+        }
+
+        /// <summary>
+        /// Opens the project at the path, shown under its file name.
+        /// </summary>
+        void Interfaces.IProjectManipulator.OpenProject(string path)
+        {
+            OpenProject(path, Path.GetFileNameWithoutExtension(path));
+        }
+
+        /// <summary>
+        /// The recent projects as the editor keeps them, newest first.
+        /// </summary>
+        System.Collections.ObjectModel.ObservableCollection<string> Interfaces.IProjectManipulator.GetRecentProjects()
+        {
+            return new System.Collections.ObjectModel.ObservableCollection<string>(_editorInterop.GetRecentProjects());
         }
 
         public void OpenTemplate(string templateFilePath)

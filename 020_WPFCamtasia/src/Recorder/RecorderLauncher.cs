@@ -28,7 +28,7 @@ namespace WPFCamtasia.Recorder
   /// Starts the external recorder and, when called from the editor, first sets the editor aside so
   /// recording is not obstructed.
   /// </summary>
-  public class RecorderLauncher : IRecorderLauncher
+  public class RecorderLauncher : IRecorderLauncher, Interfaces.IRecorderLauncher
   {
     /// <summary>
     /// All dependencies are required, and a null one is rejected at construction.
@@ -158,6 +158,14 @@ namespace WPFCamtasia.Recorder
       {
       	_applicationMainWindowWrapper.Minimize();
       }
+    }
+
+    /// <summary>
+    /// The welcome window's launch: the recorder started with no arguments.
+    /// </summary>
+    void Interfaces.IRecorderLauncher.LaunchRecorder()
+    {
+      LaunchRecorder(string.Empty);
     }
 
 		#endregion

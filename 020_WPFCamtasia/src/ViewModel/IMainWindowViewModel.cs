@@ -41,6 +41,10 @@ namespace WPFCamtasia.ViewModel
         IDelayedWaveformTracker DelayedWaveformTracker { get; }
         ITimelineViewModel TimelineVM { get; }
         /// <summary>
+        /// The record button's fly-out.
+        /// </summary>
+        Recorder.IEditorRecorderFlyOutViewModel RecorderFlyOut { get; }
+        /// <summary>
         /// Adds files dropped from Explorer to the library under the given destination name.
         /// </summary>
         void DropFromExplorerToLibrary(List<string> filePath, string destinationName);

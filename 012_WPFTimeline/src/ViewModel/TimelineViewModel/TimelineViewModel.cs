@@ -50,6 +50,8 @@ namespace WPFTimeline.ViewModel.TimelineViewModel
         private bool _isBehaviorAdded;
         private GridLength _trackHeaderWidth;
         private ICommand _zoomToFitCommand;
+        private ICommand _zoomInCommand;
+        private ICommand _zoomOutCommand;
         private ObservableCollection<IMediaViewModel> _observedMediaList;
 
         public TimelineViewModel(ITimeline timeline,
@@ -357,6 +359,13 @@ namespace WPFTimeline.ViewModel.TimelineViewModel
         #region Zoom and scroll
 
         public ICommand ZoomToFitCommand => _zoomToFitCommand ??= new RelayCommand(ZoomToFit);
+
+        /// <summary>
+        /// One step of the zoom adjuster, in or out, as the timeline's zoom buttons ask.
+        /// </summary>
+        public ICommand ZoomInCommand => _zoomInCommand ??= new RelayCommand(TimelineZoomAdjuster.ZoomIn);
+
+        public ICommand ZoomOutCommand => _zoomOutCommand ??= new RelayCommand(TimelineZoomAdjuster.ZoomOut);
 
         private long DurationInFramesOfProject => TimeHelper.TimeUnitsToFrame(Duration, ProjectRatesProvider.DurationPerFrame);
 
