@@ -17,8 +17,9 @@ namespace WixToolset.BootstrapperApplicationApi
     /// A plain engine for running a bootstrapper application without the real one. Detect, Plan and
     /// Apply return at once and run in order on the engine's own thread, raising the application's
     /// callbacks for each package of the bundle data; apply installs nothing, it only moves the
-    /// recorded package and feature states. Variables live in a dictionary; the log is written to
-    /// the file named by WixBundleLog.
+    /// recorded package and feature states and the installed version, which it keeps in a state file
+    /// that detect reads back (see EngineStateFile). Variables live in a dictionary; the log is
+    /// written to the file named by WixBundleLog.
     /// </summary>
     public class StandInEngine : IEngine
     {
@@ -51,22 +52,30 @@ namespace WixToolset.BootstrapperApplicationApi
         }
 
         /// <summary>
-        /// Detected state of each package by id; a package not listed is absent. Apply updates it.
+        /// Folder of the state file that apply writes and detect reads; from the setting
+        /// INSTALLER_ENGINE_STATE_FOLDER, else %LocalAppData%\InstallerEngine.
+        /// </summary>
+        public string StateFolder { get; set; } = EngineStateFile.DefaultFolder();
+
+        /// <summary>
+        /// Detected state of each package by id; a package not listed is absent. Detect reads it
+        /// from the state file; apply updates it.
         /// </summary>
         public IDictionary<string, PackageState> PackageStates { get; } = new Dictionary<string, PackageState>();
 
         /// <summary>
         /// Detected state of each MSI feature by "PackageId/FeatureId"; a feature not listed is
-        /// local when its package is present, else absent. Apply updates it from the plan.
+        /// local when its package is present, else absent. Detect reads it from the state file;
+        /// apply updates it from the plan.
         /// </summary>
         public IDictionary<string, FeatureState> FeatureStates { get; } = new Dictionary<string, FeatureState>();
 
         /// <summary>
-        /// Version of the bundle already on the machine, or null. Detect reports it as a related
-        /// bundle (and as related product of each present package); a successful apply sets it to
-        /// WixBundleVersion, or clears it after an uninstall.
+        /// Version of the bundle already on the machine, or null. Detect reads it from the state file
+        /// and reports it as a related bundle (and as related product of each present package); a
+        /// successful apply sets it to WixBundleVersion, or clears it after an uninstall.
         /// </summary>
-        public string InstalledVersion { get; set; }
+        public string InstalledVersion { get; private set; }
 
         /// <summary>
         /// HRESULT that executing a package gives, by package id; a package not listed succeeds.
@@ -223,6 +232,7 @@ namespace WixToolset.BootstrapperApplicationApi
 
         private void DoDetect()
         {
+            InstalledVersion = EngineStateFile.Read(StateFolder, PackageStates, FeatureStates);
             if (InstalledVersion != null)
             {
                 _application.OnDetectRelatedBundle(new DetectRelatedBundleEventArgs(InstalledVersion));
@@ -294,6 +304,7 @@ namespace WixToolset.BootstrapperApplicationApi
                 InstalledVersion = removing ? null : ContainsVariable("WixBundleVersion") ? GetVariableString("WixBundleVersion") : InstalledVersion;
             }
 
+            EngineStateFile.Write(StateFolder, InstalledVersion, PackageStates, FeatureStates);
             _application.OnApplyComplete(new ApplyCompleteEventArgs(status, _restart));
         }
 

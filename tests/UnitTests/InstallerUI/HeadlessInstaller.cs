@@ -39,9 +39,13 @@ namespace UnitTests.InstallerUI
         public string Launched { get; private set; }
         public BOOTSTRAPPER_SHUTDOWN_ACTION ShutdownAction { get; private set; }
 
-        public static StandInEngine Engine(LaunchAction action = LaunchAction.Install)
+        /// <summary>
+        /// An engine started with the action, keeping its state in the given folder (a new one by default).
+        /// </summary>
+        public static StandInEngine Engine(LaunchAction action = LaunchAction.Install, string stateFolder = null)
         {
             var engine = new StandInEngine(new BootstrapperCommand(action, Display.Full), new WixToolset.BootstrapperApplicationApi.BootstrapperApplicationData());
+            engine.StateFolder = stateFolder ?? System.IO.Path.Combine(System.IO.Path.GetTempPath(), System.IO.Path.GetRandomFileName());
             foreach (var variable in Program.BundleVariables)
             {
                 engine.SetVariableString(variable.Key, variable.Value, variable.Value.Contains('['));
@@ -99,7 +103,14 @@ namespace UnitTests.InstallerUI
 
         void IProcessLauncher.Launch(string processPath) => Launched = processPath;
 
-        protected override void OnDetectComplete(DetectCompleteEventArgs args) => _detected.Set();
+        protected override void OnDetectComplete(DetectCompleteEventArgs args)
+        {
+            // The panel that the application's OnDetectComplete posts to the window for the detected state.
+            var state = GetBootstrapperInternalState();
+            ViewModel.CurrentInstallState = state == "Install" ? InstallState.Install
+                : state == "Uninstall" && Command.Action == LaunchAction.Uninstall ? InstallState.Uninstall : InstallState.Change;
+            _detected.Set();
+        }
 
         protected override void OnPlanComplete(PlanCompleteEventArgs args) => engine.Apply(IntPtr.Zero);
 

@@ -19,13 +19,20 @@ namespace UnitTests.InstallerUI
         private const string Main = "CamtasiaStudioInstallerx64";
         private const string AddIn = Main + "/Options_PPAddin";
 
-        private static StandInEngine Installed(LaunchAction action, FeatureState addIn = FeatureState.Local)
+        /// <summary>
+        /// Installs the product (with or without the add-in), then starts the installer again with the action.
+        /// </summary>
+        private static StandInEngine Installed(LaunchAction action, bool addIn = true)
         {
-            var engine = HeadlessInstaller.Engine(action);
-            engine.PackageStates[Main] = PackageState.Present;
-            engine.FeatureStates[AddIn] = addIn;
-            engine.InstalledVersion = "1.0.0.0";
-            return engine;
+            var first = HeadlessInstaller.Engine();
+            HeadlessInstaller.Run(first, ba =>
+            {
+                ba.Detect();
+                ba.SetPowerPointFeatureEnabled(addIn);
+                ba.Install();
+                Assert.Equal(0, ba.WaitForApply());
+            });
+            return HeadlessInstaller.Engine(action, first.StateFolder);
         }
 
         [Fact]
@@ -34,7 +41,7 @@ namespace UnitTests.InstallerUI
             string missing = null, installed = null, modify = null;
             bool addInKept = true;
             HeadlessInstaller.Run(HeadlessInstaller.Engine(), ba => { ba.Detect(); missing = ba.GetBootstrapperInternalState(); });
-            HeadlessInstaller.Run(Installed(LaunchAction.Install, FeatureState.Absent), ba =>
+            HeadlessInstaller.Run(Installed(LaunchAction.Install, addIn: false), ba =>
             {
                 ba.Detect();
                 installed = ba.GetBootstrapperInternalState();
@@ -84,7 +91,7 @@ namespace UnitTests.InstallerUI
         [Fact]
         public void RepairAndModifyRunOnTheInstalledProduct()
         {
-            var engine = Installed(LaunchAction.Install, FeatureState.Absent);
+            var engine = Installed(LaunchAction.Install, addIn: false);
             var ba = HeadlessInstaller.Run(engine, ba =>
             {
                 ba.Detect();
@@ -106,12 +113,13 @@ namespace UnitTests.InstallerUI
         }
 
         [Fact]
-        public void UninstallWaitsWhileTheEditorRunsAndRemovesOnRetry()
+        public void StartedAgainToUninstallItShowsTheUninstallPanelWaitsWhileTheEditorRunsAndRemovesOnRetry()
         {
             var engine = Installed(LaunchAction.Uninstall);
             var ba = HeadlessInstaller.Run(engine, ba =>
             {
                 ba.Detect();
+                Assert.Equal(InstallState.Uninstall, ba.ViewModel.CurrentInstallState);
                 var uninstall = ba.ViewModel.UninstallVM;
                 uninstall.KeepUserData = UserDataState.Delete;
                 using (new Mutex(false, ProductSingleInstanceMutexes.EDITOR_INSTANCE_MUTEX))
