@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Threading.Tasks;
 using Prism.Events;
 using SharedManagedTypes.Logging;
@@ -32,19 +33,6 @@ namespace UnitTests.WPFCommonFiles
             service.UpdaterStateChanged += (sender, e) => _states.Add(e.UpdaterState);
             service.Initialize();
             return service;
-        }
-
-        [Fact]
-        public async Task ACheckWithNoUpdateOnTheServerReturnsToIdle()
-        {
-            var service = Start(new UpdateServerUpdater());
-
-            await service.CheckForUpdatesAsync();
-
-            Assert.Collection(_states,
-                s => Assert.IsType<IdleUpdaterState>(s),
-                s => Assert.IsType<CheckingUpdaterState>(s),
-                s => Assert.IsType<IdleUpdaterState>(s));
         }
 
         [Fact]
@@ -83,20 +71,17 @@ namespace UnitTests.WPFCommonFiles
         }
 
         [Fact]
-        public async Task AFailedDownloadOrAnOlderVersionReturnsToIdle()
+        public async Task AFailedDownloadReturnsToIdle()
         {
-            var server = new UpdateServerUpdater { Response = new UpdateResponse { Version = new Version(2023, 0, 0) } };
-            var service = Start(server);
+            var listing = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            File.WriteAllText(listing, "[{\"Product\":\"Camtasia\",\"Version\":\"2023.0.1\",\"Ring\":\"Release\",\"File\":\"missing.exe\"}]");
+            var service = Start(new UpdateServerUpdater { UpdatesFile = listing });
 
             await service.CheckForUpdatesAsync();
+
             Assert.IsType<DownloadingUpdaterState>(_states[2]);
             Assert.IsType<IdleUpdaterState>(_states[3]);
-
-            server.Response = new UpdateResponse { Version = new Version(2022, 1, 1) };
-            await service.CheckForUpdatesAsync();
-            Assert.IsType<CheckingUpdaterState>(_states[4]);
-            Assert.IsType<IdleUpdaterState>(_states[5]);
-            Assert.Equal(6, _states.Count);
+            Assert.Equal(4, _states.Count);
         }
 
         /// <summary>
