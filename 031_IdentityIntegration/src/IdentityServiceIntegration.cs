@@ -124,6 +124,26 @@ namespace IdentityIntegration
          _userProfile.StartupRefreshErrorCode = _unlocker.StartupRefreshResultError();
       }
 
+      /// <summary>
+      /// The signed-in profile is cached in the identity cache's folders (written to the first, read
+      /// from the first holding one): restored at the start, its sign-in then refreshed, and cached
+      /// again when the editor closes (the engine's CacheUserProfile).
+      /// </summary>
+      public void RestoreUserProfileFromCache(IIdentityCache identityCache)
+      {
+         foreach (var folder in identityCache.GetCacheFolders())
+         {
+            _productData.ProfileCacheFolders.Add(folder);
+         }
+         _accountController.RestoreUserProfileFromCache();
+         if (IsSignedIn())
+         {
+            _accountController.RefreshSignInAsync();
+         }
+      }
+
+      public void CacheUserProfile() => _accountController.CacheUserProfile();
+
       public void ExpireAccessToken() => _userProfile.Token.ExpiresIn = 0;
 
       public SecureCredential GetAccessToken() => _accountController.GetToken(AccountController.TokenEnum.Access);

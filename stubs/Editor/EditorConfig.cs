@@ -1,7 +1,10 @@
 // Stand-in for the native engine's editor configuration object (what IManagedConfigProvider exposes
-// to managed code): the settings live in memory for the session, under the editor's registry path
-// by name only; nothing is read from or written to the registry.
+// to managed code): the settings are kept in the engine's configuration file (Config.json in its data
+// folder, written when the editor closes and read at the next start), under the editor's registry
+// path by name only; nothing is read from or written to the registry.
 using System.IO;
+using System.Text.Json;
+using System.Text.Json.Nodes;
 using EditionConstantsCS;
 using WPFCommonFiles.Batch;
 using WPFCommonFiles.DataTypes;
@@ -12,10 +15,16 @@ namespace Editor
     public class EditorConfig : IEditorConfig
     {
         private readonly UpdaterConfig _updaterConfig;
+        private readonly string _filePath;
 
-        public EditorConfig(UpdaterConfig updaterConfig)
+        /// <summary>
+        /// Reads the settings kept in the configuration file, if there is one.
+        /// </summary>
+        public EditorConfig(UpdaterConfig updaterConfig, string filePath)
         {
             _updaterConfig = updaterConfig;
+            _filePath = filePath;
+            Load();
         }
 
         public GeneralConfig GeneralConfig { get; private set; } = new GeneralConfig();
@@ -33,10 +42,49 @@ namespace Editor
         public string PluginConfigPath => ConfigPath + @"\Plugins";
 
         /// <summary>
-        /// The settings are only in memory, so there is nothing newer to read.
+        /// Reads the settings last written to the configuration file; those it does not hold keep
+        /// their values.
         /// </summary>
         public void Load()
         {
+            var file = ConfigFile.Read(_filePath);
+            T Section<T>(T current) => file[typeof(T).Name] is JsonObject section ? section.Deserialize<T>() : current;
+            GeneralConfig = Section(GeneralConfig);
+            BinConfig = Section(BinConfig);
+            LibraryConfig = Section(LibraryConfig);
+            ImproveSpeechConfig = Section(ImproveSpeechConfig);
+            FavoritesConfig = Section(FavoritesConfig);
+            TransitionsConfig = Section(TransitionsConfig);
+            BehaviorsConfig = Section(BehaviorsConfig);
+            if (file[nameof(BatchDialogConfig)] is JsonObject batch)
+            {
+                BatchDialogConfig.LastUsedOutputFolder = (string)batch[nameof(BatchDialogConfig.LastUsedOutputFolder)];
+                BatchDialogConfig.LastUsedPreset = (string)batch[nameof(BatchDialogConfig.LastUsedPreset)];
+            }
+            if (file[nameof(UpdaterConfig)] is JsonObject updater)
+            {
+                _updaterConfig.EnableAutomaticUpdateCheck = (bool)updater[nameof(UpdaterConfig.EnableAutomaticUpdateCheck)];
+                _updaterConfig.ShowExtraUpdateStates = (bool)updater[nameof(UpdaterConfig.ShowExtraUpdateStates)];
+                _updaterConfig.EnableLocalUpdateResponse = (bool)updater[nameof(UpdaterConfig.EnableLocalUpdateResponse)];
+            }
+        }
+
+        /// <summary>
+        /// Puts the settings into the configuration file's content: the batch dialog's folder and
+        /// preset and the updater's switches, as their own Save keeps them (the update ring is the
+        /// deployment's), and the other sections whole.
+        /// </summary>
+        public void Save(JsonObject file)
+        {
+            foreach (var section in new object[] { GeneralConfig, BinConfig, LibraryConfig, ImproveSpeechConfig, FavoritesConfig, TransitionsConfig, BehaviorsConfig })
+                file[section.GetType().Name] = JsonSerializer.SerializeToNode(section, section.GetType());
+            file[nameof(BatchDialogConfig)] = new JsonObject { [nameof(BatchDialogConfig.LastUsedOutputFolder)] = BatchDialogConfig.LastUsedOutputFolder, [nameof(BatchDialogConfig.LastUsedPreset)] = BatchDialogConfig.LastUsedPreset };
+            file[nameof(UpdaterConfig)] = new JsonObject
+            {
+                [nameof(UpdaterConfig.EnableAutomaticUpdateCheck)] = _updaterConfig.EnableAutomaticUpdateCheck,
+                [nameof(UpdaterConfig.ShowExtraUpdateStates)] = _updaterConfig.ShowExtraUpdateStates,
+                [nameof(UpdaterConfig.EnableLocalUpdateResponse)] = _updaterConfig.EnableLocalUpdateResponse
+            };
         }
 
         /// <summary>

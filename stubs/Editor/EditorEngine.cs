@@ -24,9 +24,18 @@ namespace Editor
         {
             ProgramInfoGate = new ProgramInfoGate(dataFolder);
             MediaBinGate = GateProxy.Create<IMediaBinGate>(MediaBin);
-            EditorConfig = new EditorConfig(new UpdaterConfig(new DeploymentSwitchProvider(new RegistryWrap())));
+            ConfigFilePath = Path.Combine(dataFolder, "Config.json");
+            EditorConfig = new EditorConfig(new UpdaterConfig(new DeploymentSwitchProvider(new RegistryWrap())), ConfigFilePath);
+            LoadConfig();
             Renderer = new Renderer(NativeConfigGate, ProgramInfoGate);
             MediaBin.NextId = Mixer.NextId;
+            MediaBin.Mixer = Mixer;
+            MediaBin.Reported = (eventName, e) =>
+            {
+                GateProxy.Raise(MediaBinGate, eventName, e);
+                if (_track != null)
+                    GateProxy.Raise(_track, eventName, e);
+            };
             Selection = new Selection(MediaBin);
             SelectionGate = GateProxy.Create<ISelectionGate>(Selection);
             Selection.Reported = (eventName, e) =>
@@ -35,11 +44,62 @@ namespace Editor
                 if (_timeline != null)
                     GateProxy.Raise(_timeline, eventName, e);
             };
-            TrackGate = new TrackGate(Selection);
-            TimelineGate = new TimelineGate(Selection);
+            TrackGate = new TrackGate(Selection, MediaBin);
+            TimelineGate = new TimelineGate(Selection, MediaBin);
         }
 
         public EditorState EditorState { get; } = new EditorState();
+
+        /// <summary>
+        /// The engine's configuration file in its data folder: its own entries and the editor
+        /// configuration's sections, written when the editor closes and read at the next start.
+        /// </summary>
+        public string ConfigFilePath { get; }
+
+        public void SaveConfig()
+        {
+            var file = new System.Text.Json.Nodes.JsonObject();
+            NativeConfigGate.Save(file);
+            EditorConfig.Save(file);
+            ConfigFile.Write(ConfigFilePath, file);
+        }
+
+        /// <summary>
+        /// Reads the engine's own entries again from the configuration file.
+        /// </summary>
+        public void LoadConfig() => NativeConfigGate.Load(ConfigFile.Read(ConfigFilePath));
+
+        /// <summary>
+        /// The main window's handle, which the engine hosts its canvas in.
+        /// </summary>
+        public System.IntPtr EditorWnd { get; private set; }
+
+        public void SetEditorWnd(System.IntPtr mainWindowHandle) => EditorWnd = mainWindowHandle;
+
+        /// <summary>
+        /// The stand-in keeps no unsaved changes it would ask about, so the editor may close.
+        /// </summary>
+        public bool CanClose() => true;
+
+        /// <summary>
+        /// The engine's part of closing: the player stops.
+        /// </summary>
+        public void CleanUp() => StopPlayer();
+
+        /// <summary>
+        /// The stand-in draws no canvas and holds no drag or popup that leaving the window would end.
+        /// </summary>
+        public void WindowDeactivated()
+        {
+        }
+
+        /// <summary>
+        /// Set by the start to the identity service's cache of the signed-in user's profile
+        /// (AccountController.CacheUserProfile), which the engine calls when the editor closes.
+        /// </summary>
+        public System.Action UserProfileCache { get; set; }
+
+        public void CacheUserProfile() => UserProfileCache?.Invoke();
 
         public ProgramInfoGate ProgramInfoGate { get; }
 

@@ -1,11 +1,18 @@
 // Stand-in for the native engine's media bin: it keeps the source files added to the project and the
-// media placed on the timeline from them (a media id each), and reads nothing from them.
+// media placed on the timeline from them (a media id each, on a track of the mixer), and reads nothing
+// from them but their extension (video, audio or image). Each change is reported as the engine
+// does: the bin's items through the media bin gate's UpdateBinItems, the media placed on, taken off
+// or moved between tracks through the track gate's events.
 using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using InteropDependencies;
+using SharedManagedTypes.SupportedFileExtensions;
+using WPFCommonFiles;
 using WPFCommonFiles.DataTypes;
+using WPFCommonFiles.Interfaces;
+using MediaTypes = InteropDependencies.Media.MediaTypes;
 
 namespace Editor
 {
@@ -23,9 +30,32 @@ namespace Editor
         /// </summary>
         public Func<ObjectId> NextId { get; set; }
 
+        /// <summary>
+        /// The mixers and their tracks, on which the media are placed.
+        /// </summary>
+        public Mixer Mixer { get; set; }
+
+        /// <summary>
+        /// The track each media on the timeline lies on, by media id.
+        /// </summary>
+        public Dictionary<ObjectId, ObjectId> MediaTracks { get; } = new Dictionary<ObjectId, ObjectId>();
+
+        /// <summary>
+        /// Given the name of the media bin or track gate's event and its arguments on each change;
+        /// the engine raises it on the gate.
+        /// </summary>
+        public Action<string, EventArgs> Reported { get; set; }
+
+        private readonly SupportedFileExtensionChecker _extensions = new SupportedFileExtensionChecker();
+
         public bool IsReady => true;
 
-        public void AddMediaToBin(string[] arrFileName) => Sources.AddRange(arrFileName);
+        public void AddMediaToBin(string[] arrFileName)
+        {
+            Sources.AddRange(arrFileName);
+            foreach (var fileName in arrFileName)
+                ReportBinItem(BinItemUpdateType.ItemAdded, fileName);
+        }
 
         public bool IsFileInSourceBin(string fileName) => Sources.Contains(fileName);
 
@@ -37,10 +67,32 @@ namespace Editor
         public bool IsSnagxMediaCollection(string filePath) => Path.GetExtension(filePath).ToLower() == ".snagx";
 
         /// <summary>
-        /// Files not yet in the bin are added to it; the media go on the mixer's existing tracks, so
-        /// no track is created.
+        /// Files not yet in the bin are added to it; the media go on the mixer's bottom track (made
+        /// when the mixer has none), so no other track is created.
         /// </summary>
         public CreatedObjectIds AddMediaToTimeline(ObjectId mixerId, List<string> fileNames)
+        {
+            if (Mixer.TracksOf(mixerId).Count == 0)
+                Mixer.AddTrack(mixerId, 0);
+            return PlaceMedia(Mixer.TracksOf(mixerId)[0], fileNames);
+        }
+
+        /// <summary>
+        /// Each file's media goes on a track of its own, added above the mixer's tracks.
+        /// </summary>
+        public void AddMediaToTimelineOnNewTracks(ObjectId mixerId, List<string> fileNames)
+        {
+            foreach (var fileName in fileNames)
+            {
+                Mixer.AddTrack(mixerId, Mixer.TracksOf(mixerId).Count);
+                PlaceMedia(Mixer.TracksOf(mixerId).Last(), new List<string> { fileName });
+            }
+        }
+
+        /// <summary>
+        /// Places a media of each file on the track, adding the files not yet in the bin to it.
+        /// </summary>
+        public CreatedObjectIds PlaceMedia(ObjectId trackId, IEnumerable<string> fileNames)
         {
             AddMediaToBin(fileNames.Where(f => !IsFileInSourceBin(f)).Distinct().ToArray());
             var created = new CreatedObjectIds();
@@ -48,9 +100,39 @@ namespace Editor
             {
                 var mediaId = NextId();
                 TimelineMedia[mediaId] = fileName;
+                MediaTracks[mediaId] = trackId;
                 created.MediaIds.Add(mediaId);
+                Reported?.Invoke(nameof(WPFCommonFiles.Interfaces.ITrack.MediaAddedToTrack), new MediaAddedToTrackEventArgs
+                {
+                    TrackId = trackId, MediaId = mediaId, FileName = fileName, DisplayName = Path.GetFileName(fileName),
+                    MediaType = TypeOf(fileName), IsOnline = File.Exists(fileName)
+                });
             }
             return created;
+        }
+
+        /// <summary>
+        /// Takes the media off the timeline.
+        /// </summary>
+        public void RemoveMedia(IEnumerable<ObjectId> mediaIds)
+        {
+            foreach (var mediaId in mediaIds.Where(TimelineMedia.ContainsKey).ToList())
+            {
+                TimelineMedia.Remove(mediaId);
+                MediaTracks.Remove(mediaId, out var trackId);
+                Reported?.Invoke(nameof(WPFCommonFiles.Interfaces.ITrack.MediaRemovedFromTrack), new MediaRemovedFromTrackEventArgs { TrackId = trackId, MediaId = mediaId });
+            }
+        }
+
+        /// <summary>
+        /// Moves the media to another track.
+        /// </summary>
+        public void MoveMedia(ObjectId mediaId, ObjectId toTrackId)
+        {
+            if (!MediaTracks.TryGetValue(mediaId, out var trackId) || trackId == toTrackId)
+                return;
+            MediaTracks[mediaId] = toTrackId;
+            Reported?.Invoke(nameof(WPFCommonFiles.Interfaces.ITrack.MediaMovedToTrack), new MediaMovedToTrackEventArgs { TrackId = trackId, MediaId = mediaId, ToTrackId = toTrackId });
         }
 
         /// <summary>
@@ -59,9 +141,31 @@ namespace Editor
         /// </summary>
         public void RemoveMediaFromBin(List<string> fileNames, List<int> transferIDs)
         {
+            RemoveMedia(TimelineMedia.Where(m => fileNames.Contains(m.Value)).Select(m => m.Key));
+            RemoveSources(fileNames);
+        }
+
+        private void RemoveSources(List<string> fileNames)
+        {
             Sources.RemoveAll(fileNames.Contains);
-            foreach (var mediaId in TimelineMedia.Where(m => fileNames.Contains(m.Value)).Select(m => m.Key).ToList())
-                TimelineMedia.Remove(mediaId);
+            foreach (var fileName in fileNames)
+                ReportBinItem(BinItemUpdateType.ItemRemoved, fileName);
+        }
+
+        private MediaTypes TypeOf(string fileName)
+        {
+            var extension = Path.GetExtension(fileName);
+            return _extensions.IsImageExtensionSupported(extension) ? MediaTypes.Image : _extensions.IsAudioExtensionSupported(extension) ? MediaTypes.Audio : MediaTypes.Video;
+        }
+
+        private void ReportBinItem(BinItemUpdateType updateType, string fileName)
+        {
+            var type = TypeOf(fileName);
+            Reported?.Invoke(nameof(WPFCommonFiles.Interfaces.IMediaBinGate.UpdateBinItems), new MediaBinItemEventArgs
+            {
+                UpdateType = updateType, Path = fileName, IsOnline = File.Exists(fileName), FileSize = File.Exists(fileName) ? (ulong)new FileInfo(fileName).Length : 0,
+                ItemType = (int)(type == MediaTypes.Image ? BinItemTypes.Image : type == MediaTypes.Audio ? BinItemTypes.Audio : BinItemTypes.Video), HasAudio = type != MediaTypes.Image
+            });
         }
 
         /// <summary>
@@ -71,7 +175,7 @@ namespace Editor
 
         public bool CanRemoveUnusedMedia() => GetUnusedMedia().Count > 0;
 
-        public void RemoveUnusedMedia() => Sources.RemoveAll(GetUnusedMedia().Contains);
+        public void RemoveUnusedMedia() => RemoveSources(GetUnusedMedia());
 
         /// <summary>
         /// The stand-in reads nothing from the files, so there is nothing to read again.
@@ -85,9 +189,10 @@ namespace Editor
         /// </summary>
         public void Open(IEnumerable<string> sources)
         {
+            RemoveMedia(TimelineMedia.Keys);
             Sources.Clear();
-            TimelineMedia.Clear();
-            Sources.AddRange(sources);
+            ReportBinItem(BinItemUpdateType.RemoveAll, string.Empty);
+            AddMediaToBin(sources.ToArray());
         }
     }
 }

@@ -1,6 +1,10 @@
-// Stand-in for the configuration that the native engine stores: each entry keeps in memory what the
-// editor last set; an entry never set reads as its default (false, 0, an empty string).
+// Stand-in for the configuration that the native engine stores: each entry keeps what the editor last
+// set, written to the engine's configuration file when the editor closes and read at the next start;
+// an entry never set reads as its default (false, 0, an empty string).
+using System;
 using System.Collections.Generic;
+using System.Text.Json;
+using System.Text.Json.Nodes;
 using InteropDependencies.Registry;
 
 namespace Editor
@@ -9,7 +13,26 @@ namespace Editor
     {
         private readonly Dictionary<NativeConfigType, object> _values = new Dictionary<NativeConfigType, object>();
 
-        private T Get<T>(NativeConfigType type, T defaultValue) => _values.TryGetValue(type, out var value) ? (T)value : defaultValue;
+        private T Get<T>(NativeConfigType type, T defaultValue) => _values.TryGetValue(type, out var value) ? (T)Convert.ChangeType(value, typeof(T)) : defaultValue;
+
+        /// <summary>
+        /// Puts the entries set into the configuration file's content, each under its name.
+        /// </summary>
+        public void Save(JsonObject file) => file[nameof(NativeConfigGate)] = JsonSerializer.SerializeToNode(_values);
+
+        /// <summary>
+        /// Takes the entries the configuration file holds (a number is read as the type asked for).
+        /// </summary>
+        public void Load(JsonObject file)
+        {
+            if (file[nameof(NativeConfigGate)] is not JsonObject entries)
+                return;
+            foreach (var (name, value) in entries)
+            {
+                if (Enum.TryParse<NativeConfigType>(name, out var type) && value is JsonValue entry)
+                    _values[type] = entry.GetValueKind() switch { JsonValueKind.String => entry.GetValue<string>(), JsonValueKind.Number => entry.GetValue<double>(), _ => entry.GetValue<bool>() };
+            }
+        }
 
         public bool GetNativeConfigBoolValue(NativeConfigType type) => Get(type, false);
 

@@ -1,6 +1,8 @@
 // Stand-in for the native engine's program information gate: every folder lies under the data
 // folder the start gives it, named for the member and made when first asked for, as the installed
-// engine's are there (the two preset folder names are bare names); the recorder path is settable.
+// engine's are there (the two preset folder names are bare names); the recorder is the program that
+// the EDITOR_RECORDER_PATH variable names, else the built recorder beside the start (CamtasiaRecorder.exe).
+using System;
 using System.IO;
 using InteropDependencies.ApplicationInfo;
 using InteropDependencies.Render;
@@ -11,10 +13,15 @@ namespace Editor
     {
         private readonly string _dataFolder;
 
+        /// <summary>
+        /// The environment variable naming the recorder program.
+        /// </summary>
+        public const string RecorderPathVariable = "EDITOR_RECORDER_PATH";
+
         public ProgramInfoGate(string dataFolder)
         {
             _dataFolder = dataFolder;
-            RecorderPath = Folder("Recorder");
+            RecorderPath = Environment.GetEnvironmentVariable(RecorderPathVariable) ?? Path.Combine(AppContext.BaseDirectory, "CamtasiaRecorder.exe");
         }
 
         public string RecorderPath { get; set; }

@@ -1,11 +1,13 @@
-// Stand-in for the native engine's timeline: a mixer that reports the tracks added to it and removed
-// from it, a track gate that keeps the locks and the groups' expanded states it is told, and a
+// Stand-in for the native engine's timeline: a mixer that keeps and reports the tracks added to it and
+// removed from it, a track gate that keeps the locks and the groups' expanded states it is told, and a
 // timeline gate that keeps which accelerator tables are suppressed; both hand the media, markers and
 // effects selected to the engine's selection. Nothing is rendered or mixed.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using InteropDependencies;
 using WPFCommonFiles;
+using WPFCommonFiles.DataTypes;
 using WPFCommonFiles.Interfaces;
 
 namespace Editor
@@ -26,13 +28,26 @@ namespace Editor
         {
         }
 
+        private readonly Dictionary<ObjectId, List<ObjectId>> _tracks = new Dictionary<ObjectId, List<ObjectId>>();
+
+        /// <summary>
+        /// The tracks of a mixer, from the bottom one up; none for a mixer that has none.
+        /// </summary>
+        public List<ObjectId> TracksOf(ObjectId mixerId) => _tracks.TryGetValue(mixerId, out var tracks) ? tracks : new List<ObjectId>();
+
         public void AddTrack(ObjectId mixerId, int index)
         {
-            TrackAdded?.Invoke(this, new TrackAddedEventArgs { TrackId = NextId(), MixerId = mixerId, TrackIndex = index, TrackName = "Track " + (index + 1) });
+            var trackId = NextId();
+            if (!_tracks.ContainsKey(mixerId))
+                _tracks[mixerId] = new List<ObjectId>();
+            _tracks[mixerId].Insert(Math.Min(index, _tracks[mixerId].Count), trackId);
+            TrackAdded?.Invoke(this, new TrackAddedEventArgs { TrackId = trackId, MixerId = mixerId, TrackIndex = index, TrackName = "Track " + (index + 1) });
         }
 
         public void RemoveTrack(ObjectId trackId)
         {
+            foreach (var tracks in _tracks.Values)
+                tracks.Remove(trackId);
             TrackRemoved?.Invoke(this, new TrackEventArgs { TrackId = trackId });
         }
 
@@ -55,16 +70,27 @@ namespace Editor
 
     /// <summary>
     /// What the track gate (<see cref="ITrack"/>, through <see cref="GateProxy"/>) is told; the media
-    /// selected go to the engine's <see cref="Selection"/>.
+    /// selected go to the engine's <see cref="Selection"/>, the media placed on or taken off a track
+    /// to its <see cref="MediaBin"/>.
     /// </summary>
     public class TrackGate
     {
         private readonly Selection _selection;
+        private readonly MediaBin _mediaBin;
 
-        public TrackGate(Selection selection)
+        public TrackGate(Selection selection, MediaBin mediaBin)
         {
             _selection = selection;
+            _mediaBin = mediaBin;
         }
+
+        /// <summary>
+        /// The media go on the track suggested; the stand-in keeps no media times, so the offset is
+        /// not kept.
+        /// </summary>
+        public CreatedObjectIds AddMediasToTrack(ObjectId mixerId, ObjectId suggestedTrackId, long offset, string[] files) => _mediaBin.PlaceMedia(suggestedTrackId, files);
+
+        public void RemoveMedias(List<ObjectId> mediaIds) => _mediaBin.RemoveMedia(mediaIds);
 
         public void SetIsMediaSelected(ObjectId mediaId, bool selected, bool multiple) => _selection.SetIsMediaSelected(mediaId, selected, multiple);
 
@@ -87,10 +113,36 @@ namespace Editor
     public class TimelineGate
     {
         private readonly Selection _selection;
+        private readonly MediaBin _mediaBin;
+        private List<ObjectId> _dragged;
+        private ObjectId _dragTrackId;
 
-        public TimelineGate(Selection selection)
+        public TimelineGate(Selection selection, MediaBin mediaBin)
         {
             _selection = selection;
+            _mediaBin = mediaBin;
+        }
+
+        /// <summary>
+        /// A drag takes the selected media with the one grabbed; when it succeeds they go to the
+        /// track the drag was last over.
+        /// </summary>
+        public bool StartDrag(ObjectId mediaId)
+        {
+            _dragged = _selection.GetSelectedMedia().Append(mediaId).Distinct().ToList();
+            _dragTrackId = _mediaBin.MediaTracks.GetValueOrDefault(mediaId);
+            return true;
+        }
+
+        public void UpdateDrag(ObjectId currentTrackId, long time) => _dragTrackId = currentTrackId;
+
+        public void RippleInsertUpdateDrag(ObjectId currentTrackId, long time) => _dragTrackId = currentTrackId;
+
+        public void EndDrag(bool dragSuccess)
+        {
+            if (dragSuccess && _dragged != null)
+                _dragged.ForEach(mediaId => _mediaBin.MoveMedia(mediaId, _dragTrackId));
+            _dragged = null;
         }
 
         public void SelectMarker(ObjectId markerId, bool isSelected, bool multiple) => _selection.SelectMarker(markerId, isSelected, multiple);
