@@ -2,7 +2,8 @@
 // of each media file it is given (a folder named for the file with the ".asset" extension, holding a
 // copy of the file, an asset project naming it and the asset's basic information), reports the assets
 // added or the files it could not add, reads and writes the basic information and writes a library
-// package's version file. It draws no thumbnails and puts nothing on the timeline.
+// package's version file; an asset added to the timeline places its project's media there, on the main
+// timeline's mixer, and is marked used now. It draws no thumbnails.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -18,6 +19,33 @@ namespace Editor
         /// Set by the engine: raises the gate's event of the given name.
         /// </summary>
         public Action<string, EventArgs> Reported { get; set; }
+
+        /// <summary>
+        /// Set by the engine: places the files' media on the main timeline.
+        /// </summary>
+        public Action<List<string>> AddToTimeline { get; set; }
+
+        /// <summary>
+        /// An asset (its ".asset" folder or its project) adds the media its project names; another file adds itself.
+        /// </summary>
+        public void AddAssetsToTimeline(List<string> fileNames)
+        {
+            AddToTimeline(fileNames.SelectMany(path => Directory.Exists(path) ? Directory.GetFiles(path, "*.assetproj").SelectMany(ProjectFile.Sources)
+                : Path.GetExtension(path) == ".assetproj" ? ProjectFile.Sources(path) : new List<string> { path }).ToList());
+        }
+
+        /// <summary>
+        /// The assets' basic information records them as used now.
+        /// </summary>
+        public void UpdateLastUsedDateForAssets(List<string> fileNames)
+        {
+            foreach (var infoFile in fileNames.SelectMany(path => Directory.Exists(path) ? Directory.GetFiles(path, "*.info.json") : new[] { Path.ChangeExtension(path, ".info.json") }).Where(File.Exists))
+            {
+                var info = JsonNode.Parse(File.ReadAllText(infoFile));
+                info["Last Used"] = DateTime.Now.ToString("o");
+                File.WriteAllText(infoFile, info.ToJsonString());
+            }
+        }
 
         public void CreateAssetFromFiles(IEnumerable<string> fileNames, string destinationName, bool isSilentImport, Guid importId)
         {

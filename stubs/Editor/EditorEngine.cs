@@ -44,8 +44,14 @@ namespace Editor
                 if (_timeline != null)
                     GateProxy.Raise(_timeline, eventName, e);
             };
+            AssetLibrary.AddToTimeline = files => MediaBin.AddMediaToTimeline(MainMixerId, files);
             TrackGate = new TrackGate(Selection, MediaBin);
             TimelineGate = new TimelineGate(Selection, MediaBin);
+            TimelineGate.Reported = (eventName, e) =>
+            {
+                if (_timeline != null)
+                    GateProxy.Raise(_timeline, eventName, e);
+            };
         }
 
         public EditorState EditorState { get; } = new EditorState();
@@ -186,7 +192,7 @@ namespace Editor
 
         private InteropDependencies.Production.IPostProductionGate _postProduction;
 
-        public InteropDependencies.Project.IProjectInfoGate ProjectInfoGate => _projectInfo ??= GateProxy.Create<InteropDependencies.Project.IProjectInfoGate>(new ProjectInfo(MediaBin));
+        public InteropDependencies.Project.IProjectInfoGate ProjectInfoGate => _projectInfo ??= GateProxy.Create<InteropDependencies.Project.IProjectInfoGate>(new ProjectInfo(MediaBin, TimelineGate));
 
         private InteropDependencies.Project.IProjectInfoGate _projectInfo;
 
@@ -250,6 +256,7 @@ namespace Editor
                 RecentProjects.Insert(0, ProjectFilePath);
             }
             Selection.ClearSelection(InteropDependencies.Timeline.ClearSelectionFlags.None);
+            TimelineGate.ClearParameters();
             MediaBin.Open(string.IsNullOrEmpty(filePath) ? new List<string>() : ProjectFile.Sources(filePath));
             ReportMainMixer();
             // The stand-in loads at once, so the load's progress is reported complete.
@@ -354,6 +361,11 @@ namespace Editor
 
         public bool CanProduceTimeline() => MediaBin.TimelineMedia.Count > 0;
 
+        /// <summary>
+        /// A project opened as a template stays based on it, as the stand-in saves no project under a name of its own.
+        /// </summary>
+        public bool IsEditingProjectBasedOnTemplate() => CurrentIsTemplate;
+
         public InteropDependencies.Render.WPFRenderingState WPFRenderingState { get; private set; }
 
         public void SetWPFRenderingState(InteropDependencies.Render.WPFRenderingState wpfRenderingState) => WPFRenderingState = wpfRenderingState;
@@ -397,6 +409,11 @@ namespace Editor
         private bool _mainMixerReported;
 
         /// <summary>
+        /// The main timeline's mixer, made when the first project opens.
+        /// </summary>
+        public ObjectId MainMixerId { get; private set; }
+
+        /// <summary>
         /// The track and timeline gates carry WPF types, so they too are made on first use.
         /// </summary>
         public ITrack GetTrackGate() => _track ??= GateProxy.Create<ITrack>(TrackGate);
@@ -414,9 +431,9 @@ namespace Editor
             if (_timeline == null || _mainMixerReported)
                 return;
             _mainMixerReported = true;
-            var mixerId = Mixer.NextId();
-            GateProxy.Raise(_timeline, nameof(ITimeline.MixerAdded), new WPFCommonFiles.MixerEventArgs { MixerId = mixerId });
-            Mixer.AddTrack(mixerId, 0);
+            MainMixerId = Mixer.NextId();
+            GateProxy.Raise(_timeline, nameof(ITimeline.MixerAdded), new WPFCommonFiles.MixerEventArgs { MixerId = MainMixerId });
+            Mixer.AddTrack(MainMixerId, 0);
         }
 
         public IMediaBinGate GetMediaBinGate() => MediaBinGate;

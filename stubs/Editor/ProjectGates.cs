@@ -113,8 +113,8 @@ namespace Editor
     }
 
     /// <summary>
-    /// What the project info gate answers of the project open: it holds only media, so no markers,
-    /// captions, hotspots, quizzes or text, and no media times. The stand-in reads nothing from the
+    /// What the project info gate answers of the project open: it holds media, and the markers and
+    /// quizzes put on the timeline, so no captions, hotspots or text, and no media times. The stand-in reads nothing from the
     /// media, so media on the timeline is taken to have audio, as the production's own provider
     /// takes a source it cannot tell of. The stand-in renders no captions, so a produced video gets
     /// no caption bar (0 pixels high).
@@ -122,10 +122,12 @@ namespace Editor
     public class ProjectInfo
     {
         private readonly MediaBin _mediaBin;
+        private readonly TimelineGate _timelineGate;
 
-        public ProjectInfo(MediaBin mediaBin)
+        public ProjectInfo(MediaBin mediaBin, TimelineGate timelineGate)
         {
             _mediaBin = mediaBin;
+            _timelineGate = timelineGate;
         }
 
         public bool HasAudio() => _mediaBin.TimelineMedia.Count > 0;
@@ -138,9 +140,9 @@ namespace Editor
 
         public bool HasHotspots() => false;
 
-        public bool HasMarkers() => false;
+        public bool HasMarkers() => _timelineGate.Markers.Count > 0;
 
-        public bool HasQuizzes() => false;
+        public bool HasQuizzes() => _timelineGate.Quizzes.Count > 0;
 
         public bool HasScreenText() => false;
 

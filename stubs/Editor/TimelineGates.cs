@@ -134,6 +134,46 @@ namespace Editor
             return true;
         }
 
+        /// <summary>
+        /// Given the name of the timeline gate's event and its arguments on each change; the engine
+        /// raises it on the gate.
+        /// </summary>
+        public Action<string, EventArgs> Reported { get; set; }
+
+        /// <summary>
+        /// The markers on the timeline: the time and name of each, by id.
+        /// </summary>
+        public Dictionary<ObjectId, (long Time, string Text)> Markers { get; } = new Dictionary<ObjectId, (long, string)>();
+
+        public Dictionary<ObjectId, (long Time, string Text)> Quizzes { get; } = new Dictionary<ObjectId, (long, string)>();
+
+        /// <summary>
+        /// A new marker is named for its number among the timeline's markers.
+        /// </summary>
+        public void AddMarkerToTimeline(long time) => Add(Markers, time, "Marker", nameof(ITimeline.MarkerAddedToTimeline));
+
+        public void AddQuizToTimeline(long time) => Add(Quizzes, time, "Quiz", nameof(ITimeline.QuizAddedToTimeline));
+
+        private void Add(Dictionary<ObjectId, (long Time, string Text)> parameters, long time, string name, string eventName)
+        {
+            var id = _mediaBin.NextId();
+            parameters[id] = (time, name + " " + (parameters.Count + 1));
+            Reported?.Invoke(eventName, new ParameterAddedToTimelineEventArgs { ParamId = id, ParamTime = time, ParamText = parameters[id].Text });
+        }
+
+        /// <summary>
+        /// A project opened takes the markers and quizzes off the timeline.
+        /// </summary>
+        public void ClearParameters()
+        {
+            foreach (var id in Markers.Keys)
+                Reported?.Invoke(nameof(ITimeline.MarkerRemovedFromTimeline), new ParameterRemovedFromTimelineEventArgs { ParamId = id });
+            foreach (var id in Quizzes.Keys)
+                Reported?.Invoke(nameof(ITimeline.QuizRemovedFromTimeline), new ParameterRemovedFromTimelineEventArgs { ParamId = id });
+            Markers.Clear();
+            Quizzes.Clear();
+        }
+
         public void UpdateDrag(ObjectId currentTrackId, long time) => _dragTrackId = currentTrackId;
 
         public void RippleInsertUpdateDrag(ObjectId currentTrackId, long time) => _dragTrackId = currentTrackId;
