@@ -43,6 +43,15 @@ namespace Editor
                 GateProxy.Raise(SelectionGate, eventName, e);
                 if (_timeline != null)
                     GateProxy.Raise(_timeline, eventName, e);
+                // The properties panel shows the media now selected.
+                if (eventName == nameof(ISelectionGate.MediaSelectionChanged))
+                    PropertiesPanel.ForceUIUpdate();
+            };
+            PropertiesPanel = new PropertiesPanel(Selection, MediaBin);
+            PropertiesPanel.Reported = (eventName, e) =>
+            {
+                if (_properties != null)
+                    GateProxy.Raise(_properties, eventName, e);
             };
             AssetLibrary.AddToTimeline = files => MediaBin.AddMediaToTimeline(MainMixerId, files);
             TrackGate = new TrackGate(Selection, MediaBin);
@@ -502,11 +511,16 @@ namespace Editor
         private InteropDependencies.PathEdit.IPathEditGate _pathEdit;
 
         // The gates below answer through GateProxy, made on first use: they keep event subscriptions
-        // and refuse the rest, as the stand-in holds no media properties, cursor images, captions,
-        // proxy files or paths; the asset library gate answers from AssetLibrary.cs, the audio
-        // editor's gate answers what its panel asks when made, and the project and compatibility
-        // gates answer from ProjectGates.cs.
-        public IPropertiesPanel GetPropertiesGate() => _properties ??= GateProxy.Create<IPropertiesPanel>(new object());
+        // and refuse the rest, as the stand-in holds no cursor images, captions, proxy files or
+        // paths; the properties gate answers from PropertiesPanel.cs, the asset library gate from
+        // AssetLibrary.cs, the audio editor's gate answers what its panel asks when made, and the
+        // project and compatibility gates answer from ProjectGates.cs.
+        public IPropertiesPanel GetPropertiesGate() => _properties ??= GateProxy.Create<IPropertiesPanel>(PropertiesPanel);
+
+        /// <summary>
+        /// The property values kept per media (PropertiesPanel.cs), which the properties gate answers from.
+        /// </summary>
+        public PropertiesPanel PropertiesPanel { get; }
 
         public InteropDependencies.AssetLibrary.IAssetLibraryGate GetAssetLibraryGate()
         {

@@ -152,7 +152,7 @@ namespace Editor
                 ReportBinItem(BinItemUpdateType.ItemRemoved, fileName);
         }
 
-        private MediaTypes TypeOf(string fileName)
+        public MediaTypes TypeOf(string fileName)
         {
             var extension = Path.GetExtension(fileName);
             return _extensions.IsImageExtensionSupported(extension) ? MediaTypes.Image : _extensions.IsAudioExtensionSupported(extension) ? MediaTypes.Audio : MediaTypes.Video;

@@ -1,0 +1,309 @@
+// Stand-in for the native engine's properties gate (IPropertiesPanel, answered through GateProxy): it
+// keeps, for each media on the timeline, the property values the panel sets while the media is selected
+// (the engine's properties by type, the media's size, scale and clip speed, its audio, and the effects'
+// properties, eases and bypass states by the effect's name) and reports each change, and each change of
+// the media selected, through the gate's UpdateUI, after which the panel reads the selected media's
+// values. A property never set reads as the engine's default (scale and opacity 1, the others 0). The
+// stand-in holds no callouts, hotspots, transitions, quizzes, behaviors, rev media or paths, so their
+// arguments carry nothing selected and their edits are refused.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using InteropDependencies;
+using InteropDependencies.PropertiesPanel;
+using WPFCommonFiles;
+using WPFCommonFiles.DataTypes;
+using WPFCommonFiles.Interfaces;
+using EffectType = InteropDependencies.Effects.EffectType;
+using PropertyType = InteropDependencies.PropertiesPanel.PropertyType;
+
+namespace Editor
+{
+    public class PropertiesPanel
+    {
+        /// <summary>
+        /// What the engine keeps of one media's properties.
+        /// </summary>
+        public class MediaProperties
+        {
+            public Dictionary<PropertyType, double> Doubles { get; } = new Dictionary<PropertyType, double>();
+            public Dictionary<PropertyType, string> Strings { get; } = new Dictionary<PropertyType, string>();
+            public Dictionary<PropertyType, int> Ints { get; } = new Dictionary<PropertyType, int>();
+
+            /// <summary>
+            /// The other values, by name: size, scale, clip speed, audio, and the effects' properties,
+            /// eases and bypass states ("effect/property").
+            /// </summary>
+            public Dictionary<string, object> Values { get; } = new Dictionary<string, object>();
+        }
+
+        private static readonly PropertyType[] BasicProperties = { PropertyType.ScaleX, PropertyType.ScaleY, PropertyType.Opacity, PropertyType.TranslationX, PropertyType.TranslationY, PropertyType.TranslationZ, PropertyType.RotationX, PropertyType.RotationY, PropertyType.RotationZ };
+
+        private readonly Selection _selection;
+        private readonly MediaBin _mediaBin;
+        private int _delayedUpdates;
+        private bool _updatePending;
+
+        public PropertiesPanel(Selection selection, MediaBin mediaBin)
+        {
+            _selection = selection;
+            _mediaBin = mediaBin;
+        }
+
+        /// <summary>
+        /// Set by the engine: raises the gate's event of the given name.
+        /// </summary>
+        public Action<string, EventArgs> Reported { get; set; }
+
+        /// <summary>
+        /// The values kept, by media id.
+        /// </summary>
+        public Dictionary<ObjectId, MediaProperties> Media { get; } = new Dictionary<ObjectId, MediaProperties>();
+
+        public bool IsReady => true;
+
+        private List<ObjectId> Selected => _selection.GetSelectedMedia().Where(_mediaBin.TimelineMedia.ContainsKey).ToList();
+
+        private MediaProperties Of(ObjectId mediaId) => Media.TryGetValue(mediaId, out var properties) ? properties : Media[mediaId] = new MediaProperties();
+
+        /// <summary>
+        /// The first media selected, whose values the panel shows.
+        /// </summary>
+        private MediaProperties Shown => Selected.Select(Of).FirstOrDefault() ?? new MediaProperties();
+
+        /// <summary>
+        /// Applies a change to each media selected and reports it.
+        /// </summary>
+        private void Change(Action<MediaProperties> change)
+        {
+            Selected.ForEach(mediaId => change(Of(mediaId)));
+            ForceUIUpdate();
+        }
+
+        private static string Key(object effect, string property) => effect + "/" + property;
+
+        private T Value<T>(string name, T defaultValue) => Shown.Values.TryGetValue(name, out var value) ? (T)value : defaultValue;
+
+        /// <summary>
+        /// Reports the selected media's values, or holds the report while updates are delayed.
+        /// </summary>
+        public void ForceUIUpdate()
+        {
+            _updatePending = _delayedUpdates > 0;
+            if (!_updatePending)
+                Reported?.Invoke(nameof(IPropertiesPanel.UpdateUI), new UpdateUIEventArgs());
+        }
+
+        public bool IsUIUpdating() => _delayedUpdates > 0;
+
+        public void StartDelayUpdate() => _delayedUpdates++;
+
+        public void EndDelayUpdate()
+        {
+            _delayedUpdates = Math.Max(0, _delayedUpdates - 1);
+            if (_delayedUpdates == 0 && _updatePending)
+                ForceUIUpdate();
+        }
+
+        /// <summary>
+        /// The stand-in edits no text on the canvas, so focus stays where it is.
+        /// </summary>
+        public void GiveFocusBackIfInEditingMode()
+        {
+        }
+
+        public SelectionArgs GetSelectionArgs() => new SelectionArgs { MediaSelected = Selected.Count > 0 };
+
+        public UpdateUIEventArgs GetUpdateUIArgs()
+        {
+            var selected = Selected;
+            var shown = Shown;
+            var files = selected.Select(mediaId => _mediaBin.TimelineMedia[mediaId]).ToList();
+            var args = new UpdateUIEventArgs
+            {
+                MediaSelectionChanged = true,
+                DoubleProperties = BasicProperties.ToDictionary(type => type, GetDefaultDoublePropertyValue),
+                StringProperties = new Dictionary<PropertyType, string>(shown.Strings),
+                IntProperties = new Dictionary<PropertyType, int>(shown.Ints),
+                RevertableProperties = shown.Doubles.Keys.Concat(shown.Strings.Keys).Concat(shown.Ints.Keys).Distinct().ToList()
+            };
+            foreach (var (type, value) in shown.Doubles)
+                args.DoubleProperties[type] = value;
+            if (selected.Count > 0)
+            {
+                args.BaseArgs = new BasicEventArgs
+                {
+                    HeaderTitle = Path.GetFileName(files[0]),
+                    Multiselect = selected.Count > 1,
+                    VisualMediaSelected = files.Any(f => _mediaBin.TypeOf(f) != InteropDependencies.Media.MediaTypes.Audio),
+                    AudioMediaSelected = files.Any(f => _mediaBin.TypeOf(f) != InteropDependencies.Media.MediaTypes.Image),
+                    Width = Value("Width", 0d),
+                    Height = Value("Height", 0d),
+                    MediaWidthRevertable = shown.Values.ContainsKey("Width"),
+                    MediaHeightRevertable = shown.Values.ContainsKey("Height")
+                };
+            }
+            return args;
+        }
+
+        public AudioEventArgs GetAudioArgs() => new AudioEventArgs
+        {
+            Gain = Value("Gain", 1d),
+            CanMixToMono = Selected.Count > 0,
+            MixToMonoApplied = Value<bool?>("MixToMono", false),
+            IsLoudnessNormalizable = Selected.Count > 0,
+            ShouldApplyLoudnessNormalization = Value<bool?>("LoudnessNormalization", false)
+        };
+
+        // Kinds the stand-in holds none of: nothing of them is selected.
+        public AnnotationEventArgs GetAnnotationArgs() => new AnnotationEventArgs();
+
+        public HotspotEventArgs GetHotspotArgs() => new HotspotEventArgs();
+
+        public TransitionSelectionArgs GetTransitionPropertyArgs() => new TransitionSelectionArgs();
+
+        public MarkerSelectionArgs GetMarkerSelectionArgs() => new MarkerSelectionArgs();
+
+        public QuizSelectionArgs GetQuizSelectionArgs() => new QuizSelectionArgs();
+
+        public QuizEventArgs GetQuizEventArgs() => new QuizEventArgs();
+
+        public QuickPropertiesEventArgs GetQuickPropertyArgs() => new QuickPropertiesEventArgs();
+
+        public EditAllAnimationsEventArgs GetEditAllAnimationsArgs() => new EditAllAnimationsEventArgs();
+
+        public RevMediaArgs GetRevMediaArgs() => new RevMediaArgs();
+
+        public MediaPathArgs GetMediaPathArgs() => new MediaPathArgs();
+
+        public CursorPathArgs GetCursorPathArgs() => new CursorPathArgs();
+
+        public double GetDefaultDoublePropertyValue(PropertyType type) => type == PropertyType.ScaleX || type == PropertyType.ScaleY || type == PropertyType.Opacity ? 1 : 0;
+
+        public Dictionary<PropertyType, double> GetDefaultDoublePropertyValues(IEnumerable<PropertyType> types) => types.Distinct().ToDictionary(type => type, GetDefaultDoublePropertyValue);
+
+        public string GetDefaultStringPropertyValue(PropertyType type) => string.Empty;
+
+        public Dictionary<PropertyType, string> GetDefaultStringPropertyValues(IEnumerable<PropertyType> types) => types.Distinct().ToDictionary(type => type, GetDefaultStringPropertyValue);
+
+        public void ChangeDoublePropertyValue(PropertyType type, double value, PropertySetter propertySetter) => Change(m => m.Doubles[type] = value);
+
+        public void ChangeEffectDoublePropertyValue(PropertyType type, double value, PropertySetter propertySetter) => Change(m => m.Doubles[type] = value);
+
+        public void ChangeEffectTimePropertyValue(PropertyType type, double value, PropertySetter propertySetter) => Change(m => m.Doubles[type] = value);
+
+        public void ChangeEffectIntPropertyValue(PropertyType type, int value, PropertySetter propertySetter) => Change(m => m.Ints[type] = value);
+
+        public void ChangeEffectStringPropertyValue(PropertyType type, string value, PropertySetter propertySetter) => Change(m => m.Strings[type] = value);
+
+        public void ChangeEffectDoublePropertyValues(Dictionary<PropertyType, double> values, PropertySetter propertySetter) => Change(m => values.ToList().ForEach(v => m.Doubles[v.Key] = v.Value));
+
+        public void RevertPropertyValue(PropertyType type, PropertySetter propertySetter) => RevertPropertyValues(new[] { type }, propertySetter);
+
+        public void RevertPropertyValues(IEnumerable<PropertyType> types, PropertySetter propertySetter) => Change(m => Revert(m, types));
+
+        private static void Revert(MediaProperties media, IEnumerable<PropertyType> types)
+        {
+            foreach (var type in types)
+            {
+                media.Doubles.Remove(type);
+                media.Strings.Remove(type);
+                media.Ints.Remove(type);
+            }
+        }
+
+        public void RevertEffect(EffectType effectType, IEnumerable<PropertyType> propertyTypes, PropertySetter propertySetter) => RevertPropertyValues(propertyTypes, propertySetter);
+
+        public void RevertEffect(string effectModelName, IEnumerable<PropertyType> propertyTypes, PropertySetter propertySetter) => RevertPropertyValues(propertyTypes, propertySetter);
+
+        /// <summary>
+        /// The effect's properties go back to the values given (its defaults).
+        /// </summary>
+        public void RevertEffect(EffectType effectType, Dictionary<PropertyType, double> values, PropertySetter propertySetter) => RevertPropertyValues(values.Keys, propertySetter);
+
+        public void RevertEffect(string effectModelName, Dictionary<PropertyType, double> values, PropertySetter propertySetter) => RevertPropertyValues(values.Keys, propertySetter);
+
+        public void RevertEffect(EffectType effectType, Dictionary<PropertyType, double> doubleValues, Dictionary<PropertyType, string> stringValues, PropertySetter propertySetter) => RevertPropertyValues(doubleValues.Keys.Concat(stringValues.Keys), propertySetter);
+
+        public void RevertEffect(string effectModelName, Dictionary<PropertyType, double> doubleValues, Dictionary<PropertyType, string> stringValues, PropertySetter propertySetter) => RevertPropertyValues(doubleValues.Keys.Concat(stringValues.Keys), propertySetter);
+
+        /// <summary>
+        /// The scale is a percent; a flipped side keeps its flip.
+        /// </summary>
+        public void ChangeScale(double newScale, PropertySetter propertySetter) => Change(m =>
+        {
+            m.Doubles[PropertyType.ScaleX] = Math.CopySign(newScale / 100, m.Doubles.GetValueOrDefault(PropertyType.ScaleX, 1));
+            m.Doubles[PropertyType.ScaleY] = Math.CopySign(newScale / 100, m.Doubles.GetValueOrDefault(PropertyType.ScaleY, 1));
+        });
+
+        public void ChangeCropScale(double newScale, PropertySetter propertySetter) => Change(m => m.Values["CropScale"] = newScale);
+
+        public void ChangeMediaSize(double newWidth, double newHeight) => Change(m =>
+        {
+            m.Values["Width"] = newWidth;
+            m.Values["Height"] = newHeight;
+        });
+
+        public void RevertMediaSize() => Change(m =>
+        {
+            m.Values.Remove("Width");
+            m.Values.Remove("Height");
+        });
+
+        public bool HasWidthChanged() => Shown.Values.ContainsKey("Width");
+
+        public bool HasHeightChanged() => Shown.Values.ContainsKey("Height");
+
+        public bool ChangeClipSpeedValue(double clipSpeedValue)
+        {
+            Change(m => m.Values["ClipSpeed"] = clipSpeedValue);
+            return Selected.Count > 0;
+        }
+
+        public void ChangeGain(double value) => Change(m => m.Values["Gain"] = value);
+
+        public void ChangeMixToMono(bool mixToMono) => Change(m => m.Values["MixToMono"] = (bool?)mixToMono);
+
+        public bool CanSetShouldApplyLoudnessNormalization() => Selected.Count > 0;
+
+        public void SetShouldApplyLoudnessNormalization(bool shouldApply) => Change(m => m.Values["LoudnessNormalization"] = (bool?)shouldApply);
+
+        // The effects' properties, eases and bypass states, by the effect's type or model name.
+        public void ChangeEffectPropertyValue(string effectModelName, string propertyName, double value, PropertySetter propertySetter) => Change(m => m.Values[Key(effectModelName, propertyName)] = value);
+
+        public void ChangeEffectPropertyValue(string effectModelName, string propertyName, double value) => ChangeEffectPropertyValue(effectModelName, propertyName, value, default);
+
+        public void ChangeEffectPropertyValues(string effectModelName, Dictionary<string, double> values, PropertySetter propertySetter) => Change(m => values.ToList().ForEach(v => m.Values[Key(effectModelName, v.Key)] = v.Value));
+
+        public void RevertEffectPropertyValue(string effectModelName, string propertyName, string propertyType, PropertySetter propertySetter) => RevertEffectPropertyValues(effectModelName, new[] { propertyName }, propertyType, propertySetter);
+
+        public void RevertEffectPropertyValues(string effectModelName, IEnumerable<string> propertyNames, string propertyType, PropertySetter propertySetter) => Change(m => propertyNames.ToList().ForEach(name => m.Values.Remove(Key(effectModelName, name))));
+
+        public void RevertAllEffectProperties(string effectModelName, PropertySetter propertySetter) => Change(m => m.Values.Keys.Where(k => k.StartsWith(effectModelName + "/")).ToList().ForEach(k => m.Values.Remove(k)));
+
+        public void ChangeEffectEaseIn(EffectType type, double value) => Change(m => m.Values[Key(type, "EaseIn")] = value);
+
+        public void ChangeEffectEaseOut(EffectType type, double value) => Change(m => m.Values[Key(type, "EaseOut")] = value);
+
+        public void RevertEffectEaseIn(EffectType type) => Change(m => m.Values.Remove(Key(type, "EaseIn")));
+
+        public void RevertEffectEaseOut(EffectType type) => Change(m => m.Values.Remove(Key(type, "EaseOut")));
+
+        public void ChangeEffectEaseIn(string effectModelName, double value) => Change(m => m.Values[Key(effectModelName, "EaseIn")] = value);
+
+        public void ChangeEffectEaseOut(string effectModelName, double value) => Change(m => m.Values[Key(effectModelName, "EaseOut")] = value);
+
+        public void RevertEffectEaseIn(string effectModelName) => Change(m => m.Values.Remove(Key(effectModelName, "EaseIn")));
+
+        public void RevertEffectEaseOut(string effectModelName) => Change(m => m.Values.Remove(Key(effectModelName, "EaseOut")));
+
+        public void SetEffectBypassAttributeValues(EffectType effectType, bool isBypassed) => Change(m => m.Values[Key(effectType, "Bypassed")] = isBypassed);
+
+        public void SetEffectBypassAttributeValues(string effectModelName, bool isBypassed) => Change(m => m.Values[Key(effectModelName, "Bypassed")] = isBypassed);
+
+        public bool IsAllEffectsOfTypeBypassed(EffectType effectType) => Selected.Count > 0 && Selected.All(mediaId => Of(mediaId).Values.GetValueOrDefault(Key(effectType, "Bypassed")) is true);
+
+        public bool IsAllEffectsOfTypeBypassed(string effectModelName) => Selected.Count > 0 && Selected.All(mediaId => Of(mediaId).Values.GetValueOrDefault(Key(effectModelName, "Bypassed")) is true);
+    }
+}
