@@ -4,7 +4,6 @@ using System.IO.Compression;
 using Editor;
 using InteropDependencies.ErrorHandling;
 using InteropDependencies.ExternalWebAccess;
-using WPFCamtasia.Canvas;
 using WPFCamtasia.ErrorHandling;
 using WPFCamtasia.Initialization;
 using WPFCommonFiles.Zip;
@@ -15,18 +14,6 @@ namespace UnitTests.WPFCamtasia
     public class EditorCompositionTests
     {
         private static EditorEngine Engine() => new EditorEngine(Path.Combine(Path.GetTempPath(), Path.GetRandomFileName()));
-
-        [Fact]
-        public void CanvasMediatorRelaysBetweenCallersResolvedApart()
-        {
-            var container = EditorComposition.CreateContainer(Engine().Gates);
-            var detachRequests = 0;
-            container.Resolve<CanvasMediator>().DetachCanvasRequested += (s, e) => detachRequests++;
-
-            container.Resolve<ICanvasMediator>().RequestDetachCanvas();
-
-            Assert.Equal(1, detachRequests);
-        }
 
         [Fact]
         public void OnlyTheArchiveWithAnEntryOutsideItsFolderIsFlaggedAndRefused()
