@@ -24,9 +24,18 @@ namespace Editor
         {
             ProgramInfoGate = new ProgramInfoGate(dataFolder);
             MediaBinGate = GateProxy.Create<IMediaBinGate>(MediaBin);
-            EditorConfig = new EditorConfig(new UpdaterConfig(new DeploymentSwitchProvider(new RegistryWrap())));
+            ConfigFilePath = Path.Combine(dataFolder, "Config.json");
+            EditorConfig = new EditorConfig(new UpdaterConfig(new DeploymentSwitchProvider(new RegistryWrap())), ConfigFilePath);
+            LoadConfig();
             Renderer = new Renderer(NativeConfigGate, ProgramInfoGate);
             MediaBin.NextId = Mixer.NextId;
+            MediaBin.Mixer = Mixer;
+            MediaBin.Reported = (eventName, e) =>
+            {
+                GateProxy.Raise(MediaBinGate, eventName, e);
+                if (_track != null)
+                    GateProxy.Raise(_track, eventName, e);
+            };
             Selection = new Selection(MediaBin);
             SelectionGate = GateProxy.Create<ISelectionGate>(Selection);
             Selection.Reported = (eventName, e) =>
@@ -34,12 +43,78 @@ namespace Editor
                 GateProxy.Raise(SelectionGate, eventName, e);
                 if (_timeline != null)
                     GateProxy.Raise(_timeline, eventName, e);
+                // The properties panel shows the media now selected.
+                if (eventName == nameof(ISelectionGate.MediaSelectionChanged))
+                    PropertiesPanel.ForceUIUpdate();
             };
-            TrackGate = new TrackGate(Selection);
-            TimelineGate = new TimelineGate(Selection);
+            PropertiesPanel = new PropertiesPanel(Selection, MediaBin);
+            PropertiesPanel.Reported = (eventName, e) =>
+            {
+                if (_properties != null)
+                    GateProxy.Raise(_properties, eventName, e);
+            };
+            AssetLibrary.AddToTimeline = files => MediaBin.AddMediaToTimeline(MainMixerId, files);
+            TrackGate = new TrackGate(Selection, MediaBin);
+            TimelineGate = new TimelineGate(Selection, MediaBin);
+            TimelineGate.Reported = (eventName, e) =>
+            {
+                if (_timeline != null)
+                    GateProxy.Raise(_timeline, eventName, e);
+            };
         }
 
         public EditorState EditorState { get; } = new EditorState();
+
+        /// <summary>
+        /// The engine's configuration file in its data folder: its own entries and the editor
+        /// configuration's sections, written when the editor closes and read at the next start.
+        /// </summary>
+        public string ConfigFilePath { get; }
+
+        public void SaveConfig()
+        {
+            var file = new System.Text.Json.Nodes.JsonObject();
+            NativeConfigGate.Save(file);
+            EditorConfig.Save(file);
+            ConfigFile.Write(ConfigFilePath, file);
+        }
+
+        /// <summary>
+        /// Reads the engine's own entries again from the configuration file.
+        /// </summary>
+        public void LoadConfig() => NativeConfigGate.Load(ConfigFile.Read(ConfigFilePath));
+
+        /// <summary>
+        /// The main window's handle, which the engine hosts its canvas in.
+        /// </summary>
+        public System.IntPtr EditorWnd { get; private set; }
+
+        public void SetEditorWnd(System.IntPtr mainWindowHandle) => EditorWnd = mainWindowHandle;
+
+        /// <summary>
+        /// The stand-in keeps no unsaved changes it would ask about, so the editor may close.
+        /// </summary>
+        public bool CanClose() => true;
+
+        /// <summary>
+        /// The engine's part of closing: the player stops.
+        /// </summary>
+        public void CleanUp() => StopPlayer();
+
+        /// <summary>
+        /// The stand-in draws no canvas and holds no drag or popup that leaving the window would end.
+        /// </summary>
+        public void WindowDeactivated()
+        {
+        }
+
+        /// <summary>
+        /// Set by the start to the identity service's cache of the signed-in user's profile
+        /// (AccountController.CacheUserProfile), which the engine calls when the editor closes.
+        /// </summary>
+        public System.Action UserProfileCache { get; set; }
+
+        public void CacheUserProfile() => UserProfileCache?.Invoke();
 
         public ProgramInfoGate ProgramInfoGate { get; }
 
@@ -126,7 +201,7 @@ namespace Editor
 
         private InteropDependencies.Production.IPostProductionGate _postProduction;
 
-        public InteropDependencies.Project.IProjectInfoGate ProjectInfoGate => _projectInfo ??= GateProxy.Create<InteropDependencies.Project.IProjectInfoGate>(new ProjectInfo(MediaBin));
+        public InteropDependencies.Project.IProjectInfoGate ProjectInfoGate => _projectInfo ??= GateProxy.Create<InteropDependencies.Project.IProjectInfoGate>(new ProjectInfo(MediaBin, TimelineGate));
 
         private InteropDependencies.Project.IProjectInfoGate _projectInfo;
 
@@ -190,6 +265,7 @@ namespace Editor
                 RecentProjects.Insert(0, ProjectFilePath);
             }
             Selection.ClearSelection(InteropDependencies.Timeline.ClearSelectionFlags.None);
+            TimelineGate.ClearParameters();
             MediaBin.Open(string.IsNullOrEmpty(filePath) ? new List<string>() : ProjectFile.Sources(filePath));
             ReportMainMixer();
             // The stand-in loads at once, so the load's progress is reported complete.
@@ -294,6 +370,11 @@ namespace Editor
 
         public bool CanProduceTimeline() => MediaBin.TimelineMedia.Count > 0;
 
+        /// <summary>
+        /// A project opened as a template stays based on it, as the stand-in saves no project under a name of its own.
+        /// </summary>
+        public bool IsEditingProjectBasedOnTemplate() => CurrentIsTemplate;
+
         public InteropDependencies.Render.WPFRenderingState WPFRenderingState { get; private set; }
 
         public void SetWPFRenderingState(InteropDependencies.Render.WPFRenderingState wpfRenderingState) => WPFRenderingState = wpfRenderingState;
@@ -337,6 +418,11 @@ namespace Editor
         private bool _mainMixerReported;
 
         /// <summary>
+        /// The main timeline's mixer, made when the first project opens.
+        /// </summary>
+        public ObjectId MainMixerId { get; private set; }
+
+        /// <summary>
         /// The track and timeline gates carry WPF types, so they too are made on first use.
         /// </summary>
         public ITrack GetTrackGate() => _track ??= GateProxy.Create<ITrack>(TrackGate);
@@ -354,9 +440,9 @@ namespace Editor
             if (_timeline == null || _mainMixerReported)
                 return;
             _mainMixerReported = true;
-            var mixerId = Mixer.NextId();
-            GateProxy.Raise(_timeline, nameof(ITimeline.MixerAdded), new WPFCommonFiles.MixerEventArgs { MixerId = mixerId });
-            Mixer.AddTrack(mixerId, 0);
+            MainMixerId = Mixer.NextId();
+            GateProxy.Raise(_timeline, nameof(ITimeline.MixerAdded), new WPFCommonFiles.MixerEventArgs { MixerId = MainMixerId });
+            Mixer.AddTrack(MainMixerId, 0);
         }
 
         public IMediaBinGate GetMediaBinGate() => MediaBinGate;
@@ -425,11 +511,16 @@ namespace Editor
         private InteropDependencies.PathEdit.IPathEditGate _pathEdit;
 
         // The gates below answer through GateProxy, made on first use: they keep event subscriptions
-        // and refuse the rest, as the stand-in holds no media properties, cursor images, captions,
-        // proxy files or paths; the asset library gate answers from AssetLibrary.cs, the audio
-        // editor's gate answers what its panel asks when made, and the project and compatibility
-        // gates answer from ProjectGates.cs.
-        public IPropertiesPanel GetPropertiesGate() => _properties ??= GateProxy.Create<IPropertiesPanel>(new object());
+        // and refuse the rest, as the stand-in holds no cursor images, captions, proxy files or
+        // paths; the properties gate answers from PropertiesPanel.cs, the asset library gate from
+        // AssetLibrary.cs, the audio editor's gate answers what its panel asks when made, and the
+        // project and compatibility gates answer from ProjectGates.cs.
+        public IPropertiesPanel GetPropertiesGate() => _properties ??= GateProxy.Create<IPropertiesPanel>(PropertiesPanel);
+
+        /// <summary>
+        /// The property values kept per media (PropertiesPanel.cs), which the properties gate answers from.
+        /// </summary>
+        public PropertiesPanel PropertiesPanel { get; }
 
         public InteropDependencies.AssetLibrary.IAssetLibraryGate GetAssetLibraryGate()
         {
