@@ -186,6 +186,27 @@ namespace WPFCamtasia.Initialization
             container.Register<FeatureSwitching.ICamtasiaFeatureManager, WPFCamtasia.Features.EditorFeatureManager>();
             // The engine hands each launch's arguments to the editor's handler (its contract is the engine's).
             container.Register<InteropDependencies.IEditorCommandLineArgHandler, CommandLine.CommandLineArgHandler>();
+            // The shortcut table (defaults merged with the user's file) and the provider's shortcuts
+            // are loaded when first asked for; one share manager serves every export entry (the start
+            // lists its destinations); the save-template tip's help opens the templates topic; the
+            // bridge's effect retriever takes every effect rule of its assembly.
+            container.RegisterFactory<Shortcuts.IShortcutRepository>(() =>
+            {
+                var shortcutRepository = container.Resolve<Shortcuts.ShortcutRepository>();
+                shortcutRepository.Initialize();
+                return shortcutRepository;
+            });
+            container.RegisterFactory<WPFCommonFiles.Shortcuts.IShortcutProvider>(() =>
+            {
+                var shortcutProvider = container.Resolve<Shortcuts.ShortcutProvider>();
+                shortcutProvider.Initialize();
+                return shortcutProvider;
+            });
+            container.Register(typeof(WPFCommonFiles.Production.ShareManager), typeof(WPFCommonFiles.Production.ShareManager));
+            container.RegisterInstance<LaunchSaveTemplateTipHelpFunction>(() => container.Resolve<InteropDependencies.ExternalWebAccess.IUrlLauncherGate>().LaunchOnlineHelp(InteropDependencies.ExternalWebAccess.HelpTopics.Template));
+            container.RegisterFactory<IEnumerable<WPFCommonFiles.Bridge.IBridgeEffectsRule>>(() => typeof(WPFCommonFiles.Bridge.IBridgeEffectsRule).Assembly.GetExportedTypes()
+                .Where(t => t.IsClass && !t.IsAbstract && typeof(WPFCommonFiles.Bridge.IBridgeEffectsRule).IsAssignableFrom(t))
+                .Select(t => (WPFCommonFiles.Bridge.IBridgeEffectsRule)container.Resolve(t)).ToList());
             return container;
         }
 

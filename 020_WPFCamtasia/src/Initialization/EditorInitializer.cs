@@ -1,11 +1,18 @@
 using System;
+using System.Globalization;
+using System.Linq;
 using EditionConstantsCS;
 using InteropDependencies;
+using InteropDependencies.ApplicationInfo;
 using IEditorInterop = WPFCommonFiles.Interfaces.IEditorInterop;
 using InteropDependencies.ExternalWebAccess;
 using Microsoft.Win32;
+using Theming;
+using Theming.Model;
 using WPFCommonFiles.CommandLine;
 using WPFCommonFiles.Identity;
+using WPFCommonFiles.Interfaces;
+using WPFCommonFiles.Production;
 using WPFCommonFiles.Project;
 
 namespace WPFCamtasia.Initialization
@@ -27,8 +34,13 @@ namespace WPFCamtasia.Initialization
 
         private readonly ICommandLineParser _commandLineParser;
         private readonly IFirstRunWebPageLauncher _firstRunWebPageLauncher;
+        private readonly ILibraryViewModel _libraryViewModel;
+        private readonly ShareManager _shareManager;
+        private readonly IThemeProvider _themeProvider;
+        private readonly IThemeFactory _themeFactory;
+        private readonly IProgramInfoGate _programInfoGate;
 
-        public EditorInitializer(IEditorInterop editorInterop, IProjectLoader projectLoader, IUrlLauncherGate urlLauncherGate, ILicenseStateValidator licenseStateValidator, IIdentityService identityService, ICanvasInitializer canvasInitializer, IAutoSaveRecoverer autoSaveRecoverer, ICommandLineExecutor commandLineExecutor, ICommandLineParser commandLineParser, IFirstRunWebPageLauncher firstRunWebPageLauncher)
+        public EditorInitializer(IEditorInterop editorInterop, IProjectLoader projectLoader, IUrlLauncherGate urlLauncherGate, ILicenseStateValidator licenseStateValidator, IIdentityService identityService, ICanvasInitializer canvasInitializer, IAutoSaveRecoverer autoSaveRecoverer, ICommandLineExecutor commandLineExecutor, ICommandLineParser commandLineParser, IFirstRunWebPageLauncher firstRunWebPageLauncher, ILibraryViewModel libraryViewModel, ShareManager shareManager, IThemeProvider themeProvider, IThemeFactory themeFactory, IProgramInfoGate programInfoGate)
         {
             _editorInterop = editorInterop ?? throw new ArgumentNullException(nameof(editorInterop));
             _projectLoader = projectLoader ?? throw new ArgumentNullException(nameof(projectLoader));
@@ -40,6 +52,11 @@ namespace WPFCamtasia.Initialization
             _commandLineExecutor = commandLineExecutor ?? throw new ArgumentNullException(nameof(commandLineExecutor));
             _commandLineParser = commandLineParser ?? throw new ArgumentNullException(nameof(commandLineParser));
             _firstRunWebPageLauncher = firstRunWebPageLauncher ?? throw new ArgumentNullException(nameof(firstRunWebPageLauncher));
+            _libraryViewModel = libraryViewModel ?? throw new ArgumentNullException(nameof(libraryViewModel));
+            _shareManager = shareManager ?? throw new ArgumentNullException(nameof(shareManager));
+            _themeProvider = themeProvider ?? throw new ArgumentNullException(nameof(themeProvider));
+            _themeFactory = themeFactory ?? throw new ArgumentNullException(nameof(themeFactory));
+            _programInfoGate = programInfoGate ?? throw new ArgumentNullException(nameof(programInfoGate));
         }
 
         public void DoStartupTasksAfterEditorWndInit()
@@ -47,6 +64,20 @@ namespace WPFCamtasia.Initialization
             // A new project is opened before anything else, so later steps, including autosave
             // recovery and command-line import, always have a project to act on.
             _projectLoader.StartNewProject();
+
+            // The library exists from the start, so library package imports and the engine's and the
+            // team library's added assets reach it; the export destinations are listed before any
+            // export (the command line's included) asks for the exporter.
+            _libraryViewModel.LoadLibrary(CultureInfo.CurrentUICulture.Name);
+            _shareManager.Initialize();
+
+            // The saved themes are read; a fresh editor gets the default theme, whose logo is copied
+            // from the media folder into the themes folder.
+            _themeProvider.LoadThemesFromRepository();
+            if (!_themeProvider.GetAll().Any())
+            {
+                _themeProvider.AddTheme(_themeFactory.CreateDefaultTheme(_programInfoGate.GetCamtasiaMediaResourceFolder()));
+            }
 
             // The launcher opens the first-run page only by calling this delegate, so it can skip
             // the gate entirely.

@@ -165,7 +165,15 @@ namespace WPFCamtasia.Library
 
 		public bool StartupComplete { get; set; }
 
-		public async void LoadLibrary(string cultureCode) => await _libraryFileManager.LoadLibraryAsync(cultureCode);
+		/// <summary>
+		/// Once the library folders are loaded, the default library is requested, which builds the
+		/// library menu and selects the library the settings keep.
+		/// </summary>
+		public async void LoadLibrary(string cultureCode)
+		{
+			await _libraryFileManager.LoadLibraryAsync(cultureCode);
+			_libzipMediator.RequestLoadDefaultLibrary();
+		}
 
 		/// <summary>
 		/// When the team category is cleared while a team library is selected, the selection moves
