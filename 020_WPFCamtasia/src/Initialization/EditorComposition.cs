@@ -189,7 +189,7 @@ namespace WPFCamtasia.Initialization
             // The shortcut table (defaults merged with the user's file) and the provider's shortcuts
             // are loaded when first asked for; one share manager serves every export entry (the start
             // lists its destinations); the save-template tip's help opens the templates topic; the
-            // bridge's effect retriever takes every effect rule of its assembly.
+            // bridge's effect retriever takes its six effect rules.
             container.RegisterFactory<Shortcuts.IShortcutRepository>(() =>
             {
                 var shortcutRepository = container.Resolve<Shortcuts.ShortcutRepository>();
@@ -204,9 +204,12 @@ namespace WPFCamtasia.Initialization
             });
             container.Register(typeof(WPFCommonFiles.Production.ShareManager), typeof(WPFCommonFiles.Production.ShareManager));
             container.RegisterInstance<LaunchSaveTemplateTipHelpFunction>(() => container.Resolve<InteropDependencies.ExternalWebAccess.IUrlLauncherGate>().LaunchOnlineHelp(InteropDependencies.ExternalWebAccess.HelpTopics.Template));
-            container.RegisterFactory<IEnumerable<WPFCommonFiles.Bridge.IBridgeEffectsRule>>(() => typeof(WPFCommonFiles.Bridge.IBridgeEffectsRule).Assembly.GetExportedTypes()
-                .Where(t => t.IsClass && !t.IsAbstract && typeof(WPFCommonFiles.Bridge.IBridgeEffectsRule).IsAssignableFrom(t))
-                .Select(t => (WPFCommonFiles.Bridge.IBridgeEffectsRule)container.Resolve(t)).ToList());
+            container.RegisterFactory<IEnumerable<WPFCommonFiles.Bridge.IBridgeEffectsRule>>(() => new WPFCommonFiles.Bridge.IBridgeEffectsRule[]
+            {
+                container.Resolve<WPFCommonFiles.Bridge.BridgeVisualMediaEffectsRule>(), container.Resolve<WPFCommonFiles.Bridge.BridgeNonCameraRecordingVisualMediaEffectsRule>(),
+                container.Resolve<WPFCommonFiles.Bridge.BridgeScreenRecordingEffectsRule>(), container.Resolve<WPFCommonFiles.Bridge.BridgeCameraRecordingEffectsRule>(),
+                container.Resolve<WPFCommonFiles.Bridge.BridgeMicrophoneAudioEffectsRule>(), container.Resolve<WPFCommonFiles.Bridge.BridgeSmartFocusRule>(),
+            });
             return container;
         }
 
