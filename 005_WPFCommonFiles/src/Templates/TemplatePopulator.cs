@@ -33,6 +33,8 @@ public class TemplatePopulator : ITemplatePopulator
 
         templateMediator.TemplatesChanged += (_, _) => Populate();
         templateMediator.TemplateDownloaded += OnTemplateDownloaded;
+        // The templates saved before are listed from the start.
+        Populate();
     }
 
     public ObservableCollection<TemplateData> AvailableTemplates { get; } = new();

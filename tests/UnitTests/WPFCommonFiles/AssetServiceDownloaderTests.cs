@@ -109,7 +109,7 @@ namespace UnitTests.WPFCommonFiles
         }
 
         [Fact]
-        public async Task UnreachableNameLookupFailsBeforeAnyFolderIsMade()
+        public async Task ANotFoundAnswerFailsBeforeAnyFolderIsMade()
         {
             using var server = new LoopbackServer();
             var request = new AssetDownloadRequestData(Guid.NewGuid(), new Uri(server.BaseUrl + "/gone.mp4"), _folder, string.Empty, DownloadSource.Protocol);

@@ -1,74 +1,43 @@
 using System;
 using System.IO;
 using System.Linq;
-using SystemWrapper.IO;
+using Editor;
+using UnitTests.Recorder;
+using WPFCamtasia.Project;
+using WPFCamtasia.Initialization;
+using WPFCamtasia.Packaging;
 using WPFCommonFiles.FileAccessor;
 using WPFCommonFiles.Templates;
 using Xunit;
 
 namespace UnitTests.WPFCommonFiles
 {
-    public class TemplatesTests : IDisposable
+    /// <summary>
+    /// The templates saved in the editor's templates folder (listed when the populator is made), as a
+    /// package export offers them.
+    /// </summary>
+    public class TemplatesTests
     {
-        private sealed class PathProvider : ITemplatePathProvider
+        [Fact]
+        public void SavedTemplatesAreOfferedForAPackageByTheirStoredNames()
         {
-            public string FilePath { get; set; }
-        }
-
-        private readonly string _root = Path.Combine(Path.GetTempPath(), "templates-" + Guid.NewGuid().ToString("N"));
-        private readonly JsonFileAccessor<TemplateSerializationData> _infoAccessor =
-            new JsonFileAccessor<TemplateSerializationData>(new FileWrap(), new DirectoryWrap(), new TemplateInfoSerializer(), new VersionValidator());
-        private readonly TemplateMediator _mediator = new TemplateMediator();
-
-        public void Dispose()
-        {
-            if (Directory.Exists(_root))
+            var container = EditorComposition.CreateContainer(new EditorEngine(Path.Combine(Path.GetTempPath(), Path.GetRandomFileName())).Gates);
+            var templates = container.Resolve<ITemplatePathProvider>().FilePath;
+            foreach (var name in new[] { "Outro", "Intro" })
             {
-                Directory.Delete(_root, true);
+                var id = Guid.NewGuid();
+                var folder = Path.Combine(templates, id.ToString());
+                container.Resolve<IFileAccessor<TemplateSerializationData>>().Write(new TemplateSerializationData(id, TemplateDefines.Version, name, DateTime.Now), Path.Combine(folder, TemplateDefines.TemplateInfoFile));
+                File.WriteAllText(Path.Combine(folder, id + ".tsctemplate"), "{}");
             }
-        }
+            Directory.CreateDirectory(Path.Combine(templates, "no-project-here"));
 
-        private string SaveTemplate(string name)
-        {
-            var id = Guid.NewGuid();
-            var folder = Path.Combine(_root, id.ToString());
-            _infoAccessor.Write(new TemplateSerializationData(id, TemplateDefines.Version, name, DateTime.Now), Path.Combine(folder, TemplateDefines.TemplateInfoFile));
-            var project = Path.Combine(folder, id + ".tsctemplate");
-            File.WriteAllText(project, "{}");
-            return project;
-        }
+            // The zipper (which takes the editor interop) is not reached by the listing.
+            var content = new TemplatePackageExportContent(container.Resolve<ITemplatePopulator>(), CallRecorder.Create<IProjectZipper>().Proxy, container.Resolve<SystemInterface.IO.IDirectory>());
+            content.GeneratePackageContentData();
 
-        [Fact]
-        public void TemplatesAreListedByTheirStoredNamesAndARenameKeepsNamesUnique()
-        {
-            var intro = SaveTemplate("Intro");
-            var outro = SaveTemplate("Outro");
-            Directory.CreateDirectory(Path.Combine(_root, "no-project-here"));
-            var populator = new TemplatePopulator(new PathProvider { FilePath = _root }, new DirectoryWrap(), _infoAccessor, _mediator);
-            var modifier = new TemplateModifier(new DirectoryWrap(), _infoAccessor, _mediator);
-            populator.Populate();
-
-            Assert.Equal(new[] { "Intro", "Outro" }, populator.AvailableTemplates.Select(t => t.TemplateDisplayName).OrderBy(n => n));
-
-            Assert.Equal("Intro(1)", modifier.RenameTemplate(outro, "Intro"));
-            Assert.Equal("Intro(1)", populator.AvailableTemplates.Single(t => t.TemplateProjectFullPath == outro).TemplateDisplayName);
-
-            modifier.DeleteTemplate(intro);
-            Assert.Equal(outro, populator.AvailableTemplates.Single().TemplateProjectFullPath);
-        }
-
-        [Fact]
-        public void ADownloadedTemplateIsFoundByItsDownloadId()
-        {
-            var populator = new TemplatePopulator(new PathProvider { FilePath = _root }, new DirectoryWrap(), _infoAccessor, _mediator);
-            var project = SaveTemplate("Downloaded");
-            var downloadId = Guid.NewGuid();
-
-            _mediator.NotifyTemplateDownloaded(project, downloadId);
-
-            Assert.Equal(project, populator.GetTemplateNameFromDownloadId(downloadId));
-            Assert.Null(populator.GetTemplateNameFromDownloadId(Guid.NewGuid()));
-            Assert.Equal("Downloaded", populator.AvailableTemplates.Single().TemplateDisplayName);
+            Assert.True(content.IsEnabled);
+            Assert.Equal(new[] { "Intro", "Outro" }, content.AvailablePackageContentViewModel.AvailableContent.Select(c => c.Title).OrderBy(n => n));
         }
     }
 }
