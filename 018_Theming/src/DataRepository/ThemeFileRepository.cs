@@ -23,12 +23,8 @@ namespace Theming.DataRepository
             return Path.Combine(_themePathProvider.FilePath, themeFileName + ThemeFileExtensionConstants.ThemeFileExtension);
         }
 
-        /// <summary>
-        /// The themes folder is made with the first theme written into it (a fresh editor has none).
-        /// </summary>
         public void AddNewFile(ThemeFileInfo themeFileInfo)
         {
-            Directory.CreateDirectory(_themePathProvider.FilePath);
             _file.WriteAllText(GetFullPathForTheme(themeFileInfo.FileName), themeFileInfo.FileContents);
         }
 

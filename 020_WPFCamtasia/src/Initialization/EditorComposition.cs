@@ -72,8 +72,11 @@ namespace WPFCamtasia.Initialization
             // The templates folder lies in the features folder under the local app data, as PathProviderFactory gives it.
             var featuresFolder = System.IO.Path.Combine(container.Resolve<InteropDependencies.ApplicationInfo.IProgramInfoGate>().GetCamtasiaLocalAppDataPath(), "Features");
             container.RegisterInstance<WPFCommonFiles.Templates.ITemplatePathProvider>(new TemplatePathProvider(featuresFolder));
-            // The themes lie beside them, one folder per major version of the theme model.
-            container.RegisterInstance<Theming.IThemePathProvider>(new Theming.ThemeDirectoryProvider(System.IO.Path.Combine(featuresFolder, "Theming-Release", Theming.Model.ThemeModelVersion.ModelVersion.Major.ToString())));
+            // The themes lie beside them, one folder per major version of the theme model; the folder is
+            // made here, as themes are written into it (an imported theme before the provider adds it).
+            var themesFolder = System.IO.Path.Combine(featuresFolder, "Theming-Release", Theming.Model.ThemeModelVersion.ModelVersion.Major.ToString());
+            System.IO.Directory.CreateDirectory(themesFolder);
+            container.RegisterInstance<Theming.IThemePathProvider>(new Theming.ThemeDirectoryProvider(themesFolder));
             // The theme manager keeps whether its onboarding page was shown under the editor's plug-in key.
             container.RegisterFactory<Theming.OnboardingSplashPage.IOnboardingStateProvider>(() => new Theming.OnboardingSplashPage.OnboardingState(container.Resolve<IEditorConfig>(), string.Empty, container.Resolve<SystemInterface.Microsoft.Win32.IRegistry>()));
             // SystemWrapper's classes (FileWrap, DirectoryWrap, ZipFileWrap ...) serve the interfaces they wrap.

@@ -103,6 +103,20 @@ namespace UnitTests.Theming
             Assert.Empty(Directory.GetFiles(Path.Combine(_root, "target")));
         }
 
+        [Fact]
+        public async Task AThemeIsImportedIntoAFreshEditorsThemesFolder()
+        {
+            var package = await Export(new PlainTheme { Name = "Brand", Id = Guid.NewGuid() });
+            var engine = new Editor.EditorEngine(Path.Combine(_root, "editor"));
+            var path = global::WPFCamtasia.Initialization.EditorComposition.CreateContainer(engine.Gates).Resolve<IThemePathProvider>();
+            var provider = new ThemeProvider(new ThemeFileRepository(new FileWrap(), path), _serializer, new ThemeReader(new DirectoryWrap(), new FileWrap(), _serializer), path);
+
+            await Importer(provider, path.FilePath).ImportThemeFileAsync(package, new Resolver(this));
+
+            Assert.Equal(new[] { "Brand" }, _succeeded);
+            Assert.Single(Directory.GetFiles(path.FilePath, "*.tsctheme"));
+        }
+
         private ThemeProvider Provider(string folder)
         {
             var path = new ThemeDirectoryProvider(Directory.CreateDirectory(Path.Combine(_root, folder)).FullName);
