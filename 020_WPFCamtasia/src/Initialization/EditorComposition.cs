@@ -72,8 +72,11 @@ namespace WPFCamtasia.Initialization
             // The templates folder lies in the features folder under the local app data, as PathProviderFactory gives it.
             var featuresFolder = System.IO.Path.Combine(container.Resolve<InteropDependencies.ApplicationInfo.IProgramInfoGate>().GetCamtasiaLocalAppDataPath(), "Features");
             container.RegisterInstance<WPFCommonFiles.Templates.ITemplatePathProvider>(new TemplatePathProvider(featuresFolder));
-            // The themes lie beside them, one folder per major version of the theme model.
-            container.RegisterInstance<Theming.IThemePathProvider>(new Theming.ThemeDirectoryProvider(System.IO.Path.Combine(featuresFolder, "Theming-Release", Theming.Model.ThemeModelVersion.ModelVersion.Major.ToString())));
+            // The themes lie beside them, one folder per major version of the theme model; the folder is
+            // made here, as themes are written into it (an imported theme before the provider adds it).
+            var themesFolder = System.IO.Path.Combine(featuresFolder, "Theming-Release", Theming.Model.ThemeModelVersion.ModelVersion.Major.ToString());
+            System.IO.Directory.CreateDirectory(themesFolder);
+            container.RegisterInstance<Theming.IThemePathProvider>(new Theming.ThemeDirectoryProvider(themesFolder));
             // The theme manager keeps whether its onboarding page was shown under the editor's plug-in key.
             container.RegisterFactory<Theming.OnboardingSplashPage.IOnboardingStateProvider>(() => new Theming.OnboardingSplashPage.OnboardingState(container.Resolve<IEditorConfig>(), string.Empty, container.Resolve<SystemInterface.Microsoft.Win32.IRegistry>()));
             // SystemWrapper's classes (FileWrap, DirectoryWrap, ZipFileWrap ...) serve the interfaces they wrap.
@@ -196,6 +199,30 @@ namespace WPFCamtasia.Initialization
                 return badgingConfig;
             });
             container.RegisterInstance<WPFCommonFiles.Helpers.IConnectionStrategy>(new WPFCommonFiles.Helpers.WebRequestConnectionStrategy(NeverTranslateNS.NeverTranslateClass.NeverTranslate("https://www.vendor.example")));
+            // The shortcut table (defaults merged with the user's file) and the provider's shortcuts
+            // are loaded when first asked for; one share manager serves every export entry (the start
+            // lists its destinations); the save-template tip's help opens the templates topic; the
+            // bridge's effect retriever takes its six effect rules.
+            container.RegisterFactory<Shortcuts.IShortcutRepository>(() =>
+            {
+                var shortcutRepository = container.Resolve<Shortcuts.ShortcutRepository>();
+                shortcutRepository.Initialize();
+                return shortcutRepository;
+            });
+            container.RegisterFactory<WPFCommonFiles.Shortcuts.IShortcutProvider>(() =>
+            {
+                var shortcutProvider = container.Resolve<Shortcuts.ShortcutProvider>();
+                shortcutProvider.Initialize();
+                return shortcutProvider;
+            });
+            container.Register(typeof(WPFCommonFiles.Production.ShareManager), typeof(WPFCommonFiles.Production.ShareManager));
+            container.RegisterInstance<LaunchSaveTemplateTipHelpFunction>(() => container.Resolve<InteropDependencies.ExternalWebAccess.IUrlLauncherGate>().LaunchOnlineHelp(InteropDependencies.ExternalWebAccess.HelpTopics.Template));
+            container.RegisterFactory<IEnumerable<WPFCommonFiles.Bridge.IBridgeEffectsRule>>(() => new WPFCommonFiles.Bridge.IBridgeEffectsRule[]
+            {
+                container.Resolve<WPFCommonFiles.Bridge.BridgeVisualMediaEffectsRule>(), container.Resolve<WPFCommonFiles.Bridge.BridgeNonCameraRecordingVisualMediaEffectsRule>(),
+                container.Resolve<WPFCommonFiles.Bridge.BridgeScreenRecordingEffectsRule>(), container.Resolve<WPFCommonFiles.Bridge.BridgeCameraRecordingEffectsRule>(),
+                container.Resolve<WPFCommonFiles.Bridge.BridgeMicrophoneAudioEffectsRule>(), container.Resolve<WPFCommonFiles.Bridge.BridgeSmartFocusRule>(),
+            });
             return container;
         }
 
