@@ -10,12 +10,14 @@ namespace DryIoc
     /// Builds objects through their constructors. Of the public constructors it takes the one with
     /// the most parameters that can all be resolved (a parameter with a default value may stay
     /// unresolved). Singletons it builds are disposed with the container; registered instances are
-    /// returned as they are and left to their owner.
+    /// returned as they are and left to their owner. A service keeps every registration made for
+    /// it: a request for the service gets the last one (the factory selector Prism's rules set), a
+    /// request for <see cref="IEnumerable{T}"/> of it gets all of them in registration order.
     /// </summary>
     public class Container : IDisposable
     {
         private readonly Rules _rules;
-        private readonly Dictionary<Type, Registration> _registrations = new Dictionary<Type, Registration>();
+        private readonly Dictionary<Type, List<Registration>> _registrations = new Dictionary<Type, List<Registration>>();
         private readonly List<IDisposable> _createdSingletons = new List<IDisposable>();
         private readonly HashSet<Type> _typesInConstruction = new HashSet<Type>();
         private readonly object _sync = new object();
@@ -35,15 +37,24 @@ namespace DryIoc
 
             lock (_sync)
             {
-                _registrations[serviceType] = new Registration(implementationType, reuse == Reuse.Singleton);
+                if (!_registrations.TryGetValue(serviceType, out var registrations))
+                {
+                    _registrations[serviceType] = registrations = new List<Registration>();
+                }
+
+                registrations.Add(new Registration(implementationType, reuse == Reuse.Singleton));
             }
         }
 
+        /// <summary>
+        /// Replaces the service's registrations with the instance, as Prism's extension asks of
+        /// DryIoc (IfAlreadyRegistered.Replace).
+        /// </summary>
         public void RegisterInstance(Type serviceType, object instance)
         {
             lock (_sync)
             {
-                _registrations[serviceType] = new Registration(instance);
+                _registrations[serviceType] = new List<Registration> { new Registration(instance) };
             }
         }
 
@@ -56,23 +67,19 @@ namespace DryIoc
                     throw new ObjectDisposedException(nameof(Container));
                 }
 
-                if (_registrations.TryGetValue(serviceType, out var registration))
+                if (_registrations.TryGetValue(serviceType, out var registrations))
                 {
-                    if (!registration.IsSingleton)
-                    {
-                        return Build(registration.ImplementationType);
-                    }
+                    return Resolve(registrations[registrations.Count - 1]);
+                }
 
-                    if (!registration.HasInstance)
-                    {
-                        registration.SetInstance(Build(registration.ImplementationType));
-                        if (registration.Instance is IDisposable disposable)
-                        {
-                            _createdSingletons.Add(disposable);
-                        }
-                    }
-
-                    return registration.Instance;
+                if (IsCollection(serviceType, out var itemType))
+                {
+                    var items = _registrations.TryGetValue(itemType, out var itemRegistrations)
+                        ? itemRegistrations.Select(Resolve).ToArray()
+                        : Array.Empty<object>();
+                    var collection = Array.CreateInstance(itemType, items.Length);
+                    Array.Copy(items, collection, items.Length);
+                    return collection;
                 }
 
                 if (IsDynamicallyResolvable(serviceType))
@@ -99,6 +106,35 @@ namespace DryIoc
                     _createdSingletons[i].Dispose();
                 }
             }
+        }
+
+        private object Resolve(Registration registration)
+        {
+            if (!registration.IsSingleton)
+            {
+                return Build(registration.ImplementationType);
+            }
+
+            if (!registration.HasInstance)
+            {
+                registration.SetInstance(Build(registration.ImplementationType));
+                if (registration.Instance is IDisposable disposable)
+                {
+                    _createdSingletons.Add(disposable);
+                }
+            }
+
+            return registration.Instance;
+        }
+
+        /// <summary>
+        /// An <see cref="IEnumerable{T}"/> request, answered with an array of every registration of T.
+        /// </summary>
+        private static bool IsCollection(Type type, out Type itemType)
+        {
+            var isCollection = type.IsGenericType && type.GetGenericTypeDefinition() == typeof(IEnumerable<>);
+            itemType = isCollection ? type.GetGenericArguments()[0] : null;
+            return isCollection;
         }
 
         private object Build(Type implementationType)
@@ -132,7 +168,7 @@ namespace DryIoc
 
         private bool CanResolve(Type type, HashSet<Type> visiting)
         {
-            if (_registrations.ContainsKey(type))
+            if (_registrations.ContainsKey(type) || IsCollection(type, out _))
             {
                 return true;
             }
