@@ -1,20 +1,18 @@
-using System.Globalization;
-using NeverTranslateNS;
+using EditionConstantsCS;
 using WPFSharedFiles.SingleInstance;
 
 namespace CamtasiaRecorder.SingleInstance
 {
     /// <summary>
     /// Names the recorder's single-instance mutex, which is also the name of the pipe a second
-    /// launch hands its arguments over; the major version is part of it, so another major version
-    /// runs alongside.
+    /// launch hands its arguments over: 004's recorder name, which the installer and the editor's
+    /// reset look for.
     /// </summary>
     public class RecorderMutexNameProvider : IMutexNameProvider
     {
         public string GetMutexName()
         {
-            var majorVersion = typeof(RecorderMutexNameProvider).Assembly.GetName().Version?.Major ?? 0;
-            return string.Format(CultureInfo.InvariantCulture, NeverTranslateClass.NeverTranslate("Local\\{{CamtasiaRecorder}}{{{0}}}"), majorVersion);
+            return ProductSingleInstanceMutexes.WPFRECORDER_INSTANCE_MUTEX;
         }
     }
 }
