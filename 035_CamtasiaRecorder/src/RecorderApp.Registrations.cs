@@ -12,11 +12,14 @@ using CamtasiaRecorder.Microphone;
 using CamtasiaRecorder.NativeMethods.AnalyticsInterop;
 using CamtasiaRecorder.NativeMethods.RecorderInterop;
 using CamtasiaRecorder.Options;
+using CamtasiaRecorder.RecordingUI;
 using CamtasiaRecorder.Screen;
 using CamtasiaRecorder.SingleInstance;
 using CamtasiaRecorder.SystemAudio;
 using CrashReportingDependencies;
 using Prism.Ioc;
+using Selection;
+using Selection.UI;
 using SharedManagedTypes;
 using SharedManagedTypes.Logging;
 using SystemInterface.IO;
@@ -121,6 +124,15 @@ namespace CamtasiaRecorder
             containerRegistry.RegisterInstance<ReusableDialogContentCreatorFunc>(type => (ReusableDialogContent)container().Resolve(type));
             containerRegistry.RegisterSingleton<IReusableDialogFactory, ReusableDialogFactory>();
             containerRegistry.RegisterSingleton<RegionSelectionWindow>();
+            containerRegistry.RegisterSingleton<IRecordingWindowDisplayer, RecordingWindowDisplayer>();
+            containerRegistry.RegisterSingleton<WPFSharedFiles.ITimerWrapperFactory, WPFSharedFiles.TimerWrapperFactory>();
+
+            // The custom region selection, in the Selection library's selection window
+            containerRegistry.RegisterSingleton<IRegionCustomSelector, RegionCustomSelector>();
+            containerRegistry.RegisterSingleton<ISelectionProvider, RegionSelectionProvider>();
+            containerRegistry.RegisterSingleton<ISelectionWindowFactory, SelectionWindowFactory>();
+            containerRegistry.RegisterSingleton<IScreenFinder, ScreenFinder>();
+            containerRegistry.RegisterSingleton<IWindowFinder, WindowFinder>();
         }
     }
 }

@@ -1,7 +1,10 @@
 using System;
 using System.Windows;
+using CamtasiaRecorder.Camera;
 using CamtasiaRecorder.Events;
+using CamtasiaRecorder.Microphone;
 using CamtasiaRecorder.Screen;
+using CamtasiaRecorder.SystemAudio;
 using Prism.Events;
 
 namespace CamtasiaRecorder
@@ -16,7 +19,11 @@ namespace CamtasiaRecorder
 			RecorderWindowViewModel vm,
 			RecorderWindowLogic logic,
 			RegionSelectionWindow regionSelectionWindow,
-			IEventAggregator eventAggregator
+			IEventAggregator eventAggregator,
+			ScreenViewModel screenViewModel,
+			CameraViewModel cameraViewModel,
+			MicrophoneViewModel microphoneViewModel,
+			SystemAudioViewModel systemAudioViewModel
 		)
 		{
 			_regionSelectionWindow = regionSelectionWindow ?? throw new ArgumentNullException(nameof(regionSelectionWindow));
@@ -29,6 +36,12 @@ namespace CamtasiaRecorder
 			Loaded += OnLoaded;
 
 			InitializeComponent();
+
+			// The option panels show the view models the start initializes.
+			ScreenOptions.DataContext = screenViewModel;
+			CameraOptions.DataContext = cameraViewModel;
+			MicrophoneOptions.DataContext = microphoneViewModel;
+			SystemAudioOptions.DataContext = systemAudioViewModel;
 
 			_eventAggregator.GetEvent<RegionCustomSelectionToggleEvent>().Subscribe(OnRegionCustomSelectionToggle);
 			_eventAggregator.GetEvent<ShowRecorderWindowEvent>().Subscribe(ShowRecorderWindow);

@@ -1,11 +1,14 @@
 using System;
 using System.IO;
+using System.Windows;
+using CamtasiaRecorder.Config;
 using CamtasiaRecorder.Dialogs;
 using CamtasiaRecorder.ErrorHandler;
 using CamtasiaRecorder.Events;
 using CamtasiaRecorder.FileManager;
 using CamtasiaRecorder.NativeMethods.RecorderInterop;
 using CamtasiaRecorder.Options;
+using CamtasiaRecorder.RecordingUI;
 using Prism.Commands;
 using Prism.Events;
 using Prism.Mvvm;
@@ -15,6 +18,7 @@ namespace CamtasiaRecorder
     /// <summary>
     /// Backs the recorder window: starts, pauses, resumes and stops a recording, then names the
     /// finished recording and hands it to the file manager, which saves it and opens the editor.
+    /// While a recording runs the recording window shows it, unless the recorder is hidden.
     /// </summary>
     public class RecorderWindowViewModel : BindableBase
     {
@@ -27,12 +31,17 @@ namespace CamtasiaRecorder
         private readonly IEventAggregator _eventAggregator;
         private readonly RecorderOptions _recorderOptions;
         private readonly SDKErrorHandler _sdkErrorHandler;
+        private readonly IRecordingWindowDisplayer _recordingWindowDisplayer;
+        private readonly IRecorderConfig _recorderConfig;
 
         public RecorderWindowViewModel(IRecorder recorder, IRecorderCommands recorderCommands, RecorderState recorderState,
             ITempTrecFile tempTrecFile, ICrashRecoveryState crashRecoveryState, IRecorderFileNameRulePicker fileNameRulePicker,
             IRecordingFileManager recordingFileManager, IRecorderDialogDisplayer recorderDialogDisplayer,
-            IEventAggregator eventAggregator, RecorderOptions recorderOptions, SDKErrorHandler sdkErrorHandler)
+            IEventAggregator eventAggregator, RecorderOptions recorderOptions, SDKErrorHandler sdkErrorHandler,
+            IRecordingWindowDisplayer recordingWindowDisplayer, IRecorderConfig recorderConfig)
         {
+            _recordingWindowDisplayer = recordingWindowDisplayer ?? throw new ArgumentNullException(nameof(recordingWindowDisplayer));
+            _recorderConfig = recorderConfig ?? throw new ArgumentNullException(nameof(recorderConfig));
             _recorder = recorder ?? throw new ArgumentNullException(nameof(recorder));
             RecorderCommands = recorderCommands ?? throw new ArgumentNullException(nameof(recorderCommands));
             RecorderState = recorderState ?? throw new ArgumentNullException(nameof(recorderState));
@@ -68,6 +77,23 @@ namespace CamtasiaRecorder
                     path => _recorderOptions.Get<string>(OptionIds.DefaultOutputFolder).Value = path,
                     path => !string.IsNullOrEmpty(path) && !RecorderState.InRecording)
                 .ObservesProperty(() => RecorderState.InRecording));
+            RecorderCommands.SetHiddenMode.RegisterCommand(new DelegateCommand<bool?>(SetHiddenMode));
+        }
+
+        /// <summary>
+        /// Hidden mode lasts for the session: the recorder window is hidden until it is left.
+        /// </summary>
+        private void SetHiddenMode(bool? hidden)
+        {
+            _recorderConfig.HiddenMode = hidden == true;
+            if (_recorderConfig.HiddenMode)
+            {
+                _eventAggregator.GetEvent<HideRecorderWindowEvent>().Publish();
+            }
+            else
+            {
+                _eventAggregator.GetEvent<ShowRecorderWindowEvent>().Publish();
+            }
         }
 
         /// <summary>
@@ -109,6 +135,11 @@ namespace CamtasiaRecorder
             _recorder.StartRecording(false);
             RecorderState.RecordingState = RecordingState.Recording;
             _eventAggregator.GetEvent<StartRecordingEvent>().Publish();
+            _recordingWindowDisplayer.CreateRecordingWindow(this);
+            if (!_recorderConfig.HiddenMode)
+            {
+                _recordingWindowDisplayer.ShowRecordingWindow(WindowState.Normal);
+            }
         }
 
         private void PauseRecording()
@@ -135,6 +166,7 @@ namespace CamtasiaRecorder
             _recorder.StopRecording();
             RecorderState.RecordingState = RecordingState.NotRecording;
             _eventAggregator.GetEvent<StopRecordingEvent>().Publish();
+            _recordingWindowDisplayer.CloseRecordingWindow();
 
             var fileName = _fileNameRulePicker.GetPicker().CreateFileName();
             if (string.IsNullOrEmpty(fileName))

@@ -33,13 +33,22 @@ namespace MonitorAware.Models
         }
 
         /// <summary>
+        /// The DPI of the monitor nearest a point in screen pixels; 96 when it cannot be read.
+        /// </summary>
+        public static Dpi GetDpiFromPoint(Point point)
+        {
+            var monitor = MonitorFromPoint(new POINT { X = (int)point.X, Y = (int)point.Y }, MONITOR_DEFAULTTONEAREST);
+            return GetDpiForMonitor(monitor) ?? new Dpi(DefaultDpi, DefaultDpi);
+        }
+
+        /// <summary>
         /// The DPI of the monitor that holds most of a rectangle in screen pixels; 96 when it
         /// cannot be read.
         /// </summary>
         public static Dpi GetDpiFromRect(Rect rect)
         {
             var nativeRect = new RECT { Left = (int)rect.Left, Top = (int)rect.Top, Right = (int)rect.Right, Bottom = (int)rect.Bottom };
-            return GetDpiForMonitor(MonitorFromRect(ref nativeRect, MONITOR_DEFAULTTONEAREST)) ?? new Dpi((uint)DefaultDpi, (uint)DefaultDpi);
+            return GetDpiForMonitor(MonitorFromRect(ref nativeRect, MONITOR_DEFAULTTONEAREST)) ?? new Dpi(DefaultDpi, DefaultDpi);
         }
 
         /// <summary>

@@ -1,11 +1,14 @@
 using System;
 using System.Collections.ObjectModel;
 using System.Linq;
+using System.Windows.Input;
 using CamtasiaRecorder.Config;
 using CamtasiaRecorder.ErrorHandler;
 using CamtasiaRecorder.NativeMethods.RecorderInterop;
+using CamtasiaRecorder.RecordingUI;
 using Prism.Commands;
 using Prism.Mvvm;
+using WPFCommonFiles.Wrappers;
 
 namespace CamtasiaRecorder.Camera
 {
@@ -18,11 +21,17 @@ namespace CamtasiaRecorder.Camera
         private readonly IRecorderCommands _recorderCommands;
         private readonly CameraConfig _cameraConfig;
         private readonly SDKErrorHandler _sdkErrorHandler;
+        private readonly IRecordingWindowDisplayer _recordingWindowDisplayer;
+        private readonly IApplicationMainWindowWrapper _mainWindowWrapper;
         private bool _recordCamera;
         private bool _isShowingLargeWebcamPreview;
+        private ICommand _selectCameraCommand;
 
-        public CameraViewModel(IRecorder recorder, IRecorderConfig recorderConfig, IRecorderCommands recorderCommands, RecorderState recorderState, SDKErrorHandler sdkErrorHandler)
+        public CameraViewModel(IRecorder recorder, IRecorderConfig recorderConfig, IRecorderCommands recorderCommands, RecorderState recorderState, SDKErrorHandler sdkErrorHandler,
+            IRecordingWindowDisplayer recordingWindowDisplayer, IApplicationMainWindowWrapper mainWindowWrapper)
         {
+            _recordingWindowDisplayer = recordingWindowDisplayer ?? throw new ArgumentNullException(nameof(recordingWindowDisplayer));
+            _mainWindowWrapper = mainWindowWrapper ?? throw new ArgumentNullException(nameof(mainWindowWrapper));
             _recorder = recorder ?? throw new ArgumentNullException(nameof(recorder));
             _recorderCommands = recorderCommands ?? throw new ArgumentNullException(nameof(recorderCommands));
             RecorderState = recorderState ?? throw new ArgumentNullException(nameof(recorderState));
@@ -48,11 +57,36 @@ namespace CamtasiaRecorder.Camera
             }
         }
 
+        /// <summary>
+        /// Opens the large webcam preview beside the recorder window, or closes it; the preview
+        /// window clears this when it closes.
+        /// </summary>
         public bool IsShowingLargeWebcamPreview
         {
             get => _isShowingLargeWebcamPreview;
-            set => SetProperty(ref _isShowingLargeWebcamPreview, value);
+            set
+            {
+                if (!SetProperty(ref _isShowingLargeWebcamPreview, value))
+                {
+                    return;
+                }
+
+                if (value)
+                {
+                    _recordingWindowDisplayer.ShowWebcamPreviewWindow(this, _mainWindowWrapper.Window);
+                }
+                else
+                {
+                    _recordingWindowDisplayer.CloseWebcamPreviewWindow();
+                }
+            }
         }
+
+        /// <summary>
+        /// Picks a camera from the panel's list; like the command line's choice, not while recording.
+        /// </summary>
+        public ICommand SelectCameraCommand => _selectCameraCommand ??= new DelegateCommand<CameraDeviceViewModel>(SelectCamera, camera => !RecorderState.InRecording)
+            .ObservesProperty(() => RecorderState.InRecording);
 
         /// <summary>
         /// Picks the saved camera by id, else the first one found.

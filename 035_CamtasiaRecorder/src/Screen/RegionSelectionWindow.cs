@@ -1,21 +1,24 @@
+using System.Drawing;
 using System.Windows;
-using System.Windows.Media;
 using CamtasiaRecorder.Config;
+using CamtasiaRecorder.Events;
+using Prism.Events;
 
 namespace CamtasiaRecorder.Screen
 {
     /// <summary>
     /// The frame shown over the screen area that is recorded. It is owned by the recorder window,
-    /// which shows and hides it; it takes no clicks and no taskbar entry.
+    /// which shows and hides it; it takes no clicks and no taskbar entry, and moves to each newly
+    /// selected area.
     /// </summary>
     public class RegionSelectionWindow : Window
     {
-        public RegionSelectionWindow(IRecorderConfig recorderConfig)
+        public RegionSelectionWindow(IRecorderConfig recorderConfig, IEventAggregator eventAggregator)
         {
             WindowStyle = WindowStyle.None;
             AllowsTransparency = true;
-            Background = Brushes.Transparent;
-            BorderBrush = Brushes.Gold;
+            Background = System.Windows.Media.Brushes.Transparent;
+            BorderBrush = System.Windows.Media.Brushes.Gold;
             BorderThickness = new Thickness(2);
             ShowInTaskbar = false;
             ShowActivated = false;
@@ -25,9 +28,15 @@ namespace CamtasiaRecorder.Screen
             var area = recorderConfig.ScreenConfig.CaptureRect;
             if (area.IsEmpty)
             {
-                area = new System.Drawing.Rectangle(0, 0, (int)SystemParameters.PrimaryScreenWidth, (int)SystemParameters.PrimaryScreenHeight);
+                area = new Rectangle(0, 0, (int)SystemParameters.PrimaryScreenWidth, (int)SystemParameters.PrimaryScreenHeight);
             }
 
+            MoveTo(area);
+            eventAggregator.GetEvent<MoveSelectionWindowEvent>().Subscribe(MoveTo);
+        }
+
+        private void MoveTo(Rectangle area)
+        {
             Left = area.Left;
             Top = area.Top;
             Width = area.Width;
