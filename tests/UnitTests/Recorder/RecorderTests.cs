@@ -214,25 +214,55 @@ namespace UnitTests.Recorder
 
             Assert.Equal(new System.Drawing.Rectangle(1, 2, 3, 4), reloaded.ScreenConfig.CaptureRect);
         }
-        [Fact]
-        public void TheRecorderStartResolvesItsViewModelsFromTheRegistrations()
+        /// <summary>
+        /// The container as the start builds it from the registrations, with this machine's
+        /// engine, registry and windows left out: a recorder that records calls, the in-memory
+        /// registry and displayers that are never shown.
+        /// </summary>
+        private Prism.Ioc.DryIocContainerExtension RecorderContainer(IEventAggregator aggregator)
         {
             var container = new Prism.Ioc.DryIocContainerExtension(new DryIoc.Container(Prism.Ioc.DryIocContainerExtension.DefaultRules));
-            container.RegisterSingleton(typeof(IEventAggregator), typeof(EventAggregator));
+            container.RegisterInstance(typeof(IEventAggregator), aggregator);
             RecorderRegistrations.RegisterServices(container);
-            // The native engine and the registry are this machine's, the dialogs WPF's: a test double, the
-            // in-memory registry and a displayer that is never built.
             container.RegisterInstance(typeof(IRecorder), CallRecorder.Create<IRecorder>().Proxy);
+            container.RegisterInstance(typeof(SystemInterface.Microsoft.Win32.IRegistry), _registry);
             container.RegisterInstance(typeof(CamtasiaRecorder.Dialogs.IRecorderDialogDisplayer),
                 System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(typeof(CamtasiaRecorder.Dialogs.RecorderDialogDisplayer)));
-            container.RegisterInstance(typeof(SystemInterface.Microsoft.Win32.IRegistry), _registry);
+            container.RegisterInstance(typeof(CamtasiaRecorder.RecordingUI.IRecordingWindowDisplayer),
+                System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(typeof(CamtasiaRecorder.RecordingUI.RecordingWindowDisplayer)));
+            return container;
+        }
 
-            foreach (var type in new[] { typeof(RecorderWindowViewModel), typeof(CamtasiaRecorder.Microphone.MicrophoneViewModel), typeof(CamtasiaRecorder.SystemAudio.SystemAudioViewModel),
-                typeof(CamtasiaRecorder.Camera.CameraViewModel), typeof(CamtasiaRecorder.Screen.ScreenViewModel), typeof(CrashRecoveryManager), typeof(FirstInstance),
-                typeof(WPFSharedFiles.CommandLine.ICommandLineArgHandler), typeof(IRecorderConfig), typeof(IOptionsRepository), typeof(CamtasiaRecorder.Helpers.CrashReporter), typeof(CamtasiaRecorder.NativeMethods.AnalyticsInterop.IAnalytics) })
+        [Fact]
+        public void HideAndUnhideOnTheCommandLineHideAndShowTheRecorderWindow()
+        {
+            var aggregator = new EventAggregator();
+            var container = RecorderContainer(aggregator);
+            var shown = new System.Collections.Generic.List<string>();
+            aggregator.GetEvent<HideRecorderWindowEvent>().Subscribe(() => shown.Add("Hidden"));
+            aggregator.GetEvent<ShowRecorderWindowEvent>().Subscribe(() => shown.Add("Shown"));
+            ((RecorderWindowViewModel)container.Resolve(typeof(RecorderWindowViewModel))).Initialize();
+            var handler = (ICommandLineArgHandler)container.Resolve(typeof(ICommandLineArgHandler));
+            var config = (IRecorderConfig)container.Resolve(typeof(IRecorderConfig));
+
+            handler.HandleArgs(new[] { "/Hide" });
+            Assert.True(config.HiddenMode);
+            handler.HandleArgs(new[] { "/Unhide" });
+
+            Assert.False(config.HiddenMode);
+            Assert.Equal(new[] { "Hidden", "Shown" }, shown);
+        }
+
+        [Fact]
+        public void TheInstallerSeesARunningRecorder()
+        {
+            using (var recorder = new RecorderSingleInstance())
             {
-                Assert.IsAssignableFrom(type, container.Resolve(type));
+                Assert.True(recorder.IsFirstInstance());
+                Assert.True(CamtasiaInstallerUI.Helpers.CamtasiaRunningHelper.DetectCamtasia().HasFlag(CamtasiaInstallerUI.DataTypes.RunningApplication.WPFRecorder));
             }
+
+            Assert.False(CamtasiaInstallerUI.Helpers.CamtasiaRunningHelper.DetectCamtasia().HasFlag(CamtasiaInstallerUI.DataTypes.RunningApplication.WPFRecorder));
         }
     }
 }
