@@ -3,7 +3,6 @@ using System.Threading.Tasks;
 using Identity.Product.Services.Model;
 using ObsaDex.CloudServices.OAuthAccessTokenProvider;
 using ObsaDex.CloudServices.OAuthAccessTokenProvider.OAuthConstants;
-using Routines.Utils;
 
 namespace Identity.Product.Services.Impl
 {
@@ -18,7 +17,7 @@ namespace Identity.Product.Services.Impl
         {
             return new ObsaDexAccessToken
             {
-                AccessToken = Plain(profile.Token.AccessToken),
+                AccessToken = ServerAccess.ObsaDexServer.Plain(profile.Token.AccessToken),
                 ObsadexId = profile.Token.ObsaDexId,
             };
         }
@@ -26,19 +25,6 @@ namespace Identity.Product.Services.Impl
         public static IOauth2AccessTokenProvider AccessTokenProvider(ObsaDexAccessToken token, OAuth2Credentials credentials)
         {
             return new ProfileTokenProvider(token, credentials?.ClientIdentifier);
-        }
-
-        private static string Plain(SecureCredential credential)
-        {
-            var chars = credential?.GetDecryptedCredential();
-            if (chars == null)
-            {
-                return string.Empty;
-            }
-
-            var plain = new string(chars);
-            SecureCredential.ClearDecryptedCredential(chars);
-            return plain;
         }
 
         /// <summary>

@@ -135,7 +135,7 @@ internal sealed class ObsaDexServer : IServerAccess
 		return new UriBuilder(serverUri) { Scheme = host.Scheme, Host = host.Host, Port = host.Port }.Uri;
 	}
 
-	private static string Plain(SecureCredential credential)
+	internal static string Plain(SecureCredential credential)
 	{
 		var chars = credential?.GetDecryptedCredential();
 		if (chars == null)
