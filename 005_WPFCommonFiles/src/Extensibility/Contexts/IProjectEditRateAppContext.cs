@@ -1,5 +1,6 @@
 using ObsaDex.ExtensibilityFramework;
 using WPFCommonFiles.DataTypes;
+using WPFCommonFiles.ProjectEditRate;
 
 namespace WPFCommonFiles.Extensibility.Contexts
 {
@@ -20,5 +21,15 @@ namespace WPFCommonFiles.Extensibility.Contexts
         /// </summary>
         EditingRateConversionTypes GetEditingRatePreference();
         void SetEditingRatePreference(EditingRateConversionTypes editingRatePreference);
+
+        /// <summary>
+        /// The project's edit rate, the default rate for new projects and the rates to choose from.
+        /// </summary>
+        IProjectEditRateViewModel ProjectEditRateViewModel { get; }
+
+        /// <summary>
+        /// The high frame rate, in whole frames per second, that media may be converted to.
+        /// </summary>
+        int HighFrameRateRate { get; }
     }
 }

@@ -1,3 +1,5 @@
+using WPFCommonFiles.ProjectEditRate;
+
 namespace WPFCommonFiles.Features.HighFrameRate
 {
     public interface IProjectEditRateModifierControlFactory
@@ -5,6 +7,6 @@ namespace WPFCommonFiles.Features.HighFrameRate
         /// <summary>
         /// Lets callers obtain the modifier control without building it themselves.
         /// </summary>
-        ProjectEditRateModifierControl CreateProjectEditRateModifierControl();
+        ProjectFrameRateModifierControl CreateProjectEditRateModifierControl();
     }
 }

@@ -1,3 +1,5 @@
+using WPFCommonFiles.ProjectEditRate;
+
 namespace WPFCommonFiles.Features.HighFrameRate
 {
     /// <summary>
@@ -5,9 +7,9 @@ namespace WPFCommonFiles.Features.HighFrameRate
     /// </summary>
     public class ProjectEditRateModifierControlFactory : IProjectEditRateModifierControlFactory
     {
-        public ProjectEditRateModifierControl CreateProjectEditRateModifierControl()
+        public ProjectFrameRateModifierControl CreateProjectEditRateModifierControl()
         {
-            return new ProjectEditRateModifierControl();
+            return new ProjectFrameRateModifierControl();
         }
     }
 }

@@ -5,12 +5,14 @@ using WPFCommonFiles.CustomControls;
 using WPFCommonFiles.Dialogs;
 using WPFCommonFiles.Extensibility;
 using WPFCommonFiles.Extensibility.Contexts;
+using WPFCommonFiles.ProjectEditRate;
+using WPFSharedFiles.Dialogs;
 
 namespace WPFCommonFiles.Features.HighFrameRate
 {
     /// <summary>
     /// Builds the edit-rate controls and the high-frame-rate prompt for the feature. It holds the
-    /// view model of the last modifier control it built.
+    /// last modifier control it built and that control's view model.
     /// </summary>
     public class ProjectEditRateModifierModule : IProjectEditRateModifierModule
     {
@@ -18,6 +20,7 @@ namespace WPFCommonFiles.Features.HighFrameRate
         private readonly IProjectEditRateModifierControlFactory _projectEditRateModifierControlFactory;
         private readonly IProjectEditRatePreferencesControlFactory _projectEditRatePreferencesControlFactory;
         public ProjectEditRateModifierViewModelBase _projectEditRateModifierViewModel;
+        private FrameworkElement _projectEditRateModifierControl;
 
         public ProjectEditRateModifierModule(
             IProjectEditRateAppContext projectEditRateAppContext,
@@ -70,7 +73,30 @@ namespace WPFCommonFiles.Features.HighFrameRate
             }
 
             projectEditRateModifierControl.DataContext = _projectEditRateModifierViewModel;
+            _projectEditRateModifierControl = projectEditRateModifierControl;
             return projectEditRateModifierControl;
+        }
+
+        /// <summary>
+        /// The project settings' names for the modifier control: the control and its update, and the
+        /// reload, which gives the newest control a view model that reads the stored rate again.
+        /// </summary>
+        public FrameworkElement GetFrameworkElement(bool isEditingPreferences)
+        {
+            return GetNewProjectEditRateModifierControl(isEditingPreferences);
+        }
+
+        public void UpdateProjectSetting()
+        {
+            UpdateProjectEditRate();
+        }
+
+        public void ReloadProjectSetting()
+        {
+            _projectEditRateModifierViewModel = _projectEditRateModifierViewModel is ProjectDefaultEditRateModifierViewModel
+                ? new ProjectDefaultEditRateModifierViewModel(_projectEditRateAppContext)
+                : new ProjectEditRateModifierViewModel(_projectEditRateAppContext);
+            _projectEditRateModifierControl.DataContext = _projectEditRateModifierViewModel;
         }
 
         public FrameworkElement GetNewProjectEditRatePreferencesControl()
@@ -93,9 +119,9 @@ namespace WPFCommonFiles.Features.HighFrameRate
             ReusableDialog.ShowModal(content, false);
             // The content is expected to create an IncreaseEditingRateViewModel as its
             // DataContext; any other type makes this cast throw.
-            var vm = (IncreaseEditingRateViewModel)content.DataContext;
+            var vm = (WPFCommonFiles.ProjectEditRate.IncreaseEditingRateViewModel)content.DataContext;
             rememberSelection = vm.RememberSelection;
-            return vm.IncreaseRateChoice == IncreaseEditingRateChoice.IncreaseEditingRate;
+            return vm.IncreaseRateChoice == WPFCommonFiles.ProjectEditRate.IncreaseEditingRateChoice.IncreaseEditingRate;
         }
     }
 }

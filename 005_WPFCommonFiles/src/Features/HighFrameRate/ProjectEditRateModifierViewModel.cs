@@ -17,8 +17,8 @@ namespace WPFCommonFiles.Features.HighFrameRate
             ProjectEditRateChoice = ProjectEditRateCollection.First(x => x.EditRate == ProjectEditRateAppContext.ProjectEditRateViewModel.EditRate);
         }
 
-        private ProjectEditRateChoice _projectEditRateChoice;
-        public ProjectEditRateChoice ProjectEditRateChoice
+        private WPFCommonFiles.ProjectEditRate.ProjectEditRateChoice _projectEditRateChoice;
+        public WPFCommonFiles.ProjectEditRate.ProjectEditRateChoice ProjectEditRateChoice
         {
             get { return _projectEditRateChoice; }
             set { SetProperty(ref _projectEditRateChoice, value); }

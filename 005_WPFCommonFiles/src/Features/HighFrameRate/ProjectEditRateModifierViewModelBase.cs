@@ -23,7 +23,7 @@ namespace WPFCommonFiles.Features.HighFrameRate
 
         protected IProjectEditRateAppContext ProjectEditRateAppContext { get; }
 
-        public ObservableCollection<ProjectEditRateChoice> ProjectEditRateCollection => ProjectEditRateAppContext.ProjectEditRateViewModel.ProjectEditRateCollection;
+        public ObservableCollection<WPFCommonFiles.ProjectEditRate.ProjectEditRateChoice> ProjectEditRateCollection => ProjectEditRateAppContext.ProjectEditRateViewModel.ProjectEditRateCollection;
 
         /// <summary>
         /// Does nothing here; derived classes override it to apply the chosen rate.

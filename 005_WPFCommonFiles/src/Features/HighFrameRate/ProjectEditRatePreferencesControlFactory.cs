@@ -1,3 +1,5 @@
+using WPFCommonFiles.ProjectEditRate;
+
 namespace WPFCommonFiles.Features.HighFrameRate
 {
     /// <summary>
