@@ -8,7 +8,7 @@ namespace Editor
 {
     public class ProjectRatesGate : IProjectRatesGate
     {
-        private const int HighestSupportedFrameRate = 60;
+        internal const int HighestSupportedFrameRate = 60;
 
         public event EventHandler<ProjectRatesChangedEventArgs> ProjectRatesChanged;
 

@@ -104,7 +104,10 @@ namespace Editor
 
         public void SetEditingRatePreference(EditingRateConversionTypes editingRateConversion) => EditingRatePreference = editingRateConversion;
 
-        public int GetHighestSupportedFrameRate() => throw new NotSupportedException("The engine stand-in does not do IProjectEditRateGate.GetHighestSupportedFrameRate");
+        /// <summary>
+        /// The engine's one bound, as its project rates gate gives it.
+        /// </summary>
+        public int GetHighestSupportedFrameRate() => ProjectRatesGate.HighestSupportedFrameRate;
     }
 
     public class LoudnessNormalizationGate : WPFCommonFiles.LoudnessNormalization.ILoudnessNormalizationGate
