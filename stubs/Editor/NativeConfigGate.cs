@@ -1,6 +1,7 @@
 // Stand-in for the configuration that the native engine stores: each entry keeps what the editor last
 // set, written to the engine's configuration file when the editor closes and read at the next start;
-// an entry never set reads as its default (false, 0, an empty string).
+// an entry never set reads as its default (false, 0, an empty string; the default project frame rate is
+// 30, the rate the editor's own edit-rate provider starts at, so the preferences find it among their rates).
 using System;
 using System.Collections.Generic;
 using System.Text.Json;
@@ -42,7 +43,7 @@ namespace Editor
 
         public void SetNativeConfigIntValue(NativeConfigType type, int value) => _values[type] = value;
 
-        public int GetNativeConfigDefaultIntValue(NativeConfigType type) => 0;
+        public int GetNativeConfigDefaultIntValue(NativeConfigType type) => type == NativeConfigType.DefaultProjectRate ? 30 : 0;
 
         public double GetNativeConfigDoubleValue(NativeConfigType type) => Get(type, 0d);
 
