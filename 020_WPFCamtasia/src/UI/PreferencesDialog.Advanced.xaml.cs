@@ -5,6 +5,7 @@ using System.Windows.Controls;
 using WPFCommonFiles.DataTypes;
 using WPFCommonFiles.Dialogs;
 
+using WPFElementsRes.Injection;
 
 using WPFCamtasia.ViewModel;
 

@@ -2,6 +2,7 @@ using System.Diagnostics.CodeAnalysis;
 using System.Windows;
 using System.Windows.Controls;
 
+using WPFElementsRes.Injection;
 
 namespace WPFCamtasia.UI
 {

@@ -3,6 +3,7 @@ using System.Windows;
 
 using WPFCommonFiles.Shortcuts;
 
+using WPFElementsRes.Injection;
 
 namespace WPFCamtasia.UI
 {

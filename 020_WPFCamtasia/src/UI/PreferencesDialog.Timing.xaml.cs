@@ -6,7 +6,9 @@ using WPFCamtasia.ViewModel;
 
 using WPFCommonFiles.DataTypes;
 using WPFCommonFiles.Dialogs;
+using WPFCommonFiles.MVVMHelper;
 
+using WPFElementsRes.Injection;
 using WPFElementsRes.Properties;
 
 namespace WPFCamtasia.UI

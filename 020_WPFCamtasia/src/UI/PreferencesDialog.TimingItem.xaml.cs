@@ -1,6 +1,7 @@
 using System.Diagnostics.CodeAnalysis;
 using System.Windows.Controls;
 
+using WPFElementsRes.Injection;
 
 namespace WPFCamtasia.UI
 {

@@ -1,7 +1,7 @@
 using System.Diagnostics.CodeAnalysis;
 using System.Windows;
 
-using WPFCamtasia.Preferences;
+using WPFCamtasia.ViewModel;
 
 using WPFSharedFiles.Dialogs;
 
