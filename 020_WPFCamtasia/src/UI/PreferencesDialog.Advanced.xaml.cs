@@ -5,7 +5,6 @@ using System.Windows.Controls;
 using WPFCommonFiles.DataTypes;
 using WPFCommonFiles.Dialogs;
 
-using WPFElementsRes.Injection;
 
 using WPFCamtasia.ViewModel;
 

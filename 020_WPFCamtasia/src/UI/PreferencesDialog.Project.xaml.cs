@@ -2,7 +2,6 @@ using System.Diagnostics.CodeAnalysis;
 using System.Windows;
 using System.Windows.Controls;
 
-using WPFElementsRes.Injection;
 
 namespace WPFCamtasia.UI
 {

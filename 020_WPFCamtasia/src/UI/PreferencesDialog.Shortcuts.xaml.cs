@@ -3,7 +3,6 @@ using System.Windows;
 
 using WPFCommonFiles.Shortcuts;
 
-using WPFElementsRes.Injection;
 
 namespace WPFCamtasia.UI
 {

@@ -6,9 +6,7 @@ using WPFCamtasia.ViewModel;
 
 using WPFCommonFiles.DataTypes;
 using WPFCommonFiles.Dialogs;
-using WPFCommonFiles.MVVMHelper;
 
-using WPFElementsRes.Injection;
 using WPFElementsRes.Properties;
 
 namespace WPFCamtasia.UI

@@ -1,7 +1,6 @@
 using System.Diagnostics.CodeAnalysis;
 using System.Windows.Controls;
 
-using WPFElementsRes.Injection;
 
 namespace WPFCamtasia.UI
 {

@@ -1,7 +1,7 @@
 using System.Diagnostics.CodeAnalysis;
 using System.Windows;
 
-using WPFCamtasia.ViewModel;
+using WPFCamtasia.Preferences;
 
 using WPFSharedFiles.Dialogs;
 
