@@ -1,13 +1,13 @@
 // Stand-in for the native engine's captions and speech-to-text gates and its command combiner: the
 // engine makes no captions and recognizes no speech, so those gates never become ready (the editor's
-// captions wait for their GateReady); the combiner keeps whether the commands that follow are folded
+// captions wait for their GateReady) and no dynamic caption is selected; the combiner keeps whether the commands that follow are folded
 // into one undo step.
 using InteropDependencies.Project;
 
 namespace Editor
 {
     /// <summary>
-    /// What the captions and speech-to-text gates (through <see cref="GateProxy"/>) answer.
+    /// What the captions, speech-to-text and dynamic caption gates (through <see cref="GateProxy"/>) answer.
     /// </summary>
     public class CaptionsEngine
     {
@@ -18,6 +18,11 @@ namespace Editor
         public bool IsUIUpdating() => false;
 
         public bool HasSelectedAudioMedia() => false;
+
+        /// <summary>
+        /// The dynamic caption gate's: the engine makes no dynamic captions, so none is selected.
+        /// </summary>
+        public bool IsDynamicCaptionSelected() => false;
     }
 
     public class ControlCommandCombiner : IControlCommandCombiner

@@ -26,5 +26,10 @@ namespace Editor
         public bool IsVideoReviewAllowed() => true;
 
         public bool IsPanoptoAllowed() => true;
+
+        /// <summary>
+        /// Whether the user may choose to send usage data (the editor interop asks for it).
+        /// </summary>
+        public bool IsAnalyticsAllowed() => true;
     }
 }

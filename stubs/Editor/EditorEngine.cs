@@ -286,6 +286,8 @@ namespace Editor
 
         public List<string> GetRecentProjects() => RecentProjects.ToList();
 
+        public List<string> GetRecentRecordings() => RecentRecordings.ToList();
+
         /// <summary>
         /// The recordings the editor was last given, the most recent first.
         /// </summary>
@@ -369,6 +371,41 @@ namespace Editor
         public void ShowFPSOverlay(bool show) => ShowingFPSOverlay = show;
 
         public bool CanProduceTimeline() => MediaBin.TimelineMedia.Count > 0;
+
+        /// <summary>
+        /// The engine's own fonts: the stand-in renders no text and lists none, so the editor lists the installed fonts.
+        /// </summary>
+        public List<string> GetUnmanagedFontFamilies() => new List<string>();
+
+        /// <summary>
+        /// The graphics devices the renderer could use, best first: the stand-in renders on none.
+        /// </summary>
+        public List<string> GetGPUNamesSortedByScore() => new List<string>();
+
+        /// <summary>
+        /// The canvas's editing mode (crop, pan, corner pinning) as the editor last set it; nothing is drawn.
+        /// </summary>
+        public CanvasEditingMode CanvasMode { get; private set; }
+
+        public void SetCanvasMode(CanvasEditingMode mode) => CanvasMode = mode;
+
+        public InteropDependencies.Analytics.IAnalyticsGate GetAnalyticsGate() => AnalyticsGate;
+
+        public bool IsAnalyticsAllowed() => DeploymentSwitchGate.IsAnalyticsAllowed();
+
+        /// <summary>
+        /// Whether mobile sharing is allowed, as the editor last set it; the stand-in runs no sharing
+        /// server, so sharing is never enabled and the server has no status.
+        /// </summary>
+        public bool MobileSharingAllowed { get; private set; }
+
+        public void ToggleAllowMobileSharing(bool allow) => MobileSharingAllowed = allow;
+
+        public bool GetMobileSharingIsAllowed() => MobileSharingAllowed;
+
+        public bool GetMobileSharingIsEnabled() => false;
+
+        public string GetMobileSharingServerStatus() => string.Empty;
 
         /// <summary>
         /// A project opened as a template stays based on it, as the stand-in saves no project under a name of its own.
@@ -511,8 +548,9 @@ namespace Editor
         private InteropDependencies.PathEdit.IPathEditGate _pathEdit;
 
         // The gates below answer through GateProxy, made on first use: they keep event subscriptions
-        // and refuse the rest, as the stand-in holds no cursor images, captions, proxy files or
-        // paths; the properties gate answers from PropertiesPanel.cs, the asset library gate from
+        // and refuse the rest, as the stand-in holds no cursor images, captions or paths (no dynamic
+        // caption is selected, CaptionsGates.cs; no proxy file is made, SmallGates.cs); the properties
+        // gate answers from PropertiesPanel.cs, the asset library gate from
         // AssetLibrary.cs, the audio editor's gate answers what its panel asks when made, and the
         // project and compatibility gates answer from ProjectGates.cs.
         public IPropertiesPanel GetPropertiesGate() => _properties ??= GateProxy.Create<IPropertiesPanel>(PropertiesPanel);
@@ -539,7 +577,7 @@ namespace Editor
 
         public InteropDependencies.CursorImage.ICursorImageGate GetCursorImageGate() => _cursorImage ??= GateProxy.Create<InteropDependencies.CursorImage.ICursorImageGate>(new object());
 
-        public IDynamicCaptionGate GetDynamicCaptionGate() => _dynamicCaption ??= GateProxy.Create<IDynamicCaptionGate>(new object());
+        public IDynamicCaptionGate GetDynamicCaptionGate() => _dynamicCaption ??= GateProxy.Create<IDynamicCaptionGate>(_captionsEngine);
 
         public IProjectCompatibilityGate GetProjectCompatibilityGate() => _projectCompatibility ??= GateProxy.Create<IProjectCompatibilityGate>(new ProjectCompatibility());
 
@@ -547,7 +585,7 @@ namespace Editor
 
         public InteropDependencies.AudiateIntegration.IAudiateIntegrationGate GetAudiateIntegrationGate() => _audiateIntegration ??= GateProxy.Create<InteropDependencies.AudiateIntegration.IAudiateIntegrationGate>(new AudiateIntegration());
 
-        public InteropDependencies.Proxy.IProxySourceGate GetProxySourceGate() => _proxySource ??= GateProxy.Create<InteropDependencies.Proxy.IProxySourceGate>(new object());
+        public InteropDependencies.Proxy.IProxySourceGate GetProxySourceGate() => _proxySource ??= new ProxySources();
 
         public InteropDependencies.PathEdit.IPathEditGate GetPathEditGate() => _pathEdit ??= GateProxy.Create<InteropDependencies.PathEdit.IPathEditGate>(new object());
 

@@ -63,6 +63,14 @@ namespace Editor
 
         public bool IsReady => true;
 
+        /// <summary>
+        /// The files whose thumbnails the editor asked for, with the request's tag; the stand-in
+        /// renders no thumbnail, so none is delivered.
+        /// </summary>
+        public List<(string FilePath, string RequestSource)> ThumbnailRequests { get; } = new List<(string, string)>();
+
+        public void LoadThumbnailForFile(string filePath, string requestSource, int thumbWidth, int thumbHeight) => ThumbnailRequests.Add((filePath, requestSource));
+
         private List<ObjectId> Selected => _selection.GetSelectedMedia().Where(_mediaBin.TimelineMedia.ContainsKey).ToList();
 
         private MediaProperties Of(ObjectId mediaId) => Media.TryGetValue(mediaId, out var properties) ? properties : Media[mediaId] = new MediaProperties();

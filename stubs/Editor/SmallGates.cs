@@ -170,4 +170,21 @@ namespace Editor
 
         public string GetEditAsTextOnboardingTooltip() => string.Empty;
     }
+
+    /// <summary>
+    /// The engine's proxy files (lighter copies of large sources): the stand-in makes none, so there
+    /// is none to stop or delete.
+    /// </summary>
+    public class ProxySources : InteropDependencies.Proxy.IProxySourceGate
+    {
+        public bool HasProxyFile(string sourceFilePath) => false;
+
+        public void StopAllPendingProxyFiles()
+        {
+        }
+
+        public void DeleteAllProxyFiles()
+        {
+        }
+    }
 }

@@ -1,6 +1,7 @@
 // Stand-in for the native engine's timeline: a mixer that keeps and reports the tracks added to it and
 // removed from it, a track gate that keeps the locks and the groups' expanded states it is told, and a
-// timeline gate that keeps which accelerator tables are suppressed; both hand the media, markers and
+// timeline gate that keeps which accelerator tables are suppressed, the playhead and the selected time
+// range; both hand the media, markers and
 // effects selected to the engine's selection. Nothing is rendered or mixed.
 using System;
 using System.Collections.Generic;
@@ -146,6 +147,23 @@ namespace Editor
         public Dictionary<ObjectId, (long Time, string Text)> Markers { get; } = new Dictionary<ObjectId, (long, string)>();
 
         public Dictionary<ObjectId, (long Time, string Text)> Quizzes { get; } = new Dictionary<ObjectId, (long, string)>();
+
+        /// <summary>
+        /// The playhead and the selected time range, as the editor last set them.
+        /// </summary>
+        public long PlayheadTime { get; private set; }
+
+        public long SelectionStartTime { get; private set; }
+
+        public long SelectionEndTime { get; private set; }
+
+        public void SetPlayheadTime(long time) => PlayheadTime = time;
+
+        public void SetSelectionStartTime(long time) => SelectionStartTime = time;
+
+        public void SetSelectionEndTime(long time) => SelectionEndTime = time;
+
+        public void CollapseSelectionToPlayhead() => SelectionStartTime = SelectionEndTime = PlayheadTime;
 
         /// <summary>
         /// A new marker is named for its number among the timeline's markers.
