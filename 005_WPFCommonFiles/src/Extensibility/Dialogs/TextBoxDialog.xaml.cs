@@ -20,6 +20,14 @@ namespace WPFCommonFiles.Extensibility.Dialogs
             ViewModel = new TextBoxDialogViewModel(headerText,
                     labelForTextBox, textBox, validationRules, maxLength, initialTextBoxValue);
         }
+
+        /// <summary>
+        /// Each edit re-checks whether the primary button may be clicked.
+        /// </summary>
+        private void Part_TextBox_TextChanged(object sender, TextChangedEventArgs e)
+        {
+            (ViewModel as TextBoxDialogViewModel)?.TextChangedCommand.Execute();
+        }
     }
 
 }
