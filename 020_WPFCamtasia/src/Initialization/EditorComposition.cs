@@ -216,6 +216,14 @@ namespace WPFCamtasia.Initialization
                 return shortcutProvider;
             });
             container.Register(typeof(WPFCommonFiles.Production.ShareManager), typeof(WPFCommonFiles.Production.ShareManager));
+            // The export presets (the defaults and the user's saved ones) are read once, when the exporter, the batch
+            // dialog or the packages first ask for them.
+            container.RegisterFactory<WPFCommonFiles.Exporter.Presets.IExporterPresetsService>(() =>
+            {
+                var exporterPresetsService = container.Resolve<WPFCommonFiles.Exporter.Presets.ExporterPresetsService>();
+                exporterPresetsService.InitializeExistingPresets();
+                return exporterPresetsService;
+            });
             container.RegisterInstance<LaunchSaveTemplateTipHelpFunction>(() => container.Resolve<InteropDependencies.ExternalWebAccess.IUrlLauncherGate>().LaunchOnlineHelp(InteropDependencies.ExternalWebAccess.HelpTopics.Template));
             container.RegisterFactory<IEnumerable<WPFCommonFiles.Bridge.IBridgeEffectsRule>>(() => new WPFCommonFiles.Bridge.IBridgeEffectsRule[]
             {

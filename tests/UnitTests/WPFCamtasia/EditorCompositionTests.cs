@@ -6,6 +6,7 @@ using InteropDependencies.ErrorHandling;
 using InteropDependencies.ExternalWebAccess;
 using WPFCamtasia.ErrorHandling;
 using WPFCamtasia.Initialization;
+using WPFCommonFiles.Exporter;
 using WPFCommonFiles.Zip;
 using Xunit;
 
@@ -34,6 +35,15 @@ namespace UnitTests.WPFCamtasia
             Assert.Equal(new[] { unsafeArchive }, checker.ZipFilesContainingZipSlip(new[] { safe, unsafeArchive }));
             Assert.True(checker.ValidateZipSlipVulnerability(safe));
             Assert.False(checker.ValidateZipSlipVulnerability(safe, unsafeArchive));
+        }
+
+        [Fact]
+        public void TheEditorsExportPresetsHoldTheDefaultEachExporterFileTypeOpensWith()
+        {
+            var presets = EditorComposition.CreateContainer(Engine().Gates).Resolve<global::WPFCommonFiles.Exporter.Presets.IExporterPresetsService>();
+
+            foreach (var type in new[] { ExporterFileType.MP4, ExporterFileType.M4A, ExporterFileType.GIF, ExporterFileType.MP4SmartPlayer, ExporterFileType.WebM })
+                Assert.Contains(presets.DefaultPresets, preset => preset.Type == type);
         }
 
         private sealed class ErrorDialogs : INativeErrorDisplayer
