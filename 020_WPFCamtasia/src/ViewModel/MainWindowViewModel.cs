@@ -11,7 +11,6 @@ using WPFCamtasia.MediaBin;
 using WPFCamtasia.Project;
 using WPFCamtasia.Recorder;
 using WPFCommonFiles.CamtasiaHome;
-using WPFCommonFiles.CamtasiaHome.AccountRadiator;
 using WPFCommonFiles.Canvas;
 using WPFCommonFiles.Drags;
 using WPFCommonFiles.MediaBin;
@@ -50,7 +49,7 @@ namespace WPFCamtasia.ViewModel
             IProjectLoader projectLoader, ISaveTemplateViewModel saveTemplate, IProjectExporter projectExporter, IMainWindowCommandProvider mainWindowCommands,
             ZoomMediaImporter zoomMediaImporter, Library.LibraryViewModel library, ShareManager shareManager, Theming.IThemeManagerDisplayer themeManagerDisplayer,
             Func<Type, object> resolve, WPFCommonFiles.Interfaces.IReusableDialogWrapper reusableDialogWrapper,
-            IEditorRecorderFlyOutViewModel recorderFlyOut, IAccountRadiatorViewModel accountRadiator, ICamtasiaHomeWindowFactory homeWindowFactory, IMediaImporter mediaImporter,
+            IEditorRecorderFlyOutViewModel recorderFlyOut, ICamtasiaHomeWindowFactory homeWindowFactory, IMediaImporter mediaImporter,
             IDragState dragState, WPFSharedFiles.Paths.IPathHelper pathHelper, IMasterGainSliderViewModel masterGainSlider, IProjectLoadService projectLoadService, IEventAggregator eventAggregator)
         {
             _editorInterop = editorInterop ?? throw new ArgumentNullException(nameof(editorInterop));
@@ -88,7 +87,6 @@ namespace WPFCamtasia.ViewModel
             ShareManager = shareManager;
             ThemeManagerDisplayer = themeManagerDisplayer;
             RecorderFlyOut = recorderFlyOut;
-            AccountRadiator = accountRadiator;
             DragState = dragState;
             MediaImporter = mediaImporter;
             PathHelper = pathHelper;
@@ -117,7 +115,6 @@ namespace WPFCamtasia.ViewModel
         public ShareManager ShareManager { get; }
         public Theming.IThemeManagerDisplayer ThemeManagerDisplayer { get; }
         public IEditorRecorderFlyOutViewModel RecorderFlyOut { get; }
-        public IAccountRadiatorViewModel AccountRadiator { get; }
         public IDragState DragState { get; }
         public IMediaImporter MediaImporter { get; }
         public WPFSharedFiles.Paths.IPathHelper PathHelper { get; }
