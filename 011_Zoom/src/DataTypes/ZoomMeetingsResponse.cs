@@ -49,13 +49,13 @@ namespace Zoom.DataTypes
         [JsonProperty("recording_end")]
         public DateTime? RecordingEnd { get; set; }
 
-        [JsonProperty("recording_type"), JsonConverter(typeof(StringEnumConverter))]
+        [JsonProperty("recording_type"), JsonConverter(typeof(UnknownAsDefaultEnumConverter))]
         public RecordingType RecordingType { get; set; }
 
         [JsonProperty("file_extension")]
         public string FileExtension { get; set; }
 
-        [JsonProperty("file_type"), JsonConverter(typeof(StringEnumConverter))]
+        [JsonProperty("file_type"), JsonConverter(typeof(UnknownAsDefaultEnumConverter))]
         public FileType FileType { get; set; }
 
         [JsonProperty("download_url")]
@@ -63,5 +63,24 @@ namespace Zoom.DataTypes
 
         [JsonProperty("status")]
         public string Status { get; set; }
+    }
+
+    /// <summary>
+    /// Reads an enum as StringEnumConverter does, except that a value the enum does not name reads
+    /// as the enum's zero member (other, OTHER).
+    /// </summary>
+    internal class UnknownAsDefaultEnumConverter : StringEnumConverter
+    {
+        public override object ReadJson(JsonReader reader, Type objectType, object existingValue, JsonSerializer serializer)
+        {
+            try
+            {
+                return base.ReadJson(reader, objectType, existingValue, serializer);
+            }
+            catch (JsonSerializationException)
+            {
+                return Activator.CreateInstance(objectType);
+            }
+        }
     }
 }
