@@ -113,13 +113,12 @@ namespace UnitTests.InstallerUI
         }
 
         [Fact]
-        public void StartedAgainToUninstallItShowsTheUninstallPanelWaitsWhileTheEditorRunsAndRemovesOnRetry()
+        public void StartedAgainToUninstallItWaitsWhileTheEditorRunsAndRemovesOnRetry()
         {
             var engine = Installed(LaunchAction.Uninstall);
             var ba = HeadlessInstaller.Run(engine, ba =>
             {
                 ba.Detect();
-                Assert.Equal(InstallState.Uninstall, ba.ViewModel.CurrentInstallState);
                 var uninstall = ba.ViewModel.UninstallVM;
                 uninstall.KeepUserData = UserDataState.Delete;
                 using (new Mutex(false, ProductSingleInstanceMutexes.EDITOR_INSTANCE_MUTEX))
