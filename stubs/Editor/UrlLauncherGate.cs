@@ -1,5 +1,7 @@
 // Stand-in for the native engine's web page launcher: it keeps each page it is asked to open and
-// opens none.
+// opens none. A redirect link is the address of the engine's redirect service (the ObsaDexRedirectServer
+// environment variable, else https://www.obsadex.com/redirect) with a query naming the target.
+using System;
 using System.Collections.Generic;
 using InteropDependencies.DevStageLive;
 using InteropDependencies.ExternalWebAccess;
@@ -10,9 +12,14 @@ namespace Editor
     {
         public List<string> Launched { get; } = new List<string>();
 
+        /// <summary>
+        /// The environment variable holding the address of the engine's redirect service.
+        /// </summary>
+        public const string RedirectServerSetting = "ObsaDexRedirectServer";
+
         public ServerEnvironment ServerEnvironment { get; private set; }
 
-        public string GetRedirectUrl(UrlLauncherTarget target) => target.ToString();
+        public string GetRedirectUrl(UrlLauncherTarget target) => (Environment.GetEnvironmentVariable(RedirectServerSetting) ?? "https://www.obsadex.com/redirect") + "?target=" + target;
 
         public void LaunchUrl(string url) => Launched.Add(url);
 
