@@ -1,7 +1,8 @@
 // Stand-in for the configuration that the native engine stores: each entry keeps what the editor last
 // set, written to the engine's configuration file when the editor closes and read at the next start;
 // an entry never set reads as its default (false, 0, an empty string; the default project frame rate is
-// 30, the rate the editor's own edit-rate provider starts at, so the preferences find it among their rates).
+// 30, the rate the editor's own edit-rate provider starts at, so the preferences find it among their rates;
+// the welcome screen at startup is on).
 using System;
 using System.Collections.Generic;
 using System.Text.Json;
@@ -35,7 +36,7 @@ namespace Editor
             }
         }
 
-        public bool GetNativeConfigBoolValue(NativeConfigType type) => Get(type, false);
+        public bool GetNativeConfigBoolValue(NativeConfigType type) => Get(type, type == NativeConfigType.ShowWelcomeScreenOnStartup);
 
         public void SetNativeConfigBoolValue(NativeConfigType type, bool value) => _values[type] = value;
 
