@@ -43,7 +43,8 @@ namespace Editor
 
         /// <summary>
         /// Reads the settings last written to the configuration file; those it does not hold keep
-        /// their values.
+        /// their values, but an updater switch it does not hold takes the default that the updater's
+        /// own Load gives it (automatic checks on, the others off).
         /// </summary>
         public void Load()
         {
@@ -61,12 +62,10 @@ namespace Editor
                 BatchDialogConfig.LastUsedOutputFolder = (string)batch[nameof(BatchDialogConfig.LastUsedOutputFolder)];
                 BatchDialogConfig.LastUsedPreset = (string)batch[nameof(BatchDialogConfig.LastUsedPreset)];
             }
-            if (file[nameof(UpdaterConfig)] is JsonObject updater)
-            {
-                _updaterConfig.EnableAutomaticUpdateCheck = (bool)updater[nameof(UpdaterConfig.EnableAutomaticUpdateCheck)];
-                _updaterConfig.ShowExtraUpdateStates = (bool)updater[nameof(UpdaterConfig.ShowExtraUpdateStates)];
-                _updaterConfig.EnableLocalUpdateResponse = (bool)updater[nameof(UpdaterConfig.EnableLocalUpdateResponse)];
-            }
+            var updater = file[nameof(UpdaterConfig)] as JsonObject;
+            _updaterConfig.EnableAutomaticUpdateCheck = (bool?)updater?[nameof(UpdaterConfig.EnableAutomaticUpdateCheck)] ?? true;
+            _updaterConfig.ShowExtraUpdateStates = (bool?)updater?[nameof(UpdaterConfig.ShowExtraUpdateStates)] ?? false;
+            _updaterConfig.EnableLocalUpdateResponse = (bool?)updater?[nameof(UpdaterConfig.EnableLocalUpdateResponse)] ?? false;
         }
 
         /// <summary>
