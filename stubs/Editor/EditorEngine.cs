@@ -336,6 +336,12 @@ namespace Editor
         /// </summary>
         public string ReadProjectMetaData(string id) => string.Empty;
 
+        /// <summary>
+        /// The engine's folder browser, as a user who confirms the folder shown: it answers the
+        /// folder it was opened on.
+        /// </summary>
+        public string OpenBrowseForFolder(System.IntPtr handle, string browseFolder) => browseFolder;
+
         // The editor interop is also the engine's configuration gate: it reads and writes the stand-in's configuration.
         public bool GetNativeConfigBoolValue(InteropDependencies.Registry.NativeConfigType type) => NativeConfigGate.GetNativeConfigBoolValue(type);
 
