@@ -1,6 +1,7 @@
 // Stand-in for the native engine's program information gate: every folder lies under the data
 // folder the start gives it, named for the member and made when first asked for, as the installed
-// engine's are there (the two preset folder names are bare names); the recorder is the program that
+// engine's are there (the two preset folder names are bare names; the default import storage folder ends
+// with the separator, as the engine's does); the recorder is the program that
 // the EDITOR_RECORDER_PATH variable names, else the built recorder beside the start (CamtasiaRecorder.exe).
 using System;
 using System.IO;
@@ -58,7 +59,7 @@ namespace Editor
 
         public string GetLibraryRootFolder() => Folder("LibraryRootFolder");
 
-        public string GetDefaultImportStorageFolder() => Folder("DefaultImportStorageFolder");
+        public string GetDefaultImportStorageFolder() => Folder("DefaultImportStorageFolder") + Path.DirectorySeparatorChar;
 
         public string GetDeviceFrameFolder() => Folder("DeviceFrameFolder");
 
