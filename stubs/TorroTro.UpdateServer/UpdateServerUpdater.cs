@@ -1,6 +1,7 @@
 // Stand-in for the updater library's client of the update server (a server, not rebuilt). The updates
-// on offer are read from a listing file that a setting names; a check answers the newest one later than
-// the product's version, a download copies its file, and installs are refused.
+// on offer are read from a listing file that a setting names; a check answers the newest one of the
+// product and ring (the client decides whether it is newer than its own version), a download copies its
+// file, and installs are refused.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -13,7 +14,7 @@ namespace TorroTro
     /// <summary>
     /// Answers checks from the updates listed in the JSON file that <see cref="UpdatesFile"/> names:
     /// an array of { "Product", "Version", "Ring", "File" }, the file relative to the listing's folder.
-    /// A check answers the newest update of the product and ring later than the product's version, or
+    /// A check answers the newest update of the product and ring, whatever the product's version, or
     /// a response without a version when there is none (or no listing).
     /// </summary>
     public class UpdateServerUpdater : IUpdater
@@ -52,7 +53,7 @@ namespace TorroTro
                 }
 
                 var newest = JsonSerializer.Deserialize<List<Dictionary<string, string>>>(File.ReadAllText(UpdatesFile))
-                    .Where(u => u["Product"] == productInfo.Name && Enum.Parse<Ring>(u["Ring"]) == productInfo.Ring && Version.Parse(u["Version"]) > productInfo.Version)
+                    .Where(u => u["Product"] == productInfo.Name && Enum.Parse<Ring>(u["Ring"]) == productInfo.Ring)
                     .OrderByDescending(u => Version.Parse(u["Version"]))
                     .FirstOrDefault();
                 if (newest != null)

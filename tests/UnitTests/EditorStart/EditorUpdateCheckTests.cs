@@ -30,29 +30,21 @@ namespace UnitTests.EditorStart
         }
 
         [Fact]
-        public async Task TheStartupUpdateCheckDownloadsAnUpdateNewerThanTheEditorAndNotAnOlderOne()
+        public async Task TheStartupUpdateCheckOfAFreshEditorDownloadsANewerUpdate()
         {
             var (engine, service) = Compose(new MemoryRegistry());
-            engine.EditorConfig.UpdaterConfig.EnableAutomaticUpdateCheck = true;
             var folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Path.GetRandomFileName())).FullName;
             File.WriteAllBytes(Path.Combine(folder, "Setup-2024.0.5.exe"), new byte[200000]);
             engine.Updater.UpdatesFile = Path.Combine(folder, "Updates.json");
-            const string older = "{\"Product\":\"Camtasia\",\"Version\":\"2022.0.0\",\"Ring\":\"Release\",\"File\":\"Setup-2022.0.0.exe\"}";
-            File.WriteAllText(engine.Updater.UpdatesFile, "[" + older + "]");
+            File.WriteAllText(engine.Updater.UpdatesFile, "[{\"Product\":\"Camtasia\",\"Version\":\"2024.0.5\",\"Ring\":\"Release\",\"File\":\"Setup-2024.0.5.exe\"}]");
             var states = new List<IUpdaterState>();
             service.UpdaterStateChanged += (sender, e) => states.Add(e.UpdaterState);
             service.Initialize();
 
             await service.CheckForUpdatesAsync();
-            Assert.Collection(states,
-                s => Assert.IsType<IdleUpdaterState>(s),
-                s => Assert.IsType<CheckingUpdaterState>(s),
-                s => Assert.IsType<IdleUpdaterState>(s));
 
-            File.WriteAllText(engine.Updater.UpdatesFile, "[" + older + ",{\"Product\":\"Camtasia\",\"Version\":\"2024.0.5\",\"Ring\":\"Release\",\"File\":\"Setup-2024.0.5.exe\"}]");
-            await service.CheckForUpdatesAsync();
-            Assert.Equal(100, Assert.IsType<DownloadingUpdaterState>(states[4]).Progress);
-            Assert.Equal(new Version(2024, 0, 5), Assert.IsType<ReadyToInstallUpdaterState>(states[5]).UpdateVersion);
+            Assert.Equal(100, Assert.IsType<DownloadingUpdaterState>(states[2]).Progress);
+            Assert.Equal(new Version(2024, 0, 5), Assert.IsType<ReadyToInstallUpdaterState>(states[3]).UpdateVersion);
             Assert.Equal(200000, new FileInfo(Path.Combine(Path.GetTempPath(), "Updates", "2024.0.5", "Setup-2024.0.5.exe")).Length);
         }
 

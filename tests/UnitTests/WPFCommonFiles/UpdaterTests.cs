@@ -71,17 +71,21 @@ namespace UnitTests.WPFCommonFiles
         }
 
         [Fact]
-        public async Task AFailedDownloadReturnsToIdle()
+        public async Task AFailedDownloadOrAnOlderVersionReturnsToIdle()
         {
             var listing = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
             File.WriteAllText(listing, "[{\"Product\":\"Camtasia\",\"Version\":\"2023.0.1\",\"Ring\":\"Release\",\"File\":\"missing.exe\"}]");
             var service = Start(new UpdateServerUpdater { UpdatesFile = listing });
 
             await service.CheckForUpdatesAsync();
-
             Assert.IsType<DownloadingUpdaterState>(_states[2]);
             Assert.IsType<IdleUpdaterState>(_states[3]);
-            Assert.Equal(4, _states.Count);
+
+            File.WriteAllText(listing, "[{\"Product\":\"Camtasia\",\"Version\":\"2022.1.1\",\"Ring\":\"Release\",\"File\":\"missing.exe\"}]");
+            await service.CheckForUpdatesAsync();
+            Assert.IsType<CheckingUpdaterState>(_states[4]);
+            Assert.IsType<IdleUpdaterState>(_states[5]);
+            Assert.Equal(6, _states.Count);
         }
 
         /// <summary>
