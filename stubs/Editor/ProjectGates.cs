@@ -1,5 +1,5 @@
 // Stand-in for the native engine's project gates: the project gate, the compatibility check, the
-// project path, the project info gate, the exporter gate and the post-production gate. A project's content is the media in its bin, written
+// project info gate, the exporter gate and the post-production gate. A project's content is the media in its bin, written
 // and read as the project file's "sourceBin" entries (each a "src" path, relative to the project's
 // folder or absolute). Nothing is rendered: no project frame is drawn and no player files are
 // written; the stand-in holds no engine state (effects, interactivity, newer features) that could
@@ -39,22 +39,6 @@ namespace Editor
                 return new List<string>();
             }
         }
-    }
-
-    /// <summary>
-    /// The path of the project open in the engine, as the exporter asks for it: empty for a new
-    /// project or one made from a template.
-    /// </summary>
-    public class ProjectPathProvider : InteropDependencies.Project.IProjectPathProvider
-    {
-        private readonly EditorEngine _engine;
-
-        public ProjectPathProvider(EditorEngine engine)
-        {
-            _engine = engine;
-        }
-
-        public string GetProjectFilePath() => _engine.ProjectFilePath;
     }
 
     /// <summary>
