@@ -103,8 +103,6 @@ namespace Editor
                 Reported?.Invoke(nameof(IPropertiesPanel.UpdateUI), new UpdateUIEventArgs());
         }
 
-        public bool IsUIUpdating() => _delayedUpdates > 0;
-
         public void StartDelayUpdate() => _delayedUpdates++;
 
         public void EndDelayUpdate()
@@ -189,12 +187,6 @@ namespace Editor
 
         public double GetDefaultDoublePropertyValue(PropertyType type) => type == PropertyType.ScaleX || type == PropertyType.ScaleY || type == PropertyType.Opacity ? 1 : 0;
 
-        public Dictionary<PropertyType, double> GetDefaultDoublePropertyValues(IEnumerable<PropertyType> types) => types.Distinct().ToDictionary(type => type, GetDefaultDoublePropertyValue);
-
-        public string GetDefaultStringPropertyValue(PropertyType type) => string.Empty;
-
-        public Dictionary<PropertyType, string> GetDefaultStringPropertyValues(IEnumerable<PropertyType> types) => types.Distinct().ToDictionary(type => type, GetDefaultStringPropertyValue);
-
         public void ChangeDoublePropertyValue(PropertyType type, double value, PropertySetter propertySetter) => Change(m => m.Doubles[type] = value);
 
         public void ChangeEffectDoublePropertyValue(PropertyType type, double value, PropertySetter propertySetter) => Change(m => m.Doubles[type] = value);
@@ -230,12 +222,6 @@ namespace Editor
         /// </summary>
         public void RevertEffect(EffectType effectType, Dictionary<PropertyType, double> values, PropertySetter propertySetter) => RevertPropertyValues(values.Keys, propertySetter);
 
-        public void RevertEffect(string effectModelName, Dictionary<PropertyType, double> values, PropertySetter propertySetter) => RevertPropertyValues(values.Keys, propertySetter);
-
-        public void RevertEffect(EffectType effectType, Dictionary<PropertyType, double> doubleValues, Dictionary<PropertyType, string> stringValues, PropertySetter propertySetter) => RevertPropertyValues(doubleValues.Keys.Concat(stringValues.Keys), propertySetter);
-
-        public void RevertEffect(string effectModelName, Dictionary<PropertyType, double> doubleValues, Dictionary<PropertyType, string> stringValues, PropertySetter propertySetter) => RevertPropertyValues(doubleValues.Keys.Concat(stringValues.Keys), propertySetter);
-
         /// <summary>
         /// The scale is a percent; a flipped side keeps its flip.
         /// </summary>
@@ -258,10 +244,6 @@ namespace Editor
             m.Values.Remove("Width");
             m.Values.Remove("Height");
         });
-
-        public bool HasWidthChanged() => Shown.Values.ContainsKey("Width");
-
-        public bool HasHeightChanged() => Shown.Values.ContainsKey("Height");
 
         public bool ChangeClipSpeedValue(double clipSpeedValue)
         {
@@ -306,11 +288,7 @@ namespace Editor
 
         public void RevertEffectEaseOut(string effectModelName) => Change(m => m.Values.Remove(Key(effectModelName, "EaseOut")));
 
-        public void SetEffectBypassAttributeValues(EffectType effectType, bool isBypassed) => Change(m => m.Values[Key(effectType, "Bypassed")] = isBypassed);
-
         public void SetEffectBypassAttributeValues(string effectModelName, bool isBypassed) => Change(m => m.Values[Key(effectModelName, "Bypassed")] = isBypassed);
-
-        public bool IsAllEffectsOfTypeBypassed(EffectType effectType) => Selected.Count > 0 && Selected.All(mediaId => Of(mediaId).Values.GetValueOrDefault(Key(effectType, "Bypassed")) is true);
 
         public bool IsAllEffectsOfTypeBypassed(string effectModelName) => Selected.Count > 0 && Selected.All(mediaId => Of(mediaId).Values.GetValueOrDefault(Key(effectModelName, "Bypassed")) is true);
     }
