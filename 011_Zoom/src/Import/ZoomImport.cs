@@ -55,14 +55,12 @@ namespace Zoom.Import
             var authenticationManager = new ZoomAuthenticationManager(requestHelper, new PkceFactory(), new SessionKeyCreator(), new EnvelopeCrypto(), openBrowser, null);
             var downloader = new Downloader(new DownloadJobFactory(new DownloadAPI(authenticationManager, requestHelper),
                 new CreatedFilesAndDirectories(recordingsDirectory)));
-            DownloadManager = new DownloadManager(downloader);
+            var downloadManager = new DownloadManager(downloader);
             downloader.DownloadingFinished += OnDownloadingFinished;
             var meetingsModel = new MeetingsModel();
             _dialogViewModel = new ZoomImportViewModel(authenticationManager,
-                new MeetingsController(meetingsModel, new RecordingsAPI(authenticationManager, requestHelper)), meetingsModel, downloader, DownloadManager);
+                new MeetingsController(meetingsModel, new RecordingsAPI(authenticationManager, requestHelper)), meetingsModel, downloader, downloadManager);
         }
-
-        public DownloadManager DownloadManager { get; }
 
         /// <summary>
         /// Where the preferences file is kept.
