@@ -96,6 +96,7 @@ namespace UnitTests.MediaBin
                 $"/v2/users/me/recordings?from={Day(-30)}&to={Day(0)}&next_page_token=p2 Bearer access-code-1",
                 $"/v2/users/me/recordings?from={Day(-60)}&to={Day(-31)} Bearer access-code-1",
             }, cloud.Requests);
+            // The older window's meeting is still processing: left out.
             Assert.Equal(new[] { "Weekly", "Review" }, dialog.Meetings.Select(m => m.Topic));
             await cloud.ImportAsync(dialog.Meetings[0].RecordingGroups.Single());
 

@@ -16,10 +16,10 @@ namespace UnitTests.Zoom
     /// <summary>
     /// The meeting service on loopback for the import's jobs: the auth connection (code-1 signs
     /// in), the listing of the user's recordings (the newest 30-day window in two pages: the
-    /// "Weekly" meeting's screen and speaker files, chat file and transcript, then the "Review"
-    /// meeting's gallery file and a file the service no longer has; older windows empty) and the
-    /// recording files. It points the plug-in's settings at itself and makes the import with the
-    /// browser that signs in.
+    /// "Weekly" meeting's screen and speaker files, chat file and transcript, its status spelled
+    /// "Completed", then the "Review" meeting's gallery file and a file the service no longer has;
+    /// older windows hold the "Planning" meeting, still processing) and the recording files. It
+    /// points the plug-in's settings at itself and makes the import with the browser that signs in.
     /// </summary>
     internal sealed class ZoomCloud : IDisposable
     {
@@ -34,9 +34,9 @@ namespace UnitTests.Zoom
                 if (name != "v2/users/me/recordings")
                     return Files.TryGetValue(name.Replace("rec/", ""), out var file) ? (200, file) : (404, new byte[0]);
                 bool newest = request.QueryString["to"] == DateTime.Today.ToString("yyyy-MM-dd");
-                var page = !newest ? new JObject { ["meetings"] = new JArray() }
-                    : request.QueryString["next_page_token"] == "p2" ? Page(null, Meeting(2, "Review", ("gallery.mp4", "shared_screen_with_gallery_view", "MP4"), ("missing.mp4", "shared_screen", "MP4")))
-                    : Page("p2", Meeting(1, "Weekly", ("screen.mp4", "shared_screen", "MP4"), ("speaker.mp4", "active_speaker", "MP4"),
+                var page = !newest ? Page(null, Meeting(3, "Planning", "processing", ("planning.mp4", "shared_screen", "MP4")))
+                    : request.QueryString["next_page_token"] == "p2" ? Page(null, Meeting(2, "Review", "completed", ("gallery.mp4", "shared_screen_with_gallery_view", "MP4"), ("missing.mp4", "shared_screen", "MP4")))
+                    : Page("p2", Meeting(1, "Weekly", "Completed", ("screen.mp4", "shared_screen", "MP4"), ("speaker.mp4", "active_speaker", "MP4"),
                         ("chat.txt", "chat_file", "CHAT"), ("transcript.vtt", "audio_transcript", "TRANSCRIPT")));
                 return (200, Encoding.UTF8.GetBytes(page.ToString()));
             });
@@ -80,13 +80,13 @@ namespace UnitTests.Zoom
         private static JObject Page(string nextPageToken, JObject meeting) =>
             new JObject { ["next_page_token"] = nextPageToken, ["meetings"] = new JArray(meeting) };
 
-        private JObject Meeting(long id, string topic, params (string name, string type, string fileType)[] files) => new JObject
+        private JObject Meeting(long id, string topic, string status, params (string name, string type, string fileType)[] files) => new JObject
         {
             ["uuid"] = "u" + id, ["id"] = id, ["topic"] = topic, ["start_time"] = "2026-01-02T10:00:00Z",
             ["recording_files"] = new JArray(files.Select(f => new JObject
             {
                 ["id"] = f.name, ["file_size"] = 10, ["recording_start"] = "2026-01-02T10:00:00Z", ["recording_type"] = f.type,
-                ["file_extension"] = f.name.Split('.')[1].ToUpper(), ["file_type"] = f.fileType, ["download_url"] = _service.BaseUrl + "/rec/" + f.name, ["status"] = "completed"
+                ["file_extension"] = f.name.Split('.')[1].ToUpper(), ["file_type"] = f.fileType, ["download_url"] = _service.BaseUrl + "/rec/" + f.name, ["status"] = status
             }))
         };
 
