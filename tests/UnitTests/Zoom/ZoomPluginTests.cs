@@ -10,6 +10,7 @@ using Zoom.DataTypes;
 
 namespace UnitTests.Zoom
 {
+    [Collection("Zoom service")]
     public class ZoomPluginTests
     {
         private static string NewFolder()
