@@ -103,14 +103,7 @@ namespace UnitTests.InstallerUI
 
         void IProcessLauncher.Launch(string processPath) => Launched = processPath;
 
-        protected override void OnDetectComplete(DetectCompleteEventArgs args)
-        {
-            // The panel that the application's OnDetectComplete posts to the window for the detected state.
-            var state = GetBootstrapperInternalState();
-            ViewModel.CurrentInstallState = state == "Install" ? InstallState.Install
-                : state == "Uninstall" && Command.Action == LaunchAction.Uninstall ? InstallState.Uninstall : InstallState.Change;
-            _detected.Set();
-        }
+        protected override void OnDetectComplete(DetectCompleteEventArgs args) => _detected.Set();
 
         protected override void OnPlanComplete(PlanCompleteEventArgs args) => engine.Apply(IntPtr.Zero);
 
