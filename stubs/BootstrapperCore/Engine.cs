@@ -15,8 +15,7 @@ namespace Microsoft.Tools.WindowsInstallerXml.Bootstrapper
     /// come from the bundle's BootstrapperApplicationData.xml (WixPackageProperties and
     /// WixPackageFeatureInfo). Detect, Plan and Apply return at once and run in order on the
     /// engine's own thread, raising the application's callbacks; apply installs nothing, it only
-    /// moves the recorded package and feature states and the installed version, which it keeps in a
-    /// state file that detect reads back (see EngineStateFile). A callback answering Cancel or Abort stops
+    /// moves the recorded package and feature states. A callback answering Cancel or Abort stops
     /// the step with ERROR_INSTALL_USEREXIT. The log is written to the file named by WixBundleLog.
     /// </summary>
     public class Engine
@@ -62,31 +61,23 @@ namespace Microsoft.Tools.WindowsInstallerXml.Bootstrapper
         public Variables<long> NumericVariables { get; } = new Variables<long>();
 
         /// <summary>
-        /// Folder of the state file that apply writes and detect reads; from the setting
-        /// INSTALLER_ENGINE_STATE_FOLDER, else %LocalAppData%\InstallerEngine.
-        /// </summary>
-        public string StateFolder { get; set; } = EngineStateFile.DefaultFolder();
-
-        /// <summary>
-        /// Detected state of each package by id; a package not listed is absent. Detect reads it
-        /// from the state file; apply updates it.
+        /// Detected state of each package by id; a package not listed is absent. Apply updates it.
         /// </summary>
         public IDictionary<string, PackageState> PackageStates { get; } = new Dictionary<string, PackageState>();
 
         /// <summary>
         /// Detected state of each MSI feature by "PackageId/FeatureId"; a feature not listed is
-        /// local when its package is present, else absent. Detect reads it from the state file;
-        /// apply updates it from the plan.
+        /// local when its package is present, else absent. Apply updates it from the plan.
         /// </summary>
         public IDictionary<string, FeatureState> FeatureStates { get; } = new Dictionary<string, FeatureState>();
 
         /// <summary>
-        /// Version of the bundle already on the machine, or null. Detect reads it from the state file
-        /// and reports it as a related bundle (and as related product of each present package), a
-        /// downgrade when it is newer than WixBundleVersion; a successful apply sets it to
-        /// WixBundleVersion, or clears it after an uninstall.
+        /// Version of the bundle already on the machine, or null. Detect reports it as a related
+        /// bundle (and as related product of each present package), a downgrade when it is newer
+        /// than WixBundleVersion; a successful apply sets it to WixBundleVersion, or clears it after
+        /// an uninstall.
         /// </summary>
-        public Version InstalledVersion { get; private set; }
+        public Version InstalledVersion { get; set; }
 
         /// <summary>
         /// HRESULT that executing a package gives, by package id; a package not listed succeeds.
@@ -206,8 +197,6 @@ namespace Microsoft.Tools.WindowsInstallerXml.Bootstrapper
 
         private void DoDetect()
         {
-            var installed = EngineStateFile.Read(StateFolder, PackageStates, FeatureStates);
-            InstalledVersion = installed == null ? null : Version.Parse(installed);
             if (InstalledVersion != null)
             {
                 // The installed bundle is compared with the version of this one, when it is known.
@@ -292,7 +281,6 @@ namespace Microsoft.Tools.WindowsInstallerXml.Bootstrapper
                 InstalledVersion = removing ? null : Version.TryParse(ValueOf("WixBundleVersion"), out var bundleVersion) ? bundleVersion : InstalledVersion;
             }
 
-            EngineStateFile.Write(StateFolder, InstalledVersion?.ToString(), PackageStates, FeatureStates);
             _application.OnApplyComplete(new ApplyCompleteEventArgs(status, ApplyRestart.None));
         }
 

@@ -1,4 +1,4 @@
-// Stand-in for the WiX Burn engine: what it applied, kept between runs in a state file (also built into BootstrapperCore).
+// Stand-in for the WiX Burn engine: what it applied, kept between runs in a state file.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -6,8 +6,6 @@ using System.Linq;
 using System.Xml.Linq;
 #if WIX_MBA_CORE
 namespace WixToolset.Mba.Core
-#elif WIX_V3_CORE
-namespace Microsoft.Tools.WindowsInstallerXml.Bootstrapper
 #else
 namespace WixToolset.BootstrapperApplicationApi
 #endif
