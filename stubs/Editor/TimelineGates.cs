@@ -1,7 +1,7 @@
 // Stand-in for the native engine's timeline: a mixer that keeps and reports the tracks added to it and
 // removed from it, a track gate that keeps the locks and the groups' expanded states it is told, and a
-// timeline gate that keeps which accelerator tables are suppressed, the playhead and the selected time
-// range; both hand the media, markers and
+// timeline gate that keeps which accelerator tables are suppressed, the playhead, the selected time
+// range and the markers and quizzes added and not yet removed; both hand the media, markers and
 // effects selected to the engine's selection. Nothing is rendered or mixed.
 using System;
 using System.Collections.Generic;
@@ -179,17 +179,33 @@ namespace Editor
             Reported?.Invoke(eventName, new ParameterAddedToTimelineEventArgs { ParamId = id, ParamTime = time, ParamText = parameters[id].Text });
         }
 
+        public void RemoveMarkerFromTimeline(ObjectId markerId) => RemoveMarkers(new[] { markerId });
+
+        public void RemoveMarkers(IEnumerable<ObjectId> markerIds) => Remove(Markers, markerIds, nameof(ITimeline.MarkerRemovedFromTimeline));
+
+        public void RemoveQuizFromTimeline(ObjectId quizId) => RemoveQuizzes(new[] { quizId });
+
+        public void RemoveQuizzes(IEnumerable<ObjectId> quizIds) => Remove(Quizzes, quizIds, nameof(ITimeline.QuizRemovedFromTimeline));
+
+        /// <summary>
+        /// Takes the markers or quizzes named off the timeline, each reported removed.
+        /// </summary>
+        private void Remove(Dictionary<ObjectId, (long Time, string Text)> parameters, IEnumerable<ObjectId> ids, string eventName)
+        {
+            foreach (var id in ids.ToList())
+            {
+                if (parameters.Remove(id))
+                    Reported?.Invoke(eventName, new ParameterRemovedFromTimelineEventArgs { ParamId = id });
+            }
+        }
+
         /// <summary>
         /// A project opened takes the markers and quizzes off the timeline.
         /// </summary>
         public void ClearParameters()
         {
-            foreach (var id in Markers.Keys)
-                Reported?.Invoke(nameof(ITimeline.MarkerRemovedFromTimeline), new ParameterRemovedFromTimelineEventArgs { ParamId = id });
-            foreach (var id in Quizzes.Keys)
-                Reported?.Invoke(nameof(ITimeline.QuizRemovedFromTimeline), new ParameterRemovedFromTimelineEventArgs { ParamId = id });
-            Markers.Clear();
-            Quizzes.Clear();
+            RemoveMarkers(Markers.Keys);
+            RemoveQuizzes(Quizzes.Keys);
         }
 
         public void UpdateDrag(ObjectId currentTrackId, long time) => _dragTrackId = currentTrackId;
