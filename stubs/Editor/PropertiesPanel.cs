@@ -4,8 +4,9 @@
 // properties, eases and bypass states by the effect's name) and reports each change, and each change of
 // the media selected, through the gate's UpdateUI, after which the panel reads the selected media's
 // values. A property never set reads as the engine's default (scale and opacity 1, the others 0). The
-// stand-in holds no callouts, hotspots, transitions, quizzes, behaviors, rev media or paths, so their
-// arguments carry nothing selected and their edits are refused.
+// stand-in holds no callouts, hotspots, transitions, behaviors, rev media or paths, and shows none of the
+// timeline's markers and quizzes in the panel, so their arguments carry nothing selected and their edits
+// are refused.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -162,7 +163,7 @@ namespace Editor
             ShouldApplyLoudnessNormalization = Value<bool?>("LoudnessNormalization", false)
         };
 
-        // Kinds the stand-in holds none of: nothing of them is selected.
+        // Kinds the stand-in holds or shows none of in the panel: nothing of them is selected.
         public AnnotationEventArgs GetAnnotationArgs() => new AnnotationEventArgs();
 
         public HotspotEventArgs GetHotspotArgs() => new HotspotEventArgs();
