@@ -5,7 +5,7 @@ namespace WPFPropertiesPanel.ViewModel
     /// </summary>
     public struct VolumeVariationBoxItem
     {
-        public PropertiesPanelViewModel.VariationPresets enumVal { get; set; }
+        public AudioEffects.VariationPresets enumVal { get; set; }
 
         public string stringVal { get; set; }
     }

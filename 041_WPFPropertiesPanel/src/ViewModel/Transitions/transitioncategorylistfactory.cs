@@ -31,7 +31,7 @@ namespace WPFPropertiesPanel.ViewModel.Transitions
         /// </summary>
         private static readonly Dictionary<TransitionCategory, string> _categoriesToString = new Dictionary<TransitionCategory, string>
         {
-                { TransitionCategory.Fade, WPFElementsRes.Properties.Resources.IDS_Transition_Cat_Fades },
+                { TransitionCategory.Fades, WPFElementsRes.Properties.Resources.IDS_Transition_Cat_Fades },
                 { TransitionCategory.Movement, WPFElementsRes.Properties.Resources.IDS_Transition_Cat_Movement },
                 { TransitionCategory.Objects, WPFElementsRes.Properties.Resources.IDS_Transition_Cat_Objects },
                 { TransitionCategory.Stylized, WPFElementsRes.Properties.Resources.IDS_Transition_Cat_Stylized },
