@@ -5,7 +5,7 @@ namespace CamtasiaInstallerUI
     public partial class CSRunningUserControl
     {
         /// <summary>
-        /// The markup holds only an empty grid, so this control shows nothing of its own.
+        /// Shows which product is running (CSRunningText); the main window holds its Retry and Cancel buttons.
         /// </summary>
         public CSRunningUserControl()
         {

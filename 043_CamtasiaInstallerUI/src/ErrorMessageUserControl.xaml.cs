@@ -6,7 +6,7 @@ namespace CamtasiaInstallerUI
     public partial class ErrorMessageUserControl : UserControl
     {
         /// <summary>
-        /// The code, message and log link text blocks start empty and must be filled from outside.
+        /// The code, message and log link text blocks are bound to the error message view model.
         /// </summary>
         public ErrorMessageUserControl()
         {

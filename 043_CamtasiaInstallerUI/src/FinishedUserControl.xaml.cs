@@ -8,7 +8,7 @@ namespace CamtasiaInstallerUI
     public partial class FinishedUserControl : UserControl
     {
         /// <summary>
-        /// The markup holds only an empty grid, so this control shows nothing of its own.
+        /// Shows the finished view model's header and message; Finish binds its FinishCommand.
         /// </summary>
         public FinishedUserControl()
         {

@@ -55,6 +55,18 @@ namespace CamtasiaInstallerUI
             ProgressPanel.SetCancelSetupHandler(delegate { ShowCancelWindow(); });
 
             _windowEventAggregator.CloseMainWindowRequested += CloseMainWindowRequested;
+
+            // The states declared on MainGrid show the panel of the install state and the marketing
+            // animation; the window goes to them now and at each change of the view model.
+            ViewModel.PropertyChanged += (_, __) => GoToStates();
+            GoToStates();
+        }
+
+        private void GoToStates()
+        {
+            var page = ViewModel.CurrentInstallState switch { InstallState.CSIsRunning => "CamtasiaIsRunning", InstallState.ErrorMessage => "Error", var state => state.ToString() };
+            VisualStateManager.GoToElementState(MainGrid, "MainPage_" + page + "Visible", false);
+            VisualStateManager.GoToElementState(MainGrid, ViewModel.ShowMarketingAnimation ? "MarketingAnimation_Visible" : "MarketingAnimation_NotVisible", false);
         }
 
         private void CloseMainWindowRequested(object sender, EventArgs e)

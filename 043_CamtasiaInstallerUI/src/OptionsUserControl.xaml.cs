@@ -5,7 +5,7 @@ namespace CamtasiaInstallerUI
     public partial class OptionsUserControl : UserControl
     {
         /// <summary>
-        /// The location box and option check boxes start unset, and nothing here reads them.
+        /// The location box and option check boxes are bound to the options view model, which hands them to the bootstrapper.
         /// </summary>
         public OptionsUserControl()
         {

@@ -16,7 +16,14 @@ namespace CamtasiaInstallerUI.ViewModel
         public RunningApplication BlockingApplications
         {
             get => _eBlockingApplications;
-            set => SetProperty(ref _eBlockingApplications,value);
+            set
+            {
+                // The running-product text is read from the flags, so it is notified with them.
+                if (SetProperty(ref _eBlockingApplications, value))
+                {
+                    OnPropertyChanged(nameof(CSRunningText));
+                }
+            }
         }
 
         public string CSRunningText
