@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using CamtasiaInstallerUI;
+using CamtasiaInstallerUI.DataTypes;
 using CamtasiaInstallerUI.Helpers;
 using CamtasiaInstallerUI.Interfaces;
 using CamtasiaInstallerUI.Localization;
@@ -134,6 +135,20 @@ namespace UnitTests.InstallerUI
                 progress.ProgressState = state;
                 Assert.False(string.IsNullOrEmpty(progress.ProgressStateDisplayName));
             }
+        }
+
+        [Fact]
+        public void TheRunningPageNamesTheAddInWhenItRunsAndIsToldOfEachDetection()
+        {
+            var running = new CSIsRunningViewModel(null, null) { BlockingApplications = RunningApplication.Editor };
+            var editorText = running.CSRunningText;
+            var notified = new List<string>();
+            running.PropertyChanged += (_, e) => notified.Add(e.PropertyName);
+
+            running.BlockingApplications = RunningApplication.Editor | RunningApplication.PPTAddin;
+
+            Assert.Contains(nameof(CSIsRunningViewModel.CSRunningText), notified);
+            Assert.NotEqual(editorText, running.CSRunningText);
         }
     }
 }
