@@ -149,7 +149,7 @@ namespace Identity.Product.UI.ViewModel
             _controller.SignInToAccount();
         }
 
-        private static ContentType? ContentTypeOf(LicensingUIViewStates.ViewState viewState)
+        internal static ContentType? ContentTypeOf(LicensingUIViewStates.ViewState viewState)
         {
             switch (viewState)
             {

@@ -31,6 +31,8 @@ public partial class IdentityWindow : Window, IIdentity
     public IdentityWindow()
     {
         InitializeComponent();
+        DataContextChanged += OnDataContextChanged;
+        ShowViewOfCurrentState();
         // WPF requeries CanExecute only on input events; the timer forces a requery each second so
         // buttons re-enable once an unlock finishes.
         StartCommandBindingRefreshTimer();
@@ -125,6 +127,61 @@ public partial class IdentityWindow : Window, IIdentity
         max.PurchaseVm.TrialExpired = trialExpired;
     }
 
+
+    /// <summary>
+    /// Follows the view model's state: a new view model, and each change of its current state,
+    /// shows the view of that state.
+    /// </summary>
+    private void OnDataContextChanged(object sender, DependencyPropertyChangedEventArgs e)
+    {
+        if (e.OldValue is IdentityViewModel oldViewModel) oldViewModel.PropertyChanged -= OnViewModelPropertyChanged;
+        if (e.NewValue is IdentityViewModel newViewModel) newViewModel.PropertyChanged += OnViewModelPropertyChanged;
+        ShowViewOfCurrentState();
+    }
+
+    /// <summary>
+    /// The controller may change the state off the UI thread, so the view is switched on it.
+    /// </summary>
+    private void OnViewModelPropertyChanged(object? sender, PropertyChangedEventArgs e)
+    {
+        if (e.PropertyName == nameof(IdentityViewModel.CurrentViewState)) InvokeOnMainThread(ShowViewOfCurrentState);
+    }
+
+    private void ShowViewOfCurrentState()
+    {
+        var view = DataContext is IdentityViewModel viewModel ? ViewOf(viewModel.CurrentViewState) : null;
+        foreach (UIElement child in ViewsGrid.Children)
+        {
+            child.Visibility = child == view ? Visibility.Visible : Visibility.Collapsed;
+        }
+    }
+
+    /// <summary>
+    /// The view of the state's content type; the licence retry view, and the waiting view while a
+    /// browser sign-in runs, for the states that have no content type; none for any other state.
+    /// </summary>
+    private UIElement? ViewOf(LicensingUIViewStates.ViewState viewState) => IdentityViewModel.ContentTypeOf(viewState) switch
+    {
+        ContentType.Welcome => WelcomeViewControl,
+        ContentType.SignedInWelcome => SignedInWelcomeViewControl,
+        ContentType.ContinueTrial => ContinueTrialViewControl,
+        ContentType.EnterKey => EnterKeyViewControl,
+        ContentType.Registration => RegistrationViewControl,
+        ContentType.Expired => ExpiredViewControl,
+        ContentType.TrialEnded => TrialEndedViewControl,
+        ContentType.WaitingForLicense => WaitingForLicenseViewControl,
+        ContentType.LeaseExpired or ContentType.LeaseExpiredNoInternet => LeaseExpiredViewControl,
+        ContentType.SubscriptionExpired => SubscriptionExpiredViewControl,
+        ContentType.SubscriptionExpiredPassive => SubscriptionExpiredPassiveViewControl,
+        ContentType.OfflineActivationKeyInput => OfflineActivationKeyInputViewControl,
+        ContentType.TokenIssuerUnreachable => TokenIssuerUnreachableViewControl,
+        _ => viewState switch
+        {
+            LicensingUIViewStates.ViewState.LicenseRetry => LicenseRetryViewControl,
+            LicensingUIViewStates.ViewState.PromptForLoginWindow or LicensingUIViewStates.ViewState.WaitingForSignInWindow => WaitingViewControl,
+            _ => null,
+        },
+    };
 
     private void Window_PreviewKeyDown(object sender, KeyEventArgs e)
     {

@@ -1000,6 +1000,7 @@ namespace Identity.Product.Services.Impl
             window.ShowModal();
             switch (window.ModalResult)
             {
+                case Outcome.Canceled: // the identity window's cancel command ends it so
                 case Outcome.Cancel:
                     // A cancel is treated as "continue trial" only when the window was showing the
                     // trial reminder.
