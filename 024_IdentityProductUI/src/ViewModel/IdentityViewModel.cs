@@ -149,7 +149,7 @@ namespace Identity.Product.UI.ViewModel
             _controller.SignInToAccount();
         }
 
-        internal static ContentType? ContentTypeOf(LicensingUIViewStates.ViewState viewState)
+        public static ContentType? ContentTypeOf(LicensingUIViewStates.ViewState viewState)
         {
             switch (viewState)
             {
