@@ -121,6 +121,12 @@ namespace WPFCommonFiles.Dialogs
             Close();
         }
 
+        private void Close_Clicked(object sender, RoutedEventArgs e)
+        {
+            _Result = TrialWatermarkDlgResult.CancelProduction;
+            Close();
+        }
+
         private void ProduceWithWatermark_Clicked(object sender, RoutedEventArgs e)
         {
             _Result = TrialWatermarkDlgResult.ProduceWithWatermark;

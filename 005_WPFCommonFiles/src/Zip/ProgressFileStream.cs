@@ -23,6 +23,16 @@ namespace SharedManagedTypes.Zip
             _readProgress?.Report(bytesRead);
             return bytesRead;
         }
+        public override void CopyTo(Stream destination, int bufferSize)
+        {
+            // FileStream's own copy reads past the Read above, so the blocks are read through it.
+            byte[] buffer = new byte[bufferSize];
+            int bytesRead;
+            while ((bytesRead = Read(buffer, 0, bufferSize)) != 0)
+            {
+                destination.Write(buffer, 0, bytesRead);
+            }
+        }
         public override void Write(byte[] buffer, int offset, int count)
         {
             base.Write(buffer, offset, count);

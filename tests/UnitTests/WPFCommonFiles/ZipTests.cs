@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.IO.Compression;
+using System.Linq;
 using SharedManagedTypes.Zip;
 using SystemWrapper.IO;
 using SystemWrapper.IO.Compression;
@@ -35,9 +36,10 @@ namespace UnitTests.WPFCommonFiles
             Directory.CreateDirectory(Path.Combine(project, "media"));
             File.WriteAllBytes(Path.Combine(project, "media", "clip 1.mp4"), new byte[3000]);
             string zip = Path.Combine(_root, "project.zip");
+            var zipProgress = new Recorded();
 
             new ProgressZipFile(new FileWrap(), new ZipFileWrap(), new ProgressFileStreamWrap())
-                .CreateFromDirectory(new DirectoryInfoWrap(project), zip);
+                .CreateFromDirectory(new DirectoryInfoWrap(project), zip, zipProgress);
 
             string target = Path.Combine(_root, "out");
             var unzipProgress = new Recorded();
@@ -50,6 +52,8 @@ namespace UnitTests.WPFCommonFiles
             Assert.Equal("{\"editRate\":30}", File.ReadAllText(Path.Combine(target, "project.tscproj")));
             Assert.Equal(3000, new FileInfo(Path.Combine(target, "media", "clip 1.mp4")).Length);
             Assert.Equal(new[] { 50.0, 100.0 }, unzipProgress.Values);
+            // The bytes read from each file are reported as they are copied, up to the whole.
+            Assert.Equal(1.0, zipProgress.Values.DefaultIfEmpty().Max(), 6);
         }
 
         [Fact]

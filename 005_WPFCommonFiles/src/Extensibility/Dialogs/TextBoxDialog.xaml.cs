@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Windows.Controls;
+using System.Windows.Data;
 using WPFSharedFiles.Dialogs;
 using NeverTranslateNS;
 
@@ -19,6 +20,13 @@ namespace WPFCommonFiles.Extensibility.Dialogs
             var textBox = FindName(NeverTranslateClass.NeverTranslate("Part_TextBox")) as TextBox;
             ViewModel = new TextBoxDialogViewModel(headerText,
                     labelForTextBox, textBox, validationRules, maxLength, initialTextBoxValue);
+            // The rules check the text box's binding, so a failing rule sets the box's validation
+            // error that keeps the primary button disabled.
+            var binding = BindingOperations.GetBinding(Part_TextBox, TextBox.TextProperty);
+            foreach (var rule in ((TextBoxDialogViewModel)ViewModel).ValidationRules ?? [])
+            {
+                binding.ValidationRules.Add(rule);
+            }
         }
 
         /// <summary>
