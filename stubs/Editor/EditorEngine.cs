@@ -184,7 +184,7 @@ namespace Editor
 
         // The engine's gates that the editor interop hands out by no method of its own, each answering
         // through GateProxy: they keep event subscriptions and refuse the rest, as the stand-in holds
-        // no asset service, audio or bridge; the media preview keeps only whether it was told to play
+        // no asset service or audio; the media preview keeps only whether it was told to play
         // (SmallGates.cs); the exporter, post-production and project info gates answer from
         // ProjectGates.cs.
         public InteropDependencies.AssetService.IAssetServiceGate AssetServiceGate { get; } = GateProxy.Create<InteropDependencies.AssetService.IAssetServiceGate>(new object());
@@ -217,7 +217,7 @@ namespace Editor
         /// <summary>
         /// The bridge gate carries WPF types, so it is made on first use.
         /// </summary>
-        public InteropDependencies.Bridge.IBridgeGate BridgeGate => _bridge ??= GateProxy.Create<InteropDependencies.Bridge.IBridgeGate>(new object());
+        public InteropDependencies.Bridge.IBridgeGate BridgeGate => _bridge ??= GateProxy.Create<InteropDependencies.Bridge.IBridgeGate>(new BridgeProject(MediaBin, () => MainMixerId));
 
         private WaveformProvider _waveformProvider;
 
