@@ -1,4 +1,8 @@
 using System;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.Linq;
+using InteropDependencies.Effects;
 using InteropDependencies.PropertiesPanel;
 using WPFPropertiesPanel.VisualEffects;
 
@@ -7,7 +11,8 @@ namespace WPFPropertiesPanel.Effects
     /// <summary>
     /// Holds the visual effect sections and refreshes them from each engine UpdateUI: their
     /// revertable flags, the media matte's indeterminate values and, with an effect selection,
-    /// their bypass states.
+    /// their bypass states, their values (as PropertiesPanelViewModel does for audio) and the types of the
+    /// selection's effects, which the visual effects tab shows a section for.
     /// </summary>
     public class PropertiesPanelVisualEffectsViewModel : IPropertiesPanelVisualEffectsViewModel
     {
@@ -18,6 +23,11 @@ namespace WPFPropertiesPanel.Effects
         public IRoundedCornersViewModel RoundedCornersViewModel { get; }
         public ISpotlightViewModel SpotlightViewModel { get; }
         public IMediaMatteViewModel MediaMatteViewModel { get; }
+
+        /// <summary>
+        /// The types of the effects on the selected media, from the engine's last effect selection.
+        /// </summary>
+        public ObservableCollection<EffectType> EffectTypes { get; } = new ObservableCollection<EffectType>();
 
         public PropertiesPanelVisualEffectsViewModel(IBorderViewModel borderViewModel,
                                                      IChromaKeyViewModel chromaKeyViewModel,
@@ -50,6 +60,13 @@ namespace WPFPropertiesPanel.Effects
             // effect selection.
             if (e.EffectSelectionArgs != null)
             {
+                var effectTypes = e.EffectSelectionArgs.ListEffectsOnSelectedMedia.Distinct().ToList();
+                if (!effectTypes.SequenceEqual(EffectTypes))
+                {
+                    EffectTypes.Clear();
+                    effectTypes.ForEach(EffectTypes.Add);
+                }
+
                 BorderViewModel.BypassableEffectViewModel.UpdateIsBypassed();
                 ChromaKeyViewModel.BypassableEffectViewModel.UpdateIsBypassed();
                 MotionBlurViewModel.BypassableEffectViewModel.UpdateIsBypassed();
@@ -57,6 +74,77 @@ namespace WPFPropertiesPanel.Effects
                 RoundedCornersViewModel.BypassableEffectViewModel.UpdateIsBypassed();
                 SpotlightViewModel.BypassableEffectViewModel.UpdateIsBypassed();
                 MediaMatteViewModel.BypassableEffectViewModel.UpdateIsBypassed();
+            }
+
+            UpdateDoubleProperties(e.DoubleProperties);
+            if (e.IntProperties.TryGetValue(PropertyType.MediaMatteApplyMode, out var mode))
+            {
+                MediaMatteViewModel.Mode = mode;
+            }
+        }
+
+        /// <summary>
+        /// The engine's values, in the units each section sends them in (fractions shown as percents).
+        /// Keys of other sections are ignored.
+        /// </summary>
+        private void UpdateDoubleProperties(Dictionary<PropertyType, double> doubleProps)
+        {
+            foreach (var param in doubleProps)
+            {
+                switch (param.Key)
+                {
+                    case PropertyType.ChromaKeyTolerance:
+                        ChromaKeyViewModel.ChromaKeyTolerance = param.Value * 100;
+                        break;
+                    case PropertyType.ChromaKeySoftness:
+                        ChromaKeyViewModel.ChromaKeySoftness = param.Value * 100;
+                        break;
+                    case PropertyType.ChromaKeyHue:
+                        ChromaKeyViewModel.ChromaKeyHue = param.Value * 100;
+                        break;
+                    case PropertyType.ChromaKeyDefringe:
+                        ChromaKeyViewModel.ChromaKeyDefringe = param.Value * 100;
+                        break;
+                    case PropertyType.ChromaKeyInvert:
+                        ChromaKeyViewModel.ChromaKeyInvert = param.Value != 0;
+                        break;
+                    case PropertyType.MotionBlurEffectBlurIntensity:
+                        MotionBlurViewModel.Intensity = param.Value * 100;
+                        break;
+                    case PropertyType.SketchEffectIntensity:
+                        OutlineEdgesViewModel.Intensity = param.Value * 100;
+                        break;
+                    case PropertyType.SketchEffectDesaturate:
+                        OutlineEdgesViewModel.Desaturation = param.Value * 100;
+                        break;
+                    case PropertyType.CornerRoundingRadius:
+                        RoundedCornersViewModel.CornerRoundingRadius = param.Value;
+                        break;
+                    case PropertyType.CornerRoundingTopLeft:
+                        RoundedCornersViewModel.CornerRoundingTopLeft = param.Value != 0;
+                        break;
+                    case PropertyType.CornerRoundingTopRight:
+                        RoundedCornersViewModel.CornerRoundingTopRight = param.Value != 0;
+                        break;
+                    case PropertyType.CornerRoundingBottomLeft:
+                        RoundedCornersViewModel.CornerRoundingBottomLeft = param.Value != 0;
+                        break;
+                    case PropertyType.CornerRoundingBottomRight:
+                        RoundedCornersViewModel.CornerRoundingBottomRight = param.Value != 0;
+                        break;
+                    case PropertyType.SpotlightOpacity:
+                        SpotlightViewModel.Spotlight_Opacity = param.Value * 100;
+                        break;
+                    case PropertyType.SpotlightFocus:
+                        SpotlightViewModel.Spotlight_Focus = param.Value * 100;
+                        break;
+                    case PropertyType.SpotlightBrightness:
+                        SpotlightViewModel.Spotlight_Brightness = param.Value * 10;
+                        break;
+                    case PropertyType.MediaMatteIntensity:
+                        MediaMatteViewModel.Intensity = param.Value * 100;
+                        break;
+                }
             }
         }
     }

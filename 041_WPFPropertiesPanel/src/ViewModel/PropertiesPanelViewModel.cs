@@ -327,7 +327,7 @@ namespace WPFPropertiesPanel.ViewModel
             {
                 switch (param.Key)
                 {
-                    case PropertyType.AudioEmphasizeRampValue:
+                    case PropertyType.EmphasizeRampPosition:
                         AudioEmphasizeViewModel.CurrentRampValue = param.Value;
                         break;
                 }
@@ -394,34 +394,34 @@ namespace WPFPropertiesPanel.ViewModel
                     case PropertyType.Shear:
                         Shear = param.Value;
                         break;
-                    case PropertyType.AINoiseReductionAmount:
+                    case PropertyType.AINoiseRemovalAmount:
                         // The AI amount is a fraction shown as a percent. The noise suppression
                         // values below are passed on unscaled.
                         AINoiseRemovalViewModel.Amount = param.Value * 100;
                         break;
-                    case PropertyType.NoiseSupressionAmount:
+                    case PropertyType.NoiseReductionAmount:
                         NoiseRemovalViewModel.Amount = param.Value;
                         break;
-                    case PropertyType.NoiseSupressionSensitivity:
+                    case PropertyType.NoiseReductionSensitivity:
                         NoiseRemovalViewModel.Sensitivity = param.Value;
                         break;
-                    case PropertyType.AudioCompressorRatio:
+                    case PropertyType.WinCompressionRatio:
                         // The cast truncates toward zero. Example: -12.7 becomes -12.
                         AudioCompressionViewModel.Ratio = (int)param.Value;
                         break;
-                    case PropertyType.AudioCompressorThreshold:
+                    case PropertyType.WinCompressionThreshold:
                         AudioCompressionViewModel.Threshold = (int)param.Value;
                         break;
-                    case PropertyType.AudioCompressorGain:
+                    case PropertyType.WinCompressionGain:
                         AudioCompressionViewModel.Gain = (int)param.Value;
                         break;
-                    case PropertyType.AudioEmphasizeAmount:
+                    case PropertyType.EmphasizeAmount:
                         AudioEmphasizeViewModel.EmphasizeAmount = param.Value * 100;
                         break;
-                    case PropertyType.AudioEmphasizeRampInTime:
+                    case PropertyType.EmphasizeRampIn:
                         AudioEmphasizeViewModel.RampInTime = param.Value;
                         break;
-                    case PropertyType.AudioEmphasizeRampOutTime:
+                    case PropertyType.EmphasizeRampOut:
                         AudioEmphasizeViewModel.RampOutTime = param.Value;
                         break;
                 }
