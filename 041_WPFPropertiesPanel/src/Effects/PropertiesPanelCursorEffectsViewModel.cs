@@ -92,18 +92,6 @@ namespace WPFPropertiesPanel.Effects
                 CursorSmoothingViewModel.BypassableEffectViewModel.UpdateIsBypassed();
             }
 
-            foreach (var param in e.IntProperties)
-            {
-                switch (param.Key)
-                {
-                    case PropertyType.LeftClickTarget_Numberofrings:
-                        LeftClickTargetViewModel.Rings = param.Value;
-                        break;
-                    case PropertyType.RightClickRings:
-                        RightClickTargetViewModel.Rings = param.Value;
-                        break;
-                }
-            }
             UpdateDoubleProperties(e.DoubleProperties);
         }
 
@@ -135,6 +123,7 @@ namespace WPFPropertiesPanel.Effects
                     case PropertyType.LeftClickSoundVolume: LeftClickSoundViewModel.Volume = param.Value * 100; break;
                     case PropertyType.LeftClickTarget_Opacity: LeftClickTargetViewModel.Opacity = param.Value * 100; break;
                     case PropertyType.LeftClickTarget_Size: LeftClickTargetViewModel.Size = param.Value; break;
+                    case PropertyType.LeftClickTarget_Numberofrings: LeftClickTargetViewModel.Rings = (int)param.Value; break;
                     case PropertyType.LeftClickTarget_Duration: LeftClickTargetViewModel.Duration = param.Value; break;
                     case PropertyType.LeftClickTarget_ShowBeforeClick: LeftClickTargetViewModel.ShouldShowBefore = before; break;
                     case PropertyType.LeftClickWarp_Size: LeftClickWarpViewModel.Size = param.Value; break;
@@ -157,6 +146,7 @@ namespace WPFPropertiesPanel.Effects
                     case PropertyType.RightClickSoundVolume: RightClickSoundViewModel.Volume = param.Value * 100; break;
                     case PropertyType.RightClickOpacity: RightClickTargetViewModel.Opacity = param.Value * 100; break;
                     case PropertyType.RightClickSize: RightClickTargetViewModel.Size = param.Value; break;
+                    case PropertyType.RightClickRings: RightClickTargetViewModel.Rings = (int)param.Value; break;
                     case PropertyType.RightClickDuration: RightClickTargetViewModel.Duration = param.Value; break;
                     case PropertyType.RightClickShowBefore: RightClickTargetViewModel.ShouldShowBefore = before; break;
                     case PropertyType.RightClickWarpSize: RightClickWarpViewModel.Size = param.Value; break;
