@@ -3,7 +3,8 @@
 // (the engine's properties by type, the media's size, scale and clip speed, its audio, and the effects'
 // properties, eases and bypass states by the effect's name) and reports each change, and each change of
 // the media selected, through the gate's UpdateUI, after which the panel reads the selected media's
-// values. A property never set reads as the engine's default (scale and opacity 1, the others 0). The
+// values and effects (those added to the media, each by its model name, reported as the effect
+// selection). A property never set reads as the engine's default (scale and opacity 1, the others 0). The
 // stand-in holds no callouts, hotspots, transitions, behaviors, rev media or paths, and shows none of the
 // timeline's markers and quizzes in the panel, so their arguments carry nothing selected and their edits
 // are refused.
@@ -16,6 +17,8 @@ using InteropDependencies.PropertiesPanel;
 using WPFCommonFiles;
 using WPFCommonFiles.DataTypes;
 using WPFCommonFiles.Interfaces;
+using InteropDependencies.Effects;
+using WPFCommonFiles.Effects;
 using EffectType = InteropDependencies.Effects.EffectType;
 using PropertyType = InteropDependencies.PropertiesPanel.PropertyType;
 
@@ -37,7 +40,28 @@ namespace Editor
             /// eases and bypass states ("effect/property").
             /// </summary>
             public Dictionary<string, object> Values { get; } = new Dictionary<string, object>();
+
+            /// <summary>
+            /// The effects added to the media, in the order added.
+            /// </summary>
+            public List<EffectDef> Effects { get; } = new List<EffectDef>();
         }
+
+        // Effect types whose name is not the effect's model name.
+        private static readonly Dictionary<string, EffectType> EffectTypes = new Dictionary<string, EffectType>
+        {
+            [EffectCollections.OutlineEdgesDef.ModelName] = EffectType.OutlineEdges,
+            [EffectCollections.CornerRoundingDef.ModelName] = EffectType.RoundedCorners,
+            [EffectCollections.HotSpotDef.ModelName] = EffectType.Hotspot,
+            [EffectCollections.ClipSpeedDef.ModelName] = EffectType.ClipSpeed,
+            [EffectCollections.DeviceFrameDef.ModelName] = EffectType.DeviceFrame,
+            [EffectCollections.ColorLUTDef.ModelName] = EffectType.LUT,
+            [EffectCollections.BlendModeDef.ModelName] = EffectType.BlendMode,
+            [EffectCollections.ColorTintDef.ModelName] = EffectType.ColorTint
+        };
+
+        private static readonly EffectDef[] KnownEffects = typeof(EffectCollections).GetProperties()
+            .Where(p => p.PropertyType == typeof(EffectDef)).Select(p => (EffectDef)p.GetValue(null)).ToArray();
 
         private static readonly PropertyType[] BasicProperties = { PropertyType.ScaleX, PropertyType.ScaleY, PropertyType.Opacity, PropertyType.TranslationX, PropertyType.TranslationY, PropertyType.TranslationZ, PropertyType.RotationX, PropertyType.RotationY, PropertyType.RotationZ };
 
@@ -120,6 +144,39 @@ namespace Editor
         {
         }
 
+        /// <summary>
+        /// Adds the effect of the given file (named for its model, as the editor's effect files are) to
+        /// each media selected, as the timeline's AddEffectToSelectedMedia does, and reports it; answers
+        /// the media that took it.
+        /// </summary>
+        public List<ObjectId> AddEffectToSelectedMedia(string effectFilePath)
+        {
+            var modelName = Path.GetFileNameWithoutExtension(effectFilePath);
+            var effect = KnownEffects.FirstOrDefault(e => e.ModelName == modelName) ?? new EffectDef(modelName, "categoryVisualEffects");
+            var media = Selected;
+            Change(m => m.Effects.Add(effect));
+            return media;
+        }
+
+        private static EffectType TypeOf(EffectDef effect) =>
+            EffectTypes.TryGetValue(effect.ModelName, out var type) || Enum.TryParse(effect.ModelName, out type) ? type : EffectType.NotMapped;
+
+        /// <summary>
+        /// The effects on the media selected: the selection is the media, so they are also the effects in it.
+        /// </summary>
+        private EffectSelectionArgs EffectSelection()
+        {
+            var args = new EffectSelectionArgs();
+            foreach (var effect in Selected.SelectMany(mediaId => Of(mediaId).Effects))
+            {
+                args.EffectsOnSelectedMedia[effect] = args.EffectsOnSelectedMedia.GetValueOrDefault(effect) + 1;
+                args.ListEffectsOnSelectedMedia.Add(TypeOf(effect));
+                if (!args.EffectsInSelection.Contains(effect))
+                    args.EffectsInSelection.Add(effect);
+            }
+            return args;
+        }
+
         public SelectionArgs GetSelectionArgs() => new SelectionArgs { MediaSelected = Selected.Count > 0 };
 
         public UpdateUIEventArgs GetUpdateUIArgs()
@@ -130,6 +187,7 @@ namespace Editor
             var args = new UpdateUIEventArgs
             {
                 MediaSelectionChanged = true,
+                EffectSelectionArgs = EffectSelection(),
                 DoubleProperties = BasicProperties.ToDictionary(type => type, GetDefaultDoublePropertyValue),
                 StringProperties = new Dictionary<PropertyType, string>(shown.Strings),
                 IntProperties = new Dictionary<PropertyType, int>(shown.Ints),
