@@ -33,6 +33,7 @@ namespace WPFCamtasia.Preferences
 	using IUrlLauncherGate = InteropDependencies.ExternalWebAccess.IUrlLauncherGate;
 	using IPreferencesDialog = WPFCamtasia.ViewModel.IPreferencesDialog;
 	using PreferencesAdvancedViewModel = WPFCamtasia.ViewModel.PreferencesAdvancedViewModel;
+	using NativeConfigType = InteropDependencies.Registry.NativeConfigType;
 
 	/// <inheritdoc cref="ReusableDialogViewModel" />
 	internal class PreferencesViewModel : ReusableDialogViewModel, IPreferencesDialog, IDisposable
@@ -208,6 +209,62 @@ namespace WPFCamtasia.Preferences
 			ProjectVM.SetCanvasDefaultDimension();
 			ProjectVM.AutoNormalizationModifierViewModel.LoadShouldApplyNormalization();
 			AdvancedVM.LoadAdvancedSettings();
+		}
+		#endregion
+
+		#region Saving the choices
+		/// <summary>
+		/// Called by whoever shows the dialog when it is confirmed: each tab's choices are written back
+		/// where its Load...Settings reads them (the engine's configuration and the editor configuration).
+		/// Values the configuration gate takes no setter for (the text entries) and the frame rate
+		/// preference, which is the project rates gate's, are left as they are.
+		/// </summary>
+		public void SaveChoices()
+		{
+			var program = ProgramVM.ProgramChoicesFromUI();
+			_editorInterop.SetNativeConfigBoolValue(NativeConfigType.PrefMasterTransitionFullOverlapEnabled, program.TransitionFullOverlap);
+			_editorInterop.SetNativeConfigBoolValue(NativeConfigType.PrefSmartFocusSmartZoomAutoApply, program.AutoApplySmartFocus);
+			_editorInterop.SetNativeConfigBoolValue(NativeConfigType.PrefSmartFocusSmoothCursorAutoApply, program.AutoApplySmoothCursor);
+			_editorInterop.SetNativeConfigBoolValue(NativeConfigType.PrefSmartFocusEnableAutoStitch, program.EnableAutoStitch);
+			_editorInterop.SetNativeConfigBoolValue(NativeConfigType.PrefUsageSendData, program.SendUsageData);
+			_editorInterop.SetNativeConfigIntValue(NativeConfigType.PrefCanvasOutputSize, (int)program.CanvasControlSize);
+			_editorInterop.SetNativeConfigBoolValue(NativeConfigType.PrefProjectRecoveryEnabled, program.ProjectRecoveryEnabled);
+			_editorInterop.SetNativeConfigIntValue(NativeConfigType.PrefProjectRecoveryDurationSeconds, program.ProjectRecoveryDuration);
+			_editorInterop.SetNativeConfigIntValue(NativeConfigType.PrefAnimationInterpolatorType, (int)program.InterpolaterType);
+			_editorInterop.SetNativeConfigIntValue(NativeConfigType.PrefStartingTabOption, (int)program.ToolMode);
+			_editorInterop.SetNativeConfigBoolValue(NativeConfigType.PrefTimelineShowCursorIndicators, program.ShowTimelineCursorIndicators);
+			_managedConfig.GeneralConfig.DrawDoubleSidedWaveforms = program.MirrorWaveform;
+			_managedConfig.GeneralConfig.ApplicationThemeIndex = program.ApplicationThemeIndex;
+
+			var partners = PartnersVM.PartnersChoicesFromUI();
+			_editorInterop.SetNativeConfigBoolValue(NativeConfigType.PrefPowerPointPromptAfterRecording, partners.PowerPointPromptAfterRecording);
+			_editorInterop.SetNativeConfigIntValue(NativeConfigType.PrefPowerPointImportNotesChoice, (int)partners.PowerPointSlideNotesImportChoice);
+
+			var canvas = ProjectVM.CanvasChoicesFromUI();
+			_editorInterop.SetNativeConfigIntValue(NativeConfigType.DefaultCanvasEnum, (int)canvas.CanvasDefaultDimension);
+			_editorInterop.SetNativeConfigIntValue(NativeConfigType.DefaultCanvasWidth, canvas.CanvasWidth);
+			_editorInterop.SetNativeConfigIntValue(NativeConfigType.DefaultCanvasHeight, canvas.CanvasHeight);
+			_editorInterop.SetNativeConfigIntValue(NativeConfigType.DefaultProjectRate, (int)canvas.DefaultFrameRate);
+			_editorInterop.SetNativeConfigIntValue(NativeConfigType.DefaultCursorSize, canvas.DefaultCursorScalePercentage);
+			_editorInterop.SetNativeConfigIntValue(NativeConfigType.DefaultScreenCaptureSize, canvas.DefaultStepCaptureCursorScalePercentage);
+			_editorInterop.SetNativeConfigIntValue(NativeConfigType.DefaultCursorElevation, canvas.CursorElevation);
+
+			var advanced = AdvancedVM.AdvancedChoicesFromUI();
+			_managedConfig.UpdaterConfig.EnableAutomaticUpdateCheck = advanced.EnableAutomaticUpdateCheck;
+			_managedConfig.GeneralConfig.ShowAdvancedToolTips = advanced.ShowAdvancedToolTips;
+			_managedConfig.GeneralConfig.LoggingLevel = advanced.LoggingLevel;
+			_editorInterop.SetNativeConfigBoolValue(NativeConfigType.ShouldAutoDeleteProxyFiles, advanced.ShouldAutoDeleteProxyFiles);
+			_editorInterop.SetNativeConfigIntValue(NativeConfigType.MaxProxyCacheSize, advanced.MaxProxyCacheSize);
+			_editorInterop.SetNativeConfigBoolValue(NativeConfigType.ShouldAutoProxyFiles, advanced.ShouldAutoProxyFiles);
+			_editorInterop.SetNativeConfigBoolValue(NativeConfigType.TimelineCachingEnabled, advanced.TimelineCachingEnabled);
+			// All tips on or off sets both the engine's tips and the editor's one-off tips; a mixed
+			// choice leaves them as they are.
+			if (advanced.ShowAllTips is bool showAllTips)
+			{
+				_editorInterop.SetNativeConfigIntValue(NativeConfigType.TipsEnabled, showAllTips ? int.MaxValue : 0);
+				var general = _managedConfig.GeneralConfig;
+				general.ShowTemplateSaveTip = general.ShowSyncCaptionsTip = general.ShowHotspotTip = general.ShowEditAllAnimationsTip = showAllTips;
+			}
 		}
 		#endregion
 

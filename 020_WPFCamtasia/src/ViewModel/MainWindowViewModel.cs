@@ -74,9 +74,14 @@ namespace WPFCamtasia.ViewModel
             NewProjectFromTemplateCommand = new RelayCommand(projectLoader.NewProjectFromTemplate);
             OpenRecentProjectCommand = new RelayCommand<string>(path => projectLoader.OpenProject(path, Path.GetFileNameWithoutExtension(path)));
             OpenRecentRecordingCommand = new RelayCommand<string>(path => mediaImporter.ImportFiles(new[] { path }, ImportOrigin.MediaBin, ImportSource.MenuItem));
-            // The preferences get a view model of their own each time, as closing the dialog disposes it.
-            ShowPreferencesCommand = new RelayCommand(() => reusableDialogWrapper.ShowReusableDialog(
-                new Preferences.PreferencesDialog { ViewModel = (ReusableDialogViewModel)resolve(typeof(Preferences.PreferencesViewModel)) }));
+            // The preferences get a view model of their own each time, as closing the dialog disposes it;
+            // OK keeps the choices, cancel keeps nothing.
+            ShowPreferencesCommand = new RelayCommand(() =>
+            {
+                var preferences = (Preferences.PreferencesViewModel)resolve(typeof(Preferences.PreferencesViewModel));
+                if (reusableDialogWrapper.ShowReusableDialog(new Preferences.PreferencesDialog { ViewModel = preferences }) == WPFSharedFiles.Dialogs.ReusableDialogButtonType.PrimaryButton)
+                    preferences.SaveChoices();
+            });
             _homeWindowFactory = homeWindowFactory ?? throw new ArgumentNullException(nameof(homeWindowFactory));
             ShowHomeWindowCommand = new RelayCommand(() => _homeWindowFactory.CreateWindow().Show());
             SaveTemplate = saveTemplate;
