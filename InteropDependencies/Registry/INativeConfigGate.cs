@@ -24,6 +24,8 @@ namespace InteropDependencies.Registry
 
         string GetNativeConfigStringValue(NativeConfigType type);
 
+        void SetNativeConfigStringValue(NativeConfigType type, string value);
+
         /// <summary>
         /// Returns the value the entry has when the user never changed it.
         /// </summary>

@@ -359,6 +359,8 @@ namespace Editor
 
         public string GetNativeConfigStringValue(InteropDependencies.Registry.NativeConfigType type) => NativeConfigGate.GetNativeConfigStringValue(type);
 
+        public void SetNativeConfigStringValue(InteropDependencies.Registry.NativeConfigType type, string value) => NativeConfigGate.SetNativeConfigStringValue(type, value);
+
         public string GetNativeConfigDefaultStringValue(InteropDependencies.Registry.NativeConfigType type) => NativeConfigGate.GetNativeConfigDefaultStringValue(type);
 
         /// <summary>

@@ -52,6 +52,8 @@ namespace Editor
 
         public string GetNativeConfigStringValue(NativeConfigType type) => Get(type, GetNativeConfigDefaultStringValue(type));
 
+        public void SetNativeConfigStringValue(NativeConfigType type, string value) => _values[type] = value;
+
         public string GetNativeConfigDefaultStringValue(NativeConfigType type) => string.Empty;
     }
 }

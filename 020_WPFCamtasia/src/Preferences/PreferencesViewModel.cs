@@ -216,11 +216,13 @@ namespace WPFCamtasia.Preferences
 		/// <summary>
 		/// Called by whoever shows the dialog when it is confirmed: each tab's choices are written back
 		/// where its Load...Settings reads them (the engine's configuration and the editor configuration).
-		/// Values the configuration gate takes no setter for (the text entries) and the frame rate
-		/// preference, which is the project rates gate's, are left as they are.
+		/// The timing and shortcut pages commit their own edits. The frame rate conversion preference,
+		/// which the project rates gate holds with no setter, is left as it is.
 		/// </summary>
 		public void SaveChoices()
 		{
+			TimingVM.CommitTimingSettings();
+			CustomizableShortcutsVM.CommitShortcuts();
 			var program = ProgramVM.ProgramChoicesFromUI();
 			_editorInterop.SetNativeConfigBoolValue(NativeConfigType.PrefMasterTransitionFullOverlapEnabled, program.TransitionFullOverlap);
 			_editorInterop.SetNativeConfigBoolValue(NativeConfigType.PrefSmartFocusSmartZoomAutoApply, program.AutoApplySmartFocus);
@@ -239,6 +241,8 @@ namespace WPFCamtasia.Preferences
 			var partners = PartnersVM.PartnersChoicesFromUI();
 			_editorInterop.SetNativeConfigBoolValue(NativeConfigType.PrefPowerPointPromptAfterRecording, partners.PowerPointPromptAfterRecording);
 			_editorInterop.SetNativeConfigIntValue(NativeConfigType.PrefPowerPointImportNotesChoice, (int)partners.PowerPointSlideNotesImportChoice);
+			_editorInterop.SetNativeConfigStringValue(NativeConfigType.PrefMobileSharingConnectionName, partners.MobileSharingConnectionName);
+			_editorInterop.SetNativeConfigStringValue(NativeConfigType.PrefMobileSharingTempDirectory, partners.MobileSharingTempDirectory);
 
 			var canvas = ProjectVM.CanvasChoicesFromUI();
 			_editorInterop.SetNativeConfigIntValue(NativeConfigType.DefaultCanvasEnum, (int)canvas.CanvasDefaultDimension);
@@ -253,6 +257,8 @@ namespace WPFCamtasia.Preferences
 			_managedConfig.UpdaterConfig.EnableAutomaticUpdateCheck = advanced.EnableAutomaticUpdateCheck;
 			_managedConfig.GeneralConfig.ShowAdvancedToolTips = advanced.ShowAdvancedToolTips;
 			_managedConfig.GeneralConfig.LoggingLevel = advanced.LoggingLevel;
+			_editorInterop.SetNativeConfigStringValue(NativeConfigType.TempDataStorePath, advanced.TempDataStoreDirectory);
+			_editorInterop.SetNativeConfigStringValue(NativeConfigType.PreferredGPUName, advanced.GPUName);
 			_editorInterop.SetNativeConfigBoolValue(NativeConfigType.ShouldAutoDeleteProxyFiles, advanced.ShouldAutoDeleteProxyFiles);
 			_editorInterop.SetNativeConfigIntValue(NativeConfigType.MaxProxyCacheSize, advanced.MaxProxyCacheSize);
 			_editorInterop.SetNativeConfigBoolValue(NativeConfigType.ShouldAutoProxyFiles, advanced.ShouldAutoProxyFiles);
