@@ -18,7 +18,7 @@ namespace Editor
     /// Holds the engine's gates and hands a launch's arguments on to the editor's handler. It is also
     /// what the editor interop's calls reach (through <see cref="GateProxy"/>).
     /// </summary>
-    public class EditorEngine
+    public partial class EditorEngine
     {
         public EditorEngine(string dataFolder)
         {

@@ -74,7 +74,7 @@ namespace Editor
     /// selected go to the engine's <see cref="Selection"/>, the media placed on or taken off a track
     /// to its <see cref="MediaBin"/>.
     /// </summary>
-    public class TrackGate
+    public partial class TrackGate
     {
         private readonly Selection _selection;
         private readonly MediaBin _mediaBin;
@@ -111,7 +111,7 @@ namespace Editor
     /// keys of the menus that suppress the editor's accelerators while they are open; the markers
     /// and effects selected go to the engine's <see cref="Selection"/>.
     /// </summary>
-    public class TimelineGate
+    public partial class TimelineGate
     {
         private readonly Selection _selection;
         private readonly MediaBin _mediaBin;

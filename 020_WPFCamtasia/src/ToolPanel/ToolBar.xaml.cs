@@ -18,6 +18,15 @@ public partial class ToolBar : UserControl
         ToolOverflowPopup.Opened += this.OnOverflowPopupOpened;
     }
 
+    /// <summary>
+    /// A tool button's click goes to the tool manager, which hands it to the tool switcher.
+    /// </summary>
+    private void OnToolButtonClick(object sender, EventArgs e)
+    {
+        var toolButton = (ToolButton)sender;
+        (DataContext as WPFCamtasia.ViewModel.ToolManager)?.ToolButtonClick(toolButton.ToolViewModel);
+    }
+
     private void OnOverflowPopupOpened(object sender, EventArgs e)
     {
         // I don't know a better way to determine when the popup has finished its

@@ -1,27 +1,88 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
+using InteropDependencies.ExternalWebAccess;
+using HelpTopics = InteropDependencies.ExternalWebAccess.HelpTopics;
+using IUrlLauncherGate = InteropDependencies.ExternalWebAccess.IUrlLauncherGate;
+using WPFCamtasia.ToolPanel.Annotations;
+using WPFCamtasia.ToolPanel.Effects;
+using WPFCamtasia.Transitions;
 using WPFCommonFiles;
+using WPFCommonFiles.DataTypes;
 using WPFCommonFiles.Interfaces;
+using WPFCommonFiles.Onboarding;
+using WPFCommonFiles.Shortcuts;
+using WPFCommonViewModel.Command;
 using WPFCommonViewModel.ViewModel;
+using ToolMode = InteropDependencies.ToolMode;
+using Resources = WPFElementsRes.Properties.Resources;
+using ToolModeEventArgs = WPFCommonFiles.ToolModeEventArgs;
+using ToolChangeEventArgs = WPFCommonFiles.ToolChangeEventArgs;
 
 namespace WPFCamtasia.ViewModel
 {
     /// <summary>
-    /// The editor's tool manager, the tool panel's data context (MainWindow sets it). The active
-    /// tool is the tool switcher's current tool; while the editor is locked, IsEditorLocked tells
-    /// the tools to ignore editing input.
+    /// The editor's tool manager, the tool panel's data context (MainWindow sets it). It holds one
+    /// tool (<see cref="ToolViewModel"/>) per tool panel, and hands each panel its view model. The
+    /// active tool is the tool switcher's current tool: a tool button's click and a request to show
+    /// a tool mode go through the switcher; while the editor is locked, IsEditorLocked tells the
+    /// tools to ignore editing input.
     /// </summary>
     public class ToolManager : ViewModelBase, IToolManager
     {
         private readonly IToolSwitcher _toolSwitcher;
         private bool _isEditorLocked;
 
-        public ToolManager(IToolSwitcher toolSwitcher, VoiceNarration.INarrationViewModel narrationVM)
+        public ToolManager(IToolSwitcher toolSwitcher, VoiceNarration.INarrationViewModel narrationVM, IEditorConfig editorConfig, IShortcutProvider shortcutProvider,
+            IOnboardingToolTipProvider onboardingToolTipProvider, IUrlLauncherGate urlLauncherGate, ICaptionsViewModel captionsVM, IAnnotationManager annotationsVM,
+            ITransitionsToolViewModel transitionsVM, Library.LibraryViewModel libraryVM, ZoomPanTabViewModel zoomPanVM, IToolPanelBehaviorsViewModel behaviorsVM,
+            IMainWindowCommandProvider mainWindowCommands)
         {
             _toolSwitcher = toolSwitcher ?? throw new ArgumentNullException(nameof(toolSwitcher));
             NarrationVM = narrationVM ?? throw new ArgumentNullException(nameof(narrationVM));
+            CaptionsVM = captionsVM;
+            AnnotationsVM = annotationsVM;
+            TransitionsVM = transitionsVM;
+            LibraryVM = libraryVM;
+            ZoomPanVM = zoomPanVM;
+            BehaviorsVM = behaviorsVM;
+            MainWindowCommands = mainWindowCommands;
+
+            // The tools whose panels the editor holds, each named by its short tool tip.
+            var onlineHelpCommand = new RelayCommand<HelpTopics>(urlLauncherGate.LaunchOnlineHelp);
+            ToolViewModel Tool(ToolMode toolMode, string toolName) =>
+                new ToolViewModel(toolMode, toolName, editorConfig, false, false, onlineHelpCommand, toolSwitcher, shortcutProvider, onboardingToolTipProvider);
+            Tools = new List<ToolViewModel>
+            {
+                Tool(ToolMode.MediaBin, Resources.IDS_Short_Tooltip_Tools_Media),
+                Tool(ToolMode.Library, Resources.IDS_Tooltip_Simple_Tools_Library),
+                Tool(ToolMode.Annotations, Resources.IDS_Tooltip_Simple_Tools_Annotations),
+                Tool(ToolMode.Transitions, Resources.IDS_Tooltip_Simple_Tools_Transitions),
+                Tool(ToolMode.Animations, Resources.IDS_Tooltip_Simple_Tools_Animations),
+                Tool(ToolMode.Behaviors, Resources.IDS_Tooltip_Simple_Tools_Behaviors),
+                Tool(ToolMode.VoiceNarration, Resources.IDS_Tooltip_Simple_Tools_Narration),
+                Tool(ToolMode.Captions, Resources.IDS_Tooltip_Simple_Tools_Captions),
+            };
         }
 
         public VoiceNarration.INarrationViewModel NarrationVM { get; }
+        public ICaptionsViewModel CaptionsVM { get; }
+        public IAnnotationManager AnnotationsVM { get; }
+        public ITransitionsToolViewModel TransitionsVM { get; }
+        public Library.LibraryViewModel LibraryVM { get; }
+        public ZoomPanTabViewModel ZoomPanVM { get; }
+        public IToolPanelBehaviorsViewModel BehaviorsVM { get; }
+        public IMainWindowCommandProvider MainWindowCommands { get; }
+
+        /// <summary>
+        /// The tool bar's tools, in the order they are shown.
+        /// </summary>
+        public IReadOnlyList<ToolViewModel> Tools { get; }
+
+        /// <summary>
+        /// The tool whose panel the panel host shows; none until a tool is chosen.
+        /// </summary>
+        public IToolViewModel CurrentTool => _toolSwitcher.CurrentTool;
 
         public bool IsAnyToolActive => _toolSwitcher.CurrentTool != null;
 
@@ -31,14 +92,25 @@ namespace WPFCamtasia.ViewModel
             private set => SetProperty(ref _isEditorLocked, value);
         }
 
+        /// <summary>
+        /// A tool button's click: the switcher opens the tool, or closes it when it is open.
+        /// </summary>
+        public void ToolButtonClick(IToolViewModel tool) => _toolSwitcher.ToolButtonClick(tool);
+
         public void Initialize()
         {
             _toolSwitcher.ActiveToolChanged += OnActiveToolChanged;
+            _toolSwitcher.OnShowToolMode += OnShowToolMode;
+            AnnotationsVM.Initialize();
+            TransitionsVM.Initialize();
+            BehaviorsVM.Initialize();
         }
 
         public void CleanUp()
         {
             _toolSwitcher.ActiveToolChanged -= OnActiveToolChanged;
+            _toolSwitcher.OnShowToolMode -= OnShowToolMode;
+            TransitionsVM.CleanUp();
         }
 
         public void SetEditorLocked(bool isLocked)
@@ -46,9 +118,23 @@ namespace WPFCamtasia.ViewModel
             IsEditorLocked = isLocked;
         }
 
+        /// <summary>
+        /// A tool mode asked for (the bin's new items, the captions, the library ...) opens the tool
+        /// of that mode; a mode no tool has leaves the current tool.
+        /// </summary>
+        private void OnShowToolMode(object sender, ToolModeEventArgs e)
+        {
+            var tool = Tools.FirstOrDefault(t => t.ToolMode == e.ToolModeToShow);
+            if (tool != null)
+                _toolSwitcher.SetCurrentTool(tool);
+        }
+
         private void OnActiveToolChanged(object sender, ToolChangeEventArgs e)
         {
+            foreach (var tool in Tools)
+                tool.IsSelected = tool == _toolSwitcher.CurrentTool;
             OnPropertyChanged(nameof(IsAnyToolActive));
+            OnPropertyChanged(nameof(CurrentTool));
         }
     }
 }

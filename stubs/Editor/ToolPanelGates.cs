@@ -1,0 +1,115 @@
+// Stand-in for the native engine's answers to the editor's tool panels: a callout added at the playhead
+// goes on a new track above the mixer's tracks, a transition goes on the media selected, a quiz on the
+// one media selected and a behavior on the selected media the timeline holds; each is kept and the
+// callout, transition and quiz reported through the track and timeline gates' events. Nothing is
+// rendered; the zoom scale the animations panel sets is kept. The media bin's placing code is not used for callouts, as a callout is no file of the bin.
+using System.Collections.Generic;
+using System.Linq;
+using InteropDependencies;
+using WPFCommonFiles;
+using WPFCommonFiles.Interfaces;
+using MediaTypes = InteropDependencies.Media.MediaTypes;
+
+namespace Editor
+{
+    public partial class TimelineGate
+    {
+        /// <summary>
+        /// The callouts placed on the timeline: the definition file and type of each, by media id.
+        /// </summary>
+        public Dictionary<ObjectId, (string FilePath, string Type)> Callouts { get; } = new Dictionary<ObjectId, (string, string)>();
+
+        /// <summary>
+        /// The quizzes added to media: the media each is on, by quiz id.
+        /// </summary>
+        public Dictionary<ObjectId, ObjectId> MediaQuizzes { get; } = new Dictionary<ObjectId, ObjectId>();
+
+        /// <summary>
+        /// The effects added to media on the timeline, by media id.
+        /// </summary>
+        public Dictionary<ObjectId, List<string>> Effects { get; } = new Dictionary<ObjectId, List<string>>();
+
+        public void AddCalloutToTimeline(ObjectId mixerId, string filePath, string typeName, string themeId)
+        {
+            _mediaBin.Mixer.AddTrack(mixerId, _mediaBin.Mixer.TracksOf(mixerId).Count);
+            var trackId = _mediaBin.Mixer.TracksOf(mixerId).Last();
+            var mediaId = _mediaBin.NextId();
+            _mediaBin.MediaTracks[mediaId] = trackId;
+            Callouts[mediaId] = (filePath, typeName);
+            _mediaBin.Reported?.Invoke(nameof(ITrack.MediaAddedToTrack), new MediaAddedToTrackEventArgs
+            {
+                TrackId = trackId, MediaId = mediaId, FileName = filePath, DisplayName = typeName, StartTime = PlayheadTime,
+                MediaType = MediaTypes.Callout, IsOnline = true
+            });
+        }
+
+        /// <summary>
+        /// A quiz goes on media when exactly one media on the timeline is selected.
+        /// </summary>
+        public bool CanAddQuizToSelectedMedia() => SelectedTimelineMedia().Count == 1;
+
+        public void AddQuizToSelectedMedia()
+        {
+            if (!CanAddQuizToSelectedMedia())
+                return;
+            var mediaId = SelectedTimelineMedia()[0];
+            var quizId = _mediaBin.NextId();
+            MediaQuizzes[quizId] = mediaId;
+            Reported?.Invoke(nameof(ITimeline.QuizAddedToMedia), new ParameterAddedToMediaEventArgs
+            {
+                MediaId = mediaId, ParamId = quizId, ParamTime = PlayheadTime, ParamText = "Quiz " + (Quizzes.Count + MediaQuizzes.Count)
+            });
+        }
+
+        public bool IsValidMediaForEffect(ObjectId mediaId, string effectModelName) => _mediaBin.TimelineMedia.ContainsKey(mediaId);
+
+        /// <summary>
+        /// The effect goes on each selected media on the timeline; their ids are answered.
+        /// </summary>
+        public List<ObjectId> AddEffectToSelectedMedia(string effectFilePath)
+        {
+            var mediaIds = SelectedTimelineMedia();
+            foreach (var mediaId in mediaIds)
+            {
+                if (!Effects.ContainsKey(mediaId))
+                    Effects[mediaId] = new List<string>();
+                Effects[mediaId].Add(effectFilePath);
+            }
+            return mediaIds;
+        }
+
+        private List<ObjectId> SelectedTimelineMedia() => _selection.GetSelectedMedia().Where(_mediaBin.MediaTracks.ContainsKey).ToList();
+    }
+
+    public partial class TrackGate
+    {
+        /// <summary>
+        /// The transition on each media, by media id.
+        /// </summary>
+        public Dictionary<ObjectId, string> Transitions { get; } = new Dictionary<ObjectId, string>();
+
+        public bool IsValidMediaForTransitionSelected() => _selection.GetSelectedMedia().Any(_mediaBin.MediaTracks.ContainsKey);
+
+        public void AddTransitionToSelectedMedias(string transitionName)
+        {
+            foreach (var mediaId in _selection.GetSelectedMedia().Where(_mediaBin.MediaTracks.ContainsKey).ToList())
+            {
+                Transitions[mediaId] = transitionName;
+                _mediaBin.Reported?.Invoke(nameof(ITrack.TransitionChanged), new TransitionChangedArgs
+                {
+                    TrackId = _mediaBin.MediaTracks[mediaId], MediaId = mediaId, Name = transitionName, LeftMediaId = mediaId
+                });
+            }
+        }
+    }
+
+    public partial class EditorEngine
+    {
+        /// <summary>
+        /// The zoom-n-pan scale the editor last set, in percent.
+        /// </summary>
+        public int ZoomScale { get; private set; } = 100;
+
+        public void SetZoomScaleValue(int nScale, bool draggingSlider) => ZoomScale = nScale;
+    }
+}
