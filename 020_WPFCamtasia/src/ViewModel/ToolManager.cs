@@ -9,6 +9,7 @@ using WPFCamtasia.ToolPanel.Effects;
 using WPFCamtasia.Transitions;
 using WPFCommonFiles;
 using WPFCommonFiles.DataTypes;
+using WPFCommonFiles.Favorites;
 using WPFCommonFiles.Interfaces;
 using WPFCommonFiles.Onboarding;
 using WPFCommonFiles.Shortcuts;
@@ -31,12 +32,13 @@ namespace WPFCamtasia.ViewModel
     public class ToolManager : ViewModelBase, IToolManager
     {
         private readonly IToolSwitcher _toolSwitcher;
+        private readonly Favorites.IFavoritesRepository _favoritesRepository;
         private bool _isEditorLocked;
 
         public ToolManager(IToolSwitcher toolSwitcher, VoiceNarration.INarrationViewModel narrationVM, IEditorConfig editorConfig, IShortcutProvider shortcutProvider,
             IOnboardingToolTipProvider onboardingToolTipProvider, IUrlLauncherGate urlLauncherGate, ICaptionsViewModel captionsVM, IAnnotationManager annotationsVM,
             ITransitionsToolViewModel transitionsVM, Library.LibraryViewModel libraryVM, ZoomPanTabViewModel zoomPanVM, IToolPanelBehaviorsViewModel behaviorsVM,
-            IMainWindowCommandProvider mainWindowCommands)
+            IMainWindowCommandProvider mainWindowCommands, IFavoritesViewModel favoritesVM, Favorites.IFavoritesRepository favoritesRepository)
         {
             _toolSwitcher = toolSwitcher ?? throw new ArgumentNullException(nameof(toolSwitcher));
             NarrationVM = narrationVM ?? throw new ArgumentNullException(nameof(narrationVM));
@@ -47,6 +49,8 @@ namespace WPFCamtasia.ViewModel
             ZoomPanVM = zoomPanVM;
             BehaviorsVM = behaviorsVM;
             MainWindowCommands = mainWindowCommands;
+            FavoritesVM = favoritesVM;
+            _favoritesRepository = favoritesRepository;
 
             // The tools whose panels the editor holds, each named by its short tool tip.
             var onlineHelpCommand = new RelayCommand<HelpTopics>(urlLauncherGate.LaunchOnlineHelp);
@@ -62,6 +66,7 @@ namespace WPFCamtasia.ViewModel
                 Tool(ToolMode.Behaviors, Resources.IDS_Tooltip_Simple_Tools_Behaviors),
                 Tool(ToolMode.VoiceNarration, Resources.IDS_Tooltip_Simple_Tools_Narration),
                 Tool(ToolMode.Captions, Resources.IDS_Tooltip_Simple_Tools_Captions),
+                Tool(ToolMode.Favorites, Resources.IDS_Tooltip_Simple_Tools_Favorites),
             };
         }
 
@@ -73,6 +78,7 @@ namespace WPFCamtasia.ViewModel
         public ZoomPanTabViewModel ZoomPanVM { get; }
         public IToolPanelBehaviorsViewModel BehaviorsVM { get; }
         public IMainWindowCommandProvider MainWindowCommands { get; }
+        public IFavoritesViewModel FavoritesVM { get; }
 
         /// <summary>
         /// The tool bar's tools, in the order they are shown.
@@ -104,6 +110,12 @@ namespace WPFCamtasia.ViewModel
             AnnotationsVM.Initialize();
             TransitionsVM.Initialize();
             BehaviorsVM.Initialize();
+            // The favorites list the items of the tools whose finders it is given, once the
+            // favorites file is read.
+            FavoritesVM.AttachFinder((WPFCommonFiles.Favorites.IFavoriteItemsFinder)AnnotationsVM);
+            FavoritesVM.AttachFinder(TransitionsVM);
+            FavoritesVM.AttachFinder(BehaviorsVM);
+            _favoritesRepository.Load();
         }
 
         public void CleanUp()
