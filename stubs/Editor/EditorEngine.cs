@@ -628,7 +628,8 @@ namespace Editor
         public IAudioAnalyzerGate GetAudioAnalyzerGate() => AudioAnalyzerGate;
 
         // The gates below answer through GateProxy: they keep event subscriptions and refuse the rest,
-        // as the stand-in holds no resource strings, cursor clicks, thumbnails or debug dialogs.
+        // as the stand-in holds no resource strings, cursor clicks, thumbnails or debug dialogs (the
+        // callout thumbnails asked for are kept, see ToolPanelGates.cs).
         public OnboardingGate OnboardingGate { get; } = new OnboardingGate();
 
         public InteropDependencies.Resources.IResourcesGate ResourcesGate { get; } = GateProxy.Create<InteropDependencies.Resources.IResourcesGate>(new object());
@@ -638,7 +639,7 @@ namespace Editor
         private IThumbnailLoaderGate _thumbnailLoader;
         private INativeErrorMessageDisplayerManaged _debugDialogProvider;
 
-        public IThumbnailLoaderGate GetThumbnailLoaderGate() => _thumbnailLoader ??= GateProxy.Create<IThumbnailLoaderGate>(new object());
+        public IThumbnailLoaderGate GetThumbnailLoaderGate() => _thumbnailLoader ??= GateProxy.Create<IThumbnailLoaderGate>(new ThumbnailLoader());
 
         public InProductMessageProviderGate InProductMessages { get; } = new InProductMessageProviderGate();
 

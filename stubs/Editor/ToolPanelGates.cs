@@ -2,7 +2,8 @@
 // goes on a new track above the mixer's tracks, a transition goes on the media selected, a quiz on the
 // one media selected and a behavior on the selected media the timeline holds; each is kept and the
 // callout, transition and quiz reported through the track and timeline gates' events. Nothing is
-// rendered; the zoom scale the animations panel sets is kept. The media bin's placing code is not used for callouts, as a callout is no file of the bin.
+// rendered: a callout's thumbnail asked for is kept and none is drawn (the callouts panel asks for one
+// per callout as it loads); the zoom scale the animations panel sets is kept. The media bin's placing code is not used for callouts, as a callout is no file of the bin.
 using System.Collections.Generic;
 using System.Linq;
 using InteropDependencies;
@@ -111,5 +112,20 @@ namespace Editor
         public int ZoomScale { get; private set; } = 100;
 
         public void SetZoomScaleValue(int nScale, bool draggingSlider) => ZoomScale = nScale;
+    }
+
+    /// <summary>
+    /// What the thumbnail loader gate (through <see cref="GateProxy"/>) is told of callouts.
+    /// </summary>
+    public class ThumbnailLoader
+    {
+        /// <summary>
+        /// The callout files whose thumbnails were asked for.
+        /// </summary>
+        public List<string> CalloutThumbnailsAsked { get; } = new List<string>();
+
+        public void GenerateCalloutBitmap(string filePath, string type, int width, int height, string requestSource) => CalloutThumbnailsAsked.Add(filePath);
+
+        public void GenerateCalloutBitmap(string filePath, string type, int width, int height, string requestSource, string theme) => CalloutThumbnailsAsked.Add(filePath);
     }
 }
