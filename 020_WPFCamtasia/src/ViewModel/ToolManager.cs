@@ -38,7 +38,8 @@ namespace WPFCamtasia.ViewModel
         public ToolManager(IToolSwitcher toolSwitcher, VoiceNarration.INarrationViewModel narrationVM, IEditorConfig editorConfig, IShortcutProvider shortcutProvider,
             IOnboardingToolTipProvider onboardingToolTipProvider, IUrlLauncherGate urlLauncherGate, ICaptionsViewModel captionsVM, IAnnotationManager annotationsVM,
             ITransitionsToolViewModel transitionsVM, Library.LibraryViewModel libraryVM, ZoomPanTabViewModel zoomPanVM, IToolPanelBehaviorsViewModel behaviorsVM,
-            IMainWindowCommandProvider mainWindowCommands, IFavoritesViewModel favoritesVM, Favorites.IFavoritesRepository favoritesRepository)
+            IMainWindowCommandProvider mainWindowCommands, IFavoritesViewModel favoritesVM, Favorites.IFavoritesRepository favoritesRepository,
+            IToolPanelVisualEffectsViewModel visualEffectsVM, IToolPanelAudioEffectsViewModel audioEffectsVM, IToolPanelCursorEffectsViewModel cursorEffectsVM)
         {
             _toolSwitcher = toolSwitcher ?? throw new ArgumentNullException(nameof(toolSwitcher));
             NarrationVM = narrationVM ?? throw new ArgumentNullException(nameof(narrationVM));
@@ -50,6 +51,9 @@ namespace WPFCamtasia.ViewModel
             BehaviorsVM = behaviorsVM;
             MainWindowCommands = mainWindowCommands;
             FavoritesVM = favoritesVM;
+            VisualEffectsVM = visualEffectsVM;
+            AudioEffectsVM = audioEffectsVM;
+            CursorEffectsVM = cursorEffectsVM;
             _favoritesRepository = favoritesRepository;
 
             // The tools whose panels the editor holds, each named by its short tool tip.
@@ -64,6 +68,9 @@ namespace WPFCamtasia.ViewModel
                 Tool(ToolMode.Transitions, Resources.IDS_Tooltip_Simple_Tools_Transitions),
                 Tool(ToolMode.Animations, Resources.IDS_Tooltip_Simple_Tools_Animations),
                 Tool(ToolMode.Behaviors, Resources.IDS_Tooltip_Simple_Tools_Behaviors),
+                Tool(ToolMode.VisualEffects, Resources.IDS_Tooltip_Simple_Tools_VisualEffects),
+                Tool(ToolMode.AudioEffects, Resources.IDS_Tooltip_Simple_Tools_AudioEffects),
+                Tool(ToolMode.CursorEffects, Resources.IDS_Tooltip_Simple_Tools_CursorEffects),
                 Tool(ToolMode.VoiceNarration, Resources.IDS_Tooltip_Simple_Tools_Narration),
                 Tool(ToolMode.Captions, Resources.IDS_Tooltip_Simple_Tools_Captions),
                 Tool(ToolMode.Favorites, Resources.IDS_Tooltip_Simple_Tools_Favorites),
@@ -79,6 +86,9 @@ namespace WPFCamtasia.ViewModel
         public IToolPanelBehaviorsViewModel BehaviorsVM { get; }
         public IMainWindowCommandProvider MainWindowCommands { get; }
         public IFavoritesViewModel FavoritesVM { get; }
+        public IToolPanelVisualEffectsViewModel VisualEffectsVM { get; }
+        public IToolPanelAudioEffectsViewModel AudioEffectsVM { get; }
+        public IToolPanelCursorEffectsViewModel CursorEffectsVM { get; }
 
         /// <summary>
         /// The tool bar's tools, in the order they are shown.
@@ -110,11 +120,17 @@ namespace WPFCamtasia.ViewModel
             AnnotationsVM.Initialize();
             TransitionsVM.Initialize();
             BehaviorsVM.Initialize();
+            VisualEffectsVM.Initialize();
+            AudioEffectsVM.Initialize();
+            CursorEffectsVM.Initialize();
             // The favorites list the items of the tools whose finders it is given, once the
             // favorites file is read.
             FavoritesVM.AttachFinder((WPFCommonFiles.Favorites.IFavoriteItemsFinder)AnnotationsVM);
             FavoritesVM.AttachFinder(TransitionsVM);
             FavoritesVM.AttachFinder(BehaviorsVM);
+            FavoritesVM.AttachFinder(VisualEffectsVM);
+            FavoritesVM.AttachFinder(AudioEffectsVM);
+            FavoritesVM.AttachFinder(CursorEffectsVM);
             _favoritesRepository.Load();
         }
 
