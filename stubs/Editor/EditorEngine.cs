@@ -35,6 +35,8 @@ namespace Editor
                 GateProxy.Raise(MediaBinGate, eventName, e);
                 if (_track != null)
                     GateProxy.Raise(_track, eventName, e);
+                if (_timeline != null)
+                    GateProxy.Raise(_timeline, eventName, e);
             };
             Selection = new Selection(MediaBin);
             SelectionGate = GateProxy.Create<ISelectionGate>(Selection);
@@ -485,6 +487,7 @@ namespace Editor
             _mainMixerReported = true;
             MainMixerId = Mixer.NextId();
             GateProxy.Raise(_timeline, nameof(ITimeline.MixerAdded), new WPFCommonFiles.MixerEventArgs { MixerId = MainMixerId });
+            GateProxy.Raise(_timeline, nameof(ITimeline.OpenTabForMixer), new InteropDependencies.Timeline.OpenTabForMixerEventArgs(MainMixerId));
             Mixer.AddTrack(MainMixerId, 0);
         }
 

@@ -1,8 +1,9 @@
 // Stand-in for the native engine's media bin: it keeps the source files added to the project and the
-// media placed on the timeline from them (a media id each, on a track of the mixer), and reads nothing
-// from them but their extension (video, audio or image). Each change is reported as the engine
-// does: the bin's items through the media bin gate's UpdateBinItems, the media placed on, taken off
-// or moved between tracks through the track gate's events.
+// media placed on the timeline from them (a media id each, on a track of the mixer, with a start and a
+// duration), and reads nothing from them but their extension (video, audio or image), so each media
+// lasts the same. Each change is reported as the engine does: the bin's items through the media bin
+// gate's UpdateBinItems, the media placed on, taken off, moved between tracks or moved in time through
+// the track gate's events, and the timeline's new duration through the timeline gate's.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -39,6 +40,28 @@ namespace Editor
         /// The track each media on the timeline lies on, by media id.
         /// </summary>
         public Dictionary<ObjectId, ObjectId> MediaTracks { get; } = new Dictionary<ObjectId, ObjectId>();
+
+        /// <summary>
+        /// The stand-in reads no media's length: each lasts five seconds at the edit rate the editor
+        /// starts at (30 units a second).
+        /// </summary>
+        public const long MediaDuration = 150;
+
+        /// <summary>
+        /// The start of each media on the timeline on its track, by media id.
+        /// </summary>
+        public Dictionary<ObjectId, long> MediaStarts { get; } = new Dictionary<ObjectId, long>();
+
+        /// <summary>
+        /// The end of what the track holds (0 for an empty track).
+        /// </summary>
+        public long EndOfTrack(ObjectId trackId) => MediaTracks.Where(m => m.Value == trackId).Select(m => MediaStarts[m.Key] + MediaDuration).DefaultIfEmpty(0).Max();
+
+        /// <summary>
+        /// The timeline lasts until the end of its last media.
+        /// </summary>
+        private void ReportDuration() => Reported?.Invoke(nameof(WPFCommonFiles.Interfaces.ITimeline.TimelineDurationChanged),
+            new TimelineDurationEventArgs { Duration = MediaStarts.Values.Select(s => s + MediaDuration).DefaultIfEmpty(0).Max() });
 
         /// <summary>
         /// Given the name of the media bin or track gate's event and its arguments on each change;
@@ -90,7 +113,8 @@ namespace Editor
         }
 
         /// <summary>
-        /// Places a media of each file on the track, adding the files not yet in the bin to it.
+        /// Places a media of each file on the track, one after another from the end of what it
+        /// holds, adding the files not yet in the bin to it.
         /// </summary>
         public CreatedObjectIds PlaceMedia(ObjectId trackId, IEnumerable<string> fileNames)
         {
@@ -99,40 +123,69 @@ namespace Editor
             foreach (var fileName in fileNames)
             {
                 var mediaId = NextId();
+                var start = EndOfTrack(trackId);
                 TimelineMedia[mediaId] = fileName;
                 MediaTracks[mediaId] = trackId;
+                MediaStarts[mediaId] = start;
                 created.MediaIds.Add(mediaId);
                 Reported?.Invoke(nameof(WPFCommonFiles.Interfaces.ITrack.MediaAddedToTrack), new MediaAddedToTrackEventArgs
                 {
                     TrackId = trackId, MediaId = mediaId, FileName = fileName, DisplayName = Path.GetFileName(fileName),
-                    MediaType = TypeOf(fileName), IsOnline = File.Exists(fileName)
+                    MediaType = TypeOf(fileName), IsOnline = File.Exists(fileName), StartTime = start, Duration = MediaDuration, Stretch = 1
                 });
             }
+            ReportDuration();
             return created;
         }
 
         /// <summary>
-        /// Takes the media off the timeline.
+        /// Takes the media off the timeline; a ripple moves the later media of each one's track
+        /// back by its duration, closing the gap.
         /// </summary>
-        public void RemoveMedia(IEnumerable<ObjectId> mediaIds)
+        public void RemoveMedia(IEnumerable<ObjectId> mediaIds, bool ripple = false)
         {
             foreach (var mediaId in mediaIds.Where(TimelineMedia.ContainsKey).ToList())
             {
                 TimelineMedia.Remove(mediaId);
                 MediaTracks.Remove(mediaId, out var trackId);
+                MediaStarts.Remove(mediaId, out var start);
                 Reported?.Invoke(nameof(WPFCommonFiles.Interfaces.ITrack.MediaRemovedFromTrack), new MediaRemovedFromTrackEventArgs { TrackId = trackId, MediaId = mediaId });
+                if (ripple)
+                {
+                    foreach (var later in MediaTracks.Where(m => m.Value == trackId && MediaStarts[m.Key] > start).Select(m => m.Key).ToList())
+                        SetStart(later, MediaStarts[later] - MediaDuration);
+                }
             }
+            ReportDuration();
         }
 
         /// <summary>
-        /// Moves the media to another track.
+        /// Moves the media to a track (its own or another) and a start, which is not before the
+        /// timeline's start.
         /// </summary>
-        public void MoveMedia(ObjectId mediaId, ObjectId toTrackId)
+        public void MoveMedia(ObjectId mediaId, ObjectId toTrackId, long start)
         {
-            if (!MediaTracks.TryGetValue(mediaId, out var trackId) || trackId == toTrackId)
+            if (!MediaTracks.TryGetValue(mediaId, out var trackId))
                 return;
-            MediaTracks[mediaId] = toTrackId;
-            Reported?.Invoke(nameof(WPFCommonFiles.Interfaces.ITrack.MediaMovedToTrack), new MediaMovedToTrackEventArgs { TrackId = trackId, MediaId = mediaId, ToTrackId = toTrackId });
+            if (trackId != toTrackId)
+            {
+                MediaTracks[mediaId] = toTrackId;
+                Reported?.Invoke(nameof(WPFCommonFiles.Interfaces.ITrack.MediaMovedToTrack), new MediaMovedToTrackEventArgs { TrackId = trackId, MediaId = mediaId, ToTrackId = toTrackId });
+            }
+            SetStart(mediaId, Math.Max(0, start));
+            ReportDuration();
+        }
+
+        private void SetStart(ObjectId mediaId, long start)
+        {
+            if (MediaStarts[mediaId] == start)
+                return;
+            MediaStarts[mediaId] = start;
+            Reported?.Invoke(nameof(WPFCommonFiles.Interfaces.ITrack.MediaChangedOnTrack), new MediaChangedOnTrackEventArgs
+            {
+                TrackId = MediaTracks[mediaId], MediaId = mediaId, StartTimeOnTrack = start, Duration = MediaDuration, Stretch = 1,
+                DisplayName = Path.GetFileName(TimelineMedia[mediaId]), IsOnline = File.Exists(TimelineMedia[mediaId])
+            });
         }
 
         /// <summary>

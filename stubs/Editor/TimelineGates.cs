@@ -1,8 +1,11 @@
 // Stand-in for the native engine's timeline: a mixer that keeps and reports the tracks added to it and
-// removed from it, a track gate that keeps the locks and the groups' expanded states it is told, and a
-// timeline gate that keeps which accelerator tables are suppressed, the playhead, the selected time
-// range and the markers and quizzes added and not yet removed; both hand the media, markers and
-// effects selected to the engine's selection. Nothing is rendered or mixed.
+// removed from it (each the timeline's initial height), a track gate that keeps the locks and the
+// groups' expanded states it is told, and a timeline gate that keeps which accelerator tables are
+// suppressed, the playhead, the selected time range and the markers and quizzes added and not yet
+// removed, moves the media dragged and removes or duplicates the media selected; both hand the media,
+// markers and effects selected to the engine's selection. It trims, groups, stitches, repeats and
+// snaps nothing and holds no Rev media or dynamic captions, so it answers no to those questions.
+// Nothing is rendered or mixed.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -42,7 +45,7 @@ namespace Editor
             if (!_tracks.ContainsKey(mixerId))
                 _tracks[mixerId] = new List<ObjectId>();
             _tracks[mixerId].Insert(Math.Min(index, _tracks[mixerId].Count), trackId);
-            TrackAdded?.Invoke(this, new TrackAddedEventArgs { TrackId = trackId, MixerId = mixerId, TrackIndex = index, TrackName = "Track " + (index + 1) });
+            TrackAdded?.Invoke(this, new TrackAddedEventArgs { TrackId = trackId, MixerId = mixerId, TrackIndex = index, TrackName = "Track " + (index + 1), TrackHeight = WPFTimeline.ViewModel.TrackViewModel.TrackDefaults.InitialTrackHeight });
         }
 
         public void RemoveTrack(ObjectId trackId)
@@ -91,7 +94,18 @@ namespace Editor
         /// </summary>
         public CreatedObjectIds AddMediasToTrack(ObjectId mixerId, ObjectId suggestedTrackId, long offset, string[] files) => _mediaBin.PlaceMedia(suggestedTrackId, files);
 
-        public void RemoveMedias(List<ObjectId> mediaIds) => _mediaBin.RemoveMedia(mediaIds);
+        public void RemoveMedias(List<ObjectId> mediaIds) => Remove(_selection, _mediaBin, mediaIds, false);
+
+        /// <summary>
+        /// Media taken off the timeline leave the selection first.
+        /// </summary>
+        internal static void Remove(Selection selection, MediaBin mediaBin, List<ObjectId> mediaIds, bool ripple)
+        {
+            var selected = selection.GetSelectedMedia().Intersect(mediaIds).ToList();
+            if (selected.Count > 0)
+                selection.SetAreMultipleMediasSelected(selected, false);
+            mediaBin.RemoveMedia(mediaIds, ripple);
+        }
 
         public void SetIsMediaSelected(ObjectId mediaId, bool selected, bool multiple) => _selection.SetIsMediaSelected(mediaId, selected, multiple);
 
@@ -116,7 +130,9 @@ namespace Editor
         private readonly Selection _selection;
         private readonly MediaBin _mediaBin;
         private List<ObjectId> _dragged;
+        private ObjectId _dragMediaId;
         private ObjectId _dragTrackId;
+        private long _dragTime;
 
         public TimelineGate(Selection selection, MediaBin mediaBin)
         {
@@ -126,13 +142,57 @@ namespace Editor
 
         /// <summary>
         /// A drag takes the selected media with the one grabbed; when it succeeds they go to the
-        /// track the drag was last over.
+        /// track the drag was last over, moved in time as far as the grabbed one.
         /// </summary>
         public bool StartDrag(ObjectId mediaId)
         {
             _dragged = _selection.GetSelectedMedia().Append(mediaId).Distinct().ToList();
+            _dragMediaId = mediaId;
             _dragTrackId = _mediaBin.MediaTracks.GetValueOrDefault(mediaId);
+            _dragTime = _mediaBin.MediaStarts.GetValueOrDefault(mediaId);
             return true;
+        }
+
+        /// <summary>
+        /// The stand-in loads everything at once.
+        /// </summary>
+        public bool IsReady => true;
+
+        public void RemoveSelectedItems(bool ripple) => TrackGate.Remove(_selection, _mediaBin, _selection.GetSelectedMedia(), ripple);
+
+        /// <summary>
+        /// A copy of each selected media goes on its track, after what the track holds.
+        /// </summary>
+        public void DuplicateMedia() => _selection.GetSelectedMedia().ForEach(m => _mediaBin.PlaceMedia(_mediaBin.MediaTracks[m], new[] { _mediaBin.TimelineMedia[m] }));
+
+        /// <summary>
+        /// Whether a media lies in the selected time range.
+        /// </summary>
+        public bool IsAnythingInPlayheadSelection() => _mediaBin.MediaStarts.Values.Any(s => s < SelectionEndTime && s + MediaBin.MediaDuration > SelectionStartTime);
+
+        public bool IsDynamicCaptionVisualizerCallout(ObjectId mediaId) => false;
+
+        public bool CanGroupSelectedItems() => false;
+
+        public bool CanStitchSelectedItems() => false;
+
+        public bool CanRepeatMediaToLeft(ObjectId mediaId) => false;
+
+        public bool CanRepeatMediaToRight(ObjectId mediaId) => false;
+
+        /// <summary>
+        /// The stand-in snaps nothing: it keeps no snap context and gives no snap points.
+        /// </summary>
+        public void PrepareForSnapping(SnapDragContext context, long snapRadius)
+        {
+        }
+
+        public IEnumerable<SnapContext> GetDragSnapPointsAtTime(long time, bool invertSnapBehavior) => Enumerable.Empty<SnapContext>();
+
+        public IEnumerable<SnapContext> GetDragSnapPointsOnSelectedMedia(bool invertSnapBehavior) => Enumerable.Empty<SnapContext>();
+
+        public void DragFinished()
+        {
         }
 
         /// <summary>
@@ -158,6 +218,18 @@ namespace Editor
         public long SelectionEndTime { get; private set; }
 
         public void SetPlayheadTime(long time) => PlayheadTime = time;
+
+        /// <summary>
+        /// The mixer of the timeline tab the editor shows, and whether a group's tab previews it
+        /// with its context, as the editor last told.
+        /// </summary>
+        public ObjectId ActiveMixerId { get; private set; }
+
+        public bool PreviewWithContext { get; private set; }
+
+        public void NotifyActiveMixerChanged(ObjectId mixerId) => ActiveMixerId = mixerId;
+
+        public void NotifyPreviewWithContextChanged(bool previewWithContext) => PreviewWithContext = previewWithContext;
 
         public void SetSelectionStartTime(long time) => SelectionStartTime = time;
 
@@ -208,14 +280,17 @@ namespace Editor
             RemoveQuizzes(Quizzes.Keys);
         }
 
-        public void UpdateDrag(ObjectId currentTrackId, long time) => _dragTrackId = currentTrackId;
+        public void UpdateDrag(ObjectId currentTrackId, long time) => (_dragTrackId, _dragTime) = (currentTrackId, time);
 
-        public void RippleInsertUpdateDrag(ObjectId currentTrackId, long time) => _dragTrackId = currentTrackId;
+        public void RippleInsertUpdateDrag(ObjectId currentTrackId, long time) => UpdateDrag(currentTrackId, time);
 
         public void EndDrag(bool dragSuccess)
         {
             if (dragSuccess && _dragged != null)
-                _dragged.ForEach(mediaId => _mediaBin.MoveMedia(mediaId, _dragTrackId));
+            {
+                var offset = _dragTime - _mediaBin.MediaStarts.GetValueOrDefault(_dragMediaId);
+                _dragged.Where(_mediaBin.MediaStarts.ContainsKey).ToList().ForEach(mediaId => _mediaBin.MoveMedia(mediaId, _dragTrackId, _mediaBin.MediaStarts[mediaId] + offset));
+            }
             _dragged = null;
         }
 

@@ -126,6 +126,8 @@ namespace WPFTimeline.ViewModel.TimelineViewModel
             _trackGate.TrackIsMagneticChanged += OnTrackIsMagneticChanged;
             _trackGate.TrackIsSoloChanged += OnTrackIsSoloChanged;
             _timeline.MixerAdded += OnMixerAdded;
+            _timeline.MediaSelectionChanged += OnMediaSelectionChanged;
+            _timeline.TimelineDurationChanged += OnTimelineDurationChanged;
             _featureManager = featureManager;
             _mediaFactory = mediaFactory;
             // Without a media factory the timeline shows no media the engine adds.
@@ -153,7 +155,22 @@ namespace WPFTimeline.ViewModel.TimelineViewModel
             _hasMixer = true;
             MediaProvider.InitializeNewMediaList(this);
             TrackProvider.InitializeNewTrackList(this);
+            // The timeline shows the mixer's live media and track lists.
+            Initialize(null);
         }
+
+        /// <summary>
+        /// The engine's selection is applied to the media view models, which the commands and the
+        /// views read.
+        /// </summary>
+        private void OnMediaSelectionChanged(object sender, MediaSelectionChangedEventArgs e)
+        {
+            var selected = e.SelectedMediaIds.ToList();
+            foreach (var media in MediaProvider.AllMedia().ToList())
+                media.SetIsSelected(selected.Contains(media.MediaId), selected.Count > 1);
+        }
+
+        private void OnTimelineDurationChanged(object sender, TimelineDurationEventArgs e) => Duration = e.Duration;
 
         private readonly IMixer _mixer;
         private readonly ITrack _trackGate;
@@ -164,6 +181,7 @@ namespace WPFTimeline.ViewModel.TimelineViewModel
         private void OnTrackAdded(object sender, TrackAddedEventArgs e)
         {
             TrackProvider.AddTrack(e.MixerId, new TrackViewModel.TrackViewModel(e, TrackProvider, TrackModifier), e.TrackIndex);
+            MediaProvider.MediaHostWithMixerId(e.MixerId)?.RaiseTrackInfoDictionaryChanged();
         }
 
         private void OnTrackRemoved(object sender, TrackEventArgs e)
@@ -172,6 +190,7 @@ namespace WPFTimeline.ViewModel.TimelineViewModel
             if (track == null)
                 return;
             TrackProvider.RemoveTrack(track);
+            MediaProvider.MediaHostWithMixerId(track.ParentMixerId)?.RaiseTrackInfoDictionaryChanged();
             track.Dispose();
         }
 
@@ -218,6 +237,7 @@ namespace WPFTimeline.ViewModel.TimelineViewModel
                 media = _mediaFactory.CreateMediaViewModel(e, this, host, mixerId, e.MediaType.HasFlag(MediaTypes.Callout) ? _calloutNumbers.GetFreshNumber() : 0);
             }
             host.Initialize(media);
+            media.MediaTimeDetails.SetTimeInformation(e.StartTime, e.Duration, e.Stretch, 0);
             MediaProvider.AddMedia(mixerId, media);
             track.MediaList.Add(media);
         }
