@@ -113,26 +113,27 @@ namespace Editor
         }
 
         /// <summary>
-        /// Places a media of each file on the track, one after another from the end of what it
-        /// holds, adding the files not yet in the bin to it.
+        /// Places a media of each file on the track, one after another from the start given (else
+        /// from the end of what the track holds), adding the files not yet in the bin to it.
         /// </summary>
-        public CreatedObjectIds PlaceMedia(ObjectId trackId, IEnumerable<string> fileNames)
+        public CreatedObjectIds PlaceMedia(ObjectId trackId, IEnumerable<string> fileNames, long? start = null)
         {
             AddMediaToBin(fileNames.Where(f => !IsFileInSourceBin(f)).Distinct().ToArray());
             var created = new CreatedObjectIds();
             foreach (var fileName in fileNames)
             {
                 var mediaId = NextId();
-                var start = EndOfTrack(trackId);
+                start ??= EndOfTrack(trackId);
                 TimelineMedia[mediaId] = fileName;
                 MediaTracks[mediaId] = trackId;
-                MediaStarts[mediaId] = start;
+                MediaStarts[mediaId] = start.Value;
                 created.MediaIds.Add(mediaId);
                 Reported?.Invoke(nameof(WPFCommonFiles.Interfaces.ITrack.MediaAddedToTrack), new MediaAddedToTrackEventArgs
                 {
                     TrackId = trackId, MediaId = mediaId, FileName = fileName, DisplayName = Path.GetFileName(fileName),
-                    MediaType = TypeOf(fileName), IsOnline = File.Exists(fileName), StartTime = start, Duration = MediaDuration, Stretch = 1
+                    MediaType = TypeOf(fileName), IsOnline = File.Exists(fileName), StartTime = start.Value, Duration = MediaDuration, Stretch = 1
                 });
+                start += MediaDuration;
             }
             ReportDuration();
             return created;

@@ -1,6 +1,6 @@
 // Stand-in for the native engine's timeline: a mixer that keeps and reports the tracks added to it and
-// removed from it (each the timeline's initial height), a track gate that keeps the locks and the
-// groups' expanded states it is told, and a timeline gate that keeps which accelerator tables are
+// removed from it (each the timeline's initial height), a track gate that keeps (and reports) the
+// locks and hides of the tracks and the groups' expanded states it is told, and a timeline gate that keeps which accelerator tables are
 // suppressed, the playhead, the selected time range and the markers and quizzes added and not yet
 // removed, moves the media dragged and removes or duplicates the media selected; both hand the media,
 // markers and effects selected to the engine's selection. It trims, groups, stitches, repeats and
@@ -89,10 +89,9 @@ namespace Editor
         }
 
         /// <summary>
-        /// The media go on the track suggested; the stand-in keeps no media times, so the offset is
-        /// not kept.
+        /// The media go on the track suggested, one after another from the offset.
         /// </summary>
-        public CreatedObjectIds AddMediasToTrack(ObjectId mixerId, ObjectId suggestedTrackId, long offset, string[] files) => _mediaBin.PlaceMedia(suggestedTrackId, files);
+        public CreatedObjectIds AddMediasToTrack(ObjectId mixerId, ObjectId suggestedTrackId, long offset, string[] files) => _mediaBin.PlaceMedia(suggestedTrackId, files, offset);
 
         public void RemoveMedias(List<ObjectId> mediaIds) => Remove(_selection, _mediaBin, mediaIds, false);
 
@@ -113,7 +112,22 @@ namespace Editor
 
         public Dictionary<ObjectId, bool> LockedTracks { get; } = new Dictionary<ObjectId, bool>();
 
-        public void SetTrackLocked(ObjectId trackId, bool isLocked) => LockedTracks[trackId] = isLocked;
+        /// <summary>
+        /// Each lock and hide told is reported back through the track gate, as the engine does.
+        /// </summary>
+        public void SetTrackLocked(ObjectId trackId, bool isLocked)
+        {
+            LockedTracks[trackId] = isLocked;
+            _mediaBin.Reported?.Invoke(nameof(ITrack.TrackLockedChanged), new TrackLockedChangedEventArgs { TrackId = trackId, IsLocked = isLocked });
+        }
+
+        public Dictionary<ObjectId, bool> HiddenTracks { get; } = new Dictionary<ObjectId, bool>();
+
+        public void SetTrackHidden(ObjectId trackId, bool isHidden)
+        {
+            HiddenTracks[trackId] = isHidden;
+            _mediaBin.Reported?.Invoke(nameof(ITrack.TrackHiddenChanged), new TrackHiddenChangedEventArgs { TrackId = trackId, IsHidden = isHidden });
+        }
 
         public Dictionary<ObjectId, bool> ExpandedGroups { get; } = new Dictionary<ObjectId, bool>();
 

@@ -43,6 +43,8 @@ namespace EditorStart
             container.Resolve<IReveneraCrashReporter>().Initialize();
 
             var app = new App();
+            // The application's resources (App.xaml), loaded as an application's generated start does.
+            app.InitializeComponent();
             // The profile cached when the editor last closed is restored before anything asks whether
             // the user is signed in; the engine caches it again when the editor closes.
             var identityService = (IdentityIntegration.IdentityServiceIntegration)container.Resolve<WPFCommonFiles.Identity.IIdentityService>();

@@ -50,7 +50,8 @@ namespace WPFCamtasia.ViewModel
             ZoomMediaImporter zoomMediaImporter, Library.LibraryViewModel library, ShareManager shareManager, Theming.IThemeManagerDisplayer themeManagerDisplayer,
             Func<Type, object> resolve, WPFCommonFiles.Interfaces.IReusableDialogWrapper reusableDialogWrapper,
             IEditorRecorderFlyOutViewModel recorderFlyOut, ICamtasiaHomeWindowFactory homeWindowFactory, IMediaImporter mediaImporter,
-            IDragState dragState, WPFSharedFiles.Paths.IPathHelper pathHelper, IMasterGainSliderViewModel masterGainSlider, IProjectLoadService projectLoadService, IEventAggregator eventAggregator)
+            IDragState dragState, WPFSharedFiles.Paths.IPathHelper pathHelper, IMasterGainSliderViewModel masterGainSlider, IProjectLoadService projectLoadService, IEventAggregator eventAggregator,
+            ITimelineTabContainerViewModel timelineTabContainer, WPFCommonFiles.Analytics.IEditingAnalyticsEventTracker editingAnalyticsEventTracker)
         {
             _editorInterop = editorInterop ?? throw new ArgumentNullException(nameof(editorInterop));
             _droppedContentHandler = droppedContentHandler ?? throw new ArgumentNullException(nameof(droppedContentHandler));
@@ -91,6 +92,8 @@ namespace WPFCamtasia.ViewModel
             MediaImporter = mediaImporter;
             PathHelper = pathHelper;
             MasterGainSlider = masterGainSlider;
+            // What the timeline's drop of media and files works through.
+            (TimelineTabContainer, EventAggregator, EditingAnalyticsEventTracker) = (timelineTabContainer, eventAggregator, editingAnalyticsEventTracker);
             // Files of the library's archive type dropped on the window go to the library.
             ExplorerDropFormats = new[] { new EditorWindow.ExplorerDragDropFormat(".libzip", this, true) };
 
@@ -119,6 +122,9 @@ namespace WPFCamtasia.ViewModel
         public IMediaImporter MediaImporter { get; }
         public WPFSharedFiles.Paths.IPathHelper PathHelper { get; }
         public IMasterGainSliderViewModel MasterGainSlider { get; }
+        public ITimelineTabContainerViewModel TimelineTabContainer { get; }
+        public IEventAggregator EventAggregator { get; }
+        public WPFCommonFiles.Analytics.IEditingAnalyticsEventTracker EditingAnalyticsEventTracker { get; }
         public IEnumerable<EditorWindow.ExplorerDragDropFormat> ExplorerDropFormats { get; }
 
         /// <summary>

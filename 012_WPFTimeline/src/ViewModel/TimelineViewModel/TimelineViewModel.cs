@@ -268,6 +268,9 @@ namespace WPFTimeline.ViewModel.TimelineViewModel
             TrackProvider.GetTrack(e.TrackId)?.MediaList.Remove(media);
             toTrack.MediaList.Add(media);
             media.TrackId = e.ToTrackId;
+            // The views place the media by its track.
+            (media as MediaViewModelBase)?.OnPropertyChanged(nameof(IMediaViewModel.TrackId));
+            media.RaiseHeightChanged();
             if (toTrack.ParentMixerId != media.ParentMixerId)
             {
                 MediaProvider.MoveMediaToNewMixer(media, media.ParentMixerId, toTrack.ParentMixerId);

@@ -218,6 +218,7 @@ namespace WPFTimeline.ViewModel.ViewModelBase
             PropertiesPanelVisualState = propertiesPanelVisualState;
             EffectManager = effectManager;
             MediaManager = mediaManager;
+            MediaMoverTargetCalculator = mediaMoverTargetCalculator;
             MediaId = mediaId;
             MediaHostViewModel = mediaHost;
             _ghostMarkerLogic = ghostMarkerLogic;
@@ -272,6 +273,7 @@ namespace WPFTimeline.ViewModel.ViewModelBase
         public IPropertiesPanelVisualState PropertiesPanelVisualState { get; }
         public IEffectManager EffectManager { get; }
         public IMediaManager MediaManager { get; }
+        public IMediaMoverTargetCalculator MediaMoverTargetCalculator { get; }
         public IPlaceholderMediaPropertiesViewModel PlaceholderMediaPropertiesViewModel { get; }
         public IMediaTimeDetails MediaTimeDetails { get; }
 
