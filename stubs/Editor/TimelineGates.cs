@@ -131,6 +131,15 @@ namespace Editor
 
         public Dictionary<ObjectId, bool> ExpandedGroups { get; } = new Dictionary<ObjectId, bool>();
 
+        /// <summary>
+        /// Whether something dragged from outside the timeline (the bin, the library) is over it.
+        /// </summary>
+        public bool IsDragOverTimeline { get; private set; }
+
+        public void OnDragEnterTimeline() => IsDragOverTimeline = true;
+
+        public void OnDragLeaveTimeline() => IsDragOverTimeline = false;
+
         public void SetIsGroupExpanded(ObjectId mediaId, bool expanded) => ExpandedGroups[mediaId] = expanded;
     }
 
@@ -306,7 +315,27 @@ namespace Editor
                 _dragged.Where(_mediaBin.MediaStarts.ContainsKey).ToList().ForEach(mediaId => _mediaBin.MoveMedia(mediaId, _dragTrackId, _mediaBin.MediaStarts[mediaId] + offset));
             }
             _dragged = null;
+            foreach (var trackId in _temporaryTracks.Where(t => !_mediaBin.MediaTracks.ContainsValue(t)).ToList())
+                _mediaBin.Mixer.RemoveTrack(trackId);
+            _temporaryTracks.Clear();
         }
+
+        /// <summary>
+        /// The tracks a drag adds (one above the active mixer's tracks while the drag is above them)
+        /// or marks; those the drag leaves empty are removed when it ends.
+        /// </summary>
+        private readonly HashSet<ObjectId> _temporaryTracks = new HashSet<ObjectId>();
+
+        public void AddTemporaryTracksForDrag()
+        {
+            var tracks = _mediaBin.Mixer.TracksOf(ActiveMixerId);
+            if (_temporaryTracks.Overlaps(tracks))
+                return;
+            _mediaBin.Mixer.AddTrack(ActiveMixerId, tracks.Count);
+            _temporaryTracks.Add(_mediaBin.Mixer.TracksOf(ActiveMixerId).Last());
+        }
+
+        public void MarkTracksAsTemporary(IEnumerable<ObjectId> trackIds) => _temporaryTracks.UnionWith(trackIds);
 
         public void SelectMarker(ObjectId markerId, bool isSelected, bool multiple) => _selection.SelectMarker(markerId, isSelected, multiple);
 
