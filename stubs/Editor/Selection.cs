@@ -1,9 +1,9 @@
 // Stand-in for the native engine's timeline selection: it keeps the media, the markers and the effects
 // the editor selects (through the track, timeline and selection gates) and reports each change of
 // them, as the engine does, through the selection and timeline gates' events. Selecting all media
-// selects the media the bin placed on the timeline; the stand-in keeps no media times, so the media
-// at or beside the playhead are none, and it makes no groups, so no selected media is a group or
-// Rev media.
+// selects the media the bin placed on the timeline; the selects by the playhead select nothing (the
+// selection is not told the playhead), and the stand-in makes no groups, so no selected media is a
+// group or Rev media.
 using System;
 using System.Collections.Generic;
 using System.Linq;
