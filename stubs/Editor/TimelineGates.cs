@@ -186,7 +186,7 @@ namespace Editor
         /// <summary>
         /// A copy of each selected media goes on its track, after what the track holds.
         /// </summary>
-        public void DuplicateMedia() => _selection.GetSelectedMedia().ForEach(m => _mediaBin.PlaceMedia(_mediaBin.MediaTracks[m], new[] { _mediaBin.TimelineMedia[m] }));
+        public void DuplicateMedia() => _selection.GetSelectedMedia().Where(_mediaBin.TimelineMedia.ContainsKey).ToList().ForEach(m => _mediaBin.PlaceMedia(_mediaBin.MediaTracks[m], new[] { _mediaBin.TimelineMedia[m] }));
 
         /// <summary>
         /// Whether a media lies in the selected time range.
