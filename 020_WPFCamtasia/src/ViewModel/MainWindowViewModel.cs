@@ -51,7 +51,8 @@ namespace WPFCamtasia.ViewModel
             Func<Type, object> resolve, WPFCommonFiles.Interfaces.IReusableDialogWrapper reusableDialogWrapper,
             IEditorRecorderFlyOutViewModel recorderFlyOut, ICamtasiaHomeWindowFactory homeWindowFactory, IMediaImporter mediaImporter,
             IDragState dragState, WPFSharedFiles.Paths.IPathHelper pathHelper, IMasterGainSliderViewModel masterGainSlider, IProjectLoadService projectLoadService, IEventAggregator eventAggregator,
-            WPFCommonFiles.Onboarding.IOnboardingToolTips onboardingToolTips)
+            WPFCommonFiles.Onboarding.IOnboardingToolTips onboardingToolTips,
+            ITimelineTabContainerViewModel timelineTabContainer, WPFCommonFiles.Analytics.IEditingAnalyticsEventTracker editingAnalyticsEventTracker)
         {
             _editorInterop = editorInterop ?? throw new ArgumentNullException(nameof(editorInterop));
             _droppedContentHandler = droppedContentHandler ?? throw new ArgumentNullException(nameof(droppedContentHandler));
@@ -97,8 +98,9 @@ namespace WPFCamtasia.ViewModel
             MediaImporter = mediaImporter;
             PathHelper = pathHelper;
             MasterGainSlider = masterGainSlider;
-            EventAggregator = eventAggregator;
             OnboardingToolTips = onboardingToolTips;
+            // What the timeline's drop of media and files works through.
+            (TimelineTabContainer, EventAggregator, EditingAnalyticsEventTracker) = (timelineTabContainer, eventAggregator, editingAnalyticsEventTracker);
             // Files of the library's archive type dropped on the window go to the library.
             ExplorerDropFormats = new[] { new EditorWindow.ExplorerDragDropFormat(".libzip", this, true) };
 
@@ -127,11 +129,13 @@ namespace WPFCamtasia.ViewModel
         public IMediaImporter MediaImporter { get; }
         public WPFSharedFiles.Paths.IPathHelper PathHelper { get; }
         public IMasterGainSliderViewModel MasterGainSlider { get; }
-        public IEventAggregator EventAggregator { get; }
         /// <summary>
         /// The onboarding tips, which the window's tips toggle turns on or off.
         /// </summary>
         public WPFCommonFiles.Onboarding.IOnboardingToolTips OnboardingToolTips { get; }
+        public ITimelineTabContainerViewModel TimelineTabContainer { get; }
+        public IEventAggregator EventAggregator { get; }
+        public WPFCommonFiles.Analytics.IEditingAnalyticsEventTracker EditingAnalyticsEventTracker { get; }
         public IEnumerable<EditorWindow.ExplorerDragDropFormat> ExplorerDropFormats { get; }
 
         /// <summary>
