@@ -57,7 +57,7 @@ namespace Editor
             };
             AssetLibrary.AddToTimeline = files => MediaBin.AddMediaToTimeline(MainMixerId, files);
             TrackGate = new TrackGate(Selection, MediaBin);
-            TimelineGate = new TimelineGate(Selection, MediaBin);
+            TimelineGate = new TimelineGate(Selection, MediaBin) { PropertiesPanel = PropertiesPanel };
             TimelineGate.Reported = (eventName, e) =>
             {
                 if (_timeline != null)

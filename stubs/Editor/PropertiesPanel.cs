@@ -146,7 +146,7 @@ namespace Editor
 
         /// <summary>
         /// Adds the effect of the given file (named for its model, as the editor's effect files are) to
-        /// each media selected, as the timeline's AddEffectToSelectedMedia does, and reports it; answers
+        /// each media selected (the timeline gate's AddEffectToSelectedMedia hands on to it) and reports it; answers
         /// the media that took it.
         /// </summary>
         public List<ObjectId> AddEffectToSelectedMedia(string effectFilePath)

@@ -1,7 +1,7 @@
 // Stand-in for the native engine's answers to the editor's tool panels: a callout added at the playhead
 // goes on a new track above the mixer's tracks, a transition goes on the media selected, a quiz on the
-// one media selected and a behavior on the selected media the timeline holds; each is kept and the
-// callout, transition and quiz reported through the track and timeline gates' events. Nothing is
+// one media selected and a behavior or effect on the selected media the timeline holds (kept by the
+// properties gate, which shows it in the panel); each is kept and the callout, transition and quiz reported through the track and timeline gates' events. Nothing is
 // rendered: a callout's thumbnail asked for is kept and none is drawn (the callouts panel asks for one
 // per callout as it loads); the zoom scale the animations panel sets is kept. The media bin's placing code is not used for callouts, as a callout is no file of the bin.
 using System.Collections.Generic;
@@ -26,9 +26,9 @@ namespace Editor
         public Dictionary<ObjectId, ObjectId> MediaQuizzes { get; } = new Dictionary<ObjectId, ObjectId>();
 
         /// <summary>
-        /// The effects added to media on the timeline, by media id.
+        /// The properties gate, which keeps the effects added to media and shows them in the panel.
         /// </summary>
-        public Dictionary<ObjectId, List<string>> Effects { get; } = new Dictionary<ObjectId, List<string>>();
+        public PropertiesPanel PropertiesPanel { get; init; }
 
         public void AddCalloutToTimeline(ObjectId mixerId, string filePath, string typeName, string themeId)
         {
@@ -65,19 +65,10 @@ namespace Editor
         public bool IsValidMediaForEffect(ObjectId mediaId, string effectModelName) => _mediaBin.TimelineMedia.ContainsKey(mediaId);
 
         /// <summary>
-        /// The effect goes on each selected media on the timeline; their ids are answered.
+        /// The effect goes on each selected media on the timeline through the properties gate, which
+        /// reports it as the effect selection; their ids are answered.
         /// </summary>
-        public List<ObjectId> AddEffectToSelectedMedia(string effectFilePath)
-        {
-            var mediaIds = SelectedTimelineMedia();
-            foreach (var mediaId in mediaIds)
-            {
-                if (!Effects.ContainsKey(mediaId))
-                    Effects[mediaId] = new List<string>();
-                Effects[mediaId].Add(effectFilePath);
-            }
-            return mediaIds;
-        }
+        public List<ObjectId> AddEffectToSelectedMedia(string effectFilePath) => PropertiesPanel.AddEffectToSelectedMedia(effectFilePath);
 
         private List<ObjectId> SelectedTimelineMedia() => _selection.GetSelectedMedia().Where(_mediaBin.MediaTracks.ContainsKey).ToList();
     }

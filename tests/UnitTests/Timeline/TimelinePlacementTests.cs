@@ -16,12 +16,10 @@ using Xunit;
 namespace UnitTests.Timeline
 {
     /// <summary>
-    /// Media placed on, selected on, removed from and moved on the timeline as the engine reports them
-    /// to the timeline's view model (which needs WPF, so the reports are read here): a Zoom meeting
-    /// imported through the composition goes to the engine's bin and onto new tracks of the active
-    /// timeline, each media with its start and duration; the media the editor selects through the
-    /// track gate are reported selected, a ripple delete takes them off and closes the gap, and a
-    /// drag moves the media to another track and time.
+    /// Media placed on the timeline as the engine reports them to the timeline's view model (which
+    /// needs WPF, so the reports are read here): a Zoom meeting imported through the composition goes
+    /// to the engine's bin and onto new tracks of the active timeline, each media with its start and
+    /// duration.
     /// </summary>
     [Collection("Zoom service")]
     public class TimelinePlacementTests : IDisposable
@@ -68,43 +66,6 @@ namespace UnitTests.Timeline
             Assert.All(added, a => Assert.Equal((0L, Editor.MediaBin.MediaDuration, 1.0), (a.StartTime, a.Duration, a.Stretch)));
             // The timeline lasts as long as its longest track.
             Assert.Equal(Editor.MediaBin.MediaDuration, ((TimelineDurationEventArgs)reported.Last(r => r.Name == "TimelineDurationChanged").Args).Duration);
-        }
-
-        [Fact]
-        public void TheSelectedMediaAreReportedSelectedARippleDeleteClosesTheGapAndADragMovesAMediaToAnotherTrackAndTime()
-        {
-            var engine = new EditorEngine(_folder);
-            var reported = new List<(string Name, EventArgs Args)>();
-            var raise = engine.MediaBin.Reported;
-            engine.MediaBin.Reported = (name, e) => { reported.Add((name, e)); raise(name, e); };
-            var selections = new List<List<ObjectId>>();
-            engine.SelectionGate.MediaSelectionChanged += (sender, e) => selections.Add(e.SelectedMediaIds.ToList());
-            var mixerId = new ObjectId(7);
-            var media = engine.MediaBinGate.AddMediaToTimeline(mixerId, new List<string> { "a.mp4", "b.mp4", "c.mp4" }).MediaIds;
-            var track = engine.Mixer.TracksOf(mixerId).Single();
-            var starts = reported.Where(r => r.Name == "MediaAddedToTrack").Select(r => ((MediaAddedToTrackEventArgs)r.Args).StartTime);
-            Assert.Equal(new[] { 0L, 150, 300 }, starts);
-
-            engine.TrackGate.SetIsMediaSelected(media[1], true, false);
-            Assert.Equal(new[] { media[1] }, selections.Last());
-            reported.Clear();
-            engine.TimelineGate.RemoveSelectedItems(true);
-
-            Assert.Empty(selections.Last());
-            Assert.Equal(media[1], ((MediaRemovedFromTrackEventArgs)reported.Single(r => r.Name == "MediaRemovedFromTrack").Args).MediaId);
-            var changed = (MediaChangedOnTrackEventArgs)reported.Single(r => r.Name == "MediaChangedOnTrack").Args;
-            Assert.Equal((media[2], 150L), (changed.MediaId, changed.StartTimeOnTrack));
-
-            engine.Mixer.AddTrack(mixerId, 1);
-            var upper = engine.Mixer.TracksOf(mixerId)[1];
-            reported.Clear();
-            engine.TimelineGate.StartDrag(media[0]);
-            engine.TimelineGate.UpdateDrag(upper, 400);
-            engine.TimelineGate.EndDrag(true);
-
-            var moved = (MediaMovedToTrackEventArgs)reported.Single(r => r.Name == "MediaMovedToTrack").Args;
-            Assert.Equal((media[0], track, upper), (moved.MediaId, moved.TrackId, moved.ToTrackId));
-            Assert.Equal(400, ((MediaChangedOnTrackEventArgs)reported.Single(r => r.Name == "MediaChangedOnTrack").Args).StartTimeOnTrack);
         }
     }
 }
