@@ -197,6 +197,14 @@ namespace Editor
 
         public bool CanGroupSelectedItems() => false;
 
+        /// <summary>
+        /// The stand-in makes no groups (it answers that the selection can't be grouped), so a group
+        /// asked for is not made and nothing is reported.
+        /// </summary>
+        public void GroupSelectedItems(Dictionary<WPFCommonFiles.QuickProperties.QuickPropertyType, string> defaultQuickPropertyNames)
+        {
+        }
+
         public bool CanStitchSelectedItems() => false;
 
         public bool CanRepeatMediaToLeft(ObjectId mediaId) => false;

@@ -208,7 +208,7 @@ namespace WPFTimeline.ViewModel.TimelineViewModel
         /// ordinary media, the same rule used for delete, duplicate and replace-with-placeholder.
         /// </summary>
         public ICommand GroupSelectedItemsCommand => _groupSelectedItemsCommand ?? (_groupSelectedItemsCommand = new RelayCommand(GroupSelectedItems, () => {
-            return (_timeline.IsReady && _mediaProvider.SelectedMedia().Any(m => !m.IsInternalRevMedia) && _timeline.CanGroupSelectedItems());
+            return (_timeline.IsReady && _mediaProvider.SelectedMedia().Any(m => !m.IsInternalRevMedia));
         }));
 
         private void UngroupSelectedItems()
