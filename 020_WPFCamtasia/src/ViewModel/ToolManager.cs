@@ -38,7 +38,7 @@ namespace WPFCamtasia.ViewModel
         public ToolManager(IToolSwitcher toolSwitcher, VoiceNarration.INarrationViewModel narrationVM, IEditorConfig editorConfig, IShortcutProvider shortcutProvider,
             IOnboardingToolTipProvider onboardingToolTipProvider, IUrlLauncherGate urlLauncherGate, ICaptionsViewModel captionsVM, IAnnotationManager annotationsVM,
             ITransitionsToolViewModel transitionsVM, Library.LibraryViewModel libraryVM, ZoomPanTabViewModel zoomPanVM, IToolPanelBehaviorsViewModel behaviorsVM,
-            IMainWindowCommandProvider mainWindowCommands, IFavoritesViewModel favoritesVM, Favorites.IFavoritesRepository favoritesRepository,
+            IFavoritesViewModel favoritesVM, Favorites.IFavoritesRepository favoritesRepository,
             IToolPanelVisualEffectsViewModel visualEffectsVM, IToolPanelAudioEffectsViewModel audioEffectsVM, IToolPanelCursorEffectsViewModel cursorEffectsVM)
         {
             _toolSwitcher = toolSwitcher ?? throw new ArgumentNullException(nameof(toolSwitcher));
@@ -49,7 +49,6 @@ namespace WPFCamtasia.ViewModel
             LibraryVM = libraryVM;
             ZoomPanVM = zoomPanVM;
             BehaviorsVM = behaviorsVM;
-            MainWindowCommands = mainWindowCommands;
             FavoritesVM = favoritesVM;
             VisualEffectsVM = visualEffectsVM;
             AudioEffectsVM = audioEffectsVM;
@@ -84,7 +83,6 @@ namespace WPFCamtasia.ViewModel
         public Library.LibraryViewModel LibraryVM { get; }
         public ZoomPanTabViewModel ZoomPanVM { get; }
         public IToolPanelBehaviorsViewModel BehaviorsVM { get; }
-        public IMainWindowCommandProvider MainWindowCommands { get; }
         public IFavoritesViewModel FavoritesVM { get; }
         public IToolPanelVisualEffectsViewModel VisualEffectsVM { get; }
         public IToolPanelAudioEffectsViewModel AudioEffectsVM { get; }
