@@ -1,9 +1,9 @@
 // Stand-in for the native engine's answers to the editor's tool panels: a callout added at the playhead
 // goes on a new track above the mixer's tracks, a transition goes on the media selected, a quiz on the
 // one media selected and a behavior or effect on the selected media the timeline holds (kept by the
-// properties gate, which shows it in the panel); each is kept and the callout, transition and quiz reported through the track and timeline gates' events. Nothing is
-// rendered: a callout's thumbnail asked for is kept and none is drawn (the callouts panel asks for one
-// per callout as it loads); the zoom scale the animations panel sets is kept. The media bin's placing code is not used for callouts, as a callout is no file of the bin.
+// properties gate, which shows it in the panel); the callout, transition and quiz are reported through the track and timeline gates' events. Nothing is
+// rendered: no callout thumbnail is drawn (the callouts panel asks for one per callout as it loads), and
+// the zoom scale the animations panel sets changes nothing. The media bin's placing code is not used for callouts, as a callout is no file of the bin.
 using System.Collections.Generic;
 using System.Linq;
 using InteropDependencies;
@@ -15,11 +15,6 @@ namespace Editor
 {
     public partial class TimelineGate
     {
-        /// <summary>
-        /// The callouts placed on the timeline: the definition file and type of each, by media id.
-        /// </summary>
-        public Dictionary<ObjectId, (string FilePath, string Type)> Callouts { get; } = new Dictionary<ObjectId, (string, string)>();
-
         /// <summary>
         /// The quizzes added to media: the media each is on, by quiz id.
         /// </summary>
@@ -36,7 +31,6 @@ namespace Editor
             var trackId = _mediaBin.Mixer.TracksOf(mixerId).Last();
             var mediaId = _mediaBin.NextId();
             _mediaBin.MediaTracks[mediaId] = trackId;
-            Callouts[mediaId] = (filePath, typeName);
             _mediaBin.Reported?.Invoke(nameof(ITrack.MediaAddedToTrack), new MediaAddedToTrackEventArgs
             {
                 TrackId = trackId, MediaId = mediaId, FileName = filePath, DisplayName = typeName, StartTime = PlayheadTime,
@@ -75,18 +69,12 @@ namespace Editor
 
     public partial class TrackGate
     {
-        /// <summary>
-        /// The transition on each media, by media id.
-        /// </summary>
-        public Dictionary<ObjectId, string> Transitions { get; } = new Dictionary<ObjectId, string>();
-
         public bool IsValidMediaForTransitionSelected() => _selection.GetSelectedMedia().Any(_mediaBin.MediaTracks.ContainsKey);
 
         public void AddTransitionToSelectedMedias(string transitionName)
         {
             foreach (var mediaId in _selection.GetSelectedMedia().Where(_mediaBin.MediaTracks.ContainsKey).ToList())
             {
-                Transitions[mediaId] = transitionName;
                 _mediaBin.Reported?.Invoke(nameof(ITrack.TransitionChanged), new TransitionChangedArgs
                 {
                     TrackId = _mediaBin.MediaTracks[mediaId], MediaId = mediaId, Name = transitionName, LeftMediaId = mediaId
@@ -97,26 +85,22 @@ namespace Editor
 
     public partial class EditorEngine
     {
-        /// <summary>
-        /// The zoom-n-pan scale the editor last set, in percent.
-        /// </summary>
-        public int ZoomScale { get; private set; } = 100;
-
-        public void SetZoomScaleValue(int nScale, bool draggingSlider) => ZoomScale = nScale;
+        public void SetZoomScaleValue(int nScale, bool draggingSlider)
+        {
+        }
     }
 
     /// <summary>
-    /// What the thumbnail loader gate (through <see cref="GateProxy"/>) is told of callouts.
+    /// The thumbnail loader gate (through <see cref="GateProxy"/>): callout thumbnails asked for are not drawn.
     /// </summary>
     public class ThumbnailLoader
     {
-        /// <summary>
-        /// The callout files whose thumbnails were asked for.
-        /// </summary>
-        public List<string> CalloutThumbnailsAsked { get; } = new List<string>();
+        public void GenerateCalloutBitmap(string filePath, string type, int width, int height, string requestSource)
+        {
+        }
 
-        public void GenerateCalloutBitmap(string filePath, string type, int width, int height, string requestSource) => CalloutThumbnailsAsked.Add(filePath);
-
-        public void GenerateCalloutBitmap(string filePath, string type, int width, int height, string requestSource, string theme) => CalloutThumbnailsAsked.Add(filePath);
+        public void GenerateCalloutBitmap(string filePath, string type, int width, int height, string requestSource, string theme)
+        {
+        }
     }
 }
