@@ -1,10 +1,11 @@
 // Stand-in for the native engine's timeline: a mixer that keeps and reports the tracks added to it and
-// removed from it (each the timeline's initial height), a track gate that keeps (and reports) the
-// locks and hides of the tracks and the groups' expanded states it is told, and a timeline gate that keeps which accelerator tables are
-// suppressed, the playhead, the selected time range and the markers and quizzes added and not yet
-// removed, moves the media dragged and removes or duplicates the media selected; both hand the media,
-// markers and effects selected to the engine's selection. It trims, groups, stitches, repeats and
-// snaps nothing and holds no Rev media or dynamic captions, so it answers no to those questions.
+// removed from it (each the timeline's initial height), a track gate that keeps the locks and the
+// groups' expanded states it is told and reports the locks and hides, and a timeline gate that keeps
+// which accelerator tables are suppressed, the playhead, the selected time range and the markers and
+// quizzes added and not yet removed, moves the media dragged and removes or duplicates the media
+// selected; both hand the media, markers and effects selected to the engine's selection. It trims,
+// groups, stitches, repeats and snaps nothing and holds no Rev media or dynamic captions, so it
+// answers no to those questions.
 // Nothing is rendered or mixed.
 using System;
 using System.Collections.Generic;
@@ -121,24 +122,24 @@ namespace Editor
             _mediaBin.Reported?.Invoke(nameof(ITrack.TrackLockedChanged), new TrackLockedChangedEventArgs { TrackId = trackId, IsLocked = isLocked });
         }
 
-        public Dictionary<ObjectId, bool> HiddenTracks { get; } = new Dictionary<ObjectId, bool>();
-
         public void SetTrackHidden(ObjectId trackId, bool isHidden)
         {
-            HiddenTracks[trackId] = isHidden;
             _mediaBin.Reported?.Invoke(nameof(ITrack.TrackHiddenChanged), new TrackHiddenChangedEventArgs { TrackId = trackId, IsHidden = isHidden });
         }
 
         public Dictionary<ObjectId, bool> ExpandedGroups { get; } = new Dictionary<ObjectId, bool>();
 
         /// <summary>
-        /// Whether something dragged from outside the timeline (the bin, the library) is over it.
+        /// A drag from outside the timeline (the bin, the library) entering or leaving it changes
+        /// nothing the stand-in keeps.
         /// </summary>
-        public bool IsDragOverTimeline { get; private set; }
+        public void OnDragEnterTimeline()
+        {
+        }
 
-        public void OnDragEnterTimeline() => IsDragOverTimeline = true;
-
-        public void OnDragLeaveTimeline() => IsDragOverTimeline = false;
+        public void OnDragLeaveTimeline()
+        {
+        }
 
         public void SetIsGroupExpanded(ObjectId mediaId, bool expanded) => ExpandedGroups[mediaId] = expanded;
     }
@@ -195,11 +196,8 @@ namespace Editor
 
         public bool IsDynamicCaptionVisualizerCallout(ObjectId mediaId) => false;
 
-        public bool CanGroupSelectedItems() => false;
-
         /// <summary>
-        /// The stand-in makes no groups (it answers that the selection can't be grouped), so a group
-        /// asked for is not made and nothing is reported.
+        /// The stand-in makes no groups, so a group asked for is not made and nothing is reported.
         /// </summary>
         public void GroupSelectedItems(Dictionary<WPFCommonFiles.QuickProperties.QuickPropertyType, string> defaultQuickPropertyNames)
         {
@@ -251,16 +249,16 @@ namespace Editor
         public void SetPlayheadTime(long time) => PlayheadTime = time;
 
         /// <summary>
-        /// The mixer of the timeline tab the editor shows, and whether a group's tab previews it
-        /// with its context, as the editor last told.
+        /// The mixer of the timeline tab the editor shows, as the editor last told; whether a
+        /// group's tab previews it with its context changes nothing the stand-in keeps.
         /// </summary>
         public ObjectId ActiveMixerId { get; private set; }
 
-        public bool PreviewWithContext { get; private set; }
-
         public void NotifyActiveMixerChanged(ObjectId mixerId) => ActiveMixerId = mixerId;
 
-        public void NotifyPreviewWithContextChanged(bool previewWithContext) => PreviewWithContext = previewWithContext;
+        public void NotifyPreviewWithContextChanged(bool previewWithContext)
+        {
+        }
 
         public void SetSelectionStartTime(long time) => SelectionStartTime = time;
 
