@@ -103,6 +103,9 @@ namespace WPFCamtasia.ViewModel
             (TimelineTabContainer, EventAggregator, EditingAnalyticsEventTracker) = (timelineTabContainer, eventAggregator, editingAnalyticsEventTracker);
             // Files of the library's archive type dropped on the window go to the library.
             ExplorerDropFormats = new[] { new EditorWindow.ExplorerDragDropFormat(".libzip", this, true) };
+            // The timeline's container in the main window, which can float in a window of its own.
+            _detachableContainersProvider.RegisterDetachableContainer(DetachableContainerID.Timeline, new DetachableContainer.DetachableContainerViewModel(
+                new DetachableContainer.DetachedWindowProperties { WindowViewModel = this, ResizeMode = System.Windows.ResizeMode.CanResize }, new DetachableContainer.DetachedWindowCreator()));
 
             // The recent lists are read again when a load completes and when the editor says they changed.
             projectLoadService.ProjectLoadComplete += (sender, e) => RaiseRecentListsChanged();
