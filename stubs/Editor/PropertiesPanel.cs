@@ -4,10 +4,12 @@
 // properties, eases and bypass states by the effect's name) and reports each change, and each change of
 // the media selected, through the gate's UpdateUI, after which the panel reads the selected media's
 // values and effects (those added to the media, each by its model name, reported as the effect
-// selection). A property never set reads as the engine's default (scale and opacity 1, the others 0). The
-// stand-in holds no callouts, hotspots, transitions, behaviors, rev media or paths, and shows none of the
-// timeline's markers and quizzes in the panel, so their arguments carry nothing selected and their edits
-// are refused.
+// selection). A property never set reads as the engine's default (scale and opacity 1, the others 0). A
+// callout the timeline gate placed is an annotation: the panel reads the section of its kind (by its type,
+// and a remix one's file in the annotation collections) with the values set on it, a percent as the
+// panel shows it; keystroke and highlight callouts have no section. The stand-in holds no hotspots,
+// transitions, behaviors, rev media or paths, and shows none of the timeline's markers and quizzes in the
+// panel, so their arguments carry nothing selected and their edits are refused.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -18,7 +20,12 @@ using WPFCommonFiles;
 using WPFCommonFiles.DataTypes;
 using WPFCommonFiles.Interfaces;
 using InteropDependencies.Effects;
+using WPFCommonFiles.Annotations;
 using WPFCommonFiles.Effects;
+using WPFCommonFiles.RenderLibInterfaces;
+using CalloutPropertyType = InteropDependencies.Annotations.CalloutPropertyType;
+using CalloutType = InteropDependencies.Annotations.CalloutType;
+using Color = System.Windows.Media.Color;
 using EffectType = InteropDependencies.Effects.EffectType;
 using PropertyType = InteropDependencies.PropertiesPanel.PropertyType;
 
@@ -86,6 +93,11 @@ namespace Editor
         /// </summary>
         public Dictionary<ObjectId, MediaProperties> Media { get; } = new Dictionary<ObjectId, MediaProperties>();
 
+        /// <summary>
+        /// The callouts the timeline gate placed: each one's type and file, by media id.
+        /// </summary>
+        public Dictionary<ObjectId, (string Type, string File)> Callouts { get; } = new Dictionary<ObjectId, (string Type, string File)>();
+
         public bool IsReady => true;
 
         /// <summary>
@@ -96,7 +108,7 @@ namespace Editor
 
         public void LoadThumbnailForFile(string filePath, string requestSource, int thumbWidth, int thumbHeight) => ThumbnailRequests.Add((filePath, requestSource));
 
-        private List<ObjectId> Selected => _selection.GetSelectedMedia().Where(_mediaBin.TimelineMedia.ContainsKey).ToList();
+        private List<ObjectId> Selected => _selection.GetSelectedMedia().Where(m => _mediaBin.TimelineMedia.ContainsKey(m) || Callouts.ContainsKey(m)).ToList();
 
         private MediaProperties Of(ObjectId mediaId) => Media.TryGetValue(mediaId, out var properties) ? properties : Media[mediaId] = new MediaProperties();
 
@@ -183,7 +195,8 @@ namespace Editor
         {
             var selected = Selected;
             var shown = Shown;
-            var files = selected.Select(mediaId => _mediaBin.TimelineMedia[mediaId]).ToList();
+            var files = selected.Where(_mediaBin.TimelineMedia.ContainsKey).Select(mediaId => _mediaBin.TimelineMedia[mediaId]).ToList();
+            var annotation = selected.Any(Callouts.ContainsKey);
             var args = new UpdateUIEventArgs
             {
                 MediaSelectionChanged = true,
@@ -199,9 +212,11 @@ namespace Editor
             {
                 args.BaseArgs = new BasicEventArgs
                 {
-                    HeaderTitle = Path.GetFileName(files[0]),
+                    HeaderTitle = Path.GetFileName(_mediaBin.TimelineMedia.GetValueOrDefault(selected[0]) ?? Callouts[selected[0]].File),
                     Multiselect = selected.Count > 1,
-                    VisualMediaSelected = files.Any(f => _mediaBin.TypeOf(f) != InteropDependencies.Media.MediaTypes.Audio),
+                    AnnotationSelected = annotation,
+                    ShowAnnotationTab = annotation,
+                    VisualMediaSelected = annotation || files.Any(f => _mediaBin.TypeOf(f) != InteropDependencies.Media.MediaTypes.Audio),
                     AudioMediaSelected = files.Any(f => _mediaBin.TypeOf(f) != InteropDependencies.Media.MediaTypes.Image),
                     Width = Value("Width", 0d),
                     Height = Value("Height", 0d),
@@ -221,8 +236,95 @@ namespace Editor
             ShouldApplyLoudnessNormalization = Value<bool?>("LoudnessNormalization", false)
         };
 
-        // Kinds the stand-in holds or shows none of in the panel: nothing of them is selected.
-        public AnnotationEventArgs GetAnnotationArgs() => new AnnotationEventArgs();
+        private static CalloutType KindOf((string Type, string File) callout) => callout.Type switch
+        {
+            CalloutDef.typeBlur => CalloutType.Blur,
+            CalloutDef.typeSpotlight or CalloutDef.typePixelate => CalloutType.SpotlightOrPixelate,
+            CalloutDef.typeSVG => CalloutType.SketchMotion,
+            CalloutDef.typeRemix when AnnotationCollections.ArrowsAndLines.Any(d => d.FileName == Path.GetFileName(callout.File)) => CalloutType.RemixLineArrow,
+            CalloutDef.typeRemix when AnnotationCollections.Shapes.Any(d => d.FileName == Path.GetFileName(callout.File)) => CalloutType.RemixShape,
+            CalloutDef.typeRemix => CalloutType.RemixCallout,
+            _ => CalloutType.None
+        };
+
+        // A callout's fill or border color, each kept under one name whichever property names it.
+        private static string ColorKey(object type) => Key("Color", type.ToString().Contains("FillColor") ? "Fill" : type.ToString().Contains("BorderColor") || type.ToString().Contains("StrokeColor") ? "Border" : type.ToString());
+
+        /// <summary>
+        /// The section of the first callout selected, by its kind, with the values set on it.
+        /// </summary>
+        public AnnotationEventArgs GetAnnotationArgs()
+        {
+            var args = new AnnotationEventArgs();
+            var callouts = Selected.Where(Callouts.ContainsKey).ToList();
+            if (callouts.Count == 0)
+                return args;
+            var media = Of(callouts[0]);
+            var file = Path.GetFileName(Callouts[callouts[0]].File);
+            double D(PropertyType type, double scale = 1) => media.Doubles.GetValueOrDefault(type, GetDefaultDoublePropertyValue(type)) * scale;
+            bool Set(params PropertyType[] types) => types.Any(t => media.Doubles.ContainsKey(t) || media.Strings.ContainsKey(t));
+            Color C(string part) => media.Values.TryGetValue(Key("Color", part), out var color) ? (Color)color : default;
+            bool ColorSet(string part) => media.Values.ContainsKey(Key("Color", part));
+            var shape = media.Values.GetValueOrDefault("Shape") as string;
+            switch (KindOf(Callouts[callouts[0]]))
+            {
+                case CalloutType.Blur:
+                    args.BlurCalloutArgs = new() { Intensity = D(PropertyType.BlurIntensity, 100), IntensityRevertable = Set(PropertyType.BlurIntensity), InvertBlur = D(PropertyType.InvertBlur) == 1, InvertBlurRevertable = Set(PropertyType.InvertBlur) };
+                    break;
+                case CalloutType.SpotlightOrPixelate:
+                    args.SpotlightOrPixelateCalloutArgs = new() { Intensity = D(PropertyType.PixelateIntensity, 100), IsIntensityRevertable = Set(PropertyType.PixelateIntensity) };
+                    break;
+                case CalloutType.SketchMotion:
+                    args.SketchMotionCalloutArgs = new()
+                    {
+                        BorderColor = C("Border"), BorderRevertable = ColorSet("Border"),
+                        SketchMotionThickness = (int)D(PropertyType.CalloutBorderThickness), SketchMotionThicknessRevertable = Set(PropertyType.CalloutBorderThickness),
+                        FlipX = D(PropertyType.CalloutFlipHorizontally) == 1, FlipXRevertable = Set(PropertyType.CalloutFlipHorizontally),
+                        FlipY = D(PropertyType.CalloutFlipVertically) == 1, FlipYRevertable = Set(PropertyType.CalloutFlipVertically),
+                        // The draw time runs within the callout, which lasts as long as the stand-in's media (30 units a second).
+                        DrawTime = D(PropertyType.CalloutDuration), DrawTimeRevertable = Set(PropertyType.CalloutDuration), DrawTimeSliderMax = MediaBin.MediaDuration / 30d
+                    };
+                    break;
+                case CalloutType.RemixLineArrow:
+                    args.RemixLineArgs = new()
+                    {
+                        BorderColor = C("Border"), BorderColorIsRevertable = ColorSet("Border"),
+                        BorderOpacity = D(PropertyType.RemixLineBorderOpacity, 100), BorderOpacityIsRevertable = Set(PropertyType.RemixLineBorderOpacity),
+                        BorderThickness = D(PropertyType.RemixLineBorderThickness), BorderThicknessIsRevertable = Set(PropertyType.RemixLineBorderThickness),
+                        IsBezierCurve = D(PropertyType.RemixLineTension) != 0,
+                        BorderStyle = media.Strings.GetValueOrDefault(PropertyType.RemixLineBorderStyle), AnchorStyle = media.Strings.GetValueOrDefault(PropertyType.RemixLineAnchorStyle),
+                        TailStyle = media.Strings.GetValueOrDefault(PropertyType.RemixLineTailStyle),
+                        LineStyleIsRevertable = Set(PropertyType.RemixLineBorderStyle, PropertyType.RemixLineAnchorStyle, PropertyType.RemixLineTailStyle)
+                    };
+                    args.RemixLineArgs.Style.Add(AnnotationCollections.ArrowsAndLines.First(d => d.FileName == file).Style);
+                    break;
+                case CalloutType.RemixShape:
+                    args.RemixShapeArgs = new()
+                    {
+                        Shape = shape, IsShapeRevertable = shape != null,
+                        FillColor = C("Fill"), FillRevertable = ColorSet("Fill"), FillStyle = media.Strings.GetValueOrDefault(PropertyType.Remix_FillStyle),
+                        FillOpacity = D(PropertyType.Remix_FillOpacity, 100), IsFillOpacityRevertable = Set(PropertyType.Remix_FillOpacity),
+                        BorderColor = C("Border"), IsBorderRevertable = ColorSet("Border"), BorderStyle = media.Strings.GetValueOrDefault(PropertyType.Remix_StrokeStyle),
+                        BorderOpacity = D(PropertyType.Remix_StrokeOpacity, 100), IsBorderOpacityRevertable = Set(PropertyType.Remix_StrokeOpacity),
+                        BorderThickness = D(PropertyType.Remix_StrokeThickness), IsBorderThicknessRevertable = Set(PropertyType.Remix_StrokeThickness),
+                        CornerRadius = D(PropertyType.Remix_CornerRadius)
+                    };
+                    break;
+                case CalloutType.RemixCallout:
+                    args.RemixCalloutArgs = new()
+                    {
+                        Shape = shape, ShapeRevertable = shape != null,
+                        FillColor = C("Fill"), FillRevertable = ColorSet("Fill"), FillStyle = media.Strings.GetValueOrDefault(PropertyType.RemixCalloutFillType),
+                        FillOpacity = D(PropertyType.RemixCalloutFillOpacity, 100), FillOpacityRevertable = Set(PropertyType.RemixCalloutFillOpacity),
+                        BorderColor = C("Border"), BorderRevertable = ColorSet("Border"), BorderStyle = media.Strings.GetValueOrDefault(PropertyType.RemixCalloutStrokeStyle),
+                        BorderOpacity = D(PropertyType.RemixCalloutBorderOpacity, 100), BorderOpacityRevertable = Set(PropertyType.RemixCalloutBorderOpacity),
+                        BorderThickness = D(PropertyType.RemixCalloutBorderThickness), BorderThicknessRevertable = Set(PropertyType.RemixCalloutBorderThickness),
+                        CornerRadius = D(PropertyType.RemixCalloutCornerRadius)
+                    };
+                    break;
+            }
+            return args;
+        }
 
         public HotspotEventArgs GetHotspotArgs() => new HotspotEventArgs();
 
@@ -257,6 +359,29 @@ namespace Editor
         public void ChangeEffectStringPropertyValue(PropertyType type, string value, PropertySetter propertySetter) => Change(m => m.Strings[type] = value);
 
         public void ChangeEffectDoublePropertyValues(Dictionary<PropertyType, double> values, PropertySetter propertySetter) => Change(m => values.ToList().ForEach(v => m.Doubles[v.Key] = v.Value));
+
+        // The callouts' properties: doubles and strings by property type, the colors by fill or border, the shape by its file.
+        public void ChangeAnnotationDoubleProperty(CalloutType section, PropertyType type, double value, PropertySetter propertySetter) => Change(m => m.Doubles[type] = value);
+
+        public void ChangeCalloutStringPropertyValue(CalloutType section, PropertyType type, string value) => Change(m => m.Strings[type] = value);
+
+        public void ChangeAnnotationColorProperty(CalloutType section, CalloutPropertyType type, Color color, PropertySetter propertySetter) => Change(m => m.Values[ColorKey(type)] = color);
+
+        public void ChangeCalloutType(CalloutType section, string filename, string type) => Change(m => m.Values["Shape"] = filename);
+
+        public void RevertCalloutShape(CalloutType section) => Change(m => m.Values.Remove("Shape"));
+
+        public void RevertCalloutSectionPropertyValue(PropertyType type, CalloutType section, PropertySetter propertySetter) => RevertCallout(false, new[] { type }, propertySetter, section);
+
+        public void RevertCalloutSectionPropertyValues(IEnumerable<PropertyType> types, CalloutType section, PropertySetter propertySetter) => RevertCallout(false, types, propertySetter, section);
+
+        public void RevertCallout(bool revertShape, IEnumerable<PropertyType> types, PropertySetter propertySetter, CalloutType section) => Change(m =>
+        {
+            Revert(m, types);
+            types.ToList().ForEach(type => m.Values.Remove(ColorKey(type)));
+            if (revertShape)
+                m.Values.Remove("Shape");
+        });
 
         public void RevertPropertyValue(PropertyType type, PropertySetter propertySetter) => RevertPropertyValues(new[] { type }, propertySetter);
 

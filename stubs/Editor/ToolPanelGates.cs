@@ -1,5 +1,5 @@
 // Stand-in for the native engine's answers to the editor's tool panels: a callout added at the playhead
-// goes on a new track above the mixer's tracks, a transition goes on the media selected, a quiz on the
+// goes on a new track above the mixer's tracks (its type and file kept by the properties gate, which shows its section), a transition goes on the media selected, a quiz on the
 // one media selected and a behavior or effect on the selected media the timeline holds (kept by the
 // properties gate, which shows it in the panel); the callout, transition and quiz are reported through the track and timeline gates' events. Nothing is
 // rendered: no callout thumbnail is drawn (the callouts panel asks for one per callout as it loads), and
@@ -31,6 +31,7 @@ namespace Editor
             var trackId = _mediaBin.Mixer.TracksOf(mixerId).Last();
             var mediaId = _mediaBin.NextId();
             _mediaBin.MediaTracks[mediaId] = trackId;
+            PropertiesPanel.Callouts[mediaId] = (typeName, filePath);
             _mediaBin.Reported?.Invoke(nameof(ITrack.MediaAddedToTrack), new MediaAddedToTrackEventArgs
             {
                 TrackId = trackId, MediaId = mediaId, FileName = filePath, DisplayName = typeName, StartTime = PlayheadTime,
