@@ -2,7 +2,7 @@
 // given (a recording, or a screen and camera pair) and keeps them, their size and the effects
 // toggled; adding the project to the editor places its media on the timeline. The engine's rendering
 // work is not done: no layouts, looks, filters or backgrounds are offered and no frame or preview is
-// drawn; the media's length is not read.
+// drawn; no media length is read (a project lasts the stand-in's media length).
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -147,9 +147,10 @@ namespace Editor
         }
 
         /// <summary>
-        /// The media's length is not read.
+        /// The project lasts as long as its media do on the timeline (each placed for the stand-in's
+        /// media length, side by side on tracks of their own); none, no length.
         /// </summary>
-        public long Duration() => 0;
+        public long Duration() => _media.Count == 0 ? 0 : MediaBin.MediaDuration;
 
         public bool IsPlaying() => _isPlaying;
 

@@ -3,9 +3,9 @@
 // groups' expanded states it is told and reports the locks and hides, and a timeline gate that keeps
 // which accelerator tables are suppressed, the playhead, the selected time range and the markers and
 // quizzes added and not yet removed, moves the media dragged and removes or duplicates the media
-// selected; both hand the media, markers and effects selected to the engine's selection. It trims,
-// groups, stitches, repeats and snaps nothing and holds no Rev media or dynamic captions, so it
-// answers no to those questions.
+// selected, and snaps a drag to the other media's starts and ends within the snap radius; both hand
+// the media, markers and effects selected to the engine's selection. It trims, groups, stitches and
+// repeats nothing and holds no Rev media or dynamic captions, so it answers no to those questions.
 // Nothing is rendered or mixed.
 using System;
 using System.Collections.Generic;
@@ -209,16 +209,39 @@ namespace Editor
 
         public bool CanRepeatMediaToRight(ObjectId mediaId) => false;
 
+        private long _snapRadius;
+
         /// <summary>
-        /// The stand-in snaps nothing: it keeps no snap context and gives no snap points.
+        /// Keeps the radius within which a time snaps to the media's starts and ends.
         /// </summary>
-        public void PrepareForSnapping(SnapDragContext context, long snapRadius)
+        public void PrepareForSnapping(SnapDragContext context, long snapRadius) => _snapRadius = snapRadius;
+
+        /// <summary>
+        /// The starts and ends of the media not being dragged within the snap radius of the time,
+        /// nearest first, each with its offset from the time; inverted, nothing snaps.
+        /// </summary>
+        public IEnumerable<SnapContext> GetDragSnapPointsAtTime(long time, bool invertSnapBehavior) =>
+            invertSnapBehavior ? Enumerable.Empty<SnapContext>() : SnapPoints(time).Select(p => { p.Offset = p.GlobalTime - time; return p; }).ToList();
+
+        /// <summary>
+        /// The edges near the grabbed media's start or end where the drag last put it; each offset
+        /// moves the media's start from where it lies to where it snaps.
+        /// </summary>
+        public IEnumerable<SnapContext> GetDragSnapPointsOnSelectedMedia(bool invertSnapBehavior)
         {
+            if (invertSnapBehavior || _dragged == null)
+                return Enumerable.Empty<SnapContext>();
+            var start = _mediaBin.MediaStarts.GetValueOrDefault(_dragMediaId);
+            var starts = SnapPoints(_dragTime).Select(p => { p.Offset = p.GlobalTime - start; return p; });
+            var ends = SnapPoints(_dragTime + MediaBin.MediaDuration).Select(p => { p.Offset = p.GlobalTime - MediaBin.MediaDuration - start; return p; });
+            return starts.Concat(ends).OrderBy(p => Math.Abs(p.Offset - (_dragTime - start))).ToList();
         }
 
-        public IEnumerable<SnapContext> GetDragSnapPointsAtTime(long time, bool invertSnapBehavior) => Enumerable.Empty<SnapContext>();
-
-        public IEnumerable<SnapContext> GetDragSnapPointsOnSelectedMedia(bool invertSnapBehavior) => Enumerable.Empty<SnapContext>();
+        private IEnumerable<SnapContext> SnapPoints(long time) => _mediaBin.MediaStarts
+            .Where(m => _dragged?.Contains(m.Key) != true)
+            .SelectMany(m => new[] { m.Value, m.Value + MediaBin.MediaDuration }.Select(edge => new SnapContext { GlobalTime = edge, MediaId = m.Key, TrackId = _mediaBin.MediaTracks.GetValueOrDefault(m.Key) }))
+            .Where(p => Math.Abs(p.GlobalTime - time) <= _snapRadius)
+            .OrderBy(p => Math.Abs(p.GlobalTime - time));
 
         public void DragFinished()
         {
