@@ -42,6 +42,8 @@ namespace Identity.Product.UI.ViewModel
             EnterUnlockKeyCommand = new RelayCommand(() => _controller.UnlockProductRequest(this));
             SignInOrSwitchAccountsCommand = new RelayCommand(SignInOrSwitchAccounts);
             CheckForLicenseCommand = new RelayCommand(() => _controller.CheckForLicense(false));
+            // Only marks the trial started; its expiry stays with the profile and the licence engine.
+            StartTrialCommand = new RelayCommand(() => _controller.StartTrial());
             UnlockCommand = new AsyncCommand(async () => IsUnlocked = await _controller.UnlockProductFromKeyAsync(Key));
             // The controller refuses offline activation while the server is reachable (it says
             // so); otherwise the key goes on to the unlocker's offline activation.
@@ -86,9 +88,12 @@ namespace Identity.Product.UI.ViewModel
         public LicensingUIViewStates.ViewState PriorViewState { get; set; }
 
         /// <summary>
-        /// The headline, text and image for the current view, from the product's content provider.
+        /// The headline, text and image for the current view, from the product's content provider;
+        /// the licence retry view has content of its own.
         /// </summary>
-        public IContent Content => _provider != null && ContentTypeOf(CurrentViewState) is ContentType contentType ? _provider.GetContent(contentType) : null;
+        public IContent Content => _provider == null ? null
+            : CurrentViewState == LicensingUIViewStates.ViewState.LicenseRetry ? _provider.GetLicenseRetryContentVM(false)
+            : ContentTypeOf(CurrentViewState) is ContentType contentType ? _provider.GetContent(contentType) : null;
 
         public bool SignedIn { get => _signedIn; set => SetProperty(ref _signedIn, value); }
 
@@ -125,6 +130,8 @@ namespace Identity.Product.UI.ViewModel
         public ICommand SignInOrSwitchAccountsCommand { get; }
 
         public ICommand CheckForLicenseCommand { get; }
+
+        public ICommand StartTrialCommand { get; }
 
         public AsyncCommand UnlockCommand { get; }
 
