@@ -43,7 +43,7 @@ namespace Identity.Product.UI.AttachedBehaviors
 
             // A license check only runs while the waiting-for-license view is showing, which lets
             // a license obtained elsewhere be picked up when the user switches back.
-            if (ViewModel.CurrentViewState == global::UI.ViewModel.LicensingUIViewStates.ViewState.WaitingForLicenseViewState)
+            if (ViewModel.CurrentViewState == global::UI.ViewModel.LicensingUIViewStates.ViewState.WaitingForLicense)
             {
                 ViewModel.CheckForLicenseCommand.Execute(null);
             }

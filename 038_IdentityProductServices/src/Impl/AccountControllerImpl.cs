@@ -993,6 +993,8 @@ namespace Identity.Product.Services.Impl
 
             _identityWindow.Window.ViewModel = vm;
             UpdateIdentityWindow();
+            // Key entry's back closes the window only when the window opened in key entry.
+            vm.InitialViewState = vm.CurrentViewState;
 
             var window = _identityWindow.Window;
             // ShowModal blocks until the window closes, so everything below runs only after the

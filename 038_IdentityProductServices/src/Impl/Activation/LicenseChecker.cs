@@ -46,19 +46,23 @@ internal sealed class LicenseChecker
 		}
 
 		var cancellation = _cancellation = new CancellationTokenSource();
-		_ = Task.Run(async () =>
+		_ = WaitAsync();
+
+		// Not run on the pool: each wait resumes on the thread the check was started from (the
+		// identity window's dispatcher), where the window is closed or the retry view shown.
+		async Task WaitAsync()
 		{
 			for (var attempt = 0; attempt < Attempts; attempt++)
 			{
-				await Task.Delay(Interval, cancellation.Token).ConfigureAwait(false);
-				if (await CheckLicenseAsync(cancellation.Token).ConfigureAwait(false))
+				await Task.Delay(Interval, cancellation.Token);
+				if (await CheckLicenseAsync(cancellation.Token))
 				{
 					return;
 				}
 			}
 
 			_controller.HandleCheckForLicenseFailed();
-		}, cancellation.Token);
+		}
 	}
 
 	/// <summary>
