@@ -46,7 +46,7 @@ namespace CamtasiaInstallerUI
             if (args is RequestNavigateEventArgs navigateArgs)
             {
                 // Hands the link to the shell, which opens it in the default browser.
-                Process.Start(navigateArgs.Uri.ToString());
+                Process.Start(new ProcessStartInfo(navigateArgs.Uri.ToString()) { UseShellExecute = true });
             }
         }
     }

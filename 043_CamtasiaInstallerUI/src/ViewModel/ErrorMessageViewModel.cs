@@ -74,7 +74,7 @@ namespace CamtasiaInstallerUI.ViewModel
         {
             try
             {
-                Process.Start(this.LogFile);
+                Process.Start(new ProcessStartInfo(this.LogFile) { UseShellExecute = true });
             }
             catch (FileNotFoundException)
             {

@@ -97,7 +97,7 @@ namespace CamtasiaInstallerUI.ViewModel
         {
             string lang = this._bootstrapper.GetString("TSC_LANG");
             // The privacy link depends on the TSC_LANG bootstrapper variable.
-            Process.Start(RedirectHelper.FormRedirectUri("tsprivacy", lang));
+            Process.Start(new ProcessStartInfo(RedirectHelper.FormRedirectUri("tsprivacy", lang)) { UseShellExecute = true });
         }
 
         public ICommand OpenPrivacyCommand => this._openPrivacyCommand ?? (this._openPrivacyCommand = new RelayCommand(() => this.OpenPrivacyPolicy(), () => true));
