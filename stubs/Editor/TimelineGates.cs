@@ -1,10 +1,12 @@
 // Stand-in for the native engine's timeline: a mixer that keeps and reports the tracks added to it and
 // removed from it (each the timeline's initial height), a track gate that keeps the locks and the
 // groups' expanded states it is told and reports the locks and hides, and a timeline gate that keeps
-// which accelerator tables are suppressed, the playhead, the selected time range and the markers and
-// quizzes added and not yet removed, moves the media dragged and removes or duplicates the media
-// selected, and snaps a drag to the other media's starts and ends within the snap radius; both hand
-// the media, markers and effects selected to the engine's selection. It trims, groups, stitches and
+// which accelerator tables are suppressed, the playhead (reported back as moved when set), the
+// selected time range and the markers and quizzes added and not yet removed (moved by a drag, renamed
+// and removed, each reported; a quiz dragged on its media is reported moved when the drag ends),
+// moves the media dragged and removes or duplicates the media selected, and snaps a drag to the other
+// media's starts and ends within the snap radius; both hand the media, markers and effects selected to
+// the engine's selection. It trims, groups, stitches and
 // repeats nothing and holds no Rev media or dynamic captions, so it answers no to those questions.
 // Nothing is rendered or mixed.
 using System;
@@ -269,7 +271,15 @@ namespace Editor
 
         public long SelectionEndTime { get; private set; }
 
-        public void SetPlayheadTime(long time) => PlayheadTime = time;
+        /// <summary>
+        /// The playhead set is reported back as moved, as the engine does, so the editor's commands
+        /// that add at the playhead add at it.
+        /// </summary>
+        public void SetPlayheadTime(long time)
+        {
+            PlayheadTime = time;
+            Reported?.Invoke(nameof(ITimeline.PlayHeadChanged), new PlayHeadEventArgs { Position = time });
+        }
 
         /// <summary>
         /// The mixer of the timeline tab the editor shows, as the editor last told; whether a
@@ -309,17 +319,98 @@ namespace Editor
 
         public void RemoveQuizFromTimeline(ObjectId quizId) => RemoveQuizzes(new[] { quizId });
 
-        public void RemoveQuizzes(IEnumerable<ObjectId> quizIds) => Remove(Quizzes, quizIds, nameof(ITimeline.QuizRemovedFromTimeline));
+        /// <summary>
+        /// The quizzes named leave the timeline, and those on media their media.
+        /// </summary>
+        public void RemoveQuizzes(IEnumerable<ObjectId> quizIds)
+        {
+            var ids = quizIds.ToList();
+            Remove(Quizzes, ids, nameof(ITimeline.QuizRemovedFromTimeline));
+            foreach (var id in ids.Where(MediaQuizzes.ContainsKey).ToList())
+                RemoveQuizFromMedia(MediaQuizzes[id], id);
+        }
+
+        public void RemoveQuizFromMedia(ObjectId mediaId, ObjectId quizId)
+        {
+            if (MediaQuizzes.Remove(quizId))
+                Reported?.Invoke(nameof(ITimeline.QuizRemovedFromMedia), new ParameterRemovedFromMediaEventArgs { MediaId = mediaId, ParamId = quizId });
+        }
 
         /// <summary>
-        /// Takes the markers or quizzes named off the timeline, each reported removed.
+        /// Takes the markers or quizzes named off the timeline, each reported removed; a marker
+        /// removed leaves the selection.
         /// </summary>
         private void Remove(Dictionary<ObjectId, (long Time, string Text)> parameters, IEnumerable<ObjectId> ids, string eventName)
         {
             foreach (var id in ids.ToList())
             {
-                if (parameters.Remove(id))
-                    Reported?.Invoke(eventName, new ParameterRemovedFromTimelineEventArgs { ParamId = id });
+                if (!parameters.Remove(id))
+                    continue;
+                if (parameters == Markers)
+                    _selection.SelectMarker(id, false, true);
+                Reported?.Invoke(eventName, new ParameterRemovedFromTimelineEventArgs { ParamId = id });
+            }
+        }
+
+        /// <summary>
+        /// A marker or quiz dragged on the timeline goes to the time the drag gives, not before the
+        /// timeline's start, each step reported as moved; starting and ending a marker's drag
+        /// change nothing else.
+        /// </summary>
+        public void StartMarkerDrag()
+        {
+        }
+
+        public void MarkerDragOnTimeline(ObjectId markerId, long newTime) => Move(Markers, markerId, newTime, nameof(ITimeline.MarkerMovedOnTimeline));
+
+        public void EndMarkerDrag()
+        {
+        }
+
+        public void StartQuizDragOnTimeline(ObjectId quizId)
+        {
+        }
+
+        public void QuizDragOnTimeline(ObjectId quizId, long newTime) => Move(Quizzes, quizId, newTime, nameof(ITimeline.QuizMovedOnTimeline));
+
+        private void Move(Dictionary<ObjectId, (long Time, string Text)> parameters, ObjectId id, long time, string eventName)
+        {
+            if (!parameters.TryGetValue(id, out var parameter))
+                return;
+            parameters[id] = (Math.Max(0, time), parameter.Text);
+            Reported?.Invoke(eventName, new ParameterMovedEventArgs { ParamId = id, ParamTime = parameters[id].Time });
+        }
+
+        /// <summary>
+        /// A quiz dragged on its media keeps the last time the drag gives within the media,
+        /// reported as moved when the drag ends (through the timeline, for quizzes of both kinds).
+        /// </summary>
+        private (ObjectId MediaId, ObjectId QuizId, long Time)? _mediaQuizDrag;
+
+        public void QuizDragOnMedia(ObjectId mediaId, ObjectId quizId, long newTime) => _mediaQuizDrag = (mediaId, quizId, Math.Clamp(newTime, 0, MediaBin.MediaDuration));
+
+        public void EndQuizDragOnTimeline(ObjectId quizId)
+        {
+            if (_mediaQuizDrag is { } drag && drag.QuizId == quizId)
+                Reported?.Invoke(nameof(ITimeline.QuizMovedOnMedia), new ParameterMovedOnMediaEventArgs { MediaId = drag.MediaId, ParamId = quizId, ParamTime = drag.Time });
+            _mediaQuizDrag = null;
+        }
+
+        /// <summary>
+        /// A marker or quiz on the timeline renamed (the properties panel's edit of its name) keeps
+        /// the new name, reported as changed.
+        /// </summary>
+        public void ChangeText(ObjectId id, string text)
+        {
+            if (Markers.TryGetValue(id, out var marker))
+            {
+                Markers[id] = (marker.Time, text);
+                Reported?.Invoke(nameof(ITimeline.MarkerChangedOnTimeline), new ParameterChangedOnTimelineEventArgs { ParamId = id, ParamTime = marker.Time, ParamText = text });
+            }
+            else if (Quizzes.TryGetValue(id, out var quiz))
+            {
+                Quizzes[id] = (quiz.Time, text);
+                Reported?.Invoke(nameof(ITimeline.QuizChangedOnTimeline), new ParameterChangedOnTimelineEventArgs { ParamId = id, ParamTime = quiz.Time, ParamText = text });
             }
         }
 
