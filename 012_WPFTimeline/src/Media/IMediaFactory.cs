@@ -2,6 +2,7 @@ using InteropDependencies;
 using InteropDependencies.Timeline.Tracks;
 using WPFCommonFiles;
 using WPFTimeline.Interfaces;
+using WPFTimeline.Transitions;
 using WPFTimeline.ViewModel;
 using WPFTimeline.ViewModel.MediaViewModel;
 
@@ -36,4 +37,9 @@ public interface IMediaFactory
 		IMediaHost mediaHostViewModel,
 		ObjectId parentMixerId,
 		long calloutNumber);
+
+	/// <summary>
+	/// A transition added to a track, not yet joined to the media it lies between.
+	/// </summary>
+	TransitionViewModel CreateTransitionViewModel(MediaAddedToTrackEventArgs args);
 }

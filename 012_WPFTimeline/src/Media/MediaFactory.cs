@@ -277,4 +277,11 @@ public class MediaFactory : IMediaFactory
 
         return mediaViewModel;
     }
+
+    public TransitionViewModel CreateTransitionViewModel(MediaAddedToTrackEventArgs args) =>
+        new(_pixelsPerFrameProvider, _dragState, _timelineCommandProvider, _mediaProvider, _mediaTimeCalculationService, _snaplineManager, _mediaManager, _projectRatesProvider)
+        {
+            TransitionId = args.MediaId,
+            DisplayName = args.DisplayName
+        };
 }

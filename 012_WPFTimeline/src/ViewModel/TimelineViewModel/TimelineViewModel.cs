@@ -48,7 +48,10 @@ namespace WPFTimeline.ViewModel.TimelineViewModel
         private bool _isScrollingHorizontally;
         private bool _isEffectAddedPopupOpen;
         private bool _isBehaviorAdded;
-        private GridLength _trackHeaderWidth;
+        /// <summary>
+        /// The track labels' column, whose width the drop's time leaves out of the pointer's place.
+        /// </summary>
+        private GridLength _trackHeaderWidth = new GridLength(150);
         private ICommand _zoomToFitCommand;
         private ICommand _zoomInCommand;
         private ICommand _zoomOutCommand;
@@ -72,9 +75,12 @@ namespace WPFTimeline.ViewModel.TimelineViewModel
                                  ISnaplineManager snaplineManager,
                                  IMarkerManager markerManager,
                                  IQuizManager quizManager,
+                                 IMarkerRepository markerRepository,
+                                 IQuizRepository quizRepository,
                                  IEditingStateSignaller editingStateSignaller,
                                  ITransitionManager transitionManager,
                                  IGhostTransitionManager ghostTransitionManager,
+                                 ITransitionProvider transitionProvider,
                                  IDragState dragState,
                                  IAssetServiceImporter assetServiceImporter,
                                  IDynamicCaptionGate dynamicCaptionGate,
@@ -100,9 +106,12 @@ namespace WPFTimeline.ViewModel.TimelineViewModel
             SnaplineManager = snaplineManager ?? throw new ArgumentNullException(nameof(snaplineManager));
             MarkerManager = markerManager ?? throw new ArgumentNullException(nameof(markerManager));
             QuizManager = quizManager ?? throw new ArgumentNullException(nameof(quizManager));
+            MarkerRepository = markerRepository ?? throw new ArgumentNullException(nameof(markerRepository));
+            QuizRepository = quizRepository ?? throw new ArgumentNullException(nameof(quizRepository));
             EditingStateSignaller = editingStateSignaller ?? throw new ArgumentNullException(nameof(editingStateSignaller));
             TransitionManager = transitionManager ?? throw new ArgumentNullException(nameof(transitionManager));
             GhostTransitionManager = ghostTransitionManager ?? throw new ArgumentNullException(nameof(ghostTransitionManager));
+            _transitionProvider = transitionProvider ?? throw new ArgumentNullException(nameof(transitionProvider));
             DragState = dragState ?? throw new ArgumentNullException(nameof(dragState));
             AssetServiceImporter = assetServiceImporter ?? throw new ArgumentNullException(nameof(assetServiceImporter));
             DynamicCaptionGate = dynamicCaptionGate ?? throw new ArgumentNullException(nameof(dynamicCaptionGate));
@@ -215,6 +224,13 @@ namespace WPFTimeline.ViewModel.TimelineViewModel
         /// </summary>
         private void OnMediaAddedToTrack(object sender, MediaAddedToTrackEventArgs e)
         {
+            // A transition joins the transitions, which the engine's report of it places on the
+            // media it lies between.
+            if (e.MediaType.HasFlag(MediaTypes.TRANSITION))
+            {
+                _transitionProvider.AddTransition(e.MediaId, _mediaFactory.CreateTransitionViewModel(e));
+                return;
+            }
             var track = TrackProvider.GetTrack(e.TrackId);
             if (track == null)
                 return;
@@ -244,6 +260,11 @@ namespace WPFTimeline.ViewModel.TimelineViewModel
 
         private void OnMediaRemovedFromTrack(object sender, MediaRemovedFromTrackEventArgs e)
         {
+            if (_transitionProvider.TransitionFromId(e.MediaId) is { } transition)
+            {
+                RemoveTransition(transition);
+                return;
+            }
             var media = MediaProvider.MediaFromId(e.MediaId);
             if (media == null)
                 return;
@@ -253,6 +274,20 @@ namespace WPFTimeline.ViewModel.TimelineViewModel
             TrackProvider.GetTrack(e.TrackId)?.MediaList.Remove(media);
             TrackProvider.MediaRemoved(media);
             media.Dispose();
+        }
+
+        private readonly ITransitionProvider _transitionProvider;
+
+        /// <summary>
+        /// A transition taken off its track leaves the media it was joined to.
+        /// </summary>
+        private void RemoveTransition(TransitionViewModel transition)
+        {
+            if (MediaProvider.MediaFromId(transition.LeftConnectedMediaId) is { } left && left.RightTransition == transition)
+                left.RightTransition = null;
+            if (MediaProvider.MediaFromId(transition.RightConnectedMediaId) is { } right && right.LeftTransition == transition)
+                right.LeftTransition = null;
+            _transitionProvider.RemoveTransition(transition.TransitionId);
         }
 
         /// <summary>
@@ -314,6 +349,11 @@ namespace WPFTimeline.ViewModel.TimelineViewModel
         public ISnaplineManager SnaplineManager { get; }
         public IMarkerManager MarkerManager { get; }
         public IQuizManager QuizManager { get; }
+        /// <summary>
+        /// The markers and quizzes the managers keep, which the timeline's trays show.
+        /// </summary>
+        public IMarkerRepository MarkerRepository { get; }
+        public IQuizRepository QuizRepository { get; }
         public IEditingStateSignaller EditingStateSignaller { get; }
         public ITransitionManager TransitionManager { get; }
         public IGhostTransitionManager GhostTransitionManager { get; }
