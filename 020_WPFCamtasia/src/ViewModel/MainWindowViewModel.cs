@@ -111,7 +111,15 @@ namespace WPFCamtasia.ViewModel
             projectLoadService.ProjectLoadComplete += (sender, e) => RaiseRecentListsChanged();
             eventAggregator.GetEvent<RecentProjectsUpdatedEvent>().Subscribe(RaiseRecentListsChanged);
             eventAggregator.GetEvent<RecentRecordingsUpdatedEvent>().Subscribe(RaiseRecentListsChanged);
+
+            // The title names the project the editor reports open (none for a new project or a template).
+            _editorInterop.ProjectFileNameChanged += (sender, e) => ProjectTitle.ProjectFileName = Path.GetFileNameWithoutExtension(e.ProjectFileName);
         }
+
+        /// <summary>
+        /// The open project's title, which the window and its header show.
+        /// </summary>
+        public ProjectTitleViewModel ProjectTitle { get; } = new ProjectTitleViewModel();
 
         public ICommand NewProjectCommand { get; }
         public ICommand OpenProjectCommand { get; }
