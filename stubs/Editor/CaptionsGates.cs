@@ -1,8 +1,12 @@
 // Stand-in for the native engine's captions and speech-to-text gates and its command combiner: the
 // engine makes no captions and recognizes no speech, so those gates never become ready (the editor's
-// captions wait for their GateReady) and no dynamic caption is selected; the combiner keeps whether the commands that follow are folded
+// captions wait for their GateReady), no media has a transcript and no dynamic caption is selected or made (a
+// dynamic caption style applied at a time is kept, and no caption made of it); the combiner keeps whether the commands that follow are folded
 // into one undo step.
+using System.Collections.Generic;
+using InteropDependencies;
 using InteropDependencies.Project;
+using WPFCommonFiles.DataTypes;
 
 namespace Editor
 {
@@ -23,6 +27,19 @@ namespace Editor
         /// The dynamic caption gate's: the engine makes no dynamic captions, so none is selected.
         /// </summary>
         public bool IsDynamicCaptionSelected() => false;
+
+        public bool MediaHasTranscript(ObjectId mediaId) => false;
+
+        /// <summary>
+        /// The dynamic caption styles applied, each one's time and file.
+        /// </summary>
+        public List<(long Time, string FilePath)> AppliedDynamicCaptionStyles { get; } = new List<(long, string)>();
+
+        public CreatedObjectIds AddDynamicCaptionVisualizerCallout(ObjectId trackId, long time, string filePath)
+        {
+            AppliedDynamicCaptionStyles.Add((time, filePath));
+            return new CreatedObjectIds();
+        }
     }
 
     public class ControlCommandCombiner : IControlCommandCombiner

@@ -3,8 +3,14 @@
 // engine's are there (the two preset folder names are bare names; the default import storage folder ends
 // with the separator, as the engine's does); the recorder is the program that
 // the EDITOR_RECORDER_PATH variable names, else the built recorder beside the start (CamtasiaRecorder.exe).
+// The callouts are the engine's art, which is not had: its two callout media folders hold a blank file for each
+// callout the editor's annotation collections name (the remix shapes with text, arrows and lines and shapes in
+// the remix folder, the others in the non-remix folder), made where missing when the folder is asked for.
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
+using WPFCommonFiles.Annotations;
 using InteropDependencies.ApplicationInfo;
 using InteropDependencies.Render;
 
@@ -77,9 +83,18 @@ namespace Editor
 
         public string GetMediaFolderForCaptionsCommonImages() => Folder("MediaFolderForCaptionsCommonImages");
 
-        public string GetMediaFolderForNonRemixCallouts() => Folder("MediaFolderForNonRemixCallouts");
+        public string GetMediaFolderForNonRemixCallouts() => Callouts(Folder("MediaFolderForNonRemixCallouts"),
+            AnnotationCollections.SketchMotionCallouts.Concat(AnnotationCollections.BlurAndHighlightCallouts).Concat(AnnotationCollections.KeystrokeCallouts));
 
-        public string GetMediaFolderForRemixCallouts() => Folder("MediaFolderForRemixCallouts");
+        public string GetMediaFolderForRemixCallouts() => Callouts(Folder("MediaFolderForRemixCallouts"),
+            AnnotationCollections.ShapesWithText.Concat(AnnotationCollections.ArrowsAndLines).Concat(AnnotationCollections.Shapes));
+
+        private static string Callouts(string folder, IEnumerable<AnnotationData> callouts)
+        {
+            foreach (var path in callouts.Select(callout => Path.Combine(folder, callout.FileName)).Where(path => !File.Exists(path)))
+                File.WriteAllBytes(path, []);
+            return folder;
+        }
 
         public string GetFolderForDefaultCallouts() => Folder("FolderForDefaultCallouts");
 

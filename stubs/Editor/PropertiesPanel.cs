@@ -31,7 +31,7 @@ using PropertyType = InteropDependencies.PropertiesPanel.PropertyType;
 
 namespace Editor
 {
-    public class PropertiesPanel
+    public partial class PropertiesPanel
     {
         /// <summary>
         /// What the engine keeps of one media's properties.
@@ -157,13 +157,13 @@ namespace Editor
         }
 
         /// <summary>
-        /// Adds the effect of the given file (named for its model, as the editor's effect files are) to
+        /// Adds the effect of the given file (the model its preset file names, PresetFiles.cs) to
         /// each media selected (the timeline gate's AddEffectToSelectedMedia hands on to it) and reports it; answers
         /// the media that took it.
         /// </summary>
         public List<ObjectId> AddEffectToSelectedMedia(string effectFilePath)
         {
-            var modelName = Path.GetFileNameWithoutExtension(effectFilePath);
+            var modelName = PresetFile.Read(effectFilePath).EffectDef.ModelName;
             var effect = KnownEffects.FirstOrDefault(e => e.ModelName == modelName) ?? new EffectDef(modelName, "categoryVisualEffects");
             var media = Selected;
             Change(m => m.Effects.Add(effect));

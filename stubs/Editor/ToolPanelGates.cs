@@ -1,12 +1,16 @@
 // Stand-in for the native engine's answers to the editor's tool panels: a callout added at the playhead
 // goes on a new track above the mixer's tracks (its type and file kept by the properties gate, which shows its section), a transition goes on the media selected, a quiz on the
 // one media selected and a behavior or effect on the selected media the timeline holds (kept by the
-// properties gate, which shows it in the panel); the callout, transition and quiz are reported through the track and timeline gates' events. Nothing is
+// properties gate, which shows it in the panel; the effects the engine knows are those of its preset files, PresetFiles.cs); an animation added at the playhead goes on
+// each selected media on the timeline, a second long and ending at the playhead (kept by the timeline gate); the callout, transition, animation and quiz are reported through the track and timeline gates' events. The
+// last callout used is kept. Nothing is
 // rendered: no callout thumbnail is drawn (the callouts panel asks for one per callout as it loads), and
 // the zoom scale the animations panel sets changes nothing. The media bin's placing code is not used for callouts, as a callout is no file of the bin.
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using InteropDependencies;
+using InteropDependencies.Animations;
 using WPFCommonFiles;
 using WPFCommonFiles.Interfaces;
 using MediaTypes = InteropDependencies.Media.MediaTypes;
@@ -31,6 +35,7 @@ namespace Editor
             var trackId = _mediaBin.Mixer.TracksOf(mixerId).Last();
             var mediaId = _mediaBin.NextId();
             _mediaBin.MediaTracks[mediaId] = trackId;
+            _mediaBin.MediaStarts[mediaId] = PlayheadTime;
             PropertiesPanel.Callouts[mediaId] = (typeName, filePath);
             _mediaBin.Reported?.Invoke(nameof(ITrack.MediaAddedToTrack), new MediaAddedToTrackEventArgs
             {
@@ -38,6 +43,39 @@ namespace Editor
                 MediaType = MediaTypes.Callout, IsOnline = true
             });
         }
+
+        /// <summary>
+        /// The callout the editor last used, its file and type.
+        /// </summary>
+        public (string FilePath, string FileType) LastUsedCallout { get; private set; }
+
+        public void SetLastUsedCallout(string filePath, string fileType) => LastUsedCallout = (filePath, fileType);
+
+        /// <summary>
+        /// The animations added to media: each one's media and type, by animation id.
+        /// </summary>
+        public Dictionary<ObjectId, (ObjectId MediaId, CannedAnimationType Type)> Animations { get; } = new Dictionary<ObjectId, (ObjectId, CannedAnimationType)>();
+
+        /// <summary>
+        /// The animation goes on each selected media on the timeline, ending at the playhead (within the
+        /// media) after a second's lead-in (30 units), or less where the media starts later.
+        /// </summary>
+        public void AddAnimationAtPlayhead(CannedAnimationType type)
+        {
+            foreach (var mediaId in SelectedTimelineMedia())
+            {
+                var animationId = _mediaBin.NextId();
+                Animations[animationId] = (mediaId, type);
+                var end = Math.Clamp(PlayheadTime - _mediaBin.MediaStarts[mediaId], 0, MediaBin.MediaDuration);
+                _mediaBin.Reported?.Invoke(nameof(ITrack.AnimationEvent), new AnimationEventArgs
+                {
+                    TrackId = _mediaBin.MediaTracks[mediaId], MediaId = mediaId, AnimationId = animationId, AnimationType = AnimationType.Visual,
+                    EventAction = AnimationEventAction.Add, ParametricEnd = end, ParametricDuration = Math.Min(30, end)
+                });
+            }
+        }
+
+        public bool IsSupportedEffect(string modelName) => PresetFile.Find(modelName) != null;
 
         /// <summary>
         /// A quiz goes on media when exactly one media on the timeline is selected.
@@ -70,6 +108,8 @@ namespace Editor
 
     public partial class TrackGate
     {
+        public bool IsValidMediaForAddAnimation(ObjectId mediaId) => _mediaBin.MediaTracks.ContainsKey(mediaId);
+
         public bool IsValidMediaForTransitionSelected() => _selection.GetSelectedMedia().Any(_mediaBin.MediaTracks.ContainsKey);
 
         public void AddTransitionToSelectedMedias(string transitionName)
