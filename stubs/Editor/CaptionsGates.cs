@@ -1,6 +1,6 @@
 // Stand-in for the native engine's captions and speech-to-text gates and its command combiner: the
 // engine makes no captions and recognizes no speech, so those gates never become ready (the editor's
-// captions wait for their GateReady), no media has a transcript and no dynamic caption is selected or made (a
+// captions wait for their GateReady) and no caption file is imported, no media has a transcript and no dynamic caption is selected or made (a
 // dynamic caption style applied at a time is kept, and no caption made of it); the combiner keeps whether the commands that follow are folded
 // into one undo step.
 using System.Collections.Generic;
@@ -20,6 +20,11 @@ namespace Editor
         public bool HasCaptions() => false;
 
         public bool IsUIUpdating() => false;
+
+        /// <summary>
+        /// A caption file is not imported, as the engine makes no captions.
+        /// </summary>
+        public bool ImportCaptions(string filePath) => false;
 
         public bool HasSelectedAudioMedia() => false;
 

@@ -163,6 +163,7 @@ namespace WPFCamtasia.Initialization
             container.RegisterInstance<GetLeftClickCursorEffectsDefaultGeneratorFunction>(() => Generators().CreateLeftClickCursorEffectsDefaultGenerator());
             container.RegisterInstance<GetRightClickCursorEffectsDefaultGeneratorFunction>(() => Generators().CreateRightClickCursorEffectsDefaultGenerator());
             container.RegisterInstance<GetBehaviorEffectsDefaultGeneratorFunction>(() => Generators().CreateBehaviorEffectsDefaultGenerator());
+            container.RegisterInstance<DynamicCaption.GetDynamicCaptionsDefaultGeneratorFunction>(() => Generators().CreateDynamicCaptionsDefaultGenerator());
             // Each asset download reports its progress to the download mediator; the downloads share one HttpClient.
             container.RegisterInstance<WPFCommonFiles.DownloadAssets.AssetStoreDownloadFunction>(() => new Progress<Downloads.DownloadProgress>(container.Resolve<WPFCommonFiles.DownloadAssets.IAssetServiceDownloadMediator>().OnDownloadProgress));
             container.RegisterInstance(new System.Net.Http.HttpClient());

@@ -10,7 +10,7 @@ using WPFCommonViewModel.ViewModel;
 namespace WPFCamtasia.Transitions
 {
     /// <summary>
-    /// Tool panel item for one add-on transition; its command applies the transition to the
+    /// Tool panel item for one transition (built-in or add-on); its command applies the transition to the
     /// selected media through the track gate.
     /// </summary>
     public class ToolPanelTransitionControlViewModel : ViewModelBase, IToolPanelTransitionControlViewModel

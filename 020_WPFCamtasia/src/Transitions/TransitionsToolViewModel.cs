@@ -14,7 +14,7 @@ using AddOnTransitionManager = WPFCommonFiles.Transitions.Data.ITransitionManage
 namespace WPFCamtasia.Transitions
 {
     /// <summary>
-    /// The transitions tab of the tool panel: one item per add-on transition, filtered by the
+    /// The transitions tab of the tool panel: one item per built-in or add-on transition, filtered by the
     /// category the tool panel's transition manager keeps; answers favorites lookups for transitions.
     /// </summary>
     public class TransitionsToolViewModel : ViewModelBase, ITransitionsToolViewModel

@@ -4,6 +4,9 @@ using System.Linq;
 using InteropDependencies.ExternalWebAccess;
 using HelpTopics = InteropDependencies.ExternalWebAccess.HelpTopics;
 using IUrlLauncherGate = InteropDependencies.ExternalWebAccess.IUrlLauncherGate;
+using WPFCamtasia.DynamicCaption;
+using WPFCamtasia.Presets;
+using WPFCamtasia.ToolPanel;
 using WPFCamtasia.ToolPanel.Annotations;
 using WPFCamtasia.ToolPanel.Effects;
 using WPFCamtasia.Transitions;
@@ -27,19 +30,23 @@ namespace WPFCamtasia.ViewModel
     /// tool (<see cref="ToolViewModel"/>) per tool panel, and hands each panel its view model. The
     /// active tool is the tool switcher's current tool: a tool button's click and a request to show
     /// a tool mode go through the switcher; while the editor is locked, IsEditorLocked tells the
-    /// tools to ignore editing input.
+    /// tools to ignore editing input. At the start each tool's default presets are written where any is
+    /// missing and the effect tools' items loaded, before the tools list them.
     /// </summary>
     public class ToolManager : ViewModelBase, IToolManager
     {
         private readonly IToolSwitcher _toolSwitcher;
         private readonly Favorites.IFavoritesRepository _favoritesRepository;
+        private readonly IPresetableToolDefaultGeneratorsFactory _defaultGeneratorsFactory;
+        private readonly IToolItemsRepository _toolItemsRepository;
         private bool _isEditorLocked;
 
         public ToolManager(IToolSwitcher toolSwitcher, VoiceNarration.INarrationViewModel narrationVM, IEditorConfig editorConfig, IShortcutProvider shortcutProvider,
             IOnboardingToolTipProvider onboardingToolTipProvider, IUrlLauncherGate urlLauncherGate, ICaptionsViewModel captionsVM, IAnnotationManager annotationsVM,
             ITransitionsToolViewModel transitionsVM, Library.LibraryViewModel libraryVM, ZoomPanTabViewModel zoomPanVM, IToolPanelBehaviorsViewModel behaviorsVM,
             IFavoritesViewModel favoritesVM, Favorites.IFavoritesRepository favoritesRepository,
-            IToolPanelVisualEffectsViewModel visualEffectsVM, IToolPanelAudioEffectsViewModel audioEffectsVM, IToolPanelCursorEffectsViewModel cursorEffectsVM)
+            IToolPanelVisualEffectsViewModel visualEffectsVM, IToolPanelAudioEffectsViewModel audioEffectsVM, IToolPanelCursorEffectsViewModel cursorEffectsVM,
+            IToolPanelAnimationsManager animationsVM, IDynamicCaptionToolPanelViewModel dynamicCaptionVM, IPresetableToolDefaultGeneratorsFactory defaultGeneratorsFactory, IToolItemsRepository toolItemsRepository)
         {
             _toolSwitcher = toolSwitcher ?? throw new ArgumentNullException(nameof(toolSwitcher));
             NarrationVM = narrationVM ?? throw new ArgumentNullException(nameof(narrationVM));
@@ -54,6 +61,10 @@ namespace WPFCamtasia.ViewModel
             AudioEffectsVM = audioEffectsVM;
             CursorEffectsVM = cursorEffectsVM;
             _favoritesRepository = favoritesRepository;
+            AnimationsVM = animationsVM;
+            DynamicCaptionVM = dynamicCaptionVM;
+            _defaultGeneratorsFactory = defaultGeneratorsFactory;
+            _toolItemsRepository = toolItemsRepository;
 
             // The tools whose panels the editor holds, each named by its short tool tip.
             var onlineHelpCommand = new RelayCommand<HelpTopics>(urlLauncherGate.LaunchOnlineHelp);
@@ -87,6 +98,8 @@ namespace WPFCamtasia.ViewModel
         public IToolPanelVisualEffectsViewModel VisualEffectsVM { get; }
         public IToolPanelAudioEffectsViewModel AudioEffectsVM { get; }
         public IToolPanelCursorEffectsViewModel CursorEffectsVM { get; }
+        public IToolPanelAnimationsManager AnimationsVM { get; }
+        public IDynamicCaptionToolPanelViewModel DynamicCaptionVM { get; }
 
         /// <summary>
         /// The tool bar's tools, in the order they are shown.
@@ -115,12 +128,18 @@ namespace WPFCamtasia.ViewModel
         {
             _toolSwitcher.ActiveToolChanged += OnActiveToolChanged;
             _toolSwitcher.OnShowToolMode += OnShowToolMode;
+            foreach (var generator in _defaultGeneratorsFactory.CreateAll().Where(g => g.ShouldRestoreAll()))
+                generator.GenerateDefault();
+            foreach (var category in Enum.GetValues<ToolPanelCategory>().Where(c => c != ToolPanelCategory.None))
+                _toolItemsRepository.LoadToolPanelItems(category);
             AnnotationsVM.Initialize();
             TransitionsVM.Initialize();
             BehaviorsVM.Initialize();
             VisualEffectsVM.Initialize();
             AudioEffectsVM.Initialize();
             CursorEffectsVM.Initialize();
+            AnimationsVM.Initialize();
+            DynamicCaptionVM.Initialize();
             // The favorites list the items of the tools whose finders it is given, once the
             // favorites file is read.
             FavoritesVM.AttachFinder((WPFCommonFiles.Favorites.IFavoriteItemsFinder)AnnotationsVM);
@@ -129,6 +148,8 @@ namespace WPFCamtasia.ViewModel
             FavoritesVM.AttachFinder(VisualEffectsVM);
             FavoritesVM.AttachFinder(AudioEffectsVM);
             FavoritesVM.AttachFinder(CursorEffectsVM);
+            FavoritesVM.AttachFinder(AnimationsVM);
+            FavoritesVM.AttachFinder(DynamicCaptionVM);
             _favoritesRepository.Load();
         }
 

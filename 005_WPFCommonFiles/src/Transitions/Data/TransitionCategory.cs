@@ -1,7 +1,8 @@
 namespace WPFCommonFiles.Transitions.Data;
 
 /// <summary>
-/// All is the zero value and None is last, so a default TransitionCategory is All, not None.
+/// All is the zero value, so a default TransitionCategory is All, not None. The built-in transitions'
+/// Movement, Objects and Stylized follow None, so the other categories keep their numbers.
 /// </summary>
 public enum TransitionCategory
 {
@@ -15,5 +16,8 @@ public enum TransitionCategory
     Splits,
     Wipes,
     None,
+    Movement,
+    Objects,
+    Stylized,
     ThreeD = ThreeDimensional
 }

@@ -1,12 +1,13 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using WPFCommonFiles.Services;
 
 namespace WPFCommonFiles.Transitions.Data
 {
     /// <summary>
-    /// The transitions the editor offers: those the add-on loader registers with the engine,
-    /// loaded when they are first asked for.
+    /// The transitions the editor offers: the built-in ones, then those the add-on loader registers
+    /// with the engine, loaded when they are first asked for.
     /// </summary>
     public class TransitionManager : ITransitionManager
     {
@@ -28,7 +29,7 @@ namespace WPFCommonFiles.Transitions.Data
                     _loaded = true;
                 }
 
-                return _transitionAddOnLoader.AddOns;
+                return new LegacyTransitionProvider().Provide().Concat(_transitionAddOnLoader.AddOns);
             }
         }
     }

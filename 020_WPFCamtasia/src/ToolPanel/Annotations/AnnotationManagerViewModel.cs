@@ -375,12 +375,19 @@ namespace WPFCamtasia.ToolPanel.Annotations
             switch (category)
             {
                 case CalloutCategory.Keystrokes:
+                case CalloutCategory.KeyboardMouse:
                     return KeystrokeCallouts;
                 case CalloutCategory.Shape:
                 case CalloutCategory.ArrowAndLine:
                 case CalloutCategory.ShapeWithText:
                     return _defaultRemixCallouts[category];
+                // The preset categories of the callouts (CalloutPresetHelper) are those of the callouts tab.
+                case CalloutCategory.Callout:
+                case CalloutCategory.CalloutWith:
+                case CalloutCategory.CalloutWithout:
+                    return _defaultRemixCallouts[CalloutCategory.ShapeWithText];
                 case CalloutCategory.BlurAndHighlight:
+                case CalloutCategory.BlurHighlight:
                     return BlurAndHighlightCallouts;
                 case CalloutCategory.SketchMotion:
                     return SketchMotionCallouts;

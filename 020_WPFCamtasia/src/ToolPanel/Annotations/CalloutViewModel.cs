@@ -151,6 +151,11 @@ namespace WPFCamtasia.ToolPanel.Annotations
 
         public string FilePath { get; private set; }
 
+        /// <summary>
+        /// What the callouts panel shows of a callout with no tool tip.
+        /// </summary>
+        public string FileName => System.IO.Path.GetFileName(FilePath);
+
         public string Type { get; private set; }
 
         /// <summary>
