@@ -1,4 +1,5 @@
 using System.Windows;
+using InteropDependencies.Effects;
 
 namespace WPFPropertiesPanel.PropertiesPanelUI
 {
@@ -13,6 +14,12 @@ namespace WPFPropertiesPanel.PropertiesPanelUI
         public static readonly DependencyProperty MenuVisibilityProperty = DependencyProperty.Register(
             nameof(MenuVisibility), typeof(Visibility), typeof(SectionHeaderControl), new PropertyMetadata(Visibility.Visible));
 
+        /// <summary>
+        /// The type of the section's effect, which the header's remove passes to the effect modifier.
+        /// </summary>
+        public static readonly DependencyProperty EffectTypeProperty = DependencyProperty.Register(
+            nameof(EffectType), typeof(EffectType), typeof(SectionHeaderControl), new PropertyMetadata(EffectType.NotMapped));
+
         public SectionHeaderControl()
         {
             InitializeComponent();
@@ -26,6 +33,12 @@ namespace WPFPropertiesPanel.PropertiesPanelUI
         {
             get => (Visibility)GetValue(MenuVisibilityProperty);
             set => SetValue(MenuVisibilityProperty, value);
+        }
+
+        public EffectType EffectType
+        {
+            get => (EffectType)GetValue(EffectTypeProperty);
+            set => SetValue(EffectTypeProperty, value);
         }
     }
 }
