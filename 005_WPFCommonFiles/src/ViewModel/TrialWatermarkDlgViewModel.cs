@@ -14,12 +14,18 @@ namespace WPFCommonFiles.ViewModel;
 public class TrialWatermarkDlgViewModel : ViewModelBase
 {
     /// <summary>
-    /// Takes what the dialog hands in; the view binds only the licence key.
+    /// Takes what the dialog hands in; the view binds the licence key and the provider's texts.
     /// </summary>
     public TrialWatermarkDlgViewModel(ITrialWatermarkGate trialWatermarkGate, IIdentityService identityService,
         IExportWatermarkDlgStringProvider exportWatermarkDlgStringProvider, IEventAggregator eventAggregator, ISimulateOffline simulateOffline)
     {
+        StringProvider = exportWatermarkDlgStringProvider;
     }
+
+    /// <summary>
+    /// The texts of the two choices: producing with the watermark, or without it by entering a key.
+    /// </summary>
+    public IExportWatermarkDlgStringProvider StringProvider { get; }
 
     private string _licenseKey;
     public string LicenseKey
