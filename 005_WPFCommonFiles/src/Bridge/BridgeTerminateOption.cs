@@ -6,7 +6,6 @@ namespace WPFCommonFiles.Bridge
     public enum BridgeTerminateOption
     {
         Save,
-        Discard,
-        Rev
+        Discard
     }
 }

@@ -568,7 +568,7 @@ namespace WPFCommonFiles.Bridge
         public void WrapUpForNewBridge()
         {
             BridgeTerminateOption option = _bridgeDialogDisplayer.DisplayTerminateDialog();
-            if (option == BridgeTerminateOption.Rev)
+            if (option == BridgeTerminateOption.Save)
             {
                 RevSave();
             }

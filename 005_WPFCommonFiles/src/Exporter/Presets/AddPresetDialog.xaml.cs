@@ -15,5 +15,13 @@ namespace WPFCommonFiles.Exporter.Presets
             var presetNameTextBox = FindName(NeverTranslateClass.NeverTranslate("PresetNameTextBox")) as TextBox;
             ViewModel = new AddPresetDialogViewModel(exporterPresetsService, reusableDialogWrapper, fileType, presetNameTextBox);
         }
+
+        /// <summary>
+        /// Each edit re-checks whether OK may be clicked.
+        /// </summary>
+        private void PresetNameTextBox_TextChanged(object sender, TextChangedEventArgs e)
+        {
+            (ViewModel as AddPresetDialogViewModel)?.PresetNameTextChangedCommand.Execute();
+        }
     }
 }
