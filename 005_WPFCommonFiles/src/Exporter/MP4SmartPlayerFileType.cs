@@ -84,14 +84,14 @@ namespace WPFCommonFiles.Exporter
 
         /// <summary>
         /// Hard captions are burned into the video only when captions are enabled and the selected
-        /// style is HardCaption; any other style leaves the MP4 without burned-in captions.
+        /// style is BurnedCaptions; any other style leaves the MP4 without burned-in captions.
         /// </summary>
         public override ProductionResult Produce(string tempOutputFile)
         {
             var mp4ExporterSettings = CreateMP4ExporterSettings();
             return _productionService.ProduceMP4FromExporter(
                 tempOutputFile,
-                SmartPlayerSettings.SmartPlayerOptionsData.EnableCaptions && SmartPlayerSettings.SmartPlayerOptionsData.SelectedCaptionStyle.CaptionStyle == SmartPlayerCaptionType.HardCaption,
+                SmartPlayerSettings.SmartPlayerOptionsData.EnableCaptions && SmartPlayerSettings.SmartPlayerOptionsData.SelectedCaptionStyle.CaptionStyle == SmartPlayerCaptionType.BurnedCaptions,
                 mp4ExporterSettings);
         }
 

@@ -31,11 +31,11 @@ namespace WPFCommonFiles.Exporter.SmartPlayer
         /// Player controller bar height in pixels, added below the video when captions go under it.
         /// </summary>
         const int _controllerBarHeight = 44;
-        private SmartPlayerControllerThemeItem _selectedControllerTheme = new SmartPlayerControllerThemeItem() { Theme = SmartPlayerControllerTheme.Bottom };
+        private SmartPlayerControllerThemeItem _selectedControllerTheme = new SmartPlayerControllerThemeItem() { Theme = SmartPlayerControllerTheme.Dusk };
         private bool _autoHideControls = true;
         private SmartPlayerAfterVideoOptionItem _selectedAfterVideoOption = new SmartPlayerAfterVideoOptionItem() { Option = SmartPlayerAfterVideoOption.StopWithReplayButton };
         private string _afterVideoUrl = NeverTranslate("https://www.vendor.example");
-        private SmartPlayerStartThumbnailOptionItem _selectedStartThumbnailOption = new SmartPlayerStartThumbnailOptionItem() { ThumbnailOption = SmartPlayerStartThumbnailOption.FirstFrame };
+        private SmartPlayerStartThumbnailOptionItem _selectedStartThumbnailOption = new SmartPlayerStartThumbnailOptionItem() { ThumbnailOption = SmartPlayerStartThumbnailOption.Auto };
         private string _thumbnailFile = string.Empty;
         private bool _keepEmbedAspectRatio = true;
         private int _embedWidth;
@@ -241,7 +241,7 @@ namespace WPFCommonFiles.Exporter.SmartPlayer
         }
 
         [JsonIgnoreAttribute]
-        public bool IsCustomThumbnail => SelectedStartThumbnailOption.ThumbnailOption == SmartPlayerStartThumbnailOption.CustomThumbnail;
+        public bool IsCustomThumbnail => SelectedStartThumbnailOption.ThumbnailOption == SmartPlayerStartThumbnailOption.Custom;
 
         public string ThumbnailFile
         {

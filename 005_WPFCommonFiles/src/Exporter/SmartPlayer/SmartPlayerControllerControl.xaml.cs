@@ -9,7 +9,7 @@ namespace WPFCommonFiles.Exporter.SmartPlayer
     public partial class SmartPlayerControllerControl : UserControl
     {
 		/// <summary>
-		/// The view is defined only in XAML and holds a single URL text box.
+		/// The view is defined only in XAML: the theme, the after-video choice and URL, the start thumbnail.
 		/// </summary>
 		public SmartPlayerControllerControl()
 		{

@@ -66,7 +66,7 @@ namespace WPFCommonFiles.Exporter.SmartPlayer
             // Only the below-video panel takes space outside the video; overlaid captions don't.
             bool areCaptionsShownInSeparateArea = smartPlayerOptionsData.CaptionsAllowed &&
                                                   smartPlayerOptionsData.SelectedCaptionStyle.CaptionStyle ==
-                                                  SmartPlayerCaptionType.PanelBelowVideo;
+                                                  SmartPlayerCaptionType.UnderVideoCaptions;
 
             smartPlayerOptionsData.UpdateEmbedSizeAfterUnderVideoCaptionsChanged(areCaptionsShownInSeparateArea);
         }

@@ -9,7 +9,7 @@ namespace WPFCommonFiles.Exporter.SmartPlayer
     public partial class SmartPlayerOptionsControl : System.Windows.Controls.UserControl
     {
         /// <summary>
-        /// No logic here; the markup only declares a WidthBox text box.
+        /// No logic here; the markup binds the player options.
         /// </summary>
         public SmartPlayerOptionsControl()
         {

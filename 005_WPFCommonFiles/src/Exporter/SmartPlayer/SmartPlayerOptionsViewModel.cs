@@ -55,19 +55,19 @@ namespace WPFCommonFiles.Exporter.SmartPlayer
             {
                 new SmartPlayerAfterVideoOptionItem
                 {
-                    Option = InteropDependencies.Production.SmartPlayerAfterVideoOption.Replay,
+                    Option = InteropDependencies.Production.SmartPlayerAfterVideoOption.StopWithReplayButton,
                 },
                 new SmartPlayerAfterVideoOptionItem
                 {
-                    Option = InteropDependencies.Production.SmartPlayerAfterVideoOption.ReturnHome
+                    Option = InteropDependencies.Production.SmartPlayerAfterVideoOption.Stop
                 },
                 new SmartPlayerAfterVideoOptionItem
                 {
-                    Option = InteropDependencies.Production.SmartPlayerAfterVideoOption.Custom
+                    Option = InteropDependencies.Production.SmartPlayerAfterVideoOption.LoopPlayback
                 },
                 new SmartPlayerAfterVideoOptionItem
                 {
-                    Option = InteropDependencies.Production.SmartPlayerAfterVideoOption.NoAction
+                    Option = InteropDependencies.Production.SmartPlayerAfterVideoOption.GoToUrl
                 }
             };
 
@@ -113,20 +113,20 @@ namespace WPFCommonFiles.Exporter.SmartPlayer
                 }
             };
 
-            // PanelBelowVideo is the only style that adds a caption area under the video.
+            // UnderVideoCaptions is the only style that adds a caption area under the video.
             CaptionTypesCollection = new ObservableCollection<SmartPlayerCaptionTypeItem>
             {
                 new SmartPlayerCaptionTypeItem
                 {
-                    CaptionStyle = InteropDependencies.Production.SmartPlayerCaptionType.None,
+                    CaptionStyle = InteropDependencies.Production.SmartPlayerCaptionType.ClosedCaptions,
                 },
                 new SmartPlayerCaptionTypeItem
                 {
-                    CaptionStyle = InteropDependencies.Production.SmartPlayerCaptionType.OverlaidOnVideo,
+                    CaptionStyle = InteropDependencies.Production.SmartPlayerCaptionType.BurnedCaptions,
                 },
                 new SmartPlayerCaptionTypeItem
                 {
-                    CaptionStyle = InteropDependencies.Production.SmartPlayerCaptionType.PanelBelowVideo,
+                    CaptionStyle = InteropDependencies.Production.SmartPlayerCaptionType.UnderVideoCaptions,
                 }
             };
         }
