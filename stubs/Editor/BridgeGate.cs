@@ -1,7 +1,8 @@
 // Stand-in for the native engine's bridge (Rev) gate: it makes a project of the media files it is
-// given (a recording, or a screen and camera pair) and keeps them, their size and the effects
-// toggled; adding the project to the editor places its media on the timeline. The engine's rendering
-// work is not done: no layouts, looks, filters or backgrounds are offered and no frame or preview is
+// given (a recording, or a screen and camera pair) and keeps them, their size, the effects toggled,
+// the filter applied (a filter file the editor lists; no thumbnail is drawn) and whether it plays;
+// adding the project to the editor places its media on the timeline. The engine's rendering
+// work is not done: no layouts, looks or backgrounds are offered and no frame or preview is
 // drawn; no media length is read (a project lasts the stand-in's media length).
 using System.Collections.Generic;
 using System.IO;
@@ -25,6 +26,7 @@ namespace Editor
         private string _cameraFile;
         private Size _size = new Size(1920, 1080);
         private bool _isPlaying;
+        private string _filter = string.Empty;
         private readonly List<string> _effects = new List<string>();
         private readonly List<string> _screenEffects = new List<string>();
         private readonly List<string> _cameraEffects = new List<string>();
@@ -104,8 +106,8 @@ namespace Editor
         /// </summary>
         public bool GPUSupportsAIEngine() => false;
 
-        // Layouts, looks, backgrounds and filters are rendered by the engine: none is offered, so
-        // none is current and none can be set.
+        // Layouts, looks and backgrounds are rendered by the engine: none is offered, so none is
+        // current and none can be set.
         public IEnumerable<LayoutInfo> GetLayoutInfos() => Enumerable.Empty<LayoutInfo>();
 
         public string GetCurrentLayoutId() => string.Empty;
@@ -124,7 +126,19 @@ namespace Editor
 
         public IEnumerable<(string Name, System.Windows.Media.Color Value)> GetBackgroundColorNamesAndValues(string path) => Enumerable.Empty<(string, System.Windows.Media.Color)>();
 
-        public string GetCurrentFilter() => string.Empty;
+        public string GetCurrentFilter() => _filter;
+
+        /// <summary>
+        /// Applying the filter applied takes it off, as the editor's selection does.
+        /// </summary>
+        public void ApplyFilter(string filterFilePath) => _filter = _filter == filterFilePath ? string.Empty : filterFilePath;
+
+        /// <summary>
+        /// The stand-in draws no thumbnail, so none is reported loaded.
+        /// </summary>
+        public void LoadFilterThumbnail(string filterFilePath)
+        {
+        }
 
         public List<string> GetAppliedEffects() => _effects.ToList();
 
@@ -183,6 +197,7 @@ namespace Editor
             _media.Clear();
             _screenFile = _cameraFile = null;
             _isPlaying = false;
+            _filter = string.Empty;
             _effects.Clear();
             _screenEffects.Clear();
             _cameraEffects.Clear();
