@@ -19,6 +19,7 @@ namespace WPFCommonFiles.DataTypes
         public string MRUOpenProjectPath { get; set; } = string.Empty;
         public string MRUZippedProject { get; set; } = string.Empty;
         public string MRULibzipExportPath { get; set; } = string.Empty;
+        public string MRUPackageExportPath { get; set; } = string.Empty;
         public string MRUCaptionImportPath { get; set; } = string.Empty;
         public string MRUCaptionExportPath { get; set; } = string.Empty;
         public string MRULUTImportPath { get; set; } = string.Empty;

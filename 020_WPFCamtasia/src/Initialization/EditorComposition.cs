@@ -68,6 +68,11 @@ namespace WPFCamtasia.Initialization
             container.RegisterInstance<GetVoiceNarrationCancelOptionsFunction>(() => WPFSharedFiles.Dialogs.ReusableDialog.ShowReusableDialog(new VoiceNarration.VoiceNarrationCancelRecordingDialog()));
             // The crash reporter finds the analytics service when a crash is detected.
             container.RegisterInstance<WPFSharedFiles.Analytics.GetCrashAnalyticsFunction>(() => container.Resolve<WPFSharedFiles.Analytics.ICrashAnalyticsService>());
+            // The package export's functions: its help opens through the engine's URL launcher; the folder
+            // a package was last exported to is kept with the editor's other last-used folders.
+            container.RegisterInstance<LaunchOnlineHelpFunction>(helpTopic => container.Resolve<InteropDependencies.ExternalWebAccess.IUrlLauncherGate>().LaunchOnlineHelp(helpTopic));
+            container.RegisterInstance<GetMRUPackageFolderFunction>(() => container.Resolve<IEditorConfig>().GeneralConfig.MRUPackageExportPath);
+            container.RegisterInstance<SetMRUPackageFolderFunction>(folder => container.Resolve<IEditorConfig>().GeneralConfig.MRUPackageExportPath = folder);
             container.RegisterInstance(new WindowPositioningConfig());
             // The templates folder lies in the features folder under the local app data, as PathProviderFactory gives it.
             var featuresFolder = System.IO.Path.Combine(container.Resolve<InteropDependencies.ApplicationInfo.IProgramInfoGate>().GetCamtasiaLocalAppDataPath(), "Features");

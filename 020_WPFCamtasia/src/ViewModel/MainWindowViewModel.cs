@@ -84,6 +84,9 @@ namespace WPFCamtasia.ViewModel
                 if (reusableDialogWrapper.ShowReusableDialog(new Preferences.PreferencesDialog { ViewModel = preferences }) == WPFSharedFiles.Dialogs.ReusableDialogButtonType.PrimaryButton)
                     preferences.SaveChoices();
             });
+            // The File menu's package export and zipped project import.
+            PackageExport = (Packaging.PackageExportViewModel)resolve(typeof(Packaging.PackageExportViewModel));
+            ProjectImporter = (IProjectImporter)resolve(typeof(IProjectImporter));
             _homeWindowFactory = homeWindowFactory ?? throw new ArgumentNullException(nameof(homeWindowFactory));
             ShowHomeWindowCommand = new RelayCommand(() => _homeWindowFactory.CreateWindow().Show());
             SaveTemplate = saveTemplate;
@@ -127,6 +130,8 @@ namespace WPFCamtasia.ViewModel
         public Library.LibraryViewModel Library { get; }
         public ShareManager ShareManager { get; }
         public Theming.IThemeManagerDisplayer ThemeManagerDisplayer { get; }
+        public Packaging.PackageExportViewModel PackageExport { get; }
+        public IProjectImporter ProjectImporter { get; }
         public IEditorRecorderFlyOutViewModel RecorderFlyOut { get; }
         public IDragState DragState { get; }
         public IMediaImporter MediaImporter { get; }
