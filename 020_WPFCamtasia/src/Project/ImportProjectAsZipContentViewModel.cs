@@ -47,7 +47,11 @@ public class ImportProjectAsZipContentViewModel : ReusableDialogViewModel, INoti
     public string SourceFileName
     {
         get => _sourceFileName;
-        set => SetProperty(ref _sourceFileName, value, nameof(SourceFileName));
+        set
+        {
+            SetProperty(ref _sourceFileName, value, nameof(SourceFileName));
+            PrimaryButtonCommand.RaiseCanExecuteChanged();
+        }
     }
 
     public string DestinationFolderName
@@ -58,6 +62,7 @@ public class ImportProjectAsZipContentViewModel : ReusableDialogViewModel, INoti
             SetProperty(ref _destinationFolderName, value, nameof(DestinationFolderName));
             // Validation runs on every assignment, and its result feeds PrimaryButtonCanClick.
             _isDestinationFolderValid = ValidateDestinationFolderName(_destinationFolderName, nameof(DestinationFolderName));
+            PrimaryButtonCommand.RaiseCanExecuteChanged();
         }
     }
 
