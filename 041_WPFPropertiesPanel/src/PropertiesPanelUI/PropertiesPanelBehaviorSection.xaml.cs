@@ -289,7 +289,7 @@ namespace WPFPropertiesPanel.PropertiesPanelUI
 
             foreach (BehaviorControlBlockViewModel blockVM in blockCollection)
             {
-                if (blockVM.BehaviorAttributeType == BehaviorAttributeType.Parameter)
+                if (blockVM.BehaviorAttributeType == BehaviorAttributeType.TypeCount)
                 {
                     continue;
                 }
@@ -374,7 +374,7 @@ namespace WPFPropertiesPanel.PropertiesPanelUI
 
             foreach (BehaviorControlBlockViewModel blockVM in blockCollection)
             {
-                if (blockVM.BehaviorAttributeType == BehaviorAttributeType.Parameter)
+                if (blockVM.BehaviorAttributeType == BehaviorAttributeType.TypeCount)
                 {
                     foreach (SubBehaviorPropertyArgs subBehaviorArgs in tabArgs)
                     {
@@ -806,7 +806,7 @@ namespace WPFPropertiesPanel.PropertiesPanelUI
                     blockVM.TextBoxStringFormat = Two_Decimal_Places;
                     blockVM.StepAmount = 0.01;
                     break;
-                case BehaviorAttributeType.Speed:
+                case BehaviorAttributeType.Velocity:
                 case BehaviorAttributeType.Bounciness:
                     blockVM.TextBoxStringFormat = Zero_Decimal_Places;
                     blockVM.TextBoxTag = Percentage_Tag;
@@ -963,7 +963,7 @@ namespace WPFPropertiesPanel.PropertiesPanelUI
             }
 
             BehaviorControlBlockViewModel blockVM = new BehaviorControlBlockViewModel(subBehaviorType,
-                attributeType: BehaviorAttributeType.Style,
+                behaviorAttributeType: BehaviorAttributeType.Style,
                 _behaviorSectionVM!,
                 WPFElementsRes.Properties.Resources.IDS_PropertiesPanel_BehaviorSection_Style,
                 false,
@@ -1014,7 +1014,7 @@ namespace WPFPropertiesPanel.PropertiesPanelUI
             }
 
             BehaviorControlBlockViewModel blockVM = new BehaviorControlBlockViewModel(subBehaviorType,
-                attributeType: BehaviorAttributeType.Type,
+                behaviorAttributeType: BehaviorAttributeType.Type,
                 _behaviorSectionVM!,
                 WPFElementsRes.Properties.Resources.IDS_Type,
                 false,
@@ -1051,12 +1051,12 @@ namespace WPFPropertiesPanel.PropertiesPanelUI
             }
 
             BehaviorControlBlockViewModel blockVM = new BehaviorControlBlockViewModel(subBehaviorType: SubBehaviorType.CenterSubBehavior,
-                attributeType: BehaviorAttributeType.LoopTime,
+                behaviorAttributeType: BehaviorAttributeType.LoopTime,
                 _behaviorSectionVM!,
                 WPFElementsRes.Properties.Resources.IDS_PropertiesPanel_BehaviorSection_LoopTime,
                 minValue: 0.1,
                 maxValue: 5,
-                showCheckBox: false,
+                showCheckBoxBlock: false,
                 showSliderBlock: true,
                 false,
                 _behaviorSectionVM.ControlCommandCombiner,
@@ -1081,12 +1081,12 @@ namespace WPFPropertiesPanel.PropertiesPanelUI
             }
 
             BehaviorControlBlockViewModel blockVM = new BehaviorControlBlockViewModel(subBehaviorType,
-                attributeType: BehaviorAttributeType.Offset,
+                behaviorAttributeType: BehaviorAttributeType.Offset,
                 _behaviorSectionVM!,
                 WPFElementsRes.Properties.Resources.IDS_PropertiesPanel_BehaviorSection_Offset,
                 minValue: 0,
                 maxValue: 2,
-                showCheckBox: false,
+                showCheckBoxBlock: false,
                 showSliderBlock: _ShowOffsetControl,
                 false,
                 _behaviorSectionVM.ControlCommandCombiner,
@@ -1114,12 +1114,12 @@ namespace WPFPropertiesPanel.PropertiesPanelUI
             }
 
             BehaviorControlBlockViewModel blockVM = new BehaviorControlBlockViewModel(subBehaviorType,
-                attributeType: BehaviorAttributeType.Tension,
+                behaviorAttributeType: BehaviorAttributeType.Tension,
                 _behaviorSectionVM!,
                 WPFElementsRes.Properties.Resources.IDS_PropertiesPanel_BehaviorSection_Tension,
                 minValue: 1,
                 maxValue: 10,
-                showCheckBox: false,
+                showCheckBoxBlock: false,
                 showSliderBlock: false,
                 false,
                 _behaviorSectionVM.ControlCommandCombiner,
@@ -1146,12 +1146,12 @@ namespace WPFPropertiesPanel.PropertiesPanelUI
             }
 
             BehaviorControlBlockViewModel blockVM = new BehaviorControlBlockViewModel(subBehaviorType,
-                attributeType: BehaviorAttributeType.Bounciness,
+                behaviorAttributeType: BehaviorAttributeType.Bounciness,
                 _behaviorSectionVM!,
                 WPFElementsRes.Properties.Resources.IDS_PropertiesPanel_BehaviorSection_Bounce,
                 minValue: 1,
                 maxValue: 95,
-                showCheckBox: false,
+                showCheckBoxBlock: false,
                 showSliderBlock: false,
                 false,
                 _behaviorSectionVM.ControlCommandCombiner,
@@ -1178,7 +1178,7 @@ namespace WPFPropertiesPanel.PropertiesPanelUI
             }
 
             BehaviorControlBlockViewModel blockVM = new BehaviorControlBlockViewModel(subBehaviorType,
-                attributeType: BehaviorAttributeType.Movement,
+                behaviorAttributeType: BehaviorAttributeType.Movement,
                 _behaviorSectionVM!,
                 WPFElementsRes.Properties.Resources.IDS_PropertiesPanel_BehaviorSection_Movement,
                 false,
@@ -1206,12 +1206,12 @@ namespace WPFPropertiesPanel.PropertiesPanelUI
             }
 
             BehaviorControlBlockViewModel blockVM = new BehaviorControlBlockViewModel(subBehaviorType: SubBehaviorType.CenterSubBehavior,
-                attributeType: BehaviorAttributeType.Delay,
+                behaviorAttributeType: BehaviorAttributeType.Delay,
                 _behaviorSectionVM!,
                 WPFElementsRes.Properties.Resources.IDS_PropertiesPanel_BehaviorSection_Delay,
                 minValue: 0,
                 maxValue: 4,
-                showCheckBox: false,
+                showCheckBoxBlock: false,
                 showSliderBlock: true,
                 false,
                 _behaviorSectionVM.ControlCommandCombiner,
@@ -1236,12 +1236,12 @@ namespace WPFPropertiesPanel.PropertiesPanelUI
             }
 
             BehaviorControlBlockViewModel blockVM = new BehaviorControlBlockViewModel(subBehaviorType: SubBehaviorType.CenterSubBehavior,
-                attributeType: BehaviorAttributeType.Loops,
+                behaviorAttributeType: BehaviorAttributeType.Loops,
                 _behaviorSectionVM!,
                 WPFElementsRes.Properties.Resources.IDS_PropertiesPanel_BehaviorSection_Loops,
                 minValue: 0,
                 maxValue: 10,
-                showCheckBox: true,
+                showCheckBoxBlock: true,
                 showSliderBlock: true,
                 false,
                 _behaviorSectionVM.ControlCommandCombiner,
@@ -1268,12 +1268,12 @@ namespace WPFPropertiesPanel.PropertiesPanelUI
             }
 
             BehaviorControlBlockViewModel blockVM = new BehaviorControlBlockViewModel(subBehaviorType,
-                attributeType: BehaviorAttributeType.Speed,
+                behaviorAttributeType: BehaviorAttributeType.Velocity,
                 _behaviorSectionVM!,
                 WPFElementsRes.Properties.Resources.IDS_PropertiesPanel_BehaviorSection_Speed,
                 minValue: 0,
                 maxValue: 100,
-                showCheckBox: false,
+                showCheckBoxBlock: false,
                 showSliderBlock: false,
                 false,
                 _behaviorSectionVM.ControlCommandCombiner,
@@ -1282,7 +1282,7 @@ namespace WPFPropertiesPanel.PropertiesPanelUI
 
             foreach (ObjectId behaviorId in _behaviorSectionVM.BehaviorIdList!)
             {
-                UpdateAttributeValue(blockVM, _behaviorSectionVM.PropertiesPanel.GetBehaviorDoubleAttributeValue(behaviorId, subBehaviorType, BehaviorAttributeType.Speed));
+                UpdateAttributeValue(blockVM, _behaviorSectionVM.PropertiesPanel.GetBehaviorDoubleAttributeValue(behaviorId, subBehaviorType, BehaviorAttributeType.Velocity));
             }
 
             FormatAttributeTextBox(blockVM);
