@@ -37,6 +37,9 @@ namespace Editor
                     GateProxy.Raise(_track, eventName, e);
                 if (_timeline != null)
                     GateProxy.Raise(_timeline, eventName, e);
+                // The properties gate keeps the transitions the track reports, by the id it names.
+                if (e is WPFCommonFiles.TransitionChangedArgs transition)
+                    PropertiesPanel.Transitions[transition.MediaId] = transition;
             };
             Selection = new Selection(MediaBin);
             SelectionGate = GateProxy.Create<ISelectionGate>(Selection);
@@ -45,8 +48,9 @@ namespace Editor
                 GateProxy.Raise(SelectionGate, eventName, e);
                 if (_timeline != null)
                     GateProxy.Raise(_timeline, eventName, e);
-                // The properties panel shows the media now selected.
-                if (eventName == nameof(ISelectionGate.MediaSelectionChanged))
+                // The properties panel shows the media, markers, quizzes or transitions now selected.
+                if (eventName is nameof(ISelectionGate.MediaSelectionChanged) or nameof(ISelectionGate.MarkerSelectionChanged) or nameof(ITimeline.QuizSelectionChanged)
+                    or nameof(ITimeline.MediaQuizSelectionChanged) or nameof(ITimeline.TransitionSelectionChanged))
                     PropertiesPanel.ForceUIUpdate();
             };
             PropertiesPanel = new PropertiesPanel(Selection, MediaBin);
@@ -58,10 +62,17 @@ namespace Editor
             AssetLibrary.AddToTimeline = files => MediaBin.AddMediaToTimeline(MainMixerId, files);
             TrackGate = new TrackGate(Selection, MediaBin);
             TimelineGate = new TimelineGate(Selection, MediaBin) { PropertiesPanel = PropertiesPanel };
+            PropertiesPanel.Timeline = TimelineGate;
+            PropertiesPanel.Dimensions = () => ((int)EditingDimensionsDlgGate.GetCurrentDimensions().Width, (int)EditingDimensionsDlgGate.GetCurrentDimensions().Height);
             TimelineGate.Reported = (eventName, e) =>
             {
                 if (_timeline != null)
                     GateProxy.Raise(_timeline, eventName, e);
+                // The properties gate keeps each quiz added, named as reported, until it is removed.
+                if (e is WPFCommonFiles.ParameterAddedToTimelineEventArgs added && (eventName is nameof(ITimeline.QuizAddedToTimeline) or nameof(ITimeline.QuizAddedToMedia)))
+                    PropertiesPanel.Quizzes[added.ParamId] = new WPFCommonFiles.QuizEventArgs { ID = (long)added.ParamId, QuizName = added.ParamText };
+                if (e is WPFCommonFiles.ParameterRemovedFromTimelineEventArgs removed && eventName == nameof(ITimeline.QuizRemovedFromTimeline))
+                    PropertiesPanel.Quizzes.Remove(removed.ParamId);
             };
         }
 
@@ -560,7 +571,9 @@ namespace Editor
 
         // The gates below answer through GateProxy, made on first use: they keep event subscriptions
         // and refuse the rest, as the stand-in holds no cursor images, captions or paths (no dynamic
-        // caption is selected, CaptionsGates.cs; no proxy file is made, SmallGates.cs); the properties
+        // caption is selected, CaptionsGates.cs; no proxy file is made, SmallGates.cs; the path edit
+        // gate answers that no path is edited and the cursor image gate that no image replaces the
+        // recorded cursor, PathEdit and CursorImages below); the properties
         // gate answers from PropertiesPanel.cs, the asset library gate from
         // AssetLibrary.cs, the audio editor's gate answers what its panel asks when made, and the
         // project and compatibility gates answer from ProjectGates.cs.
@@ -586,7 +599,7 @@ namespace Editor
         /// </summary>
         public AssetLibrary AssetLibrary { get; } = new AssetLibrary();
 
-        public InteropDependencies.CursorImage.ICursorImageGate GetCursorImageGate() => _cursorImage ??= GateProxy.Create<InteropDependencies.CursorImage.ICursorImageGate>(new object());
+        public InteropDependencies.CursorImage.ICursorImageGate GetCursorImageGate() => _cursorImage ??= GateProxy.Create<InteropDependencies.CursorImage.ICursorImageGate>(new CursorImages());
 
         public IDynamicCaptionGate GetDynamicCaptionGate() => _dynamicCaption ??= GateProxy.Create<IDynamicCaptionGate>(_captionsEngine);
 
@@ -598,7 +611,7 @@ namespace Editor
 
         public InteropDependencies.Proxy.IProxySourceGate GetProxySourceGate() => _proxySource ??= new ProxySources();
 
-        public InteropDependencies.PathEdit.IPathEditGate GetPathEditGate() => _pathEdit ??= GateProxy.Create<InteropDependencies.PathEdit.IPathEditGate>(new object());
+        public InteropDependencies.PathEdit.IPathEditGate GetPathEditGate() => _pathEdit ??= GateProxy.Create<InteropDependencies.PathEdit.IPathEditGate>(new PathEdit());
 
         public LicenseState LicenseState { get; } = new LicenseState();
 
@@ -661,5 +674,53 @@ namespace Editor
         public InteropDependencies.ExternalWebAccess.IUrlLauncherGate GetUrlLauncherGate() => UrlLauncherGate;
 
         public InteropDependencies.Registration.IRegistrationGate GetRegistrationGate() => RegistrationGate;
+    }
+
+    /// <summary>
+    /// What the path edit gate (through <see cref="GateProxy"/>) answers: the stand-in holds no media
+    /// or cursor paths, so no selected media has a path to edit, none is being edited or simplified,
+    /// and stopping an edit has nothing to stop.
+    /// </summary>
+    public class PathEdit
+    {
+        public void StopEditingCursorPath()
+        {
+        }
+
+        public void StopEditingMediaPath()
+        {
+        }
+
+        public int GetNumberOfSelectedCursorPathEditableMedia() => 0;
+
+        public int GetNumberOfSelectedMediaPathEditableMedia() => 0;
+
+        public bool IsCursorPathEffectSelected() => false;
+
+        public bool IsMediaPathEffectSelected() => false;
+
+        public bool IsAnySelectedMediaInCursorPathEditingMode() => false;
+
+        public bool IsAnySelectedMediaInMediaPathEditingMode() => false;
+
+        public bool DoAnySelectedMediaHaveSimplifiedCursorPath() => false;
+    }
+
+    /// <summary>
+    /// What the cursor image gate (through <see cref="GateProxy"/>) answers: whether the panel's cursor
+    /// tab shows, as told; the recorded cursor is shown, as no image replaces it.
+    /// </summary>
+    public class CursorImages
+    {
+        public bool CursorTabShowing { get; private set; }
+
+        public void SetCursorTabShowing(bool isShowing) => CursorTabShowing = isShowing;
+
+        public InteropDependencies.CursorImage.CursorImageReplacementType GetCursorImageReplacementType() => InteropDependencies.CursorImage.CursorImageReplacementType.CursorImageReplaceAssociated;
+
+        /// <summary>
+        /// No image chosen: no pack, no cursor.
+        /// </summary>
+        public (string fileName, string displayName) GetCursorImageId() => (null, null);
     }
 }

@@ -2,14 +2,21 @@
 // keeps, for each media on the timeline, the property values the panel sets while the media is selected
 // (the engine's properties by type, the media's size, scale and clip speed, its audio, and the effects'
 // properties, eases and bypass states by the effect's name) and reports each change, and each change of
-// the media selected, through the gate's UpdateUI, after which the panel reads the selected media's
-// values and effects (those added to the media, each by its model name, reported as the effect
-// selection). A property never set reads as the engine's default (scale and opacity 1, the others 0). A
-// callout the timeline gate placed is an annotation: the panel reads the section of its kind (by its type,
-// and a remix one's file in the annotation collections) with the values set on it, a percent as the
-// panel shows it; keystroke and highlight callouts have no section. The stand-in holds no hotspots,
-// transitions, behaviors, rev media or paths, and shows none of the timeline's markers and quizzes in the
-// panel, so their arguments carry nothing selected and their edits are refused.
+// the media, markers, quizzes or transitions selected, through the gate's UpdateUI, after which the panel
+// reads what is selected: the media's values and effects (those added to the media, each by its model
+// name, reported as the effect selection; an effect of the behaviors category as a behavior, with the
+// style and values the panel set on each of its In, During and Out parts; no behavior parameters), the
+// markers (named as the timeline gate keeps them), the quizzes (named as added, with the results,
+// grading and questions the panel set) or the transitions (named as the track reported them, with the
+// style, direction, bypass and attributes the panel set). A property never set on the media reads as
+// the engine's default (scale and opacity 1, the others 0), reported for each property set on any media,
+// and setting a property to the value it reads changes nothing. A callout the timeline gate placed is an
+// annotation: the panel reads the section of its kind (by its type, and a remix one's file in the
+// annotation collections) with the values set on it, a percent as the panel shows it; a text callout,
+// and a remix callout, also report the text style the panel set. Media recorded with cursor data (a
+// .trec) or holding cursor or click effects show the cursor tab. The stand-in holds no hotspots, rev
+// media or paths, draws no thumbnail, and tells the timeline of a marker or quiz renamed or a marker
+// deleted, not of a transition removed (the track has no event for it).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -28,10 +35,13 @@ using CalloutType = InteropDependencies.Annotations.CalloutType;
 using Color = System.Windows.Media.Color;
 using EffectType = InteropDependencies.Effects.EffectType;
 using PropertyType = InteropDependencies.PropertiesPanel.PropertyType;
+using QuestionType = InteropDependencies.PropertiesPanel.QuestionType;
+using FeedbackActionType = InteropDependencies.PropertiesPanel.FeedbackActionType;
+using SubBehaviorType = InteropDependencies.Effects.SubBehaviorType;
 
 namespace Editor
 {
-    public class PropertiesPanel
+    public partial class PropertiesPanel
     {
         /// <summary>
         /// What the engine keeps of one media's properties.
@@ -97,6 +107,27 @@ namespace Editor
         /// The callouts the timeline gate placed: each one's type and file, by media id.
         /// </summary>
         public Dictionary<ObjectId, (string Type, string File)> Callouts { get; } = new Dictionary<ObjectId, (string Type, string File)>();
+
+        /// <summary>
+        /// The timeline gate, whose markers the panel shows and renames; set by the engine.
+        /// </summary>
+        public TimelineGate Timeline { get; set; }
+
+        /// <summary>
+        /// The project's editing dimensions, which marker thumbnails are sized to; set by the engine.
+        /// </summary>
+        public Func<(int Width, int Height)> Dimensions { get; set; }
+
+        /// <summary>
+        /// The transitions the track reported, by the id it names them with (their values kept in
+        /// <see cref="Media"/> under the same id).
+        /// </summary>
+        public Dictionary<ObjectId, TransitionChangedArgs> Transitions { get; } = new Dictionary<ObjectId, TransitionChangedArgs>();
+
+        /// <summary>
+        /// The quizzes added to the timeline or to media, by id, with what the panel set on them.
+        /// </summary>
+        public Dictionary<ObjectId, QuizEventArgs> Quizzes { get; } = new Dictionary<ObjectId, QuizEventArgs>();
 
         public bool IsReady => true;
 
@@ -171,7 +202,7 @@ namespace Editor
         }
 
         private static EffectType TypeOf(EffectDef effect) =>
-            EffectTypes.TryGetValue(effect.ModelName, out var type) || Enum.TryParse(effect.ModelName, out type) ? type : EffectType.NotMapped;
+            EffectTypes.TryGetValue(effect.ModelName, out var type) || Enum.TryParse(effect.ModelName, out type) || Enum.TryParse(effect.ModelName, true, out type) ? type : EffectType.NotMapped;
 
         /// <summary>
         /// The effects on the media selected: the selection is the media, so they are also the effects in it.
@@ -179,17 +210,29 @@ namespace Editor
         private EffectSelectionArgs EffectSelection()
         {
             var args = new EffectSelectionArgs();
-            foreach (var effect in Selected.SelectMany(mediaId => Of(mediaId).Effects))
+            foreach (var effect in Selected.SelectMany(mediaId => Of(mediaId).Effects).Where(e => e.Category != EffectCategoryNames.Behaviors))
             {
                 args.EffectsOnSelectedMedia[effect] = args.EffectsOnSelectedMedia.GetValueOrDefault(effect) + 1;
                 args.ListEffectsOnSelectedMedia.Add(TypeOf(effect));
                 if (!args.EffectsInSelection.Contains(effect))
                     args.EffectsInSelection.Add(effect);
             }
+            foreach (var (behaviorId, (_, behavior)) in BehaviorsOf(Selected))
+            {
+                args.BehaviorsOnSelectedMedia[behavior] = args.BehaviorsOnSelectedMedia.GetValueOrDefault(behavior) + 1;
+                args.ListBehaviorsOnSelectedMedia.Add(behaviorId);
+                args.BehaviorListArgs.Add(BehaviorArgs(behaviorId, behavior));
+            }
             return args;
         }
 
-        public SelectionArgs GetSelectionArgs() => new SelectionArgs { MediaSelected = Selected.Count > 0 };
+        public SelectionArgs GetSelectionArgs() => new SelectionArgs
+        {
+            MediaSelected = Selected.Count > 0,
+            MarkerSelected = _selection.SelectedMarkers.Count > 0,
+            QuizSelected = _selection.SelectedQuizzes.Count > 0,
+            TransitionSelected = SelectedTransitions.Count > 0
+        };
 
         public UpdateUIEventArgs GetUpdateUIArgs()
         {
@@ -197,11 +240,12 @@ namespace Editor
             var shown = Shown;
             var files = selected.Where(_mediaBin.TimelineMedia.ContainsKey).Select(mediaId => _mediaBin.TimelineMedia[mediaId]).ToList();
             var annotation = selected.Any(Callouts.ContainsKey);
+            var textOnly = selected.Count > 0 && selected.All(m => Callouts.TryGetValue(m, out var callout) && callout.Type == CalloutDef.typeText);
             var args = new UpdateUIEventArgs
             {
                 MediaSelectionChanged = true,
                 EffectSelectionArgs = EffectSelection(),
-                DoubleProperties = BasicProperties.ToDictionary(type => type, GetDefaultDoublePropertyValue),
+                DoubleProperties = BasicProperties.Concat(Media.Values.SelectMany(m => m.Doubles.Keys)).Distinct().ToDictionary(type => type, GetDefaultDoublePropertyValue),
                 StringProperties = new Dictionary<PropertyType, string>(shown.Strings),
                 IntProperties = new Dictionary<PropertyType, int>(shown.Ints),
                 RevertableProperties = shown.Doubles.Keys.Concat(shown.Strings.Keys).Concat(shown.Ints.Keys).Distinct().ToList()
@@ -215,7 +259,11 @@ namespace Editor
                     HeaderTitle = Path.GetFileName(_mediaBin.TimelineMedia.GetValueOrDefault(selected[0]) ?? Callouts[selected[0]].File),
                     Multiselect = selected.Count > 1,
                     AnnotationSelected = annotation,
-                    ShowAnnotationTab = annotation,
+                    ShowAnnotationTab = annotation && !textOnly,
+                    TextOnlyCalloutSelected = textOnly,
+                    MediaWithBehaviorSelected = BehaviorsOf(selected).Any(),
+                    // Cursor data comes with a recording; cursor and click effects act on it.
+                    ShowCursorTab = files.Any(f => Path.GetExtension(f) == ".trec") || selected.SelectMany(m => Of(m).Effects).Any(e => e.Category is EffectCategoryNames.CursorEffects or EffectCategoryNames.CursorClickEffects),
                     VisualMediaSelected = annotation || files.Any(f => _mediaBin.TypeOf(f) != InteropDependencies.Media.MediaTypes.Audio),
                     AudioMediaSelected = files.Any(f => _mediaBin.TypeOf(f) != InteropDependencies.Media.MediaTypes.Image),
                     Width = Value("Width", 0d),
@@ -241,6 +289,9 @@ namespace Editor
             CalloutDef.typeBlur => CalloutType.Blur,
             CalloutDef.typeSpotlight or CalloutDef.typePixelate => CalloutType.SpotlightOrPixelate,
             CalloutDef.typeSVG => CalloutType.SketchMotion,
+            CalloutDef.typeText => CalloutType.Text,
+            CalloutDef.typeKey => CalloutType.Keystroke,
+            CalloutDef.typeHighlighter => CalloutType.Highlighter,
             CalloutDef.typeRemix when AnnotationCollections.ArrowsAndLines.Any(d => d.FileName == Path.GetFileName(callout.File)) => CalloutType.RemixLineArrow,
             CalloutDef.typeRemix when AnnotationCollections.Shapes.Any(d => d.FileName == Path.GetFileName(callout.File)) => CalloutType.RemixShape,
             CalloutDef.typeRemix => CalloutType.RemixCallout,
@@ -266,6 +317,7 @@ namespace Editor
             Color C(string part) => media.Values.TryGetValue(Key("Color", part), out var color) ? (Color)color : default;
             bool ColorSet(string part) => media.Values.ContainsKey(Key("Color", part));
             var shape = media.Values.GetValueOrDefault("Shape") as string;
+            T V<T>(string name, T defaultValue) => media.Values.TryGetValue(name, out var value) ? (T)value : defaultValue;
             switch (KindOf(Callouts[callouts[0]]))
             {
                 case CalloutType.Blur:
@@ -319,22 +371,45 @@ namespace Editor
                         BorderColor = C("Border"), BorderRevertable = ColorSet("Border"), BorderStyle = media.Strings.GetValueOrDefault(PropertyType.RemixCalloutStrokeStyle),
                         BorderOpacity = D(PropertyType.RemixCalloutBorderOpacity, 100), BorderOpacityRevertable = Set(PropertyType.RemixCalloutBorderOpacity),
                         BorderThickness = D(PropertyType.RemixCalloutBorderThickness), BorderThicknessRevertable = Set(PropertyType.RemixCalloutBorderThickness),
-                        CornerRadius = D(PropertyType.RemixCalloutCornerRadius)
+                        CornerRadius = D(PropertyType.RemixCalloutCornerRadius),
+                        HasAutoRotateText = true,
+                        AutoRotateText = V<bool?>("AutoRotateText", false), IsAutoRotateRevertable = media.Values.ContainsKey("AutoRotateText"),
+                        AutoResizeText = V<bool?>("AutoResizeText", false), AutoResizeTextRevertable = media.Values.ContainsKey("AutoResizeText"),
+                        EnableFontLigatures = V<bool?>("EnableFontLigatures", true), EnableFontLigaturesRevertable = media.Values.ContainsKey("EnableFontLigatures")
                     };
                     break;
+                case CalloutType.Keystroke:
+                    args.KeystrokeCalloutArgs = new()
+                    {
+                        KeyStyle = CalloutConverter.FilenametoKeystyleMap.GetValueOrDefault(shape ?? file, KeystrokeStyle.Block), IsShapeRevertable = shape != null,
+                        Key = media.Strings.GetValueOrDefault(PropertyType.KeyText, string.Empty), IsKeyRevertable = Set(PropertyType.KeyText)
+                    };
+                    break;
+                case CalloutType.Highlighter:
+                    args.HighlightCalloutArgs = new()
+                    {
+                        Alpha = D(PropertyType.Alpha, 100), IsAlphaRevertable = Set(PropertyType.Alpha),
+                        HighlightColor = C("Body"), IsColorRevertable = ColorSet("Body"),
+                        InvertHighlight = D(PropertyType.InvertHighlight) == 1, IsInvertRevertable = Set(PropertyType.InvertHighlight)
+                    };
+                    break;
+            }
+            // A text callout's and a remix callout's text, styled as the panel set it.
+            if (KindOf(Callouts[callouts[0]]) is CalloutType.Text or CalloutType.RemixCallout)
+            {
+                args.TextUpdateArgs = new()
+                {
+                    IsBold = V("Text/Bold", false), IsItalic = V("Text/Italic", false), IsUnderline = V("Text/Underline", false), IsStrikethrough = V("Text/Strikethrough", false),
+                    FontColor = V("Text/Color", System.Windows.Media.Colors.Black), FontFamily = V("Text/FontName", "Arial"), FontSize = V("Text/FontSize", 64),
+                    HAlign = V("Text/HAlign", default(InteropDependencies.Text.FontHorizontalAlignment)), VAlign = V("Text/VAlign", default(InteropDependencies.Text.FontVerticalAlignment)),
+                    HorizontalSpace = V("Text/HorizontalSpace", 0d), VerticalSpace = V("Text/VerticalSpace", 0d), ShowHorizontalSpace = true, ShowVerticalSpace = true,
+                    IsRevertable = media.Values.Keys.Any(k => k.StartsWith("Text/"))
+                };
             }
             return args;
         }
 
         public HotspotEventArgs GetHotspotArgs() => new HotspotEventArgs();
-
-        public TransitionSelectionArgs GetTransitionPropertyArgs() => new TransitionSelectionArgs();
-
-        public MarkerSelectionArgs GetMarkerSelectionArgs() => new MarkerSelectionArgs();
-
-        public QuizSelectionArgs GetQuizSelectionArgs() => new QuizSelectionArgs();
-
-        public QuizEventArgs GetQuizEventArgs() => new QuizEventArgs();
 
         public QuickPropertiesEventArgs GetQuickPropertyArgs() => new QuickPropertiesEventArgs();
 
@@ -348,26 +423,59 @@ namespace Editor
 
         public double GetDefaultDoublePropertyValue(PropertyType type) => type == PropertyType.ScaleX || type == PropertyType.ScaleY || type == PropertyType.Opacity ? 1 : 0;
 
-        public void ChangeDoublePropertyValue(PropertyType type, double value, PropertySetter propertySetter) => Change(m => m.Doubles[type] = value);
+        /// <summary>
+        /// Sets a value on each media selected and reports it; a value that each already reads (as
+        /// the panel sends back what it was shown) changes nothing.
+        /// </summary>
+        private void ChangeDouble(PropertyType type, double value)
+        {
+            if (!Selected.All(m => Math.Abs(Of(m).Doubles.GetValueOrDefault(type, GetDefaultDoublePropertyValue(type)) - value) < 1e-9))
+                Change(m => m.Doubles[type] = value);
+        }
 
-        public void ChangeEffectDoublePropertyValue(PropertyType type, double value, PropertySetter propertySetter) => Change(m => m.Doubles[type] = value);
+        private void ChangeString(PropertyType type, string value)
+        {
+            if (!Selected.All(m => Of(m).Strings.GetValueOrDefault(type, string.Empty) == (value ?? string.Empty)))
+                Change(m => m.Strings[type] = value);
+        }
 
-        public void ChangeEffectTimePropertyValue(PropertyType type, double value, PropertySetter propertySetter) => Change(m => m.Doubles[type] = value);
+        private void ChangeValue(string name, object value, object defaultValue)
+        {
+            if (!Selected.All(m => Equals(Of(m).Values.GetValueOrDefault(name, defaultValue), value)))
+                Change(m => m.Values[name] = value);
+        }
 
-        public void ChangeEffectIntPropertyValue(PropertyType type, int value, PropertySetter propertySetter) => Change(m => m.Ints[type] = value);
+        public void ChangeDoublePropertyValue(PropertyType type, double value, PropertySetter propertySetter) => ChangeDouble(type, value);
 
-        public void ChangeEffectStringPropertyValue(PropertyType type, string value, PropertySetter propertySetter) => Change(m => m.Strings[type] = value);
+        public void ChangeEffectDoublePropertyValue(PropertyType type, double value, PropertySetter propertySetter) => ChangeDouble(type, value);
+
+        public void ChangeEffectTimePropertyValue(PropertyType type, double value, PropertySetter propertySetter) => ChangeDouble(type, value);
+
+        public void ChangeEffectIntPropertyValue(PropertyType type, int value, PropertySetter propertySetter)
+        {
+            if (!Selected.All(m => Of(m).Ints.GetValueOrDefault(type) == value))
+                Change(m => m.Ints[type] = value);
+        }
+
+        public void ChangeEffectStringPropertyValue(PropertyType type, string value, PropertySetter propertySetter) => ChangeString(type, value);
 
         public void ChangeEffectDoublePropertyValues(Dictionary<PropertyType, double> values, PropertySetter propertySetter) => Change(m => values.ToList().ForEach(v => m.Doubles[v.Key] = v.Value));
 
         // The callouts' properties: doubles and strings by property type, the colors by fill or border, the shape by its file.
-        public void ChangeAnnotationDoubleProperty(CalloutType section, PropertyType type, double value, PropertySetter propertySetter) => Change(m => m.Doubles[type] = value);
+        public void ChangeAnnotationDoubleProperty(CalloutType section, PropertyType type, double value, PropertySetter propertySetter) => ChangeDouble(type, value);
 
-        public void ChangeCalloutStringPropertyValue(CalloutType section, PropertyType type, string value) => Change(m => m.Strings[type] = value);
+        public void ChangeCalloutStringPropertyValue(CalloutType section, PropertyType type, string value) => ChangeString(type, value);
 
-        public void ChangeAnnotationColorProperty(CalloutType section, CalloutPropertyType type, Color color, PropertySetter propertySetter) => Change(m => m.Values[ColorKey(type)] = color);
+        public void ChangeAnnotationColorProperty(CalloutType section, CalloutPropertyType type, Color color, PropertySetter propertySetter) => ChangeValue(ColorKey(type), color, default(Color));
 
-        public void ChangeCalloutType(CalloutType section, string filename, string type) => Change(m => m.Values["Shape"] = filename);
+        /// <summary>
+        /// A callout reads as its own file's shape until another is set.
+        /// </summary>
+        public void ChangeCalloutType(CalloutType section, string filename, string type)
+        {
+            if (!Selected.All(m => (Of(m).Values.GetValueOrDefault("Shape") as string ?? Path.GetFileName(Callouts.GetValueOrDefault(m).File)) == filename))
+                Change(m => m.Values["Shape"] = filename);
+        }
 
         public void RevertCalloutShape(CalloutType section) => Change(m => m.Values.Remove("Shape"));
 
@@ -475,5 +583,427 @@ namespace Editor
         public void SetEffectBypassAttributeValues(string effectModelName, bool isBypassed) => Change(m => m.Values[Key(effectModelName, "Bypassed")] = isBypassed);
 
         public bool IsAllEffectsOfTypeBypassed(string effectModelName) => Selected.Count > 0 && Selected.All(mediaId => Of(mediaId).Values.GetValueOrDefault(Key(effectModelName, "Bypassed")) is true);
+    
+        /// <summary>
+        /// Removes the effects of the type from each media selected, with the values set on them.
+        /// </summary>
+        public void RemoveEffectsOfType(EffectType effectType) => Change(m =>
+        {
+            foreach (var effect in m.Effects.Where(e => TypeOf(e) == effectType).Distinct().ToList())
+            {
+                m.Effects.RemoveAll(e => e.Equals(effect));
+                m.Values.Keys.Where(k => k.StartsWith(effect.ModelName + "/")).ToList().ForEach(k => m.Values.Remove(k));
+            }
+            // The behaviors left are numbered again.
+            _behaviorIds.Keys.Where(k => Of(k.Media) == m).ToList().ForEach(k => _behaviorIds.Remove(k));
+        });
+
+        // The selected callout's text style, each kept by name ("Text/...").
+        public void SetSelectionBold(bool bEnable) => ChangeValue("Text/Bold", bEnable, false);
+
+        public void SetSelectionItalic(bool bEnable) => ChangeValue("Text/Italic", bEnable, false);
+
+        public void SetSelectionUnderline(bool bEnable) => ChangeValue("Text/Underline", bEnable, false);
+
+        public void SetSelectionStrikethrough(bool bEnable) => ChangeValue("Text/Strikethrough", bEnable, false);
+
+        public void SetSelectionHAlign(InteropDependencies.Text.FontHorizontalAlignment hAlign) => ChangeValue("Text/HAlign", hAlign, default(InteropDependencies.Text.FontHorizontalAlignment));
+
+        public void SetSelectionVAlign(InteropDependencies.Text.FontVerticalAlignment vAlign) => ChangeValue("Text/VAlign", vAlign, default(InteropDependencies.Text.FontVerticalAlignment));
+
+        public void SetSelectionColor(Color c) => ChangeValue("Text/Color", c, System.Windows.Media.Colors.Black);
+
+        public void SetSelectionFontName(string fontName) => ChangeValue("Text/FontName", fontName, "Arial");
+
+        public void SetSelectionFontSize(int size) => ChangeValue("Text/FontSize", size, 64);
+
+        public void SetSelectionHorizontalSpace(double kerning) => ChangeValue("Text/HorizontalSpace", kerning, 0d);
+
+        public void SetSelectionVerticalSpace(double space) => ChangeValue("Text/VerticalSpace", space, 0d);
+
+        public void ChangeAutoRotateText(bool autorotateText) => ChangeValue("AutoRotateText", autorotateText, false);
+
+        public void ChangeAutoResizeText(bool autoResizeText) => ChangeValue("AutoResizeText", autoResizeText, false);
+
+        public void ChangeEnableFontLigatures(bool enableFontLigatures) => ChangeValue("EnableFontLigatures", enableFontLigatures, true);
+
+        /// <summary>
+        /// The text style, the text options and the properties given go back to their defaults.
+        /// </summary>
+        public void RevertCalloutText(IEnumerable<PropertyType> propertyTypes, PropertySetter propertySetter) => Change(m =>
+        {
+            Revert(m, propertyTypes);
+            m.Values.Keys.Where(k => k.StartsWith("Text/") || k is "AutoRotateText" or "AutoResizeText" or "EnableFontLigatures").ToList().ForEach(k => m.Values.Remove(k));
+        });
+
+        // The transitions selected: those the track reported.
+        private List<ObjectId> SelectedTransitions => _selection.SelectedTransitions.Where(Transitions.ContainsKey).ToList();
+
+        private readonly Dictionary<ObjectId, MediaProperties> _transitionValues = new Dictionary<ObjectId, MediaProperties>();
+
+        private MediaProperties TransitionValuesOf(ObjectId transitionId) => _transitionValues.TryGetValue(transitionId, out var values) ? values : _transitionValues[transitionId] = new MediaProperties();
+
+        private static bool? Same(List<bool> values) => values.Distinct().Count() == 1 ? values[0] : null;
+
+        /// <summary>
+        /// The first transition selected: its name and attributes; whether it uses trimmed content
+        /// and is reversed, mixed when the transitions selected differ.
+        /// </summary>
+        public TransitionSelectionArgs GetTransitionPropertyArgs()
+        {
+            var transitions = SelectedTransitions;
+            var args = new TransitionSelectionArgs { TransitionSelected = transitions.Count > 0, ShowUseTrimmedContentCheckBox = transitions.Count > 0 };
+            if (transitions.Count == 0)
+                return args;
+            args.TransitionName = Transitions[transitions[0]].Name;
+            args.UseTrimmedContent = Same(transitions.Select(t => TransitionValuesOf(t).Values.GetValueOrDefault("UseTrimmedContent") is true).ToList());
+            args.IsReversed = Same(transitions.Select(t => Transitions[t].IsReversed).ToList());
+            args.IsBypassed = transitions.All(t => Transitions[t].IsBypassed);
+            args.AttributeValues.AddRange(TransitionValuesOf(transitions[0]).Values.Values.OfType<InteropDependencies.Model.DynamicProperty>());
+            return args;
+        }
+
+        /// <summary>
+        /// Changes each transition selected that differs and reports it through the track, as the
+        /// engine does.
+        /// </summary>
+        private void ChangeTransitions(Func<ObjectId, bool> unchanged, Action<ObjectId> change)
+        {
+            var transitions = SelectedTransitions.Where(t => !unchanged(t)).ToList();
+            foreach (var transitionId in transitions)
+            {
+                change(transitionId);
+                _mediaBin.Reported?.Invoke(nameof(ITrack.TransitionChanged), Transitions[transitionId]);
+            }
+            if (transitions.Count > 0)
+                ForceUIUpdate();
+        }
+
+        public void ChangeTransitionName(string name) => ChangeTransitions(t => Transitions[t].Name == name, t => Transitions[t].Name = name);
+
+        public void ChangeTransitionReverseFlag(bool isReversed) => ChangeTransitions(t => Transitions[t].IsReversed == isReversed, t => Transitions[t].IsReversed = isReversed);
+
+        public void SetTransitionBypassAttributeValues(bool isBypassed) => ChangeTransitions(t => Transitions[t].IsBypassed == isBypassed, t => Transitions[t].IsBypassed = isBypassed);
+
+        public void ChangeTransitionStyle(bool useTrimmedContent) =>
+            ChangeTransitions(t => TransitionValuesOf(t).Values.GetValueOrDefault("UseTrimmedContent") is true == useTrimmedContent, t => TransitionValuesOf(t).Values["UseTrimmedContent"] = useTrimmedContent);
+
+        /// <summary>
+        /// An attribute is kept by its name.
+        /// </summary>
+        public void ChangeTransitionAttributeValue(InteropDependencies.Model.DynamicProperty transitionAttribute) =>
+            ChangeTransitions(t => false, t => TransitionValuesOf(t).Values["Attribute/" + transitionAttribute.Name] = transitionAttribute);
+
+        /// <summary>
+        /// The transitions selected leave the selection and the stand-in; the track has no event
+        /// for a transition removed, so the timeline is not told.
+        /// </summary>
+        public void RemoveTransitions()
+        {
+            foreach (var transitionId in SelectedTransitions)
+            {
+                _selection.SetAreMultipleTransitionsSelected(new List<ObjectId> { transitionId }, false);
+                Transitions.Remove(transitionId);
+                _transitionValues.Remove(transitionId);
+            }
+        }
+
+        /// <summary>
+        /// The markers selected, named as the timeline gate keeps them (it keeps timeline markers only).
+        /// </summary>
+        public MarkerSelectionArgs GetMarkerSelectionArgs()
+        {
+            var args = new MarkerSelectionArgs();
+            args.MarkersSelected.AddRange(_selection.SelectedMarkers.Select(m => new Marker { MarkerId = m.Id, MediaId = m.MediaId, MarkerName = Timeline.Markers.GetValueOrDefault(m.Id).Text, MarkerIdentifier = m.Id.ToString() }));
+            return args;
+        }
+
+        /// <summary>
+        /// The timeline's markers, as quiz feedback jumps to them.
+        /// </summary>
+        private IEnumerable<Marker> TimelineMarkers => Timeline.Markers.Select(m => new Marker { MarkerId = m.Key, MarkerName = m.Value.Text, MarkerIdentifier = m.Key.ToString() });
+
+        /// <summary>
+        /// A marker renamed is reported changed on the timeline.
+        /// </summary>
+        public void ChangeMarkerTextOnTimeline(ObjectId markerId, string newText)
+        {
+            if (!Timeline.Markers.TryGetValue(markerId, out var marker) || marker.Text == newText)
+                return;
+            Timeline.Markers[markerId] = (marker.Time, newText);
+            Timeline.Reported?.Invoke(nameof(ITimeline.MarkerChangedOnTimeline), new ParameterChangedOnTimelineEventArgs { ParamId = markerId, ParamTime = marker.Time, ParamText = newText });
+        }
+
+        public void ChangeMarkerTextOnMedia(ObjectId mediaId, ObjectId markerId, string newText) => ChangeMarkerTextOnTimeline(markerId, newText);
+
+        /// <summary>
+        /// A marker deleted leaves the selection, then the timeline.
+        /// </summary>
+        public void DeleteMarker(ObjectId markerId)
+        {
+            _selection.SelectMarker(markerId, false, true);
+            Timeline.RemoveMarkerFromTimeline(markerId);
+        }
+
+        public void DeleteMarker(ObjectId mediaId, ObjectId markerId) => DeleteMarker(markerId);
+
+        /// <summary>
+        /// The markers whose thumbnails the editor asked for, with the request's tag; none is drawn.
+        /// </summary>
+        public List<(ObjectId MarkerId, string RequestSource)> MarkerThumbnailRequests { get; } = new List<(ObjectId, string)>();
+
+        public void LoadThumbnailForMarker(ObjectId markerId, string requestSource, int thumbWidth, int thumbHeight) => MarkerThumbnailRequests.Add((markerId, requestSource));
+
+        public void LoadMediaThumbnailForMarker(ObjectId markerId, ObjectId mediaId, string requestSource, int thumbWidth, int thumbHeight) => MarkerThumbnailRequests.Add((markerId, requestSource));
+
+        public bool GetCurrentDimensions(ref int width, ref int height)
+        {
+            (width, height) = Dimensions();
+            return true;
+        }
+
+        /// <summary>
+        /// The one quiz selected, whose values the panel shows and edits.
+        /// </summary>
+        private QuizEventArgs SelectedQuiz => _selection.SelectedQuizzes.Count == 1 ? Quizzes.GetValueOrDefault(_selection.SelectedQuizzes[0].Id) : null;
+
+        public QuizSelectionArgs GetQuizSelectionArgs() => new QuizSelectionArgs { NumQuizzesSelected = _selection.SelectedQuizzes.Count };
+
+        public QuizEventArgs GetQuizEventArgs()
+        {
+            var quiz = SelectedQuiz ?? new QuizEventArgs();
+            var args = new QuizEventArgs { ID = quiz.ID, QuizName = quiz.QuizName, Results = quiz.Results, Graded = quiz.Graded, Collapsed = quiz.Collapsed };
+            args.Questions.AddRange(quiz.Questions);
+            args.Markers.AddRange(TimelineMarkers);
+            return args;
+        }
+
+        /// <summary>
+        /// Changes the quiz selected and reports it when something changed.
+        /// </summary>
+        private void ChangeQuiz(Action<QuizEventArgs> change)
+        {
+            var quiz = SelectedQuiz;
+            if (quiz == null)
+                return;
+            var before = System.Text.Json.JsonSerializer.Serialize(quiz);
+            change(quiz);
+            if (System.Text.Json.JsonSerializer.Serialize(quiz) != before)
+                ForceUIUpdate();
+        }
+
+        private void ChangeQuestion(int questionIndex, Action<Question> change) => ChangeQuiz(quiz => change(quiz.Questions[questionIndex]));
+
+        private static void Move<T>(List<T> items, int oldIndex, int newIndex)
+        {
+            var item = items[oldIndex];
+            items.RemoveAt(oldIndex);
+            items.Insert(newIndex, item);
+        }
+
+        // The quiz limits the panel asks for.
+        public int GetMaxQuizTextLength() => 200;
+
+        public int GetMaxQuestionTextLength() => 500;
+
+        public int GetMaxAnswers() => 10;
+
+        public int GetMaxAnswersTextLength() => 200;
+
+        public string GetDefaultQuizAnswerText() => "Answer";
+
+        /// <summary>
+        /// A timeline quiz renamed is reported changed on the timeline.
+        /// </summary>
+        public void SetQuizName(string strQuizName) => ChangeQuiz(quiz =>
+        {
+            quiz.QuizName = strQuizName;
+            if (Timeline.Quizzes.TryGetValue(quiz.ID, out var onTimeline) && onTimeline.Text != strQuizName)
+            {
+                Timeline.Quizzes[quiz.ID] = (onTimeline.Time, strQuizName);
+                Timeline.Reported?.Invoke(nameof(ITimeline.QuizChangedOnTimeline), new ParameterChangedOnTimelineEventArgs { ParamId = quiz.ID, ParamTime = onTimeline.Time, ParamText = strQuizName });
+            }
+        });
+
+        public void SetQuizResults(bool bResults) => ChangeQuiz(quiz => quiz.Results = bResults);
+
+        public void SetQuizGraded(bool graded) => ChangeQuiz(quiz => quiz.Graded = graded);
+
+        public bool IsQuizGraded() => SelectedQuiz?.Graded == true;
+
+        public void AddQuizQuestion() => ChangeQuiz(quiz => quiz.Questions.Add(new Question { Type = QuestionType.MultipleChoice, QuestionText = string.Empty, Answers = new List<QuestionAnswer>() }));
+
+        public void DeleteQuizQuestion(int nQuestionIndex) => ChangeQuiz(quiz => quiz.Questions.RemoveAt(nQuestionIndex));
+
+        public void SwapQuestionIndex(int nQuestionIndex, int nNewQuestionIndex) => ChangeQuiz(quiz => (quiz.Questions[nQuestionIndex], quiz.Questions[nNewQuestionIndex]) = (quiz.Questions[nNewQuestionIndex], quiz.Questions[nQuestionIndex]));
+
+        public void MoveQuestionIndex(int nOldQuestionIndex, int nNewQuestionIndex) => ChangeQuiz(quiz => Move(quiz.Questions, nOldQuestionIndex, nNewQuestionIndex));
+
+        public void ChangeQuestionType(int nQuestionIndex, QuestionType eSelectedQuestionType) => ChangeQuestion(nQuestionIndex, q => q.Type = eSelectedQuestionType);
+
+        public void ChangeQuestionText(int nQuestionIndex, string strQuestionText) => ChangeQuestion(nQuestionIndex, q => q.QuestionText = strQuestionText);
+
+        public void ChangeQuestionIsCollapsed(int nQuestionIndex, bool isQuestionCollapsed) => ChangeQuestion(nQuestionIndex, q => q.Collapsed = isQuestionCollapsed);
+
+        public void ChangeQuestionDisplaysFeedback(int questionIndex, bool displayFeedback) => ChangeQuestion(questionIndex, q => q.DisplayFeedback = displayFeedback);
+
+        /// <summary>
+        /// Text given for the answer after the last adds an answer.
+        /// </summary>
+        public void ChangeQuizAnswerText(int nQuestionIndex, int nAnswerIndex, string strValue) => ChangeQuestion(nQuestionIndex, q =>
+        {
+            if (nAnswerIndex == q.Answers.Count)
+                q.Answers.Add(new QuestionAnswer());
+            q.Answers[nAnswerIndex].AnswerText = strValue;
+        });
+
+        public void RemoveQuizAnswer(int nQuestionIndex, int nAnswerIndex) => ChangeQuestion(nQuestionIndex, q => q.Answers.RemoveAt(nAnswerIndex));
+
+        public void SwapQuizAnswerIndex(int nQuestionIndex, int nAnswerIndex, int nNewAnswerIndex) =>
+            ChangeQuestion(nQuestionIndex, q => (q.Answers[nAnswerIndex], q.Answers[nNewAnswerIndex]) = (q.Answers[nNewAnswerIndex], q.Answers[nAnswerIndex]));
+
+        public void MoveQuizAnswerIndex(int nQuestionIndex, int nAnswerIndex, int nNewAnswerIndex) => ChangeQuestion(nQuestionIndex, q => Move(q.Answers, nAnswerIndex, nNewAnswerIndex));
+
+        public void SetQuizCorrectAnswer(int nQuestionIndex, int nAnswerIndex) => ChangeQuestion(nQuestionIndex, q => q.Answers.ForEach(a => a.IsCorrect = q.Answers.IndexOf(a) == nAnswerIndex));
+
+        public void SetQuizCorrectAnswer(int nQuestionIndex, bool bTrue) => ChangeQuestion(nQuestionIndex, q => q.IsTrue = bTrue);
+
+        // A question's feedback, for a correct or a wrong answer.
+        public void ChangeQuestionFeedbackText(int questionIndex, bool feedbackCorrect, string feedbackText) =>
+            ChangeQuestion(questionIndex, q => { if (feedbackCorrect) q.CorrectFeedback = feedbackText; else q.IncorrectFeedback = feedbackText; });
+
+        public void ChangeQuestionFeedbackAction(int questionIndex, bool feedbackCorrect, FeedbackActionType feedbackActionType) =>
+            ChangeQuestion(questionIndex, q => { if (feedbackCorrect) q.CorrectAction = feedbackActionType; else q.IncorrectAction = feedbackActionType; });
+
+        public void ChangeQuestionFeedbackUrl(int questionIndex, bool feedbackCorrect, string feedbackUrl) =>
+            ChangeQuestion(questionIndex, q => { if (feedbackCorrect) q.CorrectUrl = feedbackUrl; else q.IncorrectUrl = feedbackUrl; });
+
+        public void ChangeQuestionFeedbackJumpTime(int questionIndex, bool feedbackCorrect, double jumpTime) =>
+            ChangeQuestion(questionIndex, q => { if (feedbackCorrect) q.CorrectJumpTime = jumpTime; else q.IncorrectJumpTime = jumpTime; });
+
+        /// <summary>
+        /// The marker is named by its identifier.
+        /// </summary>
+        public void ChangeQuestionFeedbackMarkerId(int questionIndex, bool feedbackCorrect, string markerId) => ChangeQuestion(questionIndex, q =>
+        {
+            var marker = TimelineMarkers.FirstOrDefault(m => m.MarkerIdentifier == markerId);
+            if (feedbackCorrect)
+                q.CorrectMarker = marker;
+            else
+                q.IncorrectMarker = marker;
+        });
+
+        // The behaviors on media: each is an effect of the behaviors category, given an id when first
+        // asked for (by its media and place among the media's effects), with the style and values the
+        // panel set on each of its parts, kept by the behavior's id ("id/part/attribute").
+        private readonly Dictionary<(ObjectId Media, int Index), ObjectId> _behaviorIds = new Dictionary<(ObjectId, int), ObjectId>();
+
+        private readonly Dictionary<string, object> _behaviorValues = new Dictionary<string, object>();
+
+        private List<(ObjectId Id, (ObjectId Media, EffectDef Def) Behavior)> BehaviorsOf(IEnumerable<ObjectId> media) => media.ToList()
+            .SelectMany(m => Of(m).Effects.Select((effect, index) => (effect, index)).Where(e => e.effect.Category == EffectCategoryNames.Behaviors)
+                .Select(e => (_behaviorIds.TryGetValue((m, e.index), out var id) ? id : _behaviorIds[(m, e.index)] = _mediaBin.NextId(), (m, e.effect)))).ToList();
+
+        private (ObjectId Media, EffectDef Def) Behavior(ObjectId behaviorId) => BehaviorsOf(Media.Keys).First(b => b.Id == behaviorId).Behavior;
+
+        private static string BehaviorKey(ObjectId behaviorId, SubBehaviorType subBehaviorType, object attributeOrParameter = null) =>
+            Key(behaviorId, subBehaviorType + (attributeOrParameter == null ? string.Empty : "/" + attributeOrParameter));
+
+        private void ChangeBehaviors(IEnumerable<ObjectId> behaviorIds, Func<ObjectId, string> key, object value)
+        {
+            behaviorIds.ToList().ForEach(id => _behaviorValues[key(id)] = value);
+            ForceUIUpdate();
+        }
+
+        private void RevertBehaviors(IEnumerable<ObjectId> behaviorIds, params Func<ObjectId, string>[] keys)
+        {
+            behaviorIds.ToList().ForEach(id => keys.ToList().ForEach(key => _behaviorValues.Remove(key(id))));
+            ForceUIUpdate();
+        }
+
+        private BehaviorPropertyArgs BehaviorArgs(ObjectId behaviorId, EffectDef behavior)
+        {
+            var args = new BehaviorPropertyArgs { BehaviorId = behaviorId, BehaviorDef = behavior };
+            foreach (var subBehaviorType in Enum.GetValues<SubBehaviorType>())
+            {
+                var subBehavior = new SubBehaviorPropertyArgs
+                {
+                    SubBehaviorName = GetSubBehaviorName(behaviorId, subBehaviorType), SubBehaviorType = subBehaviorType,
+                    IsRevertable = _behaviorValues.ContainsKey(BehaviorKey(behaviorId, subBehaviorType))
+                };
+                subBehavior.SubBehaviorAttributesList.AddRange(Enum.GetValues<BehaviorAttributeType>().Where(a => _behaviorValues.ContainsKey(BehaviorKey(behaviorId, subBehaviorType, a)))
+                    .Select(a => new SubBehaviorAttributeArgs { BehaviorAttributeType = a, Value = GetBehaviorDoubleAttributeValue(behaviorId, subBehaviorType, a), IsRevertable = true }));
+                args.SubBehaviorPropertiesList.Add(subBehavior);
+            }
+            return args;
+        }
+
+        public string GetBehaviorName(ObjectId behaviorId) => Behavior(behaviorId).Def.ModelName;
+
+        public string EffectModelNameFromId(ObjectId effectId) => GetBehaviorName(effectId);
+
+        /// <summary>
+        /// A callout holds text, which a behavior can move a character at a time.
+        /// </summary>
+        public bool ParentMediaAllowsPerCharacterBehavior(ObjectId behaviorId) => Callouts.ContainsKey(Behavior(behaviorId).Media);
+
+        /// <summary>
+        /// Every style the editor names is offered for each part of a behavior.
+        /// </summary>
+        public List<string> GetBehaviorLibrary(SubBehaviorType subBehaviorType) =>
+            Enum.GetValues<BehaviorStyleType>().Where(style => style is not BehaviorStyleType.Unknown and not BehaviorStyleType.Mixed).Select(WPFCommonFiles.Helpers.EffectHelper.BehaviorStyleTypeToModelString).ToList();
+
+        /// <summary>
+        /// Each part of a behavior starts in the style of the behavior's name, where there is one.
+        /// </summary>
+        public string GetDefaultSubBehaviorName(ObjectId behaviorId, SubBehaviorType subBehaviorType) =>
+            GetBehaviorLibrary(subBehaviorType).Contains(GetBehaviorName(behaviorId)) ? GetBehaviorName(behaviorId) : "none";
+
+        public string GetSubBehaviorName(ObjectId behaviorId, SubBehaviorType subBehaviorType) =>
+            _behaviorValues.GetValueOrDefault(BehaviorKey(behaviorId, subBehaviorType)) as string ?? GetDefaultSubBehaviorName(behaviorId, subBehaviorType);
+
+        public void ChangeSubBehavior(ObjectId behaviorId, SubBehaviorType subBehaviorType, string subBehaviorName) => ChangeSubBehaviors(new[] { behaviorId }, subBehaviorType, subBehaviorName);
+
+        public void ChangeSubBehaviors(IEnumerable<ObjectId> behaviorIds, SubBehaviorType subBehaviorType, string subBehaviorName) => ChangeBehaviors(behaviorIds, id => BehaviorKey(id, subBehaviorType), subBehaviorName);
+
+        public double GetBehaviorDoubleAttributeValue(ObjectId behaviorId, SubBehaviorType subBehaviorType, BehaviorAttributeType behaviorAttributeType) =>
+            (double)_behaviorValues.GetValueOrDefault(BehaviorKey(behaviorId, subBehaviorType, behaviorAttributeType), GetDefaultBehaviorAttributeValue(behaviorId, behaviorAttributeType, subBehaviorType));
+
+        public int GetBehaviorIntAttributeValue(ObjectId behaviorId, SubBehaviorType subBehaviorType, BehaviorAttributeType behaviorAttributeType) => (int)GetBehaviorDoubleAttributeValue(behaviorId, subBehaviorType, behaviorAttributeType);
+
+        public double GetDefaultBehaviorAttributeValue(ObjectId behaviorId, BehaviorAttributeType behaviorAttributeType, SubBehaviorType subBehaviorType) => 0;
+
+        public void ChangeBehaviorAttributeValue(ObjectId behaviorId, SubBehaviorType subBehaviorType, BehaviorAttributeType behaviorAttributeType, double value) =>
+            ChangeBehaviorAttributeValues(new[] { behaviorId }, subBehaviorType, behaviorAttributeType, value);
+
+        public void ChangeBehaviorAttributeValues(IEnumerable<ObjectId> behaviorIds, SubBehaviorType subBehaviorType, BehaviorAttributeType behaviorAttributeType, double value) =>
+            ChangeBehaviors(behaviorIds, id => BehaviorKey(id, subBehaviorType, behaviorAttributeType), value);
+
+        /// <summary>
+        /// The stand-in knows no parameters of the behaviors' styles; those the panel sets are kept.
+        /// </summary>
+        public List<BehaviorParameterInfo> GetBehaviorParameterInfo(ObjectId behaviorId, SubBehaviorType subBehaviorType) => new List<BehaviorParameterInfo>();
+
+        public double GetDefaultBehaviorParameterValue(ObjectId behaviorId, string parameterName, SubBehaviorType subBehaviorType) => 0;
+
+        public void ChangeBehaviorDoublePropertyValue(ObjectId behaviorId, SubBehaviorType subBehaviorType, string parameterName, double value, PropertySetter propertySetter) =>
+            ChangeBehaviorDoublePropertyValues(new[] { behaviorId }, subBehaviorType, parameterName, value, propertySetter);
+
+        public void ChangeBehaviorDoublePropertyValues(IEnumerable<ObjectId> behaviorIds, SubBehaviorType subBehaviorType, string parameterName, double value, PropertySetter propertySetter) =>
+            ChangeBehaviors(behaviorIds, id => BehaviorKey(id, subBehaviorType, "parameter/" + parameterName), value);
+
+        public void RevertBehaviorValues(IEnumerable<ObjectId> behaviorIds, BehaviorAttributeType behaviorAttributeType, SubBehaviorType subBehaviorType, string parameterName) =>
+            RevertBehaviors(behaviorIds, id => BehaviorKey(id, subBehaviorType, behaviorAttributeType), id => BehaviorKey(id, subBehaviorType, "parameter/" + parameterName));
+
+        public void RevertBehaviorRenderType(IEnumerable<ObjectId> behaviorIds, BehaviorAttributeType behaviorAttributeType, SubBehaviorType subBehaviorType) =>
+            RevertBehaviors(behaviorIds, id => BehaviorKey(id, subBehaviorType, behaviorAttributeType));
+
+        public void RevertBehaviorMovement(IEnumerable<ObjectId> behaviorIds, BehaviorAttributeType behaviorAttributeType, string parameterName, SubBehaviorType subBehaviorType) =>
+            RevertBehaviorValues(behaviorIds, behaviorAttributeType, subBehaviorType, parameterName);
+
+        public void RevertBehaviorDirection(IEnumerable<ObjectId> behaviorIds, string parameterName, SubBehaviorType subBehaviorType) =>
+            RevertBehaviors(behaviorIds, id => BehaviorKey(id, subBehaviorType, "parameter/" + parameterName));
+
+        public void RevertBehaviorStyle(IEnumerable<ObjectId> behaviorIds, SubBehaviorType subBehaviorType) => RevertBehaviors(behaviorIds, id => BehaviorKey(id, subBehaviorType));
     }
 }
