@@ -461,6 +461,14 @@ namespace Editor
         public void StopPlayer() => Playing = false;
 
         /// <summary>
+        /// The engine previews a quiz in the rendered player; the stand-in renders nothing, so no
+        /// preview is shown.
+        /// </summary>
+        public void PreviewQuiz()
+        {
+        }
+
+        /// <summary>
         /// The engine tells a template from a project by its extension.
         /// </summary>
         public bool OpenProject(string filePath) => OpenProject(filePath, Path.GetExtension(filePath) == ".tsctemplate");

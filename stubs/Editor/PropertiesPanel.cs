@@ -9,12 +9,13 @@
 // markers (named as the timeline gate keeps them), the quizzes (named as added, with the results,
 // grading and questions the panel set) or the transitions (named as the track reported them, with the
 // style, direction, bypass and attributes the panel set). A property never set on the media reads as
-// the engine's default (scale and opacity 1, the others 0), reported for each property set on any media,
-// and setting a property to the value it reads changes nothing. A callout the timeline gate placed is an
-// annotation: the panel reads the section of its kind (by its type, and a remix one's file in the
-// annotation collections) with the values set on it, a percent as the panel shows it; a text callout,
-// and a remix callout, also report the text style the panel set. Media recorded with cursor data (a
-// .trec) or holding cursor or click effects show the cursor tab. The stand-in holds no hotspots, rev
+// the engine's default (scale and opacity, the cursor's too, 1, the others 0), reported for each
+// property set on any media, and setting a property to the value it reads changes nothing. A callout
+// the timeline gate placed is an annotation: the panel reads the section of its kind (by its type, and
+// a remix one's file in the annotation collections; keystroke and highlight callouts too) with the
+// values set on it, a percent as the panel shows it; a text callout, and a remix callout, also report
+// the text style and text options the panel set. Media recorded with cursor data (a .trec) or holding
+// cursor or click effects show the cursor tab and take the cursor's values. The stand-in holds no hotspots, rev
 // media or paths, draws no thumbnail, and tells the timeline of a marker or quiz renamed or a marker
 // deleted, not of a transition removed (the track has no event for it).
 using System;
@@ -240,6 +241,8 @@ namespace Editor
             var shown = Shown;
             var files = selected.Where(_mediaBin.TimelineMedia.ContainsKey).Select(mediaId => _mediaBin.TimelineMedia[mediaId]).ToList();
             var annotation = selected.Any(Callouts.ContainsKey);
+            // Cursor data comes with a recording; cursor and click effects act on it.
+            var cursor = files.Any(f => Path.GetExtension(f) == ".trec") || selected.SelectMany(m => Of(m).Effects).Any(e => e.Category is EffectCategoryNames.CursorEffects or EffectCategoryNames.CursorClickEffects);
             var textOnly = selected.Count > 0 && selected.All(m => Callouts.TryGetValue(m, out var callout) && callout.Type == CalloutDef.typeText);
             var args = new UpdateUIEventArgs
             {
@@ -262,8 +265,8 @@ namespace Editor
                     ShowAnnotationTab = annotation && !textOnly,
                     TextOnlyCalloutSelected = textOnly,
                     MediaWithBehaviorSelected = BehaviorsOf(selected).Any(),
-                    // Cursor data comes with a recording; cursor and click effects act on it.
-                    ShowCursorTab = files.Any(f => Path.GetExtension(f) == ".trec") || selected.SelectMany(m => Of(m).Effects).Any(e => e.Category is EffectCategoryNames.CursorEffects or EffectCategoryNames.CursorClickEffects),
+                    ShowCursorTab = cursor,
+                    ShouldSetCursorEffectProperties = cursor,
                     VisualMediaSelected = annotation || files.Any(f => _mediaBin.TypeOf(f) != InteropDependencies.Media.MediaTypes.Audio),
                     AudioMediaSelected = files.Any(f => _mediaBin.TypeOf(f) != InteropDependencies.Media.MediaTypes.Image),
                     Width = Value("Width", 0d),
@@ -421,7 +424,7 @@ namespace Editor
 
         public CursorPathArgs GetCursorPathArgs() => new CursorPathArgs();
 
-        public double GetDefaultDoublePropertyValue(PropertyType type) => type == PropertyType.ScaleX || type == PropertyType.ScaleY || type == PropertyType.Opacity ? 1 : 0;
+        public double GetDefaultDoublePropertyValue(PropertyType type) => type is PropertyType.ScaleX or PropertyType.ScaleY or PropertyType.Opacity or PropertyType.ScaleRatio or PropertyType.CursorScale or PropertyType.CursorOpacity ? 1 : 0;
 
         /// <summary>
         /// Sets a value on each media selected and reports it; a value that each already reads (as
@@ -831,7 +834,11 @@ namespace Editor
 
         public bool IsQuizGraded() => SelectedQuiz?.Graded == true;
 
-        public void AddQuizQuestion() => ChangeQuiz(quiz => quiz.Questions.Add(new Question { Type = QuestionType.MultipleChoice, QuestionText = string.Empty, Answers = new List<QuestionAnswer>() }));
+        public void AddQuizQuestion() => ChangeQuiz(quiz => quiz.Questions.Add(new Question
+        {
+            Type = QuestionType.MultipleChoice, QuestionText = string.Empty, Answers = new List<QuestionAnswer>(),
+            CorrectAction = FeedbackActionType.ContinueContent, IncorrectAction = FeedbackActionType.ContinueContent
+        }));
 
         public void DeleteQuizQuestion(int nQuestionIndex) => ChangeQuiz(quiz => quiz.Questions.RemoveAt(nQuestionIndex));
 

@@ -23,8 +23,10 @@ namespace WPFPropertiesPanel.PropertiesPanelUI
             switch ((FeedbackActionType)value)
             {
                 case FeedbackActionType.JumpToMarker:
+                case FeedbackActionType.JumpMarker:
                     return Resources.IDS_Quiz_Feedback_Action_JumpToMarker;
                 case FeedbackActionType.JumpToTime:
+                case FeedbackActionType.JumpTimeline:
                     return Resources.IDS_Quiz_Feedback_Action_JumpToTime;
                 case FeedbackActionType.GoToUrl:
                     return Resources.IDS_Quiz_Feedback_Action_GoToUrl;

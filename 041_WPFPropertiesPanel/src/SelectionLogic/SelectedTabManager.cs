@@ -43,6 +43,7 @@ public class SelectedTabManager : ViewModelBase, ISelectedTabManager
             MediaTabType.AudioEffects when _timelineSelectionState.AudioMediaSelected => _manuallySelectedTab,
             MediaTabType.Behaviors when _timelineSelectionState.VisualMediaSelected && _timelineSelectionState.MediaWithBehaviorSelected => _manuallySelectedTab,
             MediaTabType.Rev when _timelineSelectionState.RevMediaSelected => _manuallySelectedTab,
+            MediaTabType.Cursor when _timelineSelectionState.ShowCursorTab => _manuallySelectedTab,
             _ => DefaultMediaTab()
         };
     }
