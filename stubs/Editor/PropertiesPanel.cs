@@ -10,7 +10,7 @@
 // grading and questions the panel set) or the transitions (named as the track reported them, with the
 // style, direction, bypass and attributes the panel set). A property never set on the media reads as
 // the engine's default (scale and opacity, the cursor's too, 1, the others 0), reported for each
-// property set on any media, and setting a property to the value it reads changes nothing. A callout
+// property ever set on a media, and setting a property to the value it reads changes nothing. A callout
 // the timeline gate placed is an annotation: the panel reads the section of its kind (by its type, and
 // a remix one's file in the annotation collections; keystroke and highlight callouts too) with the
 // values set on it, a percent as the panel shows it; a text callout, and a remix callout, also report
@@ -84,6 +84,12 @@ namespace Editor
         private static readonly PropertyType[] BasicProperties = { PropertyType.ScaleX, PropertyType.ScaleY, PropertyType.Opacity, PropertyType.TranslationX, PropertyType.TranslationY, PropertyType.TranslationZ, PropertyType.RotationX, PropertyType.RotationY, PropertyType.RotationZ };
 
         private readonly Selection _selection;
+
+        /// <summary>
+        /// The properties reported with each update: the basic ones and each one ever set on a media,
+        /// so a media where it is not set shows its default.
+        /// </summary>
+        private readonly HashSet<PropertyType> _doublesReported = new HashSet<PropertyType>(BasicProperties);
         private readonly MediaBin _mediaBin;
         private int _delayedUpdates;
         private bool _updatePending;
@@ -239,6 +245,7 @@ namespace Editor
         {
             var selected = Selected;
             var shown = Shown;
+            _doublesReported.UnionWith(Media.Values.SelectMany(m => m.Doubles.Keys));
             var files = selected.Where(_mediaBin.TimelineMedia.ContainsKey).Select(mediaId => _mediaBin.TimelineMedia[mediaId]).ToList();
             var annotation = selected.Any(Callouts.ContainsKey);
             // Cursor data comes with a recording; cursor and click effects act on it.
@@ -248,7 +255,7 @@ namespace Editor
             {
                 MediaSelectionChanged = true,
                 EffectSelectionArgs = EffectSelection(),
-                DoubleProperties = BasicProperties.Concat(Media.Values.SelectMany(m => m.Doubles.Keys)).Distinct().ToDictionary(type => type, GetDefaultDoublePropertyValue),
+                DoubleProperties = _doublesReported.ToDictionary(type => type, GetDefaultDoublePropertyValue),
                 StringProperties = new Dictionary<PropertyType, string>(shown.Strings),
                 IntProperties = new Dictionary<PropertyType, int>(shown.Ints),
                 RevertableProperties = shown.Doubles.Keys.Concat(shown.Strings.Keys).Concat(shown.Ints.Keys).Distinct().ToList()
@@ -528,11 +535,16 @@ namespace Editor
 
         public void ChangeCropScale(double newScale, PropertySetter propertySetter) => Change(m => m.Values["CropScale"] = newScale);
 
-        public void ChangeMediaSize(double newWidth, double newHeight) => Change(m =>
+        public void ChangeMediaSize(double newWidth, double newHeight)
         {
-            m.Values["Width"] = newWidth;
-            m.Values["Height"] = newHeight;
-        });
+            if (Selected.All(m => (double)Of(m).Values.GetValueOrDefault("Width", 0d) == newWidth && (double)Of(m).Values.GetValueOrDefault("Height", 0d) == newHeight))
+                return;
+            Change(m =>
+            {
+                m.Values["Width"] = newWidth;
+                m.Values["Height"] = newHeight;
+            });
+        }
 
         public void RevertMediaSize() => Change(m =>
         {
