@@ -71,8 +71,16 @@ namespace Editor
                 // The properties gate keeps each quiz added, named as reported, until it is removed.
                 if (e is WPFCommonFiles.ParameterAddedToTimelineEventArgs added && (eventName is nameof(ITimeline.QuizAddedToTimeline) or nameof(ITimeline.QuizAddedToMedia)))
                     PropertiesPanel.Quizzes[added.ParamId] = new WPFCommonFiles.QuizEventArgs { ID = (long)added.ParamId, QuizName = added.ParamText };
-                if (e is WPFCommonFiles.ParameterRemovedFromTimelineEventArgs removed && eventName == nameof(ITimeline.QuizRemovedFromTimeline))
-                    PropertiesPanel.Quizzes.Remove(removed.ParamId);
+                if (e is WPFCommonFiles.ParameterRemovedFromTimelineEventArgs removed)
+                {
+                    if (eventName == nameof(ITimeline.QuizRemovedFromTimeline))
+                        PropertiesPanel.Quizzes.Remove(removed.ParamId);
+                    // A marker or quiz taken off the timeline leaves the selection.
+                    if (Selection.SelectedMarkers.Any(m => m.Id == removed.ParamId))
+                        Selection.SelectMarker(removed.ParamId, false, true);
+                    if (Selection.SelectedQuizzes.Any(q => q.Id == removed.ParamId))
+                        Selection.SelectQuiz(default, removed.ParamId, false, true);
+                }
             };
         }
 
