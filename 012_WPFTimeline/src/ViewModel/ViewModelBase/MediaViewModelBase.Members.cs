@@ -342,10 +342,11 @@ namespace WPFTimeline.ViewModel.ViewModelBase
             set
             {
                 // The selection goes through the media manager, which reports back through
-                // SetIsSelected.
+                // SetIsSelected; a media selected here joins the selection, as the rubber band
+                // selects each media it touches.
                 if (_isSelected != value)
                 {
-                    MediaManager.SetIsMediaSelected(MediaId, value, false);
+                    MediaManager.SetIsMediaSelected(MediaId, value, true);
                 }
             }
         }
