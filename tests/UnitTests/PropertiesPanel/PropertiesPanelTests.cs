@@ -1,6 +1,10 @@
 using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using Editor;
 using InteropDependencies.Effects;
 using UnitTests.Recorder;
+using WPFCommonFiles;
 using WPFCommonFiles.DataTypes;
 using WPFCommonFiles.EditAllAnimations;
 using WPFCommonFiles.Interfaces;
@@ -134,6 +138,47 @@ namespace UnitTests.PropertiesPanel
             Assert.Equal(1, state.NumBehaviorsWithName("fade"));
             Assert.True(state.ShowBehaviorsPanel);
             Assert.False(state.ShowEffectsPanel);
+        }
+
+        [Fact]
+        public void AMarkerOrQuizSelectedOnTheTimelineIsShownSelectedWithItsValues()
+        {
+            var engine = new EditorEngine(Path.Combine(Path.GetTempPath(), Path.GetRandomFileName()));
+            var panel = engine.PropertiesPanel;
+            var updates = 0;
+            var report = panel.Reported;
+            panel.Reported = (name, e) => { updates += name == "UpdateUI" ? 1 : 0; report(name, e); };
+            var added = new List<ParameterAddedToTimelineEventArgs>();
+            var timelineReport = engine.TimelineGate.Reported;
+            engine.TimelineGate.Reported = (name, e) => { if (e is ParameterAddedToTimelineEventArgs a) added.Add(a); timelineReport(name, e); };
+            // The panel's view model reads the selection into this state on each UpdateUI (PropertiesPanelViewModel.UpdateUIHandler).
+            var state = new TimelineSelectionState();
+
+            engine.TimelineGate.AddMarkerToTimeline(30);
+            // A press on the marker's flag (MarkerService.SelectMarker).
+            engine.SelectionGate.SelectMarker(added[0].ParamId, true, false);
+
+            Assert.NotEqual(0, updates);
+            state.UpdateSelectionProperties(panel.GetSelectionArgs());
+            Assert.True(state.MarkerSelected);
+            var marker = Assert.Single(panel.GetMarkerSelectionArgs().MarkersSelected);
+            Assert.Equal((added[0].ParamId, added[0].ParamText), (marker.MarkerId, marker.MarkerName));
+            // Typed in the marker's name box (PropertiesPanelMarkerViewModel.MarkerName).
+            panel.ChangeMarkerTextOnTimeline(marker.MarkerId, "Intro");
+            Assert.Equal("Intro", Assert.Single(panel.GetMarkerSelectionArgs().MarkersSelected).MarkerName);
+
+            engine.TimelineGate.AddQuizToTimeline(60);
+            updates = 0;
+            // A press on the quiz's flag (QuizManager.SelectQuiz, through the timeline gate).
+            engine.TimelineGate.SelectQuiz(added[1].ParamId, true, false);
+
+            Assert.NotEqual(0, updates);
+            state.UpdateSelectionProperties(panel.GetSelectionArgs());
+            Assert.True(state.AnyQuizSelected);
+            Assert.False(state.MarkerSelected);
+            state.UpdateQuizSelectionProperties(panel.GetQuizSelectionArgs());
+            Assert.True(state.SingleQuizSelected);
+            Assert.Equal(added[1].ParamText, panel.GetQuizEventArgs().QuizName);
         }
     }
 }

@@ -1,10 +1,21 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.IO.Compression;
+using System.Linq;
+using System.Threading.Tasks;
 using Editor;
+using SystemInterface.IO;
+using UnitTests.Recorder;
+using WPFCamtasia.Favorites;
 using WPFCamtasia.Initialization;
+using WPFCamtasia.Packaging;
 using WPFCamtasia.Presets;
+using WPFCommonFiles;
 using WPFCommonFiles.CustomControls;
+using WPFCommonFiles.Dialogs;
 using WPFCommonFiles.WindowWrappers;
+using WPFCommonFiles.Workers;
 using Xunit;
 
 namespace UnitTests.WPFCamtasia
@@ -78,6 +89,47 @@ namespace UnitTests.WPFCamtasia
 
             Assert.True(importer.ImportAsync(package, new ConflictAnswer { Replace = true }, new Progress<double>()).Result);
             Assert.Equal("red", File.ReadAllText(copied));
+        }
+
+        [Fact]
+        public void AnExportedPackageHoldsTheChosenContentsInTheFolderThePackageDialogKeeps()
+        {
+            var dataFolder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            var container = EditorComposition.CreateContainer(new EditorEngine(dataFolder).Gates);
+            // The progress dialog is WPF's: this one runs the work at once.
+            var (dialog, dialogCalls) = CallRecorder.Create<ICamtasiaProgressDialog>();
+            dialogCalls.Answers[nameof(ICamtasiaProgressDialog.DoWorkWithProgressAsync)] = args =>
+            {
+                ((IEnumerable<TaskAndDescription>)args[2]).ToList().ForEach(w => w.TaskFunc().GetAwaiter().GetResult());
+                return Task.FromResult(ProgressDialogResult.Success);
+            };
+            var (workers, workerCalls) = CallRecorder.Create<IProgressAsynchronousWorkerFactory>();
+            workerCalls.Answers[nameof(IProgressAsynchronousWorkerFactory.Create)] = _ => new AsynchronousWorkerWithProgress(dialog);
+            container.RegisterInstance(workers);
+            var favorites = container.Resolve<IFavoritesPathProvider>();
+            Directory.CreateDirectory(Path.GetDirectoryName(favorites.FilePath));
+            File.WriteAllText(favorites.FilePath, "{}");
+            // PackageExportViewModel, its dialog and content provider take WPF types (the save dialog, the editor
+            // interop): the content, the folder and the export they hand on are driven here.
+            var content = new FavoritesPackageExportContent(favorites, container.Resolve<IDirectory>(), container.Resolve<IFile>());
+            content.GeneratePackageContentData();
+            var exporter = container.Resolve<IPackageExporter>();
+            // The package dialog (WPF) keeps the folder the user saves to and offers it the next time.
+            var folder = Directory.CreateDirectory(Path.Combine(dataFolder, "Packages")).FullName;
+            container.Resolve<SetMRUPackageFolderFunction>()(folder);
+            var package = Path.Combine(container.Resolve<GetMRUPackageFolderFunction>()(), "Mine.campackage");
+            string[] Entries()
+            {
+                using var archive = ZipFile.OpenRead(package);
+                return archive.Entries.Select(e => e.FullName).OrderBy(n => n).ToArray();
+            }
+
+            exporter.Export(package, new[] { content });
+            Assert.Equal(new[] { "packageInfo.json" }, Entries());
+
+            content.AvailablePackageContentViewModel.AllContentSelected = true;
+            exporter.Export(package, new[] { content });
+            Assert.Equal(new[] { "Favorites/Favorites.json", "packageInfo.json" }, Entries());
         }
     }
 }
