@@ -88,7 +88,7 @@ namespace WPFCamtasia.ViewModel
         {
             // Only the random animation has a menu shortcut. The other items keep whatever
             // shortcut text they already had.
-            SetAnimationMenuShortcutText(CannedAnimationType.CH2DRS_AnimationTypeRandom, _shortcutProvider.GetShortcutViewModelByID(WPFCommonFiles.Shortcuts.ShortcutCommandID.AddRandomAnimation)?.DisplayString ?? string.Empty);
+            SetAnimationMenuShortcutText(CannedAnimationType.CH2DRS_AnimationTypeRandom, _shortcutProvider.GetShortcutViewModelByID(WPFCommonFiles.Shortcuts.ShortcutCommandID.AddRandomAnimation).DisplayString);
         }
 
         private void SetAnimationMenuShortcutText(CannedAnimationType type, string shortcutText)
