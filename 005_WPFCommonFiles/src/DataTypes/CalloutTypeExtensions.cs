@@ -9,7 +9,7 @@ namespace WPFCommonFiles.DataTypes
     {
         public static InteropDependencies.Annotations.CalloutType ToInteropType(this CalloutType calloutType)
         {
-            string name = calloutType == CalloutType.Highlight ? nameof(CalloutType.Highlighter) : calloutType.ToString();
+            string name = calloutType == CalloutType.Highlighter ? nameof(CalloutType.Highlighter) : calloutType.ToString();
             return Enum.Parse<InteropDependencies.Annotations.CalloutType>(name);
         }
     }
