@@ -1,7 +1,7 @@
 // Stand-in for the native engine's captions and speech-to-text gates and its command combiner: the
 // engine makes no captions and recognizes no speech, so those gates never become ready (the editor's
 // captions wait for their GateReady) and no caption file is imported, no media has a transcript and no dynamic caption is selected or made (a
-// dynamic caption style applied at a time is kept, and no caption made of it); the combiner keeps whether the commands that follow are folded
+// dynamic caption style applied makes none); the combiner keeps whether the commands that follow are folded
 // into one undo step.
 using System.Collections.Generic;
 using InteropDependencies;
@@ -36,15 +36,9 @@ namespace Editor
         public bool MediaHasTranscript(ObjectId mediaId) => false;
 
         /// <summary>
-        /// The dynamic caption styles applied, each one's time and file.
+        /// The engine makes no dynamic caption, so a style applied makes no media.
         /// </summary>
-        public List<(long Time, string FilePath)> AppliedDynamicCaptionStyles { get; } = new List<(long, string)>();
-
-        public CreatedObjectIds AddDynamicCaptionVisualizerCallout(ObjectId trackId, long time, string filePath)
-        {
-            AppliedDynamicCaptionStyles.Add((time, filePath));
-            return new CreatedObjectIds();
-        }
+        public CreatedObjectIds AddDynamicCaptionVisualizerCallout(ObjectId trackId, long time, string filePath) => new CreatedObjectIds();
     }
 
     public class ControlCommandCombiner : IControlCommandCombiner

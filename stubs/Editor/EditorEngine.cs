@@ -1,7 +1,7 @@
 // Stand-in for the native engine that hosts the editor: it creates the gates the editor's classes
 // call, keeps what they are told in memory (the projects opened, the media added to the bin and the
-// timeline, the selection, its configuration) and renders and plays nothing; its crash handler tells
-// the editor of a crash.
+// timeline, the selection, its configuration) and renders and plays nothing; a project opened or made
+// resets the properties panel; its crash handler tells the editor of a crash.
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -37,9 +37,6 @@ namespace Editor
                     GateProxy.Raise(_track, eventName, e);
                 if (_timeline != null)
                     GateProxy.Raise(_timeline, eventName, e);
-                // The properties gate keeps the transitions the track reports, by the id it names.
-                if (e is WPFCommonFiles.TransitionChangedArgs transition)
-                    PropertiesPanel.Transitions[transition.MediaId] = transition;
             };
             Selection = new Selection(MediaBin);
             SelectionGate = GateProxy.Create<ISelectionGate>(Selection);
@@ -53,7 +50,7 @@ namespace Editor
                     or nameof(ITimeline.MediaQuizSelectionChanged) or nameof(ITimeline.TransitionSelectionChanged))
                     PropertiesPanel.ForceUIUpdate();
             };
-            PropertiesPanel = new PropertiesPanel(Selection, MediaBin);
+            PropertiesPanel = new PropertiesPanel(Selection, MediaBin) { ProgramInfoGate = ProgramInfoGate, Loudness = LoudnessNormalizationGate };
             PropertiesPanel.Reported = (eventName, e) =>
             {
                 if (_properties != null)
@@ -68,19 +65,12 @@ namespace Editor
             {
                 if (_timeline != null)
                     GateProxy.Raise(_timeline, eventName, e);
-                // The properties gate keeps each quiz added, named as reported, until it is removed.
+                // The properties gate keeps each quiz added, named as reported, until it is removed
+                // (from the timeline or its media).
                 if (e is WPFCommonFiles.ParameterAddedToTimelineEventArgs added && (eventName is nameof(ITimeline.QuizAddedToTimeline) or nameof(ITimeline.QuizAddedToMedia)))
                     PropertiesPanel.Quizzes[added.ParamId] = new WPFCommonFiles.QuizEventArgs { ID = (long)added.ParamId, QuizName = added.ParamText };
                 if (e is WPFCommonFiles.ParameterRemovedFromTimelineEventArgs removed)
-                {
-                    if (eventName == nameof(ITimeline.QuizRemovedFromTimeline))
-                        PropertiesPanel.Quizzes.Remove(removed.ParamId);
-                    // A marker or quiz taken off the timeline leaves the selection.
-                    if (Selection.SelectedMarkers.Any(m => m.Id == removed.ParamId))
-                        Selection.SelectMarker(removed.ParamId, false, true);
-                    if (Selection.SelectedQuizzes.Any(q => q.Id == removed.ParamId))
-                        Selection.SelectQuiz(default, removed.ParamId, false, true);
-                }
+                    PropertiesPanel.Quizzes.Remove(removed.ParamId);
             };
         }
 
@@ -295,6 +285,9 @@ namespace Editor
             // The editor is told the project's file name (none for a new project or a template).
             if (_editorInterop != null)
                 GateProxy.Raise(_editorInterop, nameof(IEditorInterop.ProjectFileNameChanged), new WPFCommonFiles.ProjectFileNameChangedEventArgs { ProjectFileName = ProjectFilePath, IsTemplate = isTemplate });
+            // The properties panel is reset for the project.
+            if (_properties != null)
+                GateProxy.Raise(_properties, nameof(IPropertiesPanel.PropertiesPanelReset), System.EventArgs.Empty);
             return true;
         }
 
@@ -723,14 +716,14 @@ namespace Editor
     }
 
     /// <summary>
-    /// What the cursor image gate (through <see cref="GateProxy"/>) answers: whether the panel's cursor
-    /// tab shows, as told; the recorded cursor is shown, as no image replaces it.
+    /// What the cursor image gate (through <see cref="GateProxy"/>) answers: the recorded cursor is
+    /// shown, as no image replaces it, whether or not the panel's cursor tab shows.
     /// </summary>
     public class CursorImages
     {
-        public bool CursorTabShowing { get; private set; }
-
-        public void SetCursorTabShowing(bool isShowing) => CursorTabShowing = isShowing;
+        public void SetCursorTabShowing(bool isShowing)
+        {
+        }
 
         public InteropDependencies.CursorImage.CursorImageReplacementType GetCursorImageReplacementType() => InteropDependencies.CursorImage.CursorImageReplacementType.CursorImageReplaceAssociated;
 

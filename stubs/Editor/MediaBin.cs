@@ -1,9 +1,11 @@
 // Stand-in for the native engine's media bin: it keeps the source files added to the project and the
 // media placed on the timeline from them (a media id each, on a track of the mixer, with a start and a
 // duration), and reads nothing from them but their extension (video, audio or image), so each media
-// lasts the same. Each change is reported as the engine does: the bin's items through the media bin
-// gate's UpdateBinItems, the media placed on, taken off, moved between tracks or moved in time through
-// the track gate's events, and the timeline's new duration through the timeline gate's.
+// lasts the same; and the transitions on the tracks (an id each, a second long, at a media's start or
+// end, one a side; taken off with their media). Each change is reported as the engine does: the bin's
+// items through the media bin gate's UpdateBinItems, the media and transitions placed on or taken off,
+// media moved between tracks or in time, and each transition's media and values (TransitionChanged)
+// through the track gate's events, and the timeline's new duration through the timeline gate's.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -140,11 +142,52 @@ namespace Editor
         }
 
         /// <summary>
-        /// Takes the media off the timeline; a ripple moves the later media of each one's track
-        /// back by its duration, closing the gap.
+        /// The transitions on the tracks, by id, each as last reported: its track, the media it joins
+        /// (the one it ends as the left media, the one it starts as the right media), name, start and length.
+        /// </summary>
+        public Dictionary<ObjectId, TransitionChangedArgs> Transitions { get; } = new Dictionary<ObjectId, TransitionChangedArgs>();
+
+        /// <summary>
+        /// A transition lasts a second (30 units).
+        /// </summary>
+        public const long TransitionDuration = 30;
+
+        /// <summary>
+        /// The transitions named, and those joined to the media named.
+        /// </summary>
+        public List<ObjectId> TransitionsOf(IEnumerable<ObjectId> ids) =>
+            Transitions.Values.Where(t => ids.Contains(t.MediaId) || ids.Contains(t.LeftMediaId) || ids.Contains(t.RightMediaId)).Select(t => t.MediaId).ToList();
+
+        /// <summary>
+        /// Puts a transition of the name at the start or the end of the media, in place of the one
+        /// there: reported added to the media's track as a transition media, then changed, naming the
+        /// media it joins, as the engine does.
+        /// </summary>
+        public void AddTransition(ObjectId mediaId, string name, bool atEnd)
+        {
+            RemoveTransitions(Transitions.Values.Where(t => (atEnd ? t.LeftMediaId : t.RightMediaId) == mediaId).Select(t => t.MediaId).ToList());
+            var transition = new TransitionChangedArgs
+            {
+                TrackId = MediaTracks[mediaId], MediaId = NextId(), Name = name, Type = InteropDependencies.Transitions.TransitionType.Fixed,
+                LeftMediaId = atEnd ? mediaId : default, RightMediaId = atEnd ? default : mediaId,
+                StartTime = MediaStarts[mediaId] + (atEnd ? MediaDuration - TransitionDuration : 0), Duration = TransitionDuration
+            };
+            Transitions[transition.MediaId] = transition;
+            Reported?.Invoke(nameof(WPFCommonFiles.Interfaces.ITrack.MediaAddedToTrack), new MediaAddedToTrackEventArgs
+            {
+                TrackId = transition.TrackId, MediaId = transition.MediaId, DisplayName = name, MediaType = MediaTypes.TRANSITION, IsOnline = true,
+                StartTime = transition.StartTime, Duration = TransitionDuration
+            });
+            Reported?.Invoke(nameof(WPFCommonFiles.Interfaces.ITrack.TransitionChanged), transition);
+        }
+
+        /// <summary>
+        /// Takes the media and transitions off the timeline, the transitions joined to a media before
+        /// it; a ripple moves the later media of each one's track back by its duration, closing the gap.
         /// </summary>
         public void RemoveMedia(IEnumerable<ObjectId> mediaIds, bool ripple = false)
         {
+            RemoveTransitions(TransitionsOf(mediaIds.ToList()));
             foreach (var mediaId in mediaIds.Where(TimelineMedia.ContainsKey).ToList())
             {
                 TimelineMedia.Remove(mediaId);
@@ -158,6 +201,15 @@ namespace Editor
                 }
             }
             ReportDuration();
+        }
+
+        private void RemoveTransitions(List<ObjectId> transitionIds)
+        {
+            foreach (var transitionId in transitionIds)
+            {
+                Transitions.Remove(transitionId, out var transition);
+                Reported?.Invoke(nameof(WPFCommonFiles.Interfaces.ITrack.MediaRemovedFromTrack), new MediaRemovedFromTrackEventArgs { TrackId = transition.TrackId, MediaId = transitionId });
+            }
         }
 
         /// <summary>

@@ -4,8 +4,9 @@
 // format is not had: the stand-in writes a small JSON object of its own (the effect's model name, category and
 // display name, and a preset's values as text) and reads it back as the editor's EffectData, with the model's
 // definition from the editor's default effect collections; a model it does not know, or a file it cannot read,
-// is unsupported, and the clip speed, hotspot and cursor path make no presets. A filter's file names the colour
-// LUT effect. The editor interop's preset events are the properties gate's, which saves the presets.
+// is unsupported, and the clip speed, hotspot and cursor path make no presets. A preset's values are read back
+// as numbers or flags where they read as such. A filter's file names the colour LUT effect. The editor interop's
+// preset events are the properties gate's, which saves the presets.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -51,6 +52,17 @@ namespace Editor
         public static JsonObject Values(IEnumerable<KeyValuePair<string, object>> values) =>
             new JsonObject(values.Select(v => KeyValuePair.Create(v.Key, (JsonNode)Convert.ToString(v.Value, CultureInfo.InvariantCulture))));
 
+        /// <summary>
+        /// The values a preset keeps, by name, each a number or a flag where it reads as one.
+        /// </summary>
+        public static IEnumerable<(string Name, object Value)> ReadValues(string filePath) =>
+            (ConfigFile.Read(filePath)["Values"] as JsonObject ?? new JsonObject()).Select(v => (v.Key, (string)v.Value switch
+            {
+                var text when double.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out var number) => (object)number,
+                var text when bool.TryParse(text, out var flag) => flag,
+                var text => text
+            })).ToList();
+
         public static EffectData Read(string filePath)
         {
             var file = ConfigFile.Read(filePath);
@@ -72,26 +84,17 @@ namespace Editor
         public EffectData GetEffectDataFromDynamicCaptionFilePath(string dynamicCaptionFilePath) => PresetFile.Read(dynamicCaptionFilePath);
 
         /// <summary>
-        /// The properties gate saves the presets and reports them to the editor interop's subscribers;
-        /// the first subscription hands it the program folders it saves them in.
+        /// The properties gate saves the presets and reports them to the editor interop's subscribers.
         /// </summary>
         public event EventHandler<EffectPresetCreatedEventArgs> EffectPresetCreated
         {
-            add
-            {
-                PropertiesPanel.ProgramInfoGate = ProgramInfoGate;
-                PropertiesPanel.EffectPresetCreated += value;
-            }
+            add => PropertiesPanel.EffectPresetCreated += value;
             remove => PropertiesPanel.EffectPresetCreated -= value;
         }
 
         public event EventHandler<AnnotationPresetCreatedEventArgs> AnnotationPresetCreated
         {
-            add
-            {
-                PropertiesPanel.ProgramInfoGate = ProgramInfoGate;
-                PropertiesPanel.AnnotationPresetCreated += value;
-            }
+            add => PropertiesPanel.AnnotationPresetCreated += value;
             remove => PropertiesPanel.AnnotationPresetCreated -= value;
         }
     }

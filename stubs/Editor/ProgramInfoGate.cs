@@ -5,7 +5,8 @@
 // the EDITOR_RECORDER_PATH variable names, else the built recorder beside the start (CamtasiaRecorder.exe).
 // The callouts are the engine's art, which is not had: its two callout media folders hold a blank file for each
 // callout the editor's annotation collections name (the remix shapes with text, arrows and lines and shapes in
-// the remix folder, the others in the non-remix folder), made where missing when the folder is asked for.
+// the remix folder, the others in the non-remix folder), made where missing when the folder is asked for; the
+// media resource folder holds the Rev window's backgrounds folder, empty (the backgrounds are the engine's art).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -71,7 +72,11 @@ namespace Editor
 
         public string GetDownloadedDeviceFrameFolder() => Folder("DownloadedDeviceFrameFolder");
 
-        public string GetCamtasiaMediaResourceFolder() => Folder("CamtasiaMediaResourceFolder");
+        /// <summary>
+        /// The media resources hold the Rev window's backgrounds folder, as the engine's do; the
+        /// backgrounds are the engine's art, so it is empty.
+        /// </summary>
+        public string GetCamtasiaMediaResourceFolder() => Path.GetDirectoryName(Folder(Path.Combine("CamtasiaMediaResourceFolder", "backgrounds")));
 
         public string GetMediaFolderForImages() => Folder("MediaFolderForImages");
 

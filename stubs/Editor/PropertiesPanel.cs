@@ -10,14 +10,16 @@
 // grading and questions the panel set) or the transitions (named as the track reported them, with the
 // style, direction, bypass and attributes the panel set). A property never set on the media reads as
 // the engine's default (scale and opacity, the cursor's too, 1, the others 0), reported for each
-// property ever set on a media, and setting a property to the value it reads changes nothing. A callout
+// property ever set on a media, and setting a property to the value it reads changes nothing. An effect
+// added from a preset file takes the values the preset keeps. A media's loudness can be set where the
+// project does not normalize every media's (the loudness gate). A callout
 // the timeline gate placed is an annotation: the panel reads the section of its kind (by its type, and
 // a remix one's file in the annotation collections; keystroke and highlight callouts too) with the
 // values set on it, a percent as the panel shows it; a text callout, and a remix callout, also report
 // the text style and text options the panel set. Media recorded with cursor data (a .trec) or holding
-// cursor or click effects show the cursor tab and take the cursor's values. The stand-in holds no hotspots, rev
-// media or paths, draws no thumbnail, and tells the timeline of a marker or quiz renamed or a marker
-// deleted, not of a transition removed (the track has no event for it).
+// cursor or click effects show the cursor tab and take the cursor's values. A marker or quiz renamed is
+// renamed, and a marker deleted removed, through the timeline gate; transitions removed leave their
+// tracks through the media bin. The stand-in holds no hotspots, rev media or paths and draws no thumbnail.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -78,9 +80,6 @@ namespace Editor
             [EffectCollections.ColorTintDef.ModelName] = EffectType.ColorTint
         };
 
-        private static readonly EffectDef[] KnownEffects = typeof(EffectCollections).GetProperties()
-            .Where(p => p.PropertyType == typeof(EffectDef)).Select(p => (EffectDef)p.GetValue(null)).ToArray();
-
         private static readonly PropertyType[] BasicProperties = { PropertyType.ScaleX, PropertyType.ScaleY, PropertyType.Opacity, PropertyType.TranslationX, PropertyType.TranslationY, PropertyType.TranslationZ, PropertyType.RotationX, PropertyType.RotationY, PropertyType.RotationZ };
 
         private readonly Selection _selection;
@@ -126,10 +125,14 @@ namespace Editor
         public Func<(int Width, int Height)> Dimensions { get; set; }
 
         /// <summary>
-        /// The transitions the track reported, by the id it names them with (their values kept in
-        /// <see cref="Media"/> under the same id).
+        /// The project's loudness normalization; set by the engine.
         /// </summary>
-        public Dictionary<ObjectId, TransitionChangedArgs> Transitions { get; } = new Dictionary<ObjectId, TransitionChangedArgs>();
+        public LoudnessNormalizationGate Loudness { get; init; }
+
+        /// <summary>
+        /// The transitions on the tracks, which the media bin keeps, by id.
+        /// </summary>
+        private Dictionary<ObjectId, TransitionChangedArgs> Transitions => _mediaBin.Transitions;
 
         /// <summary>
         /// The quizzes added to the timeline or to media, by id, with what the panel set on them.
@@ -164,6 +167,16 @@ namespace Editor
             ForceUIUpdate();
         }
 
+        /// <summary>
+        /// The same, unless each media selected already has what it would set (as the panel sends
+        /// back what it was shown).
+        /// </summary>
+        private void Change(Func<MediaProperties, bool> unchanged, Action<MediaProperties> change)
+        {
+            if (!Selected.All(mediaId => unchanged(Of(mediaId))))
+                Change(change);
+        }
+
         private static string Key(object effect, string property) => effect + "/" + property;
 
         private T Value<T>(string name, T defaultValue) => Shown.Values.TryGetValue(name, out var value) ? (T)value : defaultValue;
@@ -195,16 +208,21 @@ namespace Editor
         }
 
         /// <summary>
-        /// Adds the effect of the given file (the model its preset file names, PresetFiles.cs) to
-        /// each media selected (the timeline gate's AddEffectToSelectedMedia hands on to it) and reports it; answers
-        /// the media that took it.
+        /// Adds the effect of the given preset file (PresetFiles.cs) to each media selected (the
+        /// timeline gate's AddEffectToSelectedMedia hands on to it), with the values the preset
+        /// keeps, and reports it; answers the media that took it.
         /// </summary>
         public List<ObjectId> AddEffectToSelectedMedia(string effectFilePath)
         {
-            var modelName = PresetFile.Read(effectFilePath).EffectDef.ModelName;
-            var effect = KnownEffects.FirstOrDefault(e => e.ModelName == modelName) ?? new EffectDef(modelName, "categoryVisualEffects");
+            var effect = PresetFile.Read(effectFilePath).EffectDef;
+            var values = PresetFile.ReadValues(effectFilePath);
             var media = Selected;
-            Change(m => m.Effects.Add(effect));
+            Change(m =>
+            {
+                m.Effects.Add(effect);
+                foreach (var (name, value) in values)
+                    m.Values[Key(effect.ModelName, name)] = value;
+            });
             return media;
         }
 
@@ -434,26 +452,15 @@ namespace Editor
         public double GetDefaultDoublePropertyValue(PropertyType type) => type is PropertyType.ScaleX or PropertyType.ScaleY or PropertyType.Opacity or PropertyType.ScaleRatio or PropertyType.CursorScale or PropertyType.CursorOpacity ? 1 : 0;
 
         /// <summary>
-        /// Sets a value on each media selected and reports it; a value that each already reads (as
-        /// the panel sends back what it was shown) changes nothing.
+        /// Sets a value on each media selected and reports it; a value that each already reads
+        /// changes nothing.
         /// </summary>
-        private void ChangeDouble(PropertyType type, double value)
-        {
-            if (!Selected.All(m => Math.Abs(Of(m).Doubles.GetValueOrDefault(type, GetDefaultDoublePropertyValue(type)) - value) < 1e-9))
-                Change(m => m.Doubles[type] = value);
-        }
+        private void ChangeDouble(PropertyType type, double value) =>
+            Change(m => Math.Abs(m.Doubles.GetValueOrDefault(type, GetDefaultDoublePropertyValue(type)) - value) < 1e-9, m => m.Doubles[type] = value);
 
-        private void ChangeString(PropertyType type, string value)
-        {
-            if (!Selected.All(m => Of(m).Strings.GetValueOrDefault(type, string.Empty) == (value ?? string.Empty)))
-                Change(m => m.Strings[type] = value);
-        }
+        private void ChangeString(PropertyType type, string value) => Change(m => m.Strings.GetValueOrDefault(type, string.Empty) == (value ?? string.Empty), m => m.Strings[type] = value);
 
-        private void ChangeValue(string name, object value, object defaultValue)
-        {
-            if (!Selected.All(m => Equals(Of(m).Values.GetValueOrDefault(name, defaultValue), value)))
-                Change(m => m.Values[name] = value);
-        }
+        private void ChangeValue(string name, object value, object defaultValue) => Change(m => Equals(m.Values.GetValueOrDefault(name, defaultValue), value), m => m.Values[name] = value);
 
         public void ChangeDoublePropertyValue(PropertyType type, double value, PropertySetter propertySetter) => ChangeDouble(type, value);
 
@@ -461,11 +468,7 @@ namespace Editor
 
         public void ChangeEffectTimePropertyValue(PropertyType type, double value, PropertySetter propertySetter) => ChangeDouble(type, value);
 
-        public void ChangeEffectIntPropertyValue(PropertyType type, int value, PropertySetter propertySetter)
-        {
-            if (!Selected.All(m => Of(m).Ints.GetValueOrDefault(type) == value))
-                Change(m => m.Ints[type] = value);
-        }
+        public void ChangeEffectIntPropertyValue(PropertyType type, int value, PropertySetter propertySetter) => Change(m => m.Ints.GetValueOrDefault(type) == value, m => m.Ints[type] = value);
 
         public void ChangeEffectStringPropertyValue(PropertyType type, string value, PropertySetter propertySetter) => ChangeString(type, value);
 
@@ -535,16 +538,12 @@ namespace Editor
 
         public void ChangeCropScale(double newScale, PropertySetter propertySetter) => Change(m => m.Values["CropScale"] = newScale);
 
-        public void ChangeMediaSize(double newWidth, double newHeight)
-        {
-            if (Selected.All(m => (double)Of(m).Values.GetValueOrDefault("Width", 0d) == newWidth && (double)Of(m).Values.GetValueOrDefault("Height", 0d) == newHeight))
-                return;
-            Change(m =>
+        public void ChangeMediaSize(double newWidth, double newHeight) =>
+            Change(m => (double)m.Values.GetValueOrDefault("Width", 0d) == newWidth && (double)m.Values.GetValueOrDefault("Height", 0d) == newHeight, m =>
             {
                 m.Values["Width"] = newWidth;
                 m.Values["Height"] = newHeight;
             });
-        }
 
         public void RevertMediaSize() => Change(m =>
         {
@@ -562,7 +561,11 @@ namespace Editor
 
         public void ChangeMixToMono(bool mixToMono) => Change(m => m.Values["MixToMono"] = (bool?)mixToMono);
 
-        public bool CanSetShouldApplyLoudnessNormalization() => Selected.Count > 0;
+        /// <summary>
+        /// A media's loudness is normalized by its own choice where the project does not normalize
+        /// every media's (the loudness gate's project setting).
+        /// </summary>
+        public bool CanSetShouldApplyLoudnessNormalization() => !Loudness.ShouldApplyNormalization();
 
         public void SetShouldApplyLoudnessNormalization(bool shouldApply) => Change(m => m.Values["LoudnessNormalization"] = (bool?)shouldApply);
 
@@ -710,17 +713,14 @@ namespace Editor
             ChangeTransitions(t => false, t => TransitionValuesOf(t).Values["Attribute/" + transitionAttribute.Name] = transitionAttribute);
 
         /// <summary>
-        /// The transitions selected leave the selection and the stand-in; the track has no event
-        /// for a transition removed, so the timeline is not told.
+        /// The transitions selected leave the selection and their tracks, as a media does, with the
+        /// values set on them.
         /// </summary>
         public void RemoveTransitions()
         {
-            foreach (var transitionId in SelectedTransitions)
-            {
-                _selection.SetAreMultipleTransitionsSelected(new List<ObjectId> { transitionId }, false);
-                Transitions.Remove(transitionId);
-                _transitionValues.Remove(transitionId);
-            }
+            var transitions = SelectedTransitions;
+            TrackGate.Remove(_selection, _mediaBin, transitions, false);
+            transitions.ForEach(t => _transitionValues.Remove(t));
         }
 
         /// <summary>
@@ -739,37 +739,29 @@ namespace Editor
         private IEnumerable<Marker> TimelineMarkers => Timeline.Markers.Select(m => new Marker { MarkerId = m.Key, MarkerName = m.Value.Text, MarkerIdentifier = m.Key.ToString() });
 
         /// <summary>
-        /// A marker renamed is reported changed on the timeline.
+        /// A marker renamed is renamed on the timeline (the timeline gate's ChangeText).
         /// </summary>
-        public void ChangeMarkerTextOnTimeline(ObjectId markerId, string newText)
-        {
-            if (!Timeline.Markers.TryGetValue(markerId, out var marker) || marker.Text == newText)
-                return;
-            Timeline.Markers[markerId] = (marker.Time, newText);
-            Timeline.Reported?.Invoke(nameof(ITimeline.MarkerChangedOnTimeline), new ParameterChangedOnTimelineEventArgs { ParamId = markerId, ParamTime = marker.Time, ParamText = newText });
-        }
+        public void ChangeMarkerTextOnTimeline(ObjectId markerId, string newText) => Timeline.ChangeText(markerId, newText);
 
         public void ChangeMarkerTextOnMedia(ObjectId mediaId, ObjectId markerId, string newText) => ChangeMarkerTextOnTimeline(markerId, newText);
 
         /// <summary>
-        /// A marker deleted leaves the selection, then the timeline.
+        /// A marker deleted leaves the timeline, and with it the selection.
         /// </summary>
-        public void DeleteMarker(ObjectId markerId)
-        {
-            _selection.SelectMarker(markerId, false, true);
-            Timeline.RemoveMarkerFromTimeline(markerId);
-        }
+        public void DeleteMarker(ObjectId markerId) => Timeline.RemoveMarkerFromTimeline(markerId);
 
         public void DeleteMarker(ObjectId mediaId, ObjectId markerId) => DeleteMarker(markerId);
 
         /// <summary>
-        /// The markers whose thumbnails the editor asked for, with the request's tag; none is drawn.
+        /// The stand-in draws no marker thumbnail, so none is delivered.
         /// </summary>
-        public List<(ObjectId MarkerId, string RequestSource)> MarkerThumbnailRequests { get; } = new List<(ObjectId, string)>();
+        public void LoadThumbnailForMarker(ObjectId markerId, string requestSource, int thumbWidth, int thumbHeight)
+        {
+        }
 
-        public void LoadThumbnailForMarker(ObjectId markerId, string requestSource, int thumbWidth, int thumbHeight) => MarkerThumbnailRequests.Add((markerId, requestSource));
-
-        public void LoadMediaThumbnailForMarker(ObjectId markerId, ObjectId mediaId, string requestSource, int thumbWidth, int thumbHeight) => MarkerThumbnailRequests.Add((markerId, requestSource));
+        public void LoadMediaThumbnailForMarker(ObjectId markerId, ObjectId mediaId, string requestSource, int thumbWidth, int thumbHeight)
+        {
+        }
 
         public bool GetCurrentDimensions(ref int width, ref int height)
         {
@@ -828,16 +820,12 @@ namespace Editor
         public string GetDefaultQuizAnswerText() => "Answer";
 
         /// <summary>
-        /// A timeline quiz renamed is reported changed on the timeline.
+        /// A quiz renamed keeps its name; one on the timeline is renamed there (the timeline gate's ChangeText).
         /// </summary>
         public void SetQuizName(string strQuizName) => ChangeQuiz(quiz =>
         {
             quiz.QuizName = strQuizName;
-            if (Timeline.Quizzes.TryGetValue(quiz.ID, out var onTimeline) && onTimeline.Text != strQuizName)
-            {
-                Timeline.Quizzes[quiz.ID] = (onTimeline.Time, strQuizName);
-                Timeline.Reported?.Invoke(nameof(ITimeline.QuizChangedOnTimeline), new ParameterChangedOnTimelineEventArgs { ParamId = quiz.ID, ParamTime = onTimeline.Time, ParamText = strQuizName });
-            }
+            Timeline.ChangeText(quiz.ID, strQuizName);
         });
 
         public void SetQuizResults(bool bResults) => ChangeQuiz(quiz => quiz.Results = bResults);

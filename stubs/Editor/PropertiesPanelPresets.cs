@@ -29,9 +29,9 @@ namespace Editor
         };
 
         /// <summary>
-        /// The program folders the presets are saved in, which the engine hands over.
+        /// The program folders the presets are saved in; set by the engine.
         /// </summary>
-        public ProgramInfoGate ProgramInfoGate { get; set; }
+        public ProgramInfoGate ProgramInfoGate { get; init; }
 
         public event EventHandler<EffectPresetCreatedEventArgs> EffectPresetCreated;
 

@@ -53,6 +53,11 @@ namespace Editor
 
         public List<ObjectId> SelectedTransitions => _transitions.ToList();
 
+        /// <summary>
+        /// The media selected that lie on the timeline's tracks (callouts too), in selection order.
+        /// </summary>
+        public List<ObjectId> SelectedTimelineMedia() => _media.Where(_mediaBin.MediaTracks.ContainsKey).ToList();
+
         public bool IsAnyMediaSelected() => _media.Count > 0;
 
         public bool IsGroupSelected() => false;

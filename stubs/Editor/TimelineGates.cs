@@ -1,12 +1,13 @@
 // Stand-in for the native engine's timeline: a mixer that keeps and reports the tracks added to it and
 // removed from it (each the timeline's initial height), a track gate that keeps the locks and the
-// groups' expanded states it is told and reports the locks and hides, and a timeline gate that keeps
+// groups' expanded states it is told, reports the locks and hides and removes media (with their
+// transitions, each leaving the selection first), and a timeline gate that keeps
 // which accelerator tables are suppressed, the playhead (reported back as moved when set), the
 // selected time range and the markers and quizzes added and not yet removed (moved by a drag, renamed
-// and removed, each reported; a quiz dragged on its media is reported moved when the drag ends),
-// moves the media dragged and removes or duplicates the media selected, and snaps a drag to the other
-// media's starts and ends within the snap radius; both hand the media, markers and effects selected to
-// the engine's selection. It trims, groups, stitches and
+// and removed, each reported, a removed one leaving the selection; a quiz dragged on its media is
+// reported moved when the drag ends), moves the media dragged and removes or duplicates the media
+// selected, and snaps a drag to the other media's starts and ends within the snap radius; both hand the
+// media, markers and effects selected to the engine's selection. It trims, groups, stitches and
 // repeats nothing and holds no Rev media or dynamic captions, so it answers no to those questions.
 // Nothing is rendered or mixed.
 using System;
@@ -99,13 +100,15 @@ namespace Editor
         public void RemoveMedias(List<ObjectId> mediaIds) => Remove(_selection, _mediaBin, mediaIds, false);
 
         /// <summary>
-        /// Media taken off the timeline leave the selection first.
+        /// Media and transitions taken off the timeline leave the selection first, with the
+        /// transitions joined to the media.
         /// </summary>
         internal static void Remove(Selection selection, MediaBin mediaBin, List<ObjectId> mediaIds, bool ripple)
         {
             var selected = selection.GetSelectedMedia().Intersect(mediaIds).ToList();
             if (selected.Count > 0)
                 selection.SetAreMultipleMediasSelected(selected, false);
+            selection.SetAreMultipleTransitionsSelected(mediaBin.TransitionsOf(mediaIds), false);
             mediaBin.RemoveMedia(mediaIds, ripple);
         }
 
@@ -332,13 +335,15 @@ namespace Editor
 
         public void RemoveQuizFromMedia(ObjectId mediaId, ObjectId quizId)
         {
-            if (MediaQuizzes.Remove(quizId))
-                Reported?.Invoke(nameof(ITimeline.QuizRemovedFromMedia), new ParameterRemovedFromMediaEventArgs { MediaId = mediaId, ParamId = quizId });
+            if (!MediaQuizzes.Remove(quizId))
+                return;
+            Deselect(mediaId, quizId);
+            Reported?.Invoke(nameof(ITimeline.QuizRemovedFromMedia), new ParameterRemovedFromMediaEventArgs { MediaId = mediaId, ParamId = quizId });
         }
 
         /// <summary>
-        /// Takes the markers or quizzes named off the timeline, each reported removed; a marker
-        /// removed leaves the selection.
+        /// Takes the markers or quizzes named off the timeline, each reported removed; a marker or
+        /// quiz removed leaves the selection.
         /// </summary>
         private void Remove(Dictionary<ObjectId, (long Time, string Text)> parameters, IEnumerable<ObjectId> ids, string eventName)
         {
@@ -346,10 +351,17 @@ namespace Editor
             {
                 if (!parameters.Remove(id))
                     continue;
-                if (parameters == Markers)
-                    _selection.SelectMarker(id, false, true);
+                Deselect(default, id);
                 Reported?.Invoke(eventName, new ParameterRemovedFromTimelineEventArgs { ParamId = id });
             }
+        }
+
+        private void Deselect(ObjectId mediaId, ObjectId id)
+        {
+            if (_selection.SelectedMarkers.Any(m => m.Id == id))
+                _selection.SelectMarker(mediaId, id, false, true);
+            if (_selection.SelectedQuizzes.Any(q => q.Id == id))
+                _selection.SelectQuiz(mediaId, id, false, true);
         }
 
         /// <summary>
@@ -398,20 +410,15 @@ namespace Editor
 
         /// <summary>
         /// A marker or quiz on the timeline renamed (the properties panel's edit of its name) keeps
-        /// the new name, reported as changed.
+        /// the new name, reported as changed; the name it has changes nothing.
         /// </summary>
         public void ChangeText(ObjectId id, string text)
         {
-            if (Markers.TryGetValue(id, out var marker))
-            {
-                Markers[id] = (marker.Time, text);
-                Reported?.Invoke(nameof(ITimeline.MarkerChangedOnTimeline), new ParameterChangedOnTimelineEventArgs { ParamId = id, ParamTime = marker.Time, ParamText = text });
-            }
-            else if (Quizzes.TryGetValue(id, out var quiz))
-            {
-                Quizzes[id] = (quiz.Time, text);
-                Reported?.Invoke(nameof(ITimeline.QuizChangedOnTimeline), new ParameterChangedOnTimelineEventArgs { ParamId = id, ParamTime = quiz.Time, ParamText = text });
-            }
+            var (parameters, eventName) = Markers.ContainsKey(id) ? (Markers, nameof(ITimeline.MarkerChangedOnTimeline)) : (Quizzes, nameof(ITimeline.QuizChangedOnTimeline));
+            if (!parameters.TryGetValue(id, out var parameter) || parameter.Text == text)
+                return;
+            parameters[id] = (parameter.Time, text);
+            Reported?.Invoke(eventName, new ParameterChangedOnTimelineEventArgs { ParamId = id, ParamTime = parameter.Time, ParamText = text });
         }
 
         /// <summary>

@@ -1,11 +1,14 @@
 // Stand-in for the native engine's answers to the editor's tool panels: a callout added at the playhead
-// goes on a new track above the mixer's tracks (its type and file kept by the properties gate, which shows its section), a transition goes on the media selected, a quiz on the
-// one media selected and a behavior or effect on the selected media the timeline holds (kept by the
-// properties gate, which shows it in the panel; the effects the engine knows are those of its preset files, PresetFiles.cs); an animation added at the playhead goes on
-// each selected media on the timeline, a second long and ending at the playhead (kept by the timeline gate); the callout, transition, animation and quiz are reported through the track and timeline gates' events. The
-// last callout used is kept. Nothing is
-// rendered: no callout thumbnail is drawn (the callouts panel asks for one per callout as it loads), and
-// the zoom scale the animations panel sets changes nothing. The media bin's placing code is not used for callouts, as a callout is no file of the bin.
+// goes on a new track above the mixer's tracks (its type and file kept by the properties gate, which shows
+// its section), a transition at the start and at the end of each selected media on the timeline (kept by
+// the media bin), a quiz on the one media selected and a behavior or effect on the selected media the
+// timeline holds (kept by the properties gate, which shows it in the panel; the effects the engine knows
+// are those of its preset files, PresetFiles.cs); an animation added at the playhead goes on each selected
+// media on the timeline, a second long and ending at the playhead; the callout, transition, animation and
+// quiz are reported through the track and timeline gates' events. No last callout used or animation is
+// kept, as nothing asks for them again. Nothing is rendered: no callout thumbnail is drawn (the callouts
+// panel asks for one per callout as it loads), and the zoom scale the animations panel sets changes
+// nothing. The media bin's placing code is not used for callouts, as a callout is no file of the bin.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -45,16 +48,11 @@ namespace Editor
         }
 
         /// <summary>
-        /// The callout the editor last used, its file and type.
+        /// Nothing adds the last callout used again, so the stand-in keeps none.
         /// </summary>
-        public (string FilePath, string FileType) LastUsedCallout { get; private set; }
-
-        public void SetLastUsedCallout(string filePath, string fileType) => LastUsedCallout = (filePath, fileType);
-
-        /// <summary>
-        /// The animations added to media: each one's media and type, by animation id.
-        /// </summary>
-        public Dictionary<ObjectId, (ObjectId MediaId, CannedAnimationType Type)> Animations { get; } = new Dictionary<ObjectId, (ObjectId, CannedAnimationType)>();
+        public void SetLastUsedCallout(string filePath, string fileType)
+        {
+        }
 
         /// <summary>
         /// The animation goes on each selected media on the timeline, ending at the playhead (within the
@@ -62,10 +60,9 @@ namespace Editor
         /// </summary>
         public void AddAnimationAtPlayhead(CannedAnimationType type)
         {
-            foreach (var mediaId in SelectedTimelineMedia())
+            foreach (var mediaId in _selection.SelectedTimelineMedia())
             {
                 var animationId = _mediaBin.NextId();
-                Animations[animationId] = (mediaId, type);
                 var end = Math.Clamp(PlayheadTime - _mediaBin.MediaStarts[mediaId], 0, MediaBin.MediaDuration);
                 _mediaBin.Reported?.Invoke(nameof(ITrack.AnimationEvent), new AnimationEventArgs
                 {
@@ -80,13 +77,13 @@ namespace Editor
         /// <summary>
         /// A quiz goes on media when exactly one media on the timeline is selected.
         /// </summary>
-        public bool CanAddQuizToSelectedMedia() => SelectedTimelineMedia().Count == 1;
+        public bool CanAddQuizToSelectedMedia() => _selection.SelectedTimelineMedia().Count == 1;
 
         public void AddQuizToSelectedMedia()
         {
             if (!CanAddQuizToSelectedMedia())
                 return;
-            var mediaId = SelectedTimelineMedia()[0];
+            var mediaId = _selection.SelectedTimelineMedia()[0];
             var quizId = _mediaBin.NextId();
             MediaQuizzes[quizId] = mediaId;
             Reported?.Invoke(nameof(ITimeline.QuizAddedToMedia), new ParameterAddedToMediaEventArgs
@@ -102,24 +99,23 @@ namespace Editor
         /// reports it as the effect selection; their ids are answered.
         /// </summary>
         public List<ObjectId> AddEffectToSelectedMedia(string effectFilePath) => PropertiesPanel.AddEffectToSelectedMedia(effectFilePath);
-
-        private List<ObjectId> SelectedTimelineMedia() => _selection.GetSelectedMedia().Where(_mediaBin.MediaTracks.ContainsKey).ToList();
     }
 
     public partial class TrackGate
     {
         public bool IsValidMediaForAddAnimation(ObjectId mediaId) => _mediaBin.MediaTracks.ContainsKey(mediaId);
 
-        public bool IsValidMediaForTransitionSelected() => _selection.GetSelectedMedia().Any(_mediaBin.MediaTracks.ContainsKey);
+        public bool IsValidMediaForTransitionSelected() => _selection.SelectedTimelineMedia().Count > 0;
 
+        /// <summary>
+        /// The transition goes at the start and at the end of each selected media on the timeline.
+        /// </summary>
         public void AddTransitionToSelectedMedias(string transitionName)
         {
-            foreach (var mediaId in _selection.GetSelectedMedia().Where(_mediaBin.MediaTracks.ContainsKey).ToList())
+            foreach (var mediaId in _selection.SelectedTimelineMedia())
             {
-                _mediaBin.Reported?.Invoke(nameof(ITrack.TransitionChanged), new TransitionChangedArgs
-                {
-                    TrackId = _mediaBin.MediaTracks[mediaId], MediaId = mediaId, Name = transitionName, LeftMediaId = mediaId
-                });
+                _mediaBin.AddTransition(mediaId, transitionName, false);
+                _mediaBin.AddTransition(mediaId, transitionName, true);
             }
         }
     }
