@@ -150,7 +150,7 @@ namespace Editor
         /// <summary>
         /// A transition lasts a second (30 units).
         /// </summary>
-        public const long TransitionDuration = 30;
+        private const long TransitionDuration = 30;
 
         /// <summary>
         /// The transitions named, and those joined to the media named.
