@@ -5,10 +5,6 @@ namespace InteropDependencies.Production
     /// </summary>
     public enum SmartPlayerAfterVideoOption
     {
-        NoAction,
-        Replay,
-        ReturnHome,
-        Custom,
         Stop,
         StopWithReplayButton,
         LoopPlayback,

@@ -5,12 +5,8 @@ namespace InteropDependencies.Production
     /// </summary>
     public enum SmartPlayerCaptionType
     {
-        None,
-        OverlaidOnVideo,
-        PanelBelowVideo,
         ClosedCaptions,
         UnderVideoCaptions,
-        BurnedCaptions,
-        HardCaption
+        BurnedCaptions
     }
 }

@@ -6,7 +6,6 @@ namespace InteropDependencies.Production
     public enum SmartPlayerControllerTheme
     {
         Dusk,
-        Dawn,
-        Bottom
+        Dawn
     }
 }

@@ -6,8 +6,6 @@ namespace InteropDependencies.Production
     public enum SmartPlayerStartThumbnailOption
     {
         Auto,
-        FirstFrame,
-        Custom,
-        CustomThumbnail
+        Custom
     }
 }
