@@ -6,7 +6,8 @@
 // definition from the editor's default effect collections; a model it does not know, or a file it cannot read,
 // is unsupported, and the clip speed, hotspot and cursor path make no presets. A preset's values are read back
 // as numbers or flags where they read as such. A filter's file names the colour LUT effect. The editor interop's
-// preset events are the properties gate's, which saves the presets.
+// preset events are the properties gate's, which saves the presets; a callout preset's type is read back from
+// its file's "Type" (PropertiesPanelPresets.cs), and a file that is no callout preset has none.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -82,6 +83,9 @@ namespace Editor
         public EffectData GetEffectDataFromEffectFilePath(string effectFilePath) => PresetFile.Read(effectFilePath);
 
         public EffectData GetEffectDataFromDynamicCaptionFilePath(string dynamicCaptionFilePath) => PresetFile.Read(dynamicCaptionFilePath);
+
+        public InteropDependencies.Annotations.CalloutType GetAnnotationTypeFromPath(string filePath) =>
+            PropertiesPanel.PresetCalloutTypes.GetValueOrDefault(ConfigFile.Read(filePath)["Type"]?.ToString() ?? string.Empty, InteropDependencies.Annotations.CalloutType.None);
 
         /// <summary>
         /// The properties gate saves the presets and reports them to the editor interop's subscribers.

@@ -3,7 +3,8 @@
 // values the gate keeps for it, in the stand-in's preset file (PresetFiles.cs), in the program folder the
 // tool panels read user presets from (an effect in a folder of its name, by its category; a callout in the
 // user callouts folder), and reported through the editor interop's EffectPresetCreated or
-// AnnotationPresetCreated, so the preset appears in its tool. A name already taken is numbered. No preset is
+// AnnotationPresetCreated, so the preset appears in its tool (a callout's again at the next start, which
+// reads its type from the file, PresetFiles.cs). A name already taken is numbered. No preset is
 // made of an effect that makes none (PresetFiles.cs) or of a callout of another type than the blur,
 // highlight, spotlight, pixelate, sketch motion, keystroke and remix callouts (a remix one is reported as a
 // callout with a shadow).
@@ -21,7 +22,7 @@ namespace Editor
 {
     public partial class PropertiesPanel
     {
-        private static readonly Dictionary<string, CalloutType> PresetCalloutTypes = new Dictionary<string, CalloutType>
+        internal static readonly Dictionary<string, CalloutType> PresetCalloutTypes = new Dictionary<string, CalloutType>
         {
             [CalloutDef.typeBlur] = CalloutType.Blur, [CalloutDef.typeHighlighter] = CalloutType.Highlighter, [CalloutDef.typeSpotlight] = CalloutType.Spotlight,
             [CalloutDef.typePixelate] = CalloutType.Pixelate, [CalloutDef.typeSVG] = CalloutType.SVG, [CalloutDef.typeKey] = CalloutType.Key,
