@@ -1,11 +1,13 @@
 // Stand-in for the native engine's media bin: it keeps the source files added to the project and the
 // media placed on the timeline from them (a media id each, on a track of the mixer, with a start and a
 // duration), and reads nothing from them but their extension (video, audio or image), so each media
-// lasts the same; and the transitions on the tracks (an id each, a second long, at a media's start or
-// end, one a side; taken off with their media). Each change is reported as the engine does: the bin's
-// items through the media bin gate's UpdateBinItems, the media and transitions placed on or taken off,
-// media moved between tracks or in time, and each transition's media and values (TransitionChanged)
-// through the track gate's events, and the timeline's new duration through the timeline gate's.
+// lasts the same; the callouts the timeline gate places (no file of the bin: a type and a file each),
+// moved, duplicated and removed as the other media; and the transitions on the tracks (an id each, a
+// second long, at a media's start or end, one a side; moved and taken off with their media). Each
+// change is reported as the engine does: the bin's items through the media bin gate's UpdateBinItems,
+// the media and transitions placed on or taken off, media moved between tracks or in time, and each
+// transition's media, start and values (TransitionChanged) through the track gate's events, and the
+// timeline's new duration through the timeline gate's.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -27,6 +29,11 @@ namespace Editor
         /// The source file of each media on the timeline, by media id, in the order placed.
         /// </summary>
         public Dictionary<ObjectId, string> TimelineMedia { get; } = new Dictionary<ObjectId, string>();
+
+        /// <summary>
+        /// The callouts on the timeline: each one's type and file, by media id.
+        /// </summary>
+        public Dictionary<ObjectId, (string Type, string File)> Callouts { get; } = new Dictionary<ObjectId, (string Type, string File)>();
 
         /// <summary>
         /// Gives the id of a new media; the engine counts its ids from one counter.
@@ -62,8 +69,9 @@ namespace Editor
         /// <summary>
         /// The timeline lasts until the end of its last media.
         /// </summary>
-        private void ReportDuration() => Reported?.Invoke(nameof(WPFCommonFiles.Interfaces.ITimeline.TimelineDurationChanged),
-            new TimelineDurationEventArgs { Duration = MediaStarts.Values.Select(s => s + MediaDuration).DefaultIfEmpty(0).Max() });
+        public long Duration => MediaStarts.Values.Select(s => s + MediaDuration).DefaultIfEmpty(0).Max();
+
+        private void ReportDuration() => Reported?.Invoke(nameof(WPFCommonFiles.Interfaces.ITimeline.TimelineDurationChanged), new TimelineDurationEventArgs { Duration = Duration });
 
         /// <summary>
         /// Given the name of the media bin or track gate's event and its arguments on each change;
@@ -142,6 +150,24 @@ namespace Editor
         }
 
         /// <summary>
+        /// Places a callout on the track at the start given (else at the end of what the track holds).
+        /// </summary>
+        public void PlaceCallout(ObjectId trackId, (string Type, string File) callout, long? start = null)
+        {
+            var mediaId = NextId();
+            start ??= EndOfTrack(trackId);
+            MediaTracks[mediaId] = trackId;
+            MediaStarts[mediaId] = start.Value;
+            Callouts[mediaId] = callout;
+            Reported?.Invoke(nameof(WPFCommonFiles.Interfaces.ITrack.MediaAddedToTrack), new MediaAddedToTrackEventArgs
+            {
+                TrackId = trackId, MediaId = mediaId, FileName = callout.File, DisplayName = callout.Type, StartTime = start.Value,
+                MediaType = MediaTypes.Callout, IsOnline = true, Duration = MediaDuration, Stretch = 1
+            });
+            ReportDuration();
+        }
+
+        /// <summary>
         /// The transitions on the tracks, by id, each as last reported: its track, the media it joins
         /// (the one it ends as the left media, the one it starts as the right media), name, start and length.
         /// </summary>
@@ -170,7 +196,7 @@ namespace Editor
             {
                 TrackId = MediaTracks[mediaId], MediaId = NextId(), Name = name, Type = InteropDependencies.Transitions.TransitionType.Fixed,
                 LeftMediaId = atEnd ? mediaId : default, RightMediaId = atEnd ? default : mediaId,
-                StartTime = MediaStarts[mediaId] + (atEnd ? MediaDuration - TransitionDuration : 0), Duration = TransitionDuration
+                StartTime = TransitionStart(mediaId, atEnd), Duration = TransitionDuration
             };
             Transitions[transition.MediaId] = transition;
             Reported?.Invoke(nameof(WPFCommonFiles.Interfaces.ITrack.MediaAddedToTrack), new MediaAddedToTrackEventArgs
@@ -181,6 +207,8 @@ namespace Editor
             Reported?.Invoke(nameof(WPFCommonFiles.Interfaces.ITrack.TransitionChanged), transition);
         }
 
+        private long TransitionStart(ObjectId mediaId, bool atEnd) => MediaStarts[mediaId] + (atEnd ? MediaDuration - TransitionDuration : 0);
+
         /// <summary>
         /// Takes the media and transitions off the timeline, the transitions joined to a media before
         /// it; a ripple moves the later media of each one's track back by its duration, closing the gap.
@@ -188,9 +216,10 @@ namespace Editor
         public void RemoveMedia(IEnumerable<ObjectId> mediaIds, bool ripple = false)
         {
             RemoveTransitions(TransitionsOf(mediaIds.ToList()));
-            foreach (var mediaId in mediaIds.Where(TimelineMedia.ContainsKey).ToList())
+            foreach (var mediaId in mediaIds.Where(MediaTracks.ContainsKey).ToList())
             {
                 TimelineMedia.Remove(mediaId);
+                Callouts.Remove(mediaId);
                 MediaTracks.Remove(mediaId, out var trackId);
                 MediaStarts.Remove(mediaId, out var start);
                 Reported?.Invoke(nameof(WPFCommonFiles.Interfaces.ITrack.MediaRemovedFromTrack), new MediaRemovedFromTrackEventArgs { TrackId = trackId, MediaId = mediaId });
@@ -214,7 +243,7 @@ namespace Editor
 
         /// <summary>
         /// Moves the media to a track (its own or another) and a start, which is not before the
-        /// timeline's start.
+        /// timeline's start; the transitions joined to it follow it, reported at its ends.
         /// </summary>
         public void MoveMedia(ObjectId mediaId, ObjectId toTrackId, long start)
         {
@@ -223,6 +252,7 @@ namespace Editor
             if (trackId != toTrackId)
             {
                 MediaTracks[mediaId] = toTrackId;
+                TransitionsOf(new[] { mediaId }).ForEach(t => Transitions[t].TrackId = toTrackId);
                 Reported?.Invoke(nameof(WPFCommonFiles.Interfaces.ITrack.MediaMovedToTrack), new MediaMovedToTrackEventArgs { TrackId = trackId, MediaId = mediaId, ToTrackId = toTrackId });
             }
             SetStart(mediaId, Math.Max(0, start));
@@ -234,11 +264,17 @@ namespace Editor
             if (MediaStarts[mediaId] == start)
                 return;
             MediaStarts[mediaId] = start;
+            var isCallout = Callouts.TryGetValue(mediaId, out var callout);
             Reported?.Invoke(nameof(WPFCommonFiles.Interfaces.ITrack.MediaChangedOnTrack), new MediaChangedOnTrackEventArgs
             {
                 TrackId = MediaTracks[mediaId], MediaId = mediaId, StartTimeOnTrack = start, Duration = MediaDuration, Stretch = 1,
-                DisplayName = Path.GetFileName(TimelineMedia[mediaId]), IsOnline = File.Exists(TimelineMedia[mediaId])
+                DisplayName = isCallout ? callout.Type : Path.GetFileName(TimelineMedia[mediaId]), IsOnline = isCallout || File.Exists(TimelineMedia[mediaId])
             });
+            foreach (var transition in TransitionsOf(new[] { mediaId }).Select(t => Transitions[t]))
+            {
+                transition.StartTime = TransitionStart(mediaId, transition.LeftMediaId == mediaId);
+                Reported?.Invoke(nameof(WPFCommonFiles.Interfaces.ITrack.TransitionChanged), transition);
+            }
         }
 
         /// <summary>
@@ -295,7 +331,7 @@ namespace Editor
         /// </summary>
         public void Open(IEnumerable<string> sources)
         {
-            RemoveMedia(TimelineMedia.Keys);
+            RemoveMedia(MediaTracks.Keys);
             Sources.Clear();
             ReportBinItem(BinItemUpdateType.RemoveAll, string.Empty);
             AddMediaToBin(sources.ToArray());

@@ -98,10 +98,11 @@ namespace Editor
 
     /// <summary>
     /// What the project info gate answers of the project open: it holds media, and the markers and
-    /// quizzes put on the timeline, so no captions, hotspots or text, and no media times. The stand-in reads nothing from the
-    /// media, so media on the timeline is taken to have audio, as the production's own provider
-    /// takes a source it cannot tell of. The stand-in renders no captions, so a produced video gets
-    /// no caption bar (0 pixels high).
+    /// quizzes put on the timeline, so no captions, hotspots or text; the timeline ends where its last
+    /// media ends (the media bin's times; no track is kept hidden or muted). The stand-in reads nothing
+    /// from the media, so media on the timeline is taken to have audio where it lies, as the
+    /// production's own provider takes a source it cannot tell of. The stand-in renders no captions,
+    /// so a produced video gets no caption bar (0 pixels high).
     /// </summary>
     public class ProjectInfo
     {
@@ -116,7 +117,8 @@ namespace Editor
 
         public bool HasAudio() => _mediaBin.TimelineMedia.Count > 0;
 
-        public bool HasAudioInRange(long startTime, long endTime) => HasAudio();
+        public bool HasAudioInRange(long startTime, long endTime) =>
+            _mediaBin.TimelineMedia.Keys.Any(m => _mediaBin.MediaStarts[m] < endTime && _mediaBin.MediaStarts[m] + MediaBin.MediaDuration > startTime);
 
         public bool HasCaptions() => false;
 
@@ -130,6 +132,6 @@ namespace Editor
 
         public bool HasScreenText() => false;
 
-        public long GetTimelineEndTimeNotIncludingHiddenAndMutedTracks() => 0;
+        public long GetTimelineEndTimeNotIncludingHiddenAndMutedTracks() => _mediaBin.Duration;
     }
 }

@@ -7,11 +7,14 @@
 // name, reported as the effect selection; an effect of the behaviors category as a behavior, with the
 // style and values the panel set on each of its In, During and Out parts; no behavior parameters), the
 // markers (named as the timeline gate keeps them), the quizzes (named as added, with the results,
-// grading and questions the panel set) or the transitions (named as the track reported them, with the
-// style, direction, bypass and attributes the panel set). A property never set on the media reads as
-// the engine's default (scale and opacity, the cursor's too, 1, the others 0), reported for each
-// property ever set on a media, and setting a property to the value it reads changes nothing. An effect
-// added from a preset file takes the values the preset keeps. A media's loudness can be set where the
+// grading and questions the panel set) or the transitions (named as the track reported them, no name
+// where those selected differ, with the style, direction, bypass and attributes the panel set). A
+// property never set on the media reads as the engine's default (scale and opacity, the cursor's too, 1,
+// the others 0; its size the canvas's), reported for each property ever set on a media, and setting a
+// property to the value it reads changes nothing. An effect added from a preset file takes the values the
+// preset keeps; one removed takes those kept by its name or type with it. Edit-all-animations is offered
+// for a selected media holding an animation added at the playhead (the timeline gate keeps them), for its
+// effects and for a callout selected. A media's loudness can be set where the
 // project does not normalize every media's (the loudness gate). A callout
 // the timeline gate placed is an annotation: the panel reads the section of its kind (by its type, and
 // a remix one's file in the annotation collections; keystroke and highlight callouts too) with the
@@ -110,9 +113,9 @@ namespace Editor
         public Dictionary<ObjectId, MediaProperties> Media { get; } = new Dictionary<ObjectId, MediaProperties>();
 
         /// <summary>
-        /// The callouts the timeline gate placed: each one's type and file, by media id.
+        /// The callouts the timeline gate placed, which the media bin keeps: each one's type and file, by media id.
         /// </summary>
-        public Dictionary<ObjectId, (string Type, string File)> Callouts { get; } = new Dictionary<ObjectId, (string Type, string File)>();
+        private Dictionary<ObjectId, (string Type, string File)> Callouts => _mediaBin.Callouts;
 
         /// <summary>
         /// The timeline gate, whose markers the panel shows and renames; set by the engine.
@@ -120,7 +123,8 @@ namespace Editor
         public TimelineGate Timeline { get; set; }
 
         /// <summary>
-        /// The project's editing dimensions, which marker thumbnails are sized to; set by the engine.
+        /// The project's editing dimensions, which marker thumbnails are sized to and a media never
+        /// resized reads as its size; set by the engine.
         /// </summary>
         public Func<(int Width, int Height)> Dimensions { get; set; }
 
@@ -294,8 +298,8 @@ namespace Editor
                     ShouldSetCursorEffectProperties = cursor,
                     VisualMediaSelected = annotation || files.Any(f => _mediaBin.TypeOf(f) != InteropDependencies.Media.MediaTypes.Audio),
                     AudioMediaSelected = files.Any(f => _mediaBin.TypeOf(f) != InteropDependencies.Media.MediaTypes.Image),
-                    Width = Value("Width", 0d),
-                    Height = Value("Height", 0d),
+                    Width = Value("Width", (double)Dimensions().Width),
+                    Height = Value("Height", (double)Dimensions().Height),
                     MediaWidthRevertable = shown.Values.ContainsKey("Width"),
                     MediaHeightRevertable = shown.Values.ContainsKey("Height")
                 };
@@ -441,7 +445,16 @@ namespace Editor
 
         public QuickPropertiesEventArgs GetQuickPropertyArgs() => new QuickPropertiesEventArgs();
 
-        public EditAllAnimationsEventArgs GetEditAllAnimationsArgs() => new EditAllAnimationsEventArgs();
+        /// <summary>
+        /// Edit-all-animations is offered where a selected media holds an animation added at the
+        /// playhead (the timeline gate keeps them), for its effects and for a callout selected.
+        /// </summary>
+        public EditAllAnimationsEventArgs GetEditAllAnimationsArgs() => new EditAllAnimationsEventArgs
+        {
+            HasAnimationOnSelectedMediaOrEffect = Timeline.Animations.Values.Any(Selected.Contains),
+            HasAnimatableSelectedEffect = Selected.Any(m => Of(m).Effects.Any(e => e.Category != EffectCategoryNames.Behaviors)),
+            HasAnimatableSelectedAnnotation = Selected.Any(Callouts.ContainsKey)
+        };
 
         public RevMediaArgs GetRevMediaArgs() => new RevMediaArgs();
 
@@ -539,7 +552,7 @@ namespace Editor
         public void ChangeCropScale(double newScale, PropertySetter propertySetter) => Change(m => m.Values["CropScale"] = newScale);
 
         public void ChangeMediaSize(double newWidth, double newHeight) =>
-            Change(m => (double)m.Values.GetValueOrDefault("Width", 0d) == newWidth && (double)m.Values.GetValueOrDefault("Height", 0d) == newHeight, m =>
+            Change(m => (double)m.Values.GetValueOrDefault("Width", (double)Dimensions().Width) == newWidth && (double)m.Values.GetValueOrDefault("Height", (double)Dimensions().Height) == newHeight, m =>
             {
                 m.Values["Width"] = newWidth;
                 m.Values["Height"] = newHeight;
@@ -603,14 +616,16 @@ namespace Editor
         public bool IsAllEffectsOfTypeBypassed(string effectModelName) => Selected.Count > 0 && Selected.All(mediaId => Of(mediaId).Values.GetValueOrDefault(Key(effectModelName, "Bypassed")) is true);
     
         /// <summary>
-        /// Removes the effects of the type from each media selected, with the values set on them.
+        /// Removes the effects of the type from each media selected, with the values kept under the
+        /// effect's model name or type (its properties, eases and bypass); the values set by property
+        /// type name no effect, so they stay on the media.
         /// </summary>
         public void RemoveEffectsOfType(EffectType effectType) => Change(m =>
         {
             foreach (var effect in m.Effects.Where(e => TypeOf(e) == effectType).Distinct().ToList())
             {
                 m.Effects.RemoveAll(e => e.Equals(effect));
-                m.Values.Keys.Where(k => k.StartsWith(effect.ModelName + "/")).ToList().ForEach(k => m.Values.Remove(k));
+                m.Values.Keys.Where(k => k.StartsWith(effect.ModelName + "/") || k.StartsWith(effectType + "/")).ToList().ForEach(k => m.Values.Remove(k));
             }
             // The behaviors left are numbered again.
             _behaviorIds.Keys.Where(k => Of(k.Media) == m).ToList().ForEach(k => _behaviorIds.Remove(k));
@@ -664,8 +679,8 @@ namespace Editor
         private static bool? Same(List<bool> values) => values.Distinct().Count() == 1 ? values[0] : null;
 
         /// <summary>
-        /// The first transition selected: its name and attributes; whether it uses trimmed content
-        /// and is reversed, mixed when the transitions selected differ.
+        /// The first transition selected: its attributes; its name, whether it uses trimmed content
+        /// and is reversed, none (mixed) when the transitions selected differ.
         /// </summary>
         public TransitionSelectionArgs GetTransitionPropertyArgs()
         {
@@ -673,7 +688,7 @@ namespace Editor
             var args = new TransitionSelectionArgs { TransitionSelected = transitions.Count > 0, ShowUseTrimmedContentCheckBox = transitions.Count > 0 };
             if (transitions.Count == 0)
                 return args;
-            args.TransitionName = Transitions[transitions[0]].Name;
+            args.TransitionName = transitions.All(t => Transitions[t].Name == Transitions[transitions[0]].Name) ? Transitions[transitions[0]].Name : null;
             args.UseTrimmedContent = Same(transitions.Select(t => TransitionValuesOf(t).Values.GetValueOrDefault("UseTrimmedContent") is true).ToList());
             args.IsReversed = Same(transitions.Select(t => Transitions[t].IsReversed).ToList());
             args.IsBypassed = transitions.All(t => Transitions[t].IsBypassed);
@@ -697,7 +712,10 @@ namespace Editor
                 ForceUIUpdate();
         }
 
-        public void ChangeTransitionName(string name) => ChangeTransitions(t => Transitions[t].Name == name, t => Transitions[t].Name = name);
+        /// <summary>
+        /// No name (the panel's, while the transitions selected differ) renames none.
+        /// </summary>
+        public void ChangeTransitionName(string name) => ChangeTransitions(t => name == null || Transitions[t].Name == name, t => Transitions[t].Name = name);
 
         public void ChangeTransitionReverseFlag(bool isReversed) => ChangeTransitions(t => Transitions[t].IsReversed == isReversed, t => Transitions[t].IsReversed = isReversed);
 

@@ -6,7 +6,8 @@
 // selected time range and the markers and quizzes added and not yet removed (moved by a drag, renamed
 // and removed, each reported, a removed one leaving the selection; a quiz dragged on its media is
 // reported moved when the drag ends), moves the media dragged and removes or duplicates the media
-// selected, and snaps a drag to the other media's starts and ends within the snap radius; both hand the
+// selected (callouts too; a remove takes the transitions selected with them), and snaps a drag to the
+// other media's starts and ends within the snap radius; both hand the
 // media, markers and effects selected to the engine's selection. It trims, groups, stitches and
 // repeats nothing and holds no Rev media or dynamic captions, so it answers no to those questions.
 // Nothing is rendered or mixed.
@@ -187,12 +188,25 @@ namespace Editor
         /// </summary>
         public bool IsReady => true;
 
-        public void RemoveSelectedItems(bool ripple) => TrackGate.Remove(_selection, _mediaBin, _selection.GetSelectedMedia(), ripple);
+        /// <summary>
+        /// The transitions selected go as the properties panel removes them, then the media selected.
+        /// </summary>
+        public void RemoveSelectedItems(bool ripple)
+        {
+            PropertiesPanel.RemoveTransitions();
+            TrackGate.Remove(_selection, _mediaBin, _selection.GetSelectedMedia(), ripple);
+        }
 
         /// <summary>
-        /// A copy of each selected media goes on its track, after what the track holds.
+        /// A copy of each selected media (a callout too) goes on its track, after what the track holds.
         /// </summary>
-        public void DuplicateMedia() => _selection.GetSelectedMedia().Where(_mediaBin.TimelineMedia.ContainsKey).ToList().ForEach(m => _mediaBin.PlaceMedia(_mediaBin.MediaTracks[m], new[] { _mediaBin.TimelineMedia[m] }));
+        public void DuplicateMedia() => _selection.GetSelectedMedia().Where(_mediaBin.MediaTracks.ContainsKey).ToList().ForEach(m =>
+        {
+            if (_mediaBin.Callouts.TryGetValue(m, out var callout))
+                _mediaBin.PlaceCallout(_mediaBin.MediaTracks[m], callout);
+            else
+                _mediaBin.PlaceMedia(_mediaBin.MediaTracks[m], new[] { _mediaBin.TimelineMedia[m] });
+        });
 
         /// <summary>
         /// Whether a media lies in the selected time range.

@@ -1,14 +1,14 @@
 // Stand-in for the native engine's answers to the editor's tool panels: a callout added at the playhead
-// goes on a new track above the mixer's tracks (its type and file kept by the properties gate, which shows
-// its section), a transition at the start and at the end of each selected media on the timeline (kept by
-// the media bin), a quiz on the one media selected and a behavior or effect on the selected media the
-// timeline holds (kept by the properties gate, which shows it in the panel; the effects the engine knows
-// are those of its preset files, PresetFiles.cs); an animation added at the playhead goes on each selected
-// media on the timeline, a second long and ending at the playhead; the callout, transition, animation and
-// quiz are reported through the track and timeline gates' events. No last callout used or animation is
-// kept, as nothing asks for them again. Nothing is rendered: no callout thumbnail is drawn (the callouts
-// panel asks for one per callout as it loads), and the zoom scale the animations panel sets changes
-// nothing. The media bin's placing code is not used for callouts, as a callout is no file of the bin.
+// goes on a new track above the mixer's tracks (its type and file kept by the media bin, and shown in its
+// section by the properties gate), a transition at the start and at the end of each selected media on the
+// timeline (kept by the media bin), a quiz on the one media selected and a behavior or effect on the
+// selected media the timeline holds (kept by the properties gate, which shows it in the panel; the effects
+// the engine knows are those of its preset files, PresetFiles.cs); an animation added at the playhead goes
+// on each selected media on the timeline, a second long and ending at the playhead (the media of each
+// kept, which the properties gate's edit-all-animations answer reads); the callout, transition, animation
+// and quiz are reported through the track and timeline gates' events. No last callout used is kept, as
+// nothing asks for it again. Nothing is rendered: no callout thumbnail is drawn (the callouts panel asks
+// for one per callout as it loads), and the zoom scale the animations panel sets changes nothing.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -16,7 +16,6 @@ using InteropDependencies;
 using InteropDependencies.Animations;
 using WPFCommonFiles;
 using WPFCommonFiles.Interfaces;
-using MediaTypes = InteropDependencies.Media.MediaTypes;
 
 namespace Editor
 {
@@ -32,19 +31,15 @@ namespace Editor
         /// </summary>
         public PropertiesPanel PropertiesPanel { get; init; }
 
+        /// <summary>
+        /// The animations added to media: the media each is on, by animation id.
+        /// </summary>
+        public Dictionary<ObjectId, ObjectId> Animations { get; } = new Dictionary<ObjectId, ObjectId>();
+
         public void AddCalloutToTimeline(ObjectId mixerId, string filePath, string typeName, string themeId)
         {
             _mediaBin.Mixer.AddTrack(mixerId, _mediaBin.Mixer.TracksOf(mixerId).Count);
-            var trackId = _mediaBin.Mixer.TracksOf(mixerId).Last();
-            var mediaId = _mediaBin.NextId();
-            _mediaBin.MediaTracks[mediaId] = trackId;
-            _mediaBin.MediaStarts[mediaId] = PlayheadTime;
-            PropertiesPanel.Callouts[mediaId] = (typeName, filePath);
-            _mediaBin.Reported?.Invoke(nameof(ITrack.MediaAddedToTrack), new MediaAddedToTrackEventArgs
-            {
-                TrackId = trackId, MediaId = mediaId, FileName = filePath, DisplayName = typeName, StartTime = PlayheadTime,
-                MediaType = MediaTypes.Callout, IsOnline = true
-            });
+            _mediaBin.PlaceCallout(_mediaBin.Mixer.TracksOf(mixerId).Last(), (typeName, filePath), PlayheadTime);
         }
 
         /// <summary>
@@ -63,6 +58,7 @@ namespace Editor
             foreach (var mediaId in _selection.SelectedTimelineMedia())
             {
                 var animationId = _mediaBin.NextId();
+                Animations[animationId] = mediaId;
                 var end = Math.Clamp(PlayheadTime - _mediaBin.MediaStarts[mediaId], 0, MediaBin.MediaDuration);
                 _mediaBin.Reported?.Invoke(nameof(ITrack.AnimationEvent), new AnimationEventArgs
                 {

@@ -74,6 +74,7 @@ namespace WPFTimeline.ViewModel.MediaViewModel
             _track.EffectEvent += EffectEventHandler;
             _track.StitchInfoChanged += StitchInfoChangedHandler;
             _track.DoubleAttributeChanged += DoubleAttributeChangedHandler;
+            _timeline.TransitionSelectionChanged += TransitionSelectionChangedHandler;
         }
 
         public void Dispose()
@@ -98,6 +99,7 @@ namespace WPFTimeline.ViewModel.MediaViewModel
                 _track.EffectEvent -= EffectEventHandler;
                 _track.StitchInfoChanged -= StitchInfoChangedHandler;
                 _track.DoubleAttributeChanged -= DoubleAttributeChangedHandler;
+                _timeline.TransitionSelectionChanged -= TransitionSelectionChangedHandler;
             }
         }
 
@@ -555,6 +557,15 @@ namespace WPFTimeline.ViewModel.MediaViewModel
             {
                 _track.ExceptionCaught(e.Message);
             }
+        }
+
+        /// <summary>
+        /// The engine's transition selection is applied to the transition view models.
+        /// </summary>
+        private void TransitionSelectionChangedHandler(object sender, TransitionSelectionChangedEventArgs args)
+        {
+            if (_transitionProvider.TransitionFromId(args.MediaId) is { } transition)
+                transition.IsSelected = args.IsSelected;
         }
 
         private void CalloutChangedHandler(object sender, CalloutChangedArgs args)
