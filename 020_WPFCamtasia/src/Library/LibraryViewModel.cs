@@ -303,6 +303,8 @@ namespace WPFCamtasia.Library
 		ICommand _renameLibraryCommand;
 		ICommand _deleteLibraryCommand;
 		ICommand _replaceSelectedMediaOnTimelineCommand;
+		ICommand _searchCommand;
+		ICommand _clearSearchCommand;
 
 		public ICommand ImportMediaToFolderCommand => _ImportMediaToFolderCommand ??= new RelayCommand(() => _libraryMediaImporter.ImportMediaToFolder(SelectedItems.FirstOrDefault(), SelectedLibrary), () => CanImportToFolder);
 		public ICommand ImportMediaToCurrentLibraryCommand => _ImportMediaToCurrentLibraryCommand ??= new RelayCommand(() => _libraryMediaImporter.ImportMediaToFolder(null, SelectedLibrary), () => true);
@@ -316,6 +318,8 @@ namespace WPFCamtasia.Library
 		public ICommand RenameLibraryCommand => _renameLibraryCommand ??= new WPFCommonViewModel.Command.RelayCommand<AssetViewModel>(RenameLibrary, _ => true);
 		public ICommand DeleteLibraryCommand => _deleteLibraryCommand ??= new WPFCommonViewModel.Command.RelayCommand<AssetViewModel>(DeleteLibrary, _ => true);
 		public ICommand ReplaceSelectedMediaOnTimelineCommand => _replaceSelectedMediaOnTimelineCommand ??= new WPFCommonViewModel.Command.RelayCommand<ReplaceMediaOptions>(ReplaceSelectedMediaOnTimeline, _ => CanReplaceSelectedMediaOnTimeline);
+		public ICommand SearchCommand => _searchCommand ??= new WPFCommonViewModel.Command.RelayCommand<string>(searchText => FindAsset(searchText), _ => true);
+		public ICommand ClearSearchCommand => _clearSearchCommand ??= new RelayCommand(ClearSearch, () => true);
 
 		public void IsExplorerDragOverWindowChanged(object sender, EventArgs e)
 		{
