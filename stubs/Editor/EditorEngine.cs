@@ -1,7 +1,7 @@
 // Stand-in for the native engine that hosts the editor: it creates the gates the editor's classes
 // call, keeps what they are told in memory (the projects opened, the media added to the bin and the
 // timeline, the selection, its configuration) and renders and plays nothing; a project opened or made
-// resets the properties panel; its crash handler tells the editor of a crash.
+// resets the properties panel and the captions; its crash handler tells the editor of a crash.
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -59,6 +59,7 @@ namespace Editor
             AssetLibrary.AddToTimeline = files => MediaBin.AddMediaToTimeline(MainMixerId, files);
             TrackGate = new TrackGate(Selection, MediaBin);
             TimelineGate = new TimelineGate(Selection, MediaBin) { PropertiesPanel = PropertiesPanel };
+            _captionsEngine = new CaptionsEngine(TimelineGate) { NextId = Mixer.NextId, Reported = (eventName, e) => { if (_captions != null) GateProxy.Raise(_captions, eventName, e); } };
             PropertiesPanel.Timeline = TimelineGate;
             PropertiesPanel.Dimensions = () => ((int)EditingDimensionsDlgGate.GetCurrentDimensions().Width, (int)EditingDimensionsDlgGate.GetCurrentDimensions().Height);
             TimelineGate.Reported = (eventName, e) =>
@@ -277,6 +278,7 @@ namespace Editor
             }
             Selection.ClearSelection(InteropDependencies.Timeline.ClearSelectionFlags.None);
             TimelineGate.ClearParameters();
+            _captionsEngine.Open();
             MediaBin.Open(string.IsNullOrEmpty(filePath) ? new List<string>() : ProjectFile.Sources(filePath));
             ReportMainMixer();
             // The stand-in loads at once, so the load's progress is reported complete.
@@ -519,7 +521,7 @@ namespace Editor
 
         public InteropDependencies.Project.IControlCommandCombiner GetControlCommandCombiner() => ControlCommandCombiner;
 
-        private readonly CaptionsEngine _captionsEngine = new CaptionsEngine();
+        private readonly CaptionsEngine _captionsEngine;
         private ICaptionsGate _captions;
         private ISpeechToTextGate _speechToText;
 
@@ -579,7 +581,7 @@ namespace Editor
         private InteropDependencies.PathEdit.IPathEditGate _pathEdit;
 
         // The gates below answer through GateProxy, made on first use: they keep event subscriptions
-        // and refuse the rest, as the stand-in holds no cursor images, captions or paths (no dynamic
+        // and refuse the rest, as the stand-in holds no cursor images, dynamic captions or paths (no dynamic
         // caption is selected, CaptionsGates.cs; no proxy file is made, SmallGates.cs; the path edit
         // gate answers that no path is edited and the cursor image gate that no image replaces the
         // recorded cursor, PathEdit and CursorImages below); the properties
