@@ -1,9 +1,10 @@
 // Stand-in for the engine's asset library gate (answered through GateProxy): it makes a library asset
 // of each media file it is given (a folder named for the file with the ".asset" extension, holding a
 // copy of the file, an asset project naming it and the asset's basic information), reports the assets
-// added or the files it could not add, reads and writes the basic information and writes a library
-// package's version file; an asset added to the timeline places its project's media there, on the main
-// timeline's mixer, and is marked used now. It draws no thumbnails.
+// added or the files it could not add, reads and writes the basic information (and an older library's
+// asset information, converted) and writes a library package's version file; an asset added to the
+// timeline places its project's media there, on the main timeline's mixer, and is marked used now. It
+// renders no thumbnails: an asset's thumbnail is a blank placeholder image.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -79,6 +80,32 @@ namespace Editor
         {
             var now = DateTime.Now.ToString("o");
             File.WriteAllText(Path.ChangeExtension(assetPath, ".info.json"), new JsonObject { ["Asset Id"] = Guid.NewGuid().ToString(), ["Created"] = now, ["Last Used"] = now }.ToJsonString());
+        }
+
+        /// <summary>
+        /// The asset's information from an older library, written as a new asset's (a new id, created
+        /// and last changed as it was) with the rest of what the older library held.
+        /// </summary>
+        public void WriteInfoJson(string filePath, Asset30Info assetInfo)
+        {
+            File.WriteAllText(filePath, new JsonObject
+            {
+                ["Asset Id"] = Guid.NewGuid().ToString(), ["Created"] = assetInfo.AssetCreation.ToString("o"), ["Last Used"] = assetInfo.AssetLastModified.ToString("o"),
+                ["Type"] = assetInfo.AssetType, ["Description"] = assetInfo.AssetDescription, ["Creator"] = assetInfo.AssetCreator, ["Duration"] = assetInfo.AssetDuration.TotalSeconds,
+                ["Size"] = assetInfo.AssetSize, ["Width"] = assetInfo.AssetDimension.Width, ["Height"] = assetInfo.AssetDimension.Height, ["Linked"] = assetInfo.IsLinkedAsset
+            }.ToJsonString());
+        }
+
+        /// <summary>
+        /// The asset's thumbnail beside its project (its name with ".thumb.png", which the library
+        /// reads): the stand-in renders no frame, so it is one blank (transparent) pixel.
+        /// </summary>
+        public void SaveThumbImageForAsset(string assetPath)
+        {
+            var encoder = new System.Windows.Media.Imaging.PngBitmapEncoder();
+            encoder.Frames.Add(System.Windows.Media.Imaging.BitmapFrame.Create(System.Windows.Media.Imaging.BitmapSource.Create(1, 1, 96, 96, System.Windows.Media.PixelFormats.Bgra32, null, new byte[4], 4)));
+            using var file = File.Create(Path.ChangeExtension(assetPath, ".thumb.png"));
+            encoder.Save(file);
         }
 
         public void LoadBasicInfoForAsset(string infoFileName, ILibraryAssetBasicProperty assetProperty)

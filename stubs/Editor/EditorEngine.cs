@@ -57,8 +57,8 @@ namespace Editor
                     GateProxy.Raise(_properties, eventName, e);
             };
             AssetLibrary.AddToTimeline = files => MediaBin.AddMediaToTimeline(MainMixerId, files);
-            TrackGate = new TrackGate(Selection, MediaBin);
-            TimelineGate = new TimelineGate(Selection, MediaBin) { PropertiesPanel = PropertiesPanel };
+            TrackGate = new TrackGate(Selection, MediaBin) { CrashHandler = CrashHandler };
+            TimelineGate = new TimelineGate(Selection, MediaBin) { PropertiesPanel = PropertiesPanel, LockedTracks = TrackGate.LockedTracks };
             _captionsEngine = new CaptionsEngine(TimelineGate) { NextId = Mixer.NextId, Reported = (eventName, e) => { if (_captions != null) GateProxy.Raise(_captions, eventName, e); } };
             PropertiesPanel.Timeline = TimelineGate;
             PropertiesPanel.Dimensions = () => ((int)EditingDimensionsDlgGate.GetCurrentDimensions().Width, (int)EditingDimensionsDlgGate.GetCurrentDimensions().Height);
@@ -346,6 +346,19 @@ namespace Editor
         /// The stand-in auto-saves nothing, so no unsaved project is left to recover.
         /// </summary>
         public bool HasRecoveredAutoSavedProject() => false;
+
+        /// <summary>
+        /// The engine's auto-save folder (in its data folder) is opened through the shell.
+        /// </summary>
+        public void OpenAutoSaveFolder() => System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(ProgramInfoGate.GetAutoSaveFolder()) { UseShellExecute = true });
+
+        /// <summary>
+        /// The engine's Google Drive picker is a window of its own, which the stand-in does not have:
+        /// none is shown and no media is added.
+        /// </summary>
+        public void ShowGoogleDriveImportDialog()
+        {
+        }
 
         /// <summary>
         /// The stand-in's project file holds only its source bin, so a project has no metadata.

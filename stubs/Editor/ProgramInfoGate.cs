@@ -46,6 +46,11 @@ namespace Editor
 
         public string GetProjectFolder() => Folder("ProjectFolder");
 
+        /// <summary>
+        /// The folder the engine keeps its auto-saved projects in (the stand-in saves none).
+        /// </summary>
+        public string GetAutoSaveFolder() => Folder("AutoSaveFolder");
+
         public string GetCamtasiaDocumentsPath() => Folder("CamtasiaDocumentsPath");
 
         public string GetCamtasiaLocalAppDataPath() => Folder("CamtasiaLocalAppDataPath");

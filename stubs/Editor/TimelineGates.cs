@@ -6,9 +6,11 @@
 // selected time range and the markers and quizzes added and not yet removed (moved by a drag, renamed
 // and removed, each reported, a removed one leaving the selection; a quiz dragged on its media is
 // reported moved when the drag ends), moves the media dragged and removes or duplicates the media
-// selected (callouts too; a remove takes the transitions selected with them), and snaps a drag to the
-// other media's starts and ends within the snap radius; both hand the
-// media, markers and effects selected to the engine's selection. It trims, groups, stitches and
+// selected (callouts too; a remove takes the transitions selected with them), snaps a drag to the
+// other media's starts and ends within the snap radius, and moves the media at or after the playhead on
+// unlocked tracks with the playhead's ripple drag; both hand the media, markers and effects selected to
+// the engine's selection, and the track gate reports an exception the editor caught through the
+// engine's crash handler. It keeps no keyframes, so none is selected. It trims, groups, stitches and
 // repeats nothing and holds no Rev media or dynamic captions, so it answers no to those questions.
 // Nothing is rendered or mixed.
 using System;
@@ -148,6 +150,20 @@ namespace Editor
         }
 
         public void SetIsGroupExpanded(ObjectId mediaId, bool expanded) => ExpandedGroups[mediaId] = expanded;
+
+        /// <summary>
+        /// The stand-in keeps no keyframes, so none is selected and there is nothing to clear.
+        /// </summary>
+        public void ClearSelectedKeyframes()
+        {
+        }
+
+        /// <summary>
+        /// The engine's crash handler, which an exception the editor caught is reported through.
+        /// </summary>
+        public CrashHandler CrashHandler { get; init; }
+
+        public void ExceptionCaught(string message) => CrashHandler.ReportCrash();
     }
 
     /// <summary>
@@ -477,6 +493,33 @@ namespace Editor
         }
 
         public void MarkTracksAsTemporary(IEnumerable<ObjectId> trackIds) => _temporaryTracks.UnionWith(trackIds);
+
+        /// <summary>
+        /// The track gate's locks, which a ripple drag of the playhead leaves alone.
+        /// </summary>
+        public Dictionary<ObjectId, bool> LockedTracks { get; init; }
+
+        /// <summary>
+        /// The playhead's time and the starts of the media at or after it on unlocked tracks when a
+        /// ripple drag of the playhead started; none while no such drag goes on.
+        /// </summary>
+        private (long Time, Dictionary<ObjectId, long> Starts)? _rippleDrag;
+
+        public void PlayheadRippleDragStart() => _rippleDrag = (PlayheadTime, _mediaBin.MediaStarts
+            .Where(m => m.Value >= PlayheadTime && !LockedTracks.GetValueOrDefault(_mediaBin.MediaTracks[m.Key])).ToDictionary(m => m.Key, m => m.Value));
+
+        /// <summary>
+        /// Each step moves those media as far as the playhead moved since the drag started.
+        /// </summary>
+        public void PlayheadRippleDragDelta()
+        {
+            if (_rippleDrag is not { } drag)
+                return;
+            foreach (var (mediaId, start) in drag.Starts.Where(m => _mediaBin.MediaTracks.ContainsKey(m.Key)))
+                _mediaBin.MoveMedia(mediaId, _mediaBin.MediaTracks[mediaId], start + PlayheadTime - drag.Time);
+        }
+
+        public void PlayheadRippleDragEnd() => _rippleDrag = null;
 
         public void SelectMarker(ObjectId markerId, bool isSelected, bool multiple) => _selection.SelectMarker(markerId, isSelected, multiple);
 
