@@ -18,10 +18,10 @@ namespace WPFCamtasia.AttachedBehaviors
     public class GlobalInputBindingBehavior : Behavior<FrameworkElement>
     {
         /// <summary>
-        /// Original command for each gesture, captured at suppression time so it can be put back on
-        /// reactivation.
+        /// Original command for each key binding, captured at suppression time so it can be put back
+        /// on reactivation. Keyed by the binding: a key set meanwhile gives it a new gesture.
         /// </summary>
-        private Dictionary<InputGesture, ICommand> _CommandBindings;
+        private Dictionary<InputBinding, ICommand> _CommandBindings;
         private bool _bindingsSuppressed;
         private IInputElement _focusedElement;
         private readonly IDefaultShortcutProvider _defaultShortcutProvider;
@@ -50,8 +50,7 @@ namespace WPFCamtasia.AttachedBehaviors
 
         private bool IsValidKeyBinding(InputBinding binding)
         {
-            // Only key bindings with a gesture are touched, because the gesture is the dictionary
-            // key.
+            // Only key bindings with a gesture are touched.
             return binding is KeyBinding && binding.Gesture != null;
         }
 
@@ -123,14 +122,12 @@ namespace WPFCamtasia.AttachedBehaviors
         private void SuppressKeyBindings(bool forceSuppress)
         {
              // Rebuilt on every suppression so the stored commands match the current bindings.
-             _CommandBindings = new Dictionary<InputGesture, ICommand>();
+             _CommandBindings = new Dictionary<InputBinding, ICommand>();
              foreach (InputBinding binding in AssociatedObject.InputBindings)
              {
                  if (IsValidKeyBinding(binding))
                  {
-                     // Add throws on a duplicate gesture, so two key bindings with the same
-                     // gesture cannot both be present.
-                     _CommandBindings.Add(binding.Gesture, binding.Command);
+                     _CommandBindings.Add(binding, binding.Command);
                      if (forceSuppress || BindingCanBeDisabled(binding))
                      {
                          // NotACommand keeps the binding in place but makes it inert, so the
@@ -144,11 +141,8 @@ namespace WPFCamtasia.AttachedBehaviors
 
         private void ReactivateKeyBindings()
         {
-            foreach (InputBinding binding in AssociatedObject.InputBindings)
-            {
-                if(IsValidKeyBinding(binding))
-                    binding.Command = _CommandBindings[binding.Gesture];
-            }
+            foreach (var pair in _CommandBindings)
+                pair.Key.Command = pair.Value;
             _bindingsSuppressed = false;
         }
 
