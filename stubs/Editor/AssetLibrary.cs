@@ -1,7 +1,8 @@
 // Stand-in for the engine's asset library gate (answered through GateProxy): it makes a library asset
 // of each media file it is given (a folder named for the file with the ".asset" extension, holding a
-// copy of the file, an asset project naming it and the asset's basic information), reports the assets
-// added or the files it could not add, reads and writes the basic information (and an older library's
+// copy of the file, an asset project naming it and the asset's basic information), and one of the media
+// placed from files that are selected on the timeline (named as the user chose, holding a copy of each
+// one's file), reports the assets added or the files it could not add, reads and writes the basic information (and an older library's
 // asset information, converted) and writes a library package's version file; an asset added to the
 // timeline places its project's media there, on the main timeline's mixer, and is marked used now. It
 // renders no thumbnails: an asset's thumbnail is a blank placeholder image.
@@ -10,6 +11,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Text.Json.Nodes;
+using InteropDependencies;
 using InteropDependencies.AssetLibrary;
 
 namespace Editor
@@ -48,10 +50,33 @@ namespace Editor
             }
         }
 
+        /// <summary>
+        /// Set by the engine: the media placed from files that are selected on the timeline, each with its file.
+        /// </summary>
+        public Func<Dictionary<ObjectId, string>> SelectedMedia { get; set; }
+
+        public bool CanAddSelectionToLibrary() => SelectedMedia().Count > 0;
+
+        public List<ObjectId> GetMediaIdsFromSelection() => SelectedMedia().Keys.ToList();
+
+        /// <summary>
+        /// The asset holds the selected media's files; the stand-in's asset project keeps its sources
+        /// alone, so no canvas size is kept with them.
+        /// </summary>
+        public bool CreateAssetFromSelection(string assetParentFolder, string assetDisplayName, bool shouldUseCanvasSize)
+        {
+            var files = SelectedMedia().Values.Where(File.Exists).Distinct().ToList();
+            if (files.Count == 0)
+                return false;
+            var folder = CreateAsset(files, assetDisplayName, assetParentFolder);
+            Reported?.Invoke(nameof(IAssetLibraryGate.AssetAdded), new LibraryAssetAddedEventArgs { AssetFolderList = new List<string> { folder }, FileNames = files });
+            return true;
+        }
+
         public void CreateAssetFromFiles(IEnumerable<string> fileNames, string destinationName, bool isSilentImport, Guid importId)
         {
             var added = fileNames.Where(File.Exists).ToList();
-            var folders = added.Select(file => CreateAsset(file, destinationName)).ToList();
+            var folders = added.Select(file => CreateAsset(new List<string> { file }, Path.GetFileNameWithoutExtension(file), destinationName)).ToList();
             var failed = fileNames.Except(added).ToList();
             if (failed.Count > 0)
                 Reported?.Invoke(nameof(IAssetLibraryGate.AssetFailedToBeAdded), new LibraryAssetFailedToBeAddedEventArgs { FileNames = failed, ImportId = importId });
@@ -59,16 +84,15 @@ namespace Editor
                 Reported?.Invoke(nameof(IAssetLibraryGate.AssetAdded), new LibraryAssetAddedEventArgs { AssetFolderList = folders, FileNames = added, ImportId = importId, IsSilentImport = isSilentImport });
         }
 
-        private string CreateAsset(string file, string destinationName)
+        private string CreateAsset(List<string> files, string name, string destinationName)
         {
-            var name = Path.GetFileNameWithoutExtension(file);
             var folder = Path.Combine(destinationName, name + ".asset");
             for (var i = 2; Directory.Exists(folder); i++)
                 folder = Path.Combine(destinationName, $"{name} ({i}).asset");
             Directory.CreateDirectory(folder);
-            File.Copy(file, Path.Combine(folder, Path.GetFileName(file)));
+            files.ForEach(file => File.Copy(file, Path.Combine(folder, Path.GetFileName(file)), true));
             var assetProject = Path.Combine(folder, name + ".assetproj");
-            File.WriteAllText(assetProject, ProjectFile.Json(new[] { Path.GetFileName(file) }));
+            File.WriteAllText(assetProject, ProjectFile.Json(files.Select(Path.GetFileName)));
             SaveBasicInfoForAsset(assetProject);
             return folder;
         }

@@ -57,6 +57,7 @@ namespace Editor
                     GateProxy.Raise(_properties, eventName, e);
             };
             AssetLibrary.AddToTimeline = files => MediaBin.AddMediaToTimeline(MainMixerId, files);
+            AssetLibrary.SelectedMedia = () => Selection.SelectedTimelineMedia().Where(MediaBin.TimelineMedia.ContainsKey).ToDictionary(m => m, m => MediaBin.TimelineMedia[m]);
             TrackGate = new TrackGate(Selection, MediaBin) { CrashHandler = CrashHandler };
             TimelineGate = new TimelineGate(Selection, MediaBin) { PropertiesPanel = PropertiesPanel, LockedTracks = TrackGate.LockedTracks };
             _captionsEngine = new CaptionsEngine(TimelineGate) { NextId = Mixer.NextId, Reported = (eventName, e) => { if (_captions != null) GateProxy.Raise(_captions, eventName, e); } };
@@ -629,7 +630,7 @@ namespace Editor
 
         public IProjectCompatibilityGate GetProjectCompatibilityGate() => _projectCompatibility ??= GateProxy.Create<IProjectCompatibilityGate>(new ProjectCompatibility());
 
-        public IProjectGate GetProjectGate() => _project ??= GateProxy.Create<IProjectGate>(new ProjectGate());
+        public IProjectGate GetProjectGate() => _project ??= GateProxy.Create<IProjectGate>(new ProjectGate(EditingDimensionsDlgGate));
 
         public InteropDependencies.AudiateIntegration.IAudiateIntegrationGate GetAudiateIntegrationGate() => _audiateIntegration ??= GateProxy.Create<InteropDependencies.AudiateIntegration.IAudiateIntegrationGate>(new AudiateIntegration());
 

@@ -1,9 +1,10 @@
 // Stand-in for the native engine's project gates: the project gate, the compatibility check, the
 // project info gate, the exporter gate and the post-production gate. A project's content is the media in its bin, written
 // and read as the project file's "sourceBin" entries (each a "src" path, relative to the project's
-// folder or absolute). Nothing is rendered: no project frame is drawn and no player files are
-// written; the stand-in holds no engine state (effects, interactivity, newer features) that could
-// be incompatible, so the export check finds nothing incompatible.
+// folder or absolute). Nothing is rendered: a project frame asked for is a plain one of the project's
+// background color (the editing dimensions gate's), no frame is saved and no player files are
+// written; the stand-in holds no engine state (effects, interactivity, newer features) that could be
+// incompatible, so the export check finds nothing incompatible.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -47,6 +48,26 @@ namespace Editor
     /// </summary>
     public class ProjectGate
     {
+        private readonly WPFCommonFiles.Interfaces.IEditingDimensionsDlg _dimensions;
+
+        public ProjectGate(WPFCommonFiles.Interfaces.IEditingDimensionsDlg dimensions)
+        {
+            _dimensions = dimensions;
+        }
+
+        /// <summary>
+        /// The stand-in renders no media, so the project's frame (of the whole project or the selection)
+        /// is the size asked, filled with the project's background color; it is made on the calling thread.
+        /// </summary>
+        public System.Windows.Media.Imaging.BitmapSource GetProjectFrame(double width, double height, bool selectionOnly)
+        {
+            int r = 0, g = 0, b = 0;
+            _dimensions.GetBackgroundColor(ref r, ref g, ref b);
+            var (w, h) = (Math.Max(1, (int)width), Math.Max(1, (int)height));
+            var pixels = Enumerable.Repeat(new[] { (byte)b, (byte)g, (byte)r, (byte)0 }, w * h).SelectMany(p => p).ToArray();
+            return System.Windows.Media.Imaging.BitmapSource.Create(w, h, 96, 96, System.Windows.Media.PixelFormats.Bgr32, null, pixels, w * 4);
+        }
+
         /// <summary>
         /// The stand-in draws no frame, so none is written.
         /// </summary>

@@ -22,7 +22,9 @@
 // the text style and text options the panel set. Media recorded with cursor data (a .trec) or holding
 // cursor or click effects show the cursor tab and take the cursor's values. A marker or quiz renamed is
 // renamed, and a marker deleted removed, through the timeline gate; transitions removed leave their
-// tracks through the media bin. The stand-in holds no hotspots, rev media or paths and draws no thumbnail.
+// tracks through the media bin. The timeline gate's volume commands set the gain of the selected media
+// with audio, and the visual properties (the basic ones set and the size) and the effects (with their
+// values) of the one media selected are copied and pasted onto the media selected. The stand-in holds no hotspots, rev media or paths and draws no thumbnail.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -571,6 +573,87 @@ namespace Editor
         }
 
         public void ChangeGain(double value) => Change(m => m.Values["Gain"] = value);
+
+        private bool HasAudio(ObjectId mediaId) => _mediaBin.TimelineMedia.TryGetValue(mediaId, out var file) && _mediaBin.TypeOf(file) != InteropDependencies.Media.MediaTypes.Image;
+
+        private bool IsVisual(ObjectId mediaId) => Callouts.ContainsKey(mediaId) || _mediaBin.TypeOf(_mediaBin.TimelineMedia[mediaId]) != InteropDependencies.Media.MediaTypes.Audio;
+
+        /// <summary>
+        /// The timeline's volume commands set the gain of the selected media with audio.
+        /// </summary>
+        public bool CanAdjustVolume() => Selected.Any(HasAudio);
+
+        public void SetVolume(double volume)
+        {
+            Selected.Where(HasAudio).ToList().ForEach(mediaId => Of(mediaId).Values["Gain"] = volume);
+            ForceUIUpdate();
+        }
+
+        /// <summary>
+        /// The visual properties copied from the one visual media selected (its basic properties set
+        /// and its size), which a paste gives each visual media selected; none before a copy.
+        /// </summary>
+        private MediaProperties _copiedVisualProperties;
+
+        public bool CanCopyVisualProperties() => Selected is { Count: 1 } selected && IsVisual(selected[0]);
+
+        public void CopyVisualProperties()
+        {
+            var shown = Shown;
+            _copiedVisualProperties = new MediaProperties();
+            foreach (var type in BasicProperties.Where(shown.Doubles.ContainsKey))
+                _copiedVisualProperties.Doubles[type] = shown.Doubles[type];
+            foreach (var name in new[] { "Width", "Height" }.Where(shown.Values.ContainsKey))
+                _copiedVisualProperties.Values[name] = shown.Values[name];
+        }
+
+        public bool CanPasteVisualProperties() => _copiedVisualProperties != null && Selected.Any(IsVisual);
+
+        public void PasteVisualProperties()
+        {
+            foreach (var media in Selected.Where(IsVisual).Select(Of))
+            {
+                Revert(media, BasicProperties);
+                media.Values.Remove("Width");
+                media.Values.Remove("Height");
+                foreach (var (type, value) in _copiedVisualProperties.Doubles)
+                    media.Doubles[type] = value;
+                foreach (var (name, value) in _copiedVisualProperties.Values)
+                    media.Values[name] = value;
+            }
+            ForceUIUpdate();
+        }
+
+        /// <summary>
+        /// The effects copied from the one media selected, each with the values kept by its name (its
+        /// properties, eases and bypass state), which a paste adds to each media selected.
+        /// </summary>
+        private List<(EffectDef Effect, Dictionary<string, object> Values)> _copiedEffects = new List<(EffectDef, Dictionary<string, object>)>();
+
+        public bool CanCopyEffects() => Selected.Count == 1 && Shown.Effects.Count > 0;
+
+        public void CopyEffects()
+        {
+            var shown = Shown;
+            _copiedEffects = shown.Effects.Select(effect => (effect, shown.Values.Where(v => v.Key.StartsWith(effect.ModelName + "/")).ToDictionary(v => v.Key, v => v.Value))).ToList();
+        }
+
+        public bool CanPasteEffects() => _copiedEffects.Count > 0 && Selected.Count > 0;
+
+        /// <summary>
+        /// Answers the media that took the effects, as an effect added does.
+        /// </summary>
+        public List<ObjectId> PasteEffects()
+        {
+            var media = Selected;
+            Change(m => _copiedEffects.ForEach(copied =>
+            {
+                m.Effects.Add(copied.Effect);
+                foreach (var (name, value) in copied.Values)
+                    m.Values[name] = value;
+            }));
+            return media;
+        }
 
         public void ChangeMixToMono(bool mixToMono) => Change(m => m.Values["MixToMono"] = (bool?)mixToMono);
 

@@ -212,11 +212,6 @@ namespace Editor
                 new MediaParameterSelectionChangedEventArgs { MediaId = mediaId, ParamId = effectId, IsSelected = isSelected, SelectedParameters = selected, DeselectedParameters = deselected });
         }
 
-        /// <summary>
-        /// Copying copies the selected effects.
-        /// </summary>
-        public bool CanCopyEffects() => _effects.Count > 0;
-
         private static (List<KeyframeSelectionChangedEventArgs> Selected, List<KeyframeSelectionChangedEventArgs> Deselected) Select(
             List<KeyframeSelectionChangedEventArgs> selection, ObjectId mediaId, ObjectId id, bool isSelected, bool multiple)
         {

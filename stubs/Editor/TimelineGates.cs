@@ -12,7 +12,8 @@
 // the engine's selection, and the track gate reports an exception the editor caught through the
 // engine's crash handler. It keeps no keyframes, so none is selected. It trims, groups, stitches and
 // repeats nothing and holds no Rev media or dynamic captions, so it answers no to those questions.
-// Nothing is rendered or mixed.
+// Nothing is rendered or mixed. The edits the editor's commands reach (cut, copy and paste at the
+// playhead, volume, visual properties and effects copied) are in TimelineEdits.cs.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -526,8 +527,6 @@ namespace Editor
         public void SelectMarker(ObjectId mediaId, ObjectId markerId, bool isSelected, bool multiple) => _selection.SelectMarker(mediaId, markerId, isSelected, multiple);
 
         public void SelectEffect(ObjectId mediaId, ObjectId effectId, string effectModelName, bool isSelected, bool multiple) => _selection.SelectEffect(mediaId, effectId, effectModelName, isSelected, multiple);
-
-        public bool CanCopyEffects() => _selection.CanCopyEffects();
 
         public HashSet<string> SuppressedAcceleratorTables { get; } = new HashSet<string>();
 
