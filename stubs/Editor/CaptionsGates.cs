@@ -1,18 +1,24 @@
 // Stand-in for the native engine's captions and speech-to-text gates and its command combiner: the
-// captions gate keeps the project's closed captions (each a start, a length and its text, in time order,
-// on one captionable media that the timeline does not show); a project opened or made clears them and
-// the gate reports itself ready, its accessible fonts being the installed font families. A caption is
-// added at the playhead, four seconds long, or after the add-after caption (the one last added, split
-// off or moved to) while the captions panel takes selection and add-after updates; the gate keeps each
-// caption's text (wrapped in lines of 32 characters, two a caption, the third line's start being the
-// split point) and length, splits and merges captions, moves the playhead to a caption's start and a
-// caption's start to the playhead, combines the captions past the playhead, deletes them all and keeps
-// whether the caption media is selected, reporting each change through the gate's events as the
-// captions panel reads them; it exports the captions to SRT and SAMI files and imports them from those
-// (CaptionFiles.cs). The engine recognizes no speech and plays nothing, so no speech to text can be
-// applied, a caption sync goes no further than its combine, no media has a transcript and no dynamic
-// caption is selected or made (a dynamic caption style applied makes none); the combiner keeps whether
-// the commands that follow are folded into one undo step.
+// captions gate keeps the project's closed captions (each a start, a length and its text, in time
+// order, on one caption media, which lies on a track of its own added on top of the main timeline's
+// tracks, from the timeline's start to the last caption's end, placed with the first caption and kept
+// by the media bin as the timeline's other media); a project opened or made clears them, takes the
+// caption media and its track off the timeline and the gate reports itself ready, its accessible fonts
+// being the installed font families. A caption is added at the playhead, four seconds long, or after
+// the add-after caption (the one last added, split off or moved to) while the captions panel takes
+// selection and add-after updates; the gate keeps each caption's text (wrapped in lines of 32
+// characters, two a caption, the third line's start being the split point) and length, splits and
+// merges captions, moves the playhead to a caption's start and a caption's start to the playhead,
+// combines the captions past the playhead, deletes them all and keeps whether the caption media is
+// selected, reporting each change through the gate's events as the captions panel reads them, after the
+// caption media's placing or new length and before the track gate's caption events (each caption added,
+// removed, moved or given a new text, its time counted from the caption media's start), which the
+// timeline's caption provider keeps; the caption media removed from the timeline takes its captions
+// with it; it exports the captions to SRT and SAMI files and imports them from those (CaptionFiles.cs).
+// The engine recognizes no speech and plays nothing, so no speech to text can be applied, a caption
+// sync goes no further than its combine, no media has a transcript and no dynamic caption is selected
+// or made (a dynamic caption style applied makes none); the combiner keeps whether the commands that
+// follow are folded into one undo step.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -41,6 +47,8 @@ namespace Editor
         private const int LinesShown = 2;
 
         private readonly TimelineGate _timeline;
+        private readonly MediaBin _mediaBin;
+        private ObjectId _trackId;
         private List<Caption> _captions = new List<Caption>();
         private readonly List<(Caption Caption, long End)> _shown = new List<(Caption, long)>();
         private ObjectId _mediaId;
@@ -55,10 +63,16 @@ namespace Editor
             public long End => Start + Duration;
         }
 
-        public CaptionsEngine(TimelineGate timeline)
+        public CaptionsEngine(TimelineGate timeline, MediaBin mediaBin)
         {
             _timeline = timeline;
+            _mediaBin = mediaBin;
         }
+
+        /// <summary>
+        /// Set by the engine: the main timeline's mixer, on whose tracks the caption media lies.
+        /// </summary>
+        public Func<ObjectId> MixerId { get; init; }
 
         /// <summary>
         /// Set by the engine: the ids it gives its objects (the caption media and each caption).
@@ -73,14 +87,20 @@ namespace Editor
         public bool IsReady { get; private set; }
 
         /// <summary>
-        /// A project opened or made holds no captions; the gate is then ready.
+        /// A project opened or made holds no captions, and the caption media and its track leave the
+        /// timeline; the gate is then ready.
         /// </summary>
         public void Open()
         {
             _captions.Clear();
-            _mediaId = _addAfterId = ObjectId.Null;
+            _addAfterId = ObjectId.Null;
             _mediaSelected = false;
             Report();
+            if (_mediaBin.CaptionMedia.ContainsKey(_mediaId))
+                _mediaBin.RemoveMedia(new[] { _mediaId });
+            if (_mediaBin.Mixer.TracksOf(MixerId()).Contains(_trackId))
+                _mediaBin.Mixer.RemoveTrack(_trackId);
+            _mediaId = _trackId = ObjectId.Null;
             IsReady = true;
             Reported?.Invoke(nameof(ICaptionsGate.GateReady), EventArgs.Empty);
         }
@@ -325,6 +345,48 @@ namespace Editor
 
         private Caption Find(ObjectId captionKeyframeId) => _captions.FirstOrDefault(c => c.Id == captionKeyframeId);
 
+        /// <summary>
+        /// The caption media taken off the timeline (as the editor removes media) takes its captions
+        /// with it; the next caption gets a new one.
+        /// </summary>
+        public void MediaRemoved(ObjectId mediaId)
+        {
+            if (mediaId != _mediaId)
+                return;
+            _captions.Clear();
+            Report();
+            _mediaId = ObjectId.Null;
+        }
+
+        /// <summary>
+        /// The caption media lasts until the last caption ends; it is placed on its own track (added on
+        /// top of the main timeline's tracks where the one it had is gone) while it is not on the timeline.
+        /// </summary>
+        private void PlaceMedia()
+        {
+            var end = _captions.Max(c => c.End);
+            if (_mediaBin.CaptionMedia.ContainsKey(_mediaId))
+            {
+                _mediaBin.SetCaptionMediaDuration(_mediaId, end);
+                return;
+            }
+            if (!_mediaBin.Mixer.TracksOf(MixerId()).Contains(_trackId))
+            {
+                _mediaBin.Mixer.AddTrack(MixerId(), _mediaBin.Mixer.TracksOf(MixerId()).Count);
+                _trackId = _mediaBin.Mixer.TracksOf(MixerId()).Last();
+            }
+            _mediaBin.PlaceCaptionMedia(_trackId, _mediaId, end);
+        }
+
+        /// <summary>
+        /// A caption as the track gate reports it: its time counts from the caption media's start,
+        /// which is the timeline's.
+        /// </summary>
+        private CaptionAddedEventArgs TrackCaption(Caption caption) => new CaptionAddedEventArgs
+        {
+            TrackId = _mediaBin.MediaTracks.GetValueOrDefault(_mediaId), MediaId = _mediaId, KeyframeId = caption.Id, Text = caption.Text.Text, Time = caption.Start
+        };
+
         private Caption New(long start, long duration, RichText text)
         {
             if (_mediaId == ObjectId.Null)
@@ -335,9 +397,10 @@ namespace Editor
         private long VisibleEnd(int index) => index + 1 < _captions.Count ? Math.Min(_captions[index].End, _captions[index + 1].Start) : _captions[index].End;
 
         /// <summary>
-        /// Reports what changed since the last report: all captions cleared, or each caption removed,
-        /// added at its place, moved to another place, its text or its time changed; then the add-after
-        /// caption, while the panel takes add-after updates (none otherwise).
+        /// Reports what changed since the last report: the caption media placed or its new length; all
+        /// captions cleared, or each caption removed, added at its place, moved to another place, its text
+        /// or its time changed; then the add-after caption, while the panel takes add-after updates (none
+        /// otherwise); then the track gate's caption events for those changes.
         /// </summary>
         private void Report()
         {
@@ -346,15 +409,25 @@ namespace Editor
             _updating = true;
             try
             {
+                if (_captions.Count > 0)
+                    PlaceMedia();
+                var trackEvents = new List<(string EventName, EventArgs Args)>();
+                var removed = _shown.Where(s => Find(s.Caption.Id) == null).ToList();
+                if (removed.Count > 0)
+                {
+                    var args = new CaptionsRemovedEventArgs();
+                    args.Data.AddRange(removed.Select(r => new CaptionRemovedEventArgs { TrackId = _mediaBin.MediaTracks.GetValueOrDefault(_mediaId), MediaId = _mediaId, KeyframeId = r.Caption.Id }));
+                    trackEvents.Add((nameof(ITrack.CaptionsRemoved), args));
+                }
                 if (_captions.Count == 0 && _shown.Count > 0)
                 {
                     _shown.Clear();
                     Reported?.Invoke(nameof(ICaptionsGate.ClearAllCaptions), EventArgs.Empty);
                 }
-                foreach (var removed in _shown.Where(s => Find(s.Caption.Id) == null).ToList())
+                foreach (var caption in removed.Where(_shown.Contains))
                 {
-                    _shown.Remove(removed);
-                    Reported?.Invoke(nameof(ICaptionsGate.CaptionRemoved), new CaptionUIEventArgs { CaptionKeyframeId = removed.Caption.Id });
+                    _shown.Remove(caption);
+                    Reported?.Invoke(nameof(ICaptionsGate.CaptionRemoved), new CaptionUIEventArgs { CaptionKeyframeId = caption.Caption.Id });
                 }
                 for (var i = 0; i < _captions.Count; i++)
                 {
@@ -368,6 +441,7 @@ namespace Editor
                             CaptionableMediaId = _mediaId, CaptionKeyframeId = caption.Id, RichText = caption.Text, SplitIndex = SplitIndex(caption.Text),
                             Frame = caption.Start, EndFrame = end, FullDuration = caption.Duration, Index = i
                         });
+                        trackEvents.Add((nameof(ITrack.CaptionAdded), TrackCaption(caption)));
                         continue;
                     }
                     var shown = _shown[index];
@@ -376,7 +450,12 @@ namespace Editor
                     if (index != i)
                         Reported?.Invoke(nameof(ICaptionsGate.CaptionIndexChanged), new CaptionIndexChangedUIEventArgs { CaptionKeyframeId = caption.Id, Index = i });
                     if (shown.Caption.Text != caption.Text)
+                    {
                         Reported?.Invoke(nameof(ICaptionsGate.CaptionTextChanged), new CaptionTextChangedUIEventArgs { CaptionKeyframeId = caption.Id, RichText = caption.Text, SplitIndex = SplitIndex(caption.Text) });
+                        trackEvents.Add((nameof(ITrack.CaptionKeyframeChanged), new CaptionKeyframeChangedEventArgs { MediaId = _mediaId, KeyframeId = caption.Id, Text = caption.Text.Text }));
+                    }
+                    if (shown.Caption.Start != caption.Start)
+                        trackEvents.Add((nameof(ITrack.CaptionKeyframeMoved), new CaptionKeyframeMovedEventArgs { MediaId = _mediaId, KeyframeId = caption.Id, Time = caption.Start }));
                     if ((shown.Caption.Start, shown.Caption.Duration, shown.End) != (caption.Start, caption.Duration, end))
                         Reported?.Invoke(nameof(ICaptionsGate.CaptionTimeChanged), new CaptionTimeChangedUIEventArgs { CaptionKeyframeId = caption.Id, Frame = caption.Start, EndFrame = end, FullDuration = caption.Duration });
                 }
@@ -386,6 +465,7 @@ namespace Editor
                     _shownAddAfterId = addAfterId;
                     Reported?.Invoke(nameof(ICaptionsGate.CaptionAddAfterChanged), new CaptionUIEventArgs { CaptionKeyframeId = addAfterId });
                 }
+                trackEvents.ForEach(e => _mediaBin.Reported?.Invoke(e.EventName, e.Args));
             }
             finally
             {

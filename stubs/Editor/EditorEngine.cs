@@ -60,7 +60,8 @@ namespace Editor
             AssetLibrary.SelectedMedia = () => Selection.SelectedTimelineMedia().Where(MediaBin.TimelineMedia.ContainsKey).ToDictionary(m => m, m => MediaBin.TimelineMedia[m]);
             TrackGate = new TrackGate(Selection, MediaBin) { CrashHandler = CrashHandler };
             TimelineGate = new TimelineGate(Selection, MediaBin) { PropertiesPanel = PropertiesPanel, LockedTracks = TrackGate.LockedTracks };
-            _captionsEngine = new CaptionsEngine(TimelineGate) { NextId = Mixer.NextId, Reported = (eventName, e) => { if (_captions != null) GateProxy.Raise(_captions, eventName, e); } };
+            _captionsEngine = new CaptionsEngine(TimelineGate, MediaBin) { NextId = Mixer.NextId, MixerId = () => MainMixerId, Reported = (eventName, e) => { if (_captions != null) GateProxy.Raise(_captions, eventName, e); } };
+            MediaBin.CaptionMediaRemoved = _captionsEngine.MediaRemoved;
             PropertiesPanel.Timeline = TimelineGate;
             PropertiesPanel.Dimensions = () => ((int)EditingDimensionsDlgGate.GetCurrentDimensions().Width, (int)EditingDimensionsDlgGate.GetCurrentDimensions().Height);
             TimelineGate.Reported = (eventName, e) =>

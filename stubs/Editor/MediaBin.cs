@@ -2,12 +2,15 @@
 // media placed on the timeline from them (a media id each, on a track of the mixer, with a start and a
 // duration), and reads nothing from them but their extension (video, audio or image), so each media
 // lasts the same; the callouts the timeline gate places (no file of the bin: a type and a file each),
-// moved, duplicated and removed as the other media; and the transitions on the tracks (an id each, a
-// second long, at a media's start or end, one a side; moved and taken off with their media). Each
-// change is reported as the engine does: the bin's items through the media bin gate's UpdateBinItems,
-// the media and transitions placed on or taken off, media moved between tracks or in time, and each
-// transition's media, start and values (TransitionChanged) through the track gate's events, and the
-// timeline's new duration through the timeline gate's.
+// moved, duplicated and removed as the other media; the caption media the captions gate places (its
+// captions' media, reported as a caption media from the timeline's start, where it stays, to its last
+// caption's end; moved between tracks and removed as the other media, its removal told to the captions
+// gate first); and the transitions on the tracks (an id each, a second long, at a media's start or
+// end, one a side; moved and taken off with their media). Each change is reported as the engine
+// does: the bin's items through the media bin gate's UpdateBinItems, the media and transitions placed
+// on or taken off, media moved between tracks or in time (or lengthened), and each transition's media,
+// start and values (TransitionChanged) through the track gate's events, and the timeline's new
+// duration through the timeline gate's.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -62,14 +65,30 @@ namespace Editor
         public Dictionary<ObjectId, long> MediaStarts { get; } = new Dictionary<ObjectId, long>();
 
         /// <summary>
+        /// The caption media on the timeline, which the captions gate keeps the captions on: each one's
+        /// length, by media id.
+        /// </summary>
+        public Dictionary<ObjectId, long> CaptionMedia { get; } = new Dictionary<ObjectId, long>();
+
+        /// <summary>
+        /// Told of a caption media being taken off the timeline, before its removal is reported.
+        /// </summary>
+        public Action<ObjectId> CaptionMediaRemoved { get; set; }
+
+        /// <summary>
+        /// A caption media lasts as long as it is told, any other media five seconds.
+        /// </summary>
+        public long DurationOf(ObjectId mediaId) => CaptionMedia.GetValueOrDefault(mediaId, MediaDuration);
+
+        /// <summary>
         /// The end of what the track holds (0 for an empty track).
         /// </summary>
-        public long EndOfTrack(ObjectId trackId) => MediaTracks.Where(m => m.Value == trackId).Select(m => MediaStarts[m.Key] + MediaDuration).DefaultIfEmpty(0).Max();
+        public long EndOfTrack(ObjectId trackId) => MediaTracks.Where(m => m.Value == trackId).Select(m => MediaStarts[m.Key] + DurationOf(m.Key)).DefaultIfEmpty(0).Max();
 
         /// <summary>
         /// The timeline lasts until the end of its last media.
         /// </summary>
-        public long Duration => MediaStarts.Values.Select(s => s + MediaDuration).DefaultIfEmpty(0).Max();
+        public long Duration => MediaStarts.Select(m => m.Value + DurationOf(m.Key)).DefaultIfEmpty(0).Max();
 
         private void ReportDuration() => Reported?.Invoke(nameof(WPFCommonFiles.Interfaces.ITimeline.TimelineDurationChanged), new TimelineDurationEventArgs { Duration = Duration });
 
@@ -168,6 +187,32 @@ namespace Editor
         }
 
         /// <summary>
+        /// Places the captions gate's caption media on the track, from the timeline's start.
+        /// </summary>
+        public void PlaceCaptionMedia(ObjectId trackId, ObjectId mediaId, long duration)
+        {
+            MediaTracks[mediaId] = trackId;
+            MediaStarts[mediaId] = 0;
+            CaptionMedia[mediaId] = duration;
+            Reported?.Invoke(nameof(WPFCommonFiles.Interfaces.ITrack.MediaAddedToTrack), new MediaAddedToTrackEventArgs
+            {
+                TrackId = trackId, MediaId = mediaId, DisplayName = CaptionMediaName, MediaType = MediaTypes.Caption, IsOnline = true, Duration = duration, Stretch = 1
+            });
+            ReportDuration();
+        }
+
+        private const string CaptionMediaName = "Captions";
+
+        public void SetCaptionMediaDuration(ObjectId mediaId, long duration)
+        {
+            if (CaptionMedia[mediaId] == duration)
+                return;
+            CaptionMedia[mediaId] = duration;
+            ReportChanged(mediaId);
+            ReportDuration();
+        }
+
+        /// <summary>
         /// The transitions on the tracks, by id, each as last reported: its track, the media it joins
         /// (the one it ends as the left media, the one it starts as the right media), name, start and length.
         /// </summary>
@@ -207,7 +252,7 @@ namespace Editor
             Reported?.Invoke(nameof(WPFCommonFiles.Interfaces.ITrack.TransitionChanged), transition);
         }
 
-        private long TransitionStart(ObjectId mediaId, bool atEnd) => MediaStarts[mediaId] + (atEnd ? MediaDuration - TransitionDuration : 0);
+        private long TransitionStart(ObjectId mediaId, bool atEnd) => MediaStarts[mediaId] + (atEnd ? DurationOf(mediaId) - TransitionDuration : 0);
 
         /// <summary>
         /// Takes the media and transitions off the timeline, the transitions joined to a media before
@@ -218,15 +263,19 @@ namespace Editor
             RemoveTransitions(TransitionsOf(mediaIds.ToList()));
             foreach (var mediaId in mediaIds.Where(MediaTracks.ContainsKey).ToList())
             {
+                var duration = DurationOf(mediaId);
+                if (CaptionMedia.ContainsKey(mediaId))
+                    CaptionMediaRemoved?.Invoke(mediaId);
                 TimelineMedia.Remove(mediaId);
                 Callouts.Remove(mediaId);
+                CaptionMedia.Remove(mediaId);
                 MediaTracks.Remove(mediaId, out var trackId);
                 MediaStarts.Remove(mediaId, out var start);
                 Reported?.Invoke(nameof(WPFCommonFiles.Interfaces.ITrack.MediaRemovedFromTrack), new MediaRemovedFromTrackEventArgs { TrackId = trackId, MediaId = mediaId });
                 if (ripple)
                 {
                     foreach (var later in MediaTracks.Where(m => m.Value == trackId && MediaStarts[m.Key] > start).Select(m => m.Key).ToList())
-                        SetStart(later, MediaStarts[later] - MediaDuration);
+                        SetStart(later, MediaStarts[later] - duration);
                 }
             }
             ReportDuration();
@@ -243,7 +292,8 @@ namespace Editor
 
         /// <summary>
         /// Moves the media to a track (its own or another) and a start, which is not before the
-        /// timeline's start; the transitions joined to it follow it, reported at its ends.
+        /// timeline's start (a caption media stays there, as its captions' times count from it); the
+        /// transitions joined to it follow it, reported at its ends.
         /// </summary>
         public void MoveMedia(ObjectId mediaId, ObjectId toTrackId, long start)
         {
@@ -261,20 +311,25 @@ namespace Editor
 
         private void SetStart(ObjectId mediaId, long start)
         {
-            if (MediaStarts[mediaId] == start)
+            if (MediaStarts[mediaId] == start || CaptionMedia.ContainsKey(mediaId))
                 return;
             MediaStarts[mediaId] = start;
-            var isCallout = Callouts.TryGetValue(mediaId, out var callout);
-            Reported?.Invoke(nameof(WPFCommonFiles.Interfaces.ITrack.MediaChangedOnTrack), new MediaChangedOnTrackEventArgs
-            {
-                TrackId = MediaTracks[mediaId], MediaId = mediaId, StartTimeOnTrack = start, Duration = MediaDuration, Stretch = 1,
-                DisplayName = isCallout ? callout.Type : Path.GetFileName(TimelineMedia[mediaId]), IsOnline = isCallout || File.Exists(TimelineMedia[mediaId])
-            });
+            ReportChanged(mediaId);
             foreach (var transition in TransitionsOf(new[] { mediaId }).Select(t => Transitions[t]))
             {
                 transition.StartTime = TransitionStart(mediaId, transition.LeftMediaId == mediaId);
                 Reported?.Invoke(nameof(WPFCommonFiles.Interfaces.ITrack.TransitionChanged), transition);
             }
+        }
+
+        private void ReportChanged(ObjectId mediaId)
+        {
+            var hasFile = TimelineMedia.TryGetValue(mediaId, out var file);
+            Reported?.Invoke(nameof(WPFCommonFiles.Interfaces.ITrack.MediaChangedOnTrack), new MediaChangedOnTrackEventArgs
+            {
+                TrackId = MediaTracks[mediaId], MediaId = mediaId, StartTimeOnTrack = MediaStarts[mediaId], Duration = DurationOf(mediaId), Stretch = 1,
+                DisplayName = hasFile ? Path.GetFileName(file) : Callouts.TryGetValue(mediaId, out var callout) ? callout.Type : CaptionMediaName, IsOnline = !hasFile || File.Exists(file)
+            });
         }
 
         /// <summary>

@@ -84,7 +84,7 @@ namespace Editor
         /// Whether a media on the track lies where one starting at the time would.
         /// </summary>
         private bool IsTaken(ObjectId trackId, long start) =>
-            _mediaBin.MediaTracks.Any(m => m.Value == trackId && _mediaBin.MediaStarts[m.Key] < start + MediaBin.MediaDuration && start < _mediaBin.MediaStarts[m.Key] + MediaBin.MediaDuration);
+            _mediaBin.MediaTracks.Any(m => m.Value == trackId && _mediaBin.MediaStarts[m.Key] < start + MediaBin.MediaDuration && start < _mediaBin.MediaStarts[m.Key] + _mediaBin.DurationOf(m.Key));
 
         /// <summary>
         /// The volume is the gain of the selected media with audio, which the properties gate keeps.

@@ -6,7 +6,8 @@
 // selected time range and the markers and quizzes added and not yet removed (moved by a drag, renamed
 // and removed, each reported, a removed one leaving the selection; a quiz dragged on its media is
 // reported moved when the drag ends), moves the media dragged and removes or duplicates the media
-// selected (callouts too; a remove takes the transitions selected with them), snaps a drag to the
+// selected (callouts too; a remove takes the transitions selected with them; the caption media is not
+// duplicated, and a drag moves it between tracks only), snaps a drag to the
 // other media's starts and ends within the snap radius, and moves the media at or after the playhead on
 // unlocked tracks with the playhead's ripple drag; both hand the media, markers and effects selected to
 // the engine's selection, and the track gate reports an exception the editor caught through the
@@ -215,9 +216,10 @@ namespace Editor
         }
 
         /// <summary>
-        /// A copy of each selected media (a callout too) goes on its track, after what the track holds.
+        /// A copy of each selected media (a callout too) goes on its track, after what the track holds;
+        /// the project's captions lie on one caption media, which is not copied.
         /// </summary>
-        public void DuplicateMedia() => _selection.GetSelectedMedia().Where(_mediaBin.MediaTracks.ContainsKey).ToList().ForEach(m =>
+        public void DuplicateMedia() => _selection.GetSelectedMedia().Where(m => _mediaBin.MediaTracks.ContainsKey(m) && !_mediaBin.CaptionMedia.ContainsKey(m)).ToList().ForEach(m =>
         {
             if (_mediaBin.Callouts.TryGetValue(m, out var callout))
                 _mediaBin.PlaceCallout(_mediaBin.MediaTracks[m], callout);
@@ -228,7 +230,7 @@ namespace Editor
         /// <summary>
         /// Whether a media lies in the selected time range.
         /// </summary>
-        public bool IsAnythingInPlayheadSelection() => _mediaBin.MediaStarts.Values.Any(s => s < SelectionEndTime && s + MediaBin.MediaDuration > SelectionStartTime);
+        public bool IsAnythingInPlayheadSelection() => _mediaBin.MediaStarts.Any(m => m.Value < SelectionEndTime && m.Value + _mediaBin.DurationOf(m.Key) > SelectionStartTime);
 
         public bool IsDynamicCaptionVisualizerCallout(ObjectId mediaId) => false;
 
@@ -269,13 +271,14 @@ namespace Editor
                 return Enumerable.Empty<SnapContext>();
             var start = _mediaBin.MediaStarts.GetValueOrDefault(_dragMediaId);
             var starts = SnapPoints(_dragTime).Select(p => { p.Offset = p.GlobalTime - start; return p; });
-            var ends = SnapPoints(_dragTime + MediaBin.MediaDuration).Select(p => { p.Offset = p.GlobalTime - MediaBin.MediaDuration - start; return p; });
+            var duration = _mediaBin.DurationOf(_dragMediaId);
+            var ends = SnapPoints(_dragTime + duration).Select(p => { p.Offset = p.GlobalTime - duration - start; return p; });
             return starts.Concat(ends).OrderBy(p => Math.Abs(p.Offset - (_dragTime - start))).ToList();
         }
 
         private IEnumerable<SnapContext> SnapPoints(long time) => _mediaBin.MediaStarts
             .Where(m => _dragged?.Contains(m.Key) != true)
-            .SelectMany(m => new[] { m.Value, m.Value + MediaBin.MediaDuration }.Select(edge => new SnapContext { GlobalTime = edge, MediaId = m.Key, TrackId = _mediaBin.MediaTracks.GetValueOrDefault(m.Key) }))
+            .SelectMany(m => new[] { m.Value, m.Value + _mediaBin.DurationOf(m.Key) }.Select(edge => new SnapContext { GlobalTime = edge, MediaId = m.Key, TrackId = _mediaBin.MediaTracks.GetValueOrDefault(m.Key) }))
             .Where(p => Math.Abs(p.GlobalTime - time) <= _snapRadius)
             .OrderBy(p => Math.Abs(p.GlobalTime - time));
 
