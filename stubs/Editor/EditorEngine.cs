@@ -57,9 +57,11 @@ namespace Editor
                     GateProxy.Raise(_properties, eventName, e);
             };
             AssetLibrary.AddToTimeline = files => MediaBin.AddMediaToTimeline(MainMixerId, files);
+            AssetLibrary.SelectedMedia = () => Selection.SelectedTimelineMedia().Where(MediaBin.TimelineMedia.ContainsKey).ToDictionary(m => m, m => MediaBin.TimelineMedia[m]);
             TrackGate = new TrackGate(Selection, MediaBin) { CrashHandler = CrashHandler };
             TimelineGate = new TimelineGate(Selection, MediaBin) { PropertiesPanel = PropertiesPanel, LockedTracks = TrackGate.LockedTracks };
-            _captionsEngine = new CaptionsEngine(TimelineGate) { NextId = Mixer.NextId, Reported = (eventName, e) => { if (_captions != null) GateProxy.Raise(_captions, eventName, e); } };
+            _captionsEngine = new CaptionsEngine(TimelineGate, MediaBin) { NextId = Mixer.NextId, MixerId = () => MainMixerId, Reported = (eventName, e) => { if (_captions != null) GateProxy.Raise(_captions, eventName, e); } };
+            MediaBin.CaptionMediaRemoved = _captionsEngine.MediaRemoved;
             PropertiesPanel.Timeline = TimelineGate;
             PropertiesPanel.Dimensions = () => ((int)EditingDimensionsDlgGate.GetCurrentDimensions().Width, (int)EditingDimensionsDlgGate.GetCurrentDimensions().Height);
             TimelineGate.Reported = (eventName, e) =>
@@ -629,7 +631,7 @@ namespace Editor
 
         public IProjectCompatibilityGate GetProjectCompatibilityGate() => _projectCompatibility ??= GateProxy.Create<IProjectCompatibilityGate>(new ProjectCompatibility());
 
-        public IProjectGate GetProjectGate() => _project ??= GateProxy.Create<IProjectGate>(new ProjectGate());
+        public IProjectGate GetProjectGate() => _project ??= GateProxy.Create<IProjectGate>(new ProjectGate(EditingDimensionsDlgGate));
 
         public InteropDependencies.AudiateIntegration.IAudiateIntegrationGate GetAudiateIntegrationGate() => _audiateIntegration ??= GateProxy.Create<InteropDependencies.AudiateIntegration.IAudiateIntegrationGate>(new AudiateIntegration());
 
