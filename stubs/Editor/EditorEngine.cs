@@ -215,7 +215,7 @@ namespace Editor
 
         private InteropDependencies.Production.IPostProductionGate _postProduction;
 
-        public InteropDependencies.Project.IProjectInfoGate ProjectInfoGate => _projectInfo ??= GateProxy.Create<InteropDependencies.Project.IProjectInfoGate>(new ProjectInfo(MediaBin, TimelineGate));
+        public InteropDependencies.Project.IProjectInfoGate ProjectInfoGate => _projectInfo ??= GateProxy.Create<InteropDependencies.Project.IProjectInfoGate>(new ProjectInfo(MediaBin, TimelineGate, _captionsEngine));
 
         private InteropDependencies.Project.IProjectInfoGate _projectInfo;
 

@@ -119,7 +119,7 @@ namespace Editor
 
     /// <summary>
     /// What the project info gate answers of the project open: it holds media, and the markers and
-    /// quizzes put on the timeline, so no captions, hotspots or text; the timeline ends where its last
+    /// quizzes put on the timeline and the captions the captions gate keeps, so no hotspots or text; the timeline ends where its last
     /// media ends (the media bin's times; no track is kept hidden or muted). The stand-in reads nothing
     /// from the media, so media on the timeline is taken to have audio where it lies, as the
     /// production's own provider takes a source it cannot tell of. The stand-in renders no captions,
@@ -129,11 +129,13 @@ namespace Editor
     {
         private readonly MediaBin _mediaBin;
         private readonly TimelineGate _timelineGate;
+        private readonly CaptionsEngine _captions;
 
-        public ProjectInfo(MediaBin mediaBin, TimelineGate timelineGate)
+        public ProjectInfo(MediaBin mediaBin, TimelineGate timelineGate, CaptionsEngine captions)
         {
             _mediaBin = mediaBin;
             _timelineGate = timelineGate;
+            _captions = captions;
         }
 
         public bool HasAudio() => _mediaBin.TimelineMedia.Count > 0;
@@ -141,7 +143,7 @@ namespace Editor
         public bool HasAudioInRange(long startTime, long endTime) =>
             _mediaBin.TimelineMedia.Keys.Any(m => _mediaBin.MediaStarts[m] < endTime && _mediaBin.MediaStarts[m] + MediaBin.MediaDuration > startTime);
 
-        public bool HasCaptions() => false;
+        public bool HasCaptions() => _captions.HasCaptions();
 
         public int GetProductionCaptionBarHeight(int width, int height) => 0;
 
