@@ -132,6 +132,10 @@ namespace Editor
             _addAfterId = caption.Id;
             _mediaSelected = true;
             Report();
+            // A caption added after another starts where that one ends: the playhead goes there, so the
+            // timeline's caption at the playhead, which the panel selects, is the new one.
+            if (caption.Start != _timeline.PlayheadTime)
+                _timeline.SetPlayheadTime(caption.Start);
             ReportSelection(caption.Id, CaptionSelectionUpdateType.MediaChange);
         }
 
