@@ -65,6 +65,11 @@ namespace Editor
         public Dictionary<ObjectId, long> MediaStarts { get; } = new Dictionary<ObjectId, long>();
 
         /// <summary>
+        /// The audio points added to media on the timeline: each one's offsets from its media's start, by media id.
+        /// </summary>
+        public Dictionary<ObjectId, List<long>> AudioPoints { get; } = new Dictionary<ObjectId, List<long>>();
+
+        /// <summary>
         /// The caption media on the timeline, which the captions gate keeps the captions on: each one's
         /// length, by media id.
         /// </summary>
@@ -271,6 +276,7 @@ namespace Editor
                 CaptionMedia.Remove(mediaId);
                 MediaTracks.Remove(mediaId, out var trackId);
                 MediaStarts.Remove(mediaId, out var start);
+                AudioPoints.Remove(mediaId);
                 Reported?.Invoke(nameof(WPFCommonFiles.Interfaces.ITrack.MediaRemovedFromTrack), new MediaRemovedFromTrackEventArgs { TrackId = trackId, MediaId = mediaId });
                 if (ripple)
                 {

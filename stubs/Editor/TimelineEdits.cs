@@ -4,10 +4,10 @@
 // playhead with those offsets, on their own tracks where those are the active mixer's and free there, else
 // on a new track above the mixer's tracks (each reported added, as the media bin does); the volume of the
 // selected media with audio, the visual properties of the one media selected and the effects on it are
-// set, copied and pasted through the properties gate, which keeps them (PropertiesPanel.cs). The stand-in
-// keeps no audio points, stitches or placeholders, lengthens no media (each lasts five seconds) and reads
-// no audio stream from a video (reported as video alone), so no audio point is added or removed, no stitch
-// removed, no placeholder added or put in a media's place, no frame extended and no audio unlinked; it
+// set, copied and pasted through the properties gate, which keeps them (PropertiesPanel.cs); the audio points
+// added to a media are kept by the media bin, and removed from the selected media or the playhead selection.
+// The stand-in keeps no stitches or placeholders, lengthens no media (each lasts five seconds) and reads
+// no audio stream from a video (reported as video alone), so no stitch is removed, no placeholder added or put in a media's place, no frame extended and no audio unlinked; it
 // plays nothing, so it changes no playback speed, and a pause stops what it was told to play.
 using System.Collections.Generic;
 using System.Linq;
@@ -110,9 +110,22 @@ namespace Editor
         public List<ObjectId> PasteEffects() => PropertiesPanel.PasteEffects();
 
         /// <summary>
-        /// The stand-in keeps no audio points, so there are none to remove.
+        /// The audio points removed: those of the selected media, or those that lie in the playhead selection.
         /// </summary>
-        public bool CanRemoveAllAudioPoints(bool usePlayheadSelection) => false;
+        private List<(ObjectId Media, long Offset)> AudioPointsToRemove(bool usePlayheadSelection) =>
+            _mediaBin.AudioPoints.SelectMany(p => p.Value.Select(offset => (Media: p.Key, Offset: offset)))
+                .Where(p => usePlayheadSelection
+                    ? _mediaBin.MediaStarts.TryGetValue(p.Media, out var start) && start + p.Offset >= SelectionStartTime && start + p.Offset <= SelectionEndTime
+                    : _selection.SelectedTimelineMedia().Contains(p.Media))
+                .ToList();
+
+        public bool CanRemoveAllAudioPoints(bool usePlayheadSelection) => AudioPointsToRemove(usePlayheadSelection).Count > 0;
+
+        public void RemoveAllAudioPoints(bool usePlayheadSelection)
+        {
+            foreach (var (media, offset) in AudioPointsToRemove(usePlayheadSelection))
+                _mediaBin.AudioPoints[media].Remove(offset);
+        }
 
         /// <summary>
         /// The stand-in makes no placeholders (SmallGates.cs): none is added, and no media is replaced by one.
@@ -147,10 +160,16 @@ namespace Editor
         }
 
         /// <summary>
-        /// The stand-in keeps no keyframes (audio points among them), so none is added.
+        /// An audio point is kept on its media, once at each offset; the stand-in keeps no other keyframes.
         /// </summary>
         public void AddDoubleKeyframeToMedia(ObjectId mediaId, AnimationType type, long offset)
         {
+            if (type != AnimationType.Audio || !_mediaBin.MediaStarts.ContainsKey(mediaId))
+                return;
+            if (!_mediaBin.AudioPoints.TryGetValue(mediaId, out var points))
+                _mediaBin.AudioPoints[mediaId] = points = new List<long>();
+            if (!points.Contains(offset))
+                points.Add(offset);
         }
     }
 
