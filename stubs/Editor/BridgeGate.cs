@@ -2,8 +2,9 @@
 // given (a recording, or a screen and camera pair) and keeps them, their size, the effects toggled,
 // the filter applied (a filter file the editor lists; no thumbnail is drawn) and whether it plays;
 // adding the project to the editor places its media on the timeline. The engine's rendering
-// work is not done: no layouts, looks or backgrounds are offered and no frame or preview is
-// drawn; no media length is read (a project lasts the stand-in's media length).
+// work is not done: no layouts, looks or backgrounds are offered and no media is drawn (a project
+// frame asked for is a plain black one of the size asked, as no background is set); no media
+// length is read (a project lasts the stand-in's media length).
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -75,6 +76,12 @@ namespace Editor
         public Size GetBridgeDimensions() => _size;
 
         public void SetSize(Size size) => _size = size;
+
+        /// <summary>
+        /// The stand-in renders no media and sets no background, so the project's frame is a black one
+        /// of the size asked.
+        /// </summary>
+        public System.Windows.Media.Imaging.BitmapSource GetProjectFrame(double width, double height) => ProjectGate.PlainFrame(width, height, 0, 0, 0);
 
         public bool HasAudio() => _media.Any(f => _mediaBin.TypeOf(f) != MediaTypes.Image);
 

@@ -412,6 +412,12 @@ namespace Editor
         public bool CanProduceTimeline() => MediaBin.TimelineMedia.Count > 0;
 
         /// <summary>
+        /// No media lies on the main timeline's tracks: no media of a file, no callout and no caption
+        /// media (which stays on its track when its captions are all deleted, and still lasts).
+        /// </summary>
+        public bool IsTimelineEmpty() => !MediaBin.MediaTracks.Values.Any(Mixer.TracksOf(MainMixerId).Contains);
+
+        /// <summary>
         /// The engine's own fonts: the stand-in renders no text and lists none, so the editor lists the installed fonts.
         /// </summary>
         public List<string> GetUnmanagedFontFamilies() => new List<string>();

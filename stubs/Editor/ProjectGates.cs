@@ -63,6 +63,14 @@ namespace Editor
         {
             int r = 0, g = 0, b = 0;
             _dimensions.GetBackgroundColor(ref r, ref g, ref b);
+            return PlainFrame(width, height, r, g, b);
+        }
+
+        /// <summary>
+        /// A Bgr32 frame of the size asked (at least a pixel each way), every pixel of the color given.
+        /// </summary>
+        public static System.Windows.Media.Imaging.BitmapSource PlainFrame(double width, double height, int r, int g, int b)
+        {
             var (w, h) = (Math.Max(1, (int)width), Math.Max(1, (int)height));
             var pixels = Enumerable.Repeat(new[] { (byte)b, (byte)g, (byte)r, (byte)0 }, w * h).SelectMany(p => p).ToArray();
             return System.Windows.Media.Imaging.BitmapSource.Create(w, h, 96, 96, System.Windows.Media.PixelFormats.Bgr32, null, pixels, w * 4);
