@@ -128,6 +128,7 @@ namespace WPFCamtasia.ViewModel
         {
             _toolSwitcher.ActiveToolChanged += OnActiveToolChanged;
             _toolSwitcher.OnShowToolMode += OnShowToolMode;
+            _toolSwitcher.EndCurrentToolRequested += OnEndCurrentToolRequested;
             foreach (var generator in _defaultGeneratorsFactory.CreateAll().Where(g => g.ShouldRestoreAll()))
                 generator.GenerateDefault();
             foreach (var category in Enum.GetValues<ToolPanelCategory>().Where(c => c != ToolPanelCategory.None))
@@ -157,6 +158,7 @@ namespace WPFCamtasia.ViewModel
         {
             _toolSwitcher.ActiveToolChanged -= OnActiveToolChanged;
             _toolSwitcher.OnShowToolMode -= OnShowToolMode;
+            _toolSwitcher.EndCurrentToolRequested -= OnEndCurrentToolRequested;
             TransitionsVM.CleanUp();
         }
 
@@ -174,6 +176,16 @@ namespace WPFCamtasia.ViewModel
             var tool = Tools.FirstOrDefault(t => t.ToolMode == e.ToolModeToShow);
             if (tool != null)
                 _toolSwitcher.SetCurrentTool(tool);
+        }
+
+        /// <summary>
+        /// Ending the current tool (before a tool switch, an import, a project load, the recorder's
+        /// launch or an export) stops the voice narration's recording when voice narration is that tool.
+        /// </summary>
+        private void OnEndCurrentToolRequested(object sender, EventArgs e)
+        {
+            if (_toolSwitcher.IsToolActive(ToolMode.VoiceNarration) && NarrationVM.IsRecording)
+                NarrationVM.StopRecording();
         }
 
         private void OnActiveToolChanged(object sender, ToolChangeEventArgs e)

@@ -13,6 +13,7 @@ namespace WPFCamtasia.VoiceNarration
         ICommand GenerateScriptCommand { get; }
         event EventHandler NarrationProcessStarted;
         event EventHandler NarrationProcessEnded;
+        bool IsRecording { get; }
 
         /// <summary>
         /// Check this before ToggleIsRecordingCommand runs.
