@@ -37,6 +37,7 @@ namespace WPFCamtasia.OldMediaBin
 		private readonly IProxySourceGate _proxySourceGate;
 		private readonly IFrameGrabberManager _frameGrabberManager;
 		private readonly ITimelineTabContainerViewModel _timelineTabContainerViewModel;
+		private readonly ITimelineCommandProvider _timelineCommandProvider;
 		public IFeatureSwitchAppContext FeatureSwitchAppContext { get; }
 		private readonly IToolSwitcher _toolSwitcher;
 		private readonly ShowGoogleDriveImportDialogFunction _showGoogleDriveImportDialogFunction;
@@ -83,7 +84,7 @@ namespace WPFCamtasia.OldMediaBin
 			IFeatureSwitchAppContext featureSwitchAppContext, IToolSwitcher toolSwitcher, Action<List<string>> createAssetFromFilesFunction,
 			ShowGoogleDriveImportDialogFunction showGoogleDriveImportDialogFunction,
 			IEditingAnalyticsEventTracker editingAnalyticsEventTracker, IProxySourceGate proxySourceGate, IFrameGrabberManager frameGrabberManager,
-			ITimelineTabContainerViewModel timelineTabContainerViewModel)
+			ITimelineTabContainerViewModel timelineTabContainerViewModel, ITimelineCommandProvider timelineCommandProvider)
 			: base(editingAnalyticsEventTracker)
 		{
 			_proxySourceGate = proxySourceGate;
@@ -96,6 +97,7 @@ namespace WPFCamtasia.OldMediaBin
 			_createAssetFromFilesFunction = createAssetFromFilesFunction ?? throw new ArgumentNullException(nameof(createAssetFromFilesFunction));
 			_toolSwitcher = toolSwitcher ?? throw new ArgumentNullException(nameof(toolSwitcher));
 			_showGoogleDriveImportDialogFunction = showGoogleDriveImportDialogFunction ?? throw new ArgumentNullException(nameof(showGoogleDriveImportDialogFunction));
+			_timelineCommandProvider = timelineCommandProvider ?? throw new ArgumentNullException(nameof(timelineCommandProvider));
 			MainWindowCommandProvider = mainWindowCommandProvider;
 			Config = config;
 			EnabledState = enabledState;
@@ -109,6 +111,7 @@ namespace WPFCamtasia.OldMediaBin
 				_mediaBinGate.UpdateBinItems += UpdateBinItemHandler;
 				_mediaBinGate.BinThumbLoaded += BinThumbLoadedHandler;
 			}
+			_timelineCommandProvider.SelectInMediaBinClicked += SelectInMediaBinHandler;
 
 			// Runs last because it reads Config, which is assigned above.
 			LoadSettings();
@@ -121,11 +124,15 @@ namespace WPFCamtasia.OldMediaBin
 		}
 
 		/// <summary>
-		/// Detaches from the gate's events so the gate no longer holds a reference to this view
-		/// model.
+		/// Detaches from the gate's and the timeline command provider's events so neither holds a
+		/// reference to this view model any longer.
 		/// </summary>
 		protected virtual void Dispose(bool disposing)
 		{
+			if (disposing)
+			{
+				_timelineCommandProvider.SelectInMediaBinClicked -= SelectInMediaBinHandler;
+			}
 			if (disposing && _mediaBinGate != null)
 			{
 				_mediaBinGate.UpdateBinItems -= UpdateBinItemHandler;
@@ -876,6 +883,20 @@ namespace WPFCamtasia.OldMediaBin
 			{
 				item.IsSelected = unusedPaths.Contains(item.ItemPath);
 			}
+		}
+
+		/// <summary>
+		/// The timeline's find in media bin: selects exactly the items of the selected media's files
+		/// (media without a file are skipped) and shows the media bin.
+		/// </summary>
+		private void SelectInMediaBinHandler(object sender, SelectInMediaBinEventArgs args)
+		{
+			var paths = new HashSet<string>(args.filenames.Where(f => !string.IsNullOrEmpty(f)), StringComparer.OrdinalIgnoreCase);
+			foreach (var item in Items)
+			{
+				item.IsSelected = paths.Contains(item.ItemPath);
+			}
+			_toolSwitcher.ShowToolMode(ToolMode.MediaBin, ToolModeChangeRequest.UserDirectlyChangingToolMode);
 		}
 		#endregion
 
