@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using InteropDependencies;
+using Prism.Events;
 using IEditorInterop = WPFCommonFiles.Interfaces.IEditorInterop;
 using InteropDependencies.Analytics;
 using InteropDependencies.AssetService;
@@ -13,18 +14,21 @@ using WPFCamtasia.Packaging;
 using WPFCamtasia.Project;
 using WPFCommonFiles.Analytics;
 using WPFCommonFiles.AssetService;
+using WPFCommonFiles.Bridge;
 using WPFCommonFiles.CustomControls;
 using WPFCommonFiles.LUTs;
 using WPFCommonFiles.MediaBin;
 using WPFCommonFiles.Mediators;
 using WPFCommonFiles.Project;
 using WPFSharedFiles.Services;
+using WPFTimeline.Mediators;
 using WPFTimeline.ViewModel.TimelineViewModel;
 
 namespace WPFCamtasia.DragState
 {
     /// <summary>
-    /// Handles drops from the native editor. The constructor subscribes to editor events, and
+    /// Handles drops from the native editor, and the requests (from the command line and the
+    /// bridge) to put a file on an empty timeline. The constructor subscribes to these events, and
     /// CleanUp must be called to remove them.
     /// </summary>
     public class DroppedContentHandler : IDroppedContentHandler
@@ -43,6 +47,8 @@ namespace WPFCamtasia.DragState
         private readonly IPackageImporter _packageImporter;
         private readonly IAssetServiceImporter _assetServiceImporter;
         private readonly ILibzipMediator _libzipMediator;
+        private readonly ITimelineMediaMediator _timelineMediaMediator;
+        private readonly IEventAggregator _eventAggregator;
 
         public DroppedContentHandler(IEditorInterop editorInterop,
             IDispatcherService dispatcherService,
@@ -57,7 +63,9 @@ namespace WPFCamtasia.DragState
             IPackageImporter packageImporter,
             ILUTFileImporter lutFileImporter,
             IAssetServiceImporter assetServiceImporter,
-            ILibzipMediator libzipMediator)
+            ILibzipMediator libzipMediator,
+            ITimelineMediaMediator timelineMediaMediator,
+            IEventAggregator eventAggregator)
 
         {
             _editorInterop = editorInterop ?? throw new ArgumentNullException(nameof(editorInterop));
@@ -74,10 +82,14 @@ namespace WPFCamtasia.DragState
             _lutFileImporter = lutFileImporter ?? throw new ArgumentNullException(nameof(lutFileImporter));
             _assetServiceImporter = assetServiceImporter ?? throw new ArgumentNullException(nameof(assetServiceImporter));
             _libzipMediator = libzipMediator ?? throw new ArgumentNullException(nameof(libzipMediator));
+            _timelineMediaMediator = timelineMediaMediator ?? throw new ArgumentNullException(nameof(timelineMediaMediator));
+            _eventAggregator = eventAggregator ?? throw new ArgumentNullException(nameof(eventAggregator));
 
             _editorInterop.DropFilesFromExplorer += DropFilesFromExplorerHandler;
             _editorInterop.DropFromAssetService += DropFromAssetServiceHandler;
             _editorInterop.IsValidImportMedia += IsValidImportMediaHandler;
+            _timelineMediaMediator.AddMediaToEmptyTimelineRequested += AddMediaToEmptyTimelineRequestedHandler;
+            _eventAggregator.GetEvent<BridgeAddToEmptyTimelineEvent>().Subscribe(AddMediaToEmptyTimeline);
         }
 
         private bool IsValidImportMediaFile(string file)
@@ -167,6 +179,23 @@ namespace WPFCamtasia.DragState
             e.Result = IsValidImportMediaFile(e.MediaFile);
         }
 
+        private void AddMediaToEmptyTimelineRequestedHandler(object sender, AddMediaToEmptyTimelineEventArgs e)
+        {
+            AddMediaToEmptyTimeline(e.FileName);
+        }
+
+        /// <summary>
+        /// The file, already imported by the requester, goes onto the active timeline only while
+        /// the timeline is empty; otherwise it stays in the media bin.
+        /// </summary>
+        private void AddMediaToEmptyTimeline(string file)
+        {
+            if (_editorInterop.IsTimelineEmpty())
+            {
+                _editorInterop.GetMediaBinGate().AddMediaToTimeline(_timelineTabContainerViewModel.ActiveMediaHost.MixerId, [file]);
+            }
+        }
+
         public void DropLibzipsFromExplorer(IEnumerable<string> libzipFiles)
         {
             _libzipMediator.RequestImportLibzips(libzipFiles);
@@ -241,6 +270,8 @@ namespace WPFCamtasia.DragState
             _editorInterop.DropFilesFromExplorer -= DropFilesFromExplorerHandler;
             _editorInterop.DropFromAssetService -= DropFromAssetServiceHandler;
             _editorInterop.IsValidImportMedia -= IsValidImportMediaHandler;
+            _timelineMediaMediator.AddMediaToEmptyTimelineRequested -= AddMediaToEmptyTimelineRequestedHandler;
+            _eventAggregator.GetEvent<BridgeAddToEmptyTimelineEvent>().Unsubscribe(AddMediaToEmptyTimeline);
         }
     }
 }
