@@ -77,9 +77,10 @@ namespace CamtasiaBA
       }
       catch (Exception ex)
       {
-        // If loading fails here, _bootstrapperApplicationData stays null and the next statement
-        // dereferences it.
+        // If loading fails here, _bootstrapperApplicationData stays null, so the setup quits.
         System.Windows.MessageBox.Show(ex.ToString());
+        engine.Quit((int)ErrorCode.ERROR_INSTALL_FAILURE);
+        return;
       }
 
       // The name is built from the product code, so two bundles for the same product share one
@@ -605,7 +606,7 @@ namespace CamtasiaBA
       // Errors that need a choice block the engine thread on a modal box owned by the WPF window,
       // so the answer can be returned in args.Result. OK-only errors go to the error page without
       // blocking.
-      if (msgBoxButtonsType != MessageBoxButtons.OK)
+      if (msgBoxButtonsType != MessageBoxButtons.OK && !_isQuietInstall)
       {
         DialogResult result = DialogResult.None;
         _window.Dispatcher.Invoke(() =>
@@ -846,7 +847,7 @@ namespace CamtasiaBA
     {
       engine?.Quit(exitCode);
       _dummyWindow?.Dispose();
-      Dispatcher.CurrentDispatcher?.InvokeShutdown();
+      (_window?.Dispatcher ?? Dispatcher.CurrentDispatcher)?.InvokeShutdown();
     }
 
     public string DesiredProgramFilesPath()
