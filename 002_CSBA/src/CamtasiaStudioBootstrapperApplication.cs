@@ -68,10 +68,12 @@ namespace CSBA
             catch (Exception e)
             {
                 MessageBox.Show(e.ToString());
+                ExitCode = (int)ErrorCode.ERROR_INSTALL_FAILURE;
+                Engine.Quit(ExitCode);
+                return;
             }
 
-            // This runs even when the try block above failed. If the data loader threw, the field
-            // is still null and this line throws outside any handler.
+            // This runs only when the try block above succeeded, so the data is loaded here.
             var msiProductCode = _bootstrapperApplicationData.GetMSIProductCode();
             // The mutex name is built from the MSI product code under the Global\ prefix. That
             // makes it one lock per product across all sessions on the machine, so two copies of
@@ -577,7 +579,7 @@ namespace CSBA
             // Only a button style that maps to a WPF choice other than OK asks the user, and it
             // blocks the engine until an answer comes back. Everything else, including styles the
             // switch does not map, becomes the error panel and leaves args.Result unchanged.
-            if ((buttons == msgBoxButtonType) && (msgBoxButtonType != MessageBoxButton.OK))
+            if ((buttons == msgBoxButtonType) && (msgBoxButtonType != MessageBoxButton.OK) && !_isQuietInstall)
             {
                 var result = MessageBoxResult.None;
                 this._window.Dispatcher.Invoke(new ThreadStart(() => { result = MessageBox.Show(_window, message, "ObsaDex Camtasia 2019", msgBoxButtonType, MessageBoxImage.Error); }));
@@ -1154,7 +1156,7 @@ namespace CSBA
                 else if (numericVariables.Contains(kvp.Key))
                 {
                     // Convert.ToInt64 throws on text that is not a number. That exception escapes
-                    // into the first try block in Run, which only shows it in a message box.
+                    // into the first try block in Run, which shows it in a message box and quits.
                     numericVariables[kvp.Key] = Convert.ToInt64(kvp.Value);
                 }
                 else
