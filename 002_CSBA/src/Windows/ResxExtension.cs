@@ -35,9 +35,11 @@ namespace CSBA.Windows
             if (provideValueTarget != null)
             {
                 _targetObject = provideValueTarget.TargetObject as DependencyObject;
+                var targetObject = _targetObject;
 
                 // This subscribes before the template check, so template placeholders are
                 // subscribed too; their update action does nothing.
+                CultureObserver.CultureChanged -= OnCultureChanged;
                 CultureObserver.CultureChanged += OnCultureChanged;
 
                 // Inside a template the target is a shared placeholder and not the real element.
@@ -45,20 +47,21 @@ namespace CSBA.Windows
                 // built from the template.
                 if (provideValueTarget.TargetObject.GetType().FullName == NeverTranslateNS.NeverTranslateClass.NeverTranslate("System.Windows.SharedDp"))
                 {
-                    _updateAction = _ => { };
+                    _updateAction += _ => { };
                     return this;
                 }
 
                 if (provideValueTarget.TargetProperty is DependencyProperty)
                 {
-                    _targetProperty = provideValueTarget.TargetProperty as DependencyProperty;
-                    _updateAction = (s => _targetObject.SetValue(_targetProperty, s));
+                    var targetProperty = provideValueTarget.TargetProperty as DependencyProperty;
+                    _targetProperty = targetProperty;
+                    _updateAction += (s => targetObject.SetValue(targetProperty, s));
                 }
                 else if (provideValueTarget.TargetProperty is MethodInfo methodInfo)
                 {
                     // Attached-property setters take (element, value), which is why the target is
                     // passed both as the instance and as the first argument.
-                    _updateAction = (s => methodInfo.Invoke(_targetObject, new object[] { _targetObject, s }));
+                    _updateAction += (s => methodInfo.Invoke(targetObject, new object[] { targetObject, s }));
                 }
             }
 
