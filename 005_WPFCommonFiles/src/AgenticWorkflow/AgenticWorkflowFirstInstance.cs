@@ -187,7 +187,7 @@ namespace WPFCommonFiles.AgenticWorkflow
                 return $"ERROR: No request provided.".NeverTranslate();
 
             int newlineIndex = request.IndexOfAny(['\r', '\n']);
-            string requestType = newlineIndex >= 0 ? request.Substring(0, newlineIndex) : string.Empty;
+            string requestType = newlineIndex >= 0 ? request.Substring(0, newlineIndex) : request;
 
             if (string.IsNullOrEmpty(requestType))
                 return $"ERROR: No request type provided.".NeverTranslate();
