@@ -33,6 +33,7 @@ namespace WPFCommonFiles.AssetService
         private readonly string _localizedCategoryName;
         private readonly string _categoryIdentifier;
         private bool _continuationSearchInProgress;
+        private int _searchGeneration;
         private SearchResult _lastSearchResult;
         private PriceFilter _priceFilter;
         private SearchResultStates _searchResultState;
@@ -119,7 +120,7 @@ namespace WPFCommonFiles.AssetService
                 {
                     // The price change keeps the keywords and safe-search setting of the last
                     // search and replaces only the price filter.
-                    var localFilter = _lastSearchFilter with {PriceFilter = PriceFilter};
+                    var localFilter = _lastSearchFilter with {PriceFilter = PriceFilter, ContinuationToken = string.Empty};
                     DoNewSearchAsync(localFilter);
                 }
             }
@@ -233,7 +234,14 @@ namespace WPFCommonFiles.AssetService
                 ContinuationToken = _lastSearchResult.ContinuationToken
             };
 
+            var generation = _searchGeneration;
             var (isSuccess, searchResults) = await SearchAsync(localSearchFilter);
+
+            if (generation != _searchGeneration)
+            {
+                _continuationSearchInProgress = false;
+                return;
+            }
 
             // Appended pages go to both lists, so VisibleAssets also grows when MakeVisibleAssets
             // has trimmed it.
@@ -256,6 +264,7 @@ namespace WPFCommonFiles.AssetService
         {
             // Categories always come from _searchParameters and overwrite those on the incoming
             // filter. The stored filter is what retry and paging reuse.
+            var generation = _searchGeneration;
             _lastSearchFilter = filter with {Categories = _searchParameters.Categories.ToArray(), SubCategories = _searchParameters.SubCategories.ToArray()};
             var result = await _assetService.SearchAssetsAsync(_lastSearchFilter);
 
@@ -265,6 +274,11 @@ namespace WPFCommonFiles.AssetService
             {
                 // A null result means the service could not be reached. _lastSearchResult keeps
                 // the previous value, so paging can still continue from the old token.
+                return (false, searchResults);
+            }
+
+            if (generation != _searchGeneration)
+            {
                 return (false, searchResults);
             }
 
@@ -312,9 +326,15 @@ namespace WPFCommonFiles.AssetService
 
         public async Task DoNewSearchAsync(Filter searchFilter)
         {
+            var generation = ++_searchGeneration;
             SearchResultState = SearchResultStates.SearchInProgress;
             
             var (isSuccess, searchResults) = await SearchAsync(searchFilter);
+
+            if (generation != _searchGeneration)
+            {
+                return;
+            }
 
             if (isSuccess)
             {
@@ -336,6 +356,7 @@ namespace WPFCommonFiles.AssetService
             SelectedIndex = 0;
 
             VisibleAssets.AddRange(_allAssets);
+            RaisePropertyChanged(nameof(ShowScrollRightButton));
         }
 
         /// <summary>
