@@ -199,7 +199,7 @@ namespace WPFCommonFiles.AssetService
 
         private void RetrySearch()
         {
-            DoNewSearch(_lastSearchFilter);
+            DoNewSearch(_lastSearchFilter with { });
         }
 
         private void SearchAll()
@@ -240,7 +240,7 @@ namespace WPFCommonFiles.AssetService
 
             // If searchFilter isn't lastSearchFilter this request is stale
             // do net set the SearchResultState or modifty AssetCategoriesDisplayed in this case
-            if (searchFilter != _lastSearchFilter)
+            if (!ReferenceEquals(searchFilter, _lastSearchFilter))
             {
                 return;
             }
