@@ -151,11 +151,13 @@ public class AssetServiceDownloadController : IAssetServiceDownloadController
             AssetName = assetName,
             IsPaidAsset = isPaidAsset
         };
-        // A failed download is only logged; its entry stays in _startedDownloads and the
-        // placeholder stays on the timeline.
+        // A failed download is logged; its entry is removed from _startedDownloads and the
+        // placeholder is removed from the timeline.
         if(await assetServiceDownloader.DownloadAsync() == DownloadStatus.Failed)
         {
             _errorLogger.LogError($"Download failed for Asset (Id:{metaDataIdentifier}, Name:{assetName})");
+            _startedDownloads.Remove(assetDownloadRequest.Id);
+            _timelineGate.FindAndRemoveMedia(metaDataIdentifier);
         }
     }
 }
