@@ -64,14 +64,23 @@ namespace WPFCommonFiles.AssetService
         }
 
         /// <summary>
-        /// Async void because it is an event handler; any exception thrown inside the import
-        /// escapes to the synchronization context rather than to the download controller.
+        /// Async void because it is an event handler; any exception thrown inside the import is
+        /// caught here, logged, and the placeholder is removed.
         /// </summary>
         private async void OnAssetDownloadFinished(object sender, AssetDownloadFinishedEventArgs e)
         {
             var assetDownloadData = e.AssetDownloadData;
-            await ImportDownloadedAssetAsync( assetDownloadData.DownloadedFilePath, assetDownloadData.MetaDataIdentifier, assetDownloadData.AssetCategoryID,
-                                                    assetDownloadData.AssetName, assetDownloadData.IsPaidAsset);
+            try
+            {
+                await ImportDownloadedAssetAsync( assetDownloadData.DownloadedFilePath, assetDownloadData.MetaDataIdentifier, assetDownloadData.AssetCategoryID,
+                                                        assetDownloadData.AssetName, assetDownloadData.IsPaidAsset);
+            }
+            catch (Exception ex)
+            {
+                ShowErrorMessage(WPFElementsRes.Properties.Resources.IDS_AssetService_ImportError_Generic);
+                _errorLogger.LogError(NeverTranslateNS.NeverTranslateClass.NeverTranslate($"Importing Asset (Id:{assetDownloadData.MetaDataIdentifier}, Name:{assetDownloadData.AssetName}) failed: {ex}"));
+                _timelineGate.FindAndRemoveMedia(assetDownloadData.MetaDataIdentifier);
+            }
         }
 
         /// <summary>
