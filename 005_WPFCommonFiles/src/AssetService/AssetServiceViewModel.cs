@@ -282,7 +282,7 @@ namespace WPFCommonFiles.AssetService
                 if (SetProperty(ref _priceFilter, value))
                 {
                     // Make a copy of the last search filter using the new PriceFilter and do the search again
-                    DoNewSearch(_lastSearchFilter with { PriceFilter = PriceFilter });
+                    DoNewSearch(_lastSearchFilter with { PriceFilter = PriceFilter, ContinuationToken = string.Empty });
                 }
             }
         }
@@ -316,7 +316,7 @@ namespace WPFCommonFiles.AssetService
                 if (SetProperty(ref _currentCategories, value))
                 {
                     // Make a copy of the last search filter using the new categories and do the search again
-                    DoNewSearch(_lastSearchFilter with { Categories = CurrentCategories });
+                    DoNewSearch(_lastSearchFilter with { Categories = CurrentCategories, ContinuationToken = string.Empty });
                     RaisePropertyChanged(nameof(IsAllCategories));
                     RaisePropertyChanged(nameof(IsTitleCategory));
                     RaisePropertyChanged(nameof(IsMotionGraphicCategory));
