@@ -50,7 +50,17 @@ namespace WPFCommonFiles.AssetService
             if (!_file.Exists(jsonFilePath))
                 return null;
 
-            var entry = Load(jsonFilePath);
+            CachedAssetThumbnail entry;
+            try
+            {
+                entry = Load(jsonFilePath);
+            }
+            catch (JsonException)
+            {
+                return null;   // unreadable metadata, treat as missing
+            }
+            if (entry == null)
+                return null;   // empty metadata, treat as missing
             // A stale or broken entry is reported as missing, but its files are not deleted; the
             // next CacheAssetThumbnail overwrites them.
             if (await NeedsRefreshAsync(entry))
