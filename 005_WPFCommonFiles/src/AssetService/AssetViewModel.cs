@@ -42,9 +42,8 @@ namespace WPFCommonFiles.AssetService
             {
                 // Format matching is exact and case-sensitive.
                 bool IsAudio(FileInfo fi) => fi.Format is "WAV" or "MP3";
-                // This pattern matches only the single literal string "JPG,JPEG", not either
-                // format on its own.
-                bool IsImage(FileInfo fi) => fi.Format is "JPG,JPEG";
+                // This pattern matches either format on its own.
+                bool IsImage(FileInfo fi) => fi.Format is "JPG" or "JPEG";
                 bool IsVideo(FileInfo fi) => fi.Format is "HDMP4" or "HDMOV" or "SDMOV" or "4KMOV";
 
                 var isAudio = FileInfos.Any(IsAudio);
