@@ -32,18 +32,33 @@ namespace WPFCommonFiles.AttachedBehaviors
         private static void OnShapeListPropertyChanged(object sender, DependencyPropertyChangedEventArgs e)
         {
             // Swaps the CollectionChanged subscription from the old collection to the new one.
-            // Shapes already in the new collection do not get size or visibility handlers until
-            // they are added again.
+            // Shapes already in the new collection get size and visibility handlers, and the clip
+            // is rebuilt when the behaviour is attached.
             ClipGeometryFromShapesBehavior clipFromShapesBehavior = (ClipGeometryFromShapesBehavior)sender;
 
             if (e.OldValue != null)
             {
                 ((ObservableCollection<Shape>)e.OldValue).CollectionChanged -= clipFromShapesBehavior.OnShapeListChanged;
+                foreach (Shape shape in (ObservableCollection<Shape>)e.OldValue)
+                {
+                    shape.SizeChanged -= clipFromShapesBehavior.OnSizeChanged;
+                    shape.IsVisibleChanged -= clipFromShapesBehavior.OnIsVisibleChanged;
+                }
             }
 
             if (e.NewValue != null)
             {
                 ((ObservableCollection<Shape>)e.NewValue).CollectionChanged += clipFromShapesBehavior.OnShapeListChanged;
+                foreach (Shape shape in (ObservableCollection<Shape>)e.NewValue)
+                {
+                    shape.SizeChanged += clipFromShapesBehavior.OnSizeChanged;
+                    shape.IsVisibleChanged += clipFromShapesBehavior.OnIsVisibleChanged;
+                }
+
+                if (clipFromShapesBehavior.AssociatedObject != null)
+                {
+                    clipFromShapesBehavior.SetClip();
+                }
             }
         }
         
@@ -114,13 +129,15 @@ namespace WPFCommonFiles.AttachedBehaviors
 
         private void SetClip()
         {
-            // A GeometryGroup uses the EvenOdd fill rule by default, so where a shape overlaps the
-            // element's rectangle that area is excluded from the clip and the shapes act as
-            // cut-outs.
-            GeometryGroup clippingGeometry = new GeometryGroup();
+            if (AssociatedObject == null)
+            {
+                return;
+            }
+            // The Nonzero fill rule joins the shapes and the element's rectangle, so where they
+            // overlap the area stays in the clip.
+            GeometryGroup clippingGeometry = new GeometryGroup { FillRule = FillRule.Nonzero };
             clippingGeometry.Children.Add(new RectangleGeometry(new Rect(AssociatedObject.RenderSize)));
-            // Assumes ShapeList is set; a null list here throws when the element resizes.
-            foreach (Shape shape in ShapeList)
+            foreach (Shape shape in ShapeList ?? new ObservableCollection<Shape>())
             {
                 if (shape.IsVisible)
                 {
@@ -142,6 +159,11 @@ namespace WPFCommonFiles.AttachedBehaviors
         protected override void OnAttached()
         {
             AssociatedObject.SizeChanged += OnSizeChanged;
+        }
+
+        protected override void OnDetaching()
+        {
+            AssociatedObject.SizeChanged -= OnSizeChanged;
         }
     }
 }
