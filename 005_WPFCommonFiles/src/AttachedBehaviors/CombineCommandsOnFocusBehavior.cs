@@ -28,12 +28,18 @@ namespace WPFCommonFiles.AttachedBehaviors
         }
 
         /// <summary>
-        /// The logic is built lazily, only once the data context provides a combiner, and is never
-        /// rebuilt afterwards even if the data context changes again.
+        /// The logic is built lazily, only once the data context provides a combiner, and is
+        /// rebuilt whenever the data context changes.
         /// </summary>
         private void DataContextChanged(object sender, DependencyPropertyChangedEventArgs e)
         {
+            _logic?.EndCommandCombingOnLostFocus();
+            _logic = null;
             CreateLogicIfNecessary();
+            if (AssociatedObject.IsKeyboardFocusWithin)
+            {
+                _logic?.StartCommandCombiningOnFocus();
+            }
         }
 
         private void AttachedElementPreviewMouseDown(object sender, MouseButtonEventArgs e)
