@@ -8,7 +8,7 @@ namespace WPFCommonFiles.AttachedBehaviors
 {
 	public class OpenContextMenuOnEnterBehavior : Behavior<FrameworkElement>
 	{
-		public static readonly DependencyProperty PlacementProperty = DependencyProperty.Register("MenuPlacement", typeof(PlacementMode), typeof(ToggleButtonOpenMenuOnDownOrEnterBehavior), new PropertyMetadata(PlacementMode.Relative));
+		public static readonly DependencyProperty PlacementProperty = DependencyProperty.Register("MenuPlacement", typeof(PlacementMode), typeof(OpenContextMenuOnEnterBehavior), new PropertyMetadata(PlacementMode.Relative));
 
 		private ContextMenu _contextMenu;
 		private bool _enterPressDetected;
@@ -23,7 +23,8 @@ namespace WPFCommonFiles.AttachedBehaviors
 		{
 			AssociatedObject.KeyDown += new KeyEventHandler(OnKeyDown);
 			AssociatedObject.KeyUp += new KeyEventHandler(OnKeyUp);
-			// The menu is captured once on attach; a ContextMenu assigned later is not used.
+			// The menu is captured here if already set; a ContextMenu assigned after attaching is
+			// picked up on the next key release.
 			_contextMenu = AssociatedObject.ContextMenu;
 		}
 
@@ -39,6 +40,9 @@ namespace WPFCommonFiles.AttachedBehaviors
 
 		private void OnKeyUp(object sender, KeyEventArgs e)
 		{
+			if( _contextMenu == null )
+				_contextMenu = AssociatedObject.ContextMenu;
+
 			if( _contextMenu == null )
 				return;
 
