@@ -41,7 +41,7 @@ namespace WPFCommonFiles.AttachedBehaviors
         private void OnSelectionChanged(object sender, SelectionChangedEventArgs e)
         {
             // If the user's input was valid, remember it as the last valid level.
-            if (!HasErrors)
+            if (!HasErrors && e.AddedItems.Count > 0)
             {
                 // Only selections made while HasErrors is false become the fallback, so an invalid
                 // entry never replaces it.
@@ -62,7 +62,7 @@ namespace WPFCommonFiles.AttachedBehaviors
                 return;
             }
 
-            if (HasErrors)
+            if (HasErrors && ValidEncodeLevel != null)
             {
                 // Restores the text of the last valid level, which discards the invalid typed
                 // value.
