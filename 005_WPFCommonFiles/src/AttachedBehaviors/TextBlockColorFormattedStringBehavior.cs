@@ -19,6 +19,10 @@ namespace WPFCommonFiles.AttachedBehaviors
     /// </summary>
     public class TextBlockColorFormattedStringBehavior : Behavior<TextBlock>
     {
+        public TextBlockColorFormattedStringBehavior()
+        {
+            StringFormatArguments = new ObservableCollection<string>();
+        }
 
         public static readonly DependencyProperty UnformattedStringProperty = DependencyProperty.Register(
             nameof(UnformattedString),
@@ -55,7 +59,7 @@ namespace WPFCommonFiles.AttachedBehaviors
             set
             {
                 // The setter only runs for assignments made in code; values set through a binding
-                // or XAML skip it, so they never get the CollectionChanged subscription.
+                // or XAML skip it and are subscribed in the changed callback instead.
                 if (StringFormatArguments != null)
                 {
                     StringFormatArguments.CollectionChanged -= FormatArgumentsChangedHandler;
@@ -63,6 +67,7 @@ namespace WPFCommonFiles.AttachedBehaviors
                 SetValue(StringFormatArgumentsProperty, value);
                 if (value != null)
                 {
+                    value.CollectionChanged -= FormatArgumentsChangedHandler;
                     value.CollectionChanged += FormatArgumentsChangedHandler;
                 }
             }
@@ -70,11 +75,25 @@ namespace WPFCommonFiles.AttachedBehaviors
 
         private static void OnStringFormatArgumentsChanged(object sender, DependencyPropertyChangedEventArgs e)
         {
-            ((TextBlockColorFormattedStringBehavior)sender).OnStringFormatArgumentsChanged();
+            var behavior = (TextBlockColorFormattedStringBehavior)sender;
+            if (e.OldValue is ObservableCollection<string> oldArguments)
+            {
+                oldArguments.CollectionChanged -= behavior.FormatArgumentsChangedHandler;
+            }
+            if (e.NewValue is ObservableCollection<string> newArguments)
+            {
+                newArguments.CollectionChanged -= behavior.FormatArgumentsChangedHandler;
+                newArguments.CollectionChanged += behavior.FormatArgumentsChangedHandler;
+            }
+            behavior.OnStringFormatArgumentsChanged();
         }
 
         private void FormatArgumentsChangedHandler(object sender, NotifyCollectionChangedEventArgs e)
         {
+            if (StringFormatColors != null && StringFormatArguments.Count != StringFormatColors.Count)
+            {
+                return;
+            }
             FillTextBlockWithFormattedInlines();
         }
 
@@ -102,17 +121,32 @@ namespace WPFCommonFiles.AttachedBehaviors
                 SetValue(StringFormatColorsProperty, value);
                 if (value != null)
                 {
+                    value.CollectionChanged -= FormatColorsChangedHandler;
                     value.CollectionChanged += FormatColorsChangedHandler;
                 }
             }
         }
         private static void OnStringFormatColorsChanged(object sender, DependencyPropertyChangedEventArgs e)
         {
-            ((TextBlockColorFormattedStringBehavior)sender).OnStringFormatColorsChanged();
+            var behavior = (TextBlockColorFormattedStringBehavior)sender;
+            if (e.OldValue is ObservableCollection<Brush> oldColors)
+            {
+                oldColors.CollectionChanged -= behavior.FormatColorsChangedHandler;
+            }
+            if (e.NewValue is ObservableCollection<Brush> newColors)
+            {
+                newColors.CollectionChanged -= behavior.FormatColorsChangedHandler;
+                newColors.CollectionChanged += behavior.FormatColorsChangedHandler;
+            }
+            behavior.OnStringFormatColorsChanged();
         }
 
         private void FormatColorsChangedHandler(object sender, NotifyCollectionChangedEventArgs e)
         {
+            if (StringFormatArguments != null && StringFormatArguments.Count != StringFormatColors.Count)
+            {
+                return;
+            }
             FillTextBlockWithFormattedInlines();
         }
 
