@@ -22,8 +22,8 @@ namespace WPFCommonFiles.AttachedBehaviors
 			AssociatedObject.KeyUp += OnKeyUp;
 			AssociatedObject.LostFocus += OnButtonLostFocus;
 
-			// The menu is captured once here; a ContextMenu assigned after attaching is never
-			// opened or tracked.
+			// The menu is captured here if already set; a ContextMenu assigned after attaching is
+			// picked up on the next key release.
 			_contextMenu = AssociatedObject.ContextMenu;
 			if (_contextMenu == null)
 			{
@@ -69,7 +69,13 @@ namespace WPFCommonFiles.AttachedBehaviors
 		{
 			if (_contextMenu == null)
 			{
-				return;
+				_contextMenu = AssociatedObject.ContextMenu;
+				if (_contextMenu == null)
+				{
+					return;
+				}
+
+				_contextMenu.Closed += OnContextMenuClosed;
 			}
 
 			if (e.Key != Key.Down)
