@@ -13,29 +13,44 @@ namespace WPFCommonFiles.AttachedBehaviors
         {
             get
             {
-                // Read each time from the current DataContext, so if the DataContext changes after
-                // attaching, the handler is removed from the new object rather than the one it was
-                // added to.
+                // Read each time from the current DataContext; the trigger actually subscribed to
+                // is kept separately so it can be unsubscribed after the DataContext changes.
                 return AssociatedObject.DataContext as IWebBrowserRefreshTrigger;
             }
         }
 
+        private IWebBrowserRefreshTrigger _subscribedRefreshTrigger;
+
         protected override void OnAttached()
         {
             AssociatedObject.Unloaded += AssociatedObject_Unloaded;
-            // Subscribes only once, at attach time; if the DataContext is not yet an
-            // IWebBrowserRefreshTrigger then, refreshes are never received.
+            AssociatedObject.Loaded += AssociatedObject_Loaded;
+            AssociatedObject.DataContextChanged += AssociatedObject_DataContextChanged;
+            // Subscribes now, and again whenever the DataContext changes or the browser is loaded.
             SubscribeToRefreshTrigger();
         }
 
         protected override void OnDetaching()
         {
+            AssociatedObject.Unloaded -= AssociatedObject_Unloaded;
+            AssociatedObject.Loaded -= AssociatedObject_Loaded;
+            AssociatedObject.DataContextChanged -= AssociatedObject_DataContextChanged;
             UnSubscribeFromRefreshTrigger();
         }
 
+        private void AssociatedObject_Loaded(object sender, RoutedEventArgs e)
+        {
+            SubscribeToRefreshTrigger();
+        }
+
+        private void AssociatedObject_DataContextChanged(object sender, DependencyPropertyChangedEventArgs e)
+        {
+            SubscribeToRefreshTrigger();
+        }
+
         /// <summary>
-        /// Unsubscribing on Unload keeps the trigger from holding the browser alive, but a later
-        /// reload does not subscribe again.
+        /// Unsubscribing on Unload keeps the trigger from holding the browser alive; a later
+        /// reload subscribes again.
         /// </summary>
         private void AssociatedObject_Unloaded(object sender, RoutedEventArgs e)
         {
@@ -44,17 +59,20 @@ namespace WPFCommonFiles.AttachedBehaviors
 
         private void SubscribeToRefreshTrigger()
         {
-            if (_webBrowserRefreshTrigger != null)
+            UnSubscribeFromRefreshTrigger();
+            _subscribedRefreshTrigger = _webBrowserRefreshTrigger;
+            if (_subscribedRefreshTrigger != null)
             {
-                _webBrowserRefreshTrigger.TriggerRefresh += ForceRefresh;
+                _subscribedRefreshTrigger.TriggerRefresh += ForceRefresh;
             }
         }
 
         private void UnSubscribeFromRefreshTrigger()
         {
-            if (_webBrowserRefreshTrigger != null)
+            if (_subscribedRefreshTrigger != null)
             {
-                _webBrowserRefreshTrigger.TriggerRefresh -= ForceRefresh; ;
+                _subscribedRefreshTrigger.TriggerRefresh -= ForceRefresh; ;
+                _subscribedRefreshTrigger = null;
             }
         }
         
