@@ -31,7 +31,7 @@ namespace WPFCommonFiles.AttachedProperties
         {
             var frameworkElem = sender as FrameworkElement;
             // Handlers are attached only on the first change away from null; they are removed
-            // again on Unloaded.
+            // again on Unloaded and restored on the next Loaded.
             if (e.OldValue == null)
             {
                 frameworkElem.GotFocus += (FrameworkElement_GotFocus);
@@ -64,6 +64,16 @@ namespace WPFCommonFiles.AttachedProperties
             elem.GotFocus -= (FrameworkElement_GotFocus);
             elem.LostFocus -= (FrameworkElement_LostFocus);
             elem.Unloaded -= new RoutedEventHandler(FrameworkElem_Unloaded);
+            elem.Loaded += new RoutedEventHandler(FrameworkElem_Loaded);
+        }
+
+        private static void FrameworkElem_Loaded(object sender, RoutedEventArgs e)
+        {
+            var elem = sender as System.Windows.FrameworkElement;
+            elem.Loaded -= new RoutedEventHandler(FrameworkElem_Loaded);
+            elem.GotFocus += (FrameworkElement_GotFocus);
+            elem.LostFocus += (FrameworkElement_LostFocus);
+            elem.Unloaded += new RoutedEventHandler(FrameworkElem_Unloaded);
         }
 
         private static void IsVisibleChanged(object sender, DependencyPropertyChangedEventArgs e)
