@@ -41,7 +41,7 @@ namespace WPFCommonFiles.AttachedProperties
                     var index = GetIndex(token);
                     // A placeholder whose index is beyond the list is dropped, leaving no text in
                     // its place.
-                    if (index < _textInlines.Count())
+                    if (index < _textInlines.Count() && !_textBlock.Inlines.Contains(_textInlines.ElementAt(index)))
                     {
                         _textBlock.Inlines.Add(_textInlines.ElementAt(index));
                     }
