@@ -43,12 +43,11 @@ namespace WPFCommonFiles.AttachedProperties
 		}
 
 		/// <summary>
-		/// This default collection instance is shared by every TextBlock that doesn't set its own
-		/// list.
+		/// Every TextBlock that doesn't set its own list gets its own collection on first access.
 		/// </summary>
 		public static readonly DependencyProperty TextInlinesProperty =
 			DependencyProperty.RegisterAttached(NeverTranslateClass.NeverTranslate("TextInlines"), typeof(ObservableCollection<Inline>), typeof(TextBlock),
-				new FrameworkPropertyMetadata(new ObservableCollection<Inline>(), UpdateTextBlock));
+				new FrameworkPropertyMetadata(null, UpdateTextBlock));
 
 		public static void SetTextInlines(DependencyObject textBlock, ObservableCollection<Inline> value)
 		{
@@ -57,7 +56,14 @@ namespace WPFCommonFiles.AttachedProperties
 
 		public static ObservableCollection<Inline> GetTextInlines(DependencyObject textBlock)
 		{
-			return (ObservableCollection<Inline>)textBlock.GetValue(TextInlinesProperty);
+			var inlines = (ObservableCollection<Inline>)textBlock.GetValue(TextInlinesProperty);
+			if (inlines == null)
+			{
+				inlines = new ObservableCollection<Inline>();
+				inlines.CollectionChanged += (s, args) => UpdateTextBlock(textBlock, default(DependencyPropertyChangedEventArgs));
+				textBlock.SetValue(TextInlinesProperty, inlines);
+			}
+			return inlines;
 		}
 	}
 }
