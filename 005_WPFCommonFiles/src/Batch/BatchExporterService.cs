@@ -163,11 +163,15 @@ namespace WPFCommonFiles.Batch
 											NeverTranslateClass.NeverTranslate($"Cannot move file from {tempFilePath} to {currentMarkerDestinationFile}"));
 									}
 								}
+								else
+								{
+									break;
+								}
 							}
 						}
 					}
 
-					// exportStatus holds only the last range's result, and that alone decides
+					// exportStatus is Complete only when every range completed, and that alone decides
 					// post-processing and analytics.
 					if (exportStatus.Status == ExportStatusEnum.Complete)
 					{
