@@ -64,7 +64,7 @@ namespace WPFCommonFiles.BlendingRange
                 double highlightXDistance = highlightEnd.Brightness - highlightStart.Brightness;
                 // A zero-width ramp is vertical, and infinity marks that case.
                 double shadowSlope = shadowXDistance != 0 ? (yDistance / shadowXDistance) : double.PositiveInfinity;
-                double highlightSlope = shadowXDistance != 0 ? (-yDistance / highlightXDistance) : double.PositiveInfinity;
+                double highlightSlope = highlightXDistance != 0 ? (-yDistance / highlightXDistance) : double.PositiveInfinity;
 
                 // When both ramps are vertical there is no single crossing, so the input is kept.
                 if (shadowSlope == double.PositiveInfinity && highlightSlope == double.PositiveInfinity)
@@ -72,9 +72,9 @@ namespace WPFCommonFiles.BlendingRange
                     return pointers;
                 }
 
-                // Solves y = slope * x + constant through each ramp's top point. If the shadow
-                // slope is infinite, the constant becomes infinite or NaN before the slope is
-                // reset to 0 below.
+                // Solves y = slope * x + constant through each ramp's top point. A vertical ramp's
+                // constant becomes infinite or NaN, so the crossing below uses the other ramp's
+                // line.
                 double shadowConstant = yDistance - shadowSlope * shadowEnd.Brightness;
                 double highlightConstant = yDistance - highlightSlope * highlightStart.Brightness;
                 shadowSlope = shadowSlope == double.PositiveInfinity ? 0.0 : shadowSlope;
@@ -83,8 +83,11 @@ namespace WPFCommonFiles.BlendingRange
                 // Worked example: with the shadow rising 0 to 100 over 0..50, slope 2 and constant
                 // 0, and the highlight falling over 30..80, slope -2 and constant 160, x = 160 / 4
                 // = 40 and y = 80.
-                double intersectX = (highlightConstant - shadowConstant) / (shadowSlope - highlightSlope);
-                double intersectY = shadowSlope * intersectX + shadowConstant;
+                double intersectX = shadowXDistance == 0 ? shadowEnd.Brightness
+                    : highlightXDistance == 0 ? highlightStart.Brightness
+                    : (highlightConstant - shadowConstant) / (shadowSlope - highlightSlope);
+                double intersectY = shadowXDistance == 0 ? highlightSlope * intersectX + highlightConstant
+                    : shadowSlope * intersectX + shadowConstant;
 
                 return new List<IBlendingRangePointer>()
                 {
