@@ -34,12 +34,18 @@ public static class CollectionExtensions
                 throw new ArgumentOutOfRangeException(nameof(direction));
         }
 
-        foreach (var item in sorted)
+        for (int i = 0; i < sorted.Count; i++)
         {
-            // IndexOf finds the first equal item, so duplicate or equal-valued items may be placed
-            // at the wrong index. Each Move raises a change notification, and with n items the
+            // The search starts at i, so items already placed before i are never moved again.
+            // Each Move raises a change notification, and with n items the
             // loop costs O(n²).
-            collection.Move(collection.IndexOf(item), sorted.IndexOf(item));
+            int from = i;
+            while (!EqualityComparer<T>.Default.Equals(collection[from], sorted[i]))
+            {
+                from++;
+            }
+
+            collection.Move(from, i);
         }
     }
 }
