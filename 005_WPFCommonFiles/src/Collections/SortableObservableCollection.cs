@@ -79,11 +79,17 @@ public class SortableObservableCollection<T, TKey> : ObservableCollection<T>
     {
         var sortedItemsList = sortedItems.ToList();
 
-        foreach (var item in sortedItemsList)
+        for (var i = 0; i < sortedItemsList.Count; i++)
         {
-            // Same as the extension method: IndexOf uses equality, so duplicates can end up
-            // misplaced.
-            Move(IndexOf(item), sortedItemsList.IndexOf(item));
+            // Search only the positions not yet placed, so equal duplicates each get their own slot.
+            var item = sortedItemsList[i];
+            var oldIndex = i;
+            while (!EqualityComparer<T>.Default.Equals(this[oldIndex], item))
+            {
+                oldIndex++;
+            }
+
+            Move(oldIndex, i);
         }
     }
 
