@@ -11,9 +11,8 @@ public class ColorPickerModifier : IColorPickerModifier
 {
     public ColorPickerModifier()
     {
-        // Forwards static ColorPicker swatch changes. Every instance stays subscribed, and each
-        // SetDefaultMode call adds another subscription, so handlers can fire more than once.
-        ColorPicker.MyColorsSwatchesChanged += MyColorSwatchesChanged;
+        // Forwards static ColorPicker swatch changes. Every instance stays subscribed.
+        ColorPicker.MyColorsSwatchesChanged += (s, e) => MyColorSwatchesChanged?.Invoke(s, e);
     }
 
     public event EventHandler MyColorSwatchesChanged;
@@ -26,7 +25,6 @@ public class ColorPickerModifier : IColorPickerModifier
 
     public void SetDefaultMode(ColorPicker.PickerMode mode)
     {
-        ColorPicker.MyColorsSwatchesChanged += MyColorSwatchesChanged;
         ColorPicker.SetDefaultMode(mode);
     }
 }
