@@ -37,9 +37,12 @@ namespace WPFCommonFiles.Controls
                     if (window != null)
                     {
                         // The as cast gives null when the DataContext is not an IGateAccessor, and
-                        // the next line then throws.
+                        // the folder then stays empty.
                         IGateAccessor gateAccessor = window.DataContext as IGateAccessor;
-                        _MediaFolder = gateAccessor.GetProgramInfoGate().GetSourceMediaLocation(PreviewSourceLocation);
+                        if (gateAccessor != null)
+                        {
+                            _MediaFolder = gateAccessor.GetProgramInfoGate().GetSourceMediaLocation(PreviewSourceLocation);
+                        }
                     }
                 }
                 return _MediaFolder;
