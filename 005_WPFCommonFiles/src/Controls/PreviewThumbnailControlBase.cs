@@ -79,11 +79,10 @@ namespace WPFCommonFiles.Controls
             set { SetValue(PreviewSourceLocationProperty, value); }
         }
         /// <summary>
-        /// The registered type is SolidColorBrush while the wrapper is typed as Brush, so setting
-        /// another kind of Brush fails.
+        /// The registered type is Brush, matching the wrapper, so any kind of Brush can be set.
         /// </summary>
         public static readonly DependencyProperty ControlColorProperty =
-            DependencyProperty.Register("ControlColor", typeof(System.Windows.Media.SolidColorBrush), typeof(PreviewThumbnailControlBase),
+            DependencyProperty.Register("ControlColor", typeof(System.Windows.Media.Brush), typeof(PreviewThumbnailControlBase),
             new PropertyMetadata(new System.Windows.Media.SolidColorBrush(System.Windows.Media.Colors.Black)));
         public virtual System.Windows.Media.Brush ControlColor
         {
