@@ -10,7 +10,7 @@ using System.Windows.Data;
 public class RectangleConverter : IMultiValueConverter
 {
     /// <summary>
-    /// Both values must unbox as double. Any other type, or a null, throws InvalidCastException.
+    /// Both values must unbox as double. Any other type, or a null, yields DependencyProperty.UnsetValue.
     /// </summary>
     public object Convert(object[] values, Type targetType, object parameter, CultureInfo culture)
     {
@@ -19,8 +19,10 @@ public class RectangleConverter : IMultiValueConverter
             throw new ArgumentException("Expected 2 double values (width then height)".NeverTranslate());
         }
 
-        double width = (double)values[0];
-        double height = (double)values[1];
+        if (values[0] is not double width || values[1] is not double height)
+        {
+            return DependencyProperty.UnsetValue;
+        }
 
         // Rect rejects negative sizes, so a negative width or height throws here.
         return new Rect(0, 0, width, height);
