@@ -42,10 +42,10 @@ public class ArrowKeySuppressingScrollViewer : ScrollViewer
             var comboBox = popup.FindVisualAncestor<ComboBox>();
             var menu = popup.FindVisualAncestor<Menu>();
 
-            // if the popup already has a parent that is a combobox or menu then return.
+            // if the popup already has a parent that is a combobox or menu then skip it.
             if ((comboBox != null) || (menu != null))
             {
-                return;
+                continue;
             }
 
             // if the focus is not on a text box, the mouse is not over the popup and
