@@ -34,11 +34,15 @@ namespace WPFCommonFiles.CustomControls
 		}
 
 		/// <summary>
-		/// The handlers are attached each time the control loads. If the control is loaded again
-		/// after being unloaded, the handlers are added again and each click runs more than once.
+		/// The handlers are attached each time the control loads. Any earlier attachment is
+		/// removed first, so each click runs once even after the control is loaded again.
 		/// </summary>
 		private void MainWindow_Loaded(object sender, RoutedEventArgs e)
 		{
+			SubmitButton.Click -= new RoutedEventHandler(SubmitButton_Click);
+			UpButton.Click -= new RoutedEventHandler(UpButton_Click);
+			DownButton.Click -= new RoutedEventHandler(DownButton_Click);
+			LuaHelpButton.Click -= new RoutedEventHandler(LuaHelpButton_Click);
 			SubmitButton.Click += new RoutedEventHandler(SubmitButton_Click);
 			UpButton.Click += new RoutedEventHandler(UpButton_Click);
 			DownButton.Click += new RoutedEventHandler(DownButton_Click);
@@ -80,7 +84,7 @@ namespace WPFCommonFiles.CustomControls
 
 		private void LuaHelpButton_Click(object sender, RoutedEventArgs e)
 		{
-			System.Diagnostics.Process.Start(NeverTranslateNS.NeverTranslateClass.NeverTranslate("https://docs.example/scripting/lua-console"));
+			System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(NeverTranslateNS.NeverTranslateClass.NeverTranslate("https://docs.example/scripting/lua-console")) { UseShellExecute = true });
 
 		}
 	}
