@@ -10,7 +10,7 @@ public class SwitchableItemsControl : ItemsControl
 {
     public static readonly DependencyProperty SelectedIndexProperty =
         DependencyProperty.Register(nameof(SelectedIndex), typeof(int), typeof(SwitchableItemsControl),
-            new PropertyMetadata(-1, SelectedIndexChanged));
+            new PropertyMetadata(0, SelectedIndexChanged));
     public SwitchableItemsControl()
     {
         // Containers may not exist yet when SelectedIndex is first set, so visibility is applied
@@ -30,7 +30,7 @@ public class SwitchableItemsControl : ItemsControl
     }
 
     /// <summary>
-    /// Items whose container is not generated are skipped. At the default of -1 every container is
+    /// Items whose container is not generated are skipped. At a SelectedIndex of -1 every container is
     /// collapsed.
     /// </summary>
     private void UpdateItemsVisibility()
