@@ -46,11 +46,11 @@ namespace WPFCommonFiles.DataTypes
         public void Initialize()
         {
             LoadAvailableCategories();
-            LoadSettings();
-            // This notification runs before PopulateTransitions, so a binding that reads the
-            // collection at that moment meets an unset transition list.
-            UpdateTransitionVisibility();
             PopulateTransitions();
+            LoadSettings();
+            // This notification runs after PopulateTransitions, so a binding that reads the
+            // collection at that moment finds the transition list set.
+            UpdateTransitionVisibility();
             ItemsLoaded?.Invoke(this, EventArgs.Empty);
         }
 
@@ -133,12 +133,13 @@ namespace WPFCommonFiles.DataTypes
         }
 
         /// <summary>
-        /// First throws if the saved category is not in the list, for example None or a value
-        /// stored by a different set of categories.
+        /// Falls back to the first entry if the saved category is not in the list, for example None
+        /// or a value stored by a different set of categories.
         /// </summary>
         private void SetCurrentSelectionToCategory(TransitionCategory category)
         {
-            CurrentTransitionCategoryItem = AvailableCategories.First(x => x.Category == category);
+            CurrentTransitionCategoryItem = AvailableCategories.FirstOrDefault(x => !x.IsSeparator && x.Category == category)
+                ?? AvailableCategories.First();
         }
 
         /// <summary>
