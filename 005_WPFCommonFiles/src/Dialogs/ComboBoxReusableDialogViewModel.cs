@@ -48,7 +48,7 @@ public class ComboBoxReusableDialogViewModel: ReusableDialogViewModel
     /// Throws if ComboBoxOptions is still null when this is read, so set the options before binding
     /// the dialog.
     /// </summary>
-    public bool ShouldShowComboBox => !string.IsNullOrWhiteSpace(ComboBoxLabelText) && !ComboBoxOptions.Any();
+    public bool ShouldShowComboBox => !string.IsNullOrWhiteSpace(ComboBoxLabelText) && ComboBoxOptions.Any();
 
     private string _comboBoxSelectedValue;
     public string ComboBoxSelectedValue
