@@ -155,8 +155,8 @@ namespace WPFCommonFiles.DownloadAssets
                 string bytesToBeReceivedTextual = BytesToStringFormatter.GetFormattedBytes(progressChangedEventArgs.TotalBytesToBeReceived);
 
                 _notifcationBindingsAndValues[progressTitleKey] = string.Empty;
-                // This uses the current culture, so the decimal separator may be a comma.
-                _notifcationBindingsAndValues[progressValueKey] = percentage.ToString();
+                // This uses the invariant culture, so the decimal separator is always a period.
+                _notifcationBindingsAndValues[progressValueKey] = percentage.ToString(System.Globalization.CultureInfo.InvariantCulture);
                 _notifcationBindingsAndValues[progressValueStringKey] = string.Format(WPFElementsRes.Properties.Resources.IDS_Download_Progress, bytesReceivedTextual, bytesToBeReceivedTextual);
                 _notifcationBindingsAndValues[progressStatusKey] = WPFElementsRes.Properties.Resources.IDS_Downloading;
 
