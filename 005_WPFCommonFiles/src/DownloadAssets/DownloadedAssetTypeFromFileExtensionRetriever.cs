@@ -25,10 +25,12 @@ public class DownloadedAssetTypeFromFileExtensionRetriever : IDownloadedAssetTyp
   {
     // Lowercases the extension so that comparisons ignore case, e.g. ".PNG" is matched as ".png".
     fileExtension = fileExtension.ToLower();
+    if (fileExtension.Length == 0)
+      return DownloadableAssetTypes.None;
     if ("*.tscdf".Contains(fileExtension))
       return DownloadableAssetTypes.DeviceFrame;
 
-    if (".libzip".Contains(fileExtension))
+    if (fileExtension == ".libzip")
       return DownloadableAssetTypes.Library;
 
     var imageExtensions = _supportedFileExtensionChecker.GetSupportedImageExtensions();
