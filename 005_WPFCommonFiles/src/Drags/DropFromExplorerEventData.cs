@@ -41,7 +41,7 @@ namespace WPFCommonFiles.Drags
 				var extension = Path.GetExtension(fileName);
 				// Lower-cases only the extension, so "C:\Docs\Clip.MP4" becomes "C:\Docs\Clip.mp4"
 				// and the rest of the path keeps its case.
-				yield return Path.ChangeExtension(fileName, extension.ToLower());
+				yield return string.IsNullOrEmpty(extension) ? fileName : Path.ChangeExtension(fileName, extension.ToLower());
 			}
 
 		}
