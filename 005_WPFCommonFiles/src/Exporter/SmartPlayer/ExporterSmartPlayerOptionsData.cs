@@ -314,7 +314,7 @@ namespace WPFCommonFiles.Exporter.SmartPlayer
             {
                 // The caption part stays fixed; the user's total is taken entirely by the video
                 // height.
-                SetProperty(ref _embedHeight, value - _captionEmbedHeight);
+                EmbedHeight = value - _captionEmbedHeight;
             }
         }
 
