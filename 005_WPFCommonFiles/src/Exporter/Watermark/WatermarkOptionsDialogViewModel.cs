@@ -293,15 +293,18 @@ namespace WPFCommonFiles.Exporter.Watermark
                     Drawing.Imaging.ImageAttributes attributes = new Drawing.Imaging.ImageAttributes();
                     attributes.SetColorMatrix(colorMatrix, Drawing.Imaging.ColorMatrixFlag.Default, Drawing.Imaging.ColorAdjustType.Bitmap);
 
-                    // The watermark is scaled by both the user's scale and the preview factor. For
-                    // example, a 200 px wide image at 50% in a 0.208 preview is about 21 px wide.
-                    var resizedWatermark = _gdiWatermarkImage.Width * _projectThumbnailScale * Scale / 100;
-                    var resizedWatermarkHeight = _gdiWatermarkImage.Height * _projectThumbnailScale * Scale / 100;
-                    // The offsets place the watermark centre as a percentage of the preview; at
-                    // 50/50 the image is centred on the frame.
-                    var destRect = new System.Drawing.Rectangle((int)((watermarkPreviewImage.Width * XOffset / 100f) - 0.5 * resizedWatermark), (int)((watermarkPreviewImage.Height * YOffset / 100f) - 0.5 * resizedWatermarkHeight), (int)resizedWatermark, (int)resizedWatermarkHeight);
+                    if (_gdiWatermarkImage != null)
+                    {
+                        // The watermark is scaled by both the user's scale and the preview factor. For
+                        // example, a 200 px wide image at 50% in a 0.208 preview is about 21 px wide.
+                        var resizedWatermark = _gdiWatermarkImage.Width * _projectThumbnailScale * Scale / 100;
+                        var resizedWatermarkHeight = _gdiWatermarkImage.Height * _projectThumbnailScale * Scale / 100;
+                        // The offsets place the watermark centre as a percentage of the preview; at
+                        // 50/50 the image is centred on the frame.
+                        var destRect = new System.Drawing.Rectangle((int)((watermarkPreviewImage.Width * XOffset / 100f) - 0.5 * resizedWatermark), (int)((watermarkPreviewImage.Height * YOffset / 100f) - 0.5 * resizedWatermarkHeight), (int)resizedWatermark, (int)resizedWatermarkHeight);
 
-                    graphics.DrawImage(_gdiWatermarkImage, destRect, 0, 0, _gdiWatermarkImage.Width, _gdiWatermarkImage.Height, Drawing.GraphicsUnit.Pixel, attributes);
+                        graphics.DrawImage(_gdiWatermarkImage, destRect, 0, 0, _gdiWatermarkImage.Width, _gdiWatermarkImage.Height, Drawing.GraphicsUnit.Pixel, attributes);
+                    }
 
                     WatermarkPreviewImage = ImageConversionHelper.GdiPlusBitmapToWpfBitmap(watermarkPreviewImage);
                 }
