@@ -19,13 +19,13 @@ namespace WPFCommonFiles.Extensions
 
             var nestedFrame = new DispatcherFrame();
 
-            // Ending the frame when the task completes makes PushFrame return.
-            task.ContinueWith(_ => nestedFrame.Continue = false);
+            // Ending the frame when the task completes or the timeout elapses makes PushFrame return.
+            Task.WhenAny(task, Task.Delay(timeout)).ContinueWith(_ => nestedFrame.Continue = false);
             Dispatcher.PushFrame(nestedFrame);
 
-            // PushFrame has already returned, so the task is finished here. This rethrows its
-            // exception as an AggregateException.
-            task.Wait(timeout);
+            // PushFrame has already returned, so the task is finished or the timeout has elapsed here.
+            // This rethrows its exception as an AggregateException.
+            task.Wait(TimeSpan.Zero);
         }
     }
 }
