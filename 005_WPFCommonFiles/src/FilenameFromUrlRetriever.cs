@@ -30,7 +30,7 @@ namespace WPFCommonFiles
             if (!Path.HasExtension(filename))
                 return string.Empty;
 
-            return Uri.UnescapeDataString(filename);
+            return Path.GetFileName(Uri.UnescapeDataString(filename));
         }
 
         /// <summary>
@@ -49,9 +49,9 @@ namespace WPFCommonFiles
 
             var disposition = response.Content.Headers.ContentDisposition;
             if (!string.IsNullOrEmpty(disposition?.FileNameStar))
-                return disposition.FileNameStar.Trim('"');
+                return Path.GetFileName(disposition.FileNameStar.Trim('"'));
             if (!string.IsNullOrEmpty(disposition?.FileName))
-                return disposition.FileName.Trim('"');
+                return Path.GetFileName(disposition.FileName.Trim('"'));
 
             NameValueCollection queryParams = HttpUtility.ParseQueryString(uri.Query);
             string queryFile = queryParams[NeverTranslateClass.NeverTranslate("file_name")]
