@@ -80,24 +80,17 @@ namespace WPFCommonFiles.LUTs
 
         public void ImportFilesFromDragDrop(IEnumerable<string> sourceFilePaths)
         {
-            if (ImportFiles(sourceFilePaths))
-            {
-                // The confirmation only appears when the import reports success.
-                _reusableDialogWrapper.ShowModal(Resources.IDS_LUT_Import_Dialog, string.Format(Resources.IDS_LUT_DragDrop_Confirmation, "Camtasia Editor"), MessageBoxContentImage.Information);
-            }
+            // The confirmation only appears when the import reports success.
+            ImportFiles(sourceFilePaths, true);
         }
 
-        /// <summary>
-        /// Returns true only if the worker succeeded before the run call returned.
-        /// </summary>
-        private bool ImportFiles(IEnumerable<string> sourceFilePaths)
+        private void ImportFiles(IEnumerable<string> sourceFilePaths, bool showConfirmation = false)
         {
             var lutsUserFolder = _programInfoGate.GetLUTsUserFolder();
             var camtasiaLUTsFolder = _programInfoGate.GetCamtasiaAddOnLUTsFolder();
             // New names are made unique against the add-on folder as well as the user folder.
             var existingDirectories = new[] { camtasiaLUTsFolder };
 
-            var success = false;
             var asynchronousWorker = _progressAsynchronousWorkerFactory.Create();
             // Every ending publishes the finished event, so listeners can refresh whatever the
             // outcome.
@@ -115,10 +108,11 @@ namespace WPFCommonFiles.LUTs
 
             asynchronousWorker.WorkSucceeded += (_, __) =>
             {
-                // Set from a callback; the returned value reflects it only if the callback ran
-                // before the return.
-                success = true;
                 _eventAggregator.GetEvent<ImportLUTFilesFinishedEvent>().Publish();
+                if (showConfirmation)
+                {
+                    _reusableDialogWrapper.ShowModal(Resources.IDS_LUT_Import_Dialog, string.Format(Resources.IDS_LUT_DragDrop_Confirmation, "Camtasia Editor"), MessageBoxContentImage.Information);
+                }
             };
 
             foreach (var sourceFilePath in sourceFilePaths)
@@ -137,8 +131,6 @@ namespace WPFCommonFiles.LUTs
             }
 
             asynchronousWorker.DoWorkAsync(Resources.IDS_LUT_Import_Dialog);
-
-            return success;
         }
     }
 }
