@@ -74,6 +74,11 @@ namespace WPFCommonFiles.Library
 
                 string destinationFolder = Path.Combine(_libraryPathProvider.FilePath, parentAssetFullItemPath);
 
+                // Until the copy completes, the list is worked out when read, so the catch blocks
+                // see the folders the copy has created so far.
+                List<string> existingAssets = this._directory.GetDirectories(destinationFolder).ToList();
+                assetsToBeLoaded = Enumerable.Repeat(destinationFolder, 1).SelectMany(folder => this._directory.GetDirectories(folder)).Except(existingAssets);
+
                 // Build and unzip all assets to be loaded into the library import dialog, and update progress
                 assetsToBeLoaded =
                     await
