@@ -239,7 +239,9 @@ namespace WPFCommonFiles.Presets
         /// <param name="directoryPath">path to the directory to get file paths from</param>
         /// <returns>list of file paths in the directory</returns>
         private List<string> GetFilePaths(string directoryPath)
-            => _directory.GetFiles(directoryPath).Where((file) => IsAnnotationFileExtension(file)).ToList();
+            => _directory.Exists(directoryPath)
+                ? _directory.GetFiles(directoryPath).Where((file) => IsAnnotationFileExtension(file)).ToList()
+                : new List<string>();
 
         /// <summary>
         /// Returns the names of each file in the directory.
