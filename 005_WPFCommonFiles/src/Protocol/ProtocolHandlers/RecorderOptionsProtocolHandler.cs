@@ -40,9 +40,12 @@ namespace WPFCommonFiles.Protocol.ProtocolHandlers
             {
                 foreach (string option in recorderOptions)
                 {
-                    // bool.Parse throws on values other than "true" or "false" (case ignored), and
-                    // on a missing value.
-                    bool isEnabled = bool.Parse(recorderOptions[option]);
+                    // Values other than "true" or "false" (case ignored), and a missing value,
+                    // do not parse; such options are skipped.
+                    if (!bool.TryParse(recorderOptions[option], out bool isEnabled))
+                    {
+                        continue;
+                    }
                     var recorderOption = option;
                     // Example: recordCamera=false and recordScreen=true give "-DisableWebcam
                     // -EnableScreenRecording ". An unknown key still adds a lone "- ".
