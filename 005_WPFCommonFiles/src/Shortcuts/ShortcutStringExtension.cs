@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Runtime.CompilerServices;
 using System.Windows;
 using System.Windows.Markup;
 using NeverTranslateNS;
@@ -23,6 +24,10 @@ namespace WPFCommonFiles.Shortcuts
         }
 
         private List<DependencyObject> _targetObjects = new List<DependencyObject>();
+
+        // Lets each target keep its extensions alive for as long as the target itself lives.
+        private static readonly ConditionalWeakTable<DependencyObject, List<ShortcutStringExtension>> _extensionsByTarget =
+            new ConditionalWeakTable<DependencyObject, List<ShortcutStringExtension>>();
         private DependencyProperty _targetProperty = null;
 
         public ShortcutStringExtension(IShortcutProvider shortcutProvider, ShortcutCommandID shortcutID)
@@ -87,6 +92,7 @@ namespace WPFCommonFiles.Shortcuts
                     // The cast assumes the target is a DependencyObject; any other target type
                     // throws here.
                     _targetObjects.Add((DependencyObject)targetObject);
+                    _extensionsByTarget.GetOrCreateValue((DependencyObject)targetObject).Add(this);
                     _targetProperty = (DependencyProperty)provideValueTarget.TargetProperty;
                 }
             }
