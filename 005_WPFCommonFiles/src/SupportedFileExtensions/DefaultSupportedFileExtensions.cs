@@ -33,9 +33,9 @@ namespace WPFCommonFiles.SupportedFileExtensions {
 		public const string ProjectTemplateExtension = ".camtemplate";
 
 		/// <summary>
-		/// Joined without a separator, so the result is "*.tscproj*.camproj".
+		/// Joined with a comma, so the result is "*.tscproj,*.camproj".
 		/// </summary>
-		public const string Project = TscProjExtensionFilter + CamProjExtensionFilter;
+		public const string Project = TscProjExtensionFilter + "," + CamProjExtensionFilter;
 
 		public const string TemplateExtension = "*.camtemplate";
 
