@@ -27,7 +27,7 @@ namespace Theming.Logo
         /// ThumbnailLoaded events are matched against this tag, so thumbnails requested with other
         /// tags are ignored.
         /// </summary>
-        private const string _thumbnailRequestSource = "logoThumbnailRequestSource";
+        private readonly string _thumbnailRequestSource = "logoThumbnailRequestSource" + System.Guid.NewGuid().ToString("N");
         private const int _thumbnailLength = 160;
         private readonly IOpenFileDialogWrapper _openFileDialogWrapper;
         private readonly ILogoImporter _logoImporter;
@@ -151,7 +151,15 @@ namespace Theming.Logo
                 return;
             }
 
-            var logoFilePath = await _logoImporter.CopyLogoToThemingDirectoryAsync(filePath);
+            string logoFilePath;
+            try
+            {
+                logoFilePath = await _logoImporter.CopyLogoToThemingDirectoryAsync(filePath);
+            }
+            catch (LogoFailedToBeAddedException)
+            {
+                return;
+            }
             if (_themeResource == null)
             {
                 _themeResource = _theme.AddResource(new MediaSource(logoFilePath), _logoResourceName);
