@@ -11,7 +11,17 @@ namespace Theming.Model.JsonConversion
 
         public ITheme DeserializeTheme(string serializedTheme)
         {
-            var theme = JsonConvert.DeserializeObject<Theme>(serializedTheme);
+            Theme theme;
+            try
+            {
+                theme = JsonConvert.DeserializeObject<Theme>(serializedTheme);
+            }
+            catch (JsonException)
+            {
+                return null;
+            }
+            if (theme == null)
+                return null;
             // Deserialization leaves resources and tags without a link to their owning setting, so
             // this pass restores it before the theme is handed out.
             PostDeserializeDependencyPass(theme);
