@@ -117,7 +117,7 @@ namespace Theming.Model
         {
             // Builds fresh, empty settings for the copy. Resources are then re-added by value and
             // name, and tags are re-created against the copy's own resources.
-            var copyTheme = new Theme(Id, ThemeVersion, NameDictionary)
+            var copyTheme = new Theme(Id, ThemeVersion, new Dictionary<string, string>(NameDictionary))
             {
                 Name = Name,
                 ColorSettings = new ThemeSettings<System.Windows.Media.Color>(new List<IThemeResource<System.Windows.Media.Color>>(), new List<IThemeTagInternal<System.Windows.Media.Color>>()),
@@ -142,10 +142,23 @@ namespace Theming.Model
             }
             foreach (var tag in GetTags<System.Windows.Media.Color>())
             {
-                // Tags refer to resources by name, so the copy's resource is matched on Name. If
-                // none matches, FirstOrDefault gives null and AddTag throws ArgumentNullException.
+                // Tags refer to resources by name, so the copy's resource is matched on Name. A tag
+                // whose resource was removed is left out of the copy.
+                if (tag.ReferencedResource is null) { continue; }
                 var associatedResource = copyTheme.GetResources<System.Windows.Media.Color>().FirstOrDefault(r => r.Name == tag.ReferencedResource.Name);
                 _ = copyTheme.AddTag<System.Windows.Media.Color>(tag.Tag, associatedResource);
+            }
+            foreach (var tag in GetTags<ThemeTextAttributeList>())
+            {
+                if (tag.ReferencedResource is null) { continue; }
+                var associatedResource = copyTheme.GetResources<ThemeTextAttributeList>().FirstOrDefault(r => r.Name == tag.ReferencedResource.Name);
+                _ = copyTheme.AddTag<ThemeTextAttributeList>(tag.Tag, associatedResource);
+            }
+            foreach (var tag in GetTags<MediaSource>())
+            {
+                if (tag.ReferencedResource is null) { continue; }
+                var associatedResource = copyTheme.GetResources<MediaSource>().FirstOrDefault(r => r.Name == tag.ReferencedResource.Name);
+                _ = copyTheme.AddTag<MediaSource>(tag.Tag, associatedResource);
             }
 
             return copyTheme;
@@ -345,6 +358,7 @@ namespace Theming.Model
 
                 // A tag that is not an IThemeTagInternal<T> becomes null, so Remove finds nothing.
                 _ = themeSetting.Tags.Remove(tag as IThemeTagInternal<T>);
+                TagModified?.Invoke(this, EventArgs.Empty);
             }
         }
         #endregion
