@@ -78,9 +78,9 @@ namespace Theming.PickerControl
 
         public virtual ThemeMenuItemViewModel SelectedItem
         {
-            // The getter ignores the stored field and always reflects the active theme; the field
-            // only drives check marks.
-            get => AvailableThemeMenuItems.FirstOrDefault(tmivm => tmivm.Theme == _activeTheme.ActiveTheme);
+            // The getter reflects the active theme, or the stored field when no theme is active;
+            // the field also drives check marks.
+            get => _activeTheme.ActiveTheme == null ? _selectedItem : AvailableThemeMenuItems.FirstOrDefault(tmivm => tmivm.Theme == _activeTheme.ActiveTheme);
             set
             {
                 if (SetProperty(ref _selectedItem, value))
@@ -131,11 +131,12 @@ namespace Theming.PickerControl
                 });
             }
 
-            // If the active theme vanished from the list, fall back to the first theme, or null
-            // when the list is empty.
+            // If the active theme object vanished from the list, switch to the reloaded theme with
+            // the same Id, else fall back to the first theme, or null when the list is empty.
             if (_activeTheme.ActiveTheme != null && !AvailableThemeMenuItems.Any(at => at.Theme == _activeTheme.ActiveTheme))
             {
-                _activeTheme.ActiveTheme = AvailableThemeMenuItems.FirstOrDefault()?.Theme;
+                _activeTheme.ActiveTheme = AvailableThemeMenuItems.FirstOrDefault(at => at.Theme.Id == _activeTheme.ActiveTheme.Id)?.Theme
+                    ?? AvailableThemeMenuItems.FirstOrDefault()?.Theme;
             }
 
             HandleThemeChanges();
