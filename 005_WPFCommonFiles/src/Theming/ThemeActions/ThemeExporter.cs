@@ -98,7 +98,7 @@ namespace Theming.ThemeActions
                 // Forward slashes keep the stored path usable as a relative path regardless of the
                 // platform that unpacks it.
                 logoRelativeFilePath = logoRelativeFilePath.Replace(NeverTranslateClass.NeverTranslate("\\"), NeverTranslateClass.NeverTranslate("/"));
-                await _file.CopyAsync(logoResource.Value.SourcePath, Path.Combine(newTempLogosDirectory.FullName, Path.GetFileName(logoResource.Value.SourcePath)));
+                await _file.CopyAsync(logoResource.Value.SourcePath, Path.Combine(newTempLogosDirectory.FullName, Path.GetFileName(logoResource.Value.SourcePath)), true);
                 // This rewrites the resource on the caller's theme object, so the in-memory theme
                 // holds the relative path after export.
                 theme.UpdateResource(new MediaSource(logoRelativeFilePath), logoResource.Name);
