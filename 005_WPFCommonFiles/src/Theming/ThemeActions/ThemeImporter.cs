@@ -110,6 +110,11 @@ namespace Theming.ThemeActions
         /// </summary>
         public async Task<bool> ImportThemeFileSilentlyAsync(string camthemeFile, IImportConflictResolver importConflictResolver, IProgress<double> progress)
         {
+            if (!_validateZipSlipVulnerabilityFunction(new[] {camthemeFile}))
+            {
+                return false;
+            }
+
             var temporaryThemeDirectoryName = _tempDirectoryStorageManager.CreateDirectory();
             await _zipFile.ExtractToDirectoryAsync(camthemeFile, temporaryThemeDirectoryName);
             // Only the first theme in the archive is considered; a package without one leaves
