@@ -200,9 +200,16 @@ namespace Theming.ThemeActions
             var userSelectedFile = _openFileDialogWrapper.ShowDialog();
             if (userSelectedFile)
             {
-                // Exceptions from the import are not caught here, and since the method is async
-                // void they escape to the caller's synchronization context.
-                await _themeImporter.ImportThemeFileAsync(_openFileDialogWrapper.FileName, _importConflictResolverFactory.Create(false, false));
+                // Exceptions from the import are caught here, since the method is async void and
+                // they would otherwise escape to the caller's synchronization context.
+                try
+                {
+                    await _themeImporter.ImportThemeFileAsync(_openFileDialogWrapper.FileName, _importConflictResolverFactory.Create(false, false));
+                }
+                catch
+                {
+                    _reusableDialogWrapper.ShowModal("Camtasia Editor", string.Format(Resources.IDS_Import_Failed, _openFileDialogWrapper.FileName), MessageBoxContentImage.Error);
+                }
             }
         }
 
