@@ -1526,7 +1526,7 @@ namespace WPFCommonFiles.ViewModel
                 bool bOldUnderState = _closedCaptioning == ClosedCaptionType.UnderVideo;
 
                 _closedCaptioning = value;
-                if (!IsPresetPath && !_isInitializingControls &&
+                if (Captions && !IsPresetPath && !_isInitializingControls &&
                     (bOldUnderState || bNewUnderState))
                 {
                     // This is the portion of the height devoted to video only.
