@@ -17,13 +17,13 @@ namespace WPFCommonFiles.Wrappers
         }
 
         /// <summary>
-        /// Parents the dialog to the active window; if none is active, the helper gets null and the
-        /// handle may be zero, leaving the dialog unowned.
+        /// Parents the dialog to the active window; if none is active, the
+        /// handle is zero, leaving the dialog unowned.
         /// </summary>
         public string OpenBrowseForFolder(string initialFolder)
         {
             var windowFirstOrDefault = Application.Current.Windows.OfType<Window>().FirstOrDefault(w => w.IsActive);
-            var windowHandle = new WindowInteropHelper(windowFirstOrDefault).Handle;
+            var windowHandle = windowFirstOrDefault != null ? new WindowInteropHelper(windowFirstOrDefault).Handle : IntPtr.Zero;
             return BrowseForFolder(initialFolder, windowHandle);
         }
 
