@@ -57,7 +57,7 @@ namespace FeatureSwitching
         private static void OnNameChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
             // This cast requires the attached properties to be set only on UIElement instances.
-            SetAvailability(e.NewValue.ToString(), (UIElement)d, GetVisibility((UIElement)d));
+            SetAvailability(e.NewValue?.ToString(), (UIElement)d, GetVisibility((UIElement)d));
         }
 
         /// <summary>
@@ -151,9 +151,8 @@ namespace FeatureSwitching
         {
             if (CamtasiaFeatureManager != null)
             {
-                // The name may be null when only Visibility or Inverse has been set, and the
-                // manager receives it as it is.
-                var isEnaled = CamtasiaFeatureManager.IsFeatureEnabled(featureName!);
+                // A name cleared to null is checked as the default empty name.
+                var isEnaled = CamtasiaFeatureManager.IsFeatureEnabled(featureName ?? string.Empty);
                 // With Inverse true, the element shows only while the feature is disabled.
                 var isAvailable = GetInverse(element) ? !isEnaled : isEnaled;
                 if (isAvailable)
