@@ -14,6 +14,8 @@ namespace ObsaDex.ExtensibilityFramework.Composition
 
         private CompositionContainer _pluginCompositionContainer;
 
+        private AggregateCatalog _aggregateCatalog;
+
         [ImportMany(typeof(IFeature))]
         private IEnumerable<Lazy<IFeature, IFeatureMetadata>> _featuresWithMetadata;
 
@@ -39,7 +41,7 @@ namespace ObsaDex.ExtensibilityFramework.Composition
                     conventions.ForTypesDerivedFrom(featureType).Export<IFeature>();
                 }
             }
-            using (var aggregateCatalog = new AggregateCatalog())
+            var aggregateCatalog = _aggregateCatalog = new AggregateCatalog();
             {
                 // The provider's own assembly is always cataloged, even when both arguments are
                 // null.
@@ -88,6 +90,10 @@ namespace ObsaDex.ExtensibilityFramework.Composition
                 if (_pluginCompositionContainer != null)
                 {
                     _pluginCompositionContainer.Dispose();
+                }
+                if (_aggregateCatalog != null)
+                {
+                    _aggregateCatalog.Dispose();
                 }
             }
         }
