@@ -108,9 +108,10 @@ namespace Zoom.ZoomAPI {
 			String authToken = await _zoomAuthenticationManager.GetAccessTokenAsync();
 			request.Headers.Authorization = new AuthenticationHeaderValue("Bearer", authToken);
 
-			// The body is parsed whatever the status code; a body without meetings yields an empty
+			// A non-success status code throws; a body without meetings yields an empty
 			// page.
 			var response = await _requestHelper.GetHttpClient().SendAsync(request);
+			response.EnsureSuccessStatusCode();
 			
 			var responseContent =
 				JsonConvert.DeserializeObject<ZoomMeetingsResponse>(await response.Content.ReadAsStringAsync());
