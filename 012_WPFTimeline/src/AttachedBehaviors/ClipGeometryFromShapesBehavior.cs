@@ -37,11 +37,26 @@ namespace WPFTimeline.AttachedBehaviors
                 (ClipGeometryFromShapesBehavior)sender;
 
             if (e.OldValue != null)
+            {
                 (e.OldValue as ObservableCollection<System.Windows.Shapes.Shape>).CollectionChanged -=
                     clipGeometryFromShapesBehavior.OnShapeListChanged;
+                foreach (Shape oldShape in (ObservableCollection<System.Windows.Shapes.Shape>)e.OldValue)
+                {
+                    oldShape.SizeChanged -= clipGeometryFromShapesBehavior.OnSizeChanged;
+                    oldShape.IsVisibleChanged -= clipGeometryFromShapesBehavior.OnIsVisibleChanged;
+                }
+            }
             if (e.NewValue != null)
+            {
                 (e.NewValue as ObservableCollection<System.Windows.Shapes.Shape>).CollectionChanged +=
                     clipGeometryFromShapesBehavior.OnShapeListChanged;
+                foreach (Shape newShape in (ObservableCollection<System.Windows.Shapes.Shape>)e.NewValue)
+                {
+                    newShape.SizeChanged += clipGeometryFromShapesBehavior.OnSizeChanged;
+                    newShape.IsVisibleChanged += clipGeometryFromShapesBehavior.OnIsVisibleChanged;
+                }
+            }
+            clipGeometryFromShapesBehavior.SetClip();
         }
 
         /// <summary>
@@ -107,9 +122,11 @@ namespace WPFTimeline.AttachedBehaviors
         /// </summary>
         private void SetClip()
         {
-            GeometryGroup fullClip = new GeometryGroup();
+            if (AssociatedObject == null)
+                return;
+            GeometryGroup fullClip = new GeometryGroup { FillRule = FillRule.Nonzero };
             fullClip.Children.Add(new RectangleGeometry(new Rect(AssociatedObject.RenderSize)));
-            foreach (Shape shape in ShapeList)
+            foreach (Shape shape in ShapeList ?? new ObservableCollection<Shape>())
             {
                 if (shape.IsVisible)
                 {
@@ -134,6 +151,11 @@ namespace WPFTimeline.AttachedBehaviors
         protected override void OnAttached()
         {
             AssociatedObject.SizeChanged += OnSizeChanged;
+        }
+
+        protected override void OnDetaching()
+        {
+            AssociatedObject.SizeChanged -= OnSizeChanged;
         }
     }
 }
