@@ -27,7 +27,7 @@ namespace WPFTimeline.AttachedBehaviors
             = DependencyProperty.Register(nameof(PlacementPoint),
                                           typeof(Point),
                                           typeof(ContextMenuPositionReporter),
-                                          new PropertyMetadata(null));
+                                          new PropertyMetadata(default(Point)));
 
         public Point PlacementPoint
         {
