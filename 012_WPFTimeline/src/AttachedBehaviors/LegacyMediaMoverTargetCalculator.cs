@@ -222,7 +222,7 @@ namespace WPFTimeline.AttachedBehaviors
             return new UnderMouseTargetInfo()
             {
                 MediaHostUnderTarget = currentMediaHost,
-                IsAboveTracks = TrackProvider.IsOffsetAboveTracks(targetOffset, trackDictionary),
+                IsAboveTracks = TrackProvider.IsOffsetAboveTracks(offsetFromBottomOfMediaHost, trackDictionary),
                 TrackIdUnderTarget = trackId,
                 OffsetFromBottomOfMediaHost = offsetFromBottomOfMediaHost,
             };
