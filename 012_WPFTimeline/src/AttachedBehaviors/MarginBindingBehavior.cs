@@ -12,8 +12,8 @@ namespace WPFTimeline.AttachedBehaviors
 
         #region Edges
         /// <summary>
-        /// Null until OnAttached runs, so any property change before attachment is ignored by
-        /// OnMarginChanged.
+        /// Null until OnAttached runs, so OnMarginChanged ignores changes before attachment and
+        /// OnAttached applies them.
         /// </summary>
         private FrameworkElement _attachedElement;
         #endregion
@@ -22,6 +22,7 @@ namespace WPFTimeline.AttachedBehaviors
         protected override void OnAttached()
         {
             _attachedElement = AssociatedObject;
+            OnMarginChanged(this, default(DependencyPropertyChangedEventArgs));
         }
         #endregion
 
