@@ -47,7 +47,7 @@ namespace WPFTimeline.AttachedBehaviors
         private long CalculateFramesThatExtendPastGroup()
         {
             return _dragPosition == DragPosition.Left
-                ? Math.Abs(_mediaMetadata.VisibleStartTime)
+                ? Math.Max(0, -_mediaMetadata.VisibleStartTime)
                 : Math.Abs(_mediaMetadata.VisibleEndOffset);
         }
 
