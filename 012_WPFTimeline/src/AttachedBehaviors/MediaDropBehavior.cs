@@ -93,7 +93,7 @@ namespace WPFTimeline.AttachedBehaviors
         /// <summary>
         /// This is the clip a transition drag works against. It is the element's own media, or,
         /// when the element shows a transition, the clip attached to that transition. Once it is
-        /// non-null it is cached for the life of the behaviour, even if DataContext changes.
+        /// non-null it is cached until the next transition drag enters the element.
         /// </summary>
         protected MediaViewModelBase MediaVMBaseWithTransition
         {
@@ -316,7 +316,7 @@ namespace WPFTimeline.AttachedBehaviors
 
             // Effects are only valid on a single clip, never on a group. A group element therefore
             // leaves this flag false even when the group accepts the effect drag.
-            this.ValidEffectOnDragEnter = this.MediaVMBase.IsValidEffectDrag && this.GroupVM == null;
+            this.ValidEffectOnDragEnter = this.MediaVMBase != null && this.MediaVMBase.IsValidEffectDrag && this.GroupVM == null;
 
             // For a group that accepts effects, only the collapsed-group helper is updated, so
             // hovering can open the group. No preview is started.
@@ -463,6 +463,7 @@ namespace WPFTimeline.AttachedBehaviors
 
         protected void Transition_DragEnter(object sender, DragEventArgs e)
         {
+            this._MediaVMBaseWithTransition = null;
             if (!this.CanHandleEventArgs(e))
             {
                 return;
