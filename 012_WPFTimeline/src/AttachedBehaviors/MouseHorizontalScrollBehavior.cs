@@ -51,8 +51,8 @@ namespace WPFTimeline.AttachedBehaviors
             if (e.MiddleButton == MouseButtonState.Pressed)
             {
                 _dragging = true;
-                // The start point is taken once per press and never moved, so each move scrolls by
-                // the total distance from the press point, not by the step since the last move.
+                // The start point is taken at the press and advanced on each move, so each move
+                // scrolls by the step since the last move, not by the total distance from the press.
                 _startX = e.GetPosition(_attachedElement).X;
                 e.Handled = true;
             }
@@ -60,7 +60,7 @@ namespace WPFTimeline.AttachedBehaviors
 
         private void AttachedElementMouseUp(object sender, MouseButtonEventArgs e)
         {
-            if (e.MiddleButton == MouseButtonState.Released)
+            if (_dragging && e.ChangedButton == MouseButton.Middle)
             {
                 _dragging = false;
                 e.Handled = true;
@@ -93,6 +93,7 @@ namespace WPFTimeline.AttachedBehaviors
                 // Subtracting the delta makes content follow the pointer: dragging 20 pixels right
                 // lowers the offset by 20.
                 TargetScrollViewer.ScrollToHorizontalOffset(TargetScrollViewer.HorizontalOffset - delta);
+                _startX = currentX;
                 e.Handled = true;
             }
         }
