@@ -94,6 +94,8 @@ namespace WPFTimeline.AttachedBehaviors
 
         protected override void OnDetaching()
         {
+            AssociatedObject.Loaded -= AssociatedObject_Loaded;
+            AssociatedObject.Unloaded -= AssociatedObject_Unloaded;
             RemoveElementFromCollection(ObservableCollectionToIncludeIn);
         }
     }
