@@ -39,6 +39,10 @@ namespace WPFTimeline.AttachedBehaviors
 			// so a binding is not overwritten by a local value.
 			if (!System.Windows.Data.BindingOperations.IsDataBound(this, RepositionTargetProperty))
 				RepositionTarget = _attachedElement.PlacementTarget;
+
+			// Reattach to the current target even when its value did not change since cleanup.
+			RemoveHandlers(RepositionTarget);
+			AddHandlers(RepositionTarget);
 		}
 
 		protected override void OnCleanup()
