@@ -93,6 +93,7 @@ namespace WPFTimeline.AttachedBehaviors
         /// </summary>
         private void UpdateViewportProperties()
         {
+            if (_attachedObject == null || ViewModel == null) return;
             UpdateViewportProperties(ViewModel.PixelsPerFrame);
         }
 
@@ -102,7 +103,7 @@ namespace WPFTimeline.AttachedBehaviors
             // occurs sometimes and we cannot repro so we don't know how this is happening.
             // Early exit here should be OK if we rarely get here and if we know we are going
             // to exit.
-            if (_attachedObject == null) return;
+            if (_attachedObject == null || pixelsPerFrame <= 0) return;
 
             // Convert.ToInt64 rounds half to even. For example, an offset of 250 px at 10 px per
             // frame gives 25, and 255 px at 10 px gives 25.5, which rounds to 26.
