@@ -182,7 +182,8 @@ namespace WPFTimeline.AttachedBehaviors
                 return;
             }
 
-            if (!AssociatedObject.IsLoaded ||
+            if (AssociatedObject == null ||
+                !AssociatedObject.IsLoaded ||
                 MediaBeingMoved == null ||
                 MediaManager == null ||
                 SnaplineManager == null ||
