@@ -186,8 +186,8 @@ public class TimelineMediaVirtualizingLogic
     public void Cleanup()
     {
         CancelDispatcherOperation();
-        // Clears the list for every instance, since it is static.
-        _expiredMedia.Clear();
+        // Removes only this instance from the shared list, since it is static.
+        _expiredMedia.Remove(this);
         // Setting null also removes the weak zoom handler.
         PixelsPerFrameProvider = null;
     }
