@@ -121,6 +121,13 @@ namespace WPFTimeline.AttachedBehaviors
             //after the UI cleans things up with measuring/arranging,
             //See if we need to adjust the horizontal offset for zooming.
             _behaviorLogic.RecalculateOffset();
+
+            // Once the logic has used up a one-shot suppression, bring the property back in line
+            // so the next false is seen as a change.
+            if (!ShouldZoomCenterOnPlayhead && _behaviorLogic.ShouldZoomOnPlayhead)
+            {
+                SetCurrentValue(ShouldZoomCenterOnPlayheadProperty, true);
+            }
         }
     }
 
