@@ -42,13 +42,13 @@ namespace WPFTimeline.Converters
             }
 
             double originalClipDuration = toDouble(values[0]);
-            // A zero duration gives a multiplier of 0 instead of dividing by zero. The multiplier
-            // is 100 divided by the duration, so a duration of 200 gives 0.5.
-            double DurationMultiplier = originalClipDuration != 0 ? 1 / (0.01 * originalClipDuration) : 0;
+            // A zero speed gives a multiplier of 0 instead of dividing by zero. The multiplier
+            // is 100 divided by the speed, so a speed of 50 gives 2.
             double playbackSpeed = toDouble(values[1]);
+            double DurationMultiplier = playbackSpeed != 0 ? 100 / playbackSpeed : 0;
 
             // The duration in frames this clip will playback with the new speed factor
-            long clipDurationWithSpeedFactor = (long)(DurationMultiplier * playbackSpeed);
+            long clipDurationWithSpeedFactor = (long)(DurationMultiplier * originalClipDuration);
 
             var output = String.Empty;
             if (playbackSpeed >= 0)
