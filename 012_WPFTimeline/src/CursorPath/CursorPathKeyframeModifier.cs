@@ -62,11 +62,10 @@ public class CursorPathKeyframeModifier
         {
             ObjectId mediaId = group.Key;
             var media = _mediaProvider.MediaFromId(mediaId);
-            // Returns rather than skipping, so an unknown media id also drops every later group in
-            // the same event.
+            // Skips an unknown media id so later groups in the same event are still added.
             if (media == null)
             {
-                return;
+                continue;
             }
             // The Select is lazy: Any and AddCursorPathKeyframes each enumerate it, so view models
             // are constructed again for each pass.
