@@ -37,8 +37,8 @@ namespace WPFTimeline.CustomControls
             if (!(DataContext is TimelineViewModel viewModel))
             {
                 // Any DataContext that is not a TimelineViewModel, null included, gets the
-                // virtualizing container, so the control always has content.
-                Content = new TimelineVirtualizingMediaContainer();
+                // default spanning container, so the control always has content.
+                Content = new TimelineMediaContainer();
                 return;
             }
             if (viewModel is TimelineViewModel config) 
