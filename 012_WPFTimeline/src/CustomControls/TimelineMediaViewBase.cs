@@ -20,8 +20,9 @@ namespace WPFTimeline.CustomControls
             // The boundary is infinity unless the video is forced too big with a scale
             // In that case take the size of the constraint (aka parent), making the video clipped rather than size being negatively affected by video size
             double widthWithinBounds = double.IsPositiveInfinity(constraint.Width) ? measure.Width : constraint.Width;
-            // The height always follows the constraint, whatever the content asks for.
-            return new Size(widthWithinBounds, constraint.Height);
+            // The height follows the constraint, or the content height when the constraint is unbounded.
+            double heightWithinBounds = double.IsPositiveInfinity(constraint.Height) ? measure.Height : constraint.Height;
+            return new Size(widthWithinBounds, heightWithinBounds);
         }
     }
 }
