@@ -324,7 +324,7 @@ namespace WPFTimeline.CustomControls
         /// </summary>
         private void UpdateScaleToBoundsTransform()
         {
-            if (_geometry == null) { return; }
+            if (_geometry == null || _viewModel == null) { return; }
 
             Rect geometryBounds = _geometry.Bounds;
 
