@@ -62,9 +62,8 @@ namespace WPFTimeline.CustomCursor
         {
             if (_mapImageFilenamePathToImage.ContainsKey(cursorFilenameImagePath))
             {
-                // The key is kept and its value set to null, so later GetImage calls for this pair
-                // return null from the cache.
-                _mapImageFilenamePathToImage[cursorFilenameImagePath] = null;
+                // The key is removed, so later GetImage calls for this pair ask the gate again.
+                _mapImageFilenamePathToImage.Remove(cursorFilenameImagePath);
             }
         }
     }
