@@ -283,14 +283,14 @@ namespace WPFTimeline.CustomPanels
                 new FrameworkPropertyMetadata(0.0, FrameworkPropertyMetadataOptions.AffectsMeasure));
 
             MediaStartFrameProperty = DependencyProperty.RegisterAttached(NeverTranslateClass.NeverTranslate("MediaStartFrame"), typeof(long), typeof(BasicMediaPanel),
-                new FrameworkPropertyMetadata(0L, FrameworkPropertyMetadataOptions.AffectsArrange));
+                new FrameworkPropertyMetadata(0L, FrameworkPropertyMetadataOptions.AffectsArrange | FrameworkPropertyMetadataOptions.AffectsParentMeasure | FrameworkPropertyMetadataOptions.AffectsParentArrange));
             MediaDurationInFramesProperty = DependencyProperty.RegisterAttached(NeverTranslateClass.NeverTranslate("MediaDurationInFrames"), typeof(long), typeof(BasicMediaPanel),
-                new FrameworkPropertyMetadata(0L, FrameworkPropertyMetadataOptions.AffectsArrange));
+                new FrameworkPropertyMetadata(0L, FrameworkPropertyMetadataOptions.AffectsMeasure | FrameworkPropertyMetadataOptions.AffectsArrange | FrameworkPropertyMetadataOptions.AffectsParentMeasure | FrameworkPropertyMetadataOptions.AffectsParentArrange));
 
             MediaTrackIdProperty = DependencyProperty.RegisterAttached(NeverTranslateClass.NeverTranslate("MediaTrackId"), typeof(ObjectId), typeof(BasicMediaPanel),
                 new FrameworkPropertyMetadata(default(ObjectId), FrameworkPropertyMetadataOptions.AffectsArrange));
             MediaHeightProperty = DependencyProperty.RegisterAttached(NeverTranslateClass.NeverTranslate("MediaHeight"), typeof(double), typeof(BasicMediaPanel),
-                new FrameworkPropertyMetadata(0.0, FrameworkPropertyMetadataOptions.AffectsArrange));
+                new FrameworkPropertyMetadata(0.0, FrameworkPropertyMetadataOptions.AffectsMeasure | FrameworkPropertyMetadataOptions.AffectsArrange | FrameworkPropertyMetadataOptions.AffectsParentMeasure | FrameworkPropertyMetadataOptions.AffectsParentArrange));
         }
 
         public BasicMediaPanel()
