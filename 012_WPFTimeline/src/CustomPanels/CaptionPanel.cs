@@ -28,7 +28,7 @@ namespace WPFTimeline.CustomPanels
         #endregion
 
         #region Attached Dependency Properties
-        public static readonly DependencyProperty CaptionStartFrameProperty = DependencyProperty.RegisterAttached(NeverTranslateClass.NeverTranslate("CaptionStartFrame"), typeof(long), typeof(CaptionPanel), new FrameworkPropertyMetadata(0L, System.Windows.FrameworkPropertyMetadataOptions.AffectsArrange));
+        public static readonly DependencyProperty CaptionStartFrameProperty = DependencyProperty.RegisterAttached(NeverTranslateClass.NeverTranslate("CaptionStartFrame"), typeof(long), typeof(CaptionPanel), new FrameworkPropertyMetadata(0L, System.Windows.FrameworkPropertyMetadataOptions.AffectsArrange | System.Windows.FrameworkPropertyMetadataOptions.AffectsParentMeasure | System.Windows.FrameworkPropertyMetadataOptions.AffectsParentArrange));
         #endregion
         #region CLR Properties
         public double PixelsPerFrame
