@@ -27,8 +27,9 @@ namespace WPFTimeline.CustomPanels
 			Size desiredSize = availableSize;
 
 			// Unbounded height cannot be returned, so desired height starts at zero and grows to
-			// the tallest child.
+			// the tallest child. Unbounded width gives zero, as in the base panel.
 			if (double.IsPositiveInfinity(availableSize.Height)) desiredSize.Height = 0;
+			if (double.IsPositiveInfinity(availableSize.Width)) desiredSize.Width = 0;
 
 			this.GetVisibleRange(out int firstVisibleItemIndex, out int lastVisibleItemIndex);
 
