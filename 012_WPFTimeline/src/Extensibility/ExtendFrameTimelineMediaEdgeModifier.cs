@@ -31,6 +31,8 @@ namespace WPFTimeline.Extensibility
 
         private bool _isRippleMode;
 
+        private bool _boundaryModifierBegun;
+
         private readonly ICommandHistoryAppContext _commandHistoryAppContext;
 
         public ExtendFrameTimelineMediaEdgeModifier(
@@ -80,10 +82,11 @@ namespace WPFTimeline.Extensibility
                 _mediaMetadata.SetIsSelected(true, false);
             }
             _shouldExtendForCurrentModification = shouldExtend && _frameExtenderAppContext.CanEdgeExtendFrame(_dragPosition, _isRippleMode);
+            _boundaryModifierBegun = !_shouldExtendForCurrentModification;
             if (!_shouldExtendForCurrentModification)
             {
-                // The wrapped trimmer is started only when not extending; once extending begins it
-                // never receives a begin call for this drag.
+                // The wrapped trimmer is started here only when not extending; otherwise it is started
+                // later, before it first receives a call.
                 _boundaryModifier.ModifyBegin(isShiftDown);    
             }
         }
@@ -100,6 +103,12 @@ namespace WPFTimeline.Extensibility
             // edge, left for the beginning.
             if (_shouldExtendForCurrentModification && ModifyDeltasAreBeyondEdge(totalFramesChangedDuringCurrentModification))
             {
+                // A trimmer started by an earlier inward delta is canceled, so the extension starts
+                // from the original edge.
+                if (_boundaryModifierBegun)
+                {
+                    _boundaryModifier.ModifyCanceled();
+                }
                 // Command history is frozen before the extension so the extension and the rest of
                 // the drag can later be committed or restored as one step.
                 _commandHistoryAppContext.FreezeAndSaveGlobalCommandHistory();
@@ -115,6 +124,7 @@ namespace WPFTimeline.Extensibility
             if (!_extended)
             {
                 // After an extension, deltas are no longer sent to the trimmer in this modifier.
+                EnsureBoundaryModifierBegun();
                 _boundaryModifier.ModifyCumulativeDelta(totalFramesChangedDuringCurrentModification);
 
             }
@@ -127,6 +137,7 @@ namespace WPFTimeline.Extensibility
         {
             if (!_extended)
             {
+                EnsureBoundaryModifierBegun();
                 _boundaryModifier.ModifyCompleted();
                 // When an earlier extension left this edge in progress, completing now unfreezes
                 // the history saved at that point.
@@ -148,6 +159,7 @@ namespace WPFTimeline.Extensibility
         {
             if (!_extended)
             {
+                EnsureBoundaryModifierBegun();
                 // After an extension, canceling completes the trimmer and then restores the
                 // history saved before extending, which undoes the extension as well.
                 if (_timelineMediaBoundaryModificationInProgressContext.IsModificationInProgress(_dragPosition))
@@ -179,6 +191,15 @@ namespace WPFTimeline.Extensibility
             }
             // Any other position means the beginning edge, for which outward is a negative delta.
             return cumulativeDelta < 0;
+        }
+
+        private void EnsureBoundaryModifierBegun()
+        {
+            if (!_boundaryModifierBegun)
+            {
+                _boundaryModifierBegun = true;
+                _boundaryModifier.ModifyBegin(_isRippleMode);
+            }
         }
     }
 }
