@@ -69,7 +69,7 @@ namespace WPFTimeline.Markers
 
             long snappedTime = _timelineParameterService.GetSnappedParameterFrame(relativeTime, markers, new() { mediaViewModel.MediaId });
 
-            _markerService.AddMarkerToMedia(markers, snappedTime - mediaStart, relativeTime, mediaViewModel.MediaId);
+            _markerService.AddMarkerToMedia(markers, snappedTime - mediaStart, snappedTime, mediaViewModel.MediaId);
         }
 
         public void AddMarkerToMixer(IEnumerable<ParameterViewModel> markers, double timeInPixels)
