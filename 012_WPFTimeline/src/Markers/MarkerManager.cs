@@ -361,6 +361,10 @@ namespace WPFTimeline.Markers
         private void MarkerRemovedFromMedia(object sender, ParameterRemovedFromMediaEventArgs e)
         {
             var markerVm = _markerRepository.AllMarkers.FirstOrDefault(m => m.ParameterId == e.ParamId);
+            if (markerVm == null)
+            {
+                return;
+            }
 
             // UpdateMediaHostingMarker needs the removed marker's MediaId, so it is called after
             // removal with the same instance.
