@@ -39,9 +39,9 @@ public class MarkerService(
 
     public bool MarkersExistOnTimelineOrVisibleMedia(IEnumerable<ParameterViewModel> markers, long frame)
     {
-        // A ParameterId of -1 counts as a timeline marker and always matches; a clip marker
+        // A MediaId of zero or less counts as a timeline marker and always matches; a clip marker
         // matches only when its media exists and is not invisible.
-        return markers.Any(m => m.GlobalFrame == frame && (m.ParameterId == (ObjectId)(-1) || (_mediaProvider.MediaFromId(m.MediaId) != null && !(_mediaProvider.MediaFromId(m.MediaId)?.IsInvisible ?? true))));
+        return markers.Any(m => m.GlobalFrame == frame && (m.MediaId <= (ObjectId)0 || (_mediaProvider.MediaFromId(m.MediaId) != null && !(_mediaProvider.MediaFromId(m.MediaId)?.IsInvisible ?? true))));
     }
 
     public void AddMarkerToMedia(IEnumerable<ParameterViewModel> markers, long frameOnMedia, long globalFrame, ObjectId mediaId)
@@ -81,7 +81,7 @@ public class MarkerService(
         // Match the original behavior: When starting to drag a marker, set 
         // it as the currently selected Marker
         var isMultipleSelect = KeyboardUtil.IsMultipleSelectionKeyDown() && parameter.IsSelected;
-        SelectMarker(parameter, !isMultipleSelect);
+        if (!isMultipleSelect) SelectMarker(parameter, true);
 
         _timeline.StartMarkerDrag();
         // Set after the timeline drag starts, so the flag is never raised for a drag the timeline
