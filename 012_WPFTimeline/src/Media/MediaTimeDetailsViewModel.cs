@@ -243,6 +243,7 @@ namespace WPFTimeline.Media
             RaisePropertyChanged(nameof(DurationInFrames));
 
             RaisePropertyChanged(nameof(EndTime));
+            RaisePropertyChanged(nameof(VisibleEndTime));
             RaisePropertyChanged(nameof(Stretch));
 
             RaisePropertyChanged(nameof(ParameterStartTime));
