@@ -70,7 +70,11 @@ namespace WPFTimeline.Media
 
         protected virtual void DragEnter(object sender, DragEventArgs e)
         {
-            // A new logic object is built on every DragEnter from the current DataContext. If the
+            if (!_isReplaceMediaEnabled)
+            {
+                return;
+            }
+            // While the feature is on, a new logic object is built on every DragEnter from the current DataContext. If the
             // DataContext is not an IReplaceMediaDropTarget, the constructor throws.
             _replaceMediaDropBehaviorLogic = new ReplaceMediaDropBehaviorLogic(AssociatedObject.DataContext as IReplaceMediaDropTarget);
             // The X position is relative to the attached element.
