@@ -63,7 +63,7 @@ namespace WPFTimeline.Parameters
                     continue;
                 }
 
-                if (!parameter.IsTimelineParameter && _mediaProvider.MediaFromId(parameter.MediaId).IsInvisible)
+                if (!parameter.IsTimelineParameter && _mediaProvider.MediaFromId(parameter.MediaId)?.IsInvisible != false)
                 {
                     continue;
                 }
@@ -132,9 +132,9 @@ namespace WPFTimeline.Parameters
         public void ShowParameter(ICollectionView parameters, ParameterViewModel parameterViewModel)
         {
             parameterViewModel.IsInVisibleRange = IsParameterInVisibleRange(parameterViewModel);
-            // A marker is drawn only if it is in the visible range and is not already contained in
-            // the view's collection.
-            parameterViewModel.ShouldDrawParameter = !parameters.Contains(parameterViewModel) && parameterViewModel.IsInVisibleRange;
+            // A marker is drawn only if it is in the visible range and is contained in the view's
+            // collection.
+            parameterViewModel.ShouldDrawParameter = parameters.Contains(parameterViewModel) && parameterViewModel.IsInVisibleRange;
         }
 
         private long GetSnapFrameDistance()
