@@ -48,10 +48,10 @@ public class MediaPathKeyframeModifier
         {
             var mediaId = group.Key;
             IMediaViewModel? media = _mediaProvider.MediaFromId(mediaId);
-            // Returning here stops the whole loop, so groups that come later are skipped as well.
+            // Media with no view model is skipped, and groups that come later are still handled.
             if (media == null)
             {
-                return;
+                continue;
             }
             // The view models are created lazily. Any() builds one, and AddMediaPathKeyframes
             // enumerates the sequence again and builds new instances.
