@@ -38,6 +38,11 @@ public partial class SelectionPlayhead : ISelectionPlayheadModifier
 
         Loaded += OnLoaded;
         Unloaded += OnUnloaded;
+        DataContextChanged += (_, _) =>
+        {
+            if (IsLoaded && _selectionPlayheadLogic == null)
+                OnLoaded(this, new RoutedEventArgs());
+        };
     }
 
     private void OnLoaded(object sender, RoutedEventArgs e)
@@ -49,7 +54,7 @@ public partial class SelectionPlayhead : ISelectionPlayheadModifier
         }
 
         // Without a TimelineViewModel, _selectionPlayheadLogic stays null and nothing is attached
-        // to the scroll viewer.
+        // to the scroll viewer until a later DataContext change supplies one.
         if (DataContext is not TimelineViewModel vm)
             return;
 
