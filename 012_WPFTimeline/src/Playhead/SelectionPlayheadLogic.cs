@@ -124,13 +124,14 @@ public class SelectionPlayheadLogic
     }
 
     /// <summary>
-    /// The frame read here is the one before the move. The range selection below is built from that
-    /// earlier value, so it trails the playhead by one step.
+    /// The frame is read again after the move. The range selection below is built from that
+    /// new value, so it follows the playhead.
     /// </summary>
     public void ContinueDragForPlayhead(Point mousePosition)
     {
         long currentPlayheadFrame = _selectionPlayheadModifier.PlayheadFrame;
         MovePlayheadToMousePosition(currentPlayheadFrame, mousePosition);
+        currentPlayheadFrame = _selectionPlayheadModifier.PlayheadFrame;
         
         if (_isRippleDragging)
         {
