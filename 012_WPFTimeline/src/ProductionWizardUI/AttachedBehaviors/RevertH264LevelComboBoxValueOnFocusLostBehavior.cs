@@ -43,9 +43,9 @@ namespace WPFTimeline.ProductionWizardUI.AttachedBehaviors
 
         private void OnSelectionChanged(object sender, SelectionChangedEventArgs e)
         {
-            // Selections made while HasErrors is true are not kept as the fallback. AddedItems[0]
-            // assumes every selection change adds an item.
-            if (!HasErrors)
+            // Selections made while HasErrors is true are not kept as the fallback. A change that
+            // adds no item leaves the fallback as it was.
+            if (!HasErrors && e.AddedItems.Count > 0)
             {
                 ValidEncodeLevel = (EncodeLevelItem)e.AddedItems[0];
             }
@@ -60,7 +60,7 @@ namespace WPFTimeline.ProductionWizardUI.AttachedBehaviors
                 return;
             }
 
-            if (HasErrors)
+            if (HasErrors && ValidEncodeLevel != null)
             {
                 AssociatedObject.Text = ValidEncodeLevel.DisplayName;
             }
