@@ -226,8 +226,11 @@ namespace WPFTimeline.ProductionWizardUI.AttachedBehaviors
                     control.LinkedValue = control.LinkedValidText;
                 }
                 this.SuppressLinkedCalculation = false;
-                // The command runs only after a revert, when the boxes hold their last valid
-                // values again, and only if it reports it can execute.
+            }
+            else
+            {
+                // The command runs only when neither the associated box nor any linked box has
+                // errors, and only if it reports it can execute.
                 if (this.LostFocusCommand != null && this.LostFocusCommand.CanExecute(null))
                 {
                     this.LostFocusCommand.Execute(null);
