@@ -91,18 +91,18 @@ namespace WPFTimeline.TimelineUI
         }
 
         /// <summary>
-        /// Subscriptions are moved only when both the old and new lists are non-null. Any other
-        /// change leaves them as they are, and the current list is hooked on the next Loaded.
+        /// Subscriptions are always dropped from the old list. The new list is hooked at once
+        /// while loaded, otherwise on the next Loaded.
         /// </summary>
         private static void OnAudioLevelKeyframeListChanged(object sender, DependencyPropertyChangedEventArgs e)
         {
             var envelope = sender as AudioLevelEnvelope;
             var oldList = e.OldValue as ObservableCollection<AudioLevelKeyframeViewModel>;
             var newList = e.NewValue as ObservableCollection<AudioLevelKeyframeViewModel>;
-            if (oldList != null && newList != null)
+            envelope.RemoveHandlersFromItems(oldList);
+            envelope.RemoveWeakCollectionChangedHandler(oldList);
+            if (envelope.IsLoaded)
             {
-                envelope.RemoveHandlersFromItems(oldList);
-                envelope.RemoveWeakCollectionChangedHandler(oldList);
                 envelope.AddHandlersToItems(newList);
                 envelope.AddWeakCollectionChangedHandler(newList);
             }
