@@ -41,6 +41,7 @@ namespace WPFTimeline.TimelineUI {
 
         #region private data
         private long _maxDuration = -1;
+        private long _promptMaxDuration = -1;
 
         private IEnumerable<WPFTimeline.MediaDuration.DurationChangeInfo> _durationChangeInfos =
             new List<WPFTimeline.MediaDuration.DurationChangeInfo>();
@@ -122,7 +123,7 @@ namespace WPFTimeline.TimelineUI {
                 // At or above the displayed cap, the exact time-unit cap is used rather than the
                 // rounded seconds value, so rounding to two decimals cannot push past the gap.
                 if (DurationInSeconds >= MaxDurationInSeconds) {
-                    requestedDuration = _maxDuration;
+                    requestedDuration = _promptMaxDuration;
                 }
                 EventAggregator.GetEvent<WPFTimeline.MediaDuration.ChangeDurationForMediaEvent>()
                     .Publish(
@@ -250,6 +251,7 @@ namespace WPFTimeline.TimelineUI {
                     maxDuration = checked(currentDuration + hostInfoForPopup.Media.TimeToNextMedia);
                 }
             }
+            _promptMaxDuration = maxDuration;
             MaxDurationInSeconds =
                 SharedManagedTypes.TimeHelper.ConvertFromTimeUnitsToSeconds(maxDuration,
                     TimelineVM.ProjectRatesProvider.EditRate, 2);
