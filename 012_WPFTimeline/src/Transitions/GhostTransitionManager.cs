@@ -175,11 +175,13 @@ namespace WPFTimeline.Transitions
             if (atStart)
             {
                 transitionVM.LeftConnectedMediaId = 0;
+                transitionVM.RightConnectedMediaId = mediaVM.MediaId;
                 mediaVM.LeftTransition = transitionVM;
             }
             else
             {
                 transitionVM.RightConnectedMediaId = 0;
+                transitionVM.LeftConnectedMediaId = mediaVM.MediaId;
                 mediaVM.RightTransition = transitionVM;
             }
 
@@ -229,6 +231,10 @@ namespace WPFTimeline.Transitions
         void RemoveGhostTransition(ObjectId transitionId)
         {
             var fakeTransitionVm = _fakeTransitionViewModels.FirstOrDefault(item => item.TransitionId == transitionId);
+            if (fakeTransitionVm == null)
+            {
+                return;
+            }
 
             _transitionProvider.RemoveTransition(fakeTransitionVm.TransitionId);
 
