@@ -61,14 +61,14 @@ namespace WPFTimeline.Transitions
         }
 
         /// <summary>
-        /// The Where/Select runs lazily after the lock is released, so enumerating the result is
-        /// not covered by the lock.
+        /// The Where/Select runs inside the lock and the result is copied, so enumerating the
+        /// result needs no lock.
         /// </summary>
         public IEnumerable<TransitionViewModel> SelectedTransition()
         {
             lock (_transitionLock)
             {
-                return TransitionDictionary.Where(key => key.Value.IsSelected).Select(key => key.Value);
+                return TransitionDictionary.Where(key => key.Value.IsSelected).Select(key => key.Value).ToList();
             }
         }
     }
