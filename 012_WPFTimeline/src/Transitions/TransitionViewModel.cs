@@ -377,6 +377,7 @@ namespace WPFTimeline.Transitions
         void OnFrameRateChanged(object sender, FrameRateChangedEventArgs e)
         {
             OnPropertyChanged(nameof(DurationInFrames));
+            OnPropertyChanged(nameof(StartFrameWithOffset));
         }
 
         public void StartTrim(DragPosition dragPosition)
