@@ -43,6 +43,7 @@ namespace WPFTimeline.VUMeter
             // whenever the control is resized.
             this.SizeChanged += this.OnSizedChanged;
             this.Loaded += this.OnLoaded;
+            this.Unloaded += this.OnUnloaded;
         }
 
         public IClipIndicatorVisibilityController ClipIndicatorVisibilityController { get; internal set; }
@@ -79,8 +80,24 @@ namespace WPFTimeline.VUMeter
         /// </summary>
         private void OnLoaded(object sender, RoutedEventArgs e)
         {
-            ViewModelDataContext.PeakInDecibelCalculated += this.OnPeakValueEvent;
-            ViewModelDataContext.RMSInDecibelCalculated += this.OnRMSValueEvent;
+            this.OnUnloaded(sender, e);
+            this._subscribedViewModel = ViewModelDataContext;
+            this._subscribedViewModel.PeakInDecibelCalculated += this.OnPeakValueEvent;
+            this._subscribedViewModel.RMSInDecibelCalculated += this.OnRMSValueEvent;
+        }
+
+        private WPFTimeline.AudioAnalyzer.AudioPlaybackMeasurementValuesViewModel _subscribedViewModel;
+
+        private void OnUnloaded(object sender, RoutedEventArgs e)
+        {
+            if (this._subscribedViewModel == null)
+            {
+                return;
+            }
+
+            this._subscribedViewModel.PeakInDecibelCalculated -= this.OnPeakValueEvent;
+            this._subscribedViewModel.RMSInDecibelCalculated -= this.OnRMSValueEvent;
+            this._subscribedViewModel = null;
         }
         private WPFTimeline.AudioAnalyzer.AudioPlaybackMeasurementValuesViewModel ViewModelDataContext => this.DataContext as WPFTimeline.AudioAnalyzer.AudioPlaybackMeasurementValuesViewModel;
 
