@@ -242,8 +242,8 @@ public class CaptionProvider : ICaptionProvider
         long startFrame = captionVM.StartFrame > 0 ? captionVM.StartFrame : 0;
 
         MediaViewModel.MediaViewModel parentMedia = captionVM.ParentCaptionMedia;
-        // The next start frame is compared with the duration in time units, not frames.
-        if (nextCaption == null || nextCaption.StartFrame > parentMedia.MediaTimeDetails.Duration)
+        // The next start frame is converted to time units before it is compared with the duration.
+        if (nextCaption == null || TimeHelper.FrameToTimeUnits(nextCaption.StartFrame, _projectRatesProvider.DurationPerFrame) > parentMedia.MediaTimeDetails.Duration)
         {
             return parentMedia.MediaTimeDetails.Duration - TimeHelper.FrameToTimeUnits(startFrame, _projectRatesProvider.DurationPerFrame);
         }
