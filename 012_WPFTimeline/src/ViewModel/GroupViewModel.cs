@@ -248,6 +248,8 @@ public class GroupViewModel : MediaViewModelBase, IMediaItemFadeResponder, IGrou
 
         OnPropertyChanged(nameof(ClipCountFormatted));
         OnPropertyChanged(nameof(HasItemsInMediaDrawer));
+        OnPropertyChanged(nameof(HasAudio));
+        OnPropertyChanged(nameof(IsVisual));
     }
 
     public string ClipCountFormatted
