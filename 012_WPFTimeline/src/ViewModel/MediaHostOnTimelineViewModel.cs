@@ -95,8 +95,8 @@ namespace WPFTimeline.ViewModel
             _mixerId = (ObjectId)IdGenerator.Next();
             TrackModifier = trackModifier;
 
-            // MediaList may come back null, and then no change handler is attached. Dispose still
-            // unhooks without checking.
+            // MediaList may come back null, and then no change handler is attached. Dispose
+            // unhooks only when a list is present.
             MediaList = MediaProvider.InitializeNewMediaList(MixerId);
             if(MediaList != null)
                 MediaList.CollectionChanged += HandleMediaListChanged;
@@ -106,7 +106,7 @@ namespace WPFTimeline.ViewModel
 
         protected override void Dispose(bool disposing)
         {
-            if(disposing)
+            if(disposing && MediaList != null)
                 MediaList.CollectionChanged -= HandleMediaListChanged;
             base.Dispose(disposing);
         }
