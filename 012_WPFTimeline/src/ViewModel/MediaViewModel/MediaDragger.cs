@@ -69,7 +69,7 @@ public class MediaDragger : IMediaDragger
 
     /// <summary>
     /// Marks dragging, then selects the clip or, if already selected, clears its selected
-    /// keyframes. A null media skips selection but then throws when reading MediaId.
+    /// keyframes. A null media skips selection and only marks dragging.
     /// </summary>
     public bool StartDrag(MediaViewModelBase media)
     {
@@ -89,6 +89,11 @@ public class MediaDragger : IMediaDragger
                 // replacing it.
                 _mediaManager.SetIsMediaSelected(media.MediaId, true, appendSelection);
             }
+        }
+
+        if (media == null)
+        {
+            return true;
         }
 
         return _timelineGate.StartDrag(media.MediaId);
