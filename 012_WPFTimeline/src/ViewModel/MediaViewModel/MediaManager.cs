@@ -316,14 +316,14 @@ namespace WPFTimeline.ViewModel.MediaViewModel
         /// <summary>
         /// Decides whether a change from the engine alters the waveform, compared against the
         /// view's current values. It must run before updateBaseFromChangeArgs, because that call
-        /// overwrites the times it compares. A change in Stretch returns false before any time is
+        /// overwrites the times it compares. A change in Stretch returns true before any time is
         /// checked.
         /// </summary>
         private static bool getWaveformNeedsUpdate(MediaViewModelBase media, MediaChangedOnTrackEventArgs changeArgs)
         {
             if (media.Stretch != changeArgs.Stretch)
             {
-                return false;
+                return true;
             }
 
             if (media.MediaTimeDetails.StartTimeWithOffset != changeArgs.StartTimeOnTrack)
