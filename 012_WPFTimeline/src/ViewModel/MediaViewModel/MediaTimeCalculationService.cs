@@ -183,7 +183,7 @@ namespace WPFTimeline.ViewModel.MediaViewModel
 
                         //If we have a trimmed offset into media (offset into media positive, but smaller than the parent's visible start),
                         //the media still starts where its parent becomes visible.
-                    else if (media.MediaTimeDetails.StartTimeWithOffset < Math.Abs(returnedMediaVMnull.MediaTimeDetails.VisibleStartTime)) {
+                    else if (media.MediaTimeDetails.StartTimeWithOffset < Math.Abs((long)track_VisibleStart_Limit)) {
                         // The result is negative: how far the clip's start lies before its
                         // parent's visible start. For example, limit 1000 and start offset 400
                         // gives -600.
