@@ -18,7 +18,7 @@ namespace WPFTimeline.ViewModel.TimelineViewModel
 {
     /// <summary>
     /// Holds the timeline tabs and keeps the host told which mixer is active; Tabs is guarded by
-    /// _lockTabs and the selected index is -1 only while nothing has been selected yet.
+    /// _lockTabs and the selected index is -1 while no tab is selected.
     /// </summary>
     public class TimelineTabContainerViewModel : WPFCommonViewModel.ViewModel.ViewModelBase, ITimelineTabContainerViewModel
     {
@@ -108,6 +108,7 @@ namespace WPFTimeline.ViewModel.TimelineViewModel
                     Tabs.Remove(tab);
                 }
             }
+            SelectedTabIndex = -1;
         }
 
         public void CloseActiveTimelineTab()
@@ -195,13 +196,23 @@ namespace WPFTimeline.ViewModel.TimelineViewModel
 
             lock (_lockTabs)
             {
+                int removedIndex = Tabs.IndexOf(tab);
                 tab.CleanUp();
                 Tabs.Remove(tab);
 
                 // Keeps the selection in range after a removal, e.g. index 3 with three tabs left
-                // becomes 2; if the index is unchanged, nothing is re-notified even though the tab
-                // under it may differ.
-                SelectedTabIndex = SelectedTabIndex.Clamp(0, Math.Max(0, Tabs.Count - 1));
+                // becomes 2; a removed tab before the active one shifts the index down, and removing
+                // the active tab always re-notifies the tab now under the index.
+                var newIndex = SelectedTabIndex;
+                if (removedIndex < newIndex)
+                {
+                    newIndex--;
+                }
+                else if (removedIndex == newIndex)
+                {
+                    _selectedTabIndex = -1;
+                }
+                SelectedTabIndex = newIndex.Clamp(0, Math.Max(0, Tabs.Count - 1));
             }
             
             // Unhooked after removal so a removed tab no longer routes close requests here.
