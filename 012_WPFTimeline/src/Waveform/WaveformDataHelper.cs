@@ -144,7 +144,7 @@ namespace WPFTimeline.Waveform
                 else
                 {
                     waveformStartTimeInSeconds = (double)(mediaStartTimeInGroup - groupMedia.WaveformStartTime) / groupEditRate;
-                    peaksPerSecond = waveData.Length / mvm.WaveformData.WaveDurationInSeconds;
+                    peaksPerSecond = mvm.WaveformData.GetWaveData(mvm.Stretch).Length / mvm.WaveformData.WaveDurationInSeconds;
                 }
                 // This converts peaks per second to peaks per frame. For nested groups it stays 0,
                 // so peaksStart remains 0 and every value is used.
@@ -191,9 +191,9 @@ namespace WPFTimeline.Waveform
                     if (!(mvm is GroupViewModel))
                     {
                         // Time in parent's parameter space at this peak
-                        var peakTimeInParentParamSpace = mvm.MediaTimeDetails.ParameterStartTime + (peaksStart + i) / datumPerSecond;
+                        var peakTimeInParentParamSpace = mvm.MediaTimeDetails.ParameterStartTime + i / datumPerSecond;
                         var audioLevelAtTime = mvm.AudioLevelValueAtTime(peakTimeInParentParamSpace);
-                        // Use AudioLevelValueAtTime which includes both scalar Gain and animated AudioLevelEnvelope
+                        // AudioLevelValueAtTime gives the animated AudioLevelEnvelope alone, so the scalar Gain is multiplied in
                         gain = audioLevelAtTime * gain;
                     }
 
@@ -319,7 +319,7 @@ namespace WPFTimeline.Waveform
                 // The gain is read in parameter time, which advances by one peak's worth of frames
                 // on each step.
                 var combinedGain = viewModel.CombinedAudioLevelValueAtTime(time) * viewModel.CombinedGainForWaveformDrawing;
-                var lineValue = Math.Min(waveData[(int)waveDataIndex] * combinedGain, 1.0);
+                var lineValue = (int)waveDataIndex < 0 ? 0.0 : Math.Min(waveData[(int)waveDataIndex] * combinedGain, 1.0);
 
                 // Create line from bottom (0) to top (value) at this time position
                 linePoints.Add(new Point(fractionalPart, lineValue));
