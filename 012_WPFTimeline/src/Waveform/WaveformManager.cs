@@ -45,13 +45,16 @@ namespace WPFTimeline.Waveform
         #region IWaveformManager Members
 
         /// <summary>
-        /// Clears without taking the lock.
+        /// Clears under the lock.
         /// </summary>
         public void ResetAll()
         {
-            _waveformDictionary.Clear();
-            _mediaDictionary.Clear();
-            _groupMediaList.Clear();
+            lock (_waveformDataLock)
+            {
+                _waveformDictionary.Clear();
+                _mediaDictionary.Clear();
+                _groupMediaList.Clear();
+            }
         }
 
         public void AddMedia(IMediaViewModel media)
