@@ -37,8 +37,11 @@ namespace WPFTimeline
 
         public void ResetAll()
         {
-            _waveformDictionary.Clear();
-            _mediaDictionary.Clear();
+            lock (_waveformDataLock)
+            {
+                _waveformDictionary.Clear();
+                _mediaDictionary.Clear();
+            }
         }
 
         public void AddMedia(MediaViewModel media)
