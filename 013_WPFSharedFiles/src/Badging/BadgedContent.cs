@@ -73,5 +73,9 @@ public class BadgedContent : ContentControl
     // The cast throws if the template names PART_Badge with something other than a Border; a
     // missing part gives null.
     _partBadge = (Border) GetTemplateChild(NeverTranslateClass.NeverTranslate("PART_Badge"));
+    if (_partBadge != null)
+    {
+      _partBadge.Visibility = IsBadgeVisible ? Visibility.Visible : Visibility.Collapsed;
+    }
   }
 }
