@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Collections.Specialized;
+using System.ComponentModel;
 using NeverTranslateNS;
 
 namespace WPFSharedFiles.DataTypes
@@ -38,6 +39,8 @@ namespace WPFSharedFiles.DataTypes
             }
             if (noItems)
                 return;
+            OnPropertyChanged(new PropertyChangedEventArgs(NeverTranslateClass.NeverTranslate("Count")));
+            OnPropertyChanged(new PropertyChangedEventArgs(NeverTranslateClass.NeverTranslate("Item[]")));
             OnCollectionChanged(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Reset));
         }
 
@@ -52,6 +55,8 @@ namespace WPFSharedFiles.DataTypes
                 noItems = !Items.Remove(item) && noItems;
             if (noItems)
                 return;
+            OnPropertyChanged(new PropertyChangedEventArgs(NeverTranslateClass.NeverTranslate("Count")));
+            OnPropertyChanged(new PropertyChangedEventArgs(NeverTranslateClass.NeverTranslate("Item[]")));
             OnCollectionChanged(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Reset));
         }
 
@@ -69,6 +74,8 @@ namespace WPFSharedFiles.DataTypes
             Items.Clear();
             foreach (T item in collection)
                 Items.Add(item);
+            OnPropertyChanged(new PropertyChangedEventArgs(NeverTranslateClass.NeverTranslate("Count")));
+            OnPropertyChanged(new PropertyChangedEventArgs(NeverTranslateClass.NeverTranslate("Item[]")));
             OnCollectionChanged(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Reset));
         }
     }
