@@ -57,9 +57,9 @@ namespace WPFSharedFiles.Dialogs
             {
                 reusableDialogContent.OnReusableDialogClosed();
             }
-            // Clearing the window content after close detaches the content from this window, so
+            // Clearing the inner content after close detaches the content from this window, so
             // the same content instance is no longer parented here.
-            this.Content = null;
+            this.ReusableDialogContent.Content = null;
         }
         #endregion
 
