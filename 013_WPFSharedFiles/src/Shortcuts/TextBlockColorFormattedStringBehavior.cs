@@ -35,6 +35,11 @@ namespace WPFSharedFiles.Shortcuts
         /// </summary>
         private static readonly string _formatRegex = NeverTranslateClass.NeverTranslate(@"(\{.})");
 
+        public TextBlockColorFormattedStringBehavior()
+        {
+            StringFormatArguments = new ObservableCollection<string>();
+        }
+
         public string UnformattedString
         {
             get => (string)GetValue(UnformattedStringProperty);
@@ -54,8 +59,8 @@ namespace WPFSharedFiles.Shortcuts
         public ObservableCollection<string> StringFormatArguments
         {
             get => (ObservableCollection<string>)GetValue(StringFormatArgumentsProperty);
-            // Subscription to CollectionChanged only happens through this CLR setter; values set
-            // by binding or styles skip it, so their item changes do not redraw.
+            // Values set by binding or styles skip this CLR setter; the changed callback subscribes
+            // them to CollectionChanged.
             set
             {
                 if (StringFormatArguments != null)
@@ -67,6 +72,7 @@ namespace WPFSharedFiles.Shortcuts
 
                 if (value != null)
                 {
+                    value.CollectionChanged -= FormatArgumentsChangedHandler;
                     value.CollectionChanged += FormatArgumentsChangedHandler;
                 }
             }
@@ -74,11 +80,29 @@ namespace WPFSharedFiles.Shortcuts
 
         private static void OnStringFormatArgumentsChanged(object sender, DependencyPropertyChangedEventArgs e)
         {
-            ((TextBlockColorFormattedStringBehavior)sender).OnStringFormatArgumentsChanged();
+            var behavior = (TextBlockColorFormattedStringBehavior)sender;
+
+            if (e.OldValue is ObservableCollection<string> oldArguments)
+            {
+                oldArguments.CollectionChanged -= behavior.FormatArgumentsChangedHandler;
+            }
+
+            if (e.NewValue is ObservableCollection<string> newArguments)
+            {
+                newArguments.CollectionChanged -= behavior.FormatArgumentsChangedHandler;
+                newArguments.CollectionChanged += behavior.FormatArgumentsChangedHandler;
+            }
+
+            behavior.OnStringFormatArgumentsChanged();
         }
 
         private void FormatArgumentsChangedHandler(object sender, NotifyCollectionChangedEventArgs e)
         {
+            if (StringFormatColors != null && StringFormatArguments.Count != StringFormatColors.Count)
+            {
+                return;
+            }
+
             FillTextBlockWithFormattedInlines();
         }
 
@@ -101,6 +125,7 @@ namespace WPFSharedFiles.Shortcuts
 
                 if (value != null)
                 {
+                    value.CollectionChanged -= FormatColorsChangedHandler;
                     value.CollectionChanged += FormatColorsChangedHandler;
                 }
             }
@@ -108,11 +133,29 @@ namespace WPFSharedFiles.Shortcuts
 
         private static void OnStringFormatColorsChanged(object sender, DependencyPropertyChangedEventArgs e)
         {
-            ((TextBlockColorFormattedStringBehavior)sender).OnStringFormatColorsChanged();
+            var behavior = (TextBlockColorFormattedStringBehavior)sender;
+
+            if (e.OldValue is ObservableCollection<Brush> oldColors)
+            {
+                oldColors.CollectionChanged -= behavior.FormatColorsChangedHandler;
+            }
+
+            if (e.NewValue is ObservableCollection<Brush> newColors)
+            {
+                newColors.CollectionChanged -= behavior.FormatColorsChangedHandler;
+                newColors.CollectionChanged += behavior.FormatColorsChangedHandler;
+            }
+
+            behavior.OnStringFormatColorsChanged();
         }
 
         private void FormatColorsChangedHandler(object sender, NotifyCollectionChangedEventArgs e)
         {
+            if (StringFormatArguments != null && StringFormatArguments.Count != StringFormatColors.Count)
+            {
+                return;
+            }
+
             FillTextBlockWithFormattedInlines();
         }
 
