@@ -158,7 +158,9 @@ namespace WPFSharedFiles
 
 		// Scaled to fit the control.
 		private Task<BitmapSource?> GetPreviewAsync(System.Drawing.Rectangle rectangle)
-			=> Task.Run(() =>
+		{
+			var size = GetDpiAwareControlSize();
+			return Task.Run(() =>
 			{
 				using var screenshot = WindowCapture.CaptureScreen(rectangle);
 				if (screenshot is null)
@@ -166,7 +168,6 @@ namespace WPFSharedFiles
 
 				// Zero width or height means no layout yet, so there is nothing to scale to.
 				// Example: 200x100 at 150% DPI gives 300x150 pixels.
-				var size = GetDpiAwareControlSize();
 				if (size.Width == 0 || size.Height == 0)
 					return null;
 
@@ -178,6 +179,7 @@ namespace WPFSharedFiles
 
 				return windowImage;
 			});
+		}
 
 		private System.Drawing.Size GetDpiAwareControlSize()
 		{
