@@ -83,25 +83,34 @@ namespace SupportTool.Main
 
             _cancellationTokenSource?.Token.Register(() => completionSource.TrySetCanceled());
 
-            // The token only keeps Task.Run from starting if it is already cancelled. After that,
-            // ProcessFiles checks for cancellation between steps.
-            await Task.Run(ProcessFiles, _cancellationTokenSource.Token);
-
-            // Cleanup after a cancel runs here, after the background task has finished, so it
-            // never deletes files while a step is still using them.
-            if (ProcessCancelled)
+            try
             {
-                ProcessRunning = false;
-                _manager.CleanUp();
+                // The token only keeps Task.Run from starting if it is already cancelled. After that,
+                // ProcessFiles checks for cancellation between steps.
+                await Task.Run(ProcessFiles, _cancellationTokenSource.Token);
+
+                // Cleanup after a cancel runs here, after the background task has finished, so it
+                // never deletes files while a step is still using them.
+                if (ProcessCancelled)
+                {
+                    ProcessRunning = false;
+                    _manager.CleanUp();
+                    DisposeCancellationToken();
+                    UpdateStatusMessage(UploadingState.Cancelled);
+                }
+            }
+            catch (Exception)
+            {
+                // A failed step stops the run so the window can close.
                 DisposeCancellationToken();
-                UpdateStatusMessage(UploadingState.Cancelled);
+                ProcessRunning = false;
             }
         }
 
         /// <summary>
         /// Steps run in order on a worker thread. A cancel takes effect only between steps, so a
-        /// long step such as MSInfo32 runs to the end. An exception in any step ends the task
-        /// before ProcessRunning is reset.
+        /// long step such as MSInfo32 runs to the end. An exception in any step ends the task;
+        /// BeginUpload then resets ProcessRunning.
         /// </summary>
         private void ProcessFiles()
         {
@@ -125,7 +134,7 @@ namespace SupportTool.Main
             }
 
             // Success leaves ProcessRunning false and ProcessCancelled false, so the next attempt
-            // to close the window goes through the cancel branch.
+            // to close the window closes it.
             DisposeCancellationToken();
             ProcessRunning = false;
         }
@@ -145,16 +154,16 @@ namespace SupportTool.Main
                 // will be able to cancel by clicking the X on the window.
                 e.Cancel = true;
 
+                if (!ProcessRunning) // If process exited execute the close.
+                {
+                    e.Cancel = false;
+                }
                 // Kick off the cancel if the user hit the X on the window.
-                if (!ProcessCancelled)
+                else if (!ProcessCancelled)
                 {
                     ProcessCancelled = true;
                     _cancellationTokenSource?.Cancel();
                     UpdateStatusMessage(UploadingState.Cancelling);
-                }
-                else if (!ProcessRunning) // If process exited execute the close.
-                {
-                    e.Cancel = false;
                 }
             }));
 
