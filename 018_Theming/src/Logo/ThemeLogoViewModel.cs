@@ -33,7 +33,7 @@ namespace Theming.Logo
         /// Tag passed with thumbnail requests so this view model only accepts thumbnails it asked
         /// for; the properties panel event is shared with other requesters.
         /// </summary>
-        private const string _thumbnailRequestSource = "logoThumbnailRequestSource";
+        private readonly string _thumbnailRequestSource = "logoThumbnailRequestSource" + System.Guid.NewGuid().ToString("N");
         /// <summary>
         /// Excluded from the image filter built for the browse dialog.
         /// </summary>
@@ -150,8 +150,7 @@ namespace Theming.Logo
         }
 
         /// <summary>
-        /// Async void because it runs from a command; exceptions from the copy or theme update are
-        /// not observed by the caller.
+        /// Async void because it runs from a command; a failed copy leaves the theme unchanged.
         /// </summary>
         private async void UpdateThemeLogo(string filePath)
         {
@@ -162,7 +161,15 @@ namespace Theming.Logo
             }
             // The theme always points at the copy in the theming directory, not at the user's
             // original file.
-            var logoPath = await _logoImporter.CopyLogoToThemingDirectory(filePath);
+            string logoPath;
+            try
+            {
+                logoPath = await _logoImporter.CopyLogoToThemingDirectory(filePath);
+            }
+            catch (LogoFailedToBeAddedException)
+            {
+                return;
+            }
 
             if (_themeResource == null)
             {
