@@ -83,12 +83,12 @@ namespace Theming.PickerControl
         }
 
         /// <summary>
-        /// Reads from the active theme, while the setter writes a separate field used only for
-        /// check marks. The two can differ.
+        /// Reads from the active theme, or from the field the setter writes when no theme is
+        /// active; the field also drives check marks.
         /// </summary>
         public virtual ThemeMenuItemViewModel SelectedItem
         {
-            get { return AvailableThemeMenuItems.FirstOrDefault(tmivm => tmivm.Theme == _activeTheme.ActiveTheme); }
+            get { return _activeTheme.ActiveTheme == null ? _selectedItem : AvailableThemeMenuItems.FirstOrDefault(tmivm => tmivm.Theme == _activeTheme.ActiveTheme); }
             set
             {
                 if (SetProperty(ref _selectedItem, value))
@@ -156,11 +156,12 @@ namespace Theming.PickerControl
                 });
             }
 
-            // If the active theme has been removed, it moves to the first listed theme, or to null
-            // when the list is empty.
+            // If the active theme instance is no longer listed, it moves to the listed theme with the
+            // same id, else to the first listed theme, or to null when the list is empty.
             if (_activeTheme.ActiveTheme != null && AvailableThemeMenuItems.All(at => at.Theme != _activeTheme.ActiveTheme))
             {
-                _activeTheme.ActiveTheme = AvailableThemeMenuItems.FirstOrDefault()?.Theme;
+                _activeTheme.ActiveTheme = (AvailableThemeMenuItems.FirstOrDefault(at => at.Theme.Id == _activeTheme.ActiveTheme.Id)
+                    ?? AvailableThemeMenuItems.FirstOrDefault())?.Theme;
             }
 
             HandleThemeChanges();
