@@ -89,7 +89,7 @@ namespace Theming.ThemeActions
                 // Forward slashes keep the stored relative path usable when read back from the
                 // archive.
                 logoRelativeFilePath = logoRelativeFilePath.Replace(NeverTranslateNS.NeverTranslateClass.NeverTranslate(@"\"), NeverTranslateNS.NeverTranslateClass.NeverTranslate("/"));
-                await _file.CopyAsync(logoResource.Value.SourcePath, Path.Combine(resourceFolder.FullName, Path.GetFileName(logoResource.Value.SourcePath)));
+                await _file.CopyAsync(logoResource.Value.SourcePath, Path.Combine(resourceFolder.FullName, Path.GetFileName(logoResource.Value.SourcePath)), true);
                 // This changes the passed-in theme object itself: its logo now holds the
                 // package-relative path.
                 theme.UpdateResource(new MediaSource(logoRelativeFilePath), logoResource.Name);
