@@ -103,6 +103,10 @@ namespace Theming.ThemeActions
         /// </summary>
         public async Task<bool> ImportThemeFileSilentlyAsync(string camthemeFile, IImportConflictResolver importConflictResolver, IProgress<double> progress)
         {
+            if (!_validateZipSlipVulnarabilityFunction(new List<string>() { camthemeFile }))
+            {
+                return false;
+            }
             var temporaryThemeDirectoryName = _tempDirectoryStorageManager.CreateDirectory();
             await _zipFile.ExtractToDirectoryAsync(camthemeFile, temporaryThemeDirectoryName);
             var tsctheme = _directory.GetFiles(temporaryThemeDirectoryName, "*.tsctheme").FirstOrDefault();
