@@ -76,10 +76,13 @@ public class DragThresholdTrigger : TriggerBase<DependencyObject>
 			return;
 		}
 
-		// Assumes OnAttached found a FrameworkElement; otherwise _associatedElement is null here.
-		_associatedElement.MouseDown -= AssociatedObject_MouseDown;
-		_associatedElement.MouseMove -= AssociatedObject_MouseMove;
-		_associatedElement.MouseUp -= AssociatedObject_MouseUp;
+		// Handlers exist only if OnAttached found a FrameworkElement.
+		if (_associatedElement != null)
+		{
+			_associatedElement.MouseDown -= AssociatedObject_MouseDown;
+			_associatedElement.MouseMove -= AssociatedObject_MouseMove;
+			_associatedElement.MouseUp -= AssociatedObject_MouseUp;
+		}
 
 		base.OnDetaching();
 	}
