@@ -40,7 +40,7 @@ public interface IDirect3D9
     /// <returns>If the method succeeds, the return value is D3D_OK. If the method fails, the return value is IDirect3D9.D3DERR_INVALIDCALL.</returns>
     [PreserveSig]
     [SuppressUnmanagedCodeSecurity]
-    Int32 GetAdapterIdentifier(UInt32 Adapter, UInt32 Flags, UInt32 pIdentifier);
+    Int32 GetAdapterIdentifier(UInt32 Adapter, UInt32 Flags, IntPtr pIdentifier);
 
     /// <summary>
     /// Query the device to find out how many adapter display modes it supports.
@@ -68,12 +68,12 @@ public interface IDirect3D9
     /// Obtains the current display mode of the device that represents the display adapter.
     /// </summary>
     /// <param name="Adapter">Ordinal number that denotes the display adapter.</param>
-    /// <param name="Format">Current adapter format</param>
+    /// <param name="Format">IDirect3D9.D3DDISPLAYMODE structure that receives the current display mode.</param>
     /// <returns>If the method succeeds, the return value is fills the passed reference.
     /// If the method fails, the return value is IDirect3D9.D3DERR_INVALIDCALL.</returns>
     [PreserveSig]
     [SuppressUnmanagedCodeSecurity]
-    Int32 GetAdapterDisplayMode(UInt16 Adapter, out D3DFORMAT Format);
+    Int32 GetAdapterDisplayMode(UInt16 Adapter, out D3DDISPLAYMODE Format);
 
     /// <summary>
     /// Verifies whether a device supports a specified type of rasterization.
