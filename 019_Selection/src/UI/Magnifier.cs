@@ -194,6 +194,11 @@ namespace Selection.UI
                 // Without AutoFade, under software rendering, or on battery, no animation runs.
                 // Opacity is forced back to 1 so the overlay does not stay half faded after one of
                 // these switches on mid-animation.
+                if (_fadingIn != null)
+                {
+                    _storyboardFade.Stop(this);
+                    _fadingIn = null;
+                }
                 if (Opacity != 1)
                 {
                     Opacity = 1;
