@@ -92,6 +92,9 @@ namespace Selection.UI
 		void RectangleSelection_Unloaded(object sender, RoutedEventArgs e)
 		{
 			_selectionImage?.Clear();
+			if (_selectionImage != null)
+				_children.Remove(_selectionImage);
+			_selectionImage = null;
 
 			_storyboardAnts.Stop();
 			_storyboardAnts.Remove();
@@ -128,10 +131,13 @@ namespace Selection.UI
 				Storyboard.SetTarget(marchingAntsAnimation, this);
 				Storyboard.SetTargetProperty(marchingAntsAnimation, new PropertyPath(AnimatedOffsetProperty));
 
-				_storyboardAnts.Children.Add(marchingAntsAnimation);
-				// The storyboard is frozen after its child is added, so the Children collection
-				// can't be changed later.
-				_storyboardAnts.Freeze();
+				if (!_storyboardAnts.IsFrozen)
+				{
+					_storyboardAnts.Children.Add(marchingAntsAnimation);
+					// The storyboard is frozen after its child is added, so the Children collection
+					// can't be changed later.
+					_storyboardAnts.Freeze();
+				}
 				_storyboardAnts.Begin();
 				_storyboardAntsBegun = true;
 			}
@@ -306,7 +312,7 @@ namespace Selection.UI
 
 			// Only the clip is changed on each update, so the full-screen image is not redrawn as
 			// the rectangle moves.
-			if (newRect != oldRect && _selectionImage != null)
+			if (_selectionImage != null && (newRect != oldRect || _selectionImage.Clip == null))
 			{
 				_selectionImage.Clip = new RectangleGeometry(newRect);
 			}
