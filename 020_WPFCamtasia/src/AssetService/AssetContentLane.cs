@@ -356,6 +356,8 @@ public class AssetContentLane : Panel
         void OnAnimationCompleted(object sender, EventArgs e)
         {
             doubleAnimation.Completed -= OnAnimationCompleted;
+            SetCurrentValue(ScrollOffsetProperty, to);
+            BeginAnimation(ScrollOffsetProperty, null);
             SetCurrentValue(IsAnimatingScrollProperty, false); 
         }
     }
