@@ -36,6 +36,10 @@ public class AssetScrollCalculator
 
     public double GetSpaceBetweenItems()
     {
+        if (double.IsInfinity(_controlWidth))
+        {
+            return MinimumGapBetweenEachAsset;
+        }
         int whole = GetNumOfWholeItemsCouldBeDisplayedAtOnce();
         // Divides by at least 1, so one or zero whole items do not divide by zero.
         return (_controlWidth - (whole * _assetItemWidth)) / Math.Max(whole - 1, 1);
