@@ -40,7 +40,7 @@ namespace WPFCamtasia.AttachedBehaviors
             // from clearing the selection.
             if (e.OriginalSource == AssociatedObject)
             {
-                captionsVM.DeselectCaptions();
+                captionsVM?.DeselectCaptions();
             }
         }
 
