@@ -118,6 +118,7 @@ namespace WPFCamtasia.AttachedBehaviors
 
         private void UpdateDimText()
         {
+            if (RichTextBox == null) { return; }
             // The flag stays set while foreground changes are applied, so the TextChanged they
             // raise is ignored.
             _isUpdatingRichText = true;
