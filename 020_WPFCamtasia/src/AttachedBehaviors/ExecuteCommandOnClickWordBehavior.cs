@@ -32,12 +32,12 @@ namespace WPFCamtasia.AttachedBehaviors
 
 		protected override void OnAttached()
 		{
-			this.AssociatedObject.MouseLeftButtonDown += AssociatedObject_MouseLeftButtonDown;
+			this.AssociatedObject.PreviewMouseLeftButtonDown += AssociatedObject_MouseLeftButtonDown;
 		}
 
 		protected override void OnDetaching()
 		{
-			this.AssociatedObject.MouseLeftButtonDown -= AssociatedObject_MouseLeftButtonDown;
+			this.AssociatedObject.PreviewMouseLeftButtonDown -= AssociatedObject_MouseLeftButtonDown;
 		}
 
 		private void AssociatedObject_MouseLeftButtonDown(object sender, MouseButtonEventArgs mouseButtonEventArgs)
