@@ -80,6 +80,11 @@ namespace WPFCamtasia.AttachedBehaviors
         {
             AssociatedObject.PreviewGotKeyboardFocus -= KeyboardFocusChangedHandler;
             AssociatedObject.Loaded -= AssociatedObject_OnLoaded;
+
+            if (ShortcutProvider != null)
+            {
+                ShortcutProvider.ShortcutsChanged -= ShortcutProvider_ShortcutsChanged;
+            }
         }
 
         private void AssociatedObject_OnLoaded(object sender, RoutedEventArgs e)
