@@ -18,8 +18,8 @@ namespace WPFCamtasia.AttachedBehaviors
 
         protected override void OnAttached()
         {
-            // Looked up once at attach time. If no ScrollViewer ancestor exists then, highlighting
-            // mode will fail when it scrolls.
+            // Looked up at attach time. If no ScrollViewer ancestor exists then, it is looked up
+            // again when highlighting mode scrolls.
             _parentScrollViewer = AssociatedObject.FindVisualAncestor<ScrollViewer>();
             AssociatedObject.Loaded += new RoutedEventHandler(AssociatedObject_Loaded);
 
@@ -101,6 +101,10 @@ namespace WPFCamtasia.AttachedBehaviors
             // Bounds of this element in the scroll viewer's coordinates. Adding the current offset
             // turns a visible-area position into an absolute one. Example: top at 40 with offset
             // 300 scrolls to 340.
+            if (_parentScrollViewer == null)
+            {
+                _parentScrollViewer = AssociatedObject.FindVisualAncestor<ScrollViewer>();
+            }
             Rect childBounds = AssociatedObject.TransformToAncestor(_parentScrollViewer).TransformBounds(new Rect(new Point(0, 0), AssociatedObject.RenderSize));
             _parentScrollViewer.ScrollToVerticalOffset(childBounds.Top + _parentScrollViewer.VerticalOffset);
         }
