@@ -18,6 +18,7 @@ namespace WPFCamtasia.AttachedBehaviors
 
 			AssociatedObject.IsVisibleChanged += OnVisibilityChanged;
 			AssociatedObject.Unloaded += OnUnloaded;
+			AssociatedObject.Loaded += OnLoaded;
 
 			// Subscribed only if the DataContext is already a BinItemViewModel at attach time. A
 			// DataContext set later is not subscribed to selection changes.
@@ -47,6 +48,18 @@ namespace WPFCamtasia.AttachedBehaviors
 			if (binItemVM != null && binItemVM.IsSelected)
 			{
 				AssociatedObject.BringIntoView();
+			}
+		}
+
+		private void OnLoaded(object sender, RoutedEventArgs e)
+		{
+			OnUnloaded(sender, e);
+			AssociatedObject.IsVisibleChanged += OnVisibilityChanged;
+			AssociatedObject.Unloaded += OnUnloaded;
+
+			if (binItemVM != null)
+			{
+				binItemVM.SelectionChanged += OnSelected;
 			}
 		}
 
