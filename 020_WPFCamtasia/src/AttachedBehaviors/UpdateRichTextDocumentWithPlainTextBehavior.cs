@@ -19,6 +19,7 @@ namespace WPFCamtasia.AttachedBehaviors
         #region Behavior Overrides
         protected override void OnAttached()
         {
+            RefreshText();
         }
 
         protected override void OnDetaching()
@@ -41,12 +42,13 @@ namespace WPFCamtasia.AttachedBehaviors
         }
 
         /// <summary>
-        /// Also runs when the behavior is not yet attached. AssociatedObject would be null then and
-        /// RefreshText would throw.
+        /// Also runs when the behavior is not yet attached. AssociatedObject is null then, so the
+        /// text is applied in OnAttached instead.
         /// </summary>
         private static void OnPlainTextChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
-            (d as UpdateRichTextDocumentWithPlainTextBehavior)?.RefreshText();
+            if (d is UpdateRichTextDocumentWithPlainTextBehavior behavior && behavior.AssociatedObject != null)
+                behavior.RefreshText();
         }
         #endregion Dependencies Properties
 
