@@ -450,7 +450,10 @@ namespace WPFCamtasia.Batch
 
             OutputFolder = folder;
             DecideOutputLocation();
-            RecalculateErrorAndWarningStatus();
+            if (Status != BatchStatus.Validating)
+            {
+                RecalculateErrorAndWarningStatus();
+            }
         }
     }
 }
