@@ -177,8 +177,8 @@ namespace WPFCamtasia.Canvas
             {
                 AttachCanvas();
                 // AttachCanvas has already cleared both flags; clearing this flag stops the Closed
-                // handler from reopening a detached window. It is set back to true only by
-                // ToggleFullscreen.
+                // handler from reopening a detached window. It is set back to true once the
+                // fullscreen window has closed, and by ToggleFullscreen.
                 _shouldDetachCanvasOnCloseFullscreen = false;
                 CloseFullscreen();
             }
@@ -369,10 +369,10 @@ namespace WPFCamtasia.Canvas
         private void ExpandFullscreen()
         {
             // Read by the detached window's Closed handler. If no detached window is open, nothing
-            // changes until one is later closed.
-            _shouldShowFullscreen = true;
+            // changes.
             if (DetachedCanvasWindowActive && DetachedCanvasWindow != null)
             {
+                _shouldShowFullscreen = true;
                 DetachedCanvasWindow.Close();
             }
         }
@@ -405,6 +405,7 @@ namespace WPFCamtasia.Canvas
             }
 
             _shouldShowFullscreen = false;
+            _shouldDetachCanvasOnCloseFullscreen = true;
             FullscreenCanvasActive = false;
 
             // Handlers are removed before the static reference is cleared, so a later fullscreen
