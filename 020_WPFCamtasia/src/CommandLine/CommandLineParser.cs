@@ -161,7 +161,7 @@ namespace WPFCamtasia.CommandLine
                             // "produceall" still sets Produce.
                             var flagLowerCase = flag.ToLowerInvariant();
 
-                            if (flagLowerCase.Contains(NeverTranslateClass.NeverTranslate("produce")))
+                            if (flagLowerCase.Contains(NeverTranslateClass.NeverTranslate("produce")) && !flagLowerCase.StartsWith(NeverTranslateClass.NeverTranslate("lua")))
                             {
                                 rawArgs.Produce = true;
                                 continue;
