@@ -248,10 +248,10 @@ namespace WPFCamtasia.Controls
                     SetWindowPosFlags.SWP_NOSIZE |
                     SetWindowPosFlags.SWP_NOACTIVATE);
 
-                // The last call leaves the popup at the bottom of the non-topmost windows, so
-                // other apps cover it while the parent is inactive.
+                // The last call leaves the popup at the top of the non-topmost windows, above
+                // its parent, while the newly activated app still covers both.
                 User32.SetWindowPos(popupHwnd,
-                    SetWindowPosInsertAfter.HWND_BOTTOM,
+                    SetWindowPosInsertAfter.HWND_NOTOPMOST,
                     rc.Left,
                     rc.Top,
                     (int) width,
