@@ -86,9 +86,8 @@ namespace WPFCamtasia.Extensibility
             var powerPointsHandled = new List<string>();
 
             Mouse.OverrideCursor = Cursors.Wait;
-            // The extension match is case-sensitive, so a file ending in ".PPTX" is left in the
-            // list untouched.
-            foreach (var filePath in filePaths.Where(x => x.EndsWith(NeverTranslate(".ppt")) || x.EndsWith(NeverTranslate(".pptx"))))
+            // The extension match ignores case, so a file ending in ".PPTX" is handled as well.
+            foreach (var filePath in filePaths.Where(x => x.EndsWith(NeverTranslate(".ppt"), StringComparison.OrdinalIgnoreCase) || x.EndsWith(NeverTranslate(".pptx"), StringComparison.OrdinalIgnoreCase)))
             {
                 // Generate images from slides
                 newImagePaths.AddRange(GenerateImagesFromSlides(filePath));
