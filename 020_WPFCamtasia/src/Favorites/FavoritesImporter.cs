@@ -36,12 +36,7 @@ public class FavoritesImporter
     {
         if (_file.Exists(_favoritesPathProvider.FilePath))
         {
-            if (importConflictResolver.PromptForReplacingContent(WPFElementsRes.Properties.Resources.IDS_Import_Favorites_Conflict_Prompt, _windowOwnerResolver))
-            {
-                // The old file is deleted before copying, because the copy does not overwrite.
-                await _file.DeleteAsync(_favoritesPathProvider.FilePath);
-            }
-            else
+            if (!importConflictResolver.PromptForReplacingContent(WPFElementsRes.Properties.Resources.IDS_Import_Favorites_Conflict_Prompt, _windowOwnerResolver))
             {
                 progress.Report(1d);
                 return false;
@@ -51,7 +46,9 @@ public class FavoritesImporter
         IDirectoryInfo destFolderInfo = _directory.GetParent(_favoritesPathProvider.FilePath);
         // The folder may not exist yet when no favourites were ever saved.
         _directory.CreateDirectory(destFolderInfo.FullName);
-        await _file.CopyAsync(filePath, _favoritesPathProvider.FilePath);
+        // Overwrite is true because any conflict has already been confirmed above; a copy that
+        // fails leaves the old file in place.
+        await _file.CopyAsync(filePath, _favoritesPathProvider.FilePath, true);
 
         // Reloading raises FavoritesLoaded so the views show the imported content.
         _favoritesRepository.Load();
