@@ -111,6 +111,8 @@ namespace CamtasiaInstallerUI
             catch (Exception ex)
             {
                 engine.Log(LogLevel.Error, NeverTranslateClass.NeverTranslate("Exception occurred while initializing the bootstrapper application: " + ex.ToString()));
+                Quit((int)ErrorCode.ERROR_INSTALL_FAILURE);
+                return;
             }
 
             // One setup per product code at a time. The "Global\" prefix makes the name visible
