@@ -29,8 +29,10 @@ namespace CamtasiaInstallerUI.Windows
             if (target != null)
             {
                 this._targetObject = target.TargetObject as DependencyObject;
+                var targetObject = this._targetObject;
 
                 // subscribe for the culture change
+                Localization.CultureObserver.CultureChanged -= OnCultureChanged;
                 Localization.CultureObserver.CultureChanged += OnCultureChanged;
 
                 // Shared dependency-property targets are reused across controls, so there is no
@@ -45,11 +47,12 @@ namespace CamtasiaInstallerUI.Windows
                 // static setter MethodInfo taking the target and the value.
                 if (target.TargetProperty is DependencyProperty)
                 {
-                    this._targetProperty = target.TargetProperty as DependencyProperty;
+                    var targetProperty = target.TargetProperty as DependencyProperty;
+                    this._targetProperty = targetProperty;
 
-                    this._updateAction = s =>
+                    this._updateAction += s =>
                     {
-                        this._targetObject.SetValue(this._targetProperty, s);
+                        targetObject.SetValue(targetProperty, s);
                     };
                 }
                 else
@@ -57,9 +60,9 @@ namespace CamtasiaInstallerUI.Windows
                     var mi = target.TargetProperty as System.Reflection.MethodInfo;
                     if (mi != null)
                     {
-                        this._updateAction = s =>
+                        this._updateAction += s =>
                         {
-                            mi.Invoke(this._targetObject, new object[] { this._targetObject, s });
+                            mi.Invoke(targetObject, new object[] { targetObject, s });
                         };
                     }
                 }
