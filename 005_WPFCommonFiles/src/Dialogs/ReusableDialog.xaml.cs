@@ -33,7 +33,7 @@ namespace WPFCommonFiles.Dialogs
 
         private void Cleanup()
         {
-            Content = null;
+            ReusableDialogContent.Content = null;
         }
 
         public static ReusableDialogButtonType ShowReusableDialog(ReusableDialogContent content)
