@@ -36,11 +36,14 @@ public partial class LuaConsole
 
 	private void MainWindow_Loaded(object sender, RoutedEventArgs e)
 	{
+		LuaHelpButton.Click -= LuaHelpButton_Click;
 		LuaHelpButton.Click += LuaHelpButton_Click;
 
 		// Set up event handlers for user input
+		InputBlock.KeyDown -= InputBlock_KeyDown;
 		InputBlock.KeyDown += InputBlock_KeyDown;
 		// Arrow keys are caught in the preview phase, before the text box acts on them itself.
+		InputBlock.PreviewKeyDown -= InputBlock_PreviewKeyDown;
 		InputBlock.PreviewKeyDown += InputBlock_PreviewKeyDown;
 
 		InputBlock.Focus();
