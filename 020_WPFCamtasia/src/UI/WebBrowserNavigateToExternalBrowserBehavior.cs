@@ -45,7 +45,7 @@ namespace WPFCamtasia.UI
             // Process.Start, so other schemes go nowhere.
             e.Cancel = true;
             if (IsWebUri(destinationUri))
-                Process.Start(destinationUri.AbsoluteUri);
+                Process.Start(new ProcessStartInfo(destinationUri.AbsoluteUri) { UseShellExecute = true });
         }
 
         private static bool IsWebUri(Uri uri)
