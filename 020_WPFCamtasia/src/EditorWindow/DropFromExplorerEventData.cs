@@ -41,7 +41,7 @@ namespace WPFCamtasia.EditorWindow
 				var extension = Path.GetExtension(file);
 				// Only the extension is lowercased, so later extension checks do not depend on
 				// case; the rest of the path is kept as given.
-				yield return Path.ChangeExtension(file, extension.ToLowerInvariant());
+				yield return string.IsNullOrEmpty(extension) ? file : Path.ChangeExtension(file, extension.ToLowerInvariant());
 			}
 		}
 	}
