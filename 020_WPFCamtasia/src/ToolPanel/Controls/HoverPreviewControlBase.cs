@@ -34,7 +34,10 @@ namespace WPFCamtasia.ToolPanel.Controls
                     {
                         // If the DataContext is not an IGateAccessor, this cast gives null.
                         var gateAccessor = window.DataContext as IGateAccessor;
-                        _MediaFolder = gateAccessor.GetProgramInfoGate().GetSourceMediaLocation(PreviewSourceLocation);
+                        if (gateAccessor != null)
+                        {
+                            _MediaFolder = gateAccessor.GetProgramInfoGate().GetSourceMediaLocation(PreviewSourceLocation);
+                        }
                     }
                 }
                 return _MediaFolder;
