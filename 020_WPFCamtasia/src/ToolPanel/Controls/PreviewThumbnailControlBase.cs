@@ -40,7 +40,7 @@ namespace WPFCamtasia.ToolPanel.Controls
         /// Changes the color of the background behind the preview control.
         /// </summary>
         public static readonly DependencyProperty ControlColorProperty =
-            DependencyProperty.Register("ControlColor", typeof(SolidColorBrush), typeof(PreviewThumbnailControlBase), new PropertyMetadata(new SolidColorBrush(Colors.Black)));
+            DependencyProperty.Register("ControlColor", typeof(Brush), typeof(PreviewThumbnailControlBase), new PropertyMetadata(new SolidColorBrush(Colors.Black)));
 
         #endregion
 
@@ -96,8 +96,6 @@ namespace WPFCamtasia.ToolPanel.Controls
         /// </summary>
         public virtual Brush ControlColor
         {
-            // The property is registered as SolidColorBrush, so assigning any other Brush type
-            // here makes SetValue throw even though this accessor accepts Brush.
             get { return (Brush)GetValue(ControlColorProperty); }
             set { SetValue(ControlColorProperty, value); }
         }
