@@ -75,10 +75,9 @@ namespace WPFCommonFiles.ToolPanel
     }
 
     /// <summary>
-    /// Registered as SolidColorBrush while the CLR wrapper is typed Brush. Assigning any other
-    /// Brush subclass through the wrapper fails WPF's type check at run time.
+    /// Registered as Brush, matching the CLR wrapper, so any Brush subclass can be set.
     /// </summary>
-    public static readonly DependencyProperty ControlColorProperty = DependencyProperty.Register("ControlColor", typeof(SolidColorBrush), typeof(PreviewThumbnailControlBase), new PropertyMetadata(new SolidColorBrush(Colors.Black)));
+    public static readonly DependencyProperty ControlColorProperty = DependencyProperty.Register("ControlColor", typeof(Brush), typeof(PreviewThumbnailControlBase), new PropertyMetadata(new SolidColorBrush(Colors.Black)));
 
     public virtual Brush ControlColor
     {
