@@ -185,7 +185,8 @@ namespace Theming.ThemeActions
 		}
 
 		/// <summary>
-		/// Success and failure are reported through the importer's events, not here.
+		/// Success and failure are reported through the importer's events; an exception the
+		/// importer lets through is reported here, since the method is async void.
 		/// </summary>
 		private async void ImportTheme()
 		{
@@ -196,7 +197,17 @@ namespace Theming.ThemeActions
 			if (_openFileDialogWrapper.ShowDialog())
 			{
 				// Only one file can be chosen because Multiselect is off.
-				await _themeImporter.ImportThemeFileAsync(_openFileDialogWrapper.FileName, _importConflictResolverFactory.Create(false, false));
+				try
+				{
+					await _themeImporter.ImportThemeFileAsync(_openFileDialogWrapper.FileName, _importConflictResolverFactory.Create(false, false));
+				}
+				catch
+				{
+					_reusableDialogWrapper.ShowModal(
+						"ObsaDex Camtasia",
+						string.Format(UserFacingStrings.IDS_Import_Failed, _openFileDialogWrapper.FileName),
+						MessageBoxImage.Error);
+				}
 			}
 		}
 
