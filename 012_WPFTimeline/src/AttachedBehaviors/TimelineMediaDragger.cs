@@ -187,10 +187,10 @@ namespace WPFTimeline.AttachedBehaviors
             SnaplineManager.PrepareDragContext(dragContext);
 
             MediaVM.StartTrim(TrimPosition);
-            // A nonzero visible start time (start edge) or visible end offset (end edge) is
+            // A negative visible start time (start edge) or nonzero visible end offset (end edge) is
             // applied as an initial trim of its absolute value.
             var startOffset = TrimPosition == TrimPosition.Start ?
-                Math.Abs(MediaVM.VisibleStartTime) :
+                Math.Max(0, -MediaVM.VisibleStartTime) :
                 Math.Abs(MediaVM.VisibleEndOffset);
             if (startOffset > 0)
             {
