@@ -70,6 +70,13 @@ public class TimelineMediaEdgeModifier : IMediaEdgeModifier
         // cleared right after, so later deltas do not extend again.
         if (_shouldExtendForCurrentModification && ModifyDeltasAreBeyondEdge(totalTimeDeltaDuringCurrentModification, dragPosition))
         {
+            // A trim started by an earlier inward delta is canceled, so the extension starts from
+            // the original edge.
+            if (_startedModification)
+            {
+                _mediaBoundaryModifier.ModifyCanceled(dragPosition, mediaMetadata);
+                _startedModification = false;
+            }
             _frameExtender.StartExtendFrame();
             _startedExtendFrame = true;
             _extended = true;
@@ -83,6 +90,12 @@ public class TimelineMediaEdgeModifier : IMediaEdgeModifier
         // Once extended, the trim path gets no more deltas for this drag.
         if (!_extended)
         {
+            // A trim not started at begin, because extending was allowed, starts at its first delta.
+            if (!_startedModification)
+            {
+                _mediaBoundaryModifier.ModifyBegin(_isRippleMode, dragPosition, mediaMetadata);
+                _startedModification = true;
+            }
             _mediaBoundaryModifier.ModifyCumulativeDelta(totalTimeDeltaDuringCurrentModification, mousePosition,
                     dragPosition, mediaMetadata);
         }
