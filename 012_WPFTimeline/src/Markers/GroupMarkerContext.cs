@@ -80,9 +80,9 @@ namespace WPFTimeline.Markers
 
             long snappedTime = _timelineParameterService.GetSnappedParameterFrame(relativeTime, markers, new() { mediaViewModel.MediaId });
 
-            // The snapped frame is stored relative to the clip start. The unsnapped global frame
+            // The snapped frame is stored relative to the clip start. The snapped global frame
             // is passed as well.
-            _markerService.AddMarkerToMedia(markers, snappedTime - mediaStart, relativeTime, mediaViewModel.MediaId);
+            _markerService.AddMarkerToMedia(markers, snappedTime - mediaStart, snappedTime, mediaViewModel.MediaId);
         }
 
         public void AddMarkerToMixer(IEnumerable<ParameterViewModel> markers, double timeInPixels)
@@ -104,7 +104,7 @@ namespace WPFTimeline.Markers
 
             // For example, with the owner starting at 500, a drop at frame 620 that snaps to 615
             // is stored at 115.
-            _markerService.AddMarkerToMedia(markers, snappedTime - mediaStart, ticks, activeMediaVM.MediaId);
+            _markerService.AddMarkerToMedia(markers, snappedTime - mediaStart, snappedTime, activeMediaVM.MediaId);
         }
 
         public void AddMarkerToMixerAtFrame(IEnumerable<ParameterViewModel> markers, long frame)
