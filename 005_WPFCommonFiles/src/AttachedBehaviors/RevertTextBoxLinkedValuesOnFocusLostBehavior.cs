@@ -111,8 +111,10 @@ namespace WPFCommonFiles.AttachedBehaviors
                control.LinkedValue = control.LinkedValidText;
             }
             SuppressLinkedCalculation = false;
-
-            // The command runs only after a revert, not on every focus loss.
+         }
+         else
+         {
+            // The command runs only when nothing had errors to revert.
             if (LostFocusCommand != null && LostFocusCommand.CanExecute(null))
             {
                LostFocusCommand.Execute(null);
