@@ -91,7 +91,7 @@ namespace WPFCommonFiles.CommandLine
                         // Long switches match on the lower-cased text by substring or prefix, so
                         // "noproduce" still sets Produce. "lualog" is tested before "lua" because
                         // every lualog switch also starts with "lua".
-                        if (param.ToLowerInvariant().Contains(NeverTranslateClass.NeverTranslate("produce")))
+                        if (param.ToLowerInvariant().Contains(NeverTranslateClass.NeverTranslate("produce")) && !param.ToLowerInvariant().StartsWith(NeverTranslateClass.NeverTranslate("lua")))
                         {
                             Produce = true;
                         }
