@@ -412,7 +412,8 @@ namespace WPFCommonFiles.Batch
       // Saved so that items added later start in the same folder.
       _batchDialogConfig.LastUsedOutputFolder = OutputFolder;
       DecideOutputLocation();
-      RecalculateErrorAndWarningStatus();
+      if (Status != BatchStatus.Validating)
+        RecalculateErrorAndWarningStatus();
     }
 
     public bool WantToProduceMultipleFiles
