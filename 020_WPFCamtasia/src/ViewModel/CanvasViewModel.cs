@@ -236,9 +236,8 @@ namespace WPFCamtasia.ViewModel
             {
                 this.AttachCanvas();
                 // Cleared so that closing full screen neither marks the canvas undocked nor
-                // reopens the undocked window. It stays false until ToggleFullscreen sets it
-                // again, and until then DetachCanvas places a new window on the main window's
-                // monitor.
+                // reopens the undocked window. FullscreenWindow_Closed and ToggleFullscreen set it
+                // back to true.
                 _ShouldDetachCanvasOnCloseFullScreen = false;
                 this.CloseFullscreen();
             }
@@ -549,11 +548,10 @@ namespace WPFCamtasia.ViewModel
         private void ExpandFullscreen()
         {
             // Full screen is entered only from the undocked window's Closed handler. If no
-            // undocked window is open, this call only sets the flag, and FullscreenWindow_Closed
-            // resets it.
-            _ShouldShowFullScreen = true;
+            // undocked window is open, nothing changes.
             if (_UndockedCanvasWindowActive && _UndockCanvasWindow != null)
             {
+                _ShouldShowFullScreen = true;
                 _UndockCanvasWindow.Close();
             }
         }
@@ -593,6 +591,7 @@ namespace WPFCamtasia.ViewModel
                 this.DetachCanvas();
             }
             _ShouldShowFullScreen = false;
+            _ShouldDetachCanvasOnCloseFullScreen = true;
             FullscreenActive = false;
             _FullscreenWindow.Closed -= FullscreenWindow_Closed;
             _FullscreenWindow.Loaded -= FullscreenWindow_Loaded;
