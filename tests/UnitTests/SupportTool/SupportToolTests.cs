@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.IO;
 using System.IO.Compression;
 using System.Linq;
@@ -163,6 +164,34 @@ namespace UnitTests.SupportTool
             Assert.Equal(SendResult.Fail, manager.SendFiles(new SendToDesktop()));
             Assert.Empty(Directory.EnumerateFileSystemEntries(_desktop));
             manager.CleanUp();
+        }
+
+        [Fact]
+        public void AFailingToolEndsTheRunSoTheWindowCanClose()
+        {
+            WriteConfig("Alpha", new List<string>());
+            PutToolsOnPath("exit 3");
+            new ConfigFileHelper(_configs).UpdateConfigProperties("Alpha");
+
+            var upload = new UploadViewModel(new Manager());
+
+            Assert.True(SpinWait.SpinUntil(() => !upload.ProcessRunning, TimeSpan.FromSeconds(30)));
+        }
+
+        [Fact]
+        public void TheFirstCloseAfterASavedRunClosesTheWindow()
+        {
+            WriteConfig("Alpha", new List<string>());
+            PutToolsOnPath("echo report > \"$2\"");
+            new ConfigFileHelper(_configs).UpdateConfigProperties("Alpha");
+            var upload = new UploadViewModel(new Manager());
+            Assert.True(SpinWait.SpinUntil(() => !upload.ProcessRunning, TimeSpan.FromSeconds(30)));
+            var closing = new CancelEventArgs();
+
+            upload.WindowClosing.Execute(closing);
+
+            Assert.False(closing.Cancel);
+            Assert.Equal(Resources.SavedHeader, upload.ProgressHeaderText);
         }
 
         [Fact]
