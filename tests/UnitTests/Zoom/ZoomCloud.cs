@@ -33,6 +33,8 @@ namespace UnitTests.Zoom
                 string name = request.Url.AbsolutePath.Substring(1);
                 if (name != "v2/users/me/recordings")
                     return Files.TryGetValue(name.Replace("rec/", ""), out var file) ? (200, file) : (404, new byte[0]);
+                if (ListingStatus != 200)
+                    return (ListingStatus, new byte[0]);
                 bool newest = request.QueryString["to"] == DateTime.Today.ToString("yyyy-MM-dd");
                 var page = !newest ? Page(null, Meeting(3, "Planning", "processing", ("planning.mp4", "shared_screen", "MP4")))
                     : request.QueryString["next_page_token"] == "p2" ? Page(null, Meeting(2, "Review", "completed", ("gallery.mp4", "shared_screen_with_gallery_view", "MP4"), ("missing.mp4", "shared_screen", "MP4")))
@@ -54,6 +56,11 @@ namespace UnitTests.Zoom
         };
 
         public ConcurrentQueue<string> Requests => _service.Requests;
+
+        /// <summary>
+        /// The status the listing of recordings answers with; any other than 200 comes with no body.
+        /// </summary>
+        public int ListingStatus { get; set; } = 200;
 
         public ZoomImport Import { get; }
 

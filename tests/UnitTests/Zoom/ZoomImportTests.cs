@@ -38,5 +38,16 @@ namespace UnitTests.Zoom
             Assert.Equal(new[] { "shared_screen_with_gallery_view | " + path }, specs);
             Assert.Equal(new[] { DownloadStatus.DownloadFinished, DownloadStatus.ReadyToDownload }, group.RecordingFiles.Select(f => f.DownloadStatus));
         }
+
+        [Fact]
+        public async Task ARefusedListingOfRecordingsIsShownAsOfflineNotAsNoMeetings()
+        {
+            using var cloud = new ZoomCloud(Path.Combine(Path.GetTempPath(), Path.GetRandomFileName())) { ListingStatus = 401 };
+            await cloud.Import.ImportFilesAsync(new RecordingImportListener());
+
+            await cloud.Dialog.SignInAsync();
+
+            Assert.Equal(ResultState.Offline, cloud.Dialog.ResultState);
+        }
     }
 }
