@@ -82,6 +82,15 @@ namespace UnitTests.WPFCamtasia
         }
 
         [Fact]
+        public void AScriptFromAFolderNamedProduceIsTakenAsTheScriptAndNothingIsProduced()
+        {
+            var args = new CommandLineParser(new NoOpProtocolHandlerRegistry()).ParseArgs(new[] { "/lua=C:\\produce\\run.lua", "Demo.tscproj" });
+
+            Assert.Equal("C:\\produce\\run.lua", args.ScriptCommand);
+            Assert.NotEqual(CommandLineAction.Produce, args.CommandLineAction);
+        }
+
+        [Fact]
         public void ProjectAndTemplateFilesGoToTheirHandlersAndAnUnknownExtensionToNone()
         {
             var container = EditorComposition.CreateContainer(new EditorEngine(Path.Combine(Path.GetTempPath(), Path.GetRandomFileName())).Gates);
