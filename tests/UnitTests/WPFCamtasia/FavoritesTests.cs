@@ -1,11 +1,16 @@
+using System;
 using System.IO;
 using System.Linq;
+using System.Threading.Tasks;
 using Editor;
 using SystemWrapper.IO;
+using UnitTests.Timeline;
 using WPFCamtasia.Favorites;
 using WPFCamtasia.Initialization;
+using WPFCommonFiles.CustomControls;
 using WPFCommonFiles.Favorites;
 using WPFCommonFiles.FileAccessor;
+using WPFCommonFiles.WindowWrappers;
 using Xunit;
 using FavoritesModifierException = WPFCamtasia.Favorites.FavoritesModifierException;
 
@@ -44,6 +49,21 @@ namespace UnitTests.WPFCamtasia
             Assert.Equal(FavoritesCategoryName.Transition, category.Category);
             Assert.Equal("Fade", Assert.Single(category.Items).Id);
             Assert.Throws<FavoritesModifierException>(() => modifier.Add(FavoritesCategoryName.Transition, "Fade"));
+        }
+
+        [Fact]
+        public async Task AReplacingImportWhoseFileCannotBeCopiedKeepsTheOldFavorites()
+        {
+            Directory.CreateDirectory(Path.GetDirectoryName(_pathProvider.FilePath));
+            File.WriteAllText(_pathProvider.FilePath, "mine");
+            var (replace, answers) = Recorder<IImportConflictResolver>.Create();
+            answers.Answer(nameof(IImportConflictResolver.PromptForReplacingContent), _ => true);
+            var importer = new FavoritesImporter(new FileWrap(), new DirectoryWrap(), _pathProvider, Recorder<IWindowOwnerResolverProvider>.Create().Proxy, Repository());
+
+            await Assert.ThrowsAsync<FileNotFoundException>(() =>
+                importer.ImportAsync(Path.Combine(Path.GetTempPath(), Path.GetRandomFileName()), replace, new Progress<double>()));
+
+            Assert.Equal("mine", File.ReadAllText(_pathProvider.FilePath));
         }
 
         [Fact]
