@@ -97,6 +97,16 @@ namespace UnitTests.WPFCommonFiles
             Assert.Equal(new[] { "obsadexcamtasia://output/publish?id=7" }, received);
         }
 
+        [Fact]
+        public void ALaunchRecorderLinkWithAnOptionNeitherTrueNorFalseStillLaunchesTheRecorder()
+        {
+            var recorder = new RecorderLauncher();
+
+            new RecorderOptionsProtocolHandler(new EditorState(), recorder).ExecuteProtocolAction("obsadexcamtasia://v1/launchRecorder?recordCamera=yes&recordScreen=true");
+
+            Assert.Equal(new[] { "-EnableScreenRecording " }, recorder.Launches);
+        }
+
         private sealed class Downloader : IDownloader
         {
             public int Runs;
