@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.IO.Compression;
 using System.Linq;
+using System.Threading;
 using System.Threading.Tasks;
 using SharedManagedTypes.Logging;
 using SharedManagedTypes.Zip;
@@ -84,6 +85,22 @@ namespace UnitTests.WPFCommonFiles
             Assert.Equal(Path.Combine(_root, "Library", "Intros"), copy.Args[1]);
             Assert.Equal(new[] { Path.Combine(_root, "Library", "Intros", "Logo Reveal") }, assets.ToArray());
             Assert.Contains(_temp.Recorder.Calls, c => c.Name == nameof(ITempDirectoryStorageManager.DeleteDirectory));
+        }
+
+        [Fact]
+        public async Task ACopyCancelledAfterItBeganAnAssetFolderLeavesNoHalfCopiedFolder()
+        {
+            var service = Service();
+            _copier.Recorder.Answers[nameof(ILibraryFileCopier.CopyAssetsToLibraryFolderAsync)] = args =>
+            {
+                Directory.CreateDirectory(Path.Combine((string)args[1], "Logo Reveal"));
+                return Task.FromCanceled(new CancellationToken(true));
+            };
+
+            await Assert.ThrowsAnyAsync<OperationCanceledException>(() =>
+                service.UnzipLibraryAsync("Intros", MakeLibrary("Shared.libpkg", "<Asset_Library_Data Version=\"4.0\"/>"), new Progress<double>()));
+
+            Assert.False(Directory.Exists(Path.Combine(_root, "Library", "Intros", "Logo Reveal")));
         }
 
         [Fact]
