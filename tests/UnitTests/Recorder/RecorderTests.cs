@@ -175,9 +175,42 @@ namespace UnitTests.Recorder
         {
             public INamedPipeServerStream CreateNamedPipeServerStream(string pipeName, System.IO.Pipes.PipeDirection pipeDirection)
             {
-                return new NamedPipeServerStreamWrapper(new System.IO.Pipes.NamedPipeServerStream(pipeName, pipeDirection, 1,
-                    System.IO.Pipes.PipeTransmissionMode.Byte, System.IO.Pipes.PipeOptions.Asynchronous));
+                return new LoopbackPipeServer(new NamedPipeServerStreamWrapper(new System.IO.Pipes.NamedPipeServerStream(pipeName, pipeDirection, 1,
+                    System.IO.Pipes.PipeTransmissionMode.Byte, System.IO.Pipes.PipeOptions.Asynchronous)));
             }
+        }
+
+        /// <summary>
+        /// A wait that Dispose ends fails here with a SocketException at times; on Windows it is
+        /// the IOException or ObjectDisposedException that FirstInstance catches.
+        /// </summary>
+        private sealed class LoopbackPipeServer : INamedPipeServerStream
+        {
+            private readonly NamedPipeServerStreamWrapper _pipe;
+
+            public LoopbackPipeServer(NamedPipeServerStreamWrapper pipe) => _pipe = pipe;
+
+            public Stream StreamInstance => _pipe.StreamInstance;
+
+            public IAsyncResult BeginWaitForConnection(AsyncCallback callback, object state) => _pipe.BeginWaitForConnection(callback, state);
+
+            public void EndWaitForConnection(IAsyncResult asyncResult)
+            {
+                try
+                {
+                    _pipe.EndWaitForConnection(asyncResult);
+                }
+                catch (System.Net.Sockets.SocketException e)
+                {
+                    throw new IOException(e.Message, e);
+                }
+            }
+
+            public void Close() => _pipe.Close();
+
+            public void CopyTo(SystemInterface.IO.IStream destination) => _pipe.CopyTo(destination);
+
+            public void Dispose() => _pipe.Dispose();
         }
 
         [Fact]
