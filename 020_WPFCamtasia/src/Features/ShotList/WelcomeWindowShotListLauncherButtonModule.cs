@@ -19,6 +19,7 @@ namespace WPFCamtasia.Features.ShotList
 
         private const string _shotlistLaunchedFromWelcomeWindow = "ShotlistCreatedFromWelcomeWindow";
         private ICommand _Command;
+        private bool _welcomeWindowHiddenForShotList;
         private readonly IAnalyticsAppContext _revulyticsAppContext;
 
         /// <summary>
@@ -29,7 +30,7 @@ namespace WPFCamtasia.Features.ShotList
         {
             _shotListWindowProvider = shotlistWindowProvider;
             // The provider raises Closed every time a window closes, whichever entry point opened
-            // it. So the welcome window is shown again after any guide window closes.
+            // it. So the welcome window is shown again only if this button hid it.
             _shotListWindowProvider.Closed += OnShotListWindowClosed;
 
             _revulyticsAppContext = revulyticsAppContext;
@@ -75,11 +76,15 @@ namespace WPFCamtasia.Features.ShotList
             // a visible window.
             _shotListWindowProvider.Show();
             _welcomeWindowAppContext.HideWelcomeWindow();
+            _welcomeWindowHiddenForShotList = true;
         }
 
         //Welcome Window is shown again when the shot list window closes
         private void OnShotListWindowClosed(object sender, System.EventArgs e)
         {
+            if (!_welcomeWindowHiddenForShotList)
+                return;
+            _welcomeWindowHiddenForShotList = false;
             _welcomeWindowAppContext.ShowWelcomeWindow();
         }
 
