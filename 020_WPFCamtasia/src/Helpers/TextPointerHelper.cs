@@ -36,7 +36,9 @@ namespace WPFCamtasia.Helpers
 
 		private static bool IsPointerAtWhitespace(this TextPointer textPointer)
 		{
-			var range = new TextRange(textPointer, textPointer.MoveNext());
+			var next = textPointer.MoveNext();
+			if (next == null) return true;
+			var range = new TextRange(textPointer, next);
 			return String.IsNullOrWhiteSpace(range?.Text) || range.Text.IsLineFeed();
 		}
 
