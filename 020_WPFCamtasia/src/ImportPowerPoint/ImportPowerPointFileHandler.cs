@@ -163,6 +163,12 @@ namespace WPFCamtasia.ImportPowerPoint
                 // after we've set the filepath lets make sure it's still within the limit of path length
                 int maxPath = 255 - ((outputDirectory + _imageExtension).Length);
 
+                if (maxPath <= 0)
+                {
+                    ClosePowerPointAndShowError(powerPointPresentation, Resources.IDS_PowerPoint_Directory_Path_TooLong, "Camtasia");
+                    return Array.Empty<string>();
+                }
+
                 // find a safe place to deduct the remainder
                 if (exportedFileName.Length > maxPath)
                 {
