@@ -35,11 +35,15 @@ namespace WPFCamtasia.ImportPowerPoint.PowerPointAbstractions
             try
             {
                 // The three false flags open the file read-write, without an untitled copy and
-                // without a window. A COMException from Open is not translated here and propagates
-                // to the caller.
+                // without a window. A COMException from Open means the file could not be read as a
+                // presentation.
                 powerPointPresentation = powerPointApplication?.Presentations.Open(filePath,
                         Microsoft.Office.Core.MsoTriState.msoFalse, Microsoft.Office.Core.MsoTriState.msoFalse,
                         Microsoft.Office.Core.MsoTriState.msoFalse);
+            }
+            catch (COMException)
+            {
+                throw new PowerPointCorruptPresentationException();
             }
             catch (InvalidCastException)
             {
