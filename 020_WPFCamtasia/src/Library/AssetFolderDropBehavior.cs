@@ -276,10 +276,10 @@ namespace WPFCamtasia.Library
 				}
 			}
 
-			if (filesToAdd.Any() && mainWindowVM != null)
+			if (filesToAdd.Any() && mainWindowVM != null && targetAsset != null)
 			{
-				// Assumes a drop folder exists; with no asset and no selected library this target
-				// is null.
+				// Asset files are added only when a drop folder exists; with no asset and no
+				// selected library this target is null.
 				mainWindowVM.DropFromExplorerToLibrary(filesToAdd, targetAsset.FullItemPath);
 			}
 
