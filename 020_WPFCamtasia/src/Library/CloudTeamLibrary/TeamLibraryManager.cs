@@ -74,11 +74,14 @@ namespace WPFCamtasia.Library.CloudTeamLibrary
                     return;
                 }
 
-                // A false result leaves the placeholder on the timeline; only an exception removes
-                // it.
+                // A false result or an exception removes the placeholder from the timeline.
                 if (await _teamLibraryRetriever.DownloadAssetsAsync(asset))
                 {
                     AddDownloadedAsset(asset);
+                }
+                else
+                {
+                    _timelineGate.FindAndRemoveMedia(asset.AssetIdentifier());
                 }
             }
             catch (Exception exception)
