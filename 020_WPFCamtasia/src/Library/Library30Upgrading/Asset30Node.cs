@@ -105,8 +105,8 @@ namespace WPFCamtasia.Library.Library30Upgrading
         }
 
         /// <summary>
-        /// Copies each sourceBin source into the asset folder, points src at the new path, and
-        /// writes the project over the .assetproj copied earlier.
+        /// Copies each sourceBin source into the asset folder, points src at the copy's file name,
+        /// and writes the project over the .assetproj copied earlier.
         /// </summary>
         private void CopyLinkedAsset(Asset30Info assetInfo, IHardDriveStorage hardDriveStorage, string folderPath, string DisplayName)
         {
@@ -127,7 +127,7 @@ namespace WPFCamtasia.Library.Library30Upgrading
                     }
                     var path = GetNewFileLocation(src, folderPath, DisplayName);
                     hardDriveStorage.CopyFile(src, path);
-                    node.src = path;
+                    node.src = Path.GetFileName(path);
                 }
                 var sut = new JsonFileWriter<dynamic>(hardDriveStorage);
                 sut.SerializeToFile(folderPath, DisplayName + ".assetproj", jsonObject);
