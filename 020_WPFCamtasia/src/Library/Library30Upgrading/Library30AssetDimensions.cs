@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Text.RegularExpressions;
 using System.Windows;
 using NeverTranslateNS;
@@ -113,7 +114,7 @@ namespace WPFCamtasia.Library.Library30Upgrading
             const string TagValueGroupName = "tagValue";
             var regex = NeverTranslateClass.NeverTranslate(@"(^\s*""" + tagName + @"""\s*:\s*)(?<" + TagValueGroupName + @">[^,]+)(\s*,\s*$)");
             double tagNameValueAsString;
-            double.TryParse(Regex.Match(json, regex, RegexOptions.Multiline).Groups[NeverTranslateClass.NeverTranslate(TagValueGroupName)].Value, out tagNameValueAsString);
+            double.TryParse(Regex.Match(json, regex, RegexOptions.Multiline).Groups[NeverTranslateClass.NeverTranslate(TagValueGroupName)].Value, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out tagNameValueAsString);
 
             return (int)tagNameValueAsString;
         }
