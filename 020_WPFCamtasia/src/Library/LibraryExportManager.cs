@@ -58,7 +58,7 @@ namespace WPFCamtasia.Library
             _errorLogger = errorLogger ?? throw new ArgumentNullException(nameof(errorLogger));
         }
 
-        public void ExportAssets(List<string> assetItemNames)
+        public async void ExportAssets(List<string> assetItemNames)
         {
             var exportFilename = _libraryExportFilenameGetter.GetExportFilename();
 
@@ -73,7 +73,7 @@ namespace WPFCamtasia.Library
             {
                 tempFolder = _tempDirectoryStorageManager.CreateLibraryTempDirectory(LibraryTempFolder);
 
-                ExportAssets(assetItemNames, tempFolder, exportFilename);
+                await ExportAssets(assetItemNames, tempFolder, exportFilename);
             }
             catch (Exception ex)
             {
@@ -93,7 +93,7 @@ namespace WPFCamtasia.Library
                         Resources.IDS_Library_Export_Error, MessageBoxContentImage.Error);
         }
 
-        private void ExportAssets(List<string> assetItemNames, string tempFolder, string libzipFilename)
+        private async Task ExportAssets(List<string> assetItemNames, string tempFolder, string libzipFilename)
         {
             // The version manifest goes in first, so every archive carries it at its root next to
             // the asset folders.
@@ -118,9 +118,9 @@ namespace WPFCamtasia.Library
             worker.AddWork(() => _fileZipper.CreateFromDirectoryAsync(directoryInfo, libzipFilename,
                                                                       worker.Progress),
                            Resources.IDS_Zipping_Library_Assets);
-            // Not awaited: this returns before the archive is written, and progress and failures
-            // are reported by the worker.
-            worker.DoWorkAsync(Resources.IDS_Export_Library_As_Libzip, false, false);
+            // Awaited so the temp folder is kept until the archive is written; progress and
+            // failures are reported by the worker.
+            await worker.DoWorkAsync(Resources.IDS_Export_Library_As_Libzip, false, false);
         }
 
         /// <summary>
