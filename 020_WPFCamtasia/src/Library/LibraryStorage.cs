@@ -317,7 +317,7 @@ namespace WPFCamtasia.Library
                 {
                     throw new LibraryCopyFailedException(("Cannot create hard link: " + srcFile + " => " + destFile).NeverTranslate())
                     {
-                        RootCopyPath = sourceFolder
+                        RootCopyPath = destinationFolder
                     };
                 }
             }
