@@ -78,6 +78,9 @@ namespace WPFCamtasia.Library
                 const double allocatedProgressForEachUnzipOperation = 0.5;
                 await _libraryUnzipper.UnzipLibraryToLocationAsync(unzipLocation, libraryPath, progress, allocatedProgressForEachUnzipOperation);
                 string assetDestinationFolder = Path.Combine(_libraryPathProvider.FilePath, parentAssetViewModel.FullItemPath);
+                // Until the copy completes, the recorded folders are those created since this snapshot.
+                List<string> alreadyExistingAssets = _directory.GetDirectories(assetDestinationFolder).ToList();
+                assetsToBeLoaded = new[] { assetDestinationFolder }.SelectMany(folder => _directory.GetDirectories(folder)).Except(alreadyExistingAssets);
                 assetsToBeLoaded = await BuildAssetsToBeLoaded(libraryPath, unzipLocation, assetDestinationFolder, progress, allocatedProgressForEachUnzipOperation);
                 return assetsToBeLoaded;
             }
