@@ -1450,7 +1450,7 @@ namespace WPFCamtasia.Library
 						// AssetLibrary. Handle the removal of assets in AssetViewModel. So if we overwrite the last moved asset and it isn't in use, we need to
 						// remove it from the tree.
 						var sameNameAsset = destination.Children.FirstOrDefault(item => item.ItemNameOnDisk.Equals(assetVM.ItemNameOnDisk, StringComparison.CurrentCultureIgnoreCase));
-						if (!_libraryFileManager.AssetExistOnDisk(sameNameAsset.FullItemName))
+						if (sameNameAsset != null && !_libraryFileManager.AssetExistOnDisk(sameNameAsset.FullItemName))
 						{
 							destination.Children.Remove(sameNameAsset);
 						}
