@@ -1505,7 +1505,7 @@ namespace WPFCamtasia.Library
                     if (duplicateAssetChoice.Option == CopyOption.Overwrite)
                     {
                         var overwriteAsset = destination.Children.FirstOrDefault((item) => item.ItemNameOnDisk.Equals(assetVM.ItemNameOnDisk, StringComparison.CurrentCultureIgnoreCase));
-                        if (!_libraryFileManager.AssetExistOnDisk(overwriteAsset.FullItemName))
+                        if (overwriteAsset != null && !_libraryFileManager.AssetExistOnDisk(overwriteAsset.FullItemName))
                         {
                             destination.Children.Remove(overwriteAsset);
                         }
