@@ -336,7 +336,8 @@ namespace WPFCamtasia
         protected override void OnRenderSizeChanged(SizeChangedInfo sizeInfo)
         {
             // The project title gets whatever width is left, clamped at 0, and is trimmed with an
-            // ellipsis. The base method is not called.
+            // ellipsis. The base method is called first.
+            base.OnRenderSizeChanged(sizeInfo);
             var availableSizeRemaining = ActualWidth - GetTitleBarControlWidth();
             ProjectTitle.MaxWidth = availableSizeRemaining >= 0 ? availableSizeRemaining : 0;
         }
