@@ -137,7 +137,7 @@ namespace WPFCamtasia.MediaBin
             // A Name may list several keys separated by commas, with surrounding spaces ignored.
             // "Grid, Thumbnails" matches either "Grid" or "Thumbnails". Matching is exact and
             // case-sensitive.
-            string stringKey = key.ToString();
+            string stringKey = key?.ToString();
             // Try to find a matching name in the collection of ViewTypes
             foreach (var viewType in ViewTypes)
             {
