@@ -39,11 +39,11 @@ namespace WPFCamtasia.MediaBin
         }
 
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture) => GetValueOrFallback(
-            m => m.Key.Equals(value), 
+            m => Equals(m.Key, value), 
             m => m.Value);
 
         public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture) => GetValueOrFallback(
-            m => m.Value.Equals(value), 
+            m => Equals(m.Value, value), 
             m => m.Key);
 
         private object GetValueOrFallback(Func<ObjectMapping, bool> getMapping, Func<ObjectMapping,object> returnValue)
