@@ -63,6 +63,11 @@ namespace WPFCamtasia.MediaBin
             {
                 case DataTypes.BinItemTypes.VideoClip:
                 case DataTypes.BinItemTypes.Collection:
+                    AssociatedObject.MouseEnter -= OnMouseEnter;
+                    AssociatedObject.MouseLeave -= OnMouseLeave;
+                    AssociatedObject.MouseMove -= OnMouseMove;
+                    AssociatedObject.PreviewMouseLeftButtonDown -= OnPreviewMouseLeftButtonDown;
+                    AssociatedObject.PreviewMouseLeftButtonUp -= OnPreviewMouseLeftButtonUp;
                     AssociatedObject.MouseEnter += OnMouseEnter;
                     AssociatedObject.MouseLeave += OnMouseLeave;
                     AssociatedObject.MouseMove += OnMouseMove;
@@ -112,7 +117,10 @@ namespace WPFCamtasia.MediaBin
         {
             Application.Current.Dispatcher.BeginInvoke(new Action(() =>
             {
-                _imageControl.Source = WPFSharedFiles.ImageConversionHelper.GdiPlusBitmapToWpfBitmap(e.VideoFrame);
+                if (_positionLine.Visibility == Visibility.Visible)
+                {
+                    _imageControl.Source = WPFSharedFiles.ImageConversionHelper.GdiPlusBitmapToWpfBitmap(e.VideoFrame);
+                }
             }));
         }
 
@@ -154,6 +162,7 @@ namespace WPFCamtasia.MediaBin
         /// </summary>
         private void OnPreviewMouseLeftButtonUp(object sender, MouseButtonEventArgs e)
         {
+            _timerFired = true;
             StartPreview();
         }
 
