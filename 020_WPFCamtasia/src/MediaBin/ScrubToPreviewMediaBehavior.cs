@@ -62,6 +62,11 @@ namespace WPFCamtasia.MediaBin
                 return;
             }
 
+            AssociatedObject.MouseEnter -= OnMouseEnter;
+            AssociatedObject.MouseLeave -= OnMouseLeave;
+            AssociatedObject.MouseMove -= OnMouseMove;
+            AssociatedObject.PreviewMouseDown -= OnPreviewMouseDown;
+            AssociatedObject.PreviewMouseUp -= OnPreviewMouseUp;
             AssociatedObject.MouseEnter += OnMouseEnter;
             AssociatedObject.MouseLeave += OnMouseLeave;
             AssociatedObject.MouseMove += OnMouseMove;
@@ -95,7 +100,10 @@ namespace WPFCamtasia.MediaBin
             Application.Current.Dispatcher.BeginInvoke(
                 new Action(() =>
                 {
-                    _imageControl.Source = e.VideoFrame.GdiPlusBitmapToWpfBitmap();
+                    if (_positionLine.Visibility == Visibility.Visible)
+                    {
+                        _imageControl.Source = e.VideoFrame.GdiPlusBitmapToWpfBitmap();
+                    }
                 }));
         }
 
