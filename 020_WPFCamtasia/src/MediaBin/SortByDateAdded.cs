@@ -52,7 +52,7 @@ namespace WPFCamtasia.MediaBin
         {
             var firstDayOfWeek = Thread.CurrentThread.CurrentCulture.DateTimeFormat.FirstDayOfWeek;
             var dayOfWeek = dateTime.DayOfWeek;
-            return dateTime.AddDays(-(dayOfWeek - firstDayOfWeek)).Date;
+            return dateTime.AddDays(-((7 + (dayOfWeek - firstDayOfWeek)) % 7)).Date;
         }
 
         private static DateTime GetStartOfLastWeek(DateTime dateTime)
