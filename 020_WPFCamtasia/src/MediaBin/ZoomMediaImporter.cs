@@ -128,9 +128,13 @@ namespace WPFCamtasia.MediaBin
         {
             string zoomPluginId = NeverTranslateClass.NeverTranslate("{6E6C4775-267C-4656-A71C-01F7AD07F1FC}");
 
-            // First throws if no import module with this id is registered.
+            // Nothing is imported if no import module with this id is registered.
             var zoomPlugin = FeatureProvider.Instance.GetModules<ObsaDex.ExtensibilityFramework.Plugins.Import.ObsaDexImport>()
-                .First(op => op.PluginId == zoomPluginId);
+                .FirstOrDefault(op => op.PluginId == zoomPluginId);
+            if (zoomPlugin == null)
+            {
+                return;
+            }
 
             await ImportFromPluginAsync(zoomPlugin);
         }
