@@ -47,6 +47,9 @@ namespace WPFCamtasia.Packaging
             // Both events report the destination path, so handlers can name or locate the package.
             worker.WorkFailed += (_, __) => PackageExportFailed?.Invoke(this, new PackageExportCompletedEventArgs(fileName));
             worker.WorkSucceeded += (_, __) => PackageExportSucceeded?.Invoke(this, new PackageExportCompletedEventArgs(fileName));
+            worker.WorkFailed += (_, __) => _tempDirectoryStorageManager.DeleteDirectory(tempDirectory);
+            worker.WorkSucceeded += (_, __) => _tempDirectoryStorageManager.DeleteDirectory(tempDirectory);
+            worker.WorkCanceled += (_, __) => _tempDirectoryStorageManager.DeleteDirectory(tempDirectory);
             foreach (var content in contents)
             {
                 // Each content item only queues its own copy work into the temporary folder here;
@@ -58,9 +61,8 @@ namespace WPFCamtasia.Packaging
             Func<Task> zipTask = () => _fileZipper.CreateFromDirectoryAsync(new DirectoryInfoWrap(tempDirectory), fileName, worker.Progress);
             worker.AddWork(zipTask, Resources.IDS_Packaging_Your_Content);
 
-            // The returned work is not awaited, so the next line runs straight after this call.
+            // The returned work is not awaited; the temporary folder is removed once the work finishes.
             worker.DoWorkAsync(Resources.IDS_Export_Package, false, false, false);
-            _tempDirectoryStorageManager.DeleteDirectory(tempDirectory);
         }
 
         public event EventHandler<PackageExportCompletedEventArgs> PackageExportSucceeded;
