@@ -78,7 +78,7 @@ namespace WPFCamtasia.Packaging
             {
                 tempDirectory = _tempDirectoryStorageManager.CreateDirectory();
                 var unpackDirectory = await UnpackPackageAsync(fileName, tempDirectory);
-                ImportPackageContents(fileName, unpackDirectory);
+                await ImportPackageContentsAsync(fileName, unpackDirectory);
             }
             catch (Exception e)
             {
@@ -207,7 +207,7 @@ namespace WPFCamtasia.Packaging
             return tempDirectory;
         }
 
-        private void ImportPackageContents(string fileName, string unpackDirectory)
+        private async Task ImportPackageContentsAsync(string fileName, string unpackDirectory)
         {
             var importResults = new Dictionary<string, List<PackageContentImportResult>>();
             var conflictResolver = _importConflictResolverFactory.Create(true, false);
@@ -234,7 +234,7 @@ namespace WPFCamtasia.Packaging
                 }
             }
 
-            worker.DoWorkAsync(Resources.IDS_Import_Package, false, false, false);
+            await worker.DoWorkAsync(Resources.IDS_Import_Package, false, false, false);
             ImportFinished?.Invoke(this, new ImportFinishedEventArgs(importResults, fileName));
         }
 
