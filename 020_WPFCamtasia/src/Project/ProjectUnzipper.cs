@@ -83,7 +83,7 @@ namespace WPFCamtasia.Project
             // The search is recursive because the project file may sit in a subfolder of the
             // archive. That file's folder, not the temp root, becomes the copy source.
             string projectName = _directoryWrapper.GetFiles(tempDestinationFolder, NeverTranslateClass.NeverTranslate("*.*"), SearchOption.AllDirectories)
-                .FirstOrDefault(file => "*.tscproj".Contains(Path.GetExtension(file).ToLower()));
+                .FirstOrDefault(file => !string.IsNullOrEmpty(Path.GetExtension(file)) && "*.tscproj".Contains(Path.GetExtension(file).ToLower()));
 
 
             string projectFolder = Path.GetDirectoryName(projectName);
@@ -169,7 +169,7 @@ namespace WPFCamtasia.Project
 
         private string GetProjectPath(string folder, string extension)
         {
-            return _directoryWrapper.GetFiles(folder).FirstOrDefault(file => extension.Contains(Path.GetExtension(file).ToLower()));
+            return _directoryWrapper.GetFiles(folder).FirstOrDefault(file => !string.IsNullOrEmpty(Path.GetExtension(file)) && extension.Contains(Path.GetExtension(file).ToLower()));
         }
 
         /// <summary>
@@ -285,7 +285,7 @@ namespace WPFCamtasia.Project
         {
             using (var archive = _zipFileWrapper.Open(sourceFilePath, ZipArchiveMode.Read))
             {
-                if (!archive.Entries.Any(entry => expectedExtension.Contains(Path.GetExtension(entry.FullName))))
+                if (!archive.Entries.Any(entry => !string.IsNullOrEmpty(Path.GetExtension(entry.FullName)) && expectedExtension.Contains(Path.GetExtension(entry.FullName))))
                     throw new InvalidZippedProjectException(NeverTranslateClass.NeverTranslate("Zip file does not contain a project"));
             }
         }
