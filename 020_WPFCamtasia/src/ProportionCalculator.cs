@@ -95,7 +95,7 @@ namespace WPFCamtasia
                         // before we get to the last element (unless it is also a minimum, in which case we don't need to worry).  By removing the gaps we have incurred at this time,
                         // the remainder will cover them later as we operate in the loop and we don't have to worry about how elements are lining up.
                         newDimensions[i] = new Dimension(d.MinimumSize, d.MinimumSize, d.IsFixedSize);
-                        totalMinimumGaps += d.MinimumSize - d.CurrentSize;
+                        totalMinimumGaps += d.CurrentSize;
                         totalMinimumAdjustments += d.MinimumSize;
                         foundMinimum = true;
                     }
