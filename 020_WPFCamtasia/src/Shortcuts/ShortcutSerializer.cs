@@ -93,7 +93,7 @@ namespace WPFCamtasia.Shortcuts
 			{
 				var shortcutsParsedList = shortcutsRoot.Shortcuts.ToList();
 				// Except also collapses duplicate entries into one.
-				shortcutsRoot.Shortcuts = shortcutsParsedList.Except(_errorEntries);
+				shortcutsRoot.Shortcuts = shortcutsParsedList.Except(_errorEntries).ToList();
 			}
 		}
 
