@@ -99,7 +99,7 @@ namespace WPFSharedFiles.Shortcuts
             // Only the key is checked, so a data context with modifiers but no key stays
             // Unassigned on load.
             if (AssociatedObject.DataContext is IShortcut commandShortcut && commandShortcut.Key != Key.None)
-                ShortcutInputStatus = ShortcutInputStatus.Assigned;
+                SetShortcutInputStatus(ShortcutInputStatus.Assigned);
         }
 
         private void AssociatedObject_SelectionChanged(object sender, RoutedEventArgs e)

@@ -115,7 +115,7 @@ namespace WPFCamtasia.Shortcuts
             //If assigned set the status to assigned so we don't need to wait for a preview key down to change it
             if (AssociatedObject.DataContext is CustomizableShortcutViewModel shortcutVM && shortcutVM.Key != Key.None)
             {
-                ShortcutInputStatus = ShortcutInputStatus.Assigned;
+                SetShortcutInputStatus(ShortcutInputStatus.Assigned);
             }
         }
 
