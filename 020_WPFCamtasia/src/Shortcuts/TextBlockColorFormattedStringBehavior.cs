@@ -47,7 +47,7 @@ namespace WPFCamtasia.Shortcuts
         public static readonly DependencyProperty StringFormatArgumentsProperty =
             DependencyProperty.Register("StringFormatArguments", typeof(ObservableCollection<string>),
                 typeof(TextBlockColorFormattedStringBehavior),
-                new PropertyMetadata(new ObservableCollection<string>(), OnStringFormatArgumentsChanged));
+                new PropertyMetadata(null, OnStringFormatArgumentsChanged));
 
         public ObservableCollection<string> StringFormatArguments
         {
