@@ -221,6 +221,9 @@ namespace WPFCamtasia
             catch
             {
                 // ignore arguments passed in from other instance
+                transferredArgs.Clear();
+                (iar.AsyncState as NamedPipeServerStream)?.Close();
+                ReceiveArgsFromOtherInstance();
             }
         }
     }
