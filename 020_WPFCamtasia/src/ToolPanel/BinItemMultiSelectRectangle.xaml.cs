@@ -89,7 +89,7 @@ namespace WPFCamtasia.ToolPanel
 				_originalSelection = new List<BinItemViewModel>();
 
 			var selectionRect = new Rect(SelectionLeft, SelectionTop, SelectionWidth, SelectionHeight);
-			selectionRect = BinContainer.TranslateBounds(selectionRect, BinContainer);
+			selectionRect = this.TranslateBounds(selectionRect, BinContainer);
 
 			// Clips the hit area to the container's own bounds. With no overlap the result is
 			// Rect.Empty.
