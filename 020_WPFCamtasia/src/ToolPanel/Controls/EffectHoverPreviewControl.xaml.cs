@@ -178,14 +178,14 @@ namespace WPFCamtasia.ToolPanel.Controls
             // project.
             if (ToolPanelCategory == ToolPanelCategory.DynamicCaptions)
             {
-                if (!PreviewManager?.InitServiceWithDynamicCaptionAndBaseProject(BaseProjectPath, EffectFilePath) == true)
+                if (PreviewManager?.InitServiceWithDynamicCaptionAndBaseProject(BaseProjectPath, EffectFilePath) != true)
                 {
                     return;
                 }
             }
             else
             {
-                if (!PreviewManager?.InitServiceWithEffectAndBaseProject(BaseProjectPath, EffectFilePath) == true)
+                if (PreviewManager?.InitServiceWithEffectAndBaseProject(BaseProjectPath, EffectFilePath) != true)
                 {
                     return;
                 }
