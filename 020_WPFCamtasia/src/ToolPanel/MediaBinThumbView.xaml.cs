@@ -21,8 +21,8 @@ namespace WPFCamtasia.ToolPanel
         private void Initialize()
         {
             SortView();
-            // This subscription is added on every DataContext change and never removed, so the
-            // handlers add up.
+            // This subscription is added on every DataContext change and removed from the
+            // previous view model when the DataContext changes again.
             MediaBinVM.SortChanged += OnSortChanged;
         }
 
@@ -45,14 +45,15 @@ namespace WPFCamtasia.ToolPanel
         {
             get
             {
-                // Null when the DataContext is not a MediaBinViewModel, and SortView then throws
-                // on the first access.
+                // Null when the DataContext is not a MediaBinViewModel; the sort is then skipped.
                 return DataContext as MediaBinViewModel;
             }
         }
         private void OnDataContextChanged(object sender, DependencyPropertyChangedEventArgs e)
         {
             // Runs on every DataContext change, including a change to null.
+            if (e.OldValue is MediaBinViewModel oldVM) { oldVM.SortChanged -= OnSortChanged; }
+            if (MediaBinVM == null) { return; }
             Initialize();
         }
 
