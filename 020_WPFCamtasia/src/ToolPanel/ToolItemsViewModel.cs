@@ -106,6 +106,7 @@ namespace WPFCamtasia.ToolPanel
       }
 
       RemoveItem(toolItem);
+      ToolItems.Refresh();
     }
 
     private void OnToolItemRenamed(object sender, ToolItemRenamedEventArgs e)
