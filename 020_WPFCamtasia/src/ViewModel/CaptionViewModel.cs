@@ -97,8 +97,9 @@ namespace WPFCamtasia.ViewModel
       {
         if (SetProperty(ref _endTime, value, nameof(EndTime)))
         {
-          // Only VisibleDurationInFrames is raised here; EndFrame is not re-notified when EndTime
-          // changes.
+          // EndFrame and VisibleDurationInFrames both depend on EndTime, so both are re-notified
+          // when EndTime changes.
+          RaisePropertyChanged("EndFrame");
           RaisePropertyChanged("VisibleDurationInFrames");
         }
       }
