@@ -221,7 +221,7 @@ namespace WPFCommonFiles.Preview
             if (FullPreviewWindow != null)
             {
                 // Stopping before closing keeps the service from posting frames to a window that
-                // is going away; the full-screen Closed handler doesn't stop it.
+                // is going away; the full-screen Closed handler stops it only once it is gone.
                 if (_PreviewManager.IsRunning())
                 {
                     ((IFrameGrabberManager)_PreviewManager).Stop();
@@ -565,6 +565,13 @@ namespace WPFCommonFiles.Preview
             FullPreviewWindow.PreviewKeyDown -= FullPreviewWindow_PreviewKeyDown;
             FullPreviewWindow.Loaded -= FullPreviewWindow_Loaded;
             FullPreviewWindow.Closed -= FullPreviewWindow_Closed;
+
+            // Playback is left running only when the normal window has been reopened.
+            if (PreviewWindow == null)
+            {
+                ((IFrameGrabberManager)_PreviewManager).Stop();
+                IsMediaPreviewPlaying = false;
+            }
 
             _fullScreenPeviewWindowOwner.DismissWindow(true);
         }

@@ -400,6 +400,12 @@ public class PreviewWindowManager : ViewModelBase, IPreviewWindowManager
         FullPreviewWindow.PreviewKeyDown -= FullPreviewWindow_PreviewKeyDown;
         FullPreviewWindow.Loaded -= FullPreviewWindow_Loaded;
         FullPreviewWindow.Closed -= FullPreviewWindow_Closed;
+        // Playback is left running only when the normal window has been reopened.
+        if (PreviewWindow == null)
+        {
+            _PreviewManager.Stop();
+            IsMediaPreviewPlaying = false;
+        }
         _fullScreenPeviewWindowOwner.DismissWindow(true);
     }
 

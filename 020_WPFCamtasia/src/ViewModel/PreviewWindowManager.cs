@@ -488,6 +488,12 @@ namespace WPFCamtasia.ViewModel
         {
             _FullPreviewWindow.Loaded -= FullPreviewWindow_Loaded;
             _FullPreviewWindow = null;
+            // Playback is left running only when the normal window has been reopened.
+            if (_PreviewWindow == null && _PreviewManager.IsRunning())
+            {
+                _PreviewManager.Stop();
+                IsMediaPreviewPlaying = false;
+            }
         }
         
         private ICommand _CloseFullPreviewWindow;
