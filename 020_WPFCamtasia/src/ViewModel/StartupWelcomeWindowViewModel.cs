@@ -190,9 +190,9 @@ namespace WPFCamtasia.ViewModel
 
         private ICommand _welcomeWindowOpenTemplateCommand;
         /// <summary>
-        /// Throws if no template is selected, because SelectedTemplate is dereferenced directly.
+        /// Does nothing if no template is selected.
         /// </summary>
-        public ICommand WelcomeWindowOpenTemplateCommand => _welcomeWindowOpenTemplateCommand ?? (_welcomeWindowOpenTemplateCommand = new RelayCommand(() => OpenProject(SelectedTemplate.TemplateProjectFullPath), () => true));
+        public ICommand WelcomeWindowOpenTemplateCommand => _welcomeWindowOpenTemplateCommand ?? (_welcomeWindowOpenTemplateCommand = new RelayCommand(() => { if (SelectedTemplate != null) OpenProject(SelectedTemplate.TemplateProjectFullPath); }, () => true));
 
         /// <summary>
         /// Command line input always leads to the new project flow, even when it names a file to
