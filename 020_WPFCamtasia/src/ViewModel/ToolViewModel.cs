@@ -122,6 +122,7 @@ namespace WPFCamtasia.ViewModel
         private void GeneralConfig_ShowAdvancedToolTipsChanged(object sender, EventArgs e)
         {
             OnPropertyChanged(nameof(ToolTip));
+            RebuildTooltips();
         }
 
         public bool IsSelected
