@@ -39,11 +39,12 @@ namespace WPFCamtasia.ViewModel
             _editorInterop = editorInterop;
 
             if (editorInterop is not null)
+            {
                 _trackGate = editorInterop.GetTrackGate();
 
-            // Subscribed even when the interop is null, so a null argument still throws here
-            // despite the guard above.
-            _editorInterop.UpdateZoomTab += UpdateUI;
+                // Subscribed only when an interop is supplied.
+                _editorInterop.UpdateZoomTab += UpdateUI;
+            }
         }
 
         /// <summary>
