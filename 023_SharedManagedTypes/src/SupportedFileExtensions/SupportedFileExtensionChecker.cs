@@ -38,8 +38,8 @@ namespace SharedManagedTypes.SupportedFileExtensions
 
         /// <summary>
         /// A null or empty category is ignored. An unknown category is added with the given
-        /// extensions joined by commas. A known category gets only the extensions not already found
-        /// in its string.
+        /// extensions joined by commas. A known category gets only the extensions not already among
+        /// the comma-separated entries of its string.
         /// </summary>
         public void AddFileExtensionToCollections(string category, params string[] additionalExtensions)
         {
@@ -52,7 +52,7 @@ namespace SharedManagedTypes.SupportedFileExtensions
                 //
                 foreach (string additionalExtension in additionalExtensions)
                 {
-                    if (!_allCategories[category].Contains(additionalExtension))
+                    if (!_allCategories[category].Split(',').Contains(additionalExtension))
                     {
                         // This avoids a leading comma when a category's string is empty, for
                         // example after all its extensions were removed.
