@@ -45,8 +45,9 @@ public sealed partial class SignInControl : UserControl
   {
     // Unhooks itself so the handler runs once per construction.
     this.Unloaded -= SignInControl_Unloaded;
-    // Clears the reference even if another instance has since replaced it.
-    GlobalSignInControl = null;
+    // Clears the reference only if no other instance has since replaced it.
+    if (ReferenceEquals (GlobalSignInControl, this))
+      GlobalSignInControl = null;
   } 
 
 
