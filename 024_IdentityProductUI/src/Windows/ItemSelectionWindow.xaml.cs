@@ -18,6 +18,7 @@ namespace Identity.Product.UI.Windows
 	public partial class ItemSelectionWindow : Window, ISelection
 	{
 		private IntPtr _parentHwnd;
+		private bool _isModal;
 
 		public ItemSelectionWindow()
 		{
@@ -56,6 +57,7 @@ namespace Identity.Product.UI.Windows
 
 		public bool ShowModal()
 		{
+			_isModal = true;
 			return ShowDialog() == true;
 		}
 
@@ -134,14 +136,20 @@ namespace Identity.Product.UI.Windows
 		{
 			// Cleared so a caller reading SelectedItem after cancel never sees a stale pick.
 			SelectedItem = string.Empty;
-			DialogResult = false;
+			if (_isModal)
+			{
+				DialogResult = false;
+			}
 			Close();
 		}
 
 		private void ContinueCommandExecute(object sender, ExecutedRoutedEventArgs e)
 		{
 			// Continue with nothing selected closes the dialog but makes ShowModal return false.
-			DialogResult = !string.IsNullOrEmpty(SelectedItem);
+			if (_isModal)
+			{
+				DialogResult = !string.IsNullOrEmpty(SelectedItem);
+			}
 			Close();
 		}
 
