@@ -79,7 +79,7 @@ namespace Identity.Product.UI.Windows
                 return;
             }
 
-            Log.Info(String.Format("SignInBrowser navigating to {0}", e.Uri));
+            Log.Info(String.Format("SignInBrowser navigating to {0}", e.Uri.GetLeftPart(UriPartial.Path)));
             // Only the host is compared, so any path or query on the redirect host counts as the
             // authorization response.
             if (e.Uri.Host == new Uri("http://www.signin-redirect.example/").Host)
