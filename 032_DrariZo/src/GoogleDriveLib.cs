@@ -248,9 +248,11 @@ namespace DrariZo
                 return false;
             }
 
-            // Skips the question mark and the five characters that follow it, taking the rest of
-            // the query string as the code.
+            // Skips the question mark and the five characters that follow it, taking the text up
+            // to the next query parameter as the code.
             string strAccessCode = strURL.Substring(strURL.IndexOf("?") + 6);
+            if (strAccessCode.Contains("&"))
+                strAccessCode = strAccessCode.Substring(0, strAccessCode.IndexOf("&"));
             bool bOk = VerifyAction(() =>
             {
                 _Token = _AuthCodeFlow.ExchangeCodeForTokenAsync(string.Empty, strAccessCode, _redirectURI, CancellationToken.None).Result;
@@ -365,6 +367,8 @@ namespace DrariZo
                         // An upload can finish without throwing yet report a failure, so its
                         // exception is copied into the error field.
                         _error = uploadAsync.Result.Exception;
+                        if (uploadAsync.Result.Status == UploadStatus.Failed)
+                            throw _error ?? new InvalidOperationException("Upload failed.");
                     }
                 });
             }
@@ -501,6 +505,7 @@ namespace DrariZo
         public bool GetItems(string strQuery, bool filterInvalidFiles)
         {
             FilesResource.ListRequest listRequest = null;
+            _error = null;
 
             VerifyAction(() =>
             {
@@ -557,8 +562,7 @@ namespace DrariZo
                 listRequest.PageToken = files.NextPageToken;
             } while (!String.IsNullOrEmpty(listRequest.PageToken));
 
-            // Can report failure through an error left over from an earlier call even when every
-            // page here succeeded.
+            // Cleared at the start, so only an error raised during this listing reports failure.
             return _error == null;
         }
 
@@ -593,7 +597,13 @@ namespace DrariZo
             {
                 // Cancelling through the progress callback raises OperationCanceledException,
                 // which is reported through the canceled flag.
-                downloader.DownloadAsync(strURL, stream, _cancel.Token).Wait(_cancel.Token);
+                var downloadTask = downloader.DownloadAsync(strURL, stream, _cancel.Token);
+                downloadTask.Wait(_cancel.Token);
+                if (downloadTask.Result != null && downloadTask.Result.Status == DownloadStatus.Failed)
+                {
+                    _error = downloadTask.Result.Exception;
+                    downloadedOK = false;
+                }
             }
             catch (OperationCanceledException)
             {
