@@ -200,7 +200,7 @@ namespace ObsaDex.MobileConnect.HttpServer.Controllers
                 {
                     throw;
                 }
-                catch (IOException)
+                catch (IOException) when (System.IO.File.Exists(fullFilePath) || Directory.Exists(fullFilePath))
                 {
                     number++;
                     destinationFileStream = null;
