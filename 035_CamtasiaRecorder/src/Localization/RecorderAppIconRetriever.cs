@@ -28,7 +28,7 @@ namespace CamtasiaRecorder.Localization
         private static BitmapSource GetAppIcon()
         {
             using (var stream = Application.GetResourceStream(new Uri(NeverTranslateClass.NeverTranslate("pack://application:,,,/CamtasiaRecorder;component/CamRecorder.ico"))).Stream)
-                return BitmapFrame.Create(stream);
+                return BitmapFrame.Create(stream, BitmapCreateOptions.None, BitmapCacheOption.OnLoad);
         }
     }
 }
