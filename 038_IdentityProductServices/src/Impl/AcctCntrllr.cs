@@ -463,9 +463,8 @@ namespace Identity.Product.Services.Impl
                 if (_signInTaskBegun)
                 {
                     _signInTaskBegun = false;
-                    // WaitOne with no timeout only returns once OnUserDataRetrieved sets the
-                    // event. If sign-in fails instead, nothing sets the event and this call keeps
-                    // blocking.
+                    // WaitOne with no timeout only returns once OnUserDataRetrieved or
+                    // OnUnsuccessfulSignIn sets the event.
                     if (!_signInCompletionEvent.WaitOne())
                     {
                         return null;
@@ -762,6 +761,7 @@ namespace Identity.Product.Services.Impl
                 if (antecedentTask.IsFaulted)
                 {
                     HandleAggregateException(antecedentTask.Exception);
+                    _keyRetrievalInProgress = false;
                     return;
                 }
                 else
@@ -985,6 +985,7 @@ namespace Identity.Product.Services.Impl
             _refreshWnd?.Close();
             _refreshWnd = null;
             _callback?.OnSignInError(message);
+            _signInCompletionEvent.Set();
         }
 
         private bool OnSuccessfulKeyEntry(string key)
