@@ -476,9 +476,8 @@ namespace WPFPropertiesPanel.Annotations
             RemixLineBorderColor = args.BorderColor;
             RemixLineBorderOpacity = args.BorderOpacity;
             ShowRemixLineBorderColorSwatch = args.BorderColorIsIndeterminate;
-            // A checked cast throws OverflowException when the thickness is outside the int range.
-            // Otherwise it drops the fraction, so 2.7 becomes 2.
-            RemixLineBorderThickness = checked((int)args.BorderThickness);
+            // The thickness is taken as it is, so a fractional value such as 2.7 is kept.
+            RemixLineBorderThickness = args.BorderThickness;
             IsBezierCurve = args.IsBezierCurve;
 
             // The lists are refilled before the current style and ends are set, so bound combo
