@@ -96,8 +96,8 @@ public class SketchMotionViewModel : ViewModelBase, IControlCommandCombinerProvi
         get => _sketchMotionCalloutBorderColor;
         set
         {
-            // Unlike thickness, a color change is sent even when the panel is not ready.
-            if (SetProperty(ref _sketchMotionCalloutBorderColor, value))
+            // Like thickness, a color change is only stored while the panel is not ready.
+            if (SetProperty(ref _sketchMotionCalloutBorderColor, value) && _propertiesPanel.IsReady)
             {
                 _propertiesPanel.ChangeAnnotationColorProperty(CalloutType.SketchMotion, CalloutPropertyType.BorderColor, _sketchMotionCalloutBorderColor, _getPropertySetterProvider.GetPropertySetter());
             }
@@ -251,7 +251,7 @@ public class SketchMotionViewModel : ViewModelBase, IControlCommandCombinerProvi
     public void UpdateSketchMotionCalloutSectionProperties(SketchMotionCalloutEventArgs args)
     {
         // The setters used here also write back to the panel whenever a value changes; only
-        // thickness and draw time skip that while the panel is not ready.
+        // colour, thickness and draw time skip that while the panel is not ready.
         SketchMotionCalloutBorderColor = args.BorderColor;
         // Takes the indeterminate flag from the args as it stands, with no inversion.
         ShowSketchMotionCalloutBorderColorSwatch = args.BorderColorIsIndeterminate;
