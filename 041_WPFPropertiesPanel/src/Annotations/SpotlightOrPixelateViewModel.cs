@@ -73,9 +73,8 @@ public class SpotlightOrPixelateViewModel : ViewModelBase, ISpotlightOrPixelateV
 
     public void UpdateProperties(SpotlightOrPixelateEventArgs args)
     {
-        // Sets Intensity through its setter, so a value that differs from the stored one is
-        // written back when the panel is ready.
-        Intensity = args.Intensity;
+        // Stores the model value directly, so it is not sent back to the panel.
+        SetProperty(ref _intensity, args.Intensity, nameof(Intensity));
         IsIntensityRevertable = args.IsIntensityRevertable;
     }
 
