@@ -87,13 +87,13 @@ public class CursorBitmapImages : ICursorBitmapImages
                 kvp.Value?.Freeze();
             }
 
-            // The cache is filled only on the dispatcher thread; Add throws if a cursor name is
-            // already present, for example when the event fires a second time.
+            // The cache is filled only on the dispatcher thread; a cursor name already present is
+            // overwritten, for example when the event fires a second time.
             _dispatcherService.BeginInvoke(() =>
             {
                 foreach (var kvp in winCursorBitmapCache)
                 {
-                    _allCursorBitmapCache["Windows"].Add(kvp.Key, kvp.Value);
+                    _allCursorBitmapCache["Windows"][kvp.Key] = kvp.Value;
                 }
             });
         });
@@ -111,7 +111,7 @@ public class CursorBitmapImages : ICursorBitmapImages
             {
                 foreach (var kvp in macCursorBitmapCache)
                 {
-                    _allCursorBitmapCache["Mac"].Add(kvp.Key, kvp.Value);
+                    _allCursorBitmapCache["Mac"][kvp.Key] = kvp.Value;
                 }
             });
         });
@@ -132,7 +132,7 @@ public class CursorBitmapImages : ICursorBitmapImages
                 {
                     foreach (var kvp in customCursorBitmapCache)
                     {
-                        _allCursorBitmapCache[cursorPackName].Add(kvp.Key, kvp.Value);
+                        _allCursorBitmapCache[cursorPackName][kvp.Key] = kvp.Value;
                     }
                 });
             }
