@@ -217,7 +217,7 @@ namespace WPFPropertiesPanel.CursorPath
                     // mirroring opacity and scale. Neither is written while both flags are false.
                     _propertiesPanel.ChangeEffectDoublePropertyValue(
                         PropertyType.CursorElevationEffect, _selectedCursorElevation.ElevationNumber,
-                        _getPropertySetterProvider.GetPropertySetter(PropertyCategory.Basic));
+                        _getPropertySetterProvider.GetPropertySetter(PropertyCategory.Effect));
                 }
                 if (_shouldSetCursorMediaProperties)
                 {
