@@ -377,9 +377,9 @@ public class CursorShadowViewModel : BindableBase, ICursorShadowViewModel, ICont
             IsColorRevertible = alphaProp.IsRevertible || redProp.IsRevertible || greenProp.IsRevertible || blueProp.IsRevertible;
         }
 
-        // Hides the swatch when any channel is indeterminate. Unlike the checks above, this
-        // dereferences Prop's result directly, so all four channels must be present in the list.
-        ShouldShowColorSwatch = !ColorPropertyNames().Any(cpn => Prop(cpn).IsIndeterminate);
+        // Hides the swatch when any channel is indeterminate. A channel absent from the list
+        // does not count as indeterminate.
+        ShouldShowColorSwatch = !ColorPropertyNames().Any(cpn => Prop(cpn)?.IsIndeterminate == true);
 
         var offsetProp = Prop(OffsetPropertyName);
         if (offsetProp != null)
@@ -411,13 +411,13 @@ public class CursorShadowViewModel : BindableBase, ICursorShadowViewModel, ICont
     }
 
     /// <summary>
-    /// Values are assigned before the revertible flags, so the setters push the received ease
-    /// values back to the panel before the flags change.
+    /// Values are stored before the revertible flags, in the fields directly, so the received
+    /// ease values are not pushed back to the panel.
     /// </summary>
     public void UpdateEasingData(EffectEasingData effectEasingData)
     {
-        EaseIn = effectEasingData.EaseInSeconds;
-        EaseOut = effectEasingData.EaseOutSeconds;
+        SetProperty(ref _easeIn, effectEasingData.EaseInSeconds, nameof(EaseIn));
+        SetProperty(ref _easeOut, effectEasingData.EaseOutSeconds, nameof(EaseOut));
         IsEaseInRevertible = effectEasingData.IsEaseInRevertible;
         IsEaseOutRevertible = effectEasingData.IsEaseOutRevertible;
     }
