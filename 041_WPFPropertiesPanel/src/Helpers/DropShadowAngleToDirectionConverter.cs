@@ -18,13 +18,13 @@ namespace WPFPropertiesPanel.Helpers
             var list = new List<DropShadowAngle>()
             {
                 CreateDropShadowAngle(Direction.Left, 270),
-                CreateDropShadowAngle(Direction.RightUp, 225),
+                CreateDropShadowAngle(Direction.RightUp, 135),
                 CreateDropShadowAngle(Direction.LeftDown, 315),
                 CreateDropShadowAngle(Direction.Up, 180),
                 CreateDropShadowAngle(Direction.Down, 0),
                 CreateDropShadowAngle(Direction.Right, 90),
-                CreateDropShadowAngle(Direction.RightDown, 135),
-                CreateDropShadowAngle(Direction.LeftUp, 45)
+                CreateDropShadowAngle(Direction.RightDown, 45),
+                CreateDropShadowAngle(Direction.LeftUp, 225)
             };
             return list;
         }
