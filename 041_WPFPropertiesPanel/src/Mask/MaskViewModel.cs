@@ -107,7 +107,8 @@ namespace WPFPropertiesPanel.Mask
                     _shape = value;
                     // Only sent to the panel when the value actually changes, so re-applying the
                     // same shape from UpdateProperties does not write back.
-                    _propertiesPanel.ChangeEffectPropertyValue(EffectDef.ModelName, ShapePropertyName, (int)value);
+                    if (value != Shapes.None)
+                        _propertiesPanel.ChangeEffectPropertyValue(EffectDef.ModelName, ShapePropertyName, (int)value);
                 }
                 // Raised even when the value is unchanged so the corner radius control's enabled
                 // state is always refreshed with the shape.
@@ -130,7 +131,7 @@ namespace WPFPropertiesPanel.Mask
             get { return _invert; }
             set
             {
-                if (SetProperty(ref _invert, value))
+                if (SetProperty(ref _invert, value) && value.HasValue)
                     _propertiesPanel.ChangeEffectPropertyValue(EffectDef.ModelName, InvertPropertyName, value== true ? 1 : 0);
             }
         }
@@ -303,8 +304,9 @@ namespace WPFPropertiesPanel.Mask
         /// </summary>
         public void UpdateEasingData(EffectEasingData effectEasingData)
         {
-            EaseIn = effectEasingData.EaseInSeconds;
-            EaseOut = effectEasingData.EaseOutSeconds;
+            // The fields are set directly so the values are not pushed back to the panel.
+            SetProperty(ref _easeIn, effectEasingData.EaseInSeconds, nameof(EaseIn));
+            SetProperty(ref _easeOut, effectEasingData.EaseOutSeconds, nameof(EaseOut));
             IsEaseInRevertible = effectEasingData.IsEaseInRevertible;
             IsEaseOutRevertible = effectEasingData.IsEaseOutRevertible;
         }
