@@ -49,7 +49,7 @@ namespace WPFPropertiesPanel.Quiz
         /// </summary>
         public static readonly System.Windows.DependencyProperty TitleExtensionProperty =
             System.Windows.DependencyProperty.Register(nameof(TitleExtension),
-                typeof(string), typeof(QuizSectionHeaderControl));
+                typeof(bool), typeof(QuizSectionHeaderControl));
 
         /// <summary>
         /// extended header for the quiz control
