@@ -164,7 +164,15 @@ namespace WPFPropertiesPanel.ViewModel
         private double CalculateClipSpeedFromFrames(long frameCount)
         {
             // Inverse of the duration calculation; 300 original frames shown as 200 give speed
-            // 1.5. A frame count of 0 divides to infinity, which the speed setter accepts.
+            // 1.5. A frame count of 0 gives speed 0, which the speed setter ignores, and the
+            // view is told to show the current parts again.
+            if (frameCount == 0)
+            {
+                OnPropertyChanged("MediaDurationMinutesPart");
+                OnPropertyChanged("MediaDurationSecondsPart");
+                OnPropertyChanged("MediaDurationFramesPart");
+                return 0;
+            }
             return ((double)ClipSpeedOriginalDurationFrames / (double)frameCount);
         }
 
