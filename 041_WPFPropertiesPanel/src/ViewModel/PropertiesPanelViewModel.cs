@@ -898,11 +898,12 @@ namespace WPFPropertiesPanel.ViewModel
         {
            HeaderTitleViewModel.UpdateHeaderTitle(args, args.Multiselect);
 
-           // Width is assigned before Height. With KeepAspectRatio on, each assignment can rescale
-           // the other side. Each assignment that changes a value also sends ChangeMediaSize back
-           // to the engine.
-           Width = args.Width;
-           Height = args.Height;
+           // The engine size is stored in the backing fields directly, so KeepAspectRatio does not
+           // rescale it and no ChangeMediaSize is sent back to the engine.
+           _width = args.Width;
+           _height = args.Height;
+           OnPropertyChanged(nameof(Width));
+           OnPropertyChanged(nameof(Height));
            // These flags must be set before UpdateRevertableProperties runs later in
            // UpdateUIHandler, because ScaleRevertable is built from them.
            MediaWidthRevertable = args.MediaWidthRevertable;
