@@ -31,12 +31,16 @@ namespace WPFPropertiesPanel.ViewModel.Transitions
         /// </summary>
         public TransitionCategoryItem CreateCategoryItem(TransitionCategory category, string stringValue)
         {
-            return new TransitionCategoryItem()
+            TransitionCategoryItem categoryItem = new TransitionCategoryItem()
             {
                 CategoryVal = category,
-                TransitionKindOptions = GetTransitionKindOptions(category),
                 StringVal = stringValue,
             };
+            foreach (TransitionKindItem kindItem in GetTransitionKindOptions(category))
+            {
+                categoryItem.TransitionKindOptions.Add(kindItem);
+            }
+            return categoryItem;
         }
 
         private ObservableCollection<TransitionKindItem> GetTransitionKindOptions(TransitionCategory transitonCategory)
