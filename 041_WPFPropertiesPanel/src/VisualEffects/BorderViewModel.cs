@@ -183,9 +183,9 @@ namespace WPFPropertiesPanel.VisualEffects
             get => _useAlpha;
             set
             {
-                if (SetProperty(ref _useAlpha, value))
+                if (SetProperty(ref _useAlpha, value) && value.HasValue)
                 {
-                    // A null value (mixed selection) is written as 0, the same as false.
+                    // A null value (mixed selection) is only shown; nothing is written.
                     _propertiesPanel.ChangeEffectPropertyValue(EffectDef.ModelName, UseAlphaPropertyName, value.HasValue && value.Value ? 1 : 0);
                 }
             }
@@ -325,17 +325,18 @@ namespace WPFPropertiesPanel.VisualEffects
             }
 
             // Disable the swatch if any of the color components are indeterminate.
-            ShowBorderColorSwatch = !ColorPropertyNames().Any(lcpn=> rt(lcpn).IsIndeterminate);
+            ShowBorderColorSwatch = !ColorPropertyNames().Any(lcpn=> rt(lcpn)?.IsIndeterminate == true);
         }
 
         /// <summary>
         /// Ease times are in seconds. The revertable flags are set after the values, and each flag
-        /// raises HasRevertableProperties when it changes.
+        /// raises HasRevertableProperties when it changes. The values are stored in the fields
+        /// directly, so they are not pushed back to the panel.
         /// </summary>
         public void UpdateEasingData(EffectEasingData effectEasingData)
         {
-            EaseIn = effectEasingData.EaseInSeconds;
-            EaseOut = effectEasingData.EaseOutSeconds;
+            SetProperty(ref _easeIn, effectEasingData.EaseInSeconds, nameof(EaseIn));
+            SetProperty(ref _easeOut, effectEasingData.EaseOutSeconds, nameof(EaseOut));
             IsEaseInRevertable = effectEasingData.IsEaseInRevertible;
             IsEaseOutRevertable = effectEasingData.IsEaseOutRevertible;
         }
