@@ -185,9 +185,13 @@ namespace WPFPropertiesPanel.VisualEffects
 
     public void UpdateEaseInOutProperties(EffectEasingData easingData)
     {
-      // These setters also push values back to the panel when they differ.
-      EaseIn = easingData.EaseInSeconds;
-      EaseOut = easingData.EaseOutSeconds;
+      // The fields are set directly so the values are not pushed back to the panel.
+      _easeIn = easingData.EaseInSeconds;
+      _easeOut = easingData.EaseOutSeconds;
+      OnPropertyChanged(nameof(EaseIn));
+      OnPropertyChanged(nameof(IsEaseInRevertable));
+      OnPropertyChanged(nameof(EaseOut));
+      OnPropertyChanged(nameof(IsEaseOutRevertable));
     }
 
     private void RevertAll()
