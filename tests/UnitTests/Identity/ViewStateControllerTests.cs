@@ -1,4 +1,5 @@
 using System.Runtime.CompilerServices;
+using System.Reflection;
 using Identity.Product.Services.Impl;
 using Identity.Product.Services.Model;
 using Identity.Product.UI;
@@ -19,14 +20,13 @@ namespace UnitTests.Identity
             return product;
         }
 
-        // A stored (already encrypted) credential, read as the profile cache reads it: encrypting
-        // a new one needs the Windows data protection API.
+        // A stored (already encrypted) credential, as the profile cache holds it once read: reading
+        // or encrypting one needs the Windows data protection API.
         internal static SecureCredential StoredCredential()
         {
             var credential = new SecureCredential();
-            using var reader = System.Xml.XmlReader.Create(new System.IO.StringReader("<c>c3RvcmVk</c>"));
-            reader.MoveToContent();
-            credential.ReadXml(reader);
+            typeof(SecureCredential).GetField("_encryptedCredential", BindingFlags.NonPublic | BindingFlags.Instance)
+                .SetValue(credential, System.Text.Encoding.UTF8.GetBytes("stored"));
             return credential;
         }
 

@@ -153,12 +153,15 @@ public sealed class SecureCredential : IDisposable, IXmlSerializable
             // receivedDataStr is base64 if it is encrypted
             try
             {
-                // Base64 text is taken as existing ciphertext and is only checked when decrypted.
-                _encryptedCredential = Convert.FromBase64String(receivedDataStr);
+                // Base64 text is taken as existing ciphertext only if it decrypts for the current user.
+                byte[] decoded = Convert.FromBase64String(receivedDataStr);
+                byte[] check = ProtectedData.Unprotect(decoded, null, DataProtectionScope.CurrentUser);
+                Array.Clear(check, 0, check.Length);
+                _encryptedCredential = decoded;
             }
-            catch (FormatException)
+            catch (Exception e) when (e is FormatException || e is CryptographicException)
             {
-                // Text that is not base64 is treated as plaintext and encrypted now.
+                // Text that is not decryptable base64 is treated as plaintext and encrypted now.
                 SetCredential(receivedDataStr.ToCharArray());
             }
         }
