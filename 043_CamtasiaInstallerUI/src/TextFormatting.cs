@@ -97,7 +97,9 @@ namespace CamtasiaInstallerUI
 
             // StringSplitOptions.None keeps empty pieces, so a leading placeholder still yields an
             // empty run before the first inline.
-            var splittedExpressions = expression.Split(delimiterExpressions.ToArray(), System.StringSplitOptions.None);
+            var splittedExpressions = delimiterExpressions.Any()
+                ? expression.Split(delimiterExpressions.ToArray(), System.StringSplitOptions.None)
+                : new[] { expression };
 
             // Rebuilt from scratch on every change of either property; an Inline already parented
             // elsewhere cannot be added again.
