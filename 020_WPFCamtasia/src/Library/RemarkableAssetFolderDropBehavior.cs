@@ -236,7 +236,7 @@ namespace WPFCamtasia.Library
                 }
             }
 
-            if (mediafilesToBeDropped.Any())
+            if (mediafilesToBeDropped.Any() && targetAsset != null)
             {
                 // Media goes into the target folder's path, while libzips are imported without a
                 // folder target.
