@@ -34,7 +34,7 @@ namespace WPFCamtasia.Project
                                                  throw new ArgumentNullException(nameof(progressAsynchronousWorkerFactory));
         }
 
-        public void ProgressExportProjectAsZip(string filePath, bool includeAllMedia)
+        public async void ProgressExportProjectAsZip(string filePath, bool includeAllMedia)
         {
             string temporaryProjectDirectory = _tempDirectoryStorageManager.CreateDirectory();
             IDirectoryInfo temporaryProjectDirectoryInfo = _directoryWrapper.CreateDirectory(temporaryProjectDirectory);
@@ -51,10 +51,10 @@ namespace WPFCamtasia.Project
                 filePath,
                 includeAllMedia,
                 worker.Progress), WPFElementsRes.Properties.Resources.IDS_Packaging_Project);
-            worker.DoWorkAsync(WPFElementsRes.Properties.Resources.IDS_Export_Project, false, false, false);
+            await worker.DoWorkAsync(WPFElementsRes.Properties.Resources.IDS_Export_Project, false, false, false);
 
-            // The temporary directory is deleted as soon as DoWorkAsync returns; this is only
-            // correct if that call waits until the zipper has finished with the directory.
+            // The temporary directory is deleted once the awaited work, and so the zipper, has
+            // finished with it.
             _tempDirectoryStorageManager.DeleteDirectory(temporaryProjectDirectory);
         }
 
