@@ -213,6 +213,12 @@ namespace WPFCamtasia.Extensibility
                 // Limits the file name segment so folder, name and extension stay near 255
                 // characters.
                 var maxLength = 255 - ((uniqueDirectory) + _imageExtension).Length;
+                if (maxLength <= 0)
+                {
+                    ClosePowerPointAndShowError(powerPointPresentation, Resources.IDS_PowerPoint_Directory_Path_TooLong, "Camtasia");
+                    return new string[0];
+                }
+
                 if (fileNameSegment.Length > maxLength)
                 {
                     fileNameSegment = fileNameSegment.Substring(0, maxLength);
