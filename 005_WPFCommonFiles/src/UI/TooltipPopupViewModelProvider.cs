@@ -37,6 +37,7 @@ namespace WPFCommonFiles.UI
 			// here, so this object stays reachable for as long as the shortcut provider raises the
 			// event.
 			_shortcutProvider.ShortcutsChanged += OnShortcutsChanged;
+			_editorConfig.GeneralConfig.ShowAdvancedToolTipsChanged += OnShortcutsChanged;
 			// Builds the first full set so that no tooltip property is null when the view first
 			// binds.
 			RebuildTooltips();
@@ -52,8 +53,7 @@ namespace WPFCommonFiles.UI
 		/// the existing ones. Because the reference changes, each private setter's SetProperty call
 		/// notifies bindings of the change. A popup that already holds the earlier instance keeps
 		/// showing the old text until it binds again. The shortcut text and the
-		/// ShowAdvancedToolTips flag are read only at this point. A configuration change that is
-		/// not followed by a shortcut change is therefore not reflected.
+		/// ShowAdvancedToolTips flag are read only at this point, so a change of either rebuilds.
 		/// </summary>
 		private void RebuildTooltips()
 		{
