@@ -507,8 +507,8 @@ public class RemixCalloutViewModel : ViewModelBase, IRemixCalloutViewModel, ICon
         RemixCalloutBorderColor = args.BorderColor.AsOpaqueColor();
         RemixCalloutBorderOpacity = args.BorderOpacity;
         ShowRemixCalloutBorderColorSwatch = args.BorderColorIsIndeterminate;
-        // The thickness is truncated toward zero before it is stored, so 2.9 becomes 2.
-        RemixCalloutBorderThickness = (int)args.BorderThickness;
+        // The thickness is taken as it is, so a fractional value such as 2.9 is kept.
+        RemixCalloutBorderThickness = args.BorderThickness;
 
         RemixCalloutCornerRadius = args.CornerRadius;
         CurrentRemixCalloutFillStyle = CalloutConverter.StringToFillStyle(args.FillStyle);
