@@ -550,9 +550,8 @@ namespace WPFPropertiesPanel.Annotations
             RemixShapeBorderColor = args.BorderColor;
             RemixShapeBorderOpacity = args.BorderOpacity;
             ShowRemixShapeBorderColorSwatch = args.BorderColorIsIndeterminate;
-            // The thickness is truncated toward zero before it is stored, so 2.7 becomes 2 and
-            // -1.5 becomes -1.
-            RemixShapeBorderThickness = (int)args.BorderThickness;
+            // The thickness is taken as it is, so a fractional value such as 2.7 is kept.
+            RemixShapeBorderThickness = args.BorderThickness;
             RemixShapeCornerRadius = args.CornerRadius;
 
             // Every revert flag setter also raises IsRemixShapeRevertable, so the combined revert
