@@ -404,9 +404,8 @@ namespace WPFPropertiesPanel.CursorColor
                     || colorBlue.IsRevertible;
             }
 
-            // Unlike the block above, this dereferences Find's result without a null check, so
-            // each light colour channel name has to be in the list.
-            ShouldShowLightColorSwatch = !LightColorPropertyNames().Any(lcpn => Find(lcpn).IsIndeterminate);
+            // A light colour channel absent from the list does not count as indeterminate.
+            ShouldShowLightColorSwatch = !LightColorPropertyNames().Any(lcpn => Find(lcpn)?.IsIndeterminate == true);
 
             var colorAlpha2 = Find(DarkColorAlphaPropertyName);
             var colorRed2 = Find(DarkColorRedPropertyName);
@@ -425,19 +424,19 @@ namespace WPFPropertiesPanel.CursorColor
                     || colorBlue2.IsRevertible;
             }
 
-            // Each dark colour channel name likewise has to be in the list, since Find's result is
-            // used without a null check.
-            ShouldShowDarkColorSwatch = !DarkColorPropertyNames().Any(dcpn => Find(dcpn).IsIndeterminate);
+            // Likewise, an absent dark colour channel does not count as indeterminate.
+            ShouldShowDarkColorSwatch = !DarkColorPropertyNames().Any(dcpn => Find(dcpn)?.IsIndeterminate == true);
         }
 
         /// <summary>
         /// Easing times are in seconds; values are set before the flags, and each is raised only
-        /// when it changes.
+        /// when it changes. The values are stored in the fields directly, so they are not pushed
+        /// back to the panel.
         /// </summary>
         public void UpdateEasingData(EffectEasingData effectEasingData)
         {
-            EaseIn = effectEasingData.EaseInSeconds;
-            EaseOut = effectEasingData.EaseOutSeconds;
+            SetProperty(ref _easeIn, effectEasingData.EaseInSeconds, nameof(EaseIn));
+            SetProperty(ref _easeOut, effectEasingData.EaseOutSeconds, nameof(EaseOut));
             IsEaseInRevertible = effectEasingData.IsEaseInRevertible;
             IsEaseOutRevertible = effectEasingData.IsEaseOutRevertible;
         }
