@@ -288,8 +288,9 @@ namespace WPFPropertiesPanel.BackgroundRemoval
                 {
                     _quality = value;
                     // Sent as an int without a property setter. RevertQualityCommand passes the
-                    // "int" type to match.
-                    _propertiesPanel.ChangeEffectPropertyValue(this.EffectDef.ModelName, QualityPropertyName, (int)value);
+                    // "int" type to match. The indeterminate None is only shown, never sent.
+                    if (value != QualityLevel.None)
+                        _propertiesPanel.ChangeEffectPropertyValue(this.EffectDef.ModelName, QualityPropertyName, (int)value);
                 }
 
                 // Raised even when the value is unchanged, so bindings re-read Quality after every
@@ -525,10 +526,10 @@ namespace WPFPropertiesPanel.BackgroundRemoval
 
         public void UpdateEasingData(EffectEasingData effectEasingData)
         {
-            // The ease values are assigned before the revert flags. A changed ease value is also
-            // pushed to the panel through the EaseIn and EaseOut setters.
-            EaseIn = effectEasingData.EaseInSeconds;
-            EaseOut = effectEasingData.EaseOutSeconds;
+            // The ease values are stored before the revert flags, in the fields directly, so they
+            // are not pushed back to the panel.
+            SetProperty(ref _easeIn, effectEasingData.EaseInSeconds, nameof(EaseIn));
+            SetProperty(ref _easeOut, effectEasingData.EaseOutSeconds, nameof(EaseOut));
             IsEaseInRevertible = effectEasingData.IsEaseInRevertible;
             IsEaseOutRevertible = effectEasingData.IsEaseOutRevertible;
         }
