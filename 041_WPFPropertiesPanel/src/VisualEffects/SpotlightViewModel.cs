@@ -244,13 +244,14 @@ public class SpotlightViewModel : BindableBase, ISpotlightViewModel, Effects.ISu
     }
 
     /// <summary>
-    /// Assigning through the setters means any value that differs from the current one is also sent
-    /// back to the panel.
+    /// The fields are set directly, so the values are not sent back to the panel.
     /// </summary>
     public void UpdateEaseInOutProperties(EffectEasingData easingData)
     {
-        EaseIn = easingData.EaseInSeconds;
-        EaseOut = easingData.EaseOutSeconds;
+        if (SetProperty(ref _easeIn, easingData.EaseInSeconds, nameof(EaseIn)))
+            RaisePropertyChanged(nameof(IsEaseInRevertable));
+        if (SetProperty(ref _easeOut, easingData.EaseOutSeconds, nameof(EaseOut)))
+            RaisePropertyChanged(nameof(IsEaseOutRevertable));
     }
 
     private void RevertAll()
