@@ -221,13 +221,14 @@ namespace WPFPropertiesPanel.VisualEffects
         }
 
         /// <summary>
-        /// Setting through the properties sends each changed ease time back to the panel; unchanged
-        /// values send nothing.
+        /// The fields are set directly, so the ease times are not sent back to the panel.
         /// </summary>
         public void UpdateEaseInOutProperties(EffectEasingData easingData)
         {
-            EaseIn = easingData.EaseInSeconds;
-            EaseOut = easingData.EaseOutSeconds;
+            if (SetProperty(ref _easeIn, easingData.EaseInSeconds, nameof(EaseIn)))
+                RaisePropertyChanged(nameof(IsEaseInRevertable));
+            if (SetProperty(ref _easeOut, easingData.EaseOutSeconds, nameof(EaseOut)))
+                RaisePropertyChanged(nameof(IsEaseOutRevertable));
         }
 
         #endregion PublicMethods
