@@ -178,14 +178,14 @@ namespace WPFPropertiesPanel.Annotations
 
         #region Public Methods
         /// <summary>
-        /// Loads the section from the selection. These setters also write values back to the
-        /// annotations when they differ from what is held.
+        /// Loads the section from the selection. The values are stored directly, so they are not
+        /// written back to the annotations.
         /// </summary>
         public void UpdateBlurCalloutSectionProperties(BlurCalloutEventArgs args)
         {
-            InvertBlur = args.InvertBlur;
+            SetProperty(ref _InvertBlur, args.InvertBlur, nameof(InvertBlur));
 
-            BlurIntensity = args.Intensity;
+            SetProperty(ref _BlurIntensity, args.Intensity, nameof(BlurIntensity));
             IsBlurIntensityRevertable = args.IntensityRevertable;
 
             // The section reset is offered when either intensity or inversion can be reverted.
