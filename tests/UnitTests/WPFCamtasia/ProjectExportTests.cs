@@ -89,6 +89,30 @@ namespace UnitTests.WPFCamtasia
             Assert.IsType<InvalidZippedProjectException>(refused.InnerException);
         }
 
+        [Fact]
+        public void AnArchiveWithAnExtensionlessFileBesideTheProjectFolderUnpacksTheProjectNotThatFile()
+        {
+            var dataFolder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            var container = EditorComposition.CreateContainer(new EditorEngine(dataFolder).Gates);
+            container.RegisterInstance<IWindowOwnerResolverProvider>(new NoWindowOwners());
+            var projects = Directory.CreateDirectory(Path.Combine(dataFolder, "Projects")).FullName;
+            var zip = Path.Combine(dataFolder, "Demo.zip");
+            using (var archive = ZipFile.Open(zip, ZipArchiveMode.Create))
+            {
+                // A licence file at the top, as shared projects often carry.
+                foreach (var entry in new[] { "LICENSE", "Demo/Demo.tscproj" })
+                {
+                    using var writer = new StreamWriter(archive.CreateEntry(entry).Open());
+                    writer.Write(entry);
+                }
+            }
+
+            var project = container.Resolve<IProjectUnzipper>().UnpackProjectAsync(zip, projects, new Progress<double>()).Result;
+
+            Assert.Equal(Path.Combine(projects, "Demo.tscproj", "Demo.tscproj"), project);
+            Assert.Equal("Demo/Demo.tscproj", File.ReadAllText(project));
+        }
+
         private class ReplaceAnswer : IImportConflictResolver
         {
             public bool Replace;
