@@ -131,5 +131,38 @@ namespace UnitTests.WPFCamtasia
             exporter.Export(package, new[] { content });
             Assert.Equal(new[] { "Favorites/Favorites.json", "packageInfo.json" }, Entries());
         }
+
+        [Fact]
+        public async Task AnExportWhoseDialogRunsTheWorkLaterStillPacksTheInfoFile()
+        {
+            var dataFolder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            var container = EditorComposition.CreateContainer(new EditorEngine(dataFolder).Gates);
+            // As the real progress dialog does, the work runs after Export has returned.
+            async Task<ProgressDialogResult> RunLater(IEnumerable<TaskAndDescription> work)
+            {
+                await Task.Yield();
+                foreach (var w in work)
+                {
+                    await w.TaskFunc();
+                }
+                return ProgressDialogResult.Success;
+            }
+            var (dialog, dialogCalls) = CallRecorder.Create<ICamtasiaProgressDialog>();
+            dialogCalls.Answers[nameof(ICamtasiaProgressDialog.DoWorkWithProgressAsync)] = args => RunLater((IEnumerable<TaskAndDescription>)args[2]);
+            var (workers, workerCalls) = CallRecorder.Create<IProgressAsynchronousWorkerFactory>();
+            workerCalls.Answers[nameof(IProgressAsynchronousWorkerFactory.Create)] = _ => new AsynchronousWorkerWithProgress(dialog);
+            container.RegisterInstance(workers);
+            var exporter = container.Resolve<IPackageExporter>();
+            var done = new TaskCompletionSource<bool>(TaskCreationOptions.RunContinuationsAsynchronously);
+            exporter.PackageExportSucceeded += (_, __) => done.TrySetResult(true);
+            exporter.PackageExportFailed += (_, __) => done.TrySetResult(false);
+            var package = Path.Combine(Directory.CreateDirectory(dataFolder).FullName, "Mine.campackage");
+
+            exporter.Export(package, Array.Empty<IPackageExportContent>());
+
+            Assert.True(await done.Task.WaitAsync(TimeSpan.FromSeconds(30)));
+            using var archive = ZipFile.OpenRead(package);
+            Assert.Equal(new[] { "packageInfo.json" }, archive.Entries.Select(e => e.FullName));
+        }
     }
 }
