@@ -49,6 +49,17 @@ namespace UnitTests.SharedManagedTypes
         }
 
         [Fact]
+        public void AnAddedExtensionThatIsThePrefixOfAListedOneIsSupported()
+        {
+            var checker = new SupportedFileExtensionChecker();
+
+            // The video list already holds *.m2ts.
+            checker.AddFileExtensionToCollections(Resources.IDS_Import_Video_Files, "*.m2t");
+
+            Assert.True(checker.IsVideoExtensionSupported(".m2t"));
+        }
+
+        [Fact]
         public void FilterListsAllChosenMediaFirstThenEachCategoryWithoutTheExceptions()
         {
             var builder = new SupportedFileExtensionFilterBuilder(new SupportedFileExtensionChecker());
