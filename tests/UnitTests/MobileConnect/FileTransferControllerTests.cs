@@ -87,6 +87,16 @@ namespace UnitTests.MobileConnect
             Assert.False(File.Exists(_canceled[0]));
         }
 
+        [Fact]
+        public async Task AFolderNamedLikeTheUploadIsSkippedForTheNextFreeName()
+        {
+            Directory.CreateDirectory(Path.Combine(_folder, "clip.mp4"));
+
+            Assert.IsType<OkResult>(await PostAsync("clip.mp4", new MemoryStream(new byte[4]), 4));
+
+            Assert.Equal(new[] { Path.Combine(_folder, "clip (2).mp4") }, _completed);
+        }
+
         /// <summary>
         /// A request body whose sender goes away after the first bytes.
         /// </summary>
