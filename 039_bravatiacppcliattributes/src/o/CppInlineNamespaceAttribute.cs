@@ -1,11 +1,11 @@
 using System;
 
-using bravatia.cppcli.attributes.o;
+using vc.cppcli.attributes.o;
 
 [assembly: CppInlineNamespaceAttribute("vc::cppcli::attributes")]
 [assembly: CppInlineNamespaceAttribute("vc::cppcli::attributes::o")]
 
-namespace bravatia.cppcli.attributes.o
+namespace vc.cppcli.attributes.o
 {
     /// <summary>
     /// AllowMultiple lets one assembly carry several namespace tags, as the two above do.

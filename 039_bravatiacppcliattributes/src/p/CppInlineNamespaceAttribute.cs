@@ -1,10 +1,10 @@
 using System;
 
-using bravatia.cppcli.attributes.o;
+using vc.cppcli.attributes.o;
 
 [assembly: CppInlineNamespaceAttribute("vc::cppcli")]
 
-namespace bravatia.cppcli.attributes.p
+namespace vc.cppcli.attributes.p
 {
     /// <summary>
     /// The assembly tag in this file binds to the o type through its using, not to this one.

@@ -1,13 +1,16 @@
-namespace bravatia.cppcli.attributes.v;
+namespace vc.cppcli.attributes.u;
 
 using System;
 
 /// <summary>
-/// Applied to the assembly, possibly many times, once per name.
+/// Assembly-level and repeatable; the same class name stays distinct by namespace.
 /// </summary>
 [AttributeUsage(System.AttributeTargets.Assembly,AllowMultiple=true)]
 internal class CppInlineNamespaceAttribute:Attribute
 {
+    /// <summary>
+    /// The string argument is only recorded in assembly metadata.
+    /// </summary>
     public CppInlineNamespaceAttribute(System.String _pa)
     {         
     }

@@ -1,4 +1,4 @@
-namespace bravatia.cppcli.attributes.m {
+namespace vc.cppcli.attributes.m {
     using System;
     using System.Reflection;
 
@@ -10,7 +10,7 @@ namespace bravatia.cppcli.attributes.m {
     }
 }
 
-namespace bravatia.cppcli.attributes.k {
+namespace vc.cppcli.attributes.k {
     using System;
     using System.Reflection;
 
@@ -22,7 +22,7 @@ namespace bravatia.cppcli.attributes.k {
     }
 }
 
-namespace bravatia.cppcli.attributes.f {
+namespace vc.cppcli.attributes.f {
     using System;
     using System.Reflection;
 
@@ -35,7 +35,7 @@ namespace bravatia.cppcli.attributes.f {
 
 }
 
-namespace bravatia.cppcli.attributes.y {
+namespace vc.cppcli.attributes.y {
     using System;
     using System.Reflection;
 
@@ -47,7 +47,7 @@ namespace bravatia.cppcli.attributes.y {
     }
 }
 
-namespace bravatia.cppcli.attributes.i {
+namespace vc.cppcli.attributes.i {
     using System;
     using System.Reflection;
 
@@ -59,7 +59,7 @@ namespace bravatia.cppcli.attributes.i {
     }
 }
 
-namespace bravatia.cppcli.attributes.e {
+namespace vc.cppcli.attributes.e {
     using System;
     using System.Reflection;
 
@@ -71,7 +71,7 @@ namespace bravatia.cppcli.attributes.e {
     }
 }
 
-namespace bravatia.cppcli.attributes.w {
+namespace vc.cppcli.attributes.w {
     using System;
     using System.Reflection;
 
@@ -83,7 +83,7 @@ namespace bravatia.cppcli.attributes.w {
     }
 }
 
-namespace bravatia.cppcli.attributes.g {
+namespace vc.cppcli.attributes.g {
     using System;
     using System.Reflection;
 

@@ -1,13 +1,15 @@
-namespace bravatia.cppcli.attributes.e;
-
+namespace vc.cppcli.attributes.f;
 using System;
 
 /// <summary>
-/// One instance per name; duplicates on the assembly are allowed.
+/// AllowMultiple lets the assembly carry one of these per namespace string.
 /// </summary>
 [AttributeUsage(System.AttributeTargets.Assembly,AllowMultiple=true)]
 internal class CppInlineNamespaceAttribute:Attribute
 {
+    /// <summary>
+    /// The argument is kept only in the attribute metadata, not stored.
+    /// </summary>
     public CppInlineNamespaceAttribute(System.String _pa)
     {         
     }

@@ -1,9 +1,9 @@
-namespace bravatia.cppcli.attributes.i;
+namespace vc.cppcli.attributes.v;
 
 using System;
 
 /// <summary>
-/// Only assemblies may carry this attribute, any number of times.
+/// Applied to the assembly, possibly many times, once per name.
 /// </summary>
 [AttributeUsage(System.AttributeTargets.Assembly,AllowMultiple=true)]
 internal class CppInlineNamespaceAttribute:Attribute

@@ -1,9 +1,9 @@
-namespace bravatia.cppcli.attributes.y;
+namespace vc.cppcli.attributes.k;
 
 using System;
 
 /// <summary>
-/// The namespace keeps this class apart from its identically named siblings.
+/// Repeatable assembly attribute whose only data is its string argument.
 /// </summary>
 [AttributeUsage(System.AttributeTargets.Assembly,AllowMultiple=true)]
 internal class CppInlineNamespaceAttribute:Attribute

@@ -1,15 +1,13 @@
-namespace bravatia.cppcli.attributes.f;
+namespace vc.cppcli.attributes.l;
+
 using System;
 
 /// <summary>
-/// AllowMultiple lets the assembly carry one of these per namespace string.
+/// Repeatable assembly attribute; each namespace declares its own copy.
 /// </summary>
 [AttributeUsage(System.AttributeTargets.Assembly,AllowMultiple=true)]
 internal class CppInlineNamespaceAttribute:Attribute
 {
-    /// <summary>
-    /// The argument is kept only in the attribute metadata, not stored.
-    /// </summary>
     public CppInlineNamespaceAttribute(System.String _pa)
     {         
     }

@@ -1,9 +1,9 @@
-namespace bravatia.cppcli.attributes.g;
+namespace vc.cppcli.attributes.i;
 
 using System;
 
 /// <summary>
-/// Several instances may sit on the assembly, each with one string.
+/// Only assemblies may carry this attribute, any number of times.
 /// </summary>
 [AttributeUsage(System.AttributeTargets.Assembly,AllowMultiple=true)]
 internal class CppInlineNamespaceAttribute:Attribute

@@ -1,16 +1,13 @@
-namespace bravatia.cppcli.attributes.u;
+namespace vc.cppcli.attributes.j;
 
 using System;
 
 /// <summary>
-/// Assembly-level and repeatable; the same class name stays distinct by namespace.
+/// AllowMultiple permits many instances on a single assembly.
 /// </summary>
 [AttributeUsage(System.AttributeTargets.Assembly,AllowMultiple=true)]
 internal class CppInlineNamespaceAttribute:Attribute
 {
-    /// <summary>
-    /// The string argument is only recorded in assembly metadata.
-    /// </summary>
     public CppInlineNamespaceAttribute(System.String _pa)
     {         
     }

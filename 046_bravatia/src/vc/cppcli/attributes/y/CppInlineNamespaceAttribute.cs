@@ -1,9 +1,9 @@
-namespace bravatia.cppcli.attributes.k;
+namespace vc.cppcli.attributes.y;
 
 using System;
 
 /// <summary>
-/// Repeatable assembly attribute whose only data is its string argument.
+/// The namespace keeps this class apart from its identically named siblings.
 /// </summary>
 [AttributeUsage(System.AttributeTargets.Assembly,AllowMultiple=true)]
 internal class CppInlineNamespaceAttribute:Attribute

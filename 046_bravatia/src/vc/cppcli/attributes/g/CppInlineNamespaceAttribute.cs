@@ -1,9 +1,9 @@
-namespace bravatia.cppcli.attributes.l;
+namespace vc.cppcli.attributes.g;
 
 using System;
 
 /// <summary>
-/// Repeatable assembly attribute; each namespace declares its own copy.
+/// Several instances may sit on the assembly, each with one string.
 /// </summary>
 [AttributeUsage(System.AttributeTargets.Assembly,AllowMultiple=true)]
 internal class CppInlineNamespaceAttribute:Attribute

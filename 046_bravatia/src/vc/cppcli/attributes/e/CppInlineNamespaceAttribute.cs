@@ -1,9 +1,9 @@
-namespace bravatia.cppcli.attributes.j;
+namespace vc.cppcli.attributes.e;
 
 using System;
 
 /// <summary>
-/// AllowMultiple permits many instances on a single assembly.
+/// One instance per name; duplicates on the assembly are allowed.
 /// </summary>
 [AttributeUsage(System.AttributeTargets.Assembly,AllowMultiple=true)]
 internal class CppInlineNamespaceAttribute:Attribute
