@@ -65,11 +65,11 @@ namespace FeatureSwitchInterop
             _GCHandleList.Add(gchandle);
         }
 
-        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
             // Native resources are freed only on explicit Dispose, because no finalizer here
             // passes false.
-            if (A_0)
+            if (disposing)
             {
                 ReleaseNativeResources();
             }
