@@ -86,8 +86,7 @@ namespace FeatureSwitching
             // depends on that naming.
             var resourceName = $"{assembly.GetName().Name}.FeaturesManifest.json";
 
-            var result = EmbeddedResource.ReadAsJson(assembly, resourceName);
-            return result;
+            return EmbeddedResource.ReadAsJson(assembly, resourceName);
         }
     }
 }
