@@ -84,27 +84,27 @@ namespace SharedManagedTypes
             // and the numbered name has no folder part.
             string path = Path.GetDirectoryName(initialName);
             AddBackslashIfNeeded(ref path);
-            string text;
+            string baseName;
             string fileExtension;
             if (appendingBeforeExtension)
             {
-                text = Path.GetFileNameWithoutExtension(initialName);
+                baseName = Path.GetFileNameWithoutExtension(initialName);
                 fileExtension = Path.GetExtension(initialName);
             }
             else
             {
-                text = Path.GetFileName(initialName);
+                baseName = Path.GetFileName(initialName);
                 fileExtension = string.Empty;
             }
             string result = initialName;
-            int num = 1;
+            int number = 1;
             // The first check is on the name as given, so an unused name comes back unchanged. The
             // loop only ends once the callback returns false.
             while (hasCollision(result))
             {
                 // Example: "C:\Videos\clip.mp4" becomes "C:\Videos\clip(1).mp4", then
                 // "C:\Videos\clip(2).mp4".
-                result = NeverTranslateClass.NeverTranslate(string.Format("{0}{1}({2}){3}", new object[] { path, text, num++, fileExtension }));
+                result = NeverTranslateClass.NeverTranslate(string.Format("{0}{1}({2}){3}", new object[] { path, baseName, number++, fileExtension }));
             }
             return result;
         }
