@@ -48,17 +48,17 @@ namespace SharedManagedTypes
         public string GetUniqueDirectory(string directoryPath, string folderExtensionToIgnore = null)
         {
             ThrowExceptionIfPathInvalid(directoryPath);
-            Func<string, bool> func = (string dirName) => _directory.Exists(dirName);
+            Func<string, bool> hasCollision = (string dirName) => _directory.Exists(dirName);
             // The number goes before the extension only when the folder's extension equals
             // folderExtensionToIgnore, ignoring case; otherwise "a.b" becomes "a.b(1)".
             bool appendingBeforeExtension = folderExtensionToIgnore != null && string.Compare(Path.GetExtension(directoryPath), folderExtensionToIgnore, StringComparison.CurrentCultureIgnoreCase) == 0;
-            return GetUniqueNameByAppendingNumber(directoryPath, func, appendingBeforeExtension);
+            return GetUniqueNameByAppendingNumber(directoryPath, hasCollision, appendingBeforeExtension);
         }
         public string GetUniqueFileName(string filePath)
         {
             ThrowExceptionIfPathInvalid(filePath);
-            Func<string, bool> func = (string fileName) => _file.Exists(fileName);
-            return GetUniqueNameByAppendingNumber(filePath, func, true);
+            Func<string, bool> hasCollision = (string fileName) => _file.Exists(fileName);
+            return GetUniqueNameByAppendingNumber(filePath, hasCollision, true);
         }
         /// <summary>
         /// A name also collides when a file of that name stands in any of additionalDirectories.
@@ -66,9 +66,9 @@ namespace SharedManagedTypes
         public string GetUniqueFileName(string filePath, params string[] additionalDirectories)
         {
             ThrowExceptionIfPathInvalid(filePath);
-            Func<string, bool> func = (string fileName) => _file.Exists(fileName) ||
+            Func<string, bool> hasCollision = (string fileName) => _file.Exists(fileName) ||
                 additionalDirectories.Any(directory => _file.Exists(Path.Combine(directory, Path.GetFileName(fileName))));
-            return GetUniqueNameByAppendingNumber(filePath, func, true);
+            return GetUniqueNameByAppendingNumber(filePath, hasCollision, true);
         }
         public string GetUniqueNameByAppendingNumber(string initialName, Func<string, bool> hasCollision, bool appendingBeforeExtension = true)
         {
