@@ -297,13 +297,13 @@ namespace WPFCommonFiles.Audiate
 		/// </summary>
 		public bool LaunchAudiateFromLinking()
 		{
-			bool flag = _audiateIntegrationGate.IsEditingInAudiate();
-			bool flag2 = _audiateIntegrationGate.IsEditingInAudiateNewMetadata();
-			if (!flag && !flag2)
+			bool isEditingInAudiate = _audiateIntegrationGate.IsEditingInAudiate();
+			bool isEditingInAudiateNewMetadata = _audiateIntegrationGate.IsEditingInAudiateNewMetadata();
+			if (!isEditingInAudiate && !isEditingInAudiateNewMetadata)
 			{
 				return LaunchAudiateWithoutFile();
 			}
-			if (flag)
+			if (isEditingInAudiate)
 			{
 				_audiateDialogDisplayer.ShowDialogForResult(CAIResultStatus.Failure);
 				return false;
