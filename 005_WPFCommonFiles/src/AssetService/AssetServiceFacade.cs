@@ -134,8 +134,7 @@ namespace WPFCommonFiles.AssetService
                             args.ErrorContext.Handled = true;
                         }
                     };
-                    SearchResult? result = JsonConvert.DeserializeObject<SearchResult>(responseContent, settings);
-                    return result;
+                    return JsonConvert.DeserializeObject<SearchResult>(responseContent, settings);
                 }
             }
             catch (Exception ex)
@@ -191,8 +190,7 @@ namespace WPFCommonFiles.AssetService
                             args.ErrorContext.Handled = true;
                         }
                     };
-                    CategoryConfigResult? result = JsonConvert.DeserializeObject<CategoryConfigResult>(responseContent, settings);
-                    return result;
+                    return JsonConvert.DeserializeObject<CategoryConfigResult>(responseContent, settings);
                 }
             }
             catch (Exception ex)
