@@ -56,8 +56,7 @@ namespace WPFCommonFiles.DataTypes
         {
             // Opened writable and created if absent; every Get and Set opens and disposes its own
             // handle.
-            var key = _registryKey.OpenSubKey("Badging", true) ?? _registryKey.CreateSubKey("Badging");
-            return key;
+            return _registryKey.OpenSubKey("Badging", true) ?? _registryKey.CreateSubKey("Badging");
         }
 
         private T Get<T>(string name, T defaultValue)
