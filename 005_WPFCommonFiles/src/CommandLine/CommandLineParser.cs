@@ -29,32 +29,32 @@ namespace WPFCommonFiles.CommandLine
 
             foreach (string item in args)
             {
-                bool bFlag = false;
+                bool isSwitch = false;
                 string param = item;
 
                 while ((param.StartsWith(NeverTranslateClass.NeverTranslate("/"))) ||
                     (param.StartsWith(NeverTranslateClass.NeverTranslate("-"))) ||
                     (param.StartsWith(NeverTranslateClass.NeverTranslate("\""))))
                 {
-                    bFlag = true;
+                    isSwitch = true;
                     // Strips any mix of leading markers, e.g. "--/p" becomes "p".
                     param = param.TrimStart(new char[] { '-', '/', '\"' });
                 }
 
                 while (param.EndsWith(NeverTranslateClass.NeverTranslate("\"")))
                 {
-                    bFlag = true;
+                    isSwitch = true;
                     // Strips trailing quotes, e.g. "lua=x"" becomes "lua=x".
                     param = param.TrimEnd(new[] { '\"' });
                 }
 
-                ParseParam(param, bFlag);
+                ParseParam(param, isSwitch);
             }
         }
 
-        private void ParseParam(string param, bool bFlag)
+        private void ParseParam(string param, bool isSwitch)
         {
-            if (bFlag)
+            if (isSwitch)
             {
                 // Once e, b or h has set Flag, every later switch is ignored, including p, r and
                 // the long switches, so their order on the command line matters.
