@@ -206,12 +206,12 @@ namespace WPFCommonFiles.AttachedBehaviors
                 // viewer, scroll by one row automatically
 
                 // get the position relative to the scroll viewer
-                var pt2 = itemsControl.TranslatePoint(pt, scrollView);
+                var pointInScrollView = itemsControl.TranslatePoint(pt, scrollView);
 
                 // Bands are 25 device-independent pixels at the top and bottom edges of the scroll
                 // viewer.
-                bool isMouseOnTopBound = pt2.Y >= 0 && pt2.Y < 25;
-                bool isMouseOnBottomBound = pt2.Y > scrollView.ActualHeight - 25 && pt2.Y < scrollView.ActualHeight;
+                bool isMouseOnTopBound = pointInScrollView.Y >= 0 && pointInScrollView.Y < 25;
+                bool isMouseOnBottomBound = pointInScrollView.Y > scrollView.ActualHeight - 25 && pointInScrollView.Y < scrollView.ActualHeight;
 
                 if (isMouseOnTopBound || isMouseOnBottomBound)
                 {
