@@ -189,10 +189,10 @@ namespace WPFCommonFiles.Audiate
 			// The name is built by plain concatenation, so the configured path must end with a
 			// separator. For example, "...\Sessions\" becomes "...\Sessions\<guid>.json". A new
 			// GUID gives every launch its own file.
-			string text = ((INativeConfigGate)_editorInterop).GetNativeConfigStringValue(NativeConfigType.AudiateConfigFilePath) + _guidHelper.GetNewGuid().ToString() + ".json";
+			string sessionFilePath = ((INativeConfigGate)_editorInterop).GetNativeConfigStringValue(NativeConfigType.AudiateConfigFilePath) + _guidHelper.GetNewGuid().ToString() + ".json";
 			try
 			{
-				string directoryName = IPath.GetDirectoryName(text);
+				string directoryName = IPath.GetDirectoryName(sessionFilePath);
 				// GetDirectoryName returns null for a root or empty path, and directory creation
 				// is then skipped.
 				if (!string.IsNullOrWhiteSpace(directoryName))
@@ -201,13 +201,13 @@ namespace WPFCommonFiles.Audiate
 				}
 				// The file is written without a byte order mark.
 				UTF8Encoding encoding = new UTF8Encoding(encoderShouldEmitUTF8Identifier: false);
-				_file.WriteAllText(text, audiateSessionPayload.JsonString, encoding);
+				_file.WriteAllText(sessionFilePath, audiateSessionPayload.JsonString, encoding);
 				_process.Initialize();
 				// UseShellExecute must be true so the OS passes the URI to the app registered for
 				// the scheme. A URI cannot be started as an executable.
 				_process.StartInfo = new ProcessStartInfoWrap
 				{
-					FileName = string.Format(AudiateProtocolStringWithFileFormatProvider, "obsadexaudiate", text),
+					FileName = string.Format(AudiateProtocolStringWithFileFormatProvider, "obsadexaudiate", sessionFilePath),
 					UseShellExecute = true
 				};
 				_process.Start();
