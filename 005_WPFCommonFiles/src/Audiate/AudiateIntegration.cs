@@ -189,7 +189,7 @@ namespace WPFCommonFiles.Audiate
 			// The name is built by plain concatenation, so the configured path must end with a
 			// separator. For example, "...\Sessions\" becomes "...\Sessions\<guid>.json". A new
 			// GUID gives every launch its own file.
-			string sessionFilePath = ((INativeConfigGate)_editorInterop).GetNativeConfigStringValue(NativeConfigType.AudiateConfigFilePath) + _guidHelper.GetNewGuid().ToString() + ".json";
+			string sessionFilePath = _editorInterop.GetNativeConfigStringValue(NativeConfigType.AudiateConfigFilePath) + _guidHelper.GetNewGuid().ToString() + ".json";
 			try
 			{
 				string directoryName = IPath.GetDirectoryName(sessionFilePath);
