@@ -7,7 +7,6 @@ using WPFCommonFiles.DataTypes;
 using WPFCommonFiles.Dialogs;
 using WPFCommonFiles.Interfaces;
 using WPFElementsRes.Properties;
-using INativeConfigGate = InteropDependencies.Registry.INativeConfigGate;
 using NativeConfigType = InteropDependencies.Registry.NativeConfigType;
 
 namespace WPFCommonFiles.Dialog;
@@ -78,10 +77,8 @@ public class NativeDialogDisplayer
     // ImportNever.
     if (dialogContent.ViewModel.CheckBoxChecked)
     {
-      // The cast requires the interop object to also implement INativeConfigGate, and it throws
-      // InvalidCastException otherwise.
       var importType = userAgreed ? PowerPointSlideNotesImportType.ImportAlways : PowerPointSlideNotesImportType.ImportNever;
-      ((INativeConfigGate)_editorInterop).SetNativeConfigIntValue(NativeConfigType.PowerPointSlideNotesImport, (int)importType);
+      _editorInterop.SetNativeConfigIntValue(NativeConfigType.PowerPointSlideNotesImport, (int)importType);
     }
 
     return userAgreed;
