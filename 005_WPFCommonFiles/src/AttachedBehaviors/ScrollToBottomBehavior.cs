@@ -29,18 +29,18 @@ namespace WPFCommonFiles.AttachedBehaviors
 
       private static object CoerceShouldScrollToBottomChanged(DependencyObject d, object shouldScrollToBottom)
       {
-         ScrollToBottomBehavior myScrollViewer = d as ScrollToBottomBehavior;
+         ScrollToBottomBehavior behavior = d as ScrollToBottomBehavior;
          // Values set before the behavior is attached are stored but cause no scroll.
-         if ((myScrollViewer != null) && (myScrollViewer._attachedScrollViewer != null))
+         if ((behavior != null) && (behavior._attachedScrollViewer != null))
          {
             if ((bool)shouldScrollToBottom)
             {
-               myScrollViewer._attachedScrollViewer.ScrollToBottom();
+               behavior._attachedScrollViewer.ScrollToBottom();
             }
             else
             {
                // False scrolls back to the top rather than leaving the position unchanged.
-               myScrollViewer._attachedScrollViewer.ScrollToHome();
+               behavior._attachedScrollViewer.ScrollToHome();
             }
          }
 
