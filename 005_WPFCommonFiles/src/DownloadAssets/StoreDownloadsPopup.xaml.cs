@@ -16,12 +16,12 @@ namespace WPFCommonFiles.DownloadAssets {
       /// gives x = -50, so it overhangs 50 on each side.
       /// </summary>
       private CustomPopupPlacement[] CustomPopupPlacementCallbackHandler(Size popupSize, Size targetSize, Point offset) {
-         CustomPopupPlacement placement1 =
+         CustomPopupPlacement placement =
             new CustomPopupPlacement(
                new Point((targetSize.Width - popupSize.Width) / 2.0, targetSize.Height),
                PopupPrimaryAxis.Vertical);
 
-         return new CustomPopupPlacement[] { placement1 };
+         return new CustomPopupPlacement[] { placement };
       }
    }
 }
