@@ -1,6 +1,6 @@
 namespace WPFCommonFiles.DataTypes {
 	///<summary>
-	/// Trackerbird event IDs for trial watermark dialog, CS #7512
+	/// Trackerbird event IDs for trial watermark dialog
 	///</summary>
 	public enum TrialWatermarkTrackerbirdEvent {
 		/// <summary> Trial Watermark ID - number of times dlg opened </summary>
