@@ -148,7 +148,7 @@ namespace WPFCommonFiles.Exporter.Presets
             {
                 return string.Empty;
             }
-            var shortName = preset.Type switch
+            return preset.Type switch
             {
                 ExporterFileType.MP4 => MP4DefaultPresetSavedName,
                 ExporterFileType.GIF => GIFDefaultPresetSavedName,
@@ -157,7 +157,6 @@ namespace WPFCommonFiles.Exporter.Presets
                 ExporterFileType.WebM => WebMDefaultPresetSavedName,
                 _ => throw new NotImplementedException()
             };
-            return shortName;
         }
     }
 }
