@@ -33,12 +33,11 @@ namespace WPFCommonFiles.AttachedBehaviors
 
 		protected override ValidationRule CreateValidationRule()
 		{
-			var validationRule = new CollisionValidationRule
+			return new CollisionValidationRule
 			{
 				CollisionNames = CollisionNameProperty.GetCollisionNames(AssociatedObject),
 				ErrorMessage = ErrorMessage
 			};
-			return validationRule;
 		}
 
 		protected override void OnAttached()
