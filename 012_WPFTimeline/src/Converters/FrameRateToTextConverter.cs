@@ -31,15 +31,15 @@ namespace WPFTimeline.Converters
         public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
         {
             string val = (value ?? string.Empty).ToString();
-            int num;
-            int.TryParse(val, out num);
-            // TryParse has already set num to 0 for this text. The explicit assignment keeps the
+            int frameRate;
+            int.TryParse(val, out frameRate);
+            // TryParse has already set frameRate to 0 for this text. The explicit assignment keeps the
             // rule clear.
             if (val == WPFElementsRes.Properties.Resources.IDS_Nuevo_Automatic)
             {
-                num = 0;
+                frameRate = 0;
             }
-            return num;
+            return frameRate;
         }
     }
 }
