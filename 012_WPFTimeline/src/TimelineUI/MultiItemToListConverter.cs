@@ -28,9 +28,9 @@ public class MultiItemToListConverter : MarkupExtension, IMultiValueConverter
         // targetType must be a concrete IList type with a public parameterless constructor. Values
         // are added in binding order, including null or UnsetValue entries.
         var list = (IList)Activator.CreateInstance(targetType);
-        foreach (var obj in values)
+        foreach (var value in values)
         {
-            list.Add(obj);
+            list.Add(value);
         }
         return list;
     }
