@@ -60,10 +60,10 @@ namespace WPFTimeline.AttachedBehaviors
             _defaultCursor = AssociatedObject.Cursor;
             _parentScrollViewer = AssociatedObject.FindVisualAncestor<ScrollViewer>();
 
-            // The DataContext must be a MediaViewModelBase by the time Loaded fires, because mty
+            // The DataContext must be a MediaViewModelBase by the time Loaded fires, because mediaViewModel
             // is dereferenced without a null check.
-            var mty = AssociatedObject.DataContext as MediaViewModelBase;
-            _mediaMetadata = mty.MediaMetadata;
+            var mediaViewModel = AssociatedObject.DataContext as MediaViewModelBase;
+            _mediaMetadata = mediaViewModel.MediaMetadata;
 
             AssociatedObject.DragStarted += new DragStartedEventHandler(AssociatedObject_DragStarted);
             AssociatedObject.DragDelta += new DragDeltaEventHandler(AssociatedObject_DragDelta);
