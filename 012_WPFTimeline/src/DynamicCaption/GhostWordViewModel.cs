@@ -58,9 +58,9 @@ public class GhostWordViewModel : ViewModelBase, IGhostWord
     {
         // The pixel offset is relative to the clip, so the clip's global start frame is added to
         // it.
-        long glob = _pixelsPerFrameProvider.PixelsToFrames(relativePixelOffset);
+        long relativeFrame = _pixelsPerFrameProvider.PixelsToFrames(relativePixelOffset);
         // Example: a clip starting at frame 300 with a pointer 50 frames in gives frame 350;
         // overflow throws instead of wrapping.
-        GhostWordGlobalFrame = checked(_mediaTimeCalculationService.GlobalStartFrameOfMedia(mediaVM, false) + glob);
+        GhostWordGlobalFrame = checked(_mediaTimeCalculationService.GlobalStartFrameOfMedia(mediaVM, false) + relativeFrame);
     }
 }
