@@ -15,7 +15,7 @@ namespace WPFTimeline
             new RestSharp.Http();
 
             // ObsaDex.CloudServices.Api
-            var ml = ObsaDex.CloudServices.Api.ApiScopes.AssetsModify;
+            var scope = ObsaDex.CloudServices.Api.ApiScopes.AssetsModify;
 
             // WPFCommonViewModel
             new WPFCommonViewModel.Command.RelayCommand(() => { return; });
