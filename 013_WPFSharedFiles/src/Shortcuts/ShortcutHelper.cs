@@ -167,13 +167,13 @@ namespace WPFSharedFiles.Shortcuts
                 sb.Append(key.ToString());
             }
 
-            string str = sb.ToString();
-            if (ShouldUseTitleCase(str))
+            string keyName = sb.ToString();
+            if (ShouldUseTitleCase(keyName))
             {
-                return ToTitleCase(str);
+                return ToTitleCase(keyName);
             }
 
-            return str;
+            return keyName;
         }
 
         private static bool ShouldUseTitleCase(string keyText)
