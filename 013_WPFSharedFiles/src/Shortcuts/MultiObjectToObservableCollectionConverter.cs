@@ -39,7 +39,6 @@ public class MultiObjectToObservableCollectionConverter<T> : IMultiValueConverte
     public object[] ConvertBack(object value, Type[] targetTypes, object parameter, System.Globalization.CultureInfo culture)
     {
         // Returns the items in collection order, so they map back to the bindings by position.
-        object[] retVal = (value as ObservableCollection<T>).ToArray();
-        return retVal;
+        return (value as ObservableCollection<T>).ToArray();
     }
 }
