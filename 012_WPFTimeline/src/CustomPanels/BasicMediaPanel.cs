@@ -303,7 +303,7 @@ namespace WPFTimeline.CustomPanels
 
         #region Private methods
         /// <summary>
-        /// Implement DCR#205. Because some scenarios show an umbrella web app site as the root Visual in a MediaView
+        /// Because some scenarios show an umbrella web app site as the root Visual in a MediaView
         /// those sites show a ScrollViewer to enable easy scrolling as needed on devices of different sizes. That ScrollViewer
         /// constantly raises events of many flavors whenever navigation within the site occurs.
         /// 

@@ -160,7 +160,7 @@ namespace WPFTimeline.ViewModel
 
         /// <summary>
         /// MediaHostStartTrim is (when expanding the media host view) likely to be the same as the host's pixelViewportStart.
-        /// Bug 187323 - Media hosted on group that is started before timeline position 0 has incorrect synced positions
+        /// Media hosted on group that is started before timeline position 0 has incorrect synced positions
         /// </summary>
         public long MediaHostStartTrim
         {
