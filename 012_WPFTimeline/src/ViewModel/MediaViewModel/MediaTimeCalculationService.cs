@@ -167,11 +167,11 @@ namespace WPFTimeline.ViewModel.MediaViewModel
                 return (0);
             }
             else {
-                IMediaViewModel returnedMediaVMnull = rootMediaHost.MediaOwner;
-                if (returnedMediaVMnull != null) {
+                IMediaViewModel parentMediaVM = rootMediaHost.MediaOwner;
+                if (parentMediaVM != null) {
                     //If MediaOffset causes tracked media to start visibly before displayed
                     //we need to only show negative offset of media.
-                    double track_VisibleStart_Limit = returnedMediaVMnull.MediaTimeDetails.VisibleStartTime / returnedMediaVMnull.Stretch;
+                    double track_VisibleStart_Limit = parentMediaVM.MediaTimeDetails.VisibleStartTime / parentMediaVM.Stretch;
 
 
 
@@ -224,13 +224,13 @@ namespace WPFTimeline.ViewModel.MediaViewModel
                 return (0);
             }
 
-            IMediaViewModel returnedMediaVMnull = rootMediaHost.MediaOwner;
-            if (returnedMediaVMnull != null) {
+            IMediaViewModel parentMediaVM = rootMediaHost.MediaOwner;
+            if (parentMediaVM != null) {
 
                 // Only the overhang past the direct parent's visible end is returned; grandparents
                 // are not considered.
-                if (media.MediaTimeDetails.EndTime > returnedMediaVMnull.InternalVisibleEndTime) {
-                    return (media.MediaTimeDetails.EndTime - returnedMediaVMnull.InternalVisibleEndTime);
+                if (media.MediaTimeDetails.EndTime > parentMediaVM.InternalVisibleEndTime) {
+                    return (media.MediaTimeDetails.EndTime - parentMediaVM.InternalVisibleEndTime);
                 }
 
                 //Only consider direct parent
