@@ -218,17 +218,17 @@ namespace WPFTimeline.TimelineUI
                 return;
             }
 
-            var temp = this.SelectionEnd;
+            var previousEnd = this.SelectionEnd;
             var previousStart = this.SelectionStart;
 
             // The snap flags are swapped together with the values, so each flag stays with the
             // same frame it described before the flip.
-            var temp2 = this.IsPlayheadSnappedToEnd;
+            var wasSnappedToEnd = this.IsPlayheadSnappedToEnd;
             this.IsPlayheadSnappedToEnd = this.IsPlayheadSnappedToStart;
-            this.IsPlayheadSnappedToStart = temp2;
+            this.IsPlayheadSnappedToStart = wasSnappedToEnd;
 
             this.SelectionEnd = previousStart;
-            this.SelectionStart = temp;
+            this.SelectionStart = previousEnd;
         }
 
         private void UpdateSnappedSelection()
