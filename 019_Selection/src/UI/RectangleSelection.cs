@@ -204,13 +204,13 @@ namespace Selection.UI
 
 		public static void AnimatedRectangleChanged(DependencyObject sender, DependencyPropertyChangedEventArgs args)
 		{
-			var a = (RectangleSelection)sender;
+			var selection = (RectangleSelection)sender;
 
 			// Rect equality is compared on the boxed values by reference, so this check rarely
 			// skips anything. AnimatedOffsetChanged always redraws anyway.
 			if (args.OldValue == args.NewValue) return;
 
-			a.AnimatedRectangleChanged((Rect)args.OldValue, (Rect)args.NewValue);
+			selection.AnimatedRectangleChanged((Rect)args.OldValue, (Rect)args.NewValue);
 		}
 
 		public static void AnimatedOffsetChanged(DependencyObject sender, DependencyPropertyChangedEventArgs args)
