@@ -145,12 +145,12 @@ namespace WPFSharedFiles.Dialogs
         /// <summary>
         /// Adjusts the height of the dialog based on the height of the content.
         /// </summary>
-        public void SetHeightForContent(double d)
+        public void SetHeightForContent(double contentHeight)
         {
             var viewModel = DataContext as ReusableDialogViewModel;
             // The content height plus 35 for the header; the footer adds 60 more, so 200 becomes
             // 295 with a footer.
-            var height = d + 35;
+            var height = contentHeight + 35;
             if (viewModel.ShouldShowFooter)
             {
                 height += 60;
