@@ -29,9 +29,9 @@ public class DoubleToMarginConverter : IValueConverter
 
         // Parameter must be null or a string; any other name leaves all four sides at the
         // defaults.
-        string p = (string)parameter;
+        string side = (string)parameter;
 
-        switch (p)
+        switch (side)
         {
             case "Left":
                 margin.Left = val;
