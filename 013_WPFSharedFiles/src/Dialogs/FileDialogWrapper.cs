@@ -77,25 +77,24 @@ namespace WPFSharedFiles.Dialogs
 
       public string InitialDirectory
       {
-         // The cast to CommonItemDialog is what exposes InitialDirectory and Title.
-         get => ((CommonItemDialog)FileDialog)?.InitialDirectory;
+         get => FileDialog?.InitialDirectory;
          private set
          {
             if (FileDialog is not null)
             {
-               ((CommonItemDialog)FileDialog).InitialDirectory = value;
+               FileDialog.InitialDirectory = value;
             }
          }
       }
 
       public string Title
       {
-         get => ((CommonItemDialog)FileDialog)?.Title;
+         get => FileDialog?.Title;
          set
          {
             if (FileDialog is not null)
             {
-               ((CommonItemDialog)FileDialog).Title = value;
+               FileDialog.Title = value;
             }
          }
       }
