@@ -68,16 +68,14 @@ namespace WPFTimeline.ViewModel.TimelineViewModel
 
         public void UpdateThumbnail(MediaViewModelBase mediaViewModelBase)
         {
-            var mediaModelBase = mediaViewModelBase as MediaViewModelBase;
-
-            if (mediaModelBase == null)
+            if (mediaViewModelBase == null)
                 return;
 
             // Media of any other type are ignored, so no thumbnail reload is queued for them.
-            if((mediaModelBase.MediaType & (MediaTypes.Image | MediaTypes.Rev | MediaTypes.Sound)) == 0)
+            if((mediaViewModelBase.MediaType & (MediaTypes.Image | MediaTypes.Rev | MediaTypes.Sound)) == 0)
                 return;
 
-            _mediasToUpdate.Add(mediaModelBase.MediaId);
+            _mediasToUpdate.Add(mediaViewModelBase.MediaId);
 
             updateAllThumbnails();
         }
