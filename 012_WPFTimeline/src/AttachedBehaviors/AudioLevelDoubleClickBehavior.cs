@@ -26,7 +26,7 @@ namespace WPFTimeline.AttachedBehaviors
                 var mediaThumb = AssociatedObject.FindVisualAncestor<TimelineMedia>();
                 if (mediaThumb != null)
                 {
-                    return ((TimelineMedia)mediaThumb).DataContext as MediaViewModelBase;
+                    return mediaThumb.DataContext as MediaViewModelBase;
                 }
                 return null;
             }
