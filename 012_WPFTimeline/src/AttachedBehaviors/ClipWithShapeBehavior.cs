@@ -234,7 +234,7 @@ namespace WPFTimeline.AttachedBehaviors
         {
             // Kept in a field so the change callbacks can tell whether the behavior has been
             // attached yet.
-            _attachedElement = AssociatedObject as FrameworkElement;
+            _attachedElement = AssociatedObject;
             _attachedElement.SizeChanged += AttachedElementSizeChanged;
         }
 
