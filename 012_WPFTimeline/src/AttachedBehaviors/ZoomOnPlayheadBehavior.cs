@@ -113,7 +113,7 @@ namespace WPFTimeline.AttachedBehaviors
         /// </summary>
         protected override void OnAttached()
         {
-            ((UIElement)AssociatedObject).LayoutUpdated += OnLayoutUpdated;
+            AssociatedObject.LayoutUpdated += OnLayoutUpdated;
         }
 
         private void OnLayoutUpdated(object sender, EventArgs e)
