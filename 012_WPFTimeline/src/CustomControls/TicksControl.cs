@@ -43,10 +43,10 @@ namespace WPFTimeline.CustomControls
         static TicksControl()
         {
             PixelOffsetProperty = DependencyProperty.Register("PixelOffset", typeof(double), typeof(TicksControl),
-                new PropertyMetadata((Double)0.0, OnPixelOffsetChanged));
+                new PropertyMetadata(0.0, OnPixelOffsetChanged));
 
             PixelsPerFrameProperty = DependencyProperty.Register("PixelsPerFrame", typeof(double), typeof(TicksControl),
-                new PropertyMetadata((Double)0.4, OnPixelsPerFrameChanged));
+                new PropertyMetadata(0.4, OnPixelsPerFrameChanged));
 
             TickBrushProperty = DependencyProperty.Register("TickBrush", typeof(Brush), typeof(TicksControl),
                 new PropertyMetadata(new SolidColorBrush(Colors.White), OnTickBrushChanged));
