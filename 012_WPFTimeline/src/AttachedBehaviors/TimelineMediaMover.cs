@@ -128,8 +128,7 @@ namespace WPFTimeline.AttachedBehaviors
             {
                 // Distance from the host's bottom edge, e.g. host 300 high and mouse Y 120 gives
                 // 180.
-                double retVal = _timelineHost.ActualHeight - MousePosition.Y;
-                return retVal;
+                return _timelineHost.ActualHeight - MousePosition.Y;
             }
         }
         private IMediaListHost RootMedialistHost
