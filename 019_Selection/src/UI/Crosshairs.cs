@@ -39,7 +39,7 @@ public class Crosshairs
 		// absorb all mouse input
 		IsHitTestVisible = false;
 
-		// TFS 7606. Ensures that crosshairs are nice and crisp, since we only use horizontal and
+		// Ensures that crosshairs are nice and crisp, since we only use horizontal and
 		// vertical lines.
 		SnapsToDevicePixels = true;
 		UseLayoutRounding = true;
