@@ -114,26 +114,26 @@ public partial class SelectionPlayhead : ISelectionPlayheadModifier
 
     private void SelectionStartDragStarted(object sender, DragStartedEventArgs e)
     {
-        Point sel = TimelineVisual.GetRelativeMousePosition();
-        _selectionPlayheadLogic.StartDragForSelectionStart(sel);
+        Point pos = TimelineVisual.GetRelativeMousePosition();
+        _selectionPlayheadLogic.StartDragForSelectionStart(pos);
     }
 
     private void SelectionStartThumbDragDelta(object sender, DragDeltaEventArgs e)
     {
-        var sel = TimelineVisual.GetRelativeMousePosition();
-        _selectionPlayheadLogic.ContinueDragForSelectionStart(sel);
+        var pos = TimelineVisual.GetRelativeMousePosition();
+        _selectionPlayheadLogic.ContinueDragForSelectionStart(pos);
     }
 
     private void SelectionEndDragStarted(object sender, DragStartedEventArgs e)
     {
-        Point sel = TimelineVisual.GetRelativeMousePosition();
-        _selectionPlayheadLogic.StartDragForSelectionEnd(sel);
+        Point pos = TimelineVisual.GetRelativeMousePosition();
+        _selectionPlayheadLogic.StartDragForSelectionEnd(pos);
     }
 
     private void SelectionEndThumbDragDelta(object sender, DragDeltaEventArgs e)
     {
-        var sel = TimelineVisual.GetRelativeMousePosition();
-        _selectionPlayheadLogic.ContinueDragForSelectionEnd(sel);
+        var pos = TimelineVisual.GetRelativeMousePosition();
+        _selectionPlayheadLogic.ContinueDragForSelectionEnd(pos);
     }
 
     private void PlayheadDragStarted(object sender, DragStartedEventArgs e)
@@ -148,8 +148,8 @@ public partial class SelectionPlayhead : ISelectionPlayheadModifier
 
     private void PlayheadThumbDragDelta(object sender, DragDeltaEventArgs e)
     {
-        var sel = TimelineVisual.GetRelativeMousePosition();
-        _selectionPlayheadLogic.ContinueDragForPlayhead(sel);
+        var pos = TimelineVisual.GetRelativeMousePosition();
+        _selectionPlayheadLogic.ContinueDragForPlayhead(pos);
 
     }
 
