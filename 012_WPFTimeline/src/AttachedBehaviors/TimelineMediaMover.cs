@@ -336,18 +336,18 @@ namespace WPFTimeline.AttachedBehaviors
 
         private MediaViewModelBase GetValidMediaViewModel()
         {
-            var vb = MediaVMBase;
-            if (vb == null)
+            var mediaVM = MediaVMBase;
+            if (mediaVM == null)
             {
                 Dictionary<Guid, DragParameter> dragParamDict = DragParameterManager.Instance.DragParameterDictionary;
                 // Uses the remembered media only when the drag is not being carried over to a
                 // reloaded view.
                 if (dragParamDict.ContainsKey(_id) && dragParamDict[_id].KeepDraggerRunning == false)
                 {
-                    vb = dragParamDict[_id].MediaBeingDragged;
+                    mediaVM = dragParamDict[_id].MediaBeingDragged;
                 }
             }
-            return vb;
+            return mediaVM;
         }
 
         private void AttachedElementDragCompleted(object sender, DragCompletedEventArgs e)
