@@ -84,11 +84,11 @@ namespace Theming.ThemeActions
             try
             {
                 await _zipFile.ExtractToDirectoryAsync(camthemeFile, temporaryThemeDirectoryName);
-                var tsctheme = _directory.GetFiles(temporaryThemeDirectoryName, "*.tsctheme");
-                foreach (var tsctheme1 in tsctheme)
+                var themeFiles = _directory.GetFiles(temporaryThemeDirectoryName, "*.tsctheme");
+                foreach (var themeFile in themeFiles)
                 {
-                    var theme = _themeSerializer.DeserializeTheme(_file.ReadAllText(tsctheme1));
-                    await ImportThemeAsync(theme, tsctheme1, temporaryThemeDirectoryName, importConflictResolver);
+                    var theme = _themeSerializer.DeserializeTheme(_file.ReadAllText(themeFile));
+                    await ImportThemeAsync(theme, themeFile, temporaryThemeDirectoryName, importConflictResolver);
                 }
             }
             catch
