@@ -44,9 +44,9 @@ namespace WPFCamtasia.MediaBin
             var yOffset = popupSize.Height + 5;
 
             // Negative offsets move the popup left and up, so it sits above its button.
-            var popup = new CustomPopupPlacement(new Point(-xOffset, -yOffset), PopupPrimaryAxis.Vertical);
+            var placement = new CustomPopupPlacement(new Point(-xOffset, -yOffset), PopupPrimaryAxis.Vertical);
 
-            return new[] { popup };
+            return new[] { placement };
         }
     }
 }

@@ -24,9 +24,9 @@ public partial class LibraryImportPopup
         // above.
         var yOffset = popupSize.Height + 5;
 
-        var p = new CustomPopupPlacement(
+        var placement = new CustomPopupPlacement(
             new Point(-xOffset, -yOffset),
             PopupPrimaryAxis.Vertical);
-        return new[] { p };
+        return new[] { placement };
     }
 }

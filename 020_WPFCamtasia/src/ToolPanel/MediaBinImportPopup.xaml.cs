@@ -24,8 +24,8 @@ namespace WPFCamtasia.ToolPanel
             // -105.
             var placementY = popupSize.Height + padding;
 
-            var ttplc1 = new CustomPopupPlacement(new Point(-placementX, -placementY), PopupPrimaryAxis.Vertical);
-            return new[] { ttplc1 };
+            var placement = new CustomPopupPlacement(new Point(-placementX, -placementY), PopupPrimaryAxis.Vertical);
+            return new[] { placement };
         }
 
     }
