@@ -151,10 +151,10 @@ namespace WPFCamtasia.MediaBin
         {
             // These start empty. A null from FirstOrDefault (no spec or no matching file) is
             // treated the same by the IsNullOrEmpty checks below.
-            string filePath1 = string.Empty;
-            string filePath2 = string.Empty;
-            string filePath3 = string.Empty;
-            string filePath4 = string.Empty;
+            string screenFilePath = string.Empty;
+            string activeSpeakerFilePath = string.Empty;
+            string screenWithCameraFilePath = string.Empty;
+            string screenWithGalleryViewFilePath = string.Empty;
 
             // The prefixes end in " |", so "shared_screen |" cannot match a
             // "shared_screen_with_speaker_view |" spec.
@@ -169,49 +169,49 @@ namespace WPFCamtasia.MediaBin
                 // matched case-insensitively, because the files now live in the new import folder
                 // under their original names.
                 string screenFileName = Path.GetFileName(sharedScreenSpec.Split('|')[1].Trim());
-                filePath1 = zoomImportFilePaths.FirstOrDefault(zifp => Path.GetFileName(zifp).Equals(screenFileName, StringComparison.CurrentCultureIgnoreCase));
+                screenFilePath = zoomImportFilePaths.FirstOrDefault(zifp => Path.GetFileName(zifp).Equals(screenFileName, StringComparison.CurrentCultureIgnoreCase));
             }
 
             if (!string.IsNullOrEmpty(activeSpeakerSpec))
             {
                 string activeSpeakerFileName = Path.GetFileName(activeSpeakerSpec.Split('|')[1].Trim());
-                filePath2 = zoomImportFilePaths.FirstOrDefault(zifp => Path.GetFileName(zifp).Equals(activeSpeakerFileName, StringComparison.CurrentCultureIgnoreCase));
+                activeSpeakerFilePath = zoomImportFilePaths.FirstOrDefault(zifp => Path.GetFileName(zifp).Equals(activeSpeakerFileName, StringComparison.CurrentCultureIgnoreCase));
             }
 
             if (!string.IsNullOrEmpty(sharedScreenWithActiveSpeakerSpec))
             {
                 string screenWithCameraFileName = Path.GetFileName(sharedScreenWithActiveSpeakerSpec.Split('|')[1].Trim());
-                filePath3 = zoomImportFilePaths.FirstOrDefault(zifp => Path.GetFileName(zifp).Equals(screenWithCameraFileName, StringComparison.CurrentCultureIgnoreCase));
+                screenWithCameraFilePath = zoomImportFilePaths.FirstOrDefault(zifp => Path.GetFileName(zifp).Equals(screenWithCameraFileName, StringComparison.CurrentCultureIgnoreCase));
             }
 
             if (!string.IsNullOrEmpty(sharedScreenWithGalleryViewSpec))
             {
                 string screenWithGalleryViewFileName = Path.GetFileName(sharedScreenWithGalleryViewSpec.Split('|')[1].Trim());
-                filePath4 = zoomImportFilePaths.FirstOrDefault(zifp => Path.GetFileName(zifp).Equals(screenWithGalleryViewFileName, StringComparison.CurrentCultureIgnoreCase));
+                screenWithGalleryViewFilePath = zoomImportFilePaths.FirstOrDefault(zifp => Path.GetFileName(zifp).Equals(screenWithGalleryViewFileName, StringComparison.CurrentCultureIgnoreCase));
             }
 
             // Priority: a separate screen and speaker pair goes as two files, then the
             // screen-with-speaker view, then the gallery view, then a lone screen or speaker file.
             // If nothing matched, nothing is launched.
-            if (!string.IsNullOrEmpty(filePath1) && !string.IsNullOrEmpty(filePath2))
+            if (!string.IsNullOrEmpty(screenFilePath) && !string.IsNullOrEmpty(activeSpeakerFilePath))
             {
-                _bridgeLauncher.LaunchForMultiFiles(BridgeInitiatorId.Zoom, filePath1, filePath2);
+                _bridgeLauncher.LaunchForMultiFiles(BridgeInitiatorId.Zoom, screenFilePath, activeSpeakerFilePath);
             }
-            else if (!string.IsNullOrEmpty(filePath3))
+            else if (!string.IsNullOrEmpty(screenWithCameraFilePath))
             {
-                _bridgeLauncher.Launch(BridgeInitiatorId.Zoom, filePath3);
+                _bridgeLauncher.Launch(BridgeInitiatorId.Zoom, screenWithCameraFilePath);
             }
-            else if (!string.IsNullOrEmpty(filePath4))
+            else if (!string.IsNullOrEmpty(screenWithGalleryViewFilePath))
             {
-                _bridgeLauncher.Launch(BridgeInitiatorId.Zoom, filePath4);
+                _bridgeLauncher.Launch(BridgeInitiatorId.Zoom, screenWithGalleryViewFilePath);
             }
-            else if (!string.IsNullOrEmpty(filePath1))
+            else if (!string.IsNullOrEmpty(screenFilePath))
             {
-                _bridgeLauncher.Launch(BridgeInitiatorId.Zoom, filePath1);
+                _bridgeLauncher.Launch(BridgeInitiatorId.Zoom, screenFilePath);
             }
-            else if (!string.IsNullOrEmpty(filePath2))
+            else if (!string.IsNullOrEmpty(activeSpeakerFilePath))
             {
-                _bridgeLauncher.Launch(BridgeInitiatorId.Zoom, filePath2);
+                _bridgeLauncher.Launch(BridgeInitiatorId.Zoom, activeSpeakerFilePath);
             }
         }
 
