@@ -329,8 +329,7 @@ namespace WPFCamtasia
         /// </summary>
         private double GetTitleBarControlWidth()
         {
-            var titleBarControlWidth = MainMenuElement.ActualWidth * 2 + WindowTitle.ActualWidth + RecoveryTitle.ActualWidth;
-            return titleBarControlWidth;
+            return MainMenuElement.ActualWidth * 2 + WindowTitle.ActualWidth + RecoveryTitle.ActualWidth;
         }
 
         protected override void OnRenderSizeChanged(SizeChangedInfo sizeInfo)

@@ -59,14 +59,13 @@ namespace WPFCamtasia.Preferences
         /// </summary>
         public PreferencesPartnersProperties PartnersChoicesFromUI()
         {
-            PreferencesPartnersProperties props = new PreferencesPartnersProperties
+            return new PreferencesPartnersProperties
             {
                 PowerPointPromptAfterRecording = PowerPointPromptAfterRecording,
                 PowerPointSlideNotesImportChoice = PowerPointSlideNotesImportChoice,
                 MobileSharingConnectionName = MobileSharingConnectionName,
                 MobileSharingTempDirectory = MobileSharingTempDirectory,
             };
-            return props;
         }
 
         private void ToggleAllowMobileSharing(bool allow)

@@ -114,7 +114,7 @@ namespace WPFCamtasia.Preferences
         public PreferencesProgramProperties ProgramChoicesFromUI()
         {
 
-            PreferencesProgramProperties props = new PreferencesProgramProperties
+            return new PreferencesProgramProperties
             {
                 TransitionFullOverlap = TransitionFullOverlap,
                 AutoApplySmartFocus = AutoApplySmartFocus,
@@ -130,7 +130,6 @@ namespace WPFCamtasia.Preferences
                 ShowTimelineCursorIndicators = ShowTimelineCursorIndicators,
                 ApplicationThemeIndex = ApplicationThemeIndex,
             };
-            return props;
         }
 
         private void UsageDataMoreInfo()

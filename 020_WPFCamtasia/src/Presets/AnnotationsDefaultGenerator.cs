@@ -96,9 +96,7 @@ namespace WPFCamtasia.Presets
 			var fileNamesToCheck = GetFileNamesFromAnnotationData(annotationsToCheck);
 			// Only missing files matter here. Extra or outdated files in the destination do not
 			// trigger a category restore.
-			var shouldRestoreCategory = AreFileNamesMissingFromDefaultDirectory(fileNamesToCheck);
-
-			return shouldRestoreCategory;
+			return AreFileNamesMissingFromDefaultDirectory(fileNamesToCheck);
 		}
 
 		public void GenerateCalloutCategory(CalloutCategory category)

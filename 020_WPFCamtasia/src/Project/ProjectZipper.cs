@@ -77,9 +77,7 @@ namespace WPFCamtasia.Project
         private string GetDestinationProjectFullPath(string folder, string destinationFileName, string extension)
         {
             string projectName = NeverTranslateClass.NeverTranslate(Path.GetFileNameWithoutExtension(destinationFileName) + extension);
-            string zippedProjectFullName = Path.Combine(folder, projectName);
-
-            return zippedProjectFullName;
+            return Path.Combine(folder, projectName);
         }
 
         /// <summary>

@@ -45,7 +45,7 @@ public class TemplateManagerViewModelFactory : ITemplateManagerViewModelFactory
     /// </summary>
     public TemplateManagerViewModel Create()
     {
-        var viewModel = new TemplateManagerViewModel(
+        return new TemplateManagerViewModel(
             _urlLauncherGate,
             _templateModifier,
             _reusableDialogWrapper,
@@ -53,7 +53,5 @@ public class TemplateManagerViewModelFactory : ITemplateManagerViewModelFactory
             _templatePopulator,
             _projectImporter,
             _projectExporter);
-
-        return viewModel;
     }
 }

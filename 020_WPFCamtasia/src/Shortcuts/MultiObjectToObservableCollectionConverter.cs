@@ -29,8 +29,7 @@ namespace WPFCamtasia.Shortcuts
         public object[] ConvertBack(object value, Type[] targetTypes, object parameter, CultureInfo culture)
         {
             // A value that is not an ObservableCollection<T>, including null, throws here.
-            var values = (value as ObservableCollection<T>).ToArray();
-            return values;
+            return (value as ObservableCollection<T>).ToArray();
         }
 
         public MultiObjectToObservableCollectionConverter(Type typeArgument)

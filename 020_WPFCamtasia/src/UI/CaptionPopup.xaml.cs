@@ -71,7 +71,7 @@ namespace WPFCamtasia.UI
                 }
             }
 
-            var placements = new[]
+            return new[]
             {
                                   new CustomPopupPlacement
                                       {
@@ -79,7 +79,6 @@ namespace WPFCamtasia.UI
                                           PrimaryAxis = PopupPrimaryAxis.Vertical
                                       }
                               };
-            return placements;
         }
     }
 }
