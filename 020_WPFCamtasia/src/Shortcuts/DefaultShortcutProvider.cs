@@ -38,7 +38,7 @@ namespace WPFCamtasia.Shortcuts
 
         public Dictionary<ShortcutCommandID, ShortcutDataEntry> GetDefaultShortcuts()
         {
-            var temp = new Dictionary<ShortcutCommandID, ShortcutDataEntry>();
+            var defaultShortcuts = new Dictionary<ShortcutCommandID, ShortcutDataEntry>();
 
             foreach (var item in GetDefaultInputBindings())
             {
@@ -46,14 +46,14 @@ namespace WPFCamtasia.Shortcuts
 
                 // Indexer assignment means a duplicate ID keeps the last binding instead of
                 // throwing.
-                temp[camtasiaKeyBinding.ID] = new ShortcutDataEntry()
+                defaultShortcuts[camtasiaKeyBinding.ID] = new ShortcutDataEntry()
                 {
                     ID = camtasiaKeyBinding.ID,
                     Key = camtasiaKeyBinding.Key,
                     Modifiers = camtasiaKeyBinding.Modifiers
                 };
             }
-            return temp;
+            return defaultShortcuts;
         }
     }
 }
