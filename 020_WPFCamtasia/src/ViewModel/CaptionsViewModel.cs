@@ -316,12 +316,12 @@ namespace WPFCamtasia.ViewModel
 		{
 			// At most one caption is expected per keyframe id. The first match is returned, and
 			// null when there is none.
-			IEnumerable<CaptionViewModel> enumerable = CaptionList.Where((CaptionViewModel x) => x.CaptionKeyframeId == keyframeId);
-			if (enumerable == null || !enumerable.Any())
+			IEnumerable<CaptionViewModel> matchingCaptions = CaptionList.Where((CaptionViewModel x) => x.CaptionKeyframeId == keyframeId);
+			if (matchingCaptions == null || !matchingCaptions.Any())
 			{
 				return null;
 			}
-			return enumerable.FirstOrDefault();
+			return matchingCaptions.FirstOrDefault();
 		}
 
 		public LoopState CurrentLoopState
