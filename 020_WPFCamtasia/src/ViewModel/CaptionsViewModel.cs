@@ -387,21 +387,21 @@ namespace WPFCamtasia.ViewModel
 				}
 				// The previous caption loses focus and selection before the field changes, so only
 				// one caption view has IsSelected true at a time.
-				CaptionViewModel selectedCaption = _selectedCaption;
-				if (selectedCaption != null)
+				CaptionViewModel previousCaption = _selectedCaption;
+				if (previousCaption != null)
 				{
-					selectedCaption.FocusRichText = false;
-					CaptionViewModel selectedCaption2 = _selectedCaption;
-					if (selectedCaption2 != null)
+					previousCaption.FocusRichText = false;
+					CaptionViewModel captionToDeselect = _selectedCaption;
+					if (captionToDeselect != null)
 					{
-						selectedCaption2.IsSelected = false;
+						captionToDeselect.IsSelected = false;
 					}
 				}
 				_selectedCaption = value;
-				CaptionViewModel selectedCaption3 = _selectedCaption;
-				if (selectedCaption3 != null)
+				CaptionViewModel newCaption = _selectedCaption;
+				if (newCaption != null)
 				{
-					selectedCaption3.IsSelected = true;
+					newCaption.IsSelected = true;
 				}
 				OnPropertyChanged("SelectedCaption");
 				OnPropertyChanged("ShowCaptionPopup");
@@ -429,16 +429,16 @@ namespace WPFCamtasia.ViewModel
 			{
 				// Exactly one caption carries AddAfter = true. The old one is cleared before the
 				// new one is set, and a null value clears all of them.
-				CaptionViewModel addAfterCaption = _addAfterCaption;
-				if (addAfterCaption != null)
+				CaptionViewModel previousAddAfterCaption = _addAfterCaption;
+				if (previousAddAfterCaption != null)
 				{
-					addAfterCaption.AddAfter = false;
+					previousAddAfterCaption.AddAfter = false;
 				}
 				_addAfterCaption = value;
-				CaptionViewModel addAfterCaption2 = _addAfterCaption;
-				if (addAfterCaption2 != null)
+				CaptionViewModel newAddAfterCaption = _addAfterCaption;
+				if (newAddAfterCaption != null)
 				{
-					addAfterCaption2.AddAfter = true;
+					newAddAfterCaption.AddAfter = true;
 				}
 				OnPropertyChanged("AddAfterCaption");
 				OnPropertyChanged("HasAddAfterCaption");
