@@ -294,9 +294,9 @@ namespace WPFCamtasia
         private void ResizeCanvasAterStartupTasks()
         {
             //this is needed to make sure the Canvas gets redrawn after startup so that scenic loads properly            
-            var renderSize = CanvasBorder.ActualWidth;
+            var actualWidth = CanvasBorder.ActualWidth;
             var actualHeight = CanvasBorder.ActualHeight;
-            int width = checked((int)(Math.Ceiling(renderSize)));
+            int width = checked((int)(Math.Ceiling(actualWidth)));
             int height = checked((int)(Math.Ceiling(actualHeight)));
             ViewModel.CanvasVM.ResizeCanvasObject(width, height);
             ViewModel.CanvasVM.SetMainWindowCanvasHostSize(width, height);
