@@ -64,9 +64,9 @@ namespace WPFCamtasia.UI
 
         public ShortcutCommandID ID { get; set; }
 
-        private static object OnCoerceValue(DependencyObject d, object obj)
+        private static object OnCoerceValue(DependencyObject d, object baseValue)
         {
-            if (obj is ICommand command &&
+            if (baseValue is ICommand command &&
                 command != ApplicationCommands.NotACommand)
             {
                 return new RelayCommand<object>(p =>
@@ -78,7 +78,7 @@ namespace WPFCamtasia.UI
                 }, p => (d as CamtasiaKeyBinding).CanExecuteCommand(command, p));
             }
 
-            return obj;
+            return baseValue;
         }
 
         /// <summary>
