@@ -79,7 +79,7 @@ namespace WPFCamtasia
         /// <summary>
         /// Returns true if any still-unset dimension was pinned to its minimum in this pass.
         /// </summary>
-        private bool AdjustToMinimums(double scale, Dimension[] dimensionsToConstrain, Dimension[] newDimensions, ref int totalMinimumGaps, ref int totalMinimumAdjustments)
+        private bool AdjustToMinimums(double scale, Dimension[] dimensionsToConstrain, Dimension[] newDimensions, ref int totalMinimumAdjustments, ref int totalMinimumGaps)
         {
             bool foundMinimum = false;
             for (int i = 0; i < dimensionsToConstrain.Length; i++)
@@ -95,8 +95,8 @@ namespace WPFCamtasia
                         // before we get to the last element (unless it is also a minimum, in which case we don't need to worry).  By removing the gaps we have incurred at this time,
                         // the remainder will cover them later as we operate in the loop and we don't have to worry about how elements are lining up.
                         newDimensions[i] = new Dimension(d.MinimumSize, d.MinimumSize, d.IsFixedSize);
-                        totalMinimumGaps += d.CurrentSize;
-                        totalMinimumAdjustments += d.MinimumSize;
+                        totalMinimumAdjustments += d.CurrentSize;
+                        totalMinimumGaps += d.MinimumSize;
                         foundMinimum = true;
                     }
                 }
