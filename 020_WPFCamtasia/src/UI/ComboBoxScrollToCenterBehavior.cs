@@ -40,7 +40,7 @@ namespace WPFCamtasia.UI
                 // Half the number of items shown in the dropdown.
                 var numberOfItemsShown = ((int)AssociatedObject.MaxDropDownHeight / (int)ItemHeight) / 2;
                 // Index of the item that should be at the top of the list box view.
-                var itemToBringIntoView = Math.Max(((int)AssociatedObject.SelectedIndex - numberOfItemsShown), 0);
+                var itemToBringIntoView = Math.Max((AssociatedObject.SelectedIndex - numberOfItemsShown), 0);
                 // With a max height of 200 and items 20 high, 5 items sit above the selection, so
                 // selecting index 8 brings index 3 into view; index 2 clamps to 0.
                 if (AssociatedObject.ItemContainerGenerator.ContainerFromIndex(itemToBringIntoView) is ComboBoxItem comboBoxItem)
