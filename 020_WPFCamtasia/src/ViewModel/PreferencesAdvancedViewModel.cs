@@ -144,7 +144,7 @@ namespace WPFCamtasia.ViewModel
             int allTipsEnabled = _EditorInterop.GetNativeConfigIntValue(NativeConfigType.TipsEnabled);
             // The native value is three-way: int.MaxValue means every tip is on, 0 means every tip
             // is off, and any other value is a mixed set, which maps to null.
-            bool? regular = allTipsEnabled == NATIVE_TIPS_ALL_ENABLED ? true : (bool?)(allTipsEnabled == 0 ? false : (bool?)null);
+            bool? regular = allTipsEnabled == NATIVE_TIPS_ALL_ENABLED ? true : (allTipsEnabled == 0 ? false : (bool?)null);
 
             TipsEnabled enable = _ManagedConfig.GeneralConfig.GetTipsEnabled();
             // A definite true or false is returned only when the native value and the managed
