@@ -84,11 +84,10 @@ namespace WPFCamtasia.Project
 
 
                 // Waiting for idle lets dispatcher work queued by the open run before rendering is
-                // marked Ready. The cast on the next line requires the interop object to implement
-                // IWPFRenderingStateProvider.
+                // marked Ready.
                 await _dispatcherService.WaitForApplicationIdleAsync();
 
-                ((IWPFRenderingStateProvider)_editorInterop).SetWPFRenderingState(WPFRenderingState.Ready);
+                _editorInterop.SetWPFRenderingState(WPFRenderingState.Ready);
             }
             catch (Exception)
             {

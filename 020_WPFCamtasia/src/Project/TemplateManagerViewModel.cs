@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Collections.ObjectModel;
 using System.Windows.Input;
-using Prism.Commands;
 using WPFCommonFiles;
 using WPFCommonFiles.DataTypes;
 using WPFCommonFiles.Interfaces;
@@ -109,7 +108,7 @@ public class TemplateManagerViewModel : ReusableDialogViewModel
             SelectedTemplate = Templates.FirstOrDefault();
         }
 
-        ((DelegateCommandBase)PrimaryButtonCommand).RaiseCanExecuteChanged();
+        PrimaryButtonCommand.RaiseCanExecuteChanged();
         // HasTemplates has no setter, so the view must be told here that the count may have
         // changed.
         OnPropertyChanged("HasTemplates");
@@ -151,7 +150,7 @@ public class TemplateManagerViewModel : ReusableDialogViewModel
             {
                 UpdateSelectedTemplate();
 
-                ((DelegateCommandBase)PrimaryButtonCommand).RaiseCanExecuteChanged();
+                PrimaryButtonCommand.RaiseCanExecuteChanged();
             }
         }
     }
@@ -231,7 +230,7 @@ public class TemplateManagerViewModel : ReusableDialogViewModel
             // TemplatesUpdated.
             _templateModifier.DeleteTemplate(SelectedTemplate.TemplateProjectFilePath);
 
-            ((DelegateCommandBase)PrimaryButtonCommand).RaiseCanExecuteChanged();
+            PrimaryButtonCommand.RaiseCanExecuteChanged();
         }
         catch
         {

@@ -135,7 +135,7 @@ namespace WPFCamtasia.Recorder
       //Minimize Canvas if it is detached
       _canvasMediator.RequestMinimizeDetachedCanvas();
 
-      if (((IPreviewWindowManager)_previewWindowManager).IsPreviewing)
+      if (_previewWindowManager.IsPreviewing)
       {
         _previewWindowManager.MinimizePreview();
       }

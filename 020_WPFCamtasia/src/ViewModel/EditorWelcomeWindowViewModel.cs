@@ -105,7 +105,7 @@ namespace WPFCamtasia.ViewModel
 
             WelcomeWindowViewService = new WelcomeWindow{ViewModel = this, Owner = System.Windows.Application.Current.MainWindow, WindowStartupLocation = System.Windows.WindowStartupLocation.CenterOwner}; 
             // Hands the extension context the same view service and sets its close action to null.
-            var welcomeContext = ((ObsaDex.ExtensibilityFramework.IAppContextProvider)CamtasiaContextList.Instance).GetContext<IWelcomeWindowAppContext>();
+            var welcomeContext = CamtasiaContextList.Instance.GetContext<IWelcomeWindowAppContext>();
             welcomeContext.SetWelcomeWindowViewService(WelcomeWindowViewService);
             welcomeContext.SetCloseAction(null);
             // Must follow the service assignment, because UpdateTutorialsPageAvailable calls
