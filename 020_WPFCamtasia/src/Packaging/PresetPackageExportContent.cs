@@ -63,11 +63,11 @@ namespace WPFCamtasia.Packaging
 
         private async Task PackagePresetsAsync(string destination, IProgress<double> progress)
         {
-            string toolsFolderName = Path.Combine(destination, PackagingDefines.ToolsFolderName);
-            _directory.CreateDirectory(toolsFolderName);
+            string toolsFolderPath = Path.Combine(destination, PackagingDefines.ToolsFolderName);
+            _directory.CreateDirectory(toolsFolderPath);
 
             // The exporter writes every preset into the folder. There is no per-preset selection.
-            await _presetExporter.ExportAsync(toolsFolderName);
+            await _presetExporter.ExportAsync(toolsFolderPath);
 
             // Progress jumps straight to 100 once the export completes, because no partial
             // progress is reported.

@@ -68,12 +68,12 @@ namespace WPFCamtasia.Packaging
 
         private async Task ExportShortcutsAsync(string destination, IProgress<double> progress)
         {
-            string shortcutsFolderName = Path.Combine(destination, PackagingDefines.ShortcutsFolderName);
-            _directory.CreateDirectory(shortcutsFolderName);
+            string shortcutsFolderPath = Path.Combine(destination, PackagingDefines.ShortcutsFolderName);
+            _directory.CreateDirectory(shortcutsFolderPath);
 
             // Writes a single file with a localized default name plus ".camshortcuts" inside the
             // Shortcuts folder.
-            string shortcutsPath = Path.Combine(shortcutsFolderName, Resources.IDS_Export_Shortcuts_Default_Name + ".camshortcuts");
+            string shortcutsPath = Path.Combine(shortcutsFolderPath, Resources.IDS_Export_Shortcuts_Default_Name + ".camshortcuts");
             await _shortcutBroker.ExportCurrentShortcutsAsync(shortcutsPath);
 
             progress?.Report(ProgressValueMaximum);

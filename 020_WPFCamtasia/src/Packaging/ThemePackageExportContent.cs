@@ -65,13 +65,13 @@ namespace WPFCamtasia.Packaging
 
         public void AddPackageExportWorkForContent(string destination, IAsynchronousWorker asynchronousWorker)
         {
-            string themesFolderName = Path.Combine(destination, PackagingDefines.ThemesFolderName);
+            string themesFolderPath = Path.Combine(destination, PackagingDefines.ThemesFolderName);
 
             // The folder is created only when at least one theme is selected, so an empty
             // selection leaves no empty folder.
             if (AvailablePackageContentViewModel.SelectedContentCount > 0)
             {
-                _directory.CreateDirectory(themesFolderName);
+                _directory.CreateDirectory(themesFolderPath);
             }
             List<string> alreadyCreatedFileNames = new List<string>();
             foreach (PackageContentData contentData in
@@ -90,9 +90,9 @@ namespace WPFCamtasia.Packaging
                     // collection tracks names already used in this export.
                     themeName = UniqueNameFromCollectionGenerator.GetUniqueName(themeName, alreadyCreatedFileNames);
                     alreadyCreatedFileNames.Add(themeName);
-                    string themeFileName = Path.Combine(themesFolderName, themeName + ".camtheme");
+                    string themeFilePath = Path.Combine(themesFolderPath, themeName + ".camtheme");
                     asynchronousWorker.AddWork(() => 
-                        _themeExporter.ExportAsync(new List<ITheme> { theme.Copy() }, themeFileName, asynchronousWorker.Progress), 
+                        _themeExporter.ExportAsync(new List<ITheme> { theme.Copy() }, themeFilePath, asynchronousWorker.Progress), 
                         theme.Name);
                 }
             }
