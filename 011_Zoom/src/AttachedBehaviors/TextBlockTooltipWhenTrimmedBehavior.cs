@@ -75,8 +75,8 @@ namespace Zoom.AttachedBehaviors
         private static void OnTextToWatchChanged(object sender, DependencyPropertyChangedEventArgs e)
         {
             // Re-evaluate 'tooltip' physical size, when 'TextToWatch' property is updated
-            TextBlockTooltipWhenTrimmedBehavior disablersDisabler = (TextBlockTooltipWhenTrimmedBehavior)sender;
-            disablersDisabler.SetOrClearTooltip();
+            TextBlockTooltipWhenTrimmedBehavior behavior = (TextBlockTooltipWhenTrimmedBehavior)sender;
+            behavior.SetOrClearTooltip();
         }
 
         /// <summary>
