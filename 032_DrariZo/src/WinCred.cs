@@ -31,8 +31,7 @@ namespace DrariZo
         private static extern bool CredDelete(string target, CredentialType type, int flags);
         public bool CredDelete(string name)
         {
-            bool ret = CredDelete(name, CredentialType.CRED_TYPE_GENERIC, 0);
-            return ret;
+            return CredDelete(name, CredentialType.CRED_TYPE_GENERIC, 0);
         }
 
         /// <summary>
