@@ -16,8 +16,7 @@ namespace PluginCommon.Converters
             // Carriage returns are dropped so each line break counts as one character; "ab\r\ncd"
             // with a limit of 10 gives 5.
             converted = converted.Replace("\r", ""); // Account for the added new-line char from multi-lined textboxes
-            var charRemainder = (int) parameter - converted.Length;
-            return charRemainder;
+            return (int) parameter - converted.Length;
         }
 
         public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
