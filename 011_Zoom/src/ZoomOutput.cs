@@ -60,8 +60,7 @@ namespace Zoom {
 		private OutputResultInfo Output(IEnumerable<FileMetadata> files,
 			IOutputListener listener, CancellationToken cancelToken) {
 			try {
-				OutputResultInfo res = default;
-				return res;
+				return default;
 			} catch(Exception e) {
 				return FailedResult(PluginResources.ErrorGeneral + " " + e.Message);
 			}
