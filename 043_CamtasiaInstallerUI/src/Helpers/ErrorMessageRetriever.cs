@@ -169,7 +169,7 @@ public class ErrorMessageRetriever
     {
         // Only the low four bits carry the button set. For example, 0x24 & 15 gives 4, which is
         // YesNo. Values with no matching enum member fall back to OK.
-        var buttons = (MessageBoxButtons)((int)uiHint & 15);
+        var buttons = (MessageBoxButtons)(uiHint & 15);
         return !Enum.IsDefined(typeof(MessageBoxButtons), buttons) ? MessageBoxButtons.OK : buttons;
     }
 
