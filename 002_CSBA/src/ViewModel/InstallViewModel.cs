@@ -42,8 +42,8 @@ namespace CSBA.ViewModel
                 if (drvInfo.AvailableFreeSpace < lRequiredFreeSpace)
                 {
                     // Both values are rounded down to whole MB for the message.
-                    Int64 lRequiredMB = (Int64)(lRequiredFreeSpace / 1024 / 1024);
-                    Int64 lRemainMB = (Int64)(drvInfo.AvailableFreeSpace / 1024 / 1024);
+                    Int64 lRequiredMB = lRequiredFreeSpace / 1024 / 1024;
+                    Int64 lRemainMB = drvInfo.AvailableFreeSpace / 1024 / 1024;
                     ErrorMsgWindow errorWindow = new ErrorMsgWindow(string.Format(Resources.InstallDialog_NotEnoughDiskSpace,
                         lRequiredMB.ToString(), lRemainMB.ToString()));
                     errorWindow.ShowDialog();
