@@ -102,7 +102,7 @@ namespace CamtasiaInstallerUI.ViewModel
                 this._bootstrapper.SetShouldRestartOnExit(shouldRestart);
             }
 
-            /* Bug#148894 Only launch Camtasia if the no reboot is required and the user has checked the "launch Camtasia" checkbox during the install session*/
+            /* Only launch Camtasia if the no reboot is required and the user has checked the "launch Camtasia" checkbox during the install session*/
             if (!this._bootstrapper.RequiresRestart() && this._bootstrapper.GetStartCamtasia() && string.Compare(this._bootstrapper.GetBootstrapperInternalState(), "Install") == 0)
             {
                 this.launchCamtasia();
