@@ -70,20 +70,20 @@ namespace CamtasiaInstallerUI.ViewModel
 
             set
             {
-                double t_value = value;
+                double newProgress = value;
                 // Unless UseActualValue is set, progress never goes backwards. A lower value
                 // becomes the current value plus 0.001, so 40 followed by 20 gives 40.001.
-                if (t_value < _currentProgress && !this.UseActualValue)
-                    t_value = _currentProgress + 0.001;
+                if (newProgress < _currentProgress && !this.UseActualValue)
+                    newProgress = _currentProgress + 0.001;
 
                 // The result is always kept within 0 to 100.
-                t_value = Clamp(0.0, ref t_value, 100.0);
+                newProgress = Clamp(0.0, ref newProgress, 100.0);
 
-                if (_currentProgress == t_value)
+                if (_currentProgress == newProgress)
                 {
                     return;
                 }
-                _currentProgress = t_value;
+                _currentProgress = newProgress;
                 OnPropertyChanged(nameof(CurrentProgress));
             }
         }
@@ -154,19 +154,19 @@ namespace CamtasiaInstallerUI.ViewModel
                 return;
             }
 
-            double t_increment = this.CurrentProgress + _fakeProgressStepAmount;
+            double nextProgress = this.CurrentProgress + _fakeProgressStepAmount;
             // The last step is trimmed to exactly the cap, and the timer is released in that same
             // tick.
-            if (t_increment >= _maxFakeProgress)
+            if (nextProgress >= _maxFakeProgress)
             {
-                t_increment = _maxFakeProgress;
+                nextProgress = _maxFakeProgress;
 
                 _fakeProgressTimer.Stop();
                 _fakeProgressTimer.Elapsed -= this.FakeProgressTimer_Elapsed;
                 this._fakeProgressTimer = null;
             }
 
-            this.CurrentProgress = t_increment;
+            this.CurrentProgress = nextProgress;
         }
     }
 }
