@@ -14,7 +14,7 @@ public class HttpClientDownloadWrapper : IHttpClientDownloadWrapper, IDisposable
     /// The value is in bytes: 80 * 1024 = 81920, so about 80 KB, used for both the file buffer and
     /// the read buffer.
     /// </summary>
-    private const int BufferSizeKB = 80 * 1024;
+    private const int BufferSize = 80 * 1024;
     private readonly DispatcherTimer _progressReportTimer;
     private readonly TimeSpan _idleTimeOut;
     private readonly HttpClient _httpClient;
@@ -166,7 +166,7 @@ public class HttpClientDownloadWrapper : IHttpClientDownloadWrapper, IDisposable
             FileMode.Create,
             FileAccess.Write,
             FileShare.None,
-            BufferSizeKB,
+            BufferSize,
             useAsync: true);
 
         await CopyContentToStreamAsync(response, fileStream, cancellationToken);
@@ -178,7 +178,7 @@ public class HttpClientDownloadWrapper : IHttpClientDownloadWrapper, IDisposable
         CancellationToken cancellationToken)
     {
         using Stream contentStream = await response.Content.ReadAsStreamAsync(cancellationToken);
-        var buffer = new byte[BufferSizeKB]; // 80 KB default
+        var buffer = new byte[BufferSize]; // 80 KB default
         long totalBytesReceived = 0;
         int bytesRead;
 
