@@ -630,13 +630,13 @@ namespace DrariZo
             return downloadedOK;
         }
 
-        private void downloader_ProgressChanged(IDownloadProgress obj)
+        private void downloader_ProgressChanged(IDownloadProgress progress)
         {
             // Percent is bytes times 100 over the total; for example 5,000,000 of 20,000,000 bytes
             // gives 25. A total of zero or less skips reporting.
             if (_progress != null && _fileBytesTotal > 0)
             {
-                _progress.SetProgress((obj.BytesDownloaded * 100) / _fileBytesTotal);
+                _progress.SetProgress((progress.BytesDownloaded * 100) / _fileBytesTotal);
             }
 
             CheckCancel();
@@ -652,11 +652,11 @@ namespace DrariZo
             return _error;
         }
 
-        protected void Upload_ProgressChanged(IUploadProgress obj)
+        protected void Upload_ProgressChanged(IUploadProgress progress)
         {
             if (_progress != null && _fileBytesTotal > 0)
             {
-                _progress.SetProgress((obj.BytesSent * 100) / _fileBytesTotal);
+                _progress.SetProgress((progress.BytesSent * 100) / _fileBytesTotal);
             }
 
             CheckCancel();
@@ -666,11 +666,11 @@ namespace DrariZo
         /// Runs when the upload completes, so the upload link only holds a value after a successful
         /// upload.
         /// </summary>
-        protected void Upload_Response_Received(Google.Apis.Drive.v2.Data.File obj)
+        protected void Upload_Response_Received(Google.Apis.Drive.v2.Data.File file)
         {
-            _uploadURL = obj.AlternateLink;
+            _uploadURL = file.AlternateLink;
 
-            SetPermission(obj.Id, _filePermission);
+            SetPermission(file.Id, _filePermission);
         }
 
         bool SetPermission(string strID, GoogleDrivePrivacySetting eFilePermission)
