@@ -70,9 +70,7 @@ namespace ObsaDex.MobileConnect.HttpServer.Controllers
 		{
 			var serverEventListener = _dependencyResolver.Resolve<IServerEventListener>();
 
-			var controller = new HandshakeController(serverEventListener);
-
-			return controller;
+			return new HandshakeController(serverEventListener);
 		}
 
 		private InfoController CreateInfoController()
