@@ -188,7 +188,7 @@ namespace CamtasiaInstallerUI
             if (!SetApplicationCulture())
             {
                 // The Culture is only set if a supported language was found, if Null returned then it was not supported and the setup should exit.
-                Quit(0);
+                Quit((int)ErrorCode.ERROR_SUCCESS);
                 return;
             }
 
@@ -548,7 +548,7 @@ namespace CamtasiaInstallerUI
                     }
                     else
                     {
-                        Quit(0);
+                        Quit((int)ErrorCode.ERROR_SUCCESS);
                     }
                 }
             }
@@ -694,7 +694,7 @@ namespace CamtasiaInstallerUI
             }
             else
             {
-                Quit(0);
+                Quit((int)ErrorCode.ERROR_SUCCESS);
             }
 
             base.OnPlanComplete(args);
