@@ -670,7 +670,7 @@ namespace CSBA
             }
             else
             {
-                Engine.Quit(0);
+                Engine.Quit((int)ErrorCode.ERROR_SUCCESS);
             }
             base.OnPlanComplete(args);
         }
@@ -792,7 +792,7 @@ namespace CSBA
 
         private void OnWindowClosed(object sender, EventArgs e)
         {
-            Engine.Quit(0);
+            Engine.Quit((int)ErrorCode.ERROR_SUCCESS);
         }
 
         protected override void OnShutdown(ShutdownEventArgs args)
