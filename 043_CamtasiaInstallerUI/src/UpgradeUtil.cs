@@ -30,17 +30,17 @@ namespace CamtasiaInstallerUI
                 version = NeverTranslateClass.NeverTranslate("0");
             }
 
-            var arr = version.Split('.').ToList();
-            int arrLength = arr.Count <= 4 ? arr.Count : 4;
+            var parts = version.Split('.').ToList();
+            int partCount = parts.Count <= 4 ? parts.Count : 4;
 
             var complete = new StringBuilder();
-            for (int i = 0; i < arrLength; i++)
+            for (int i = 0; i < partCount; i++)
             {
-                complete.Append(i == 0 ? arr[0] : NeverTranslateClass.NeverTranslate(".") + arr[i]);
+                complete.Append(i == 0 ? parts[0] : NeverTranslateClass.NeverTranslate(".") + parts[i]);
             }
 
             // Negative when more than four parts exist, so the loop does not run.
-            for (int i = 0; i < (4 - arr.Count); i++)
+            for (int i = 0; i < (4 - parts.Count); i++)
             {
                 complete.Append(NeverTranslateClass.NeverTranslate(".0"));
             }
