@@ -55,17 +55,17 @@ namespace CamtasiaInstallerUI.ViewModel
             string drive = installDir.Length > 0 ? installDir.Substring(0, 1) : "C";  
             try
             {
-                DriveInfo cInfo = new DriveInfo(drive);
+                DriveInfo driveInfo = new DriveInfo(drive);
                 // 500 MB is passed by reference as the starting value for GetInstallationSize.
                 long requiredSpaceInBytes = 500 * 1024 * 1024L; // in B;
                 this._bootstrapper.GetInstallationSize(ref requiredSpaceInBytes);
                 // Add 750MB on top for Camtasia to temporarily use for video files
                 requiredSpaceInBytes = requiredSpaceInBytes + (750 * 1024 * 1024L);
-                if (cInfo.AvailableFreeSpace < requiredSpaceInBytes)
+                if (driveInfo.AvailableFreeSpace < requiredSpaceInBytes)
                 {
                     // Integer division rounds both figures down to whole MB.
                     long requiredSpaceInMB = requiredSpaceInBytes / 1024 / 1024;
-                    long availableSpaceInMB = cInfo.AvailableFreeSpace / 1024 / 1024;
+                    long availableSpaceInMB = driveInfo.AvailableFreeSpace / 1024 / 1024;
                     var msg = string.Format(Properties.Resources.InstallDialog_NotEnoughDiskSpace,requiredSpaceInMB.ToString(),availableSpaceInMB.ToString());
                     var msgBox = new ErrorMsgWindow(msg);
                     msgBox.ShowDialog();
