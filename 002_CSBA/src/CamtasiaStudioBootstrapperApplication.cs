@@ -866,14 +866,14 @@ namespace CSBA
             this._window.ViewModel.CSIsRunningVM.BlockingApplications = CamtasiaRunningHelper.DetectCamtasia();
             // A nonzero value means at least one blocking application was found. The result is
             // stored in the view model so that VerifyBlockingApplications can read it later.
-            if (this._window.ViewModel.CSIsRunningVM.BlockingApplications != (uint)0)
+            if (this._window.ViewModel.CSIsRunningVM.BlockingApplications != RunningApplication.None)
             {
                 this._window.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Background, new ThreadStart(() => {
                     this._window.ViewModel.CurrentInstallState = InstallState.CSIsRunning;
                 }));
             }
 
-            return this._window.ViewModel.CSIsRunningVM.BlockingApplications != (uint)0;
+            return this._window.ViewModel.CSIsRunningVM.BlockingApplications != RunningApplication.None;
         }
 
         public void Exit(int exitCode)
@@ -1103,7 +1103,7 @@ namespace CSBA
             // blocking Invoke. It reflects only what CheckCamtasiaRunning last stored there.
             this._window.Dispatcher.Invoke(System.Windows.Threading.DispatcherPriority.Background, new ThreadStart(delegate
             {
-                bBlocking = this._window.ViewModel.CSIsRunningVM.BlockingApplications != (uint)0;
+                bBlocking = this._window.ViewModel.CSIsRunningVM.BlockingApplications != RunningApplication.None;
             }));
             if (bBlocking)
             {
