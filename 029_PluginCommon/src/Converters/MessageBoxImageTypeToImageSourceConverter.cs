@@ -26,7 +26,7 @@ namespace PluginCommon.Converters
                 return DependencyProperty.UnsetValue;
             }
 
-            object imageSource = imageType switch
+            return imageType switch
             {
                 MessageBoxImageType.None        => Binding.DoNothing,
                 MessageBoxImageType.Error       => SystemIcons.Error.ToBitmap().ConvertToImageSource(),
@@ -35,8 +35,6 @@ namespace PluginCommon.Converters
                 MessageBoxImageType.Information => SystemIcons.Information.ToBitmap().ConvertToImageSource(),
                 _                               => DependencyProperty.UnsetValue
             };
-
-            return imageSource;
         }
 
         public object ConvertBack(
