@@ -258,8 +258,7 @@ public class AssetViewModel : BinItemViewModel, IDisposable
             {
                 // For files this joins the full name and ItemPath with a backslash, for example
                 // "Root\Clip.asset\" followed by the ItemPath.
-                var mytest = $"{FullItemName}{NeverTranslateNS.NeverTranslateClass.NeverTranslate(@"\")}{ItemPath}";
-                return mytest;
+                return $"{FullItemName}{NeverTranslateNS.NeverTranslateClass.NeverTranslate(@"\")}{ItemPath}";
             }
 
             return FullItemName;
@@ -274,8 +273,7 @@ public class AssetViewModel : BinItemViewModel, IDisposable
             // category name itself is left out of the path.
             if (!Parent.IsACategory)
             {
-                var mytest = $"{Parent.UserFacingItemPath}{NeverTranslateNS.NeverTranslateClass.NeverTranslate(@"\")}{ItemName}";
-                return mytest;
+                return $"{Parent.UserFacingItemPath}{NeverTranslateNS.NeverTranslateClass.NeverTranslate(@"\")}{ItemName}";
             }
 
             return ItemName;
@@ -294,8 +292,7 @@ public class AssetViewModel : BinItemViewModel, IDisposable
             {
                 // Builds the path from on-disk names, for example "Root\Folder\Clip.asset", so a
                 // file's name here carries the ".asset" suffix.
-                var mytest = $"{Parent.FullItemName}{NeverTranslateNS.NeverTranslateClass.NeverTranslate(@"\")}{ItemNameOnDisk}";
-                return mytest;
+                return $"{Parent.FullItemName}{NeverTranslateNS.NeverTranslateClass.NeverTranslate(@"\")}{ItemNameOnDisk}";
             }
 
             return ItemNameOnDisk;
