@@ -33,9 +33,7 @@ namespace WPFCommonFiles.UserDataMigration
         public bool HasMigrated(string migrationName)
         {
             var fullFilePath = GetFullFilePath(migrationName);
-            var toReturn = _file.Exists(fullFilePath);
-
-            return toReturn;
+            return _file.Exists(fullFilePath);
         }
 
         public void MarkMigrated(string migrationName)
