@@ -174,27 +174,26 @@ namespace WPFCommonFiles.Tools
     /// </summary>
     private static string GetGeneratedCursorEffectPreviewBaseProject(string effectName)
     {
-      var result = effectName;
       // A null name skips the helper calls below and gets the general cursor project.
-      if (result == null)
+      if (effectName == null)
         return DefaultCursorEffectPreviewProject;
       {
-        if (result == "CursorHilight" || result == "CursorMagnify" || result == "CursorSpotlight")
+        if (effectName == "CursorHilight" || effectName == "CursorMagnify" || effectName == "CursorSpotlight")
           return NeverTranslateClass.NeverTranslate("CursorEffectPreview.tscproj");
-        if (result == "CursorMotionBlur")
+        if (effectName == "CursorMotionBlur")
           return string.Empty;
-        if (result == "CursorPhysics")
+        if (effectName == "CursorPhysics")
           return string.Empty;
-        if (result == "CursorSmoothing")
+        if (effectName == "CursorSmoothing")
           return string.Empty;
-        if (result == "LeftClickSound")
+        if (effectName == "LeftClickSound")
           return string.Empty;
-        if (result == "RightClickSound")
+        if (effectName == "RightClickSound")
           return string.Empty;
       }
-      if (result == "LeftClickScaling")
+      if (effectName == "LeftClickScaling")
         return string.Empty;
-      if (result == "RightClickScaling")
+      if (effectName == "RightClickScaling")
         return string.Empty;
       // The left-click check runs first, so a name matched by both helpers gets the left-click
       // project.
