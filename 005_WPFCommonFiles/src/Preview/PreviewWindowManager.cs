@@ -181,7 +181,7 @@ namespace WPFCommonFiles.Preview
         /// MediaPreviewLength and seek positions back to seconds. A 2.5 s clip gives a length of
         /// 1,764,000,000.
         /// </summary>
-        private const double MILLISECONDS_IN_SECOND = 705600000;
+        private const double TICKS_PER_SECOND = 705600000;
 
         private void InitForNewMediaFile(string mediaPath, string previewTitle)
         {
@@ -191,8 +191,7 @@ namespace WPFCommonFiles.Preview
 
             // The same value is passed to the service and stored in PreviewFrameRate so that frame
             // times, the length and seek positions all share one unit.
-            var milliseconds = MILLISECONDS_IN_SECOND;
-            PreviewFrameRate = (int)milliseconds;
+            PreviewFrameRate = (int)TICKS_PER_SECOND;
 
             // Still images have nothing to play, but an animated GIF counts as playable even
             // though its extension is an image one.
@@ -200,12 +199,12 @@ namespace WPFCommonFiles.Preview
 
             // If the service can't open the file, the length, title and playback state stay as
             // InitMediaPreviewService left them.
-            if (!((IFrameGrabberManager)_PreviewManager).InitServiceWithFileName(mediaPath, milliseconds, -1))
+            if (!((IFrameGrabberManager)_PreviewManager).InitServiceWithFileName(mediaPath, TICKS_PER_SECOND, -1))
             {
                 return;
             }
 
-            MediaPreviewLength = (long)(((IFrameGrabberManager)_PreviewManager).GetDurationInSeconds() * milliseconds);
+            MediaPreviewLength = (long)(((IFrameGrabberManager)_PreviewManager).GetDurationInSeconds() * TICKS_PER_SECOND);
 
             MediaPreviewTitle = string.Format(Resources.IDS_Recording_Title_Previewing, previewTitle);
 
