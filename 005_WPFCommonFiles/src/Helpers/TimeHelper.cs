@@ -13,12 +13,12 @@ namespace WPFCommonFiles.Helpers
 		/// </summary>
 		public static int GetMinutesOnly(double frameRate, long t)
 		{
-			return (int)((int)(t / frameRate) / 60);
+			return (int)(t / frameRate) / 60;
 		}
 
 		public static int GetSecondsOnly(double frameRate, long t)
 		{
-			return (int)((int)(t / frameRate) % 60);
+			return (int)(t / frameRate) % 60;
 		}
 
 		public static int GetFramesOnly(double frameRate, long t)
