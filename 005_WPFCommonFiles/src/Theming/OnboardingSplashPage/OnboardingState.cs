@@ -51,7 +51,7 @@ namespace Theming.OnboardingSplashPage
                 // Defaults to false when the value is absent, so a first run reports the page as
                 // not shown. Convert.ToBoolean also accepts a stored "True" string or a nonzero
                 // number.
-                return (bool)(Convert.ToBoolean(_registry.GetValue(_pathToBaseKey, onboardingShownName, false)));
+                return Convert.ToBoolean(_registry.GetValue(_pathToBaseKey, onboardingShownName, false));
             }
 
             set
