@@ -81,7 +81,7 @@ namespace WPFCommonFiles.UI {
 
         public FlowDocument Document
         {
-            get => (FlowDocument)_document.Clone();
+            get => _document.Clone();
             set => SetProperty(ref _document, value);
         } 
     }
