@@ -257,7 +257,7 @@ namespace WPFCommonFiles.Library.CloudTeamLibrary
 
             // The limit is read again for each media item, so a change in the native config takes
             // effect partway through a load.
-            int maxLibAssetDisplayNameLength = ((INativeConfigGate)_editorInterop).GetNativeConfigIntValue(NativeConfigType.kNativeConfigType_MaxLibAssetDisplayNameLength); 
+            int maxLibAssetDisplayNameLength = _editorInterop.GetNativeConfigIntValue(NativeConfigType.kNativeConfigType_MaxLibAssetDisplayNameLength); 
 
             AddAssetToTreeEventArgs addAssetToTreeEventArgs = new()
             {
