@@ -49,7 +49,7 @@ namespace WPFCommonFiles.Project
             set
             {
                 SetProperty(ref _sourceFileName, value);
-                ((DelegateCommandBase)PrimaryButtonCommand).RaiseCanExecuteChanged();
+                PrimaryButtonCommand.RaiseCanExecuteChanged();
             }
         }
 
@@ -64,7 +64,7 @@ namespace WPFCommonFiles.Project
                 SetProperty(ref _destinationFolderName, value);
                 // Recomputed on every set, so the flag always matches the current folder text.
                 _isDestinationFolderValid = ValidateDestinationFolderName(_destinationFolderName);
-                ((DelegateCommandBase)PrimaryButtonCommand).RaiseCanExecuteChanged();
+                PrimaryButtonCommand.RaiseCanExecuteChanged();
             }
         }
 
