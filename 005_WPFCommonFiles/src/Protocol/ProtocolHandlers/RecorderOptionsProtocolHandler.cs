@@ -46,10 +46,9 @@ namespace WPFCommonFiles.Protocol.ProtocolHandlers
                     {
                         continue;
                     }
-                    var recorderOption = option;
                     // Example: recordCamera=false and recordScreen=true give "-DisableWebcam
                     // -EnableScreenRecording ". An unknown key still adds a lone "- ".
-                    argumentString += NeverTranslateClass.NeverTranslate($"-{AssembleParameters(recorderOption, isEnabled)} ");
+                    argumentString += NeverTranslateClass.NeverTranslate($"-{AssembleParameters(option, isEnabled)} ");
                 }
 
                 _recorderLauncher.LaunchRecorderFromEditor(argumentString);
