@@ -43,11 +43,10 @@ namespace Theming.Model
                 }
                 else
                 {
-                    var valueResource = value;
                     // Membership is checked by name only.
-                    if (_parentThemeSettingCollection.Resources.Any(x => x.Name == valueResource.Name))
+                    if (_parentThemeSettingCollection.Resources.Any(x => x.Name == value.Name))
                     {
-                        AssociatedResource = valueResource.Name;
+                        AssociatedResource = value.Name;
                     }
                     else
                     {
