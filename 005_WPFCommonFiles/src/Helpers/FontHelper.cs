@@ -124,8 +124,7 @@ namespace WPFCommonFiles.Helpers
                 var uiFont = new System.Drawing.FontFamily(UIFontFamily);
                 var culture = new CultureInfo(NeverTranslateNS.NeverTranslateClass.NeverTranslate("en-US"));
                 var lcid = culture.LCID;
-                var uiFontName = uiFont.GetName(lcid);
-                return uiFontName;
+                return uiFont.GetName(lcid);
             }
             catch (ArgumentException)
             {
@@ -147,8 +146,7 @@ namespace WPFCommonFiles.Helpers
                 var englishFont = new System.Drawing.FontFamily(EnglishFontFamily);
                 var uiCulture = Thread.CurrentThread.CurrentUICulture;
                 var lcid = uiCulture.LCID;
-                var uiFontName = englishFont.GetName(lcid);
-                return uiFontName;
+                return englishFont.GetName(lcid);
             }
             catch (ArgumentException)
             {
