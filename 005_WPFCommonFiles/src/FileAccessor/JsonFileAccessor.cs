@@ -80,9 +80,7 @@ namespace WPFCommonFiles.FileAccessor
             var utf8WithoutBom = new UTF8Encoding(false);
             try
             {
-                string json = _file.ReadAllText(filePath, utf8WithoutBom);
-
-                return json;
+                return _file.ReadAllText(filePath, utf8WithoutBom);
             }
             catch (SystemException ex)
             {
