@@ -36,8 +36,7 @@ namespace WPFCommonFiles.LUTs
             var dialogContent = new FileRemoverDialog(new FileRemoverDialogViewModel(new FileWrap(), new ReusableDialogWrapper(), removableFiles, new LUTFileRemoverDialogTextProvider()));
 
             // Modal over the main window; returns what the dialog reports.
-            var isSuccess = _reusableDialogWrapper.ShowModal(dialogContent, Application.Current.MainWindow, false);
-            return isSuccess;
+            return _reusableDialogWrapper.ShowModal(dialogContent, Application.Current.MainWindow, false);
         }
     }
 }
