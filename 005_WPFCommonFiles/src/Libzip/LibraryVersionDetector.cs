@@ -99,8 +99,7 @@ namespace WPFCommonFiles.Libzip
         {
             // The string needs two to four numeric parts; for example "3.1.2" gives 3.1.2, while
             // "3" or text gives 0.0.
-            var outVersion = Version.TryParse(version, out var t) ? t : _unknownVersion;
-            return outVersion;
+            return Version.TryParse(version, out var t) ? t : _unknownVersion;
         }
     }
 }
