@@ -196,8 +196,7 @@ public partial class StreamingPreviewWindow : Window, IWindow
 		{
 			windowBorderThickness = (Thickness)Application.Current.Resources[NeverTranslateClass.NeverTranslate("WindowMaximizedBorderThickness")];
 		}
-		var windowExtraHeight = topBarHeight + bottomBarHeight + windowBorderThickness.Top + windowBorderThickness.Bottom;
-		return windowExtraHeight;
+		return topBarHeight + bottomBarHeight + windowBorderThickness.Top + windowBorderThickness.Bottom;
 	}
 	
 	/// <summary>
