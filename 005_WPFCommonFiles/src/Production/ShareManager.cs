@@ -124,8 +124,7 @@ namespace WPFCommonFiles.Production
         {
             // First throws if Initialize has not run, because the exporter entry only exists after
             // LoadShareDestinations.
-            var viewModel = Accessories.OfType<AccessoryViewModel>().First(i => i.AccessoryType == AccessoryType.Exporter);
-            return viewModel;
+            return Accessories.OfType<AccessoryViewModel>().First(i => i.AccessoryType == AccessoryType.Exporter);
         }
 
         ///////////////////////////////////////////////
