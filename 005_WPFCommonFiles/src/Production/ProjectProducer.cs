@@ -163,8 +163,7 @@ namespace WPFCommonFiles.Production
                     }
                     using (var exporterWithProgress = new ExporterWithProgress(mp4Exporter))
                     {
-                        var productionResult = ProduceWithWorker(exporterWithProgress, workerTitle, workerDescription);
-                        return productionResult;
+                        return ProduceWithWorker(exporterWithProgress, workerTitle, workerDescription);
                     }
                 }
             }
@@ -192,8 +191,7 @@ namespace WPFCommonFiles.Production
 
                     using (var exporterWithProgress = new ExporterWithProgress(gifExporter))
                     {
-                        var productionResult = ProduceWithWorker(exporterWithProgress, workerTitle, workerDescription);
-                        return productionResult;
+                        return ProduceWithWorker(exporterWithProgress, workerTitle, workerDescription);
                     }
                 }
             }
@@ -223,8 +221,7 @@ namespace WPFCommonFiles.Production
 
                     using (var exporterWithProgress = new ExporterWithProgress(m4aExporter))
                     {
-                        var productionResult = ProduceWithWorker(exporterWithProgress, workerTitle, workerDescription);
-                        return productionResult;
+                        return ProduceWithWorker(exporterWithProgress, workerTitle, workerDescription);
                     }
                 }
             }
@@ -252,8 +249,7 @@ namespace WPFCommonFiles.Production
                     {
                         using (var exporterWithProgress = new ExporterWithProgress(wavExporter))
                         {
-                            var productionResult = ProduceWithWorker(exporterWithProgress, workerTitle, workerDescription);
-                            return productionResult;
+                            return ProduceWithWorker(exporterWithProgress, workerTitle, workerDescription);
                         }
                     }
                 }
