@@ -95,8 +95,7 @@ namespace WPFPropertiesPanel.DeviceFrames
                 return string.Empty;
             }
 
-            var deviceFrameDisplayName = _propertiesPanel.GetDeviceFrameDisplayName(localizationLanguage, deviceFramePathOnDisk);
-            return deviceFrameDisplayName;
+            return _propertiesPanel.GetDeviceFrameDisplayName(localizationLanguage, deviceFramePathOnDisk);
         }
 
         private const string mp4FileExtension = "*.mp4";
