@@ -300,37 +300,37 @@ public partial class IdentityWindow : Window, IIdentity
     private void InternalAnchorCommandExecute(object sender, ExecutedRoutedEventArgs e)
     {
         var viewModel = (IdentityViewModel)ViewModel;
-        var s = (string)e.Parameter;
-        if (s == NeverTranslateNS.NeverTranslateClass.NeverTranslate("#BuyCommand"))
+        var anchor = (string)e.Parameter;
+        if (anchor == NeverTranslateNS.NeverTranslateClass.NeverTranslate("#BuyCommand"))
         {
             if (viewModel.ProductVm.BuyCommand.CanExecute(null)) viewModel.ProductVm.BuyCommand.Execute(null);
         }
-        else if (s == NeverTranslateNS.NeverTranslateClass.NeverTranslate("#EnterKeyCommand"))
+        else if (anchor == NeverTranslateNS.NeverTranslateClass.NeverTranslate("#EnterKeyCommand"))
         {
             // Key entry is the only branch that changes state directly, with no CanExecute check.
             viewModel.CurrentViewState = global::UI.ViewModel.LicensingUIViewStates.ViewState.EnterKeyViewState;
         }
-        else if (s == NeverTranslateNS.NeverTranslateClass.NeverTranslate("#TutorialCommand"))
+        else if (anchor == NeverTranslateNS.NeverTranslateClass.NeverTranslate("#TutorialCommand"))
         {
             if (viewModel.TutorialCommand.CanExecute(null)) viewModel.TutorialCommand.Execute(null);
         }
-        else if (s == NeverTranslateNS.NeverTranslateClass.NeverTranslate("#FindYourSoftwareKeyCommand"))
+        else if (anchor == NeverTranslateNS.NeverTranslateClass.NeverTranslate("#FindYourSoftwareKeyCommand"))
         {
             if (viewModel.FindYourSoftwareKeyCommand.CanExecute(null)) viewModel.FindYourSoftwareKeyCommand.Execute(null);
         }
-        else if (s == NeverTranslateNS.NeverTranslateClass.NeverTranslate("#EnterUnlockKeyCommand"))
+        else if (anchor == NeverTranslateNS.NeverTranslateClass.NeverTranslate("#EnterUnlockKeyCommand"))
         {
             if (viewModel.EnterUnlockKeyCommand.CanExecute(null)) viewModel.EnterUnlockKeyCommand.Execute(null);
         }
-        else if (s == NeverTranslateNS.NeverTranslateClass.NeverTranslate("#SignInOrSwitchAccountsCommand"))
+        else if (anchor == NeverTranslateNS.NeverTranslateClass.NeverTranslate("#SignInOrSwitchAccountsCommand"))
         {
             if (viewModel.SignInOrSwitchAccountsCommand.CanExecute(null)) viewModel.SignInOrSwitchAccountsCommand.Execute(null);
         }
-        else if (s == NeverTranslateNS.NeverTranslateClass.NeverTranslate("#ViewAccountCommand"))
+        else if (anchor == NeverTranslateNS.NeverTranslateClass.NeverTranslate("#ViewAccountCommand"))
         {
             if (viewModel.ViewAccountCommand.CanExecute(null)) viewModel.ViewAccountCommand.Execute(null);
         }
-        else if (s == NeverTranslateNS.NeverTranslateClass.NeverTranslate("#SubscriptionExpiredLearnMoreCommand"))
+        else if (anchor == NeverTranslateNS.NeverTranslateClass.NeverTranslate("#SubscriptionExpiredLearnMoreCommand"))
         {
             if (viewModel.SubscriptionExpiredLearnMoreCommand.CanExecute(null)) viewModel.SubscriptionExpiredLearnMoreCommand.Execute(null);
         }
