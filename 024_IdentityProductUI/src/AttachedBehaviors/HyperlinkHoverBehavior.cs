@@ -42,7 +42,7 @@ namespace Identity.Product.UI.AttachedBehaviors
         /// </summary>
         private Brush ForegroundBrush => 
             LinkColorOverride ?? (_foregroundBrush ??
-                                    (Brush) (_foregroundBrush =
+                                    (_foregroundBrush =
                                     (SolidColorBrush) new ResourceDictionary
                                     {
                                         Source = new Uri(
@@ -54,7 +54,7 @@ namespace Identity.Product.UI.AttachedBehaviors
 
         private Brush HoverBrush =>
             LinkColorOverride ?? (_hoverBrush ??
-             (Brush)(_hoverBrush =
+             (_hoverBrush =
                  (SolidColorBrush)new ResourceDictionary
                  {
                      Source = new Uri(
@@ -71,7 +71,7 @@ namespace Identity.Product.UI.AttachedBehaviors
         /// </summary>
         private Brush DisabledBrush => 
             _disabledBrush ??
-            (Brush)(_disabledBrush =
+            (_disabledBrush =
                 (SolidColorBrush)new ResourceDictionary
                     {
                         Source = new Uri(
@@ -150,7 +150,7 @@ namespace Identity.Product.UI.AttachedBehaviors
         /// </summary>
         private Style IdentityFocusVisualStyle => 
             _identityFocusVisualStyle ??
-            (Style)(_identityFocusVisualStyle =
+            (_identityFocusVisualStyle =
                 (Style)new ResourceDictionary
                 {
                     Source = new Uri(
