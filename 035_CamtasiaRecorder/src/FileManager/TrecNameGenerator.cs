@@ -16,17 +16,17 @@ namespace CamtasiaRecorder.FileManager
             var dtStr = date.ToString(NeverTranslateClass.NeverTranslate("G"), cultureInfo);
             
             //Replace anything that is not an alphanumeric character with a hyphen
-            var regex1 = new Regex(NeverTranslateClass.NeverTranslate(@"[^a-zA-Z0-9 -]"));
+            var nonAlphanumericRegex = new Regex(NeverTranslateClass.NeverTranslate(@"[^a-zA-Z0-9 -]"));
 
-            dtStr = regex1.Replace(dtStr, NeverTranslateClass.NeverTranslate(@"-"));
+            dtStr = nonAlphanumericRegex.Replace(dtStr, NeverTranslateClass.NeverTranslate(@"-"));
 
             //Replace any whitespaces with a single hyphen
-            var regex2 = new Regex(NeverTranslateClass.NeverTranslate(@"\s+"));
-            dtStr = regex2.Replace(dtStr, NeverTranslateClass.NeverTranslate(@"-"));
+            var whitespaceRegex = new Regex(NeverTranslateClass.NeverTranslate(@"\s+"));
+            dtStr = whitespaceRegex.Replace(dtStr, NeverTranslateClass.NeverTranslate(@"-"));
 
             //Now consolidate ALL hyphens that are sequential into just one
-            var regex3 = new Regex(NeverTranslateClass.NeverTranslate(@"-+"));
-            dtStr = regex3.Replace(dtStr, NeverTranslateClass.NeverTranslate(@"-")).Trim('-');
+            var hyphenRunRegex = new Regex(NeverTranslateClass.NeverTranslate(@"-+"));
+            dtStr = hyphenRunRegex.Replace(dtStr, NeverTranslateClass.NeverTranslate(@"-")).Trim('-');
 
             return NeverTranslateClass.NeverTranslate("Rec ") + dtStr + ".trec";
         }
