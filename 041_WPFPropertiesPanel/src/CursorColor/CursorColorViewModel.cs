@@ -407,21 +407,21 @@ namespace WPFPropertiesPanel.CursorColor
             // A light colour channel absent from the list does not count as indeterminate.
             ShouldShowLightColorSwatch = !LightColorPropertyNames().Any(lcpn => Find(lcpn)?.IsIndeterminate == true);
 
-            var colorAlpha2 = Find(DarkColorAlphaPropertyName);
-            var colorRed2 = Find(DarkColorRedPropertyName);
-            var colorGreen2 = Find(DarkColorGreenPropertyName);
-            var colorBlue2 = Find(DarkColorBluePropertyName);
-            if (colorAlpha2 != null && colorRed2 != null && colorGreen2 != null && colorBlue2 != null)
+            var darkColorAlpha = Find(DarkColorAlphaPropertyName);
+            var darkColorRed = Find(DarkColorRedPropertyName);
+            var darkColorGreen = Find(DarkColorGreenPropertyName);
+            var darkColorBlue = Find(DarkColorBluePropertyName);
+            if (darkColorAlpha != null && darkColorRed != null && darkColorGreen != null && darkColorBlue != null)
             {
                 DarkColor = DoublesToColorConverter.FromARGB(
-                    (double)colorAlpha2.Value,
-                    (double)colorRed2.Value,
-                    (double)colorGreen2.Value,
-                    (double)colorBlue2.Value);
-                IsDarkColorRevertible = colorAlpha2.IsRevertible
-                    || colorRed2.IsRevertible
-                    || colorGreen2.IsRevertible
-                    || colorBlue2.IsRevertible;
+                    (double)darkColorAlpha.Value,
+                    (double)darkColorRed.Value,
+                    (double)darkColorGreen.Value,
+                    (double)darkColorBlue.Value);
+                IsDarkColorRevertible = darkColorAlpha.IsRevertible
+                    || darkColorRed.IsRevertible
+                    || darkColorGreen.IsRevertible
+                    || darkColorBlue.IsRevertible;
             }
 
             // Likewise, an absent dark colour channel does not count as indeterminate.
