@@ -68,12 +68,12 @@ public class CursorBitmapImages : ICursorBitmapImages
 
         // Every other reported pack gets an entry too, so the background loader's later Add calls
         // find their pack dictionary.
-        var result = _editorGate.GetCursorImageGate().GetCursorPackNames();
-        foreach (var cpn in result)
+        var cursorPackNames = _editorGate.GetCursorImageGate().GetCursorPackNames();
+        foreach (var cursorPackName in cursorPackNames)
         {
-            if (!_allCursorBitmapCache.ContainsKey(cpn))
+            if (!_allCursorBitmapCache.ContainsKey(cursorPackName))
             {
-                _allCursorBitmapCache.Add(cpn, new Dictionary<string, BitmapSource>());
+                _allCursorBitmapCache.Add(cursorPackName, new Dictionary<string, BitmapSource>());
             }
         }
 
