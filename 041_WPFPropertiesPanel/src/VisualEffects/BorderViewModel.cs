@@ -292,16 +292,16 @@ namespace WPFPropertiesPanel.VisualEffects
         {
             // Returns the first property whose name matches ignoring case, or null if there is
             // none.
-            DynamicProperty? rt(string propertyName) => properties.FirstOrDefault(p=>p.Name.Equals(propertyName, StringComparison.OrdinalIgnoreCase));
+            DynamicProperty? GetPropertyFromName(string propertyName) => properties.FirstOrDefault(p=>p.Name.Equals(propertyName, StringComparison.OrdinalIgnoreCase));
 
-            var width = rt(WidthPropertyName);
+            var width = GetPropertyFromName(WidthPropertyName);
             if (width != null)
             {
                 BorderThickness = (double)width.Value;
                 BorderThicknessRevertable = width.IsRevertible;
             }
 
-            var useAlpha = rt(UseAlphaPropertyName);
+            var useAlpha = GetPropertyFromName(UseAlphaPropertyName);
             if (useAlpha != null)
             {
                 // An indeterminate value, such as differing values across the selection, shows as
@@ -310,10 +310,10 @@ namespace WPFPropertiesPanel.VisualEffects
                 UseAlphaRevertable = useAlpha.IsRevertible;
             }
 
-            var colorAlpha = rt(ColorAlphaPropertyName);
-            var colorRed = rt(ColorRedPropertyName);
-            var colorGreen = rt(ColorGreenPropertyName);
-            var colorBlue = rt(ColorBluePropertyName);
+            var colorAlpha = GetPropertyFromName(ColorAlphaPropertyName);
+            var colorRed = GetPropertyFromName(ColorRedPropertyName);
+            var colorGreen = GetPropertyFromName(ColorGreenPropertyName);
+            var colorBlue = GetPropertyFromName(ColorBluePropertyName);
 
             // The colour is only rebuilt when all four channels are present. If one is missing,
             // the previous colour stays.
@@ -325,7 +325,7 @@ namespace WPFPropertiesPanel.VisualEffects
             }
 
             // Disable the swatch if any of the color components are indeterminate.
-            ShowBorderColorSwatch = !ColorPropertyNames().Any(lcpn=> rt(lcpn)?.IsIndeterminate == true);
+            ShowBorderColorSwatch = !ColorPropertyNames().Any(colorPropertyName=> GetPropertyFromName(colorPropertyName)?.IsIndeterminate == true);
         }
 
         /// <summary>
