@@ -23,10 +23,10 @@ namespace WPFPropertiesPanel.Quiz
         /// The answer index is the position in the question's answer list and is used as the
         /// answer's index in every propertiesPanel call.
         /// </summary>
-        public QuestionAnswers( IPropertiesPanel propertiesPanel, QuizQuestion q, int nAnswerIndex)
+        public QuestionAnswers( IPropertiesPanel propertiesPanel, QuizQuestion question, int nAnswerIndex)
 		{
             _propertiesPanel = propertiesPanel;
-			_Question = q;
+			_Question = question;
 			_AnswerIndex = nAnswerIndex;
 		}
 		
