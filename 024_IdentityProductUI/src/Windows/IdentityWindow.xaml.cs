@@ -59,8 +59,8 @@ public partial class IdentityWindow : Window, IIdentity
             // the prior value in place.
             try
             {
-                var cool = new WinWindowInteropHelper(this);
-                cool.Owner = value;
+                var windowInteropHelper = new WinWindowInteropHelper(this);
+                windowInteropHelper.Owner = value;
                 _parentHwnd = value;
             }
             catch (InvalidOperationException)
