@@ -222,10 +222,10 @@ namespace WPFPropertiesPanel.DeviceFrames
         /// </summary>
         public void SetSelectedDeviceFrame(string deviceFrameName)
         {
-            var dfc = GetDeviceFrameFromName(deviceFrameName);
-            if (dfc != null)
+            var deviceFrame = GetDeviceFrameFromName(deviceFrameName);
+            if (deviceFrame != null)
             {
-                SelectedDeviceFrame = dfc;
+                SelectedDeviceFrame = deviceFrame;
             }
         }
 
