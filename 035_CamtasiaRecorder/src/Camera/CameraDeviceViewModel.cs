@@ -21,8 +21,8 @@ namespace CamtasiaRecorder.Camera
 
         public string DeviceId
         {
-            get => _devcieId;
-            set => SetProperty(ref _devcieId, value);
+            get => _deviceId;
+            set => SetProperty(ref _deviceId, value);
         }
 
         public bool IsSelected
@@ -32,7 +32,7 @@ namespace CamtasiaRecorder.Camera
         }
 
         private string _displayName;
-        private string _devcieId;
+        private string _deviceId;
         private bool _isSelected;
     }
 }
