@@ -56,12 +56,12 @@ namespace WPFCamtasia.FlowDocumentUtil
 			Util.DeleteNonTextBlocks(doc);
 			// The pieces are materialised before editing because clearing a piece's text changes
 			// the document the enumeration is reading.
-			var iupiecesToZero = Util.DocTextPieces(doc).ToList();
-			foreach(TextPiece iupiece in iupiecesToZero)
+			var pieces = Util.DocTextPieces(doc).ToList();
+			foreach(TextPiece piece in pieces)
 			{
-				if (iupiece.Type == TextPieceType.InlineUIElement) // Legacy text comments are removed since interop doesn't support them
+				if (piece.Type == TextPieceType.InlineUIElement) // Legacy text comments are removed since interop doesn't support them
 				{
-					iupiece.TextRange.Text = string.Empty;
+					piece.TextRange.Text = string.Empty;
 				}
 			}
 			Util.FlattenSpans(doc); // support for rich text spans is limited to bold/italic - spans with any other properties need to be flattened
@@ -252,11 +252,11 @@ namespace WPFCamtasia.FlowDocumentUtil
 		public static void DeleteNonTextBlocks(FlowDocument doc)
 		{
 			//for robustness, strip out all blocks that are not paragraphs
-			List<Block> blocksToRemove = doc.Blocks.ToList();
-			foreach (Block block in blocksToRemove)
+			List<Block> blocks = doc.Blocks.ToList();
+			foreach (Block block in blocks)
 			{
-				Paragraph block2 = block as Paragraph;
-				if (block2 == null)
+				Paragraph paragraph = block as Paragraph;
+				if (paragraph == null)
 				{
 					doc.Blocks.Remove(block);
 				}
@@ -265,8 +265,8 @@ namespace WPFCamtasia.FlowDocumentUtil
 
 		public static void FlattenSpans(FlowDocument doc)
 		{
-			List<Block> blocksToRemove = doc.Blocks.ToList();
-			foreach (Block block in blocksToRemove)
+			List<Block> blocks = doc.Blocks.ToList();
+			foreach (Block block in blocks)
 			{
 				Paragraph para = block as Paragraph;
 				if (para != null)
