@@ -70,10 +70,10 @@ namespace WPFCamtasia.AttachedBehaviors
 
         private void RichTextBox_SelectionChanged(object sender, RoutedEventArgs e)
         {
-            bool bNew = !CaretIsOnItalic;
-            if (bNew != _shouldScaleCaret)
+            bool shouldScaleCaret = !CaretIsOnItalic;
+            if (shouldScaleCaret != _shouldScaleCaret)
             {
-                _shouldScaleCaret = bNew;
+                _shouldScaleCaret = shouldScaleCaret;
                 RescaleCaret();
             }
         }
