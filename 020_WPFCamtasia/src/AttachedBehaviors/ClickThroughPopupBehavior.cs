@@ -35,9 +35,9 @@ namespace WPFCamtasia.AttachedBehaviors
         static void SetClickThroughStyle(System.IntPtr hWnd)
         {
 #pragma warning disable CA1416 // Validate platform compatibility
-            int wl = User32.GetWindowLong(hWnd, WindowLongIndex.GWL_EXSTYLE);
+            int extendedStyle = User32.GetWindowLong(hWnd, WindowLongIndex.GWL_EXSTYLE);
             // This keeps the existing extended styles and adds WS_EX_TRANSPARENT (0x20).
-            User32.SetWindowLong(hWnd, WindowLongIndex.GWL_EXSTYLE, wl | 0x00000020);
+            User32.SetWindowLong(hWnd, WindowLongIndex.GWL_EXSTYLE, extendedStyle | 0x00000020);
 #pragma warning restore CA1416 // Validate platform compatibility
         }
     }
