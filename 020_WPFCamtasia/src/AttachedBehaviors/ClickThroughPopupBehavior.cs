@@ -37,7 +37,7 @@ namespace WPFCamtasia.AttachedBehaviors
 #pragma warning disable CA1416 // Validate platform compatibility
             int extendedStyle = User32.GetWindowLong(hWnd, WindowLongIndex.GWL_EXSTYLE);
             // This keeps the existing extended styles and adds WS_EX_TRANSPARENT (0x20).
-            User32.SetWindowLong(hWnd, WindowLongIndex.GWL_EXSTYLE, extendedStyle | 0x00000020);
+            User32.SetWindowLong(hWnd, WindowLongIndex.GWL_EXSTYLE, extendedStyle | WindowStylesEX.WS_EX_TRANSPARENT);
 #pragma warning restore CA1416 // Validate platform compatibility
         }
     }
