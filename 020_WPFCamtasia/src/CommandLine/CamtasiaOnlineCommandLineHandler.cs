@@ -26,8 +26,7 @@ namespace WPFCamtasia.CommandLine
 
         public bool CanHandleCommandLine(CommandLineArgs args)
         {
-            var isValidProjectExtension = _openProjectHelper.HasValidCamtasiaOnlineProjectExtension(args.FileName);
-            return isValidProjectExtension;
+            return _openProjectHelper.HasValidCamtasiaOnlineProjectExtension(args.FileName);
         }
 
         public void HandleCommandLine(CommandLineArgs args)
