@@ -19,11 +19,10 @@ namespace WPFCamtasia.ImportPowerPoint.PowerPointAbstractions
         {
             // Opens read-only and not as untitled, so the source file on disk is not modified
             // through this handle.
-            var pp = new PowerPointPresentation(powerpoint.Presentations.Open(filePath, 
+            return new PowerPointPresentation(powerpoint.Presentations.Open(filePath, 
                 MsoTriState.msoTrue, 
                 MsoTriState.msoFalse, //WithWindow - setting to false allows file to be open when Camtasia is.
                 MsoTriState.msoFalse));
-            return pp;
         }
     }
 }
