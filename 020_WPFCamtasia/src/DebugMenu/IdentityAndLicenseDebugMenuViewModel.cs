@@ -100,14 +100,14 @@ public class IdentityAndLicenseDebugMenuViewModel : ViewModelBase, IIdentityAndL
         // null for the button labels.
         var buttonResources = _identityResourcesResolver as IButtonLabelsProvider;
 
-        var purchaseViewModel1 = new PurchaseViewModel
+        var purchaseViewModel = new PurchaseViewModel
         {
             IsExtendedTrial = false,
         };
 
         // The language follows the current thread's UI culture, so the preview shows whatever
         // locale the app is running in.
-        var productViewModel1 = new ProductViewModel
+        var productViewModel = new ProductViewModel
         {
             Language = System.Threading.Thread.CurrentThread.CurrentUICulture.ThreeLetterWindowsLanguageName,
             Name = "Camtasia Editor",
@@ -126,8 +126,8 @@ public class IdentityAndLicenseDebugMenuViewModel : ViewModelBase, IIdentityAndL
         {
             SignedIn = isSignedIn,
             CurrentViewState = viewState,
-            PurchaseVm = purchaseViewModel1,
-            ProductVm = productViewModel1,
+            PurchaseVm = purchaseViewModel,
+            ProductVm = productViewModel,
         };
 
         var identityWindow = new IdentityWindow { ViewModel = identityViewModel };
