@@ -93,8 +93,8 @@ namespace WPFCamtasia.Features.QuickProperties
             {
                 // The header resource is a format string, and the incoming value fills its
                 // placeholder.
-                var string_SectionHeader = string.Format(Resources.IDS_QuickProperties_SectionHeaderTitle, value);
-                _viewModel.SectionHeaderTitle = string_SectionHeader;
+                var sectionHeaderTitle = string.Format(Resources.IDS_QuickProperties_SectionHeaderTitle, value);
+                _viewModel.SectionHeaderTitle = sectionHeaderTitle;
             }
         }
 
