@@ -57,14 +57,14 @@ namespace WPFCamtasia.AttachedBehaviors
         {
             var behavior = (CaptionSplitButtonPositionBehavior)sender;
 
-            if (eventArgs.OldValue is FrameworkElement fe)
+            if (eventArgs.OldValue is FrameworkElement oldTextBox)
             {
-                fe.SizeChanged -= behavior.OnTextBoxSizeChanged;
+                oldTextBox.SizeChanged -= behavior.OnTextBoxSizeChanged;
             }
 
-            if (eventArgs.NewValue is FrameworkElement fe2)
+            if (eventArgs.NewValue is FrameworkElement newTextBox)
             {
-                fe2.SizeChanged += behavior.OnTextBoxSizeChanged;
+                newTextBox.SizeChanged += behavior.OnTextBoxSizeChanged;
             }
         }
 
