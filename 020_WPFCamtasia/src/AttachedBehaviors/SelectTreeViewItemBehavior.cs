@@ -149,8 +149,8 @@ namespace WPFCamtasia.AttachedBehaviors
             {
                 return true;
             }
-            var firstTogglePisition = toTest.FindVisualAncestor<System.Windows.Controls.Primitives.ToggleButton>();
-            return firstTogglePisition != null && firstTogglePisition.Name.Equals(_assetFolderExpanderName);
+            var toggleButtonAncestor = toTest.FindVisualAncestor<System.Windows.Controls.Primitives.ToggleButton>();
+            return toggleButtonAncestor != null && toggleButtonAncestor.Name.Equals(_assetFolderExpanderName);
         }
 
         private void AttachedElementPreviewMouseDown(object sender, MouseButtonEventArgs e)
