@@ -75,8 +75,8 @@ namespace WPFCamtasia.Library
                 return false;
             }
 
-            var letsDig = toTest as ToggleButton;
-            if (letsDig != null && letsDig.Name.Equals(_assetFolderExpanderName))
+            var testedToggleButton = toTest as ToggleButton;
+            if (testedToggleButton != null && testedToggleButton.Name.Equals(_assetFolderExpanderName))
             {
                 return true;
             }
