@@ -38,7 +38,7 @@ namespace WPFCamtasia.AttachedBehaviors
 
             // The paths come from the whole selection, not just this item, but each one is tagged
             // with this item's AssetType, so mixed selections all share one type.
-            List<string> selectedApaths = ((BinItemViewModel)AssetVM).SelectionState.GetSelectedItemFilePathsForDragAndDrop();
+            List<string> selectedApaths = AssetVM.SelectionState.GetSelectedItemFilePathsForDragAndDrop();
             foreach (var selectedPath in selectedApaths)
             {
                 list.Add((selectedPath, AssetVM.AssetType));

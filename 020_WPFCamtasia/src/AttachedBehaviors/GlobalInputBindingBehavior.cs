@@ -137,7 +137,7 @@ namespace WPFCamtasia.AttachedBehaviors
                      {
                          // NotACommand keeps the binding in place but makes it inert, so the
                          // gesture still reaches the binding and nothing runs.
-                         binding.Command = (ICommand)ApplicationCommands.NotACommand;
+                         binding.Command = ApplicationCommands.NotACommand;
                      }
                  }
              }

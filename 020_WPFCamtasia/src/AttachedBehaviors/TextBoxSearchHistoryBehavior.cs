@@ -83,7 +83,7 @@ namespace WPFCamtasia.AttachedBehaviors
 
                 if (element != null)
                 {
-                    _contextMenu = (element as System.Windows.Controls.Primitives.ToggleButton).ContextMenu;
+                    _contextMenu = element.ContextMenu;
 
                     if (_contextMenu != null)
                     {
