@@ -143,7 +143,7 @@ public static class Wrapper
                 if (index < piece.EndCharIndex - numWraps - wrapsInRun)
                 {
                     int realIndex = Wrapper.FromWrapIgnoringCharIndexToCharIndex(piece.Text, index - (piece.StartCharIndex - numWraps));
-                    return ((TextElement) piece.Run).ContentStart.GetPositionAtOffset(realIndex);
+                    return piece.Run.ContentStart.GetPositionAtOffset(realIndex);
                 }
 
                 numWraps += wrapsInRun;
