@@ -37,11 +37,11 @@ namespace WPFCamtasia.ImportPowerPoint.PowerPointAbstractions
                     if (p.ParentGroup != null)
                         continue;
 
-                    var textFrame = p.TextFrame as TextFrame;
+                    var textFrame = p.TextFrame;
                     if (textFrame == null)
                         continue;
                     
-                    var textRange = textFrame.TextRange as TextRange;
+                    var textRange = textFrame.TextRange;
                     if (textRange == null)
                         continue;
 
