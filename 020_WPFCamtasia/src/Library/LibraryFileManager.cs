@@ -169,7 +169,7 @@ namespace WPFCamtasia.Library
 
         private void LoadThumbnail(ILibraryAssetBasicProperty assetProp, string assetFolder)
         {
-           assetProp.ThumbnailBitmap = (BitmapSource)_libraryThumbnailLoader.LoadThumbnail(assetFolder);
+           assetProp.ThumbnailBitmap = _libraryThumbnailLoader.LoadThumbnail(assetFolder);
         }
 
 

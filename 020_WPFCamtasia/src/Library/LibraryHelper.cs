@@ -122,7 +122,7 @@ namespace WPFCamtasia.Library
             // ends up visible.
             if (asset.IsFolder && asset.IsExpanded)
             {
-                var newItem = (TreeViewItem)treeViewItem.FindChildInVisualTree<TreeViewItem>(child => (child as TreeViewItem).DataContext == asset);
+                var newItem = treeViewItem.FindChildInVisualTree<TreeViewItem>(child => (child as TreeViewItem).DataContext == asset);
                 newItem?.BringIntoView(new Rect(0, 0, 0, 0));
             }
         }
