@@ -83,14 +83,14 @@ namespace WPFCamtasia.Library
 
             foreach (LibraryMenuItem l in libraryMenuItems)
             {
-                LibraryChoice lvm = new LibraryChoice
+                LibraryChoice libraryChoice = new LibraryChoice
                 {
                     IsHeader = l.IsHeader,
                     StringVal = l.StringVal,
                     LibraryVM = l.AssetViewModel
                 };
 
-                LibraryChoices.Add(lvm);
+                LibraryChoices.Add(libraryChoice);
             }
         }
 
