@@ -34,30 +34,30 @@ namespace WPFCamtasia.AttachedBehaviors
                 return;
             }
 
-            var list = new List<(string, AssetType)>();
+            var assetPathsAndTypes = new List<(string, AssetType)>();
 
             // The paths come from the whole selection, not just this item, but each one is tagged
             // with this item's AssetType, so mixed selections all share one type.
-            List<string> selectedApaths = AssetVM.SelectionState.GetSelectedItemFilePathsForDragAndDrop();
-            foreach (var selectedPath in selectedApaths)
+            List<string> selectedAssetPaths = AssetVM.SelectionState.GetSelectedItemFilePathsForDragAndDrop();
+            foreach (var selectedPath in selectedAssetPaths)
             {
-                list.Add((selectedPath, AssetVM.AssetType));
+                assetPathsAndTypes.Add((selectedPath, AssetVM.AssetType));
             }
 
             //If no item is selected, don't continue.
-            if (!selectedApaths.Any())
+            if (!selectedAssetPaths.Any())
             {
                 return;
             }
 
             // A single .assetproj path (case-insensitive) marks the drag as an asset drag;
             // otherwise the selection is treated as folders and always counts as multiple content.
-            if (selectedApaths.Any(p => p.Contains(".assetproj", StringComparison.CurrentCultureIgnoreCase)))
+            if (selectedAssetPaths.Any(p => p.Contains(".assetproj", StringComparison.CurrentCultureIgnoreCase)))
             {
                 DragState.IsAssetDragging = true;
                 // Only Screencast and Image assets are dragged as a group.
                 DragState.IsAssetGroupDragging = AssetVM.AssetType is AssetType.Screencast or AssetType.Image;
-                DragState.IsDraggingMultipleContent = selectedApaths.Count > 1;
+                DragState.IsDraggingMultipleContent = selectedAssetPaths.Count > 1;
             }
             else
             {
@@ -68,7 +68,7 @@ namespace WPFCamtasia.AttachedBehaviors
             DragState.AssetDropped = false;
 
             var dragData = new DragDataInfo { DragSource = DragSource.AssetLibrary };
-            dragData.AssetPathAndType.AddRange(list);
+            dragData.AssetPathAndType.AddRange(assetPathsAndTypes);
             var dragDataSerialized = DragDataSerializer.Serialize(dragData);
 
             // The item count passed equals the number of selected paths, e.g. three selected files
