@@ -10,9 +10,9 @@ namespace WPFCamtasia.Library
 		{
 			// Null or non-string input is treated as empty; trailing whitespace is ignored before
 			// the extension test.
-			var str = (value as string) ?? string.Empty;
-			str = str.TrimEnd();
-			if (LibraryHelper.HasAssetFolderExtension(str))
+			var folderName = (value as string) ?? string.Empty;
+			folderName = folderName.TrimEnd();
+			if (LibraryHelper.HasAssetFolderExtension(folderName))
 			{
 				// A name ending in the asset folder extension is rejected.
 				return new ValidationResult(false, ErrorMessage.ErrorMessage);
