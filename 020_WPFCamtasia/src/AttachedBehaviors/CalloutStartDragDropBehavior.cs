@@ -38,11 +38,11 @@ namespace WPFCamtasia.AttachedBehaviors
                     ThemeId = CalloutVM.Theme.Id,
                     FilePath = FilePath,
                 });
-            DragDropEffects retval = StartDragDrop(dragData, 1);
+            DragDropEffects dragDropEffects = StartDragDrop(dragData, 1);
 
             // Any effect other than None counts as a drop. CalloutDropped is set before
             // IsCalloutDragging is cleared.
-            DragState.CalloutDropped = retval != DragDropEffects.None;
+            DragState.CalloutDropped = dragDropEffects != DragDropEffects.None;
             DragState.IsCalloutDragging = false;
         }
     }
