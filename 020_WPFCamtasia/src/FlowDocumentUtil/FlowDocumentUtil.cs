@@ -229,9 +229,9 @@ namespace WPFCamtasia.FlowDocumentUtil
 			// from 0.
 			Func<TextPiece, int> advanceCharIndex = piece =>
 			{
-				int rval = charIndex;
+				int startCharIndex = charIndex;
 				charIndex += piece.Text.Length;
-				return rval;
+				return startCharIndex;
 			};
 			foreach (Block block in doc.Blocks)
 			{
@@ -328,11 +328,11 @@ namespace WPFCamtasia.FlowDocumentUtil
 
 		public static List<TextPointer> FromCharIndex(FlowDocument doc, IEnumerable<int> indexes)
 		{
-			List<TextPointer> ret = new List<TextPointer>();
+			List<TextPointer> pointers = new List<TextPointer>();
 			IEnumerator<int> enumIndexes = indexes.GetEnumerator();
 			if (!enumIndexes.MoveNext())
 			{
-				return ret;
+				return pointers;
 			}
 			foreach (TextPiece textPiece in DocTextPieces(doc))
 			{
@@ -348,17 +348,17 @@ namespace WPFCamtasia.FlowDocumentUtil
 						TextPointer ptr = textPiece.Run.ContentStart.GetPositionAtOffset(enumIndexes.Current - textPiece.StartCharIndex);
 						if (ptr != null)
 						{
-							ret.Add(ptr);
+							pointers.Add(ptr);
 						}
 
 						if (!enumIndexes.MoveNext())
 						{
-							return ret;
+							return pointers;
 						}
 					}
 				}
 			}
-			return ret;
+			return pointers;
 		}
 
 		public static int ToCharIndex(FlowDocument doc, TextPointer ptr)
