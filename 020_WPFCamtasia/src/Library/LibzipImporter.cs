@@ -43,7 +43,7 @@ namespace WPFCamtasia.Library
 
             // A failure in any queued archive is reported once through ImportFailed and logged,
             // against the target library.
-            worker.WorkFailed += (_, __) => HandleImportFailure(libraryToImportTo, __.Exception);
+            worker.WorkFailed += (_, eventArgs) => HandleImportFailure(libraryToImportTo, eventArgs.Exception);
             
             // Each archive becomes its own work item, labelled with its file name, so the progress
             // popup can show which one is running.
