@@ -27,16 +27,16 @@ namespace WPFCamtasia.Helpers
                 }
             }
 
-            var relayoutDialog = new ReusableDialog(new QuizPreviewContent(quizURL))
+            var quizPreviewDialog = new ReusableDialog(new QuizPreviewContent(quizURL))
             {
                 AllowsTransparency = false
             };
 
             // The dialog is given an owner so it stays above the main window, and it shows in the
             // taskbar so it can be found when minimized.
-            relayoutDialog.MaxWidth = 580;
-            relayoutDialog.ShowInTaskbar = true;
-            g_quizPreview = relayoutDialog;
+            quizPreviewDialog.MaxWidth = 580;
+            quizPreviewDialog.ShowInTaskbar = true;
+            g_quizPreview = quizPreviewDialog;
 
             // Fix the height of the dialog contents.
             const double contentHeight = 300.0;
