@@ -341,13 +341,13 @@ namespace WPFCamtasia.Library
                 return null;
             }
 
-            var fileInfo = new DirectoryInfo(assetPath);
+            var directoryInfo = new DirectoryInfo(assetPath);
             // Parent is null for a root directory, so ParentDirectory is then null.
-            var parentPath = fileInfo?.Parent?.FullName;
+            var parentPath = directoryInfo?.Parent?.FullName;
             return new AssetPathInfo
             {
-                FullPath = fileInfo.FullName,
-                AssetDirectory = fileInfo?.Name,
+                FullPath = directoryInfo.FullName,
+                AssetDirectory = directoryInfo?.Name,
                 ParentDirectory = parentPath
             };
         }
