@@ -98,10 +98,10 @@ namespace WPFCommonFiles.Dialogs
         /// counted only while shown. For example, content of 200 gives 295 with the footer and 235
         /// without it.
         /// </summary>
-        public void SetHeightForContent(double d)
+        public void SetHeightForContent(double contentHeight)
         {
             var vm = DataContext as ReusableDialogViewModel;
-            double heightToSet = 35 + d;
+            double heightToSet = 35 + contentHeight;
             if (vm.ShouldShowFooter)
             {
                 heightToSet += 60;
