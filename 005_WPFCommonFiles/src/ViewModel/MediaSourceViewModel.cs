@@ -184,7 +184,7 @@ namespace WPFCommonFiles.ViewModel
             catch (Exception)
             {
                 /// NOTE: Explorer.exe would not properly launch on a remote desktop and gave an odd
-                /// error code. This is the workaround to alert the user to what is wrong. [TR-27780]
+                /// error code. This is the workaround to alert the user to what is wrong.
                 ReusableDialog.ShowModal(new MessageBoxContent(Resources.IDS_Open_Explorer_Error,
                     DataTypes.MessageBoxContentImage.Error));
             }
