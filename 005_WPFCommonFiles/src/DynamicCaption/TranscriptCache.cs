@@ -54,10 +54,8 @@ public class TranscriptCache : ITranscriptCache
                 var transcript = _transcriptFactory.CreateTranscript(mediaId);
                 _transcriptCache.Add(mediaId, transcript);
             }
+            return _transcriptCache[mediaId];
         }
-        // Read outside the lock; a Reset on another thread between the add and this read would
-        // throw KeyNotFoundException.
-        return _transcriptCache[mediaId];
     }
 
     /// <summary>
