@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
+using System.Runtime.CompilerServices;
 using System.Windows;
 using System.Windows.Markup;
 using WPFCommonFiles.Helpers;
@@ -20,6 +22,10 @@ namespace WPFCommonFiles.Shortcuts
 		private DependencyObject _targetObject;
 		private DependencyProperty _targetProperty;
 
+		// Lets each target keep its extensions alive for as long as the target itself lives.
+		private static readonly ConditionalWeakTable<DependencyObject, List<TooltipWithShortcutExtension>> _extensionsByTarget =
+			new ConditionalWeakTable<DependencyObject, List<TooltipWithShortcutExtension>>();
+
 		public TooltipWithShortcutExtension(string unformattedTooltip, ShortcutCommandID shortcutID) : this(ShortcutProviderAccess.ShortcutProvider, unformattedTooltip, new[] { shortcutID })
 		{
 		}
@@ -33,15 +39,15 @@ namespace WPFCommonFiles.Shortcuts
 		}
 
 		/// <summary>
-		/// Subscribes to ShortcutsChanged for the lifetime of the provider, so the provider keeps
-		/// this extension and its target reachable.
+		/// Subscribes weakly to ShortcutsChanged, so the provider does not keep this extension and
+		/// its target alive after the target is gone.
 		/// </summary>
 		public TooltipWithShortcutExtension(IShortcutProvider shortcutProvider, string unformattedTooltip, params ShortcutCommandID[] shortcutIDs)
 		{
 			_shortcutProvider = shortcutProvider ?? throw new ArgumentNullException(nameof(shortcutProvider));
 			_shortcutIDs = shortcutIDs;
 			_unformattedTooltip = unformattedTooltip;
-			_shortcutProvider.ShortcutsChanged += ShortcutProvider_ShortcutsChanged;
+			WeakEventManager<IShortcutProvider, EventArgs>.AddHandler(_shortcutProvider, nameof(IShortcutProvider.ShortcutsChanged), ShortcutProvider_ShortcutsChanged);
 		}
 
 		/// <summary>
@@ -69,6 +75,7 @@ namespace WPFCommonFiles.Shortcuts
 			var provideValueTarget = (IProvideValueTarget)serviceProvider.GetService(typeof(IProvideValueTarget));
 			_targetObject = (DependencyObject)provideValueTarget.TargetObject;
 			_targetProperty = (DependencyProperty)provideValueTarget.TargetProperty;
+			_extensionsByTarget.GetOrCreateValue(_targetObject).Add(this);
 			return GetTooltip();
 		}
 	}
