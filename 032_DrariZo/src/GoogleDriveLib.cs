@@ -439,9 +439,9 @@ namespace DrariZo
                 return false;
             }
 
-            // The new folder is shared as readable by anyone with the link, and the result of that
-            // is not checked.
-            SetPermission(solvofenFolder.Id, GoogleDrivePrivacySetting.GOOGLEDRIVE_PublicWithLink);
+            // The new folder is kept private, so each uploaded file is shared only by its own
+            // privacy setting.
+            SetPermission(solvofenFolder.Id, GoogleDrivePrivacySetting.GOOGLEDRIVE_Private);
             _FolderConfig.SetCreatedSOLVOFENFolder();
             _FolderConfig.SetCurrentFolder(solvofenFolder.Title, solvofenFolder.Id);
 
