@@ -104,6 +104,16 @@ namespace CamtasiaRecorder.CommandLine
                 _recorderCommands.SelectDeviceAudioCommand.Execute(id);
             }
 
+            if (commands.HasCommand("EnableScreenRecording") && _recorderCommands.EnableScreenRecordingCommand.CanExecute(null))
+            {
+                _recorderCommands.EnableScreenRecordingCommand.Execute(null);
+            }
+
+            if (commands.HasCommand("DisableScreenRecording") && _recorderCommands.DisableScreenRecordingCommand.CanExecute(null))
+            {
+                _recorderCommands.DisableScreenRecordingCommand.Execute(null);
+            }
+
             // Record, Pause, Resume and Stop run in that order within one call, each one gated by
             // its own CanExecute.
             if (commands.HasCommand("Record") && _recorderCommands.StartRecordingCommand.CanExecute(null))
@@ -129,16 +139,6 @@ namespace CamtasiaRecorder.CommandLine
             if (commands.HasCommand("WriteTofile") && _recorderCommands.WriteRecordingToFileCommand.CanExecute(null))
             {
                 _recorderCommands.WriteRecordingToFileCommand.Execute(null);
-            }
-
-            if (commands.HasCommand("EnableScreenRecording") && _recorderCommands.EnableScreenRecordingCommand.CanExecute(null))
-            {
-                _recorderCommands.EnableScreenRecordingCommand.Execute(null);
-            }
-
-            if (commands.HasCommand("DisableScreenRecording") && _recorderCommands.DisableScreenRecordingCommand.CanExecute(null))
-            {
-                _recorderCommands.DisableScreenRecordingCommand.Execute(null);
             }
 
             // CanExecute is checked with null while Execute receives a bool.

@@ -150,6 +150,21 @@ namespace UnitTests.Recorder
         }
 
         [Fact]
+        public void AScreenRecordingSwitchIsAppliedBeforeRecordStarts()
+        {
+            var aggregator = new EventAggregator();
+            var commands = new RecorderCommands();
+            var ran = new System.Collections.Generic.List<string>();
+            commands.StartRecordingCommand.RegisterCommand(new DelegateCommand(() => ran.Add("Record")));
+            commands.DisableScreenRecordingCommand.RegisterCommand(new DelegateCommand(() => ran.Add("Screen off")));
+            var handler = new RecorderCommandLineHandler(aggregator, commands, new RecorderCommandLineParser());
+
+            handler.HandleArgs(new[] { "/Record", "/DisableScreenRecording" });
+
+            Assert.Equal(new[] { "Screen off", "Record" }, ran);
+        }
+
+        [Fact]
         public void ASecondLaunchHandsItsArgumentsToTheFirst()
         {
             var (names, nameCalls) = CallRecorder.Create<IMutexNameProvider>();
