@@ -810,12 +810,9 @@ namespace CamtasiaRecorder.NativeMethods.RecorderInterop
                 // Zeroed after destroying so the handle is not used again.
                 _audioPeakListener = nint.Zero;
             }
-            // The adaptor and masker go before the manager the adaptor was registered with;
-            // settings go after the manager created from them.
-            if (_recorderCallbackAdaptor != nint.Zero)
-            {
-                RecorderCallbackAdaptorNativeMethods.RecorderCallbackAdaptor_Destroy(_recorderCallbackAdaptor);
-            }
+            // The masker goes before the manager; the adaptor goes after it, as the manager still
+            // holds it as recorder-state and webcam-state listener, which the interop cannot
+            // remove; settings go after the manager created from them.
             if (_windowMasker != nint.Zero)
             {
                 WindowMaskerNativeMethods.WindowMasker_Destroy(_windowMasker);
@@ -823,6 +820,10 @@ namespace CamtasiaRecorder.NativeMethods.RecorderInterop
             if (_recorderManager != nint.Zero)
             {
                 RecorderManagerNativeMethods.RecorderManager_Destroy(_recorderManager);
+            }
+            if (_recorderCallbackAdaptor != nint.Zero)
+            {
+                RecorderCallbackAdaptorNativeMethods.RecorderCallbackAdaptor_Destroy(_recorderCallbackAdaptor);
             }
             if (_recorderSettings != nint.Zero)
             {
