@@ -82,10 +82,10 @@ namespace WPFCamtasia.ReverseVideos
 
         public void StartReverseVideoTranscode(string sourceFilePath)
         {
-            var ffmpegPath = _nativeConfigGate.GetNativeConfigStringValue(NativeConfigType.FfmpegLocation);
+            var transcodingConfig = _nativeConfigGate.GetNativeConfigStringValue(NativeConfigType.ReverseVideoTranscodingXmlConfig);
             var destFilePath = GetReversedFilePathFromSourceFilePath(sourceFilePath);
 
-            _reverseVideoGate.StartCreatingReverseVideo(sourceFilePath, destFilePath, ffmpegPath);
+            _reverseVideoGate.StartCreatingReverseVideo(sourceFilePath, destFilePath, transcodingConfig);
         }
 
         public void CancelReverseVideoTranscode(string destFilePath)
