@@ -46,7 +46,7 @@ namespace WPFCamtasia.Preferences
 				new PreferencesTimingItemViewModel(_EditorInterop, Resources.IDS_Preferences_Timing_Images, NativeConfigType.PreferencesImageLength, 0.1, 60, Milliseconds, 1),
 				new PreferencesTimingItemViewModel(_EditorInterop, Resources.IDS_Preferences_Timing_Transitions, NativeConfigType.PreferencesTransitionLength, 0.1, 5, Milliseconds, 1),
 				new PreferencesTimingItemViewModel(_EditorInterop, Resources.IDS_Preferences_Timing_ProductionPreviews, NativeConfigType.PreferencesProductionPreviewLength, 10, 60, Milliseconds, 2),
-				new PreferencesTimingItemViewModel(_EditorInterop, Resources.IDS_Preferences_Timing_Placeholder, NativeConfigType.PreferencesPlaceholderLength, 0.1, 3600, Second, 1)
+				new PreferencesTimingItemViewModel(_EditorInterop, Resources.IDS_Preferences_Timing_Placeholder, NativeConfigType.PreferencesPlaceholderLength, 1, 3600, Second, 0)
 			};
 		}
 
