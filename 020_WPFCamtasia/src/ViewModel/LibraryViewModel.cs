@@ -382,12 +382,12 @@ namespace WPFCamtasia.ViewModel
                 if (!item.IsSelected)
                 {
                     item.IsSelected = true;
-                    foreach (var child in item.Children)
+                }
+                foreach (var child in item.Children)
+                {
+                    if (!child.IsSelected)
                     {
-                        if (!child.IsSelected)
-                        {
-                            child.IsSelected = true;
-                        }
+                        child.IsSelected = true;
                     }
                 }
             }
