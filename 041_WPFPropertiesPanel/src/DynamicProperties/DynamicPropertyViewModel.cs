@@ -55,9 +55,8 @@ namespace WPFPropertiesPanel.DynamicProperties
             get => _propertyDef.Value;
             set
             {
-                // Skips the host call when the value is unchanged; a null current Value would
-                // throw here.
-                if (_propertyDef.Value.Equals(value))
+                // Skips the host call when the value is unchanged.
+                if (Equals(_propertyDef.Value, value))
                 {
                     return;
                 }
