@@ -292,8 +292,7 @@ namespace WPFPropertiesPanel.Quiz
                         argQuestion.Type == QuestionType.TrueFalse ?
                         argQuestion.IsTrue : true;
 
-                    // A question with null answers is never added to Questions, so on the next
-                    // update the counts differ and it is built again.
+                    // A question with null answers is added with no answer rows.
                     if (argQuestion.Answers == null)
                     {
                         newQuestion.QuestionAnswers.Clear();
@@ -321,8 +320,8 @@ namespace WPFPropertiesPanel.Quiz
                         // range after a Clear.
                         newQuestion.QuestionAnswers.AddRange(newAnswerCollection);
                         newQuestion.EnsureAddAnswerItem();
-                        Questions.Add(newQuestion);
                     }
+                    Questions.Add(newQuestion);
                 }
             }
 
