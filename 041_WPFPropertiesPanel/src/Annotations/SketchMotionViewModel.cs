@@ -253,8 +253,8 @@ public class SketchMotionViewModel : ViewModelBase, IControlCommandCombinerProvi
         // The setters used here also write back to the panel whenever a value changes; only
         // colour, thickness and draw time skip that while the panel is not ready.
         SketchMotionCalloutBorderColor = args.BorderColor;
-        // Takes the indeterminate flag from the args as it stands, with no inversion.
-        ShowSketchMotionCalloutBorderColorSwatch = args.BorderColorIsIndeterminate;
+        // The swatch shows only while the selection holds a single border colour.
+        ShowSketchMotionCalloutBorderColorSwatch = !args.BorderColorIsIndeterminate;
         SketchMotionCalloutBorderThickness = args.SketchMotionThickness;
         SketchMotionCalloutFlipHorizontally = args.FlipX;
         SketchMotionCalloutFlipVertically = args.FlipY;
