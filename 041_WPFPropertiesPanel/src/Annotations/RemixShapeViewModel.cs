@@ -543,13 +543,13 @@ namespace WPFPropertiesPanel.Annotations
         public void UpdateRemixShapeSectionProperties(RemixShapeEventArgs args)
         {
             UpdateCurrentRemixShape(args);
-            // The swatch flag takes the indeterminate value from the args directly.
-            ShowRemixShapeFillColorSwatch = args.FillColorIsIndeterminate;
+            // Each swatch shows only while the selection holds a single colour.
+            ShowRemixShapeFillColorSwatch = !args.FillColorIsIndeterminate;
             RemixShapeFillColor = args.FillColor;
             RemixShapeFillOpacity = args.FillOpacity;
             RemixShapeBorderColor = args.BorderColor;
             RemixShapeBorderOpacity = args.BorderOpacity;
-            ShowRemixShapeBorderColorSwatch = args.BorderColorIsIndeterminate;
+            ShowRemixShapeBorderColorSwatch = !args.BorderColorIsIndeterminate;
             // The thickness is taken as it is, so a fractional value such as 2.7 is kept.
             RemixShapeBorderThickness = args.BorderThickness;
             RemixShapeCornerRadius = args.CornerRadius;
