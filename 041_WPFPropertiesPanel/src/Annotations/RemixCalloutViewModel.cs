@@ -497,16 +497,15 @@ public class RemixCalloutViewModel : ViewModelBase, IRemixCalloutViewModel, ICon
     public void UpdateRemixCalloutSectionProperties(RemixCalloutEventArgs args)
     {
         UpdateCurrentCalloutShape(args);
-        // The swatch flags take the indeterminate values unchanged. Whether true means a mixed
-        // selection is decided by the caller, not here.
-        ShowRemixCalloutFillColorSwatch = args.FillColorIsIndeterminate;
+        // Each swatch shows only while the selection holds a single colour.
+        ShowRemixCalloutFillColorSwatch = !args.FillColorIsIndeterminate;
         // Alpha is dropped from the colours because opacity is held in its own property.
         RemixCalloutFillColor = args.FillColor.AsOpaqueColor();
         RemixCalloutFillOpacity = args.FillOpacity;
 
         RemixCalloutBorderColor = args.BorderColor.AsOpaqueColor();
         RemixCalloutBorderOpacity = args.BorderOpacity;
-        ShowRemixCalloutBorderColorSwatch = args.BorderColorIsIndeterminate;
+        ShowRemixCalloutBorderColorSwatch = !args.BorderColorIsIndeterminate;
         // The thickness is taken as it is, so a fractional value such as 2.9 is kept.
         RemixCalloutBorderThickness = args.BorderThickness;
 
