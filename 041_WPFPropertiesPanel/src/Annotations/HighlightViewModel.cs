@@ -252,7 +252,7 @@ namespace WPFPropertiesPanel.Annotations
 
             InvertHighlight = args.InvertHighlight;
 
-            ShowHighlightCalloutFillColorSwatch = args.HighlightColorIsIndeterminate;
+            ShowHighlightCalloutFillColorSwatch = !args.HighlightColorIsIndeterminate;
 
             HighlightCalloutFillColor = args.HighlightColor;
             IsHighlightFillColorRevertable = args.IsColorRevertable;
