@@ -475,7 +475,7 @@ namespace WPFPropertiesPanel.Annotations
         {
             RemixLineBorderColor = args.BorderColor;
             RemixLineBorderOpacity = args.BorderOpacity;
-            ShowRemixLineBorderColorSwatch = args.BorderColorIsIndeterminate;
+            ShowRemixLineBorderColorSwatch = !args.BorderColorIsIndeterminate;
             // The thickness is taken as it is, so a fractional value such as 2.7 is kept.
             RemixLineBorderThickness = args.BorderThickness;
             IsBezierCurve = args.IsBezierCurve;
