@@ -77,7 +77,7 @@ namespace WPFCamtasia.CommandLine
 
         private static RawArgs Parse(string[] args)
         {
-            // Remembers the last flag that expects a following value. Once it is set, later flags
+            // Remembers the last flag that expects a following value. While it is set, later flags
             // are ignored, because the flag branch runs only while it is empty.
             string? previousFlag = string.Empty;
             var rawArgs = new RawArgs();
@@ -240,17 +240,19 @@ namespace WPFCamtasia.CommandLine
                 }
                 else if (!string.IsNullOrWhiteSpace(flag))
                 {
-                    // Once run-lua or save has been seen, every later bare value overwrites that
-                    // field instead of the file name.
+                    // The bare value right after run-lua or save fills that field instead of the
+                    // file name, and later flags and values are read as usual again.
                     if (previousFlag == RunLuaScriptCommand)
                     {
                         rawArgs.ScriptCommand = flag;
+                        previousFlag = string.Empty;
                         continue;
                     }
 
                     if (previousFlag == SaveCommand)
                     {
                         rawArgs.SavePath = flag;
+                        previousFlag = string.Empty;
                         continue;
                     }
 

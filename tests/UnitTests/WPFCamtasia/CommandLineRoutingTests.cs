@@ -91,6 +91,16 @@ namespace UnitTests.WPFCamtasia
         }
 
         [Fact]
+        public void AFileAfterRunLuaAndItsScriptIsOpenedAndLaterFlagsStillCount()
+        {
+            var args = new CommandLineParser(new NoOpProtocolHandlerRegistry()).ParseArgs(new[] { "/run-lua", "C:\\scripts\\intro.lua", "Demo.tscproj", "/luaautoexit" });
+
+            Assert.Equal("C:\\scripts\\intro.lua", args.ScriptCommand);
+            Assert.Equal("Demo.tscproj", args.FileName);
+            Assert.True(args.ExitOnScriptCompletion);
+        }
+
+        [Fact]
         public void ProjectAndTemplateFilesGoToTheirHandlersAndAnUnknownExtensionToNone()
         {
             var container = EditorComposition.CreateContainer(new EditorEngine(Path.Combine(Path.GetTempPath(), Path.GetRandomFileName())).Gates);
