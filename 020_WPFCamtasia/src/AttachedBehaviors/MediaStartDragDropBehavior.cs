@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Windows;
 using InteropDependencies.Media;
 using WPFCommonFiles.Drags;
@@ -31,10 +32,11 @@ namespace WPFCamtasia.AttachedBehaviors
 
             var singleDragDataItem = new List<(string MediaPath, string MediaType)>();
             List<string> filePaths = MediaVM.SelectionState.GetSelectedItemFilePathsForDragAndDrop();
+            var selectedItems = MediaVM.SelectionState.SelectedItemsAsBinViewModels.OfType<MediaSourceViewModel>().ToList();
             foreach (var filePath in filePaths)
             {
-                // Every selected path gets this item's type, even when several items are selected.
-                singleDragDataItem.Add((filePath, MediaVM.ItemType.ToString()));
+                // Each path gets the type of the selected item it belongs to.
+                singleDragDataItem.Add((filePath, selectedItems.First(item => item.ItemPath == filePath).ItemType.ToString()));
             }
 
             DragState.IsMediaDragging = true;
