@@ -4,6 +4,7 @@ using System.IO.Pipes;
 using System.Threading;
 using System.Threading.Tasks;
 using SystemInterface.IO;
+using SystemWrapper.IO;
 
 namespace WPFSharedFiles.SingleInstance
 {
@@ -82,7 +83,7 @@ namespace WPFSharedFiles.SingleInstance
 		public int ReadByte() => _namedPipeClientStream.ReadByte();
 		public long Seek(long offset, SeekOrigin origin) => _namedPipeClientStream.Seek(offset, origin);
 		public void SetLength(long value) => _namedPipeClientStream.SetLength(value);
-		public IStream Synchronized(IStream stream) => new NamedPipeClientStreamWrapper(Stream.Synchronized(stream.StreamInstance));
+		public IStream Synchronized(IStream stream) => new StreamWrap(Stream.Synchronized(stream.StreamInstance));
 		public void Write(byte[] buffer, int offset, int count) => _namedPipeClientStream.Write(buffer, offset, count);
 		public Task WriteAsync(byte[] buffer, int offset, int count) => _namedPipeClientStream.WriteAsync(buffer, offset, count);
 

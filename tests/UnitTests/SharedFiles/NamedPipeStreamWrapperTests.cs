@@ -1,0 +1,32 @@
+using System;
+using System.IO.Pipes;
+using System.Threading.Tasks;
+using WPFSharedFiles.SingleInstance;
+using Xunit;
+
+namespace UnitTests.SharedFiles
+{
+    /// <summary>
+    /// The single-instance pipe wrappers: Synchronized hands back a stream that still carries the
+    /// pipe's bytes.
+    /// </summary>
+    public class NamedPipeStreamWrapperTests
+    {
+        private readonly string _pipeName = "pipe-wrapper-tests-" + Guid.NewGuid().ToString("N");
+
+        [Fact]
+        public async Task AByteWrittenThroughTheSynchronizedClientStreamReachesTheServer()
+        {
+            using var server = new NamedPipeServerStream(_pipeName, PipeDirection.InOut, 1, PipeTransmissionMode.Byte, PipeOptions.Asynchronous);
+            using var client = new NamedPipeClientStreamWrapper(".", _pipeName, PipeDirection.InOut, PipeOptions.Asynchronous);
+            var connected = server.WaitForConnectionAsync();
+            client.Connect(10000);
+            await connected;
+
+            using var synchronizedStream = client.Synchronized(client);
+            synchronizedStream.StreamInstance.WriteByte(42);
+
+            Assert.Equal(42, server.ReadByte());
+        }
+    }
+}
