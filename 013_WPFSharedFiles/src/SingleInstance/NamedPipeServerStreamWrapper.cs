@@ -4,6 +4,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using System;
 using SystemInterface.IO;
+using SystemWrapper.IO;
 
 namespace WPFSharedFiles.SingleInstance;
 
@@ -170,12 +171,11 @@ public class NamedPipeServerStreamWrapper : INamedPipeServerStream
     }
 
     /// <summary>
-    /// The argument's stream is wrapped, not this instance's, and the result goes through the
-    /// Stream constructor, so it is usable only when that stream is a NamedPipeServerStream.
+    /// The argument's stream is wrapped, not this instance's.
     /// </summary>
     public IStream Synchronized(IStream stream)
     {
-        return new NamedPipeServerStreamWrapper(Stream.Synchronized(stream.StreamInstance));
+        return new StreamWrap(Stream.Synchronized(stream.StreamInstance));
     }
 
     public void Write(byte[] buffer, int offset, int count)

@@ -28,5 +28,20 @@ namespace UnitTests.SharedFiles
 
             Assert.Equal(42, server.ReadByte());
         }
+
+        [Fact]
+        public async Task AByteWrittenThroughTheSynchronizedServerStreamReachesTheClient()
+        {
+            using var server = new NamedPipeServerStreamWrapper(new NamedPipeServerStream(_pipeName, PipeDirection.InOut, 1, PipeTransmissionMode.Byte, PipeOptions.Asynchronous));
+            using var client = new NamedPipeClientStream(".", _pipeName, PipeDirection.InOut, PipeOptions.Asynchronous);
+            var connected = Task.Factory.FromAsync(server.BeginWaitForConnection, server.EndWaitForConnection, null);
+            client.Connect(10000);
+            await connected;
+
+            using var synchronizedStream = server.Synchronized(server);
+            synchronizedStream.StreamInstance.WriteByte(42);
+
+            Assert.Equal(42, client.ReadByte());
+        }
     }
 }
