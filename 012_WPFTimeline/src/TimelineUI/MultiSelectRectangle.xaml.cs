@@ -193,10 +193,11 @@ public partial class MultiSelectRectangle : Canvas
         if (KeyboardUtil.IsMultipleSelectionKeyDown())
         {
             _additiveDragging = true;
-            // Text clips are kept on an additive drag, and the remaining selection is captured
-            // just after so those items survive deselection.
-            MultiSelectRectangleManager.ClearSelection(ClearSelectionFlags.SkipTextClips);
+            // The selection is captured before the clear, which keeps only text clips, and its
+            // media are selected again after it, so those items survive deselection.
             _previouslySelectedMedia = MultiSelectRectangleManager.GetSelectedMedia();
+            MultiSelectRectangleManager.ClearSelection(ClearSelectionFlags.SkipTextClips);
+            _previouslySelectedMedia.ForEach(mediaId => MultiSelectRectangleManager.SetIsMediaSelected(mediaId, true, true));
         }
         else
         {
