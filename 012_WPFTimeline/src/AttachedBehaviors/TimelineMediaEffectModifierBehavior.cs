@@ -53,12 +53,12 @@ namespace WPFTimeline.AttachedBehaviors
         }
 
         /// <summary>
-        /// The logic object is rebuilt for each non-null DataContext. A DataContext that is not an
-        /// EffectViewModel passes null to its constructor, which throws.
+        /// The logic object is rebuilt for each DataContext that is an EffectViewModel; any other
+        /// DataContext, such as null or a disconnected container's placeholder, keeps the last one.
         /// </summary>
         private void DataContextChanged(object sender, DependencyPropertyChangedEventArgs e)
         {
-            if (_attachedElement.DataContext != null)
+            if (_attachedElement.DataContext is EffectViewModel)
             {
                 _effectVM = _attachedElement.DataContext as EffectViewModel;
                 _timelineMediaEffectModifierBehaviorLogic = new TimelineMediaEffectModifierBehaviorLogic(_effectVM);
