@@ -29,13 +29,13 @@ namespace WPFTimeline.Helpers
         #region IVirtualizedViewportEvaluator Implementation
 
         /// <inheritdoc />
-        public MediaViewModelBase.ViewportState GetMediaViewportState(IMediaTimeDetails mediaTimeDetails)
+        public MediaViewModelBase.ViewportState GetMediaViewportState(IMediaViewModel mediaViewModel)
         {
             // The buffer is converted from pixels to frames and truncated. If no pixels-per-frame
             // value is available, 1 is used; for example, a 300 pixel buffer at 1.5 pixels per
             // frame gives 200 frames.
             int bufferInFrames = (int)(_viewportInfoProvider.VirtualBufferSize / (_pixelsPerFrameProvider?.PixelsPerFrame ?? 1));
-            var mediaLocationRange = new IntRange(mediaTimeDetails.GlobalVisibleStartTime, mediaTimeDetails.GlobalVisibleEndTime);
+            var mediaLocationRange = new IntRange(mediaViewModel.MediaTimeDetails.GlobalVisibleStartTime, mediaViewModel.MediaTimeDetails.GlobalVisibleEndTime);
             var viewport = new IntRange(_viewportInfoProvider.ViewportStartFrame, _viewportInfoProvider.ViewportEndFrame);
             // The viewport is widened by the buffer on both sides, so clips just off screen count
             // as Buffer rather than Outside.
